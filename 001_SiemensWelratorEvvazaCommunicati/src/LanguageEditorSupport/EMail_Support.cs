@@ -1,0 +1,81 @@
+namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
+{
+using System;
+using System.IO;
+
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.Basics;
+using Siemens.Welrator.Evvaza.Communications.BlockLibrary.FbUcPktCom;
+using Siemens.Welrator.Evvaza.Communications.WizardBase;
+using Siemens.Welrator.Evvaza.Communications.PropertyPages.Windows;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Refs;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.Comctrl.ComctrlStructItfManagerServices;
+using Siemens.Welrator.Comctrl.BlockLibrary.ComctrlFc.SysApi;
+using Siemens.Welrator.Evvaza.Communications._Enums;
+using Siemens.Welrator.PlcLanguages.PLConnector;
+using Siemens.Automation.CommonServices.Command;
+using Siemens.Automation.CommonServices.Transactions;
+using Siemens.Automation.ObjectFrame.Utility;
+using Siemens.Welrator.Evvaza.Communications._Helpers;
+using Siemens.Welrator.Evvaza.Communications.PropertyPages.Psi;
+using Siemens.Welrator.Evvaza.Communications.PropertyPages;
+using Siemens.Automation.DomainModel;
+
+using Siemens.Welrator.Lang.Common.UserFault;
+    /// <summary>
+    /// This class Tmail_Support is the Language Editor support for the TMail Fb
+    /// </summary>
+    public class EMail_Support : EditorSupportBase
+    {
+
+        #region overRided methods 
+        
+        /// <inheritdoc/>
+        protected override void SetPropertyPageSupportInternal(IPropertyPageSupport theeditor)
+        {
+            if (theeditor == null)
+            {
+                return;
+            }
+
+            // Only the comment name is set. Other editor setup is left to the base class.
+            SupportClassComment = "TMail";
+            
+        }
+
+        /// <summary>
+        /// stubed
+        /// </summary>
+        public override void Unregister()
+        {
+
+        }
+
+        /// <summary>
+        /// Stubed
+        /// </summary>
+        public override void UpdatePropertyPageSupport(IWizardPropertyPageSupport propertyPageSupport)
+        {
+        }
+
+		/// <summary>
+		/// stubed
+		/// </summary>
+        public override void SetWizardBlockKindDepends(BlockKind blockKindToDepend)
+        {
+        }
+
+		/// <inheritdoc/>
+		protected override String GetXmlFileNameInternal()
+		{
+			// The path is relative to the current working directory. It joins ".\Meta\", the frame
+			// folder and the TMAIL layout file.
+			return Path.Combine(Path.Combine(".\\Meta\\", WizardNames.FRAMEAPPLICATIONPROPERTYEDITOR), "Siemens-Welrator-Evvaza-Communications-TMAIL-PropertiesWindows.xml");
+		}
+
+		#endregion
+    }
+}

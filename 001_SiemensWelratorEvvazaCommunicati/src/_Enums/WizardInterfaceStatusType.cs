@@ -1,0 +1,7 @@
+namespace Siemens.Welrator.Evvaza.Communications._Enums
+{
+    /// <summary>
+    /// Valid is 0, so a default status counts as valid.
+    /// </summary>
+    internal enum WizardInterfaceStatusType : byte { Valid, None, InvalidId }
+}

@@ -1,0 +1,17 @@
+using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
+using Siemens.Welrator.OpcUa.UserInterface.Observer;
+using Siemens.Welrator.OpcUa.UserInterface.Observer.Notifications;
+
+namespace Siemens.Welrator.OpcUa.UserInterface
+{
+    /// <summary>
+    /// Editor-view logic that reacts to UI event notifications and OPC UA server notifications;
+    /// Cleanup releases what the view holds.
+    /// </summary>
+    internal interface IInterfaceEditorViewDomainLogic
+    {
+        void HandleNotification(IEventNotification eventNotification);
+        void HandleServerNotifications(IOpcUaNotification eventNotification);
+        void Cleanup();
+    }
+}

@@ -1,0 +1,25 @@
+namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
+{
+    using System.Windows.Forms;
+
+    using Siemens.Automation.FrameApplication.Shell;
+    using Siemens.Automation.ObjectFrame.Interaction;
+    using Siemens.Automation.ReleaseManagement;
+    using Siemens.Automation.UI.Controls;
+    using Siemens.Welrator.Tech.Framework.Editor;
+
+    /// <summary>
+    /// Provides the dynamic general view.
+    /// </summary>
+    internal class DynamicsGeneralView : TfpAbstractViewDlc<UCDynamicsGeneral>
+    {
+        /// <summary>
+        /// Returning true lets this view of the dynamics panel be printed; the base class decides
+        /// how it is printed.
+        /// </summary>
+        public override bool ViewPrintAllowed()
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Siemens.Welrator.PlcLanguages.BlockLogic.Interfaces.FunctionBlocks.PropertySupport.Template;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Windows.Forms;
+
+namespace Siemens.Welrator.Tech.PIDClassic.FB.TContS.Configuration
+{
+    /// <summary>
+    /// The view hosts the Controller panel; its text boxes bind to parameters through their Tag
+    /// strings.
+    /// </summary>
+    internal class ControllerView : ConfigurationAbstractViewDlc<Controller>
+    {
+    }
+}

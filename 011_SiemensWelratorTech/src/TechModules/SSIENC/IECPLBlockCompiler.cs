@@ -1,0 +1,42 @@
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ReleaseManagement.Transport;
+using Siemens.Welrator.Lang;
+using Siemens.Welrator.Lang.CodeGenerator;
+using Siemens.Welrator.Lang.Compiler;
+using Siemens.Welrator.Lang.Mapper;
+using Siemens.Welrator.Lang.Model;
+using Siemens.Welrator.Tech.TechModules.DataBinding;
+using Siemens.Welrator.Tech.TechModules.Resources;
+using Siemens.Welrator.Tech.TmBase.Compiler;
+using Siemens.Welrator.Tech.TmBase.SPL;
+
+namespace Siemens.Welrator.Tech.TechModules.SSIENC
+{
+	/// <summary>
+	/// Class for PLC block generation.
+	/// </summary>
+	internal class IECPLBlockCompiler : AbstractIECPLBlockCompiler
+	{
+		/// <summary>
+		/// Compile the PLC block.
+		/// </summary>
+		/// <returns></returns>
+		public override bool Compile()
+		{
+			// The encoder must stay alive while its CompileProperties are compiled, so the check
+			// runs inside the using block.
+			using (SSIAbsoluteEncoder to = new SSIAbsoluteEncoder(((IBusinessLogicObject)Block).CoreObject))
+			{
+				if (!Compile(new PropertyContainer(to.CompileProperties)))
+				{
+					return false;
+				}
+			}
+			// The base compile runs only when the SSI-specific compile succeeded.
+			return base.Compile();
+		}
+	 }
+}
