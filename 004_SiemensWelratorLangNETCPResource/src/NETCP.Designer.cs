@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Lang.NETCP.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Lang.NETCP.Resources.NETCP", typeof(NETCP).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Lang.NETCP.Resources.NETCP", typeof(NETCP).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

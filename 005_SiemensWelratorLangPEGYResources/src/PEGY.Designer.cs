@@ -25,7 +25,7 @@ namespace Siemens.Welrator.Lang.PEGY.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Lang.PEGY.Resources.PEGY", typeof(PEGY).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Lang.PEGY.Resources.PEGY", typeof(PEGY).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
+
+namespace HostRunner
+{
+    /// <summary>
+    /// The host's part and no more: the stand-in's working context with its DLC manager, command
+    /// processor and feedback service, the in-memory project, and the parts' assemblies.
+    /// </summary>
+    public class Host
+    {
+        public Host(CoreProject project)
+        {
+            Project = project;
+            WorkingContext = new WorkingContext();
+            LoadParts();
+        }
+
+        public CoreProject Project { get; }
+
+        public WorkingContext WorkingContext { get; }
+
+        /// <summary>False under tests: a window is shown, laid out and closed again at once.</summary>
+        public bool Interactive { get; set; }
+
+        public ICommandProcessor CommandProcessor => (ICommandProcessor)WorkingContext.DlcManager.Load(typeof(CommandProcessor).FullName);
+
+        public IFeedbackService FeedbackService => (IFeedbackService)WorkingContext.DlcManager.Load(typeof(FeedbackService).FullName);
+
+        /// <summary>The project object of the given name or path; an error if there is none.</summary>
+        public CoreObject Object(string nameOrPath)
+        {
+            return Project.Find(nameOrPath) ?? throw new ArgumentException("The project holds no object " + nameOrPath);
+        }
+
+        /// <summary>Reads a string by key from a part's resources, through the part's generated resource class.</summary>
+        public string ReadResource(string assemblyName, string key)
+        {
+            Assembly assembly = Assembly.Load(assemblyName);
+            ResourceManager manager = assembly.GetTypes()
+                .Select(t => t.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(p => p != null && p.PropertyType == typeof(ResourceManager))
+                .Select(p => (ResourceManager)p.GetValue(null))
+                .First();
+            return manager.GetString(key) ?? throw new KeyNotFoundException(assemblyName + " holds no string " + key);
+        }
+
+        /// <summary>Shows a control in a window, as the host's frame does with a view.</summary>
+        public string Show(Control control, string title)
+        {
+            using (var form = new Form { Text = title, Width = 900, Height = 650 })
+            {
+                control.Dock = DockStyle.Fill;
+                form.Controls.Add(control);
+                if (Interactive)
+                {
+                    Application.Run(form);
+                }
+                else
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    form.Close();
+                }
+                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+            }
+        }
+
+        private static int CountControls(Control control)
+        {
+            return control.Controls.Cast<Control>().Sum(c => 1 + CountControls(c));
+        }
+
+        /// <summary>The jobs of the start, by id.</summary>
+        public static IDictionary<string, MethodInfo> Jobs()
+        {
+            return typeof(Host).Assembly.GetTypes()
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(m => m.GetCustomAttribute<JobAttribute>() != null)
+                .ToDictionary(m => m.GetCustomAttribute<JobAttribute>().Id, StringComparer.OrdinalIgnoreCase);
+        }
+
+        public object Run(string jobId, params string[] args)
+        {
+            if (!Jobs().TryGetValue(jobId, out MethodInfo job))
+            {
+                throw new ArgumentException("No job " + jobId);
+            }
+            try
+            {
+                return job.Invoke(null, new object[] { this, args });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private static void LoadParts()
+        {
+            string folder = Path.GetDirectoryName(typeof(Host).Assembly.Location);
+            foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
+            {
+                Assembly.LoadFrom(file);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.Basics
+{
+    public interface IDlcManager
+    {
+        object Load(string id);
+        void Unload(string id);
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.Basics
+{
+    public enum PreDetachResults
+    {
+        CanUnload,
+        NoObjection,
+        Objection
+    }
+}

@@ -1,0 +1,30 @@
+// Part of the stand-in for the host framework.
+using System.Collections;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.CommonServices
+{
+    /// <summary>A command as the command processor creates it: an id, the objects it works on, named arguments.</summary>
+    public class Command : ICommand
+    {
+        public Command(string commandId, IList commandObjects, IWorkingContext workingContext)
+        {
+            CommandID = commandId;
+            CommandObjects = commandObjects ?? new ArrayList();
+            WorkingContext = workingContext;
+        }
+
+        public string CommandID { get; }
+
+        public IList CommandObjects { get; }
+
+        public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
+
+        public CommandResult CommandResult { get; set; }
+
+        public ICommandTarget CommandTarget { get; set; }
+
+        public IWorkingContext WorkingContext { get; }
+    }
+}

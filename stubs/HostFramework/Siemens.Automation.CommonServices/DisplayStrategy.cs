@@ -1,0 +1,39 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.CommonServices
+{
+    public enum DisplayStrategy
+    {
+        Auto,
+        Both,
+        Center,
+        Confirm,
+        CustomMessageBox,
+        Dialog,
+        Feedback,
+        Immediate,
+        InApplicationArea,
+        Information,
+        LogAndShowMessageBoxWhenMessageViewClosed,
+        LogAndShowNow,
+        Message,
+        MessageBox,
+        MessagePane,
+        Messages,
+        Modal,
+        ModalDialog,
+        ModalMessageBox,
+        Normal,
+        OpenContext,
+        OpenGlobal,
+        Output,
+        Popup,
+        QuickInfo,
+        SelectivelyScroll,
+        ShowBalloon,
+        ShowInfo,
+        ShowMessageBox,
+        TextMessage,
+        TraceFileOnly,
+        Window
+    }
+}

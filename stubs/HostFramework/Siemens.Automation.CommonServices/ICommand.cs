@@ -1,0 +1,17 @@
+// Part of the stand-in for the host framework.
+using System.Collections;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.CommonServices
+{
+    public interface ICommand
+    {
+        string CommandID { get; }
+        IList CommandObjects { get; }
+        IDictionary<string, object> Arguments { get; }
+        CommandResult CommandResult { get; set; }
+        ICommandTarget CommandTarget { get; set; }
+        IWorkingContext WorkingContext { get; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.CommonServices
+{
+    public enum TargetUndoBehavior
+    {
+        StartNew,
+        HandleManually,
+        None
+    }
+}
