@@ -106,7 +106,7 @@ namespace HostRunner
 
         private static void LoadParts()
         {
-            string folder = Path.GetDirectoryName(typeof(Host).Assembly.Location);
+            string folder = Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath);
             foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
             {
                 Assembly.LoadFrom(file);

@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.DomainServices
+{
+    public enum DoActionStatus
+    {
+        Ok
+    }
+}

@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.DomainServices
+{
+    /// <summary>The connection of a load (download or upload) to a device.</summary>
+    public interface ILoadConnection
+    {
+    }
+}

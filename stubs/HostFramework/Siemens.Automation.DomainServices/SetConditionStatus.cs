@@ -1,0 +1,9 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.DomainServices
+{
+    public enum SetConditionStatus
+    {
+        NotVisible,
+        Enable
+    }
+}
