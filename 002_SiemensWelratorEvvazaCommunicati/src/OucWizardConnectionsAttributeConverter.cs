@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Siemens.Welrator.Lang.Automation.Base;
-using Siemens.Welrator.Lang.Model.TypeSystem;
 using Siemens.Welrator.Lang.Model;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Conversion;
 using Siemens.Automation.ObjectFrame.Conversion;
-using Siemens.Automation.ObjectFrame.Exceptions;
 using Siemens.Automation.ObjectFrame.Filter;
 using Siemens.Automation.ObjectFrame.Meta;
 

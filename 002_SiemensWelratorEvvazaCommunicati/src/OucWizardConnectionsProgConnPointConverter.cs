@@ -16,9 +16,6 @@ using Siemens.Welrator.HwConfiguration.Connections;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.PlcLanguages.Model;
 
 namespace Siemens.Welrator.Evvaza.Communications.Conversion
 {
@@ -147,7 +144,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Conversion
             {
                 // If the service cannot be loaded, the method returns before the flags and DB
                 // guids are written, so the new point keeps the flags it was created with.
-                var evvazaConnectionService = ((IDlc)localTargetCoreObject.Context).WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.Block.Base.ConnectionService") as IConnService;
+                var evvazaConnectionService = ((IDlc)localTargetCoreObject.Context).WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.Block.Base.ConnectionService") as IConnService;
                 if (evvazaConnectionService == null)
                 {
                     return;
@@ -315,7 +312,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Conversion
             }
             // The facade is loaded by its type name. Any object that does not implement
             // IConnFacade gives null.
-            return workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            return workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
         }
 
         /// <summary>
@@ -365,7 +362,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Conversion
             }
 
             // This searches data blocks belonging to controller targets that have the given name.
-            string queryString = "USING Siemens.Automation.ObjectFrame USING Siemens.Automation.DomainModel USING Siemens.Simatic.PlcLanguages.Model " +
+            string queryString = "USING Siemens.Automation.ObjectFrame USING Siemens.Automation.DomainModel USING Siemens.Welrator.Lang.Model.Blocks " +
                 "SELECT block.OBJECTS FROM OBJECTS (DERIVED("+ ControllerTargetData.FullName +"))"
                 + " target, target->SWObjectsBelongingToMe<DataBlockData> block" +
                 " WHERE block.ICoreAttributes.Name = '" + objectName + "'";

@@ -21,6 +21,7 @@ namespace HostRunner
         {
             Project = project;
             WorkingContext = new WorkingContext();
+            project.Context.Attach(WorkingContext);
             LoadParts();
         }
 
@@ -107,10 +108,16 @@ namespace HostRunner
         private static void LoadParts()
         {
             string folder = Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath);
-            foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
+            // hosts started side by side (tests) must not load the same file at once
+            lock (s_PartsLock)
             {
-                Assembly.LoadFrom(file);
+                foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
+                {
+                    Assembly.LoadFrom(file);
+                }
             }
         }
+
+        private static readonly object s_PartsLock = new object();
     }
 }

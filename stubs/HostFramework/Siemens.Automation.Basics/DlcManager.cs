@@ -76,5 +76,11 @@ namespace Siemens.Automation.Basics
                 .Select(a => a.GetType(id, false))
                 .FirstOrDefault(t => t != null);
         }
+
+        /// <summary>Loads as <see cref="Load(string)"/>; the stand-in has no use for the host's flag.</summary>
+        public object Load(string id, bool flag)
+        {
+            return Load(id);
+        }
     }
 }

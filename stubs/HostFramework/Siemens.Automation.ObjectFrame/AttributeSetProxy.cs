@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 
@@ -12,7 +13,7 @@ namespace Siemens.Automation.ObjectFrame
     /// attribute of its name, GetAttribute / SetAttribute take the name as argument, other methods
     /// return the default of their type.
     /// </summary>
-    public class AttributeSetProxy : RealProxy
+    public class AttributeSetProxy : RealProxy, IRemotingTypeInfo
     {
         private readonly CoreObject m_Owner;
 
@@ -66,5 +67,10 @@ namespace Siemens.Automation.ObjectFrame
             TypeConverter converter = TypeDescriptor.GetConverter(type);
             return converter.CanConvertFrom(value.GetType()) ? converter.ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, value) : value;
         }
+
+        /// <summary>A set read by attribute name (IGenericAttributeSet) may be asked of any attribute set.</summary>
+        public bool CanCastTo(Type fromType, object o) => fromType.IsInterface;
+
+        public string TypeName { get; set; }
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -48,11 +49,20 @@ namespace Siemens.Automation.ObjectFrame
 
         public object GetAttribute(string name)
         {
+            if (string.Equals(name, nameof(Name), StringComparison.OrdinalIgnoreCase))
+            {
+                return Name;
+            }
             return Attributes.TryGetValue(name, out object value) ? value : null;
         }
 
         public void SetAttribute(string name, object value)
         {
+            if (string.Equals(name, nameof(Name), StringComparison.OrdinalIgnoreCase))
+            {
+                Name = value?.ToString();
+                return;
+            }
             Attributes[name] = value;
         }
 
@@ -83,5 +93,24 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public override string ToString() => TypeName + " " + Name;
+
+        private ICoreContext m_Context;
+
+        /// <summary>The context of the project; objects below a root take the root's.</summary>
+        public ICoreContext Context
+        {
+            get { return m_Context ?? Parent?.Context; }
+            set { m_Context = value; }
+        }
+
+        /// <summary>Given by the project file or by <see cref="CoreProject.AssignIds"/>.</summary>
+        public ObjectId Id { get; set; }
+
+        public Guid Guid { get; } = Guid.NewGuid();
+
+        public IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
+
+        /// <summary>Every object serves every attribute set, so <paramref name="create"/> changes nothing.</summary>
+        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
     }
 }

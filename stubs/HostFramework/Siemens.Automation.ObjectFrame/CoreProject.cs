@@ -20,6 +20,11 @@ namespace Siemens.Automation.ObjectFrame
     /// </summary>
     public class CoreProject
     {
+        public CoreProject()
+        {
+            Context = new CoreContext(this);
+        }
+
         public List<CoreObject> Roots { get; } = new List<CoreObject>();
 
         public IEnumerable<CoreObject> AllObjects => Roots.SelectMany(r => r.Descendants());
@@ -37,6 +42,11 @@ namespace Siemens.Automation.ObjectFrame
             {
                 project.Roots.Add(Read(element, links));
             }
+            foreach (CoreObject root in project.Roots)
+            {
+                root.Context = project.Context;
+            }
+            project.AssignIds();
             foreach (var link in links)
             {
                 CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
@@ -59,6 +69,10 @@ namespace Siemens.Automation.ObjectFrame
         private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
         {
             var coreObject = new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
+            if (element.Attribute("id") != null)
+            {
+                coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
+            }
             foreach (XElement attribute in element.Elements("attribute"))
             {
                 coreObject.SetAttribute((string)attribute.Attribute("name"), (string)attribute.Attribute("value"));
@@ -72,6 +86,19 @@ namespace Siemens.Automation.ObjectFrame
                 coreObject.AddChild(Read(child, links));
             }
             return coreObject;
+        }
+
+        /// <summary>The core context of the project's objects.</summary>
+        public CoreContext Context { get; }
+
+        /// <summary>Gives each object without an id the next free one.</summary>
+        public void AssignIds()
+        {
+            int next = AllObjects.Where(o => o.Id != null).Select(o => o.Id.Number).DefaultIfEmpty(0).Max();
+            foreach (CoreObject coreObject in AllObjects.Where(o => o.Id == null))
+            {
+                coreObject.Id = new ObjectId(1, ++next);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -10,5 +11,10 @@ namespace Siemens.Automation.ObjectFrame
         object GetAttributeSet(Type attributeSetType);
         ICoreObject GetParent();
         ICoreObjectCollection GetLinkedObjects(RelationId relationId);
+        ICoreContext Context { get; }
+        ObjectId Id { get; }
+        Guid Guid { get; }
+        IObjectTypeInfo GetObjectType();
+        object GetAttributeSet(Type attributeSetType, bool create);
     }
 }

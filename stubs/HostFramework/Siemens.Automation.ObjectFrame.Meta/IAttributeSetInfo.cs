@@ -1,0 +1,9 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.ObjectFrame.Meta
+{
+    public interface IAttributeSetInfo
+    {
+        string FullName { get; }
+        ExpandoType ExpandoType { get; }
+    }
+}

@@ -1,0 +1,40 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Linq;
+
+namespace Siemens.Automation.ObjectFrame.Meta
+{
+    /// <summary>
+    /// The type of a project object: the stand-in's class whose name (full or short) is the object's type name,
+    /// if there is one; every object serves every attribute set.
+    /// </summary>
+    public class ObjectTypeInfo : IObjectTypeInfo
+    {
+        public ObjectTypeInfo(string typeName)
+        {
+            Type = FindHostType(typeName);
+            FullName = Type != null ? Type.FullName : typeName;
+        }
+
+        /// <summary>The stand-in's class of the type, or null.</summary>
+        public Type Type { get; }
+
+        public string FullName { get; }
+
+        public AttributeSetInfoCollection AttributeSets { get; } = new AttributeSetInfoCollection();
+
+        /// <summary>True if the object type is the given type or derives from it.</summary>
+        public bool IsDerivedFrom(Type type) => Type != null && type.IsAssignableFrom(Type);
+
+        /// <summary>The host type of the given full name, or of the given short name in any namespace.</summary>
+        public static Type FindHostType(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            Type[] types = typeof(ObjectTypeInfo).Assembly.GetTypes();
+            return types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name);
+        }
+    }
+}

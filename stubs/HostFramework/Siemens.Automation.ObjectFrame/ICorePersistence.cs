@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame.Filter;
+
+namespace Siemens.Automation.ObjectFrame
+{
+    /// <summary>The stored project behind a core context.</summary>
+    public interface ICorePersistence
+    {
+        IQueryExpression CreateQuery(string queryText);
+    }
+}

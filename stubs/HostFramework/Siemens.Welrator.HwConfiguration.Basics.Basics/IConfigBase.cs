@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    /// <summary>The configuration object of a core object.</summary>
+    public interface IConfigBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
+{
+    public interface IConnService
+    {
+        IConnLinkModel ConnLinkModel { get; }
+    }
+}
