@@ -21,6 +21,7 @@ namespace HostRunner
         {
             Project = project;
             WorkingContext = new WorkingContext();
+            project.Context.Attach(WorkingContext);
             LoadParts();
         }
 
@@ -106,11 +107,17 @@ namespace HostRunner
 
         private static void LoadParts()
         {
-            string folder = Path.GetDirectoryName(typeof(Host).Assembly.Location);
-            foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
+            string folder = Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath);
+            // hosts started side by side (tests) must not load the same file at once
+            lock (s_PartsLock)
             {
-                Assembly.LoadFrom(file);
+                foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
+                {
+                    Assembly.LoadFrom(file);
+                }
             }
         }
+
+        private static readonly object s_PartsLock = new object();
     }
 }
