@@ -9,22 +9,12 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Lang.Model;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.InterfaceDescription;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.PlcLanguages.Interface;
-using Siemens.Welrator.PlcLanguages.Interface.Controller;
-using Siemens.Welrator.PlcLanguages.Interface.Interface;
-using Siemens.Welrator.PlcLanguages.Interface.Ui.StatusSymbolService;
-using Siemens.Welrator.PlcLanguages.Modularization;
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.TechObjectManager;
 using Siemens.Welrator.Tech.TmBase.Common;
-using Siemens.Welrator.Tech.TmBase.Extension;
 using Siemens.Welrator.Tech.TmBase.Property;
 using Siemens.Welrator.Tech.TmBase.Utilities;
-using DataBinding = Siemens.Automation.Basics.DataBinding;
+using BasicsDataBinding = Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.Tech.TechModules
 {
@@ -191,14 +181,14 @@ namespace Siemens.Welrator.Tech.TechModules
     internal class DependencyInfo : IDependencyInfo, IDynamic
     {
         private string m_PropertyName;
-        private DataBinding.PropertyChangedReason m_ChangedReason;
-        private DataBinding.IPropertyContainer m_PropertyContainer;
-        private DataBinding.PropertyAdapterUpdateEventArgs m_ConsequenceArgs;
+        private BasicsDataBinding.PropertyChangedReason m_ChangedReason;
+        private BasicsDataBinding.IPropertyContainer m_PropertyContainer;
+        private BasicsDataBinding.PropertyAdapterUpdateEventArgs m_ConsequenceArgs;
 
         public DependencyInfo(
             string propertyName,
-            DataBinding.PropertyChangedReason changedReason,
-            DataBinding.PropertyAdapterUpdateEventArgs consequenceArgs)
+            BasicsDataBinding.PropertyChangedReason changedReason,
+            BasicsDataBinding.PropertyAdapterUpdateEventArgs consequenceArgs)
         {
             m_PropertyName = propertyName;
             m_ConsequenceArgs = consequenceArgs;
@@ -232,24 +222,24 @@ namespace Siemens.Welrator.Tech.TechModules
             // property.
             return new DependencyInfo(
                 propertyName,
-                DataBinding.PropertyChangedReason.Value,
-                new DataBinding.PropertyAdapterUpdateEventArgs(DataBinding.PropertyChangedReason.ErrorState, true, true));
+                BasicsDataBinding.PropertyChangedReason.Value,
+                new BasicsDataBinding.PropertyAdapterUpdateEventArgs(BasicsDataBinding.PropertyChangedReason.ErrorState, true, true));
         }
 
         internal static DependencyInfo UnitDependencyFrom(string propertyName)
         {
             return new DependencyInfo(
                 propertyName,
-                DataBinding.PropertyChangedReason.Value,
-                new DataBinding.PropertyAdapterUpdateEventArgs(DataBinding.PropertyChangedReason.Unit, true, false));
+                BasicsDataBinding.PropertyChangedReason.Value,
+                new BasicsDataBinding.PropertyAdapterUpdateEventArgs(BasicsDataBinding.PropertyChangedReason.Unit, true, false));
         }
 
         internal static DependencyInfo ValueDependencyFrom(string propertyName)
         {
             return new DependencyInfo(
                 propertyName,
-                DataBinding.PropertyChangedReason.Value,
-                new DataBinding.PropertyAdapterUpdateEventArgs(DataBinding.PropertyChangedReason.Value, false, false));
+                BasicsDataBinding.PropertyChangedReason.Value,
+                new BasicsDataBinding.PropertyAdapterUpdateEventArgs(BasicsDataBinding.PropertyChangedReason.Value, false, false));
         }
 
         /// <summary>
@@ -259,9 +249,9 @@ namespace Siemens.Welrator.Tech.TechModules
         {
             return new DependencyInfo(
                 propertyName,
-                DataBinding.PropertyChangedReason.Full,
-                new DataBinding.PropertyAdapterUpdateEventArgs(
-                    DataBinding.PropertyChangedReason.Full,
+                BasicsDataBinding.PropertyChangedReason.Full,
+                new BasicsDataBinding.PropertyAdapterUpdateEventArgs(
+                    BasicsDataBinding.PropertyChangedReason.Full,
                     true,
                     false));
         }
@@ -270,9 +260,9 @@ namespace Siemens.Welrator.Tech.TechModules
         {
             return new DependencyInfo(
                 propertyName,
-                DataBinding.PropertyChangedReason.Value,
-                new DataBinding.PropertyAdapterUpdateEventArgs(
-                    DataBinding.PropertyChangedReason.ValueRange,
+                BasicsDataBinding.PropertyChangedReason.Value,
+                new BasicsDataBinding.PropertyAdapterUpdateEventArgs(
+                    BasicsDataBinding.PropertyChangedReason.ValueRange,
                     false,
                     false));
         }
@@ -284,22 +274,22 @@ namespace Siemens.Welrator.Tech.TechModules
             get { return m_PropertyName; }
         }
 
-        public DataBinding.PropertyChangedReason ChangedReason
+        public BasicsDataBinding.PropertyChangedReason ChangedReason
         {
             get { return m_ChangedReason; }
         }
 
-        public DataBinding.PropertyAdapterUpdateEventArgs ConsequenceArgs
+        public BasicsDataBinding.PropertyAdapterUpdateEventArgs ConsequenceArgs
         {
             get { return m_ConsequenceArgs; }
         }
 
-        public DataBinding.IPropertyContainer PropertyContainer
+        public BasicsDataBinding.IPropertyContainer PropertyContainer
         {
             get { return m_PropertyContainer; }
         }
 
-        public void InitializePropertyContainer(DataBinding.IPropertyContainer propertyContainer)
+        public void InitializePropertyContainer(BasicsDataBinding.IPropertyContainer propertyContainer)
         {
             m_PropertyContainer = propertyContainer;
         }
@@ -374,7 +364,7 @@ namespace Siemens.Welrator.Tech.TechModules
 
         #region Implementation of IDynamic
 
-        public void InitializePropertyContainer(DataBinding.IPropertyContainer propertyContainer)
+        public void InitializePropertyContainer(BasicsDataBinding.IPropertyContainer propertyContainer)
         {
             // Only items that implement IDynamic need the container. For those, IsValid is
             // evaluated against it.
@@ -424,10 +414,10 @@ namespace Siemens.Welrator.Tech.TechModules
     /// </summary>
     public class DynamicEnumItem : EnumItem, IDynamic
     {
-        private readonly Func<DataBinding.IPropertyContainer, bool> m_IsValidCalculator;
-        private DataBinding.IPropertyContainer m_PropertyContainer;
+        private readonly Func<BasicsDataBinding.IPropertyContainer, bool> m_IsValidCalculator;
+        private BasicsDataBinding.IPropertyContainer m_PropertyContainer;
 
-        public DynamicEnumItem(IConvertible value, MultiLanguageString description, Func<DataBinding.IPropertyContainer, bool> isValidCalculator)
+        public DynamicEnumItem(IConvertible value, MultiLanguageString description, Func<BasicsDataBinding.IPropertyContainer, bool> isValidCalculator)
             : base(value, description)
         {
             m_IsValidCalculator = isValidCalculator;
@@ -450,7 +440,7 @@ namespace Siemens.Welrator.Tech.TechModules
 
         #region Implementation of IDynamic
 
-        public void InitializePropertyContainer(DataBinding.IPropertyContainer propertyContainer)
+        public void InitializePropertyContainer(BasicsDataBinding.IPropertyContainer propertyContainer)
         {
             m_PropertyContainer = propertyContainer;
         }
@@ -548,13 +538,13 @@ namespace Siemens.Welrator.Tech.TechModules
     /// IMultiCast wrapper for IPropertyValidateValue.
     /// </summary>
     internal sealed class MulticastValidation
-        : DataBinding.IPropertyValidateValue, IDisposable
+        : BasicsDataBinding.IPropertyValidateValue, IDisposable
     {
         public MulticastValidation()
         {
         }
 
-        public MulticastValidation(DataBinding.IPropertyValidateValue propertyValidateValue)
+        public MulticastValidation(BasicsDataBinding.IPropertyValidateValue propertyValidateValue)
         {
             // The wrapped validator becomes the first handler of the chain, so it runs before any
             // handler added later.
@@ -565,7 +555,7 @@ namespace Siemens.Welrator.Tech.TechModules
             object inputValue,
             System.ComponentModel.ITypeDescriptorContext typeContext,
             System.Globalization.CultureInfo cultureInfo,
-            DataBinding.IErrorInfo errorInfo)
+            BasicsDataBinding.IErrorInfo errorInfo)
         {
             // Without an errorInfo there is nowhere to report the result, so the value is refused
             // outright.
@@ -576,7 +566,7 @@ namespace Siemens.Welrator.Tech.TechModules
 
             // The state is reset first, because the loop only ever raises severity. A stale Error
             // left over from an earlier run would otherwise survive a valid value.
-            errorInfo.ErrorState = DataBinding.ErrorState.None;
+            errorInfo.ErrorState = BasicsDataBinding.ErrorState.None;
             errorInfo.ErrorDescription = string.Empty;
 
             if (Validate != null)
@@ -607,7 +597,7 @@ namespace Siemens.Welrator.Tech.TechModules
                     // Once Error is reached no later handler could raise the severity, so the
                     // remaining handlers are skipped and true is returned to signal that
                     // validation completed.
-                    if (errorInfo.ErrorState == DataBinding.ErrorState.Error)
+                    if (errorInfo.ErrorState == BasicsDataBinding.ErrorState.Error)
                     {
                         return true;
                     }
@@ -623,7 +613,7 @@ namespace Siemens.Welrator.Tech.TechModules
             object inputValue,
             System.ComponentModel.ITypeDescriptorContext typeContext,
             System.Globalization.CultureInfo cultureInfo,
-            DataBinding.IErrorInfo errorInfo);
+            BasicsDataBinding.IErrorInfo errorInfo);
 
         #region IDisposable
 
@@ -662,11 +652,11 @@ namespace Siemens.Welrator.Tech.TechModules
             object inputValue,
             System.ComponentModel.ITypeDescriptorContext typeContext,
             System.Globalization.CultureInfo cultureInfo,
-            DataBinding.IErrorInfo errorInfo)
+            BasicsDataBinding.IErrorInfo errorInfo)
         {
             // typeContext must be an IPETypeDescriptorContext. Any other context type makes this
             // cast throw InvalidCastException.
-            DataBinding.IPropertyAdapter propertyAdapter = ((DataBinding.IPETypeDescriptorContext)typeContext).PropertyAdapter;
+            BasicsDataBinding.IPropertyAdapter propertyAdapter = ((BasicsDataBinding.IPETypeDescriptorContext)typeContext).PropertyAdapter;
             // GetValueRange throws NotSupportedException for types with no custom range and no
             // TypeCode range. That exception reaches the caller of ValidateValue.
             IValueRangeData valueRange = GetValueRange(propertyAdapter);
@@ -702,7 +692,7 @@ namespace Siemens.Welrator.Tech.TechModules
             return true;
         }
 
-        private static bool NeedsValueRangeInformation(DataBinding.IPropertyAdapter propertyAdapter)
+        private static bool NeedsValueRangeInformation(BasicsDataBinding.IPropertyAdapter propertyAdapter)
         {
             // Range information is shown for all editable non-Bool properties that are connected to controls
             return !propertyAdapter.ReadOnly && propertyAdapter.PropertyType != typeof(bool);
@@ -725,22 +715,22 @@ namespace Siemens.Welrator.Tech.TechModules
             return tempResult || (valueRange.MaxExclusive ? maxValueCompare >= 0 : maxValueCompare > 0);
         }
 
-        private static void SetInformation(DataBinding.IErrorInfo errorInfo, string valueRangeDescription)
+        private static void SetInformation(BasicsDataBinding.IErrorInfo errorInfo, string valueRangeDescription)
         {
             errorInfo.SetState(
                 "Text_Value_range",
-                DataBinding.ErrorState.Information,
+                BasicsDataBinding.ErrorState.Information,
                 valueRangeDescription);
         }
 
-        private static void SetError(DataBinding.IErrorInfo errorInfo, string valueRangeDescription)
+        private static void SetError(BasicsDataBinding.IErrorInfo errorInfo, string valueRangeDescription)
         {
             errorInfo.SetError(
                 "Text_Value_outside_value_range",
                 valueRangeDescription);
         }
 
-        private static IComparable GetTypedInputValue(System.ComponentModel.ITypeDescriptorContext typeContext, DataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, object inputValue)
+        private static IComparable GetTypedInputValue(System.ComponentModel.ITypeDescriptorContext typeContext, BasicsDataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, object inputValue)
         {
             Type propertyType = propertyAdapter.PropertyType;
             IComparable typedInputValue;
@@ -757,7 +747,7 @@ namespace Siemens.Welrator.Tech.TechModules
             return typedInputValue;
         }
 
-        private static string GetValueRangeDescription(System.ComponentModel.ITypeDescriptorContext typeContext, DataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, IValueRangeData valueRange)
+        private static string GetValueRangeDescription(System.ComponentModel.ITypeDescriptorContext typeContext, BasicsDataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, IValueRangeData valueRange)
         {
             string minValueString;
             string maxValueString;
@@ -778,7 +768,7 @@ namespace Siemens.Welrator.Tech.TechModules
         }
 
         private static string GetValueRangeDescription(
-                DataBinding.IPropertyAdapter propertyAdapter,
+                BasicsDataBinding.IPropertyAdapter propertyAdapter,
                 IValueRangeData valueRange,
                 string minValueString,
                 string maxValueString)
@@ -804,7 +794,7 @@ namespace Siemens.Welrator.Tech.TechModules
             }
         }
 
-        private static IComparable ConvertToTypedValue(System.ComponentModel.ITypeDescriptorContext typeContext, DataBinding.IPropertyAdapter propertyAdapter, Type propertyType, System.Globalization.CultureInfo cultureInfo, object inputValue)
+        private static IComparable ConvertToTypedValue(System.ComponentModel.ITypeDescriptorContext typeContext, BasicsDataBinding.IPropertyAdapter propertyAdapter, Type propertyType, System.Globalization.CultureInfo cultureInfo, object inputValue)
         {
             // A null input stays null, so the caller reports it as a range violation. It is not
             // passed to the converter.
@@ -813,17 +803,17 @@ namespace Siemens.Welrator.Tech.TechModules
                 : (IComparable)propertyAdapter.TypeConverter.ConvertTo(typeContext, cultureInfo, inputValue, propertyType);
         }
 
-        private static string ConvertToStringValue(System.ComponentModel.ITypeDescriptorContext typeContext, DataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, object value)
+        private static string ConvertToStringValue(System.ComponentModel.ITypeDescriptorContext typeContext, BasicsDataBinding.IPropertyAdapter propertyAdapter, System.Globalization.CultureInfo cultureInfo, object value)
         {
             return (string)propertyAdapter.TypeConverter.ConvertTo(typeContext, cultureInfo, value, typeof(string));
         }
 
-        private static bool PropertyHasTypeConverter(DataBinding.IPropertyAdapter propertyAdapter)
+        private static bool PropertyHasTypeConverter(BasicsDataBinding.IPropertyAdapter propertyAdapter)
         {
             return propertyAdapter.TypeConverter != null;
         }
 
-        private static IValueRangeData GetValueRange(DataBinding.IPropertyAdapter propertyAdapter)
+        private static IValueRangeData GetValueRange(BasicsDataBinding.IPropertyAdapter propertyAdapter)
         {
             var result = new ValueRange();
             var customRangeData = ((IServiceProvider)propertyAdapter).GetService(typeof(IValueRangeData)) as IValueRangeData;

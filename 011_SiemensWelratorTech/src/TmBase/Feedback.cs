@@ -1,5 +1,4 @@
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.TechModules.Resources;
 

@@ -10,6 +10,7 @@ namespace Siemens.Automation.Basics
         private readonly string m_Text;
         private readonly string m_Key;
         private readonly Type m_ResourceType;
+        private readonly object[] m_Arguments;
 
         public MultiLanguageString(string text)
         {
@@ -20,6 +21,12 @@ namespace Siemens.Automation.Basics
         {
             m_Key = key;
             m_ResourceType = resourceType;
+        }
+
+        public MultiLanguageString(string key, Type resourceType, params object[] arguments)
+            : this(key, resourceType)
+        {
+            m_Arguments = arguments;
         }
 
         public string Text
@@ -33,9 +40,41 @@ namespace Siemens.Automation.Basics
                 var property = m_ResourceType.GetProperty("ResourceManager",
                     System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 var manager = property?.GetValue(null) as ResourceManager;
-                return manager?.GetString(m_Key) ?? m_Key;
+                string text = manager?.GetString(m_Key) ?? m_Key;
+                return m_Arguments != null && m_Arguments.Length > 0 ? string.Format(text, m_Arguments) : text;
             }
         }
+
+        /// <summary>The resource key of a text read from resources; null for a text given directly.</summary>
+        public string ResourceId => m_Key;
+
+        /// <summary>True when the text is given directly or its resource class holds the key.</summary>
+        public bool ForceValidation()
+        {
+            if (m_ResourceType == null)
+            {
+                return m_Text != null;
+            }
+            var property = m_ResourceType.GetProperty("ResourceManager",
+                System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            var manager = property?.GetValue(null) as ResourceManager;
+            return manager?.GetString(m_Key) != null;
+        }
+
+        public string ToString(System.Globalization.CultureInfo culture)
+        {
+            if (m_ResourceType == null)
+            {
+                return m_Text;
+            }
+            var property = m_ResourceType.GetProperty("ResourceManager",
+                System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            var manager = property?.GetValue(null) as ResourceManager;
+            string text = manager?.GetString(m_Key, culture) ?? m_Key;
+            return m_Arguments != null && m_Arguments.Length > 0 ? string.Format(culture, text, m_Arguments) : text;
+        }
+
+        public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
         public override string ToString() => Text;
     }

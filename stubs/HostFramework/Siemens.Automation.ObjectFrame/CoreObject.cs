@@ -82,6 +82,30 @@ namespace Siemens.Automation.ObjectFrame
             }
         }
 
+        private object m_Context;
+
+        /// <summary>The persistence the object lives in (a DLC of the host's working context); set on the
+        /// root objects, inherited by their children.</summary>
+        public object Context
+        {
+            get { return m_Context ?? Parent?.Context; }
+            set { m_Context = value; }
+        }
+
+        public object Persistence => Context;
+
+        public string Id => CoreProject.PathOf(this);
+
+        public bool IsDeleted { get; set; }
+
+        public bool IsDeleting { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool IsTRef { get; set; }
+
+        public bool IsValid => !IsDeleted;
+
         public override string ToString() => TypeName + " " + Name;
     }
 }

@@ -10,5 +10,13 @@ namespace Siemens.Automation.ObjectFrame
         object GetAttributeSet(Type attributeSetType);
         ICoreObject GetParent();
         ICoreObjectCollection GetLinkedObjects(RelationId relationId);
+        object Context { get; }
+        object Persistence { get; }
+        string Id { get; }
+        bool IsDeleted { get; }
+        bool IsDeleting { get; }
+        bool IsReadOnly { get; }
+        bool IsTRef { get; }
+        bool IsValid { get; }
     }
 }

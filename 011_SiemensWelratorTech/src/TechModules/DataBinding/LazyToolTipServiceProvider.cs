@@ -1,7 +1,6 @@
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.OnlineHelp;
-using Siemens.Automation.OnlineHelp.Forms;
 using Siemens.Welrator.Tech.Base.Model;
 using System.Collections.Generic;
 using System.IO;

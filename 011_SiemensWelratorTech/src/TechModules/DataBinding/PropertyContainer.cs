@@ -10,7 +10,7 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
     /// <summary>
     /// PropertyContainer.
     /// </summary>
-    internal class PropertyContainer : IPropertyContainer
+    internal class PropertyContainer : IPropertyContainer, IEnumerable<IPropertyAdapter>, IDisposable
     {
         #region Fields
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Compatibility;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.TechModules.Resources;
 

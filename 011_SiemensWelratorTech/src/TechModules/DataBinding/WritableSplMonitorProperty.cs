@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.Services.TypeConversion;
 using Siemens.Welrator.Tech.TechModules.Common;
 using Siemens.Welrator.Tech.TmBase;
 using Siemens.Welrator.Tech.TmBase.Step7;

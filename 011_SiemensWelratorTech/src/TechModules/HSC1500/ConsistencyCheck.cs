@@ -4,7 +4,6 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500 {
     using Siemens.Automation.ObjectFrame;
     using Siemens.Welrator.Tech.Framework;
 
-    using ObjectFrame.BL.Objects;
     using Siemens.Automation.Basics.DataBinding;
 
     internal class ConsistencyCheck : TechConsistencyCheckBase {

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.Tech.Base.Model;
 using Siemens.Welrator.Tech.TmBase.Utilities;
-using Siemens.Welrator.HwConfiguration.Basics.Meta;
 
 namespace Siemens.Welrator.Tech.TechModules.HSC1500
 {

@@ -1,6 +1,5 @@
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Welrator.PlcLanguages.Spl.Interface;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.TechModules.HSC1500.Editor;
 using Siemens.Welrator.Tech.TechModules.Resources;

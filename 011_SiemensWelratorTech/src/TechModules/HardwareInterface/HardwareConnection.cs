@@ -9,14 +9,12 @@ using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Notification;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.Tech.TmBase.DataBinding;
 using Siemens.Welrator.Tech.TmBase.Model;
 using Siemens.Welrator.Tech.TmBase.Spl;
 using Siemens.Welrator.Tech.TmBase.Utilities;
-using Siemens.Welrator.PlcLanguages.BlockLogic.Public;
 using Siemens.Welrator.Lang.API.TypeSystem;
 
 namespace Siemens.Welrator.Tech.TechModules.HardwareInterface

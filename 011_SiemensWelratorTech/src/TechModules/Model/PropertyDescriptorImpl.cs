@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.TmServices;
-using Siemens.Automation.CommonServices.ServiceProviders;
-using Siemens.Welrator.TechFw.DomainServices.Multiuser;
 using Siemens.Welrator.Tech.TmBase.Property;
 using Siemens.Welrator.Tech.TechModules.DataBinding;
 

@@ -2,15 +2,9 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ReleaseManagement.Transport;
 using Siemens.Welrator.Lang;
-using Siemens.Welrator.Lang.CodeGenerator;
-using Siemens.Welrator.Lang.Compiler;
-using Siemens.Welrator.Lang.Mapper;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Tech.TechModules.DataBinding;
 using Siemens.Welrator.Tech.TechModules.Resources;
-using Siemens.Welrator.Tech.TmBase.Compiler;
 using Siemens.Welrator.Tech.TmBase.SPL;
 
 namespace Siemens.Welrator.Tech.TechModules.SSIENC

@@ -9,7 +9,6 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.TechModules.Common;
 using Siemens.Welrator.Tech.TechModules.DataBinding;
-using Siemens.Welrator.Tech.TechModules.Editor;
 using Siemens.Welrator.Tech.TechModules.HardwareInterface;
 using Siemens.Welrator.Tech.TechModules.HSC1500;
 using Siemens.Welrator.Tech.TechModules.Resources;

@@ -1,18 +1,9 @@
 using System;
 using System.Linq;
-using Siemens.Welrator.Tech.TmBase.Hardware.Extensions.DeviceProperties;
-using Siemens.Welrator.Tech.TmBase.Diagnosis;
-using Siemens.Welrator.Tech.TmBase.Hardware.Extensions;
 using Siemens.Welrator.Tech.TmBase.Spl;
 using Siemens.Welrator.Tech.TmBase.Model;
 using Siemens.Welrator.Tech.TmBase.Common;
-using Siemens.Welrator.Tech.TmBase.ApViewModel;
 using Siemens.Welrator.Tech.TechModules.HardwareInterface;
-using Siemens.Welrator.Tech.TechModules.Documentation;
-using Siemens.Welrator.Tech.TmBase.TimeConditions;
-using Siemens.Welrator.Evvaza;
-using Siemens.Welrator.Lang.Model;
-using Siemens.Welrator.Tech.TmBase.TimeConditions.TechnologyModuleConditionals;
 
 namespace Siemens.Welrator.Tech.TechModules.SSIENC
 {

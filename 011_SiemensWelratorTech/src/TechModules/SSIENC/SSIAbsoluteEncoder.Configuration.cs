@@ -4,16 +4,11 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Linq.Expressions;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Additions;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.TmBase.Model;
 using Siemens.Welrator.Tech.TmBase.Spl;
 using Siemens.Welrator.Tech.TmBase.Common;
-using Siemens.Welrator.Tech.TmBase.Diagnosis;
-using Siemens.Welrator.Tech.TmBase.Evvaza;
-using Siemens.Welrator.Tech.TmBase.OpMode;
 using Siemens.Welrator.Tech.TechModules.HardwareInterface;
-using Siemens.Welrator.Tech.TechModules.MMConverterManager;
 
 namespace Siemens.Welrator.Tech.TechModules.SSIENC
 {

@@ -3,9 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Siemens.Automation.Basics;
 using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.PlcLanguages.Online;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.Public.Tools;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 
 namespace Siemens.Welrator.Tech.TmBase.Common

@@ -1,8 +1,6 @@
 using System;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 using MultiLanguageString = Siemens.Automation.Basics.MultiLanguageString;

@@ -4,17 +4,13 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Lang.Blocks.DOLExternal;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.GlobalSearch;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 using Siemens.Welrator.Tech.TechModules.Resources;
-using Siemens.Automation.SearchReplace.UI.Navigation;
 using MultiLanguageString = Siemens.Automation.Basics.MultiLanguageString;
 
 namespace Siemens.Welrator.Tech.TmBase.Editor

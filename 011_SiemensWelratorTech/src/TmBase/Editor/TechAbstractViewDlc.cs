@@ -9,7 +9,6 @@ using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Spl;
 using Siemens.Welrator.Tech.TmBase.Spl;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 

@@ -12,7 +12,6 @@ using Siemens.Automation.SearchReplace.BL.SearchCore;
 using Siemens.Automation.SearchReplace.Util.BL.DocumentCreation;
 using Siemens.Automation.SearchReplace.Util.BL.Notifications;
 using Siemens.Automation.SearchReplace.Util.BL.Notifications.Filtering;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.GlobalSearch;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;

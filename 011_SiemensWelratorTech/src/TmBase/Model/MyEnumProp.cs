@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.ObjectFrame.Meta.Element;
 using Siemens.Welrator.Tech.Framework;
 
 namespace Siemens.Welrator.Tech.TmBase.Model

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Siemens.Automation.ObjectFrame.Meta.Element;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.TechModules;
 using Siemens.Welrator.Tech.TmBase.Utilities;

@@ -1,5 +1,4 @@
 using System;
-using Siemens.Welrator.Tech.Framework.Model.PreConfig;
 
 namespace Siemens.Welrator.Tech.TmBase.Model
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Resources;
 using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.Tech.TmBase.Openness

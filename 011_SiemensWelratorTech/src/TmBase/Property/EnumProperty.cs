@@ -10,7 +10,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.ObjectFrame.DataBinding.Services;
 using Siemens.Welrator.Tech.TechModules.Resources;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 

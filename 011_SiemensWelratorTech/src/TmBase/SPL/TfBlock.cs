@@ -16,8 +16,6 @@ using Siemens.Welrator.Tech.TmBase.DataBinding;
 using Siemens.Welrator.Tech.TmBase.Step7;
 using MemberProperty = Siemens.Welrator.PlcLanguages.Public.BlockInterface.MemberProperty;
 using MemberID = Siemens.Welrator.PlcLanguages.Public.BlockInterface.MemberID;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.Tech.TmBase.Spl
 {

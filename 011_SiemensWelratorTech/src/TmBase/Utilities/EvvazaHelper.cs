@@ -5,7 +5,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

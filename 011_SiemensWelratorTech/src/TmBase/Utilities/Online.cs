@@ -6,7 +6,6 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
     using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.PlcLanguages.Online;
 
     /// <summary>
     /// Wraps the online service and the offline/online status of one core object, and starts going

@@ -3,12 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Extensions;
-using Siemens.Welrator.Lang.PLInterface;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Tech.TmBase.Utilities;
-using Siemens.Welrator.Tech.TechModules.Shared.Editor.Controls.Interfaces;
-using Siemens.Welrator.Tech.TechModules.Shared.Editor.Controls;
-using Siemens.Welrator.Tech.TechModules.Shared.Editor.Utilities;
 
 namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
 {

@@ -1,4 +1,3 @@
-using Siemens.Welrator.Tech.CommonTypes;
 using Siemens.Welrator.Tech.TmBase.Editor;
 
 namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor

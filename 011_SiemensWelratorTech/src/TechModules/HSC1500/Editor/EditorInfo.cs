@@ -5,8 +5,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.TmBase.Editor;
 using Siemens.Welrator.Tech.TmBase.Spl;
-using Siemens.Welrator.Tech.TmBase.Step7.Common;
-using Siemens.Welrator.Tech.TmBase.Step7.SW2Tech;
 
 namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
 {

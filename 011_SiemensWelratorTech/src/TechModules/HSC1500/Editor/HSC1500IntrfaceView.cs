@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Utility;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.TmBase;
 using Siemens.Welrator.Tech.TmBase.Editor;

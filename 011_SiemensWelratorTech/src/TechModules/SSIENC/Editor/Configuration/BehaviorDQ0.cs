@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Tech.Framework.UI.Controls;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.TechModules.Resources;
 using Siemens.Welrator.Tech.TmBase.Utilities;

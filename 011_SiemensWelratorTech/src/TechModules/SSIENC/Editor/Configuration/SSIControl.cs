@@ -12,11 +12,10 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration
 
 	using Siemens.Automation.Basics;
 	using Siemens.Automation.Basics.DataBinding;
-	using Siemens.Automation.Basics.Diagnostics;
 	using Siemens.Automation.Basics.Extensions;
 	using Siemens.Automation.UI.Controls;
 	using Siemens.Automation.UI.Theming;
-	using Siemens.Welrator.Tech.TechModules.Framework.Windows;
+	using GroupBox = Siemens.Automation.UI.Controls.GroupBox;
 	using Siemens.Welrator.Tech.TechModules.Resources;
 
     internal sealed class SSIControl : GroupBox, IControlFacade, IDisposable

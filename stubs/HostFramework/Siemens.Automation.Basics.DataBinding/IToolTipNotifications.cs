@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.Basics.DataBinding
+{
+    public interface IToolTipNotifications<T> where T : EventArgs
+    {
+        event EventHandler<T> ToolTipInfoRequest;
+    }
+}

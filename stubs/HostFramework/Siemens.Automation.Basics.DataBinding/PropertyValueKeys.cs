@@ -1,0 +1,22 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.Basics.DataBinding
+{
+    public enum PropertyValueKeys
+    {
+        DivCtrlIcon_Disabled,
+        DivCtrlIcon_Enabled,
+        DivCtrlIcon_Hot,
+        DivCtrlIcon_Pressed,
+        HoverIcon,
+        ImageGeneric,
+        ImageOfflineDisabled,
+        ImageOfflineEnabled,
+        ImageOnline,
+        InvalidIcon,
+        NormalIcon,
+        SelectedIcon,
+    }
+}

@@ -1,0 +1,15 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.Basics
+{
+    public enum ListChangedReason
+    {
+        Reset,
+        ItemAdded,
+        Inserted = ItemAdded,
+        ItemRemoved,
+        ItemChanged
+    }
+}

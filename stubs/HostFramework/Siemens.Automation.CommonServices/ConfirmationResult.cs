@@ -1,0 +1,17 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.CommonServices
+{
+    public enum ConfirmationResult
+    {
+        Ok,
+        Yes,
+        No,
+        Cancel,
+        Abort,
+        YesToAll,
+        NoToAll
+    }
+}

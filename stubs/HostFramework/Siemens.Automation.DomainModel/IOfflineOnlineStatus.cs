@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.DomainModel
+{
+    public interface IOfflineOnlineStatus
+    {
+        OnlineCompareState CompareState { get; }
+        event EventHandler<OfflineOnlineStatusEventArgs> StatusChanged;
+    }
+}

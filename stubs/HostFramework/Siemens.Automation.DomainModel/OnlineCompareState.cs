@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.DomainModel
+{
+    public enum OnlineCompareState
+    {
+        NotPresent,
+        Present,
+        Identical,
+        Inconsistent,
+        NotIdenticalWithPresentProgram,
+        PresentWithDifferences
+    }
+}

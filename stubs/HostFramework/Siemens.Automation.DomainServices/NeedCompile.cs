@@ -1,0 +1,20 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Automation.DomainServices
+{
+    public class NeedCompile
+    {
+        public NeedCompile(ICoreObject objectToCompile, string compileType)
+        {
+            ObjectToCompile = objectToCompile;
+            CompileType = compileType;
+        }
+
+        public ICoreObject ObjectToCompile { get; }
+
+        public string CompileType { get; }
+    }
+}

@@ -1,0 +1,101 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.FrameApplication.WindowManager;
+using System.Windows.Forms;
+
+namespace Siemens.Automation.FrameApplication.ViewManager
+{
+    /// <summary>
+    /// A view shown in a frame: the host sets the frame, the payload and the visibility; the view
+    /// creates its control once and hands out services.
+    /// </summary>
+    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider where T : Control
+    {
+        private T m_Control;
+        private IViewFrame m_ViewFrame;
+        private IToolTipNotifications<ToolTipInfoEventArgs> m_ToolTipNotifications;
+
+        /// <summary>The view's control, created on first use.</summary>
+        public T Control
+        {
+            get
+            {
+                if (m_Control == null)
+                {
+                    m_Control = CreateViewControl();
+                    m_ToolTipNotifications = CreateToolTipNotification(m_Control);
+                }
+                return m_Control;
+            }
+        }
+
+        public IViewFrame ViewFrame
+        {
+            get { return m_ViewFrame; }
+            set
+            {
+                IViewFrame previous = m_ViewFrame;
+                m_ViewFrame = value;
+                OnViewFrameChanged(value, previous);
+            }
+        }
+
+        protected abstract T CreateViewControl();
+
+        public virtual void SetPayload(object payload) { }
+
+        /// <summary>Called by the host when the frame is shown or hidden.</summary>
+        public void NotifyVisibleChanged() => OnVisibleChanged();
+
+        protected virtual void OnVisibleChanged() { }
+
+        protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl)
+        {
+            return new ToolTipNotifications();
+        }
+
+        protected virtual void OnViewFrameChanged(IViewFrame currentViewFrame, IViewFrame previousViewFrame) { }
+
+        public virtual void Close()
+        {
+            m_Control?.Dispose();
+            m_Control = null;
+        }
+
+        protected virtual object GetService(Type serviceType)
+        {
+            return serviceType.IsInstanceOfType(this) ? this : null;
+        }
+
+        object IServiceProvider.GetService(Type serviceType) => GetService(serviceType);
+
+        public virtual bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public virtual void PostAttach() { }
+
+        public virtual void PreDetach() { }
+
+        public virtual void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+
+        private class ToolTipNotifications : IToolTipNotifications<ToolTipInfoEventArgs>
+        {
+            public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
+        }
+    }
+}

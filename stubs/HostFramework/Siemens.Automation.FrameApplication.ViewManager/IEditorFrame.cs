@@ -1,0 +1,18 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.FrameApplication.ViewManager
+{
+    public interface IEditorFrame : Siemens.Automation.FrameApplication.IFrame
+    {
+        EditorState EditorState { get; set; }
+        MultiLanguageString ShortCaption { get; set; }
+        event EventHandler Closed;
+        void Activate(bool activate);
+        void Close();
+        bool IsOpenedInLocalSession();
+        void RemoveMultiuserBannerPage();
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.FrameApplication.ViewManager
+{
+    public interface IHierarchyFrame : Siemens.Automation.FrameApplication.IFrame
+    {
+        LayoutBehavior LayoutBehavior { get; }
+        IEnumerable<T> GetChildFramesRecursive<T>();
+    }
+}

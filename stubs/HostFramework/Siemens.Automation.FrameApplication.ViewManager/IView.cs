@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.FrameApplication.WindowManager;
+
+namespace Siemens.Automation.FrameApplication.ViewManager
+{
+    public interface IView
+    {
+        IViewFrame ViewFrame { get; }
+        System.Windows.Forms.Control Control { get; }
+        void SetPayload(object payload);
+    }
+}

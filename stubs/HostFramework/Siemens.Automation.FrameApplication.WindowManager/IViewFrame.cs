@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.FrameApplication.ViewManager;
+
+namespace Siemens.Automation.FrameApplication.WindowManager
+{
+    public interface IViewFrame : Siemens.Automation.FrameApplication.IFrame
+    {
+        bool Visible { get; }
+        IView View { get; }
+    }
+}

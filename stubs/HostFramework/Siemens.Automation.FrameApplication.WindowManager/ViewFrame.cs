@@ -1,0 +1,30 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.FrameApplication.WindowManager
+{
+    /// <summary>The frame a view is shown in: an id, an optional parent frame, its visibility and services.</summary>
+    public class ViewFrame : IViewFrame
+    {
+        private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
+
+        public ViewFrame(string id, Siemens.Automation.FrameApplication.IFrame parentFrame = null)
+        {
+            Id = id;
+            ParentFrame = parentFrame;
+        }
+
+        public string Id { get; }
+
+        public Siemens.Automation.FrameApplication.IFrame ParentFrame { get; }
+
+        public bool Visible { get; set; }
+
+    public Siemens.Automation.FrameApplication.ViewManager.IView View { get; set; }
+
+        public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;
+
+        public object GetService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
+
+namespace Siemens.Automation.FrameApplication
+{
+    public interface IFrameStatusIcon
+    {
+        void SetFrameStatusIconPropertyAdapter(string frameId, IPropertyAdapter statusIconPropertyAdapter);
+    }
+}

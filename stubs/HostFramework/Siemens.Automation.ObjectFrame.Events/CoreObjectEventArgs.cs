@@ -1,0 +1,17 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Automation.ObjectFrame.Events
+{
+    public class CoreObjectEventArgs : EventArgs
+    {
+        public CoreObjectEventArgs(ICoreObject coreObject)
+        {
+            CoreObject = coreObject;
+        }
+
+        public ICoreObject CoreObject { get; }
+    }
+}

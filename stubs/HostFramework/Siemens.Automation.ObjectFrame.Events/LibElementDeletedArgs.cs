@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Automation.ObjectFrame.Events
+{
+    public class LibElementDeletedArgs : EventArgs
+    {
+        public ICoreObject ControllerTarget { get; set; }
+    }
+}

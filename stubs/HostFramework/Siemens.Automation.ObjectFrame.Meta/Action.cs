@@ -1,0 +1,15 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.ObjectFrame.Meta
+{
+    public enum Action
+    {
+        None,
+        Copy,
+        CopyAndPaste = Copy,
+        ApplyConfiguration,
+        TOApplyConfiguration = ApplyConfiguration
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Notification;
+
+namespace Siemens.Automation.SearchReplace.Util.BL.Notifications.Filtering
+{
+    public interface ILinkChangedNotificationFilter
+    {
+        bool MatchesFilter(ICoreObject coreObject, ILinkChange linkChange);
+    }
+}

@@ -1,0 +1,36 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using System.Drawing;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class Button : System.Windows.Forms.Button
+    {
+        private MultiLanguageString m_MultiLanguageText;
+
+        public Bitmap IconDisabled { get; set; }
+
+        public Bitmap IconDown { get; set; }
+
+        public Bitmap IconNormal { get; set; }
+
+        public Bitmap IconOver { get; set; }
+
+        public ShowIcon ShowIcon { get; set; }
+
+        public MultiLanguageString MultiLanguageText
+        {
+            get { return m_MultiLanguageText; }
+            set
+            {
+                m_MultiLanguageText = value;
+                if (value != null)
+                {
+                    Text = value.ToString();
+                }
+            }
+        }
+    }
+}

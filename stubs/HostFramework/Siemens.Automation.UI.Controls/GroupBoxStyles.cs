@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public enum GroupBoxStyles
+    {
+        A, DarkGray, GroupStyle, Header, Header1, HeadlineAndFrame, NameWithValue, NoColor, Rectangle, Style1, Title
+    }
+}

@@ -1,0 +1,15 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class LED : System.Windows.Forms.Control
+    {
+        public LED_Types Type { get; set; }
+
+        public int iState { get; set; }
+
+        public bool State { get; set; }
+    }
+}

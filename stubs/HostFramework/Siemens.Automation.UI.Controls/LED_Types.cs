@@ -1,0 +1,18 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public enum LED_Types
+    {
+        Normal,
+        Status,
+        Info,
+        Warning,
+        Error,
+        Diagnostics,
+        LED_Bool,
+        LED_Status
+    }
+}

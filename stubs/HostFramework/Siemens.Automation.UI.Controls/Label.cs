@@ -1,0 +1,31 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class Label : System.Windows.Forms.Label
+    {
+        private MultiLanguageString m_MultiLanguageText;
+
+        public LabelLine LabelLines { get; set; }
+
+        public SchemaType SchemaType { get; set; }
+
+        public LabelStyle Style { get; set; }
+
+        public MultiLanguageString MultiLanguageText
+        {
+            get { return m_MultiLanguageText; }
+            set
+            {
+                m_MultiLanguageText = value;
+                if (value != null)
+                {
+                    Text = value.ToString();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public enum LabelLine
+    {
+        Off = 0,
+        Zero = 0,
+        ZeroLine = 0,
+        One = 1,
+        Line = 1,
+        SingleLine = 1,
+        Singleline = 1,
+        Two = 2,
+        TwoLine = 2,
+        TwoLines = 2,
+        DoubleLine = 2,
+        MultiLine = 3,
+        Multiline = 3,
+        Tag = 4,
+        CenteringSingleLine = 5,
+        FullSingleLine = 6,
+        DiagonalSolidLine = 7
+    }
+}

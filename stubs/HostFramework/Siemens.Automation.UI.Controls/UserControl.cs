@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class UserControl : System.Windows.Forms.UserControl
+    {
+        public object ScrollBarCustomizer { get; set; }
+
+        public bool ToolTipRequired { get; set; }
+    }
+}

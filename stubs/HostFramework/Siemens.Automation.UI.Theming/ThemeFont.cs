@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Siemens.Automation.UI.Theming
+{
+    public class ThemeFont
+    {
+        public Font Default => SystemFonts.DefaultFont;
+
+        public Font FNT_SmallWestern => new Font(SystemFonts.DefaultFont.FontFamily, 7f);
+
+        public Font Slider => SystemFonts.DefaultFont;
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame.Events;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    public interface IMDDServiceFactory
+    {
+        event EventHandler<LibElementDeletedArgs> LibElementDeletedEvent;
+        event EventHandler<LibElementDeletedArgs> OnLibElementDeletedEvent;
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.PlcLanguages.GlobalSearch
+{
+    public enum PlcScope
+    {
+        Unknown,
+        S7_300_D7SC_S71500,
+        S7_400_S71500
+    }
+}

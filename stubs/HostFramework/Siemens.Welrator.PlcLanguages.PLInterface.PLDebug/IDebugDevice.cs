@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+
+namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
+{
+    public interface IDebugDevice
+    {
+        bool CanJob(JobType jobType);
+        IDebugJob CreateJob(JobType jobType);
+        IDebugDataAddress CreateDataAddress(IMember member);
+    }
+}

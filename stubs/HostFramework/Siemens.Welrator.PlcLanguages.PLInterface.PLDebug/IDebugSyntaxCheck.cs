@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.CommonServices;
+
+namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
+{
+    public interface IDebugSyntaxCheck
+    {
+        bool ParseValue(string value, out IDebugValue debugValue, out IMessageCell errorCell);
+    }
+}

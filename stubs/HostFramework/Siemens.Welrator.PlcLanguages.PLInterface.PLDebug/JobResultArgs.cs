@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
+{
+    public class JobResultArgs : EventArgs
+    {
+        public JobResult Result { get; set; }
+    }
+}

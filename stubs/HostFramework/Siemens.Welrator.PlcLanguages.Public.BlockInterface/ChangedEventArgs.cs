@@ -1,0 +1,21 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public class ChangedEventArgs : EventArgs
+    {
+        public ChangedEventArgs(IMember member, MemberProperty changedProperty)
+        {
+            Member = member;
+            ChangedProperty = changedProperty;
+        }
+
+        public IMember Member { get; }
+
+        public MemberID MemberID => Member?.MemberID ?? default(MemberID);
+
+        public MemberProperty ChangedProperty { get; }
+    }
+}

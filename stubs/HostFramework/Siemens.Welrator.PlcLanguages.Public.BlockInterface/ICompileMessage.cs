@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public interface ICompileMessage
+    {
+        bool Error { get; }
+        MultiLanguageString Description { get; }
+    }
+}
