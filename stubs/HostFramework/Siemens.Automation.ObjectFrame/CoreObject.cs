@@ -92,6 +92,18 @@ namespace Siemens.Automation.ObjectFrame
             }
         }
 
+        public object Persistence => Context;
+
+        public bool IsDeleted { get; set; }
+
+        public bool IsDeleting { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool IsTRef { get; set; }
+
+        public bool IsValid => !IsDeleted;
+
         public override string ToString() => TypeName + " " + Name;
 
         private ICoreContext m_Context;

@@ -16,5 +16,11 @@ namespace Siemens.Automation.ObjectFrame
         Guid Guid { get; }
         IObjectTypeInfo GetObjectType();
         object GetAttributeSet(Type attributeSetType, bool create);
+        object Persistence { get; }
+        bool IsDeleted { get; }
+        bool IsDeleting { get; }
+        bool IsReadOnly { get; }
+        bool IsTRef { get; }
+        bool IsValid { get; }
     }
 }
