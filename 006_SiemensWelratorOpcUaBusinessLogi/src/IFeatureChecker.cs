@@ -17,7 +17,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     /// </summary>
     /// <param name="node">the node to check</param>
     /// <returns><c>true</c> if <paramref name="node"/> contains welrator type information that is not available on system 1200</returns>
-    bool IsFeaturNotSupported(UaDataWelratorNode node);
+    bool IsFeaturNotSupported(UaDataSimaticNode node);
 
     /// <summary>
     /// Reports whether the target is a 1200 system, the case IsFeaturNotSupported checks against.

@@ -19,7 +19,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// Tries to find the corresponding row representative in the DataProvider. Returns null if none found.
         /// Prerequisite: Structureitem needs be provider info serviceprovider
         /// </summary>
-        public static Grid.IBrowsableRow FindCorrespondingRow(this IStructureItem i, IServiceProvider service, SimaticInterfaceNodeTypes nodeType)
+        public static Grid.IBrowsableRow FindCorrespondingRow(this IStructureItem i, IServiceProvider service, WelratorInterfaceNodeTypes nodeType)
         {
             // Looks up the row by the item's LidPath. LidPath is null when the item provides no
             // IMember service.

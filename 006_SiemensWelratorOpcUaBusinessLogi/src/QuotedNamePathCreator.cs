@@ -46,7 +46,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// <summary>
         /// Path to the local data
         /// </summary>
-        public static string QuoteLocalData(UaDataSimaticElementNode node)
+        public static string QuoteLocalData(UaDataWelratorElementNode node)
         {
             if (node == null)
             {
@@ -65,7 +65,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// <summary>
         /// TypeName: The path from the selected element to the object type that is used by TIA Portal.
         /// </summary>
-        public static string QuoteTypeName(UaDataSimaticElementNode node)
+        public static string QuoteTypeName(UaDataWelratorElementNode node)
         {
             // Returns an empty string for a null node, unlike QuoteLocalData, which returns null.
             if (node == null)
@@ -111,7 +111,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// <summary>
         /// Quoted path name of the element
         /// </summary>
-        public static string QuotePathName(UaDataSimaticElementNode node)
+        public static string QuotePathName(UaDataWelratorElementNode node)
         {
             if (node == null)
             {
@@ -156,7 +156,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         }
 
 
-        private static string EvaluateQuotedPathFromVirtualMethodFolder(UaDataSimaticElementNode node)
+        private static string EvaluateQuotedPathFromVirtualMethodFolder(UaDataWelratorElementNode node)
         {
             return node.VirtualLocalData;
         }
@@ -166,7 +166,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// Type name variant: array elements are reduced to the quoted array name without indices,
         /// so the path names the type rather than one element.
         /// </summary>
-        private static string EvaluateQuotedTypeNameFromAStructuredElement(UaDataSimaticElementNode node)
+        private static string EvaluateQuotedTypeNameFromAStructuredElement(UaDataWelratorElementNode node)
         {
             IStructureItem item = node?.ElementNode?.GetService<IStructureItem>();
 
@@ -192,7 +192,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// Path name variant: array elements keep their indices in brackets, for example
         /// "DB"."Arr"[1,0].
         /// </summary>
-        private static string EvaluateQuotedPathNameFromAStructuredElement(UaDataSimaticElementNode node)
+        private static string EvaluateQuotedPathNameFromAStructuredElement(UaDataWelratorElementNode node)
         {
             IStructureItem item = node?.ElementNode?.GetService<IStructureItem>();
             if (item == null)

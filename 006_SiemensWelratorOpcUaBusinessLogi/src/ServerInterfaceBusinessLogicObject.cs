@@ -7,7 +7,7 @@ using Siemens.Automation.ObjectFrame.Events;
 using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Automation.Basics;
-using OpcUaFeatures;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.Parser;
 using Siemens.Welrator.OpcUa.Base.Parser;

@@ -13,7 +13,7 @@ using Siemens.Welrator.OpcUa.Resources;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    internal class SimaticNodeDataHandler : ISimaticNodeDataHandler
+    internal class SimaticNodeDataHandler : IWelratorNodeDataHandler
     {
         private readonly IServiceFactory m_ServiceFactory;
         private readonly string m_ConfigurationObjectId;

@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// Resolves the node's OPC UA type name and Simatic data type through the server-interface
         /// resolver. Does nothing when the node, its service factory or the resolver is missing.
         /// </summary>
-        public static void EvaluateDataType(UaDataSimaticNode simaticNode, UaDataSimaticElementNode simaticElementNode)
+        public static void EvaluateDataType(UaDataSimaticNode simaticNode, UaDataWelratorElementNode simaticElementNode)
         {
             var serviceFactory = simaticNode?.GetService<IServiceFactory>();
             var resolver = serviceFactory?.GetService<IDataTypeNameResolver>();
@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// anything else uses SimaticNodeTypeStr, falling back to DataBlockDataType when that is
         /// null or empty.
         /// </summary>
-        public static string EvaluateSimaticNodeTypeStr(UaDataSimaticElementNode node)
+        public static string EvaluateSimaticNodeTypeStr(UaDataWelratorElementNode node)
         {
             if (node == null)
             {
@@ -83,7 +83,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             return String.Equals(s_Struct, str, StringComparison.InvariantCultureIgnoreCase);
         }
 
-        private static string EvaluateSimaticNodeTypeStrForStruct(UaDataSimaticElementNode node)
+        private static string EvaluateSimaticNodeTypeStrForStruct(UaDataWelratorElementNode node)
         {
             if (node == null)
             {
@@ -134,7 +134,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             return ret;
         }
 
-        private static string EvaluateSimaticNodeTypeStrForArray(UaDataSimaticElementNode node)
+        private static string EvaluateSimaticNodeTypeStrForArray(UaDataWelratorElementNode node)
         {
             if (node == null)
             {

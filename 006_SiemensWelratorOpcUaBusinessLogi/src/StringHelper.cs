@@ -86,17 +86,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             return false;
         }
 
-        public static string QuotedLocalData(UaDataSimaticElementNode node)
+        public static string QuotedLocalData(UaDataWelratorElementNode node)
         {
             return QuotedNamePathCreator.QuoteLocalData(node);
         }
 
-        public static string QuotedPathName(UaDataSimaticElementNode node)
+        public static string QuotedPathName(UaDataWelratorElementNode node)
         {
             return QuotedNamePathCreator.QuotePathName(node);
         }
 
-        public static string QuotedTypeName(UaDataSimaticElementNode node)
+        public static string QuotedTypeName(UaDataWelratorElementNode node)
         {
             return QuotedNamePathCreator.QuoteTypeName(node);
         }

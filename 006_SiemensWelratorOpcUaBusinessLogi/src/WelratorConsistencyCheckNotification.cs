@@ -9,7 +9,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
     /// Carries the server nodes of one configuration to the consistency check; the dictionary is
     /// held by reference, not copied.
     /// </summary>
-    internal class WelratorConsistencyCheckNotification : IWelratorConsistencyCheckNotification, IOpcUaNotification {
+    internal class WelratorConsistencyCheckNotification : ISimaticConsistencyCheckNotification, IOpcUaNotification {
         private readonly Dictionary<string, UaDataServerNode> m_DataServerNodes;
         private readonly string m_ConfigurationId;
         private readonly ConsistencyCheckType m_ConsistenCheckType;
@@ -31,19 +31,19 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
         #endregion
 
         #region IWelratorConsistencyCheckNotification
-        Dictionary<string, UaDataServerNode> IWelratorConsistencyCheckNotification.ServerNodes {
+        Dictionary<string, UaDataServerNode> ISimaticConsistencyCheckNotification.ServerNodes {
             get {
                 return m_DataServerNodes;
             }
         }
 
-        string IWelratorConsistencyCheckNotification.ConfigurationId {
+        string ISimaticConsistencyCheckNotification.ConfigurationId {
             get {
                 return m_ConfigurationId;
             }
         }
 
-        ConsistencyCheckType IWelratorConsistencyCheckNotification.ConsistencyCheckType {
+        ConsistencyCheckType ISimaticConsistencyCheckNotification.ConsistencyCheckType {
             get {
                 return m_ConsistenCheckType;
             }

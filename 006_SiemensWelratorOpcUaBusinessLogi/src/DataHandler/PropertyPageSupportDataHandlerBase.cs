@@ -5,7 +5,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.DataElements;
 using Siemens.Welrator.OpcUa.BusinessLogic.Features;
 using Siemens.Welrator.OpcUa.BusinessLogic.LanguageEditorSupport;
 using Siemens.Welrator.OpcUa.BusinessLogic.WelratorDataAdapter;
-using Siemens.Welrator.OpcUa.BusinessLogic.StorageDb;
+using static Siemens.Welrator.OpcUa.BusinessLogic.StorageDb;
 using Siemens.Welrator.OpcUa.DataHandler;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Lang.IdentManager.DOL.Ident;

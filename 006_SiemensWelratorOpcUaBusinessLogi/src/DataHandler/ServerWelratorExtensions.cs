@@ -7,7 +7,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
     /// <summary>
     /// Helper class to manage Welrator extension nodes
     /// </summary>
-    internal class ServerWelratorExtensions : IServerWelratorExtensions
+    internal class ServerWelratorExtensions : IServerSimaticExtensions
     {
         /// <summary>
         /// The node set may be null; the extension list is then null as well.

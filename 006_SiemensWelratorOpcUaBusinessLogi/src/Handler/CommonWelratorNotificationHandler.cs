@@ -12,7 +12,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
     /// <summary>
     /// This class will process the behaviour after change.
     /// </summary>
-    internal abstract class CommonWelratorNotificationHandler : IWelratorInterfaceNotificationHandler
+    internal abstract class CommonWelratorNotificationHandler : ISimaticInterfaceNotificationHandler
     {
         protected readonly IServiceFactory m_ServiceFactory;
         protected readonly string m_ConfigurationObjectId;
@@ -80,12 +80,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             return (Folder as IServiceProvider)?.GetService(typeof(IDataNode)) as IDataNode;
         }
 
-        protected IWelratorInterfaceElementRow FindElemenFolder()
+        protected ISimaticInterfaceElementRow FindElemenFolder()
         {
             return (Folder as IServiceProvider)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
         }
 
-        protected WelratorElementNodeFactory CreateNodeFactory()
+        protected SimaticElementNodeFactory CreateNodeFactory()
         {
             return new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
         }

@@ -10,7 +10,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
     /// Dispatches editor notifications to one inner handler chosen by the subtype of the
     /// configuration object, so callers hold a single handler whatever the object kind.
     /// </summary>
-    internal class SimaticEditorNotificationHandler : ISimaticEditorNotificationHandler
+    internal class SimaticEditorNotificationHandler : IWelratorEditorNotificationHandler
     {
         private readonly string m_SubType;
 
@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
         /// Keyed by subtype string; only the two subtypes tested in the constructor ever get an
         /// entry, so at most one handler is stored per instance.
         /// </summary>
-        private readonly Dictionary<string, ISimaticEditorNotificationHandler> m_Dictionary = new Dictionary<string, ISimaticEditorNotificationHandler>();
+        private readonly Dictionary<string, IWelratorEditorNotificationHandler> m_Dictionary = new Dictionary<string, ISimaticEditorNotificationHandler>();
 
         public SimaticEditorNotificationHandler(string configurationObjectId, IOpcUaService opcUaService, IGridService gridService)
         {
@@ -53,7 +53,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             }
         }
 
-        void ISimaticEditorNotificationHandler.OnModelChange(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.OnModelChange(Dictionary<string, object> changeSet)
         {
             if (string.IsNullOrEmpty(m_SubType))
             {
@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             m_Dictionary[m_SubType].OnModelChange(changeSet);
         }
 
-        void ISimaticEditorNotificationHandler.UndoRedo(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.UndoRedo(Dictionary<string, object> changeSet)
         {
             if (string.IsNullOrEmpty(m_SubType))
             {
@@ -84,7 +84,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             m_Dictionary[m_SubType].UndoRedo(changeSet);
         }
 
-        void ISimaticEditorNotificationHandler.TopLevelRename(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.TopLevelRename(Dictionary<string, object> changeSet)
         {
             if (string.IsNullOrEmpty(m_SubType))
             {
@@ -99,7 +99,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             m_Dictionary[m_SubType].TopLevelRename(changeSet);
         }
 
-        bool ISimaticEditorNotificationHandler.ContainsObject(string configurationObjectId)
+        bool IWelratorEditorNotificationHandler.ContainsObject(string configurationObjectId)
         {
             return ContainsObject(configurationObjectId);
         }
@@ -111,7 +111,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             return m_Dictionary.Any(dict => dict.Value.ContainsObject(configurationObjectId));
         }
 
-        private ISimaticEditorNotificationHandler FindHandler(string configurationObjectId)
+        private IWelratorEditorNotificationHandler FindHandler(string configurationObjectId)
         {
             return m_Dictionary.Where(dict => dict.Value.ContainsObject(configurationObjectId)).Select(dict => dict.Value).FirstOrDefault();
         }

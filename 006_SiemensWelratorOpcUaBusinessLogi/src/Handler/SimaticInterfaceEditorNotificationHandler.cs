@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
     /// Handles notifications for a single server interface object by rebuilding or refilling the
     /// grid.
     /// </summary>
-    internal class SimaticInterfaceEditorNotificationHandler : ISimaticEditorNotificationHandler
+    internal class SimaticInterfaceEditorNotificationHandler : IWelratorEditorNotificationHandler
     {
         private readonly IListNodeFactoryService m_ListNodeFactoryService;
         private readonly string m_ConfigurationObjectId;
@@ -36,7 +36,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             m_GridService = gridService;
         }
 
-        void ISimaticEditorNotificationHandler.OnModelChange(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.OnModelChange(Dictionary<string, object> changeSet)
         {
             // Each notification replaces the stored reader, so the handlers below always see only
             // the latest change set.
@@ -44,13 +44,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             HandleModelChangeNotification();
         }
 
-        void ISimaticEditorNotificationHandler.UndoRedo(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.UndoRedo(Dictionary<string, object> changeSet)
         {
             ChangeSet = new ChangesetReader(changeSet);
             HandleUndoRedo();
         }
 
-        void ISimaticEditorNotificationHandler.TopLevelRename(Dictionary<string, object> changeSet)
+        void IWelratorEditorNotificationHandler.TopLevelRename(Dictionary<string, object> changeSet)
         {
             ChangeSet = new ChangesetReader(changeSet);
             HandleTopLevelRename();

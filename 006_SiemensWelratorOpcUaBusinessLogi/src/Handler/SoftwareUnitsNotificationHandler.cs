@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
     /// Keeps the software units folder in the grid in step with units being added to or removed
     /// from the model.
     /// </summary>
-    internal class SoftwareUnitsNotificationHandler : CommonSimaticNotificationHandler
+    internal class SoftwareUnitsNotificationHandler : CommonWelratorNotificationHandler
     {
         private readonly IOpcUaService m_OpcUaService;
         private readonly SoftwareUnitsService m_SoftwareUnitsService;

@@ -133,7 +133,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <param name="tagObject">The tag core object where the type should be fit.</param>
 		/// <param name="nodeType">Browsable folders node type.</param>
 		/// <returns>The first found browsable.</returns>
-		private IWelratorInterfaceElementRow FindWelratorFolder(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
+		private ISimaticInterfaceElementRow FindWelratorFolder(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsable = FindBrowsableFolder(tagObject, nodeType);
 			return browsable?.GetService<IWelratorInterfaceElementRow>();
@@ -146,7 +146,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <param name="tagObject">Core object reference used in the searched browsable.</param>
 		/// <param name="nodeType">Node type of the searched browsable subelement.</param>
 		/// <returns>The browsable that has a reference to the core object and the instances welrator folder.</returns>
-		private IWelratorInterfaceElementRow FindWelratorFolderFromParent(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
+		private ISimaticInterfaceElementRow FindWelratorFolderFromParent(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsableFolder = FindCoreObjectsBrowsableParent(tagObject, nodeType);
 			var firstExpandedRows = browsableFolder?.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
@@ -412,7 +412,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// </summary>
 		/// <param name="tagTable">The tag table that the corresponding tag folder should be found.</param>
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag table.</returns>
-		private IWelratorInterfaceElementRow TagTableFolder(ICoreObject tagTable)
+		private ISimaticInterfaceElementRow TagTableFolder(ICoreObject tagTable)
 		{
 			return TagTableBrowsableFolder(tagTable)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
 		}
@@ -423,7 +423,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// </summary>
 		/// <param name="tagSubFolder">The tag folder that the corresponding tag folder should be found.</param>
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag folder.</returns>
-		private IWelratorInterfaceElementRow TagTableFolder(IBrowsableRow tagSubFolder)
+		private ISimaticInterfaceElementRow TagTableFolder(IBrowsableRow tagSubFolder)
 		{
 			return tagSubFolder?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
 		}

@@ -13,15 +13,15 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 {
     static class NodeFactory
     {
-        internal static UaDataServerNode ConvertToUaDataNode(UaDataSimaticElementNode node,
-            UaDataSimaticElementNode parent, IServiceFactory serviceFactory, string configurationObjectId)
+        internal static UaDataServerNode ConvertToUaDataNode(UaDataWelratorElementNode node,
+            UaDataWelratorElementNode parent, IServiceFactory serviceFactory, string configurationObjectId)
         {
             return SimaticEditorNodeFactory.ConvertToUaDataNode(node, parent, serviceFactory,
                 configurationObjectId);
         }
 
-        internal static ListDataNode ConvertToListDataNode(UaDataSimaticElementNode node,
-            UaDataSimaticElementNode parent)
+        internal static ListDataNode ConvertToListDataNode(UaDataWelratorElementNode node,
+            UaDataWelratorElementNode parent)
         {
             return SimaticEditorNodeFactory.ConvertToListDataNode(node, parent);
         }

@@ -7,9 +7,9 @@ using OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension;
 using Siemens.Automation.DomainServices.NativeJavaScript;
 using Siemens.Automation.DomainServices.StructureProvider;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.EvvaZa;
-using Siemens.Welrator.EvvaZa.Basics;
-using Siemens.Welrator.EvvaZa.Utilities;
+using Siemens.Welrator.Evvaza;
+using Siemens.Welrator.Evvaza.Basics;
+using Siemens.Welrator.Evvaza.Utilities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Base.Types;
@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		private readonly string m_NodeName;
 		private readonly List<IDataNode> m_InternalList = new List<IDataNode>();
 		private bool m_ListEvaluated;
-		private readonly ISimaticNodeDataHandler m_NodeDataHandler;		
+		private readonly IWelratorNodeDataHandler m_NodeDataHandler;		
 		private readonly  string s_Object = "Object";
 
 		#endregion
@@ -770,7 +770,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <param name="isInputArgument"></param>
 		/// <param name="isOutputArgument"></param>
 		/// <param name="usOriginalNodeName"></param>
-		private void Initialize(UaDataSimaticElementNode node, UaDataSimaticElementNode parent, bool isInputArgument, bool isOutputArgument, bool usOriginalNodeName) {
+		private void Initialize(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, bool isInputArgument, bool isOutputArgument, bool usOriginalNodeName) {
 			if (node == null)
 				return;
 			string nodeName = GetNodeName(node, parent);
@@ -850,17 +850,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			CorrespondingConfigurationObjectId = ConfigurationObjectId;
 		}
 
-		private string EvaluateNodeTypeForArguments(UaDataSimaticElementNode node) {
+		private string EvaluateNodeTypeForArguments(UaDataWelratorElementNode node) {
 			return IsObject ? s_Object : SimaticNodeTypeEvaluator.EvaluateSimaticNodeTypeStr(node);
 		}
-		private string EvaluateSimaticNodeTypeStr(UaDataSimaticElementNode node) {
+		private string EvaluateSimaticNodeTypeStr(UaDataWelratorElementNode node) {
 			return SimaticNodeTypeEvaluator.EvaluateSimaticNodeTypeStr(node);
 		}
 		/// <summary>
 		/// Initializes the instance based on a opc element node
 		/// </summary>
 		/// <param name="node"></param>
-		private void Initialize(UaDataSimaticElementNode node) {
+		private void Initialize(UaDataWelratorElementNode node) {
 			if (node == null)
 				return;
 
@@ -922,7 +922,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		private static string GetNodeName(UaDataSimaticNode node) => node.NodeName;
 
 
-		private static string GetQuotedPath(UaDataSimaticElementNode node) => StringHelper.QuotedPathName(node);
+		private static string GetQuotedPath(UaDataWelratorElementNode node) => StringHelper.QuotedPathName(node);
 
 
 		/// <summary>
@@ -932,7 +932,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <param name="node"></param>
 		/// <param name="parent"></param>
 		/// <returns></returns>
-		private static string GetNodeName(UaDataSimaticElementNode node, UaDataSimaticElementNode parent) {
+		private static string GetNodeName(UaDataWelratorElementNode node, UaDataWelratorElementNode parent) {
 			// The checks run in order: methods and virtual method folders use the full name,
 			// section nodes get the localized section names, and the first argument below a
 			// non-argument parent is named after its section.
@@ -953,7 +953,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			return nodeName;
 		}
 
-		private static string GetNodeName(UaDataSimaticElementNode node) {
+		private static string GetNodeName(UaDataWelratorElementNode node) {
 			string nodeName = node.TrimNodeName();
 			if (node.IsMethod)
 				return node.FullName;
@@ -1001,7 +1001,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			return !isObject && isStruct;
 		}
 
-		private static bool EvaluateIfNodeIsStruct(UaDataSimaticElementNode node) {
+		private static bool EvaluateIfNodeIsStruct(UaDataWelratorElementNode node) {
 			bool isObject = node.IsObject;
 			bool isStruct = node.IsStruct;
 			bool isUdt = EvaluateIfNodeIsUdt(node);
@@ -1010,7 +1010,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			// Element nodes also count as structs when they are UDTs, unless they are objects.
 			return !isObject && (isStruct || isUdt);
 		}
-		private static bool EvaluateIfNodeIsUdt(UaDataSimaticElementNode node) => UdtHelper.IsUdt(node);
+		private static bool EvaluateIfNodeIsUdt(UaDataWelratorElementNode node) => UdtHelper.IsUdt(node);
 
 		/// <summary>
 		/// Returns if the node has the current access level readable and writeable

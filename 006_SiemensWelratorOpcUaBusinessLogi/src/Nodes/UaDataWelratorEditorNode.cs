@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
     {
         #region private member variables
 
-        private readonly IWelratorNode m_WelratorNode;
+        private readonly ISimaticNode m_WelratorNode;
         private IInterfaceListHandler m_InterfaceListHandler;
         #endregion
 
@@ -35,7 +35,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <param name="configurationObjectId">The tags configuration object id.</param>
         /// <param name="elementNode">The element node.</param>
         /// <param name="opcUaService">The Opc UA server service.</param>
-        public UaDataWelratorEditorNode([NotNull] string configurationObjectId, [NotNull]IWelratorNode elementNode,
+        public UaDataWelratorEditorNode([NotNull] string configurationObjectId, [NotNull]ISimaticNode elementNode,
             [NotNull] IOpcUaService opcUaService)
         {
             // Set before the list is read so the node already carries the id that the list lookup

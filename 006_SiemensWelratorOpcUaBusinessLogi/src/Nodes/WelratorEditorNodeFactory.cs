@@ -50,7 +50,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return uaDataServerNode;
         }
 
-        private static UaDataWelratorNode CreateVirtualMethod(UaDataWelratorElementNode node, string configurationObjectId, IServiceFactory serviceFactory)
+        private static UaDataSimaticNode CreateVirtualMethod(UaDataWelratorElementNode node, string configurationObjectId, IServiceFactory serviceFactory)
         {
             // Builds a full list handler just to find the first virtual method folder child; only
             // that first match is converted.

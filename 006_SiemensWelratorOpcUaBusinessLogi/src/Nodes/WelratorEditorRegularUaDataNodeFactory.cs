@@ -103,7 +103,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         }
 
 
-        private void CopyInOutArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyInOutArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -161,7 +161,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             CopyArgumentSections(fromOpcUaWelratorElementNode, toUaWelratorDataNode);
         }
@@ -169,7 +169,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <summary>
         /// Copy all children from UaDataWelratorElementNode to UaDataWelratorNode
         /// </summary>
-        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             if ((fromOpcUaWelratorElementNode == null) || (toUaWelratorDataNode  == null))
             {

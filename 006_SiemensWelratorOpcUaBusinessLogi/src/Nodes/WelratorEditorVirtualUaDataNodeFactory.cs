@@ -106,7 +106,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return newNode;
         }
 
-        private UaDataWelratorNode CreateParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
+        private UaDataSimaticNode CreateParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
         {
             // parent is dereferenced, so a null parent throws NullReferenceException. Input is
             // checked first, so a node matching both ends up as an input parameter.
@@ -122,7 +122,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return CreateRegularWelratorNode(node, parent, configurationObjectId, serviceFactory);
         }
 
-        private UaDataWelratorNode CreateParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isInputArgument, bool isOutputArgument, bool isNestedChild)
+        private UaDataSimaticNode CreateParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isInputArgument, bool isOutputArgument, bool isNestedChild)
         {
             // Input wins when both flags are set. With neither flag set, a regular node is built.
             if (isInputArgument)
@@ -137,18 +137,18 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return CreateRegularWelratorNode(node, parent, configurationObjectId, serviceFactory);
         }
 
-        private UaDataWelratorNode CreateInParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
+        private UaDataSimaticNode CreateInParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
         {
             // The two positional flags are input and output, in that order.
             return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent, true, false, useOriginalNodeName, isNestedChild);
         }
 
-        private UaDataWelratorNode CreateOutParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
+        private UaDataSimaticNode CreateOutParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
         {
             return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent, false, true, useOriginalNodeName, isNestedChild);
         }
 
-        private UaDataWelratorNode CreateRegularWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory)
+        private UaDataSimaticNode CreateRegularWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory)
         {
             return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent);
         }
@@ -169,7 +169,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return StringExtension.DoubleQuoteAPathname(node.LocalData.ToString());
         }
 
-        private void CopyArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode, bool isInputArgument, bool isOutputArgument, bool isNestedChild = false)
+        private void CopyArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode, bool isInputArgument, bool isOutputArgument, bool isNestedChild = false)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -188,7 +188,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode, bool isInputArgument, bool isOutputArgument)
+        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode, bool isInputArgument, bool isOutputArgument)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -198,7 +198,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode)
+        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -208,7 +208,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode, bool isInputArgument, bool isOutputArgument)
+        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode, bool isInputArgument, bool isOutputArgument)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -218,7 +218,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode)
+        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -279,7 +279,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return false;
         }
 
-        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode)
+        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode)
         {
             foreach (UaDataWelratorElementNode uadata in fromOpcUaWelratorElementNode.Children)
             {
@@ -315,7 +315,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 }
         }
 
-        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode)
+        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode)
         {
             CopyArgumentSections(fromOpcUaWelratorElementNode, toListDataNode);
         }
@@ -323,7 +323,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <summary>
         /// Copy all children from UaDataWelratorElementNode to UaDataWelratorNode
         /// </summary>
-        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode, bool isInputArgument, bool isOutputArgument)
+        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode, bool isInputArgument, bool isOutputArgument)
         {
             if ((fromOpcUaWelratorElementNode == null) || (toListDataNode == null))
             {
@@ -360,7 +360,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <summary>
         /// Copy all children from UaDataWelratorElementNode to UaDataWelratorNode
         /// </summary>
-        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toListDataNode)
+        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toListDataNode)
         {
             if ((fromOpcUaWelratorElementNode == null) || (toListDataNode == null))
             {

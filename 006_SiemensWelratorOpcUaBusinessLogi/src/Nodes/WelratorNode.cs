@@ -11,7 +11,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
     /// not pollute the special element node with OPC server node features. The data are available via IDataNode's or IWelratorNode's GetPropertyValue
     /// interface.
     /// </summary>
-    internal class WelratorNode : CommonWelratorNode
+    internal class WelratorNode : CommonSimaticNode
     {
         /// <summary>
         /// Creates and initializes a new instance of <see cref="WelratorNode"/> class and sets the <see cref="IServiceFactory"/>.
@@ -123,7 +123,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return "RootFolder";
         }
 
-        protected override IEnumerable<IWelratorNode> GetChildren()
+        protected override IEnumerable<ISimaticNode> GetChildren()
         {
             return null;
         }

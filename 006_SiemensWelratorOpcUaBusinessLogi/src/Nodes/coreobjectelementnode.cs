@@ -877,7 +877,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return simaticElementsListHandler;
         }
         
-        private UaDataSimaticElementNode CreateNode(object item)
+        private UaDataWelratorElementNode CreateNode(object item)
         {
             return new UaDataSimaticElementNode(m_ConfigurationObjectId, ElementNodeFactory.Create(item, this, m_RootNode, m_ConfigurationObjectId, m_ServiceFactory), false);
         }

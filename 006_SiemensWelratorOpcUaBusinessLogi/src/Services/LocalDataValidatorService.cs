@@ -273,7 +273,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return this.Compare((node as UaDataNode)?.UaInstance as UaInstance, item);
             }
 
-            public ErrorTypeConsistencyCheck Compare(UaDataWelratorNode node, IStructureItem item)
+            public ErrorTypeConsistencyCheck Compare(UaDataSimaticNode node, IStructureItem item)
             {
                 CcOpcUaNodeItem lhs = new CcOpcUaNodeItem(node, this);
                 CcTiaItem rhs = new CcTiaItem(item, this);
@@ -965,10 +965,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
             private class CcOpcUaNodeItem : ICcItem
             {
-                private readonly UaDataWelratorNode m_Item;
+                private readonly UaDataSimaticNode m_Item;
                 private readonly ConsistencyChecker m_Checker;
 
-                public CcOpcUaNodeItem(UaDataWelratorNode item, ConsistencyChecker checker)
+                public CcOpcUaNodeItem(UaDataSimaticNode item, ConsistencyChecker checker)
                 {
                     this.m_Item = item;
                     this.m_Checker = checker;
@@ -994,7 +994,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
                 public List<ICcItem> Children => this.EvaluateChildrenImpl();
 
-                private UaDataWelratorNode Value => this.m_Item;
+                private UaDataSimaticNode Value => this.m_Item;
 
                 public bool IsSpecialType => false;
 

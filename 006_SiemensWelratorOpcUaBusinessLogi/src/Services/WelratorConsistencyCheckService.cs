@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
     /// Holds the server nodes found by the last check, keyed by node id, and uses them to mark
     /// faulty nodes and log feedback for one configuration object.
     /// </summary>
-    internal class WelratorConsistencyCheckService : IWelratorConsistencyCheckService
+    internal class WelratorConsistencyCheckService : ISimaticConsistencyCheckService
     {
         public WelratorConsistencyCheckService(string configurationObjectId, IOpcUaService opcUaService)
         {
@@ -23,32 +23,32 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             m_ConsistencyCheckType = ConsistencyCheckType.Unknown;
         }
 
-        void IWelratorConsistencyCheckService.Notify(IWelratorConsistencyCheckNotification notification)
+        void ISimaticConsistencyCheckService.Notify(ISimaticConsistencyCheckNotification notification)
         {
             HandleNotification(notification);
         }
 
-        void IWelratorConsistencyCheckService.RunConsistencyCheck()
+        void ISimaticConsistencyCheckService.RunConsistencyCheck()
         {
             RunConsistencyCheckImpl();
         }
 
-        void IWelratorConsistencyCheckService.LogFeedback()
+        void ISimaticConsistencyCheckService.LogFeedback()
         {
             LogFeedbackImpl();
         }
 
-        void IWelratorConsistencyCheckService.MarkFaultyNodes(List<IDataNode> listNodes)
+        void ISimaticConsistencyCheckService.MarkFaultyNodes(List<IDataNode> listNodes)
         {
             MarkFaultyNodesImpl(listNodes);
         }
 
-        IDataNode IWelratorConsistencyCheckService.FindFaultyNode(string nodeId)
+        IDataNode ISimaticConsistencyCheckService.FindFaultyNode(string nodeId)
         {
             return FindFaultyNodeImpl(nodeId);
         }
 
-        private void HandleNotification(IWelratorConsistencyCheckNotification notification)
+        private void HandleNotification(ISimaticConsistencyCheckNotification notification)
         {
             if (notification == null)
             {
@@ -183,7 +183,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         }
 
 
-        private void CollectRelevantNodes(IEnumerable<UaDataWelratorNode> listNodes, string configurationObjectId, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
+        private void CollectRelevantNodes(IEnumerable<UaDataSimaticNode> listNodes, string configurationObjectId, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
         {
             foreach (var node in listNodes)
             {
@@ -198,7 +198,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
         }
 
-        private void AddRelevantNode(UaDataWelratorNode listNode, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
+        private void AddRelevantNode(UaDataSimaticNode listNode, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
         {
             // Nodes without an id cannot be keyed and are left out.
             if (string.IsNullOrEmpty(listNode.NodeId))
@@ -221,7 +221,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             dictOfFaultyNodes.Add(serverNode.NodeId, serverNode);
         }
 
-        private UaDataServerNode CreateServerNode(UaDataWelratorNode uaDataNode, string configurationObjectId)
+        private UaDataServerNode CreateServerNode(UaDataSimaticNode uaDataNode, string configurationObjectId)
         {
             if (uaDataNode == null)
             {

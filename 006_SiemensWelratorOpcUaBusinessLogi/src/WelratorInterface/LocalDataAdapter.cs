@@ -1,4 +1,4 @@
-using OpcUaAttributes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaAttributes;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;

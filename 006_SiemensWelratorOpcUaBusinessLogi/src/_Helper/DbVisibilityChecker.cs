@@ -63,7 +63,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic._Helper
             return isVisible;
         }
 
-        private static bool EvaluateVisibilityFromChildren(UaDataSimaticElementNode simaticElementNode,
+        private static bool EvaluateVisibilityFromChildren(UaDataWelratorElementNode simaticElementNode,
                                                            IElementNode elementNode)
         {
             // Blocks, tags, tables, folders and technology objects keep their own DB flag and are

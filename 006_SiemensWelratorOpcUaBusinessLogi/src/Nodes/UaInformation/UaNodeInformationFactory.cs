@@ -30,7 +30,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
         /// A node backed by an existing server instance is described from that instance, and only
         /// otherwise from its controller data.
         /// </summary>
-        public static UaNodeInformation Create(UaDataWelratorNode node)
+        public static UaNodeInformation Create(UaDataSimaticNode node)
         {
             if (node?.UaInstance != null)
             {
@@ -68,7 +68,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             return info;
         }
 
-        private static UaNodeInformation CreateWelratorNodeInformation(UaDataWelratorNode welratorNode)
+        private static UaNodeInformation CreateWelratorNodeInformation(UaDataSimaticNode welratorNode)
         {
             if (welratorNode == null)
             {
@@ -105,17 +105,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             return CreateUaObjectInfo(welratorNode);
         }
 
-        private static UaNodeInformation CreateUaObjectInfo(UaDataWelratorNode node)
+        private static UaNodeInformation CreateUaObjectInfo(UaDataSimaticNode node)
         {
             return node != null ? InitializeUaNodeInfo(new UaObjectInformation() { IsFolder = node.IsFolder }, node) : null;
         }
 
-        private static UaNodeInformation CreateUaMethodInfo(UaDataWelratorNode node)
+        private static UaNodeInformation CreateUaMethodInfo(UaDataSimaticNode node)
         {
             return node != null ? InitializeUaNodeInfo(new UaMethodInformation() { LocalData = node.LocalData }, node) : null;
         }
 
-        private static UaNodeInformation CreateUaDataTypeInfo(UaDataWelratorNode node)
+        private static UaNodeInformation CreateUaDataTypeInfo(UaDataSimaticNode node)
         {
             if (node==null)
             {
@@ -143,7 +143,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             return InitializeUaNodeInfo(dataTypeInfo, node);
         }
 
-        private static UaNodeInformation CreateUaVariableInfo(UaDataWelratorNode node)
+        private static UaNodeInformation CreateUaVariableInfo(UaDataSimaticNode node)
         {
             // Method argument nodes are recognised by their node type text alone.
             var isa = string.CompareOrdinal(node.NodeType, s_ArrayArgument) == 0 || string.CompareOrdinal(node.NodeType, s_Argument) == 0;
@@ -210,7 +210,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             return InitializeUaNodeInfo(info, node);
         }
 
-        private static UaNodeInformation InitializeUaNodeInfo(UaNodeInformation info, UaDataWelratorNode node)
+        private static UaNodeInformation InitializeUaNodeInfo(UaNodeInformation info, UaDataSimaticNode node)
         {
             if (node == null)
             {

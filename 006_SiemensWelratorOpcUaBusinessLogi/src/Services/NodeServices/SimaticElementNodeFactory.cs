@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             this.m_ConfigurationObjectId = configurationObjectId;
         }
 
-        public UaDataSimaticElementNode CreateSimaticElementNode(
+        public UaDataWelratorElementNode CreateSimaticElementNode(
             Automation.DomainServices.StructureProvider.IStructureItem structureItem,
             IElementNode parentNode,
             Automation.ObjectFrame.ICoreObject rootNode)
@@ -30,7 +30,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 structureItemElementNode, m_ConfigurationObjectId);
         }
 
-        public UaDataSimaticElementNode CreateSimaticElementNode(Automation.ObjectFrame.ICoreObject coreObject,
+        public UaDataWelratorElementNode CreateSimaticElementNode(Automation.ObjectFrame.ICoreObject coreObject,
             IElementNode parentNode,
             Automation.ObjectFrame.ICoreObject rootNode)
         {
@@ -66,7 +66,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         /// Unlike the overload above, this skips the type check and always uses the core object
         /// path, whatever kind of object is passed.
         /// </summary>
-        public UaDataSimaticElementNode CreateCoreObjectElementNode(Automation.ObjectFrame.ICoreObject coreObject, IElementNode parentNode, Automation.ObjectFrame.ICoreObject rootNode)
+        public UaDataWelratorElementNode CreateCoreObjectElementNode(Automation.ObjectFrame.ICoreObject coreObject, IElementNode parentNode, Automation.ObjectFrame.ICoreObject rootNode)
         {
             var elementNode = SimaticElementsNodeService.CreateCoreObjectElementNode(
                 coreObject, parentNode, rootNode, m_ConfigurationObjectId, m_ServiceFactory);

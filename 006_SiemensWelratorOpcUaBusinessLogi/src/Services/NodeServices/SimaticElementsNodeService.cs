@@ -27,7 +27,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       public ICoreObject CoreObject { get; }
     }
 
-    private static readonly Dictionary<SimaticInterfaceNodeTypes, string> NodeNames =
+    private static readonly Dictionary<WelratorInterfaceNodeTypes, string> NodeNames =
       new Dictionary<SimaticInterfaceNodeTypes, string>
       {
         {SimaticInterfaceNodeTypes.TagSubFolder, CoreObjectElementNode.FolderTypes.TagTable},
@@ -43,7 +43,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       m_ViewServiceProvider = viewServiceProvider;
     }
 
-    public static IBrowsableRow FindCorrespondingRowFromStructureItem(SimaticInterfaceNodeTypes nodeType,
+    public static IBrowsableRow FindCorrespondingRowFromStructureItem(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       uint[] lidPath)
     {
@@ -125,7 +125,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return null;
     }
 
-    public static IBrowsableRow FindRowToBeDeleted(SimaticInterfaceNodeTypes nodeType,
+    public static IBrowsableRow FindRowToBeDeleted(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       List<IBrowsableRow> availableRows)
     {
@@ -143,21 +143,21 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return null;
     }
 
-    public static IBrowsableRow FindCorrespondingRowFromCoreObject(SimaticInterfaceNodeTypes nodeType,
+    public static IBrowsableRow FindCorrespondingRowFromCoreObject(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       string id)
     {
       return FindCorrespondingRowFromCoreObjectRecursiveImpl(nodeType, service, id);
     }
 
-    public static IBrowsableRow FindParentRowFromCoreObject(SimaticInterfaceNodeTypes nodeType,
+    public static IBrowsableRow FindParentRowFromCoreObject(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       string id)
     {
       return FindCorrespondingRowFromCoreObjectRecursiveImpl(nodeType, service, id);
     }
 
-    public static List<UaDataSimaticElementNode> GetChildrenOfFolder(SimaticInterfaceNodeTypes nodeType,
+    public static List<UaDataWelratorElementNode> GetChildrenOfFolder(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       string id)
     {
@@ -179,7 +179,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return childNodes;
     }
 
-    public static List<UaDataSimaticElementNode> GetChildrenOfFolder(SimaticInterfaceNodeTypes nodeType,
+    public static List<UaDataWelratorElementNode> GetChildrenOfFolder(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service)
     {
       // A missing folder gives null rows, which the foreach below turns into an exception. Rows
@@ -196,14 +196,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return childNodes;
     }
 
-    public static IBrowsableRow GetRootFolder(SimaticInterfaceNodeTypes nodeType,
+    public static IBrowsableRow GetRootFolder(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service)
     {
       return FindFolder(nodeType, service);
     }
 
     public static bool IsTagTableFolder(string id,
-      SimaticInterfaceNodeTypes nodeType,
+      WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service)
     {
       string coreObjectId = FindFolder(nodeType, service)?.GetCoreObjectId();
@@ -217,7 +217,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
     }
 
     public static bool IsFolderType(string id,
-      SimaticInterfaceNodeTypes nodeType,
+      WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service)
     {
       string coreObjectId = FindFolder(nodeType, service)?.GetCoreObjectId();
@@ -230,7 +230,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return coreObjectId.Equals(id);
     }
 
-    public static IEnumerable<IBrowsableRow> GetFirstLevelExpandedRows(SimaticInterfaceNodeTypes nodeType,
+    public static IEnumerable<IBrowsableRow> GetFirstLevelExpandedRows(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service)
     {
       var root = FindFolder(nodeType, service);
@@ -239,7 +239,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return root.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
     }
 
-    public static IBrowsableRow FindFolder(SimaticInterfaceNodeTypes nodeType, IServiceProvider service)
+    public static IBrowsableRow FindFolder(WelratorInterfaceNodeTypes nodeType, IServiceProvider service)
     {
       var collection = service?.GetService<IBrowsableGrid>()?.GetCollection()?.OfType<IBrowsableRow>();
       // Only top-level rows of the grid are examined, and the first row tagged with the node type
@@ -247,7 +247,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return collection?.FirstOrDefault(row => GetNodeType(row) == nodeType);
     }
 
-    public static SimaticInterfaceNodeTypes GetNodeType(IBrowsableRow row)
+    public static WelratorInterfaceNodeTypes GetNodeType(IBrowsableRow row)
     {
       // The node type is stored as a service keyed by the enum type. Rows without it report
       // NotSpecified, which means FindFolder can match them when asked for NotSpecified.
@@ -262,7 +262,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
     public static void FindSimaticElementNode(IDataNode dataNode,
       IMember member,
-      ref UaDataSimaticElementNode found)
+      ref UaDataWelratorElementNode found)
     {
       if (member == null)
       {
@@ -284,7 +284,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       FindSimaticElementNodeImpl(dataNode as UaDataSimaticElementNode, member.LidPath, ref found);
     }
 
-    public static UaDataSimaticElementNode CreateSimaticElementNode(ICoreObject coreObject,
+    public static UaDataWelratorElementNode CreateSimaticElementNode(ICoreObject coreObject,
       IElementNode parentNode,
       ICoreObject rootNode,
       string configurationObjectId,
@@ -295,13 +295,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         configurationObjectId);
     }
 
-    public static UaDataSimaticElementNode CreateSimaticElementNode(StructureItemElementNode structureItemElementNode,
+    public static UaDataWelratorElementNode CreateSimaticElementNode(StructureItemElementNode structureItemElementNode,
       string configurationObjectId)
     {
       return new UaDataSimaticElementNode(configurationObjectId, structureItemElementNode, false);
     }
 
-    public static UaDataSimaticElementNode CreateSimaticElementNode(CoreObjectElementNode coreObjectElementNode,
+    public static UaDataWelratorElementNode CreateSimaticElementNode(CoreObjectElementNode coreObjectElementNode,
       string configurationObjectId)
     {
       return new UaDataSimaticElementNode(configurationObjectId, coreObjectElementNode, false);
@@ -350,7 +350,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         CoreObjectElementNode;
     }
 
-    public static bool DoesElementExist(IEnumerable<UaDataSimaticElementNode> elements, ICoreObject coreObject)
+    public static bool DoesElementExist(IEnumerable<UaDataWelratorElementNode> elements, ICoreObject coreObject)
     {
       if (coreObject == null)
       {
@@ -413,7 +413,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return rootNode.HasCoreObjectsOfType(nodeName, type);
     }
 
-    public static string FindNodeType(SimaticInterfaceNodeTypes nodeType)
+    public static string FindNodeType(WelratorInterfaceNodeTypes nodeType)
     {
       // Only the four folder kinds in NodeNames have a folder type name. Every other node type
       // maps to an empty string.
@@ -457,9 +457,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return FindCoreObjectsRootImpl(coreObject, pathId, checkValid);
     }
 
-    private static void FindSimaticElementNodeImpl(UaDataSimaticElementNode node,
+    private static void FindSimaticElementNodeImpl(UaDataWelratorElementNode node,
       IReadOnlyList<uint> lidPath,
-      ref UaDataSimaticElementNode found)
+      ref UaDataWelratorElementNode found)
     {
       // Only direct children are compared, and each match overwrites found. If several children
       // share the path, the last one wins, and any earlier result from the recursive search is
@@ -473,9 +473,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       }
     }
 
-    private static void FindSimaticElementNodeRecursiveImpl(UaDataSimaticElementNode node,
+    private static void FindSimaticElementNodeRecursiveImpl(UaDataWelratorElementNode node,
       IReadOnlyList<uint> lidPath,
-      ref UaDataSimaticElementNode found)
+      ref UaDataWelratorElementNode found)
     {
       // The found == null guard makes the first match in depth-first order stick. Later siblings
       // are still visited, but they cannot overwrite it.
@@ -529,7 +529,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       }
     }
 
-    private static IBrowsable FindCorrespoindingRowFromCoreObjectImpl(SimaticInterfaceNodeTypes nodeType,
+    private static IBrowsable FindCorrespoindingRowFromCoreObjectImpl(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       string id)
     {
@@ -563,7 +563,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       return null;
     }
 
-    private static IBrowsableRow FindCorrespondingRowFromCoreObjectRecursiveImpl(SimaticInterfaceNodeTypes nodeType,
+    private static IBrowsableRow FindCorrespondingRowFromCoreObjectRecursiveImpl(WelratorInterfaceNodeTypes nodeType,
       IServiceProvider service,
       string id)
     {

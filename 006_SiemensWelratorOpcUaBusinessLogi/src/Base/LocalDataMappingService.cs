@@ -1,0 +1,8 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
+{
+    public class LocalDataMappingService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class NodeTypeStylableNameAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public enum UaNodeClass
+    {
+        DataType,
+        Method,
+        Object,
+        Variable,
+    }
+}
