@@ -1201,7 +1201,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// <param name="arg">command argument</param>
         /// <param name="undoText">undo text</param>
         /// <param name="automarkObjects">objects to automark in preFlush</param>
-        public static void InSingleTransaction(this ICoreObject co, Action act, TargetUndoBehavior undoBehavior = TargetUndoBehavior.ExecuteTargetUndo
+        public static void InSingleTransaction(this ICoreObject co, System.Action act, TargetUndoBehavior undoBehavior = TargetUndoBehavior.ExecuteTargetUndo
             , List<IPropertyContainer> obj = null, NameObjectCollection arg = null, Func<ICommand, MultiLanguageString> undoText = null, IEnumerable<ICoreObject> automarkObjects = null)
         {
             // A read-only target makes the call return silently, so the action is never run and
@@ -1235,7 +1235,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// <param name="arg">command argument</param>
         /// <param name="undoText">undo text</param>
         /// <param name="automarkObjects">objects to automark in preFlush</param>
-        public static void InTransaction(this ICoreObject co, Action act, TargetUndoBehavior undoBehavior = TargetUndoBehavior.ExecuteTargetUndo
+        public static void InTransaction(this ICoreObject co, System.Action act, TargetUndoBehavior undoBehavior = TargetUndoBehavior.ExecuteTargetUndo
             , List<IPropertyContainer> obj = null, NameObjectCollection arg = null, Func<ICommand, MultiLanguageString> undoText = null, IEnumerable<ICoreObject> automarkObjects = null)
         {
             // This runs the action through the command processor only, without opening a

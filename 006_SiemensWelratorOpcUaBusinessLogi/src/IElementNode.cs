@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.OpcUa.Base.Types;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using System;

@@ -84,10 +84,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Misc
 {
 }
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.Model
-{
-}
-
 namespace Siemens.Welrator.OpcUa.BusinessLogic.New.Models
 {
 }
@@ -189,10 +185,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.StructureService
 }
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Structures
-{
-}
-
-namespace Siemens.Welrator.OpcUa.BusinessLogic.Type
 {
 }
 

@@ -71,7 +71,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		{
 			// The DLC is looked up on every call; a null load or a result that is not an
 			// IServiceProvider yields null for every requested service.
-			var serviceDlc = WorkingContext.DlcManager.Load( "Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc" ) as IServiceProvider;
+			var serviceDlc = WorkingContext.DlcManager.Load( "Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc" ) as IServiceProvider;
 			return serviceDlc?.GetService <T>( );
 		}
 

@@ -97,7 +97,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             }
 
             var commandTarget = new DynamicCommandTarget(act, undo, undoText);
-            var cmd = cmdProc.CreateCommand("Siemens.Simatic.OpcUa.BusinessLogic.CommandProcessorExtension.InTransaction", obj, arg, commandTarget);
+            var cmd = cmdProc.CreateCommand("Siemens.Welrator.OpcUa.BusinessLogic.CommandProcessorExtension.InTransaction", obj, arg, commandTarget);
             try
             {
                 if (automarkObjects != null)

@@ -8,6 +8,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
         /// <summary>
         /// Read-only list, so callers cannot add or remove extensions through this member.
         /// </summary>
-        IReadOnlyList<ISimaticExtensionInformation> SimaticExtensions { get; }
+        IReadOnlyList<IWelratorExtensionInformation> WelratorExtensions { get; }
     }
 }

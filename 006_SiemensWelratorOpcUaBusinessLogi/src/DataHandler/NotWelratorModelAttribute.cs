@@ -2,8 +2,11 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class NotWelratorModelAttribute : Attribute
+    /// <summary>
+    /// Marks a node class that is not part of the PLC model.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    internal sealed class NotWelratorModelAttribute : Attribute
     {
     }
 }

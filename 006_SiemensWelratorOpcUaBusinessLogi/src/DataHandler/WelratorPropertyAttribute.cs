@@ -2,8 +2,17 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class WelratorPropertyAttribute : Attribute
+    /// <summary>
+    /// Names the property of a node class that carries its value.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
+    internal sealed class WelratorPropertyAttribute : Attribute
     {
+        public WelratorPropertyAttribute(string propertyName)
+        {
+            PropertyName = propertyName;
+        }
+
+        public string PropertyName { get; }
     }
 }

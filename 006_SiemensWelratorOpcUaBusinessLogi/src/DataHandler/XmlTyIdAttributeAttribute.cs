@@ -2,8 +2,12 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class XmlTyIdAttributeAttribute : Attribute
+    /// <summary>
+    /// The type id under which a node class is written to XML.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    internal sealed class XmlTyIdAttributeAttribute : Attribute
     {
+        public string TyId { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Grid
         /// <summary>
         /// Updates only the rows that belong to the given extension.
         /// </summary>
-        void UpdateRow(ISimaticExtensionInformation extension);
+        void UpdateRow(IWelratorExtensionInformation extension);
         UaNodeSet GetNodeSet();
         void ClearGrid();
         /// <summary>

@@ -324,7 +324,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 			return Value();
 		}
 
-		string IElementNode.SimaticDataType
+		string IElementNode.WelratorDataType
 		{
 			get
 			{

@@ -5,7 +5,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Resources;
@@ -149,7 +149,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return node.GetStructureItem()?.GetCoreObject()?.Id.ToString();
         }
 
-        protected override string WelratorDataType()
+        protected override string SimaticDataType()
         {
             // The member name is returned whenever a data type name exists; with none, the empty
             // string is returned as it is.

@@ -10,7 +10,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
     using Siemens.Welrator.PlcLanguages;
     using Siemens.Welrator.PlcLanguages.BlockLogic;
     using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-    using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+    using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
     using Siemens.Welrator.OpcUa.BusinessLogic.Services;
     using System.Collections.Generic;
     using System;
@@ -229,7 +229,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return Node?.GetCoreObject()?.Id.ToString();
         }
 
-        protected override string WelratorDataType()
+        protected override string SimaticDataType()
         {
             return m_WelratorDataTypeProperty;
         }

@@ -10,7 +10,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.DomainServices.StructureProvider;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.Base.Types.UaData;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 using Siemens.Welrator.Evvaza.Basics;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes

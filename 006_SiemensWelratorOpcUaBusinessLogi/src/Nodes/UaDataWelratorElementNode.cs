@@ -12,7 +12,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices;
 using Siemens.Welrator.OpcUa.Base.Types.UaData;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 using Siemens.Welrator.OpcUa.Resources;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes

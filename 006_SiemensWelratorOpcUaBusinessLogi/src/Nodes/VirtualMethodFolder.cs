@@ -116,7 +116,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return false;
         }
 
-        protected override UaVariable.AccessLevelT NodeAccessLevel()
+        protected override OpcUa.Base.Types.UaVariable.AccessLevelT NodeAccessLevel()
         {
             return default(UaVariable.AccessLevelT);
         }

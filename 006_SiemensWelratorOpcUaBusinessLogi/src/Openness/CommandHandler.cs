@@ -14,7 +14,7 @@ using Siemens.Core.Configuration;
 using Siemens.Welrator.OpcUa.BusinessLogic.Exceptions;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
-using Siemens.Welrator.OpcUa.BusinessLogic.Model;
+using Siemens.Welrator.OpcUa.Model;
 using Siemens.Welrator.OpcUa.BusinessLogic.ObjectModel;
 using Siemens.Welrator.OpcUa.BusinessLogic.Properties;
 using Siemens.Automation.Openness.Mapper;

@@ -1,7 +1,7 @@
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
 {
     using Siemens.Automation.CommonServices;
-    using Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
+    using static Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
     using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 
     /// <summary>

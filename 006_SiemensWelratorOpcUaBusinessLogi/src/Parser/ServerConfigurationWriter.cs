@@ -92,14 +92,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             return ret;
         }
 
-        private List<ISimaticExtensionInformation> WrapExtensionInformation(IReadOnlyList<ISimaticExtensionInformation> originalList, string uri, string oldUri)
+        private List<IWelratorExtensionInformation> WrapExtensionInformation(IReadOnlyList<IWelratorExtensionInformation> originalList, string uri, string oldUri)
         {
             if (originalList == null)
             {
                 return null;
             }
 
-            List<ISimaticExtensionInformation> simaticExtensionInformationList = new List<ISimaticExtensionInformation>();
+            List<IWelratorExtensionInformation> simaticExtensionInformationList = new List<IWelratorExtensionInformation>();
             foreach (var item in originalList)
             {
                 simaticExtensionInformationList.Add(new SimaticExtensionWrapper(item, uri, oldUri));
@@ -142,13 +142,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             return true;
         }
 
-        private class SimaticExtensionWrapper : ISimaticExtensionInformation
+        private class SimaticExtensionWrapper : IWelratorExtensionInformation
         {
-            private readonly ISimaticExtensionInformation m_Info;
+            private readonly IWelratorExtensionInformation m_Info;
             private readonly string m_NewUri;
             private readonly string m_OldUri;
 
-            public SimaticExtensionWrapper(ISimaticExtensionInformation info, string newUri, string oldUri)
+            public SimaticExtensionWrapper(IWelratorExtensionInformation info, string newUri, string oldUri)
             {
                 m_Info = info;
                 m_NewUri = (BuilderDefines.HasUriPrefix(newUri) ? newUri : BuilderDefines.UriCustomNamespacePrefix + newUri);

@@ -22,7 +22,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
         /// adapter instance claims commands carrying it and relies on CommandTarget to pick the
         /// right one.
         /// </summary>
-        private const string CommonPropertyAdapterCommandId = "Siemens.Simatic.OpcUa.BusinessLogic.CommandHandling.CommonPropertyAdapterCommand";
+        private const string CommonPropertyAdapterCommandId = "Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommonPropertyAdapterCommand";
         /// <summary>
         /// Argument key shared by the PropertyValue setter and ICommandTarget.Execute; both must
         /// use the same key or Execute reads no value.

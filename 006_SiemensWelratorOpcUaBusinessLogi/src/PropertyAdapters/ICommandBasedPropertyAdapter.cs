@@ -1,8 +1,8 @@
-using System;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
 {
-    public interface ICommandBasedPropertyAdapter<T>
+    public interface ICommandBasedPropertyAdapter<T> : ICommandTarget
     {
     }
 }

@@ -62,7 +62,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects
         {
             // Iterates a copy, because UnregisterSimaticExtension changes the collection being
             // enumerated. Each removal is recorded first, and null data is recorded as "NoData".
-            foreach (var extension in this.Node.SimaticExtensionInformation?.ToList() ?? Enumerable.Empty<ISimaticExtensionInformation>())
+            foreach (var extension in this.Node.SimaticExtensionInformation?.ToList() ?? Enumerable.Empty<IWelratorExtensionInformation>())
             {
                 this.ChangeRecorder.RecordDataMappingChange(this.Node.FilterId, this.NodeId.ToString(), "RemovedMapping", extension.ExtensionData ?? "NoData");
                 this.Node.UnregisterSimaticExtension(extension);

@@ -57,7 +57,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects
         /// </summary>
         protected override void RegisterSimaticExtension(string valueValue)
         {
-            this.UaNodeSet.RegisterSimaticExtension(this.Node, valueValue);
+            this.UaNodeSet.RegisterWelratorExtension(this.Node, valueValue);
         }
     }
 }

@@ -198,7 +198,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects
         /// Registers the welrator extension.
         /// </summary>
         /// <param name="valueValue">The value of the extension.</param>
-        protected override void RegisterWelratorExtension(string valueValue)
+        protected override void RegisterSimaticExtension(string valueValue)
         {
             UaNodeSet.RegisterWelratorExtension(Node, valueValue);
         }

@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects
             return OpcUaVariableValueStatus.Ok;
         }
 
-        protected override void RegisterWelratorExtension(string valueValue)
+        protected override void RegisterSimaticExtension(string valueValue)
         {
             UaNodeSet.RegisterWelratorExtension(Node, UaWelratorExtended.Valuevalue, valueValue);
         }

@@ -141,7 +141,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             return GetIsArrayElementInternal(item);
         }
 
-        public IDataMappingEntry GenerateEntry(int index, ISimaticExtensionInformation localDataExtension, bool isMethod)
+        public IDataMappingEntry GenerateEntry(int index, IWelratorExtensionInformation localDataExtension, bool isMethod)
         {
             IDataMappingEntry entry = new DataMappingEntry(index, localDataExtension);
 

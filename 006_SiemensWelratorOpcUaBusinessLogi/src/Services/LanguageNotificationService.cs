@@ -15,7 +15,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         /// Kept from Init so the culture change handlers query the current culture for the same
         /// object.
         /// </summary>
-        private Simatic.HwConfiguration.Basics.Basics.IConfigObject m_ConfigObject;
+        private Welrator.HwConfiguration.Basics.Basics.IConfigObject m_ConfigObject;
 
         private const string c_ServiceSettingExportId = "OPCUA/ServerInterfaceSettings/ExportPath";
         private const string c_ServiceSettingImportId = "OPCUA/ServerInterfaceSettings/ImportPath";
@@ -107,11 +107,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             var configurationObjectFinderService = ConfigurationObjectFinderService;
             var configObject = configurationObjectFinderService?.GetConfigObject(coreObjectId);
-            m_ConfigObject = configObject as Simatic.HwConfiguration.Basics.Basics.IConfigObject;
+            m_ConfigObject = configObject as Welrator.HwConfiguration.Basics.Basics.IConfigObject;
 
-            var coConfigObject = (Simatic.HwConfiguration.Basics.Basics.IConfigObject)configObject?.ConfigObject;
+            var coConfigObject = (Welrator.HwConfiguration.Basics.Basics.IConfigObject)configObject?.ConfigObject;
             var projectObjects = coConfigObject?.LinkAccess.GetObjects("LinkNavigator", "GetProjectStatic");
-            Simatic.HwConfiguration.Basics.Basics.IConfigBase projectObject = null;
+            Welrator.HwConfiguration.Basics.Basics.IConfigBase projectObject = null;
             if (projectObjects != null && projectObjects.Count > 0)
                 projectObject = projectObjects[0];
 

@@ -29,7 +29,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         /// asks the hardware configuration facade for its config object. Returns null for a null
         /// id, a missing DLC manager, or an id that resolves to no target.
         /// </summary>
-        Simatic.HwConfiguration.Basics.Basics.IConfigObject IProjectLanguageService.GetConfigObject(string coreObjectId)
+        Welrator.HwConfiguration.Basics.Basics.IConfigObject IProjectLanguageService.GetConfigObject(string coreObjectId)
         {
             if (coreObjectId == null)
                 return null;
@@ -40,7 +40,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return null;
             }
 
-            var opcUaServiceProvider = dlcManager.Load("Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as System.IServiceProvider;
+            var opcUaServiceProvider = dlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as System.IServiceProvider;
             var opcUaService = opcUaServiceProvider?.GetService(typeof(IOpcUaService)) as OpcUaService;
             var serviceFactory = opcUaService.ServiceFactory;
             var objectFrameNavigationService = serviceFactory.GetService<IObjectFrameNavigationService>();
@@ -50,16 +50,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (coreObject == null)
                 return null;
 
-            var browserServiceProvider = dlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade;
+            var browserServiceProvider = dlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade;
             return browserServiceProvider?.GetConfigObject(coreObject);
         }
 
-        ICultureManager IProjectLanguageService.GetCultureManager(Simatic.HwConfiguration.Basics.Basics.IConfigObject configObject)
+        ICultureManager IProjectLanguageService.GetCultureManager(Welrator.HwConfiguration.Basics.Basics.IConfigObject configObject)
         {
             return GetCultureManager(configObject);
         }
 
-        CultureInfo IProjectLanguageService.GetCurrentCulture(Simatic.HwConfiguration.Basics.Basics.IConfigObject configObject)
+        CultureInfo IProjectLanguageService.GetCurrentCulture(Welrator.HwConfiguration.Basics.Basics.IConfigObject configObject)
         {
             var cultureManager = GetCultureManager(configObject);
             return cultureManager.EditingCulture;
@@ -70,11 +70,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         /// for its culture manager. Yields null when no project object is linked.
         /// </summary>
         private static ICultureManager GetCultureManager(
-            Simatic.HwConfiguration.Basics.Basics.IConfigObject configObject)
+            Welrator.HwConfiguration.Basics.Basics.IConfigObject configObject)
         {
-            var coConfigObject = (Simatic.HwConfiguration.Basics.Basics.IConfigObject)configObject.ConfigObject;
+            var coConfigObject = (Welrator.HwConfiguration.Basics.Basics.IConfigObject)configObject.ConfigObject;
             var projectObjects = coConfigObject.LinkAccess.GetObjects("LinkNavigator", "GetProjectStatic");
-            Simatic.HwConfiguration.Basics.Basics.IConfigBase projectObject = null;
+            Welrator.HwConfiguration.Basics.Basics.IConfigBase projectObject = null;
             // Only the first entry counts; a null or empty result leaves projectObject null.
             if (projectObjects != null && projectObjects.Count > 0)
                 projectObject = projectObjects[0];

@@ -21,7 +21,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         private Dictionary<string, UaDataServerNode> m_DataServerNodes = new Dictionary<string, UaDataServerNode>();
 
         #region Constructor
-        public ServerConsistencyCheckService(string configurationObjectId, IOpcUaService opcUaService, IWorkingContext workingContext)
+        public ServerConsistencyCheckService(string configurationObjectId, Base.IOpcUaService opcUaService, IWorkingContext workingContext)
         {
             m_ServiceFactory = opcUaService.ServiceFactory;
             m_ConfigurationObjectId = configurationObjectId;

@@ -195,7 +195,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             // information on the new object stays untouched.
             if (extensionsCount > 0)
             {
-                var extensionsInformation = new List<ISimaticExtensionInformation>();
+                var extensionsInformation = new List<IWelratorExtensionInformation>();
                 for (int i = 1; i <= extensionsCount; i++)
                 {
                     var extensionInformation = new SimaticExtensionInfoFacade();
@@ -211,7 +211,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         /// <summary>
         /// Plain carrier used only to hand the decoded extension entries to the writer.
         /// </summary>
-        private class SimaticExtensionInfoFacade : ISimaticExtensionInformation
+        private class SimaticExtensionInfoFacade : IWelratorExtensionInformation
         {
             public string DisplayNodeId { get; set; }
             public int ExtensionId { get; set; }

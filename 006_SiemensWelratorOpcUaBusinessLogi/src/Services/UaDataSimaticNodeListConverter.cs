@@ -21,7 +21,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         private Dictionary<string, UaDataType> DataTypes { get; } = new Dictionary<string, UaDataType>();
 
-        public IReadOnlyList<ISimaticExtensionInformation> ExtensionList => Builder.NodeSet.FindSimaticExtensionList(Builder.NodeSet.ActiveFilterId);
+        public IReadOnlyList<IWelratorExtensionInformation> ExtensionList => Builder.NodeSet.FindSimaticExtensionList(Builder.NodeSet.ActiveFilterId);
 
         public bool ConvertToXmlNodeSet(IInterfaceListHandler handler, string name, Stream stream, string uiLanguage)
         {

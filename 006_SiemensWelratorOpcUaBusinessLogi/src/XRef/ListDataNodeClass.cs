@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.XRef
     ///     Represents an OPC UA list data node for XRef.
     /// </summary>
     [XRefObjectTypeMapping("ListDataNodeClass", typeof(OpcUAObjectType))]
-    [BrowsableTypeMapping("Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaSimaticGridRow")]
+    [BrowsableTypeMapping("Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaSimaticGridRow")]
     internal class ListDataNodeClass : IXRefSupport, IServiceProvider
     {
         private readonly IDlcManager m_DlcManager;

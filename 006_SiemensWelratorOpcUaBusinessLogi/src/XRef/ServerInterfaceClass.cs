@@ -11,9 +11,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.XRef
     ///     Represents an OPC UA interface model for XRef.
     /// </summary>
     [XRefObjectTypeMapping("ServerInterfaceClass", typeof(OpcUAObjectType))]
-    [BrowsableTypeMapping("Siemens.Simatic.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.ServerConfiguration")]
-    [BrowsableTypeMapping("Siemens.Simatic.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.SimaticInterface")]
-    [BrowsableTypeMapping("Siemens.Simatic.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.ReferenceNamespace")]
+    [BrowsableTypeMapping("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.ServerConfiguration")]
+    [BrowsableTypeMapping("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.WelratorInterface")]
+    [BrowsableTypeMapping("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData.OpcUa.ReferenceNamespace")]
     internal class ServerInterfaceClass : IXRefSupport
     {
         /// <summary>

@@ -11,7 +11,6 @@ using Siemens.Automation.ObjectFrame.Strategy;
 using Siemens.Automation.CommonServices.Library.Interfaces.Messaging;
 using Siemens.Automation.XRef.ExtensionContract.XRefSupport;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
-using Siemens.Welrator.OpcUa.BusinessLogic.Type;
 
 
 

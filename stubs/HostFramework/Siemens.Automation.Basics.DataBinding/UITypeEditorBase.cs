@@ -1,9 +1,15 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Drawing.Design;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public class UITypeEditorBase
+    /// <summary>A type editor of a grid cell: the value it paints and a clean-up hook.</summary>
+    public abstract class UITypeEditorBase : UITypeEditor
     {
+        protected virtual object Value => null;
+
+        protected virtual void PerformCleanUp()
+        {
+        }
     }
 }

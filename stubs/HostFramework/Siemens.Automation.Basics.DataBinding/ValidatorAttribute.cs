@@ -3,8 +3,14 @@ using System;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
     public class ValidatorAttribute : Attribute
     {
+        public ValidatorAttribute(Type validatorType)
+        {
+            ValidatorType = validatorType;
+        }
+
+        public Type ValidatorType { get; }
     }
 }

@@ -3,8 +3,14 @@ using System;
 
 namespace Siemens.Automation.XRef.ExtensionContract.XRefSupport
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
     public class BrowsableTypeMappingAttribute : Attribute
     {
+        public BrowsableTypeMappingAttribute(string browsableTypeName)
+        {
+            BrowsableTypeName = browsableTypeName;
+        }
+
+        public string BrowsableTypeName { get; }
     }
 }

@@ -3,8 +3,17 @@ using System;
 
 namespace Siemens.Automation.XRef.ExtensionContract.XRefSupport
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
     public class XRefObjectTypeMappingAttribute : Attribute
     {
+        public XRefObjectTypeMappingAttribute(string objectTypeName, Type objectType)
+        {
+            ObjectTypeName = objectTypeName;
+            ObjectType = objectType;
+        }
+
+        public string ObjectTypeName { get; }
+
+        public Type ObjectType { get; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel
 {
-    public interface ICommonObjectIdResolver
+    public interface ICommonObjectIdResolver : IServiceProvider
     {
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Base.Builder
 {
     public class BuilderDefines
     {
+        public enum UaNodeClass
+        {
+            DataType,
+            Method,
+            Object,
+            Variable,
+        }
     }
 }

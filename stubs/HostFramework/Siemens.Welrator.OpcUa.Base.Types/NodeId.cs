@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class NodeId
     {
+        public enum IdentifierType
+        {
+            Guid,
+            Numeric,
+            Opaque,
+            String,
+        }
     }
 }

@@ -5,5 +5,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaNode
     {
+        [Flags]
+        public enum WriteMaskT
+        {
+            None = 0,
+        }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaNodeSet
     {
+        public class ErrorInformation
+        {
+        }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public class UaObject
+    public class UaObject : UaInstance, ISimaticExtensionInformationSource
     {
     }
 }

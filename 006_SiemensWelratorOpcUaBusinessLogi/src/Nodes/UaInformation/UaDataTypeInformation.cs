@@ -20,7 +20,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
 
         public bool IsAbstract { get; set; }
 
-        public Base.Types.NodeId DataTypeId { get; set; }
+        public OpcUa.Base.Types.NodeId DataTypeId { get; set; }
 
         public string DataTypeString
         {
@@ -52,6 +52,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             }
         }
 
-        public Base.Types.NodeId EncodingNodeId { get; set; }
+        public OpcUa.Base.Types.NodeId EncodingNodeId { get; set; }
     }
 }

@@ -151,7 +151,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                             var securityPolicyCheck = true;
                             if (configCoreObject != null)
                             {
-                                IEvvazaBasicsFacade facade = dlcManagerService.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+                                IEvvazaBasicsFacade facade = dlcManagerService.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
                                 IConfigObject _evvazaTarget = facade?.GetConfigObject(configCoreObject);
 
                                 var isUserLoggedInMethodData =

@@ -369,10 +369,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
         /// Gets "AddonContainer" object from online target.
         /// If there was an error, returns null.
         /// </summary>
-        private OMSPlus.Managed.Object GetAddonContainer()
+        private Automation.OMSPlus.Managed.Object GetAddonContainer()
         {
-            var targetRootObject = new OMSPlus.Managed.Object();
-            var addonContainer = new OMSPlus.Managed.Object();
+            var targetRootObject = new Automation.OMSPlus.Managed.Object();
+            var addonContainer = new Automation.OMSPlus.Managed.Object();
             var error = -1;
 
             // The device root must be explored successfully before the addon container is
@@ -395,9 +395,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
         /// Gets child objects for the given parent object.
         /// If there was an error, returns null.
         /// </summary>
-        private IList<OMSPlus.Managed.Object> GetChildObjects(OMSPlus.Managed.Object parent)
+        private IList<Automation.OMSPlus.Managed.Object> GetChildObjects(Automation.OMSPlus.Managed.Object parent)
         {
-            IList<OMSPlus.Managed.Object> result = new List<OMSPlus.Managed.Object>();
+            IList<Automation.OMSPlus.Managed.Object> result = new List<Automation.OMSPlus.Managed.Object>();
             // A null parent gives an empty list rather than null, so GetOnlineInterfaces returns
             // zero interfaces.
             if (parent == null)
@@ -405,7 +405,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
                 return result;
             }
 
-            var iter = new OMSPlus.Managed.Iterator();
+            var iter = new Automation.OMSPlus.Managed.Iterator();
 
             var iterReturn = iter.InitForEachChildIterator(parent);
             // A failed iterator setup returns null, unlike the empty list returned for a null

@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 {

@@ -87,7 +87,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return;
             }
             var plcDataHandler = dataHandler as ServerConfigurationDataHandler;
-            plcDataHandler?.SetExtensions(extensions.SimaticExtensions);
+            plcDataHandler?.SetExtensions(extensions.WelratorExtensions);
         }
 
 

@@ -1,3 +1,4 @@
+using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 {
     /// <summary>

@@ -22,7 +22,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.TrackingService
 				return;
 			}
 
-			var serviceProvider = dlcMgr.Load("Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as IServiceProvider;
+			var serviceProvider = dlcMgr.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as IServiceProvider;
 			var opcUaServices = serviceProvider?.GetService(typeof(IOpcUaService)) as IOpcUaService;
 			if (opcUaServices == null)
 			{

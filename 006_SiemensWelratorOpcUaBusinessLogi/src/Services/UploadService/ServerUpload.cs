@@ -28,7 +28,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
         private ClientSession m_ClientSession;
         private IObjectFrameNavigationService m_FrameNavigation;
         private IWorkingContext m_WorkingContext;
-        private const string c_IDataHandlerDlcId = "Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc";
+        private const string c_IDataHandlerDlcId = "Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc";
         /// <summary>
         /// Expected version in bytes 6 and 7 of the ES data header; records with any other version
         /// are ignored.

@@ -26,7 +26,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
 	/// <summary>
 	/// Implements the IUpload interface (UPLOAD).
 	/// </summary>
-	internal class UploadService : DlcBase, IUpload
+	internal class UploadService : Base.DlcBase, IUpload
 	{
 		/// <summary>
 		/// Upload action enum
@@ -117,11 +117,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
 			// leaves the fields null instead of throwing here; the methods that use them later do
 			// not check for null.
 			m_OpcUaService = (WorkingContext.DlcManager.Load(
-				"Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as IServiceProvider)
+				"Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as IServiceProvider)
 				?.GetService(typeof(IOpcUaService)) as IOpcUaService;
 			m_FrameNavigation = m_OpcUaService?.ServiceFactory.GetService<IObjectFrameNavigationService>();
 			m_CoreObjectFactory = m_OpcUaService?.ServiceFactory.GetService<ICoreObjectFactory>();
-			m_EvvazaBasicsFacade = WorkingContext?.DlcManager?.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+			m_EvvazaBasicsFacade = WorkingContext?.DlcManager?.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
 			base.PostAttach();
 		}
 

@@ -9,7 +9,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Goto;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.CommonServices.I18N;
 using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Automation.ObjectFrame;

@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
     using Siemens.Welrator.Lang.ModelAccess.Blocks;
     using Siemens.Welrator.Lang.Model.Idents;
     using Siemens.Welrator.PlcLanguages.BlockLogic;
-    using OpcUa.Itf;
+    using global::OpcUa.Itf;
     using DataHandler;
     using Nodes;
     using Services;

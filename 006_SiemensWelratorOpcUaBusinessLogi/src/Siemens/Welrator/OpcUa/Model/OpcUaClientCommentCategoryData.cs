@@ -228,7 +228,7 @@ namespace Siemens.Welrator.OpcUa.Model
 		/// <summary>
         /// The full name of the type (Namespace + "."+ Name).
         /// </summary>
-        public static readonly string FullName = "Siemens.Simatic.OpcUa.Model.OpcUaClientCommentCategoryData";
+        public static readonly string FullName = "Siemens.Welrator.OpcUa.Model.OpcUaClientCommentCategoryData";
 		#endregion
         #region In relations
 

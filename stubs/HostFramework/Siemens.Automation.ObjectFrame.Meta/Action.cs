@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace OpcUa.Itf.Interfaces.PublicDomainObjects
+namespace Siemens.Automation.ObjectFrame.Meta
 {
-    public class UaType
+    public class Action
     {
     }
 }

@@ -3,11 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public enum UaNodeClass
+    public class UaType : UaNode
     {
-        DataType,
-        Method,
-        Object,
-        Variable,
     }
 }

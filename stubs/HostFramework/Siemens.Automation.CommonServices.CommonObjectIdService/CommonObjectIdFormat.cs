@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel
+namespace Siemens.Automation.CommonServices.CommonObjectIdService
 {
     public enum CommonObjectIdFormat
     {

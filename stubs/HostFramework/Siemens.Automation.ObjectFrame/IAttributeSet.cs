@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Automation.ObjectFrame.Meta
+namespace Siemens.Automation.ObjectFrame
 {
     public interface IAttributeSet
     {

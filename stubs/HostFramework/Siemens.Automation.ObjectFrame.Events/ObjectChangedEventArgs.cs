@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.OpcUa.Base.Parser
+namespace Siemens.Automation.ObjectFrame.Events
 {
     public class ObjectChangedEventArgs
     {

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
+namespace OpcUa.Itf.Interfaces.ClientExtension
 {
     public interface IOpcUaProductExtensions
     {

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
+namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface ISimaticExtensionInformationSource
     {

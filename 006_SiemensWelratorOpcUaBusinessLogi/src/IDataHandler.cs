@@ -1,8 +1,0 @@
-using System;
-
-namespace Siemens.Welrator.OpcUa.BusinessLogic
-{
-    public interface IDataHandler
-    {
-    }
-}
