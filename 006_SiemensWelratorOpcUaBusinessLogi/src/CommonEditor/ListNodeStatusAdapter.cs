@@ -50,13 +50,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor
       if (HasNodeIdWarning)
       {
         errorInfo.ErrorState = ErrorState.Warning;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId;
         return false;
       }
       if (HasNodeTypeWarning)
       {
         errorInfo.ErrorState = ErrorState.Warning;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidDataType;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidDataType;
         return false;
       }
       // Unlike NodeNameAdapter, no observers are notified; the result only reaches the caller

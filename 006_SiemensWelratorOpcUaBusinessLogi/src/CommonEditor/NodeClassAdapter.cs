@@ -93,7 +93,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor
                 // The state is a warning rather than an error, yet the method still returns false,
                 // so the value is reported as not valid.
                 errorInfo.ErrorState = ErrorState.Warning;
-                errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId_General;
+                errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId_General;
                 return false;
             }
 
@@ -101,7 +101,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor
             if (IsInvalidMethod)
             {
                 errorInfo.ErrorState = ErrorState.Warning;
-                errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidMethod_Rollout;
+                errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidMethod_Rollout;
                 return false;
             }
 

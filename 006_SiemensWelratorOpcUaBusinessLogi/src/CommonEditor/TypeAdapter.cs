@@ -73,7 +73,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor
             if( HasInvalidNodeTypeWarning )
 			{
 				errorInfo.ErrorState     = ErrorState.WarningError;
-                errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidDataType_General;
+                errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidDataType_General;
 
                 return false;
             }
@@ -83,7 +83,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor
             {
                 //this error shall appear only for RollOut
                 errorInfo.ErrorState = ErrorState.WarningError;
-                errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidStructure_Rollout;
+                errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidStructure_Rollout;
 
                 return false;
             }

@@ -64,7 +64,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.InputDialog
       if (StringHelper.HasWhiteSpacesAtTheBeginningOrEnd(inputValue))
       {
         errorInfo.ErrorState = ErrorState.Error;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_RenamingBrowsName_SyntaxErrorInName;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_RenamingBrowsName_SyntaxErrorInName;
         // Every failing branch notifies observers with false before returning, so dependent
         // properties always learn the current consistency, not only on success.
         SendNotification(false);
@@ -74,7 +74,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.InputDialog
       if (HasExceededAllowedNumberOfCharacters(inputValue))
       {
         errorInfo.ErrorState = ErrorState.Error;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_RenamingBrowsName_LengthOfCharctersExceeded.Replace("{0}",
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_RenamingBrowsName_LengthOfCharctersExceeded.Replace("{0}",
           StringLength(inputValue));
         SendNotification(false);
         return false;
@@ -84,7 +84,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.InputDialog
       if (HasDoubleQuotes(inputValue) || IsInputValueEmpty(inputValue))
       {
         errorInfo.ErrorState = ErrorState.Error;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_RenamingBrowsName_SyntaxErrorInName;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_RenamingBrowsName_SyntaxErrorInName;
         SendNotification(false);
         return false;
       }
@@ -92,7 +92,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.InputDialog
       if (HasInvalidNodeIdWarning)
       {
         errorInfo.ErrorState = ErrorState.Warning;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId_General;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidNodeId_General;
         SendNotification(false);
         return false;
       }
@@ -100,7 +100,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.InputDialog
       if (IsInvalidMethod)
       {
         errorInfo.ErrorState = ErrorState.Warning;
-        errorInfo.ErrorDescription = Feedback.ClientInterface_ConsistencyCheck_InvalidMethod_Rollout;
+        errorInfo.ErrorDescription = Resources.Feedback.ClientInterface_ConsistencyCheck_InvalidMethod_Rollout;
         SendNotification(false);
         return false;
       }

@@ -61,7 +61,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
             // or not a UaInstance.
             if (uaDataServerNode != null)
             {
-                var uaInstance = uaDataServerNode.UaInstance as Base.Types.UaInstance;
+                var uaInstance = uaDataServerNode.UaInstance as OpcUa.Base.Types.UaInstance;
                 if (uaInstance != null)
                 {
                     if (uaInstance.IsMissingReference)

@@ -236,7 +236,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
 
             if (!string.IsNullOrEmpty(node.Description))
             {
-                info.Descriptions.Add(new Base.Types.LocalizedText(null, node.Description));
+                info.Descriptions.Add(new OpcUa.Base.Types.LocalizedText(null, node.Description));
             }
             return info;
         }
