@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// <returns>enumerable set of children of the input browsable</returns>
 		public static IEnumerable<IBrowsable> Children(this IBrowsable b)
 		{
-			var node = b.GetService<IDataNode>() as UaDataSimaticElementNode;
+			var node = b.GetService<IDataNode>() as UaDataWelratorElementNode;
 			// Returns null, not an empty sequence, when the browsable has no element node.
 			return node?.Children;
 		}
@@ -30,13 +30,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// <returns>boolean result if the input browsable has children</returns>
 		public static bool HasChildren(this IBrowsable b)
 		{
-			var node = b.GetService<IDataNode>() as UaDataSimaticElementNode;
+			var node = b.GetService<IDataNode>() as UaDataWelratorElementNode;
 			return node != null && node.HasChildren;
 		}
 
 		public static string GetCoreObjectId(this IBrowsable b)
 		{
-			var node = b.GetService<IDataNode>() as UaDataSimaticElementNode;
+			var node = b.GetService<IDataNode>() as UaDataWelratorElementNode;
 			// Empty string, never null, when there is no element node.
 			return node == null ? string.Empty : node.GetCoreObjectId();
 		}

@@ -15,12 +15,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		{
 			// True only when the row's data node is a UaDataSimaticElementNode; other node kinds
 			// give false.
-			return GetDataNode<UaDataSimaticElementNode>(r) != null;
+			return GetDataNode<UaDataWelratorElementNode>(r) != null;
 		}
 
 		public static string GetCoreObjectId(this IBrowsableRow r)
 		{
-			var dataNode = GetDataNode<UaDataSimaticElementNode>(r);
+			var dataNode = GetDataNode<UaDataWelratorElementNode>(r);
 			// Rows without an element node give an empty string, never null.
 			return dataNode == null ? string.Empty : dataNode.GetCoreObjectId();
 		}
@@ -34,7 +34,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
 		public static IElementNode GetElementNode(this IBrowsableRow r)
 		{
-			return GetDataNode<UaDataSimaticElementNode>(r)?.ElementNode;
+			return GetDataNode<UaDataWelratorElementNode>(r)?.ElementNode;
 		}
 
 		public static ISimaticInterfaceElementRow GetSimaticInterfaceElementRow(this IBrowsableRow r)
@@ -44,7 +44,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
 		public static uint[] LidPath(this IBrowsableRow r)
 		{
-			var node = r.GetService<IDataNode>() as UaDataSimaticElementNode;
+			var node = r.GetService<IDataNode>() as UaDataWelratorElementNode;
 			// Null when the row has no element node.
 			return node?.LidPath;
 		}

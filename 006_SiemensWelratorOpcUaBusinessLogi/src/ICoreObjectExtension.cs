@@ -85,7 +85,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         public static IBrowsableRow FindCorrespondingRow(this ICoreObject o, IServiceProvider service, WelratorInterfaceNodeTypes welratorNodeType)
         {  
-            return WelratorElementsNodeService.FindCorrespondingRowFromCoreObject(welratorNodeType, service, o.Id.ToString());
+            return SimaticElementsNodeService.FindCorrespondingRowFromCoreObject(welratorNodeType, service, o.Id.ToString());
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         public static IBrowsableRow FindCorrespondingRow(this ICoreObject o, IServiceProvider service)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromCoreObject(WelratorInterfaceNodeTypes.ProgramBlockFolder, service, o.Id.ToString());
+            return SimaticElementsNodeService.FindCorrespondingRowFromCoreObject(WelratorInterfaceNodeTypes.ProgramBlockFolder, service, o.Id.ToString());
         }
 
         public static uint[] LidPath(this ICoreObject o)

@@ -243,7 +243,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		public static uint[] LidPath( this IDataNode node )
 		{
 			// Null both when the node is not an element node and when its LidPath is unset.
-			return node.MapType<UaDataSimaticElementNode>()?.LidPath;
+			return node.MapType<UaDataWelratorElementNode>()?.LidPath;
 		}
 		/// <summary>
 		/// Helper method to map the data node to the requested node type

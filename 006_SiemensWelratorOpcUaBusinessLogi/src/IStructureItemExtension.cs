@@ -33,7 +33,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         public static Grid.IBrowsableRow FindCorrespondingRow(this IStructureItem i, IServiceProvider service)
         {
             // Same lookup as the overload above, with the node type fixed to ProgramBlockFolder.
-            return SimaticElementsNodeService.FindCorrespondingRowFromStructureItem(SimaticInterfaceNodeTypes.ProgramBlockFolder, service, i.LidPath());
+            return SimaticElementsNodeService.FindCorrespondingRowFromStructureItem(WelratorInterfaceNodeTypes.ProgramBlockFolder, service, i.LidPath());
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         public static bool IsUdtValid(IDataNode node)
         {
-            var elementNode = (node as UaDataSimaticElementNode)?.ElementNode as StructureItemElementNode;
+            var elementNode = (node as UaDataWelratorElementNode)?.ElementNode as StructureItemElementNode;
             var member = elementNode?.GetService<IStructureItem>()?.GetService<IMember>();
             if (member == null)
             {
@@ -31,7 +31,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         public static bool IsUdt(IDataNode node)
         {
-            var elementNode = (node as UaDataSimaticElementNode)?.ElementNode as StructureItemElementNode;
+            var elementNode = (node as UaDataWelratorElementNode)?.ElementNode as StructureItemElementNode;
             var member = elementNode?.GetService<IStructureItem>()?.GetService<IMember>();
             if (member == null)
             {
@@ -48,7 +48,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
         public static bool DoesUdtExist(IDataNode node)
         {
-            var uaNode = node as UaDataSimaticElementNode;
+            var uaNode = node as UaDataWelratorElementNode;
             if (uaNode == null)
             {
                 return false;

@@ -578,7 +578,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling
 
             using (MemoryStream newStream = new MemoryStream())
             {
-               UaDataWelratorNodeListConverter converter = new UaDataWelratorNodeListConverter();
+               UaDataSimaticNodeListConverter converter = new UaDataSimaticNodeListConverter();
                // The handler's node list is turned into a node set named after the core object. A
                // failed conversion leaves the stored interface untouched.
                if (!converter.ConvertToXmlNodeSet(handler,

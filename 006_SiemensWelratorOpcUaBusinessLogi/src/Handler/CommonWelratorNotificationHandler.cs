@@ -82,12 +82,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
         protected ISimaticInterfaceElementRow FindElemenFolder()
         {
-            return (Folder as IServiceProvider)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+            return (Folder as IServiceProvider)?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
         }
 
         protected SimaticElementNodeFactory CreateNodeFactory()
         {
-            return new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+            return new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
         }
 
         /// <summary>
@@ -134,12 +134,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
         protected IBrowsableRow FindCoreObjectsBrowsable(string id, WelratorInterfaceNodeTypes nodeType)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromCoreObject(nodeType, m_ViewServiceProvider, id);
+            return SimaticElementsNodeService.FindCorrespondingRowFromCoreObject(nodeType, m_ViewServiceProvider, id);
         }
 
         protected IBrowsableRow FindFolder(WelratorInterfaceNodeTypes nodeType)
         {
-            return WelratorElementsNodeService.FindFolder(nodeType, m_ViewServiceProvider);
+            return SimaticElementsNodeService.FindFolder(nodeType, m_ViewServiceProvider);
         }
 
         protected IBrowsableRow Folder { get; }
@@ -150,7 +150,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             // The folder is looked up on every call rather than taken from Folder. A missing
             // element row service yields null instead of an empty sequence.
-            return folder.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
+            return folder.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
         }
 
         protected int GetIndexOfLinkedObject(ILinkChange linkChange, ChangesetReader reader)

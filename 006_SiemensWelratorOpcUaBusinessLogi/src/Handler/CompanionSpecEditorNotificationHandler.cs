@@ -203,7 +203,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var listNodeService = m_ListNodeFactoryService?.GetService<IWelratorListNodeService>(m_ConfigurationObjectId);
+            var listNodeService = m_ListNodeFactoryService?.GetService<ISimaticListNodeService>(m_ConfigurationObjectId);
 
             if(listNodeService == null)
             {

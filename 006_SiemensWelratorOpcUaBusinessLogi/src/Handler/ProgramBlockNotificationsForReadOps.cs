@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             // Removal goes through the parent's element row; if the parent has no such service,
             // nothing is removed, but the grid is still rebuilt.
-            rootRow.GetService<IWelratorInterfaceElementRow>()?.RemoveChild(datablockRow);
+            rootRow.GetService<ISimaticInterfaceElementRow>()?.RemoveChild(datablockRow);
 
             RebuildGrid();
         }
@@ -460,7 +460,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var parent = gridRow.GetService<IWelratorInterfaceElementRow>();
+            var parent = gridRow.GetService<ISimaticInterfaceElementRow>();
 
             // The row to remove is the first expanded child with no core object id. If none
             // exists, null is passed to RemoveChild.
@@ -557,7 +557,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var parentCollection = gridRow.GetService<IWelratorInterfaceElementRow>();
+            var parentCollection = gridRow.GetService<ISimaticInterfaceElementRow>();
 
             // When no row without an id is found, the folder row is only rebuilt.
             var elementToRemove = FindRowToRemove(parentCollection.CurrentExpandedRows());
@@ -651,7 +651,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             var dbRootType = root.GetWelratorNodeType();
 
             var dataBlockParent = this.FindCoreObjectsBrowsableParent(dataBlock, dbRootType);
-            IWelratorInterfaceElementRow parentWelratorTreeElement = dataBlockParent?.GetService<IWelratorInterfaceElementRow>();
+            ISimaticInterfaceElementRow parentWelratorTreeElement = dataBlockParent?.GetService<ISimaticInterfaceElementRow>();
             var dataNode = dataBlockParent?.GetService<IDataNode>() as UaDataWelratorElementNode;
 
             var parentNode = dataNode?.ElementNode;
@@ -660,7 +660,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return false;
             }
 
-            var factory = new WelratorElementNodeFactory(this.m_ConfigurationObjectId, this.m_ServiceFactory);
+            var factory = new SimaticElementNodeFactory(this.m_ConfigurationObjectId, this.m_ServiceFactory);
 
             var node = factory.CreateWelratorElementNode(dataBlock, parentNode, root);
             if (node == null)
@@ -681,12 +681,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
         private List<IBrowsableRow> FindExpandedRowsFromDataBlock(ICoreObject dataBlock)
         {
             IBrowsableRow dataBlockElement = this.FindCorrespondingRowFromDatablock(dataBlock);
-            if (dataBlockElement?.GetService<IWelratorInterfaceElementRow>() == null)
+            if (dataBlockElement?.GetService<ISimaticInterfaceElementRow>() == null)
             {
                 return null;
             }
 
-            return dataBlockElement.GetService<IWelratorInterfaceElementRow>().CurrentExpandedRows();
+            return dataBlockElement.GetService<ISimaticInterfaceElementRow>().CurrentExpandedRows();
         }
 
         private IBrowsableRow FindCorrespondingRowFromDatablock(ICoreObject dataBlock)

@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
         /// Keyed by subtype string; only the two subtypes tested in the constructor ever get an
         /// entry, so at most one handler is stored per instance.
         /// </summary>
-        private readonly Dictionary<string, IWelratorEditorNotificationHandler> m_Dictionary = new Dictionary<string, ISimaticEditorNotificationHandler>();
+        private readonly Dictionary<string, IWelratorEditorNotificationHandler> m_Dictionary = new Dictionary<string, IWelratorEditorNotificationHandler>();
 
         public SimaticEditorNotificationHandler(string configurationObjectId, IOpcUaService opcUaService, IGridService gridService)
         {

@@ -24,7 +24,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
         private readonly SoftwareUnitsService m_SoftwareUnitsService;
 
         public SoftwareUnitsNotificationHandler(string configurationObjectId, IServiceProvider viewServiceProvider, IOpcUaService opcUaService, IGridService gridService)
-            : base(configurationObjectId, opcUaService?.ServiceFactory, viewServiceProvider, SimaticInterfaceNodeTypes.SoftwareUnitsFolder, gridService)
+            : base(configurationObjectId, opcUaService?.ServiceFactory, viewServiceProvider, WelratorInterfaceNodeTypes.SoftwareUnitsFolder, gridService)
         {
             m_OpcUaService = opcUaService;
             m_SoftwareUnitsService = new SoftwareUnitsService(configurationObjectId, viewServiceProvider, opcUaService);
@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             // units root.
             var parentRow = FindCoreObjectsBrowsableParent(linkedObject, nodeType);
             var parentSimaticRow = parentRow?.GetService<ISimaticInterfaceElementRow>();
-            var parentNode = parentRow?.GetService<IDataNode>() as UaDataSimaticElementNode;
+            var parentNode = parentRow?.GetService<IDataNode>() as UaDataWelratorElementNode;
             var elementNode = parentNode?.ElementNode;
             if (elementNode == null)
             {

@@ -80,7 +80,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
 			WelratorInterfaceNodeTypes foldersType = rootTableFolder.GetWelratorNodeType();
 			IBrowsableRow browsableParentRow = FindCoreObjectsBrowsableParent(tableObject, foldersType);
-			var welratorElementRowParent = browsableParentRow?.GetService<IWelratorInterfaceElementRow>();
+			var welratorElementRowParent = browsableParentRow?.GetService<ISimaticInterfaceElementRow>();
 			UaDataWelratorElementNode node = browsableParentRow?.GetService<Nodes.IDataNode>() as UaDataWelratorElementNode;
 			IElementNode parentWelratorElement = node?.ElementNode;
 			if (parentWelratorElement == null)
@@ -88,7 +88,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 				return;
 			}
 
-			WelratorElementNodeFactory nodeFactory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
 			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tableObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			// Only the first expanded row under the matching folder is returned, so a folder with
 			// several expanded children yields the first one only, and a collapsed or empty folder
 			// yields null.
-			var firstExpandedRows = browsableFolder?.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
+			var firstExpandedRows = browsableFolder?.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
 			if (firstExpandedRows == null || firstExpandedRows.Count == 0)
 			{
 				return null;
@@ -136,7 +136,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		private ISimaticInterfaceElementRow FindWelratorFolder(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsable = FindBrowsableFolder(tagObject, nodeType);
-			return browsable?.GetService<IWelratorInterfaceElementRow>();
+			return browsable?.GetService<ISimaticInterfaceElementRow>();
 		}
 
 
@@ -149,14 +149,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		private ISimaticInterfaceElementRow FindWelratorFolderFromParent(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsableFolder = FindCoreObjectsBrowsableParent(tagObject, nodeType);
-			var firstExpandedRows = browsableFolder?.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
+			var firstExpandedRows = browsableFolder?.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
 			// Count can never be negative, so "<= 0" behaves the same as "== 0"; an empty or null
 			// list yields null.
 			if (firstExpandedRows == null || firstExpandedRows.Count <= 0)
 			{
 				return null;
 			}
-			return firstExpandedRows.First()?.GetService<IWelratorInterfaceElementRow>();
+			return firstExpandedRows.First()?.GetService<ISimaticInterfaceElementRow>();
 		}
 
 
@@ -179,7 +179,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			IBrowsableRow browsableSubelement = FindCoreObjectsBrowsableParent(tagObject, foldersType);
 			// The tag row is inserted into the first expanded child of the table's parent row, not
 			// into the parent row itself.
-			IWelratorInterfaceElementRow welratorFolder = FindWelratorFolderFromParent(tagObject, foldersType);
+			ISimaticInterfaceElementRow welratorFolder = FindWelratorFolderFromParent(tagObject, foldersType);
 			if (welratorFolder == null)
 			{
 				return;
@@ -192,7 +192,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 				return;
 			}
 
-			WelratorElementNodeFactory nodeFactory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
 			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tagObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
@@ -229,7 +229,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
 			WelratorInterfaceNodeTypes foldersType = rootTableFolder.GetWelratorNodeType();
 			IBrowsableRow browsableFolder = FindCoreObjectsBrowsable(Changeset.Folder, foldersType);
-			var tagFolder = browsableFolder?.GetService<IWelratorInterfaceElementRow>();
+			var tagFolder = browsableFolder?.GetService<ISimaticInterfaceElementRow>();
 			if (tagFolder == null)
 			{
 				return;
@@ -258,7 +258,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			WelratorInterfaceNodeTypes typeFolder = rootFolder.GetWelratorNodeType();
 			// Tags are looked up through the changed core object, which is the tag table that
 			// still exists.
-			IWelratorInterfaceElementRow tableFolder = FindWelratorFolder(Changeset.CoreObject, typeFolder);
+			ISimaticInterfaceElementRow tableFolder = FindWelratorFolder(Changeset.CoreObject, typeFolder);
 			if (tableFolder == null)
 			{
 				return;
@@ -389,14 +389,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// FindFolder is dereferenced without a null check, so the tag folder row must already
 			// exist in the grid.
-			IWelratorInterfaceElementRow tagFolders = FindFolder(WelratorInterfaceNodeTypes.TagFolder).GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			ISimaticInterfaceElementRow tagFolders = FindFolder(WelratorInterfaceNodeTypes.TagFolder).GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 			if (tagFolders == null)
 			{
 				return null;
 			}
 
 			var tagTables = tagFolders.CurrentExpandedRows();
-			var tagTableRow = FindTagTable(tagTables, tagTable)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			var tagTableRow = FindTagTable(tagTables, tagTable)?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 			if (tagTableRow == null)
 			{
 				return null;
@@ -414,7 +414,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag table.</returns>
 		private ISimaticInterfaceElementRow TagTableFolder(ICoreObject tagTable)
 		{
-			return TagTableBrowsableFolder(tagTable)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			return TagTableBrowsableFolder(tagTable)?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 		}
 
 
@@ -425,7 +425,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag folder.</returns>
 		private ISimaticInterfaceElementRow TagTableFolder(IBrowsableRow tagSubFolder)
 		{
-			return tagSubFolder?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			return tagSubFolder?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 		}
 
 
@@ -529,12 +529,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// The program units root is tried first, so an object below both kinds of root
 			// resolves to the program units folder.
-			ICoreObject root = WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolder);
+			ICoreObject root = SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolder);
 			if (root != null)
 			{
 				return root;
 			}
-			return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder, IsValidFolder);
+			return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder, IsValidFolder);
 		}
 
 		/// <summary>
@@ -546,12 +546,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// Same lookup order as FindRootFolder but without the IsValidFolder filter; deletions
 			// use it because the removed object can no longer be checked against its parents.
-			ICoreObject root = WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder);
+			ICoreObject root = SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder);
 			if (root != null)
 			{
 				return root;
 			}
-			return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder);
+			return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder);
 		}
 
 		/// <summary>

@@ -116,7 +116,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             {
                 return;
             }
-            coreObjectsParent.GetService<IWelratorInterfaceElementRow>().RemoveChild(rowForDataBlock);
+            coreObjectsParent.GetService<ISimaticInterfaceElementRow>().RemoveChild(rowForDataBlock);
             RebuildGrid();
         }
 
@@ -143,7 +143,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             // The parent row has to expose both the element-row service and a
             // UaDataWelratorElementNode. Without the data node's ElementNode nothing is inserted,
             // and the notification service is not told either.
-            var technologyObjectFolder = parentRow?.GetService<IWelratorInterfaceElementRow>();
+            var technologyObjectFolder = parentRow?.GetService<ISimaticInterfaceElementRow>();
             var dataNode = parentRow?.GetService<IDataNode>() as UaDataWelratorElementNode;
             var elementNode = dataNode?.ElementNode;
             if (elementNode == null)
@@ -151,7 +151,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var nodeFactory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+            var nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
             var node = nodeFactory.CreateWelratorElementNode(technologyObject, elementNode, container);
             if (node == null)
             {
@@ -225,7 +225,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            IWelratorInterfaceElementRow elementFolder = FindElemenFolder();
+            ISimaticInterfaceElementRow elementFolder = FindElemenFolder();
             UaDataWelratorElementNode rootNode = GetFoldersDataNode() as UaDataWelratorElementNode;
             var nodeFactory = CreateNodeFactory();
             var technologyObjectFolder = FindTechnologyObjectFolder()?.GetService<ICoreObject>();
@@ -274,7 +274,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             // A direct cast. If FindFolder returns null, this method throws at GetService instead
             // of returning.
             IServiceProvider folder = (IServiceProvider)FindFolder(WelratorInterfaceNodeTypes.TechnologyObjectFolder);
-            IWelratorInterfaceElementRow elementNodeRow = folder.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+            ISimaticInterfaceElementRow elementNodeRow = folder.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
             UaDataWelratorElementNode dataNode = folder.GetService(typeof(IDataNode)) as UaDataWelratorElementNode;
             var container = FindTechnologyObjectFolder()?.GetService<ICoreObject>();
             var elementNode = dataNode?.ElementNode;
@@ -331,7 +331,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             // The first added object that has no grid element yet is taken as the new one. This
             // works because each ResourceAdded notification adds exactly one object.
-            ICoreObject firstObject = addedTOs.FirstOrDefault(dataBlock => !WelratorElementsNodeService.DoesElementExist(technologieObjects, dataBlock));
+            ICoreObject firstObject = addedTOs.FirstOrDefault(dataBlock => !SimaticElementsNodeService.DoesElementExist(technologieObjects, dataBlock));
             if (firstObject != null)
             {
                 index = addedTOs.IndexOf(firstObject);
@@ -368,7 +368,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             {
                 return;
             }
-            coreObjectsParent.GetService<IWelratorInterfaceElementRow>().RemoveChild(rowForTechnologyObject);
+            coreObjectsParent.GetService<ISimaticInterfaceElementRow>().RemoveChild(rowForTechnologyObject);
             RebuildGrid();
         }
 

@@ -253,12 +253,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
       private bool IsUaDataWelratorNode(IDataNode node)
       {
-         return node is UaDataWelratorNode;
+         return node is UaDataSimaticNode;
       }
 
       private void CreateChildForUaDataWelratorNode(IDataNode node)
       {
-         var uaDataWelratorNode = node as UaDataWelratorNode;
+         var uaDataWelratorNode = node as UaDataSimaticNode;
          if (uaDataWelratorNode == null)
          {
             return;

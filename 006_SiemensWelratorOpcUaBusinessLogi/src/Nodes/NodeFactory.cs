@@ -16,14 +16,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         internal static UaDataServerNode ConvertToUaDataNode(UaDataWelratorElementNode node,
             UaDataWelratorElementNode parent, IServiceFactory serviceFactory, string configurationObjectId)
         {
-            return SimaticEditorNodeFactory.ConvertToUaDataNode(node, parent, serviceFactory,
+            return WelratorEditorNodeFactory.ConvertToUaDataNode(node, parent, serviceFactory,
                 configurationObjectId);
         }
 
         internal static ListDataNode ConvertToListDataNode(UaDataWelratorElementNode node,
             UaDataWelratorElementNode parent)
         {
-            return SimaticEditorNodeFactory.ConvertToListDataNode(node, parent);
+            return WelratorEditorNodeFactory.ConvertToListDataNode(node, parent);
         }
 
         #region List related functions

@@ -133,11 +133,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			[NotNull] string configurationObjectId,
 			IDataNode parent, bool isInputArgument, bool isOutputArgument, bool useOriginalNodeName, bool isNestedChild) :
 			base(dataNode, serviceFactory, configurationObjectId, parent) {
-			var node = dataNode as UaDataSimaticElementNode;
+			var node = dataNode as UaDataWelratorElementNode;
 			if (node == null)
 				return;
 
-			var parentNode = parent as UaDataSimaticElementNode;
+			var parentNode = parent as UaDataWelratorElementNode;
 
 			HasChildren = node.HasChildren;
 			m_HasValidDataType = node.HasValidDataType;
@@ -212,7 +212,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <remarks>called by GraphCreation</remarks>
 		public UaDataSimaticNode(IDataNode dataNode, [NotNull] IServiceFactory serviceFactory, [NotNull] string configurationObjectId, IDataNode parent) :
 			base(dataNode, serviceFactory, configurationObjectId, parent) {
-			var node = dataNode as UaDataSimaticElementNode;
+			var node = dataNode as UaDataWelratorElementNode;
 			if (node == null)
 				return;
 

@@ -229,7 +229,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return null;
             }
 
-            var listHandler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var listHandler = new WelratorElementsListHandler(m_ConfigurationObjectId);
             foreach (IMember node in children)
             {
                 // Members without a name are skipped because they could not be matched to a
@@ -260,7 +260,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return null;
             }
 
-            var listHandler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var listHandler = new WelratorElementsListHandler(m_ConfigurationObjectId);
             foreach (IMember node in children)
             {
                 if (string.IsNullOrEmpty(node.Name))
@@ -481,7 +481,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             // The in/out flags travel into the child proxy, which is then wrapped as a non-root UA
             // data node for the list.
             var childProxy = ElementNodeFactory.Create(item, this, m_RootNode, m_ConfigurationObjectId, m_ServiceFactory, isInputArgument, isOutputArgument);
-            return new UaDataSimaticElementNode(m_ConfigurationObjectId, childProxy, false);
+            return new UaDataWelratorElementNode(m_ConfigurationObjectId, childProxy, false);
         }
 
         private IEnumerable<IElementNode> GetChildrenImpl()

@@ -41,7 +41,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             // is a virtual method folder.
             var virtualMethod = CreateVirtualMethod(node, configurationObjectId, serviceFactory );
             var uaDataServerNodeFactory = new WelratorEditorRegularUaDataNodeFactory();
-            if (!(uaDataServerNodeFactory.ConvertToUaDataServerNode(node, parent, configurationObjectId, serviceFactory) is UaDataWelratorNode uaDataServerNode))
+            if (!(uaDataServerNodeFactory.ConvertToUaDataServerNode(node, parent, configurationObjectId, serviceFactory) is UaDataSimaticNode uaDataServerNode))
             {
                 return null;
             }
@@ -59,7 +59,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 if (uaDataWelratorElementNode.IsVirtualMethodFolder)
                 {
                     var virtualMethodNodeFactory = new WelratorEditorVirtualUaDataNodeFactory();
-                    return virtualMethodNodeFactory.ConvertToUaDataServerNode(uaDataWelratorElementNode, node, configurationObjectId, serviceFactory) as UaDataWelratorNode;
+                    return virtualMethodNodeFactory.ConvertToUaDataServerNode(uaDataWelratorElementNode, node, configurationObjectId, serviceFactory) as UaDataSimaticNode;
                 }
             }
             return null;

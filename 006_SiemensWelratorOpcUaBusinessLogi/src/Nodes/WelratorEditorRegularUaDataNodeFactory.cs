@@ -36,7 +36,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             m_ServiceFactory = serviceFactory;
             m_ConfigurationObjectId = configurationObjectId;
 
-            var newNode = new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent);
+            var newNode = new UaDataSimaticNode(node, serviceFactory, configurationObjectId, parent);
 
             // If copying fails, the whole node is dropped and null is returned, including any
             // children already added to it.
@@ -65,7 +65,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return null;
             }
 
-            var newNode = new UaDataWelratorNode(node, m_ServiceFactory, m_ConfigurationObjectId, parent);
+            var newNode = new UaDataSimaticNode(node, m_ServiceFactory, m_ConfigurationObjectId, parent);
 
             if (CopyChildren(node, newNode) == false)
             {

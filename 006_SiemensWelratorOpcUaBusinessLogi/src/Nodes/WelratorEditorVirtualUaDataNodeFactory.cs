@@ -140,17 +140,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         private UaDataSimaticNode CreateInParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
         {
             // The two positional flags are input and output, in that order.
-            return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent, true, false, useOriginalNodeName, isNestedChild);
+            return new UaDataSimaticNode(node, serviceFactory, configurationObjectId, parent, true, false, useOriginalNodeName, isNestedChild);
         }
 
         private UaDataSimaticNode CreateOutParameterWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory, bool useOriginalNodeName, bool isNestedChild)
         {
-            return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent, false, true, useOriginalNodeName, isNestedChild);
+            return new UaDataSimaticNode(node, serviceFactory, configurationObjectId, parent, false, true, useOriginalNodeName, isNestedChild);
         }
 
         private UaDataSimaticNode CreateRegularWelratorNode(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, string configurationObjectId, IServiceFactory serviceFactory)
         {
-            return new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent);
+            return new UaDataSimaticNode(node, serviceFactory, configurationObjectId, parent);
         }
 
         private string GetLocalData(UaDataWelratorElementNode node)
@@ -183,7 +183,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 // no limit.
                 if (child.HasChildren)
                 {
-                    CopyArguments(child, childNode as UaDataWelratorNode, isInputArgument, isOutputArgument, true);
+                    CopyArguments(child, childNode as UaDataSimaticNode, isInputArgument, isOutputArgument, true);
                 }
             }
         }
@@ -304,11 +304,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                             // Arguments take the input and output flags of the section that was
                             // just built.
                             UaDataServerNode uaDataServerNode = ConvertToUaDataServerNode(child, uadata, m_ConfigurationObjectId, m_ServiceFactory, childNode.IsInputArgument, childNode.IsOutputArgument, true, false);
-                            (childNode as UaDataWelratorNode).AddNode(uaDataServerNode);
+                            (childNode as UaDataSimaticNode).AddNode(uaDataServerNode);
 
                             if (child.HasChildren)
                             {
-                                CopyArguments(child, uaDataServerNode as UaDataWelratorNode, childNode.IsInputArgument, childNode.IsOutputArgument, true);
+                                CopyArguments(child, uaDataServerNode as UaDataSimaticNode, childNode.IsInputArgument, childNode.IsOutputArgument, true);
                             }
                         }
                     }

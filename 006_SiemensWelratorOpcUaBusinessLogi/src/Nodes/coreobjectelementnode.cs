@@ -692,7 +692,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             if (linkedObjects == null)
                 return null;
 
-            var handler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var handler = new WelratorElementsListHandler(m_ConfigurationObjectId);
             foreach (var coreObject in linkedObjects)
             {
                 if (IsValidType(validTypes, coreObject))
@@ -751,7 +751,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             if (structuredElements == null)
                 return null;
 
-            var handler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var handler = new WelratorElementsListHandler(m_ConfigurationObjectId);
             foreach (var structuredElement in structuredElements)
             {
                 handler.AddNode(CreateNode(structuredElement));
@@ -780,13 +780,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         private IInterfaceListHandler CreateInterfaceListHandlerForUnits()
         {
-            var simaticElementsListHandler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var simaticElementsListHandler = new WelratorElementsListHandler(m_ConfigurationObjectId);
 
             // One empty handler is created per unit key up front. Only ProgramUnit is a key here,
             // so objects that KeyFinder maps to TagTable or SystemConstants are not added.
             var elementsListHandlers = ListHandlerKeysForUnits.
                 ToDictionary(key => key ,
-                key =>(IInterfaceListHandler)new SimaticElementsListHandler(m_ConfigurationObjectId));
+                key =>(IInterfaceListHandler)new WelratorElementsListHandler(m_ConfigurationObjectId));
 
             var linkedObjects = GetLinkedObjects();
 
@@ -826,7 +826,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         private IInterfaceListHandler TryCreateHandlerFromTagChildren()
         {
-            var simaticElementsListHandler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var simaticElementsListHandler = new WelratorElementsListHandler(m_ConfigurationObjectId);
 
             var childrenItems = GetTagsChildren();
             if (childrenItems == null)
@@ -842,10 +842,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         private IInterfaceListHandler TryCreateHandlerFromLinkedObjects()
         {
-            var simaticElementsListHandler = new SimaticElementsListHandler(m_ConfigurationObjectId);
+            var simaticElementsListHandler = new WelratorElementsListHandler(m_ConfigurationObjectId);
 
             var elementsListHandlers = ListHandlerKeys.
-                ToDictionary(key => key, key =>(IInterfaceListHandler)new SimaticElementsListHandler(m_ConfigurationObjectId));
+                ToDictionary(key => key, key =>(IInterfaceListHandler)new WelratorElementsListHandler(m_ConfigurationObjectId));
 
             var linkedObjects = GetLinkedObjects();
             if (linkedObjects == null)
@@ -879,7 +879,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         
         private UaDataWelratorElementNode CreateNode(object item)
         {
-            return new UaDataSimaticElementNode(m_ConfigurationObjectId, ElementNodeFactory.Create(item, this, m_RootNode, m_ConfigurationObjectId, m_ServiceFactory), false);
+            return new UaDataWelratorElementNode(m_ConfigurationObjectId, ElementNodeFactory.Create(item, this, m_RootNode, m_ConfigurationObjectId, m_ServiceFactory), false);
         }
 
         private List<IStructureItem> TryGetChildrenFromStructureItem()

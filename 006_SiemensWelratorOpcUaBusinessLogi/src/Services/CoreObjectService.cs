@@ -12,19 +12,19 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         public static ICoreObject FindRoot(ICoreObject coreObject, string folder)
         {
             // The predicate passed here returns false for every object.
-            return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, folder, IsValidFolder);
+            return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, folder, IsValidFolder);
         }
 
         public static ICoreObject FindRoot(ICoreObject coreObject, string folder, Func<ICoreObject, bool> checkValid)
         {
-            return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, folder, checkValid);
+            return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, folder, checkValid);
         }
 
         public static ICoreObject FindRoot(ICoreObject coreObject, string folder, string subFolder,
             Func<ICoreObject, bool> checkValid)
         {
             // Look for the folder first, if nothing found, look for the subfolder
-            var result = WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, folder, checkValid);
+            var result = SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, folder, checkValid);
 
             // The subfolder is searched only when the folder search returns null.
             if (result != null)
@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return result;
             }
 
-            return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, subFolder, checkValid);
+            return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, subFolder, checkValid);
         }
 
         private static bool IsValidFolder(ICoreObject coreObject)

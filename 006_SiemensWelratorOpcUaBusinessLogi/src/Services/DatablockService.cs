@@ -241,7 +241,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (parentNode == null)
                 return;
 
-            var factory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+            var factory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
             UaDataWelratorElementNode newNode = factory.CreateWelratorElementNode(structureItem, parentNode, dataBlocksRoot);
 
             // The inserted node is attached together with the block row's data node as second
@@ -278,7 +278,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             UaDataWelratorElementNode currentNode = null;
             // Search starts at the block's data node; currentNode stays null when the member has
             // no element node, and then nothing is updated.
-            WelratorElementsNodeService.FindWelratorElementNode(datablockNode, member, ref currentNode);
+            SimaticElementsNodeService.FindWelratorElementNode(datablockNode, member, ref currentNode);
 
             if (currentNode == null)
                 return;
@@ -322,7 +322,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (dbRow == null)
                 return;
 
-            var programBlockFolderRow = folderRow.GetService<IWelratorInterfaceElementRow>();
+            var programBlockFolderRow = folderRow.GetService<ISimaticInterfaceElementRow>();
             programBlockFolderRow?.AddChild(dbRow);
         }
 
@@ -336,7 +336,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (dbRow == null)
                 return;
 
-            var programBlockFolderRow = folderRow.GetService<IWelratorInterfaceElementRow>();
+            var programBlockFolderRow = folderRow.GetService<ISimaticInterfaceElementRow>();
             programBlockFolderRow.RemoveChild(dbRow);
         }
 
@@ -433,7 +433,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         protected IBrowsableRow FindFolder(WelratorInterfaceNodeTypes nodeType)
         {
-            return WelratorElementsNodeService.FindFolder(nodeType, m_ViewServiceProvider);
+            return SimaticElementsNodeService.FindFolder(nodeType, m_ViewServiceProvider);
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         protected IBrowsableRow FindDatablocksBrowsable(string id, WelratorInterfaceNodeTypes nodeType)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromCoreObject(nodeType, m_ViewServiceProvider, id);
+            return SimaticElementsNodeService.FindCorrespondingRowFromCoreObject(nodeType, m_ViewServiceProvider, id);
         }
 
         /// <summary>
@@ -498,17 +498,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         /// </summary>
         protected IBrowsableRow FindDatablocksBrowsable(string id)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromCoreObject(WelratorInterfaceNodeTypes.ProgramBlockFolder, m_ViewServiceProvider, id);
+            return SimaticElementsNodeService.FindCorrespondingRowFromCoreObject(WelratorInterfaceNodeTypes.ProgramBlockFolder, m_ViewServiceProvider, id);
         }
 
         protected IBrowsableRow FindStructuredItemsBrowsable(uint[] lidpath, WelratorInterfaceNodeTypes nodeType)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromStructureItem(nodeType, m_ViewServiceProvider, lidpath);
+            return SimaticElementsNodeService.FindCorrespondingRowFromStructureItem(nodeType, m_ViewServiceProvider, lidpath);
         }
 
         protected IBrowsableRow FindStructuredItemsBrowsable(uint[] lidpath)
         {
-            return WelratorElementsNodeService.FindCorrespondingRowFromStructureItem(WelratorInterfaceNodeTypes.ProgramBlockFolder, m_ViewServiceProvider, lidpath);
+            return SimaticElementsNodeService.FindCorrespondingRowFromStructureItem(WelratorInterfaceNodeTypes.ProgramBlockFolder, m_ViewServiceProvider, lidpath);
         }
     }
 }

@@ -159,7 +159,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         private bool IsWelratorNode(IDataNode node)
         {
-            return node is UaDataWelratorNode;
+            return node is UaDataSimaticNode;
         }
 
         private static string UserDefinedDataType(IStructureItem structureItem)
@@ -265,7 +265,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
             public ErrorTypeConsistencyCheck Compare(IDataNode node, IStructureItem item)
             {
-                if (node is UaDataWelratorNode node1)
+                if (node is UaDataSimaticNode node1)
                 {
                     return this.Compare(node1, item);
                 }
@@ -1033,7 +1033,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
                     // Only typed child nodes take part. Others are silently dropped, which changes
                     // the count compared against the controller members.
-                    var children = this.m_Item.Children.OfType<UaDataWelratorNode>();
+                    var children = this.m_Item.Children.OfType<UaDataSimaticNode>();
                     var result = new List<ICcItem>();
 
                     foreach (var fieldItem in children)

@@ -173,7 +173,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
 
             var dictOfFaultyNodes = new Dictionary<string, IDataNode>();
-            var listNodes = handler.GetListNodes().OfType<UaDataWelratorNode>().ToList();
+            var listNodes = handler.GetListNodes().OfType<UaDataSimaticNode>().ToList();
 
             CollectRelevantNodes(listNodes, serverConfigurationObjectId, ref dictOfFaultyNodes);
 
@@ -191,7 +191,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 // wins.
                 if (node.HasChildren)
                 {
-                    CollectRelevantNodes(node.Children.OfType<UaDataWelratorNode>(), configurationObjectId,
+                    CollectRelevantNodes(node.Children.OfType<UaDataSimaticNode>(), configurationObjectId,
                         ref dictOfFaultyNodes);
                 }
                 AddRelevantNode(node, ref dictOfFaultyNodes);
@@ -234,7 +234,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             var parent = uaDataNode.Parent as IDataNode;
             // The copy keeps the source node's children and parent; a missing id gets a fresh
             // Guid, though AddRelevantNode has already ruled that out.
-            var serverNode = new UaDataWelratorNode(uaDataNode, m_ServiceFactory, configurationObjectId, uaDataNode.Children, parent)
+            var serverNode = new UaDataSimaticNode(uaDataNode, m_ServiceFactory, configurationObjectId, uaDataNode.Children, parent)
             {
                 NodeId = uaDataNode.NodeId ?? Guid.NewGuid().ToString()
             };

@@ -75,7 +75,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             {
                 return;
             }
-            var factory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+            var factory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
 
             // FindProgramBlockFolder returns null when no parser service exists, so this call then
             // throws.

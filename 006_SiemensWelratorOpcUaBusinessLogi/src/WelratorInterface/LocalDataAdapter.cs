@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.WelratorInterface
             // Goes through this adapter's own GetService, which only intercepts
             // IPropertyValidateValue, so the IBrowsable request falls through to the base.
             var rootRow = GetService(typeof(IBrowsable)) as IBrowsable;
-            var checkService = rootRow?.GetService<IWelratorConsistencyCheckService>();
+            var checkService = rootRow?.GetService<ISimaticConsistencyCheckService>();
             return checkService?.FindFaultyNode(nodeId) as UaDataServerNode;
         }
 

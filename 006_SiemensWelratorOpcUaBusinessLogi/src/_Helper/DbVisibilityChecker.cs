@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic._Helper
         {
             // Only UaDataSimaticElementNode can be visible. Any other node type, or null, is
             // treated as hidden.
-            var uaDataSimaticElementNode = node as UaDataSimaticElementNode;
+            var uaDataSimaticElementNode = node as UaDataWelratorElementNode;
             if (uaDataSimaticElementNode == null)
             {
                 return false;

@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             // The configuration id must be set on the factory before asking it for a list node
             // service.
             listNodeFactoryService.SetConfigurationId(m_ConfigurationObjectId);
-            var welratorListNodeService = listNodeFactoryService.GetService<IWelratorListNodeService>(m_ConfigurationObjectId);
+            var welratorListNodeService = listNodeFactoryService.GetService<ISimaticListNodeService>(m_ConfigurationObjectId);
             var interfaceListHandler = welratorListNodeService.ReadWelratorInterfaceList();
 
             return interfaceListHandler;

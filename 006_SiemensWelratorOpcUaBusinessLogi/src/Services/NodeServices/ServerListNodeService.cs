@@ -438,7 +438,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         {
             // Passing a null node set still calls AddService, with a null service for
             // IServerWelratorExtensions.
-            handler?.AddService(typeof(IServerWelratorExtensions), uaNodeSet != null ? new ServerWelratorExtensions(uaNodeSet, m_ConfigurationObjectId) : null);
+            handler?.AddService(typeof(IServerSimaticExtensions), uaNodeSet != null ? new ServerWelratorExtensions(uaNodeSet, m_ConfigurationObjectId) : null);
         }
 
         private void ApplyXmlExtensions(IServerConfigurationDataReader reader, UaNodeSet nodeSet, string coreObjectId)

@@ -28,12 +28,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
     }
 
     private static readonly Dictionary<WelratorInterfaceNodeTypes, string> NodeNames =
-      new Dictionary<SimaticInterfaceNodeTypes, string>
+      new Dictionary<WelratorInterfaceNodeTypes, string>
       {
-        {SimaticInterfaceNodeTypes.TagSubFolder, CoreObjectElementNode.FolderTypes.TagTable},
-        {SimaticInterfaceNodeTypes.SystemConstantsFolder, CoreObjectElementNode.FolderTypes.SystemConstants},
-        {SimaticInterfaceNodeTypes.UserConstantsFolder, CoreObjectElementNode.FolderTypes.UserConstants},
-        {SimaticInterfaceNodeTypes.SoftwareUnits, CoreObjectElementNode.FolderTypes.ProgramUnit}
+        {WelratorInterfaceNodeTypes.TagSubFolder, CoreObjectElementNode.FolderTypes.TagTable},
+        {WelratorInterfaceNodeTypes.SystemConstantsFolder, CoreObjectElementNode.FolderTypes.SystemConstants},
+        {WelratorInterfaceNodeTypes.UserConstantsFolder, CoreObjectElementNode.FolderTypes.UserConstants},
+        {WelratorInterfaceNodeTypes.SoftwareUnits, CoreObjectElementNode.FolderTypes.ProgramUnit}
       };
 
     private readonly IServiceProvider m_ViewServiceProvider;
@@ -167,12 +167,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         return null;
       }
 
-      var childNodes = new List<UaDataSimaticElementNode>();
+      var childNodes = new List<UaDataWelratorElementNode>();
       foreach (var child in children)
       {
         // A child whose data node is not a UaDataSimaticElementNode is added as a null entry, so
         // the list keeps the children's count and order.
-        UaDataSimaticElementNode node = child.GetService<IDataNode>() as UaDataSimaticElementNode;
+        UaDataWelratorElementNode node = child.GetService<IDataNode>() as UaDataWelratorElementNode;
         childNodes.Add(node);
       }
 
@@ -186,10 +186,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       // whose data node is not a UaDataSimaticElementNode are added as null entries.
       var rows = GetFirstLevelExpandedRows(nodeType, service);
 
-      List<UaDataSimaticElementNode> childNodes = new List<UaDataSimaticElementNode>();
+      List<UaDataWelratorElementNode> childNodes = new List<UaDataWelratorElementNode>();
       foreach (var row in rows)
       {
-        UaDataSimaticElementNode node = row.GetService<IDataNode>() as UaDataSimaticElementNode;
+        UaDataWelratorElementNode node = row.GetService<IDataNode>() as UaDataWelratorElementNode;
         childNodes.Add(node);
       }
 
@@ -251,13 +251,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
     {
       // The node type is stored as a service keyed by the enum type. Rows without it report
       // NotSpecified, which means FindFolder can match them when asked for NotSpecified.
-      var obj = row.GetService(typeof(SimaticInterfaceNodeTypes));
+      var obj = row.GetService(typeof(WelratorInterfaceNodeTypes));
       if (obj == null)
       {
-        return SimaticInterfaceNodeTypes.NotSpecified;
+        return WelratorInterfaceNodeTypes.NotSpecified;
       }
 
-      return (SimaticInterfaceNodeTypes) obj;
+      return (WelratorInterfaceNodeTypes) obj;
     }
 
     public static void FindSimaticElementNode(IDataNode dataNode,
@@ -278,10 +278,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       // direct-children pass below still runs afterwards and takes precedence on a match.
       if (member.AccessPath.Depth > 1 && member.FirstLevelMember != null)
       {
-        FindSimaticElementNodeRecursiveImpl(dataNode as UaDataSimaticElementNode, member.LidPath, ref found);
+        FindSimaticElementNodeRecursiveImpl(dataNode as UaDataWelratorElementNode, member.LidPath, ref found);
       }
 
-      FindSimaticElementNodeImpl(dataNode as UaDataSimaticElementNode, member.LidPath, ref found);
+      FindSimaticElementNodeImpl(dataNode as UaDataWelratorElementNode, member.LidPath, ref found);
     }
 
     public static UaDataWelratorElementNode CreateSimaticElementNode(ICoreObject coreObject,
@@ -298,13 +298,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
     public static UaDataWelratorElementNode CreateSimaticElementNode(StructureItemElementNode structureItemElementNode,
       string configurationObjectId)
     {
-      return new UaDataSimaticElementNode(configurationObjectId, structureItemElementNode, false);
+      return new UaDataWelratorElementNode(configurationObjectId, structureItemElementNode, false);
     }
 
     public static UaDataWelratorElementNode CreateSimaticElementNode(CoreObjectElementNode coreObjectElementNode,
       string configurationObjectId)
     {
-      return new UaDataSimaticElementNode(configurationObjectId, coreObjectElementNode, false);
+      return new UaDataWelratorElementNode(configurationObjectId, coreObjectElementNode, false);
     }
 
     public static StructureItemElementNode CreateStructureItemElementNode(IStructureItem structureElement,
@@ -376,7 +376,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       }
 
       // Existing children without an object id are skipped, so they never match.
-      foreach (UaDataSimaticElementNode existingChild in elements)
+      foreach (UaDataWelratorElementNode existingChild in elements)
       {
         string existingChildId = existingChild.GetCoreObjectId();
         if (string.IsNullOrEmpty(existingChildId))
@@ -464,7 +464,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       // Only direct children are compared, and each match overwrites found. If several children
       // share the path, the last one wins, and any earlier result from the recursive search is
       // replaced as well.
-      foreach (UaDataSimaticElementNode child in node.Children)
+      foreach (UaDataWelratorElementNode child in node.Children)
       {
         if (LidPath.Equal(child.LidPath, lidPath))
         {
@@ -486,7 +486,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         return;
       }
 
-      foreach (UaDataSimaticElementNode child in node.Children)
+      foreach (UaDataWelratorElementNode child in node.Children)
       {
         if (LidPath.Equal(child.LidPath, lidPath) &&
             found == null)
@@ -548,7 +548,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
       foreach (var expandedRow in expandedRows)
       {
-        string expandedRowId = (expandedRow.GetService<IDataNode>() as UaDataSimaticElementNode)?.GetCoreObjectId();
+        string expandedRowId = (expandedRow.GetService<IDataNode>() as UaDataWelratorElementNode)?.GetCoreObjectId();
         if (string.IsNullOrEmpty(expandedRowId))
         {
           continue;

@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 //parent node is UaInstance
                 var lNodes = pNode.GetDataNodesFromExpandedRows();                  //objecttree
                 var ifr = pNode.Host as IBrowsableRow;           //object:parNode
-                var ifregex = ifr?.GetService<ISimaticInterfaceRow>();              //model:parent
+                var ifregex = ifr?.GetService<IWelratorInterfaceRow>();              //model:parent
                 // Without the expanded-row list or the parent's interface row, nothing is removed
                 // and nothing is stored. This keeps the model and the grid from getting out of
                 // step.
@@ -124,7 +124,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 //parent node is root node of list
                 var ifr = sNode.Host as IBrowsableRow;
-                var ifregex = ifr?.GetService<ISimaticInterfaceRow>();
+                var ifregex = ifr?.GetService<IWelratorInterfaceRow>();
                 // A top-level node has no parent row, so its own row removes itself and the node
                 // leaves the list handler directly.
                 ifregex?.RemoveSelf(ifr);

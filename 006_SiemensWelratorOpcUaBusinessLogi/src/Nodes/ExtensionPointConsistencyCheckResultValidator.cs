@@ -1,0 +1,8 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
+{
+    public class ExtensionPointConsistencyCheckResultValidator
+    {
+    }
+}

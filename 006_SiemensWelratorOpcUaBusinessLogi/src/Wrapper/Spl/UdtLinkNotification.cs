@@ -1,0 +1,8 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
+{
+    public class UdtLinkNotification
+    {
+    }
+}
