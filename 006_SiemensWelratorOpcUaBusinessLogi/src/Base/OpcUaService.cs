@@ -4,5 +4,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
 {
     public class OpcUaService
     {
+        public dynamic ServiceFactory { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
 {
     public interface IReadList
     {
+        string CoreObjectId { get; }
+        string CorrespondingConfigurationObjectId { get; }
     }
 }

@@ -4,5 +4,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 {
     public class ExtensionPointConsistencyCheckResultValidator
     {
+        public dynamic ValidateValue(params object[] args) => null;
     }
 }

@@ -1,8 +1,11 @@
+using System.ComponentModel;
 using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
 {
     public interface ICommandBasedPropertyAdapter<T> : ICommandTarget
     {
+        string PropertyName { get; }
+        TypeConverter TypeConverter { get; }
     }
 }

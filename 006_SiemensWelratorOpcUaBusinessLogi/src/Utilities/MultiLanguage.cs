@@ -4,5 +4,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Utilities
 {
     public class MultiLanguage
     {
+        public static dynamic Load(params object[] args) => null;
     }
 }

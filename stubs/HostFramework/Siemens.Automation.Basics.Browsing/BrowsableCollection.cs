@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class BrowsableCollection
     {
+        public dynamic Add(params object[] args) => null;
     }
 }

@@ -50,6 +50,9 @@ namespace Siemens.Automation.Basics.Browsing
             return serviceType.IsInstanceOfType(this) ? this : null;
         }
 
+        /// <summary>Sets the value as the user would, without an undoable command around it.</summary>
+        public void SetValueWithoutCommand(object value) => PropertyValue = value;
+
         public void Subscribe() => SubscribeToExternalEvents();
 
         public void Unsubscribe() => UnsubscribeFromExternalEvents();

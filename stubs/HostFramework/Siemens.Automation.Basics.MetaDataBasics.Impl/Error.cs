@@ -5,5 +5,8 @@ namespace Siemens.Automation.Basics.MetaDataBasics.Impl
 {
     public class Error
     {
+        public dynamic Code { get; set; }
+        public dynamic Failed { get; set; }
+        public dynamic Succeeded { get; set; }
     }
 }

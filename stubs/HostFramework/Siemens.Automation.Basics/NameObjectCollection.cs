@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics
 {
     public class NameObjectCollection
     {
+        public dynamic Add(params object[] args) => null;
     }
 }

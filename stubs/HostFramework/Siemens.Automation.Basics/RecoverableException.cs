@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics
 {
     public class RecoverableException
     {
+        public dynamic Message { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class NeedCompile
     {
+        public dynamic ObjectToCompile { get; set; }
     }
 }

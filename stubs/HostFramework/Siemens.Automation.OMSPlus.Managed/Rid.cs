@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class Rid
     {
+        public dynamic RID { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class Value
     {
+        public dynamic GetValue(params object[] args) => null;
+        public dynamic SetEmptyArrayValue(params object[] args) => null;
+        public dynamic SetValue(params object[] args) => null;
     }
 }

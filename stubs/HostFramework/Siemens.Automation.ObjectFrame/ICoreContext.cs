@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreContext
     {
+        dynamic LookupInstance(params object[] args);
+        dynamic LookupInstanceByGuid(params object[] args);
     }
 }

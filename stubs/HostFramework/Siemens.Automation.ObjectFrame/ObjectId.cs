@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class ObjectId
     {
+        public static dynamic Parse(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.XRef.Data
 {
     public class Binary
     {
+        public static dynamic Empty { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
 {
     public interface IUnit
     {
+        dynamic GetCodeElements(params object[] args);
     }
 }

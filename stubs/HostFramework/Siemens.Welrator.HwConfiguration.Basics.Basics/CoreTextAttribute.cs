@@ -6,5 +6,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class CoreTextAttribute : Attribute
     {
+        public static dynamic CreateInstance(params object[] args) => null;
+        public static dynamic DefaultText { get; set; }
+        public dynamic GetCategory(params object[] args) => null;
+        public dynamic UseCategory(params object[] args) => null;
     }
 }

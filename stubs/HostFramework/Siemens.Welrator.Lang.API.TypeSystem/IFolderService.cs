@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
 {
     public interface IFolderService
     {
+        dynamic GetAppropriateFolder(params object[] args);
     }
 }

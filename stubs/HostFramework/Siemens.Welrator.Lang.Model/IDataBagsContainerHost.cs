@@ -5,5 +5,8 @@ namespace Siemens.Welrator.Lang.Model
 {
     public interface IDataBagsContainerHost
     {
+        dynamic CreateDataBag(params object[] args);
+        dynamic DataBags { get; set; }
+        dynamic DeleteDataBag(params object[] args);
     }
 }

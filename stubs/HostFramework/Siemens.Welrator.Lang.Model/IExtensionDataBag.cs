@@ -5,5 +5,8 @@ namespace Siemens.Welrator.Lang.Model
 {
     public interface IExtensionDataBag
     {
+        dynamic PluginId { get; set; }
+        dynamic PluginInstance { get; set; }
+        dynamic PluginName { get; set; }
     }
 }

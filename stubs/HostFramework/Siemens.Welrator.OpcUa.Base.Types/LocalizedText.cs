@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class LocalizedText
     {
+        public dynamic Locale { get; set; }
+        public dynamic Text { get; set; }
     }
 }

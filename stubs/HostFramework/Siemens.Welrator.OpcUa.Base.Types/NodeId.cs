@@ -12,5 +12,9 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             Opaque,
             String,
         }
+        public dynamic GlobalNSIndex { get; set; }
+        public dynamic IdType { get; set; }
+        public static dynamic Parse(params object[] args) => null;
+        public dynamic Value { get; set; }
     }
 }

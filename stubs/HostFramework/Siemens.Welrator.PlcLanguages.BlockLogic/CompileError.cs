@@ -5,5 +5,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public class CompileError
     {
+        public static dynamic FeedbackId { get; set; }
+        public static dynamic Message { get; set; }
+        public static dynamic NavInfo { get; set; }
     }
 }
