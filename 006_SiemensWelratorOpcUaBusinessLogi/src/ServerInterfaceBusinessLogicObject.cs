@@ -7,7 +7,7 @@ using Siemens.Automation.ObjectFrame.Events;
 using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Automation.Basics;
-using OpcUaFeatures;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.Parser;
 using Siemens.Welrator.OpcUa.Base.Parser;
@@ -71,7 +71,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		{
 			// The DLC is looked up on every call; a null load or a result that is not an
 			// IServiceProvider yields null for every requested service.
-			var serviceDlc = WorkingContext.DlcManager.Load( "Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc" ) as IServiceProvider;
+			var serviceDlc = WorkingContext.DlcManager.Load( "Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc" ) as IServiceProvider;
 			return serviceDlc?.GetService <T>( );
 		}
 

@@ -13,7 +13,7 @@ using Siemens.Welrator.OpcUa.Resources;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    internal class SimaticNodeDataHandler : ISimaticNodeDataHandler
+    internal class SimaticNodeDataHandler : IWelratorNodeDataHandler
     {
         private readonly IServiceFactory m_ServiceFactory;
         private readonly string m_ConfigurationObjectId;
@@ -97,7 +97,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             }
 
             var commandTarget = new DynamicCommandTarget(act, undo, undoText);
-            var cmd = cmdProc.CreateCommand("Siemens.Simatic.OpcUa.BusinessLogic.CommandProcessorExtension.InTransaction", obj, arg, commandTarget);
+            var cmd = cmdProc.CreateCommand("Siemens.Welrator.OpcUa.BusinessLogic.CommandProcessorExtension.InTransaction", obj, arg, commandTarget);
             try
             {
                 if (automarkObjects != null)

@@ -41,7 +41,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             // is a virtual method folder.
             var virtualMethod = CreateVirtualMethod(node, configurationObjectId, serviceFactory );
             var uaDataServerNodeFactory = new WelratorEditorRegularUaDataNodeFactory();
-            if (!(uaDataServerNodeFactory.ConvertToUaDataServerNode(node, parent, configurationObjectId, serviceFactory) is UaDataWelratorNode uaDataServerNode))
+            if (!(uaDataServerNodeFactory.ConvertToUaDataServerNode(node, parent, configurationObjectId, serviceFactory) is UaDataSimaticNode uaDataServerNode))
             {
                 return null;
             }
@@ -50,7 +50,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             return uaDataServerNode;
         }
 
-        private static UaDataWelratorNode CreateVirtualMethod(UaDataWelratorElementNode node, string configurationObjectId, IServiceFactory serviceFactory)
+        private static UaDataSimaticNode CreateVirtualMethod(UaDataWelratorElementNode node, string configurationObjectId, IServiceFactory serviceFactory)
         {
             // Builds a full list handler just to find the first virtual method folder child; only
             // that first match is converted.
@@ -59,7 +59,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 if (uaDataWelratorElementNode.IsVirtualMethodFolder)
                 {
                     var virtualMethodNodeFactory = new WelratorEditorVirtualUaDataNodeFactory();
-                    return virtualMethodNodeFactory.ConvertToUaDataServerNode(uaDataWelratorElementNode, node, configurationObjectId, serviceFactory) as UaDataWelratorNode;
+                    return virtualMethodNodeFactory.ConvertToUaDataServerNode(uaDataWelratorElementNode, node, configurationObjectId, serviceFactory) as UaDataSimaticNode;
                 }
             }
             return null;

@@ -36,7 +36,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             m_ServiceFactory = serviceFactory;
             m_ConfigurationObjectId = configurationObjectId;
 
-            var newNode = new UaDataWelratorNode(node, serviceFactory, configurationObjectId, parent);
+            var newNode = new UaDataSimaticNode(node, serviceFactory, configurationObjectId, parent);
 
             // If copying fails, the whole node is dropped and null is returned, including any
             // children already added to it.
@@ -65,7 +65,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return null;
             }
 
-            var newNode = new UaDataWelratorNode(node, m_ServiceFactory, m_ConfigurationObjectId, parent);
+            var newNode = new UaDataSimaticNode(node, m_ServiceFactory, m_ConfigurationObjectId, parent);
 
             if (CopyChildren(node, newNode) == false)
             {
@@ -103,7 +103,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         }
 
 
-        private void CopyInOutArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyInOutArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyInputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyOutputArguments(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyArgumentSections(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             foreach (UaDataWelratorElementNode child in fromOpcUaWelratorElementNode.Children)
             {
@@ -161,7 +161,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
         }
 
-        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private void CopyMethod(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             CopyArgumentSections(fromOpcUaWelratorElementNode, toUaWelratorDataNode);
         }
@@ -169,7 +169,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <summary>
         /// Copy all children from UaDataWelratorElementNode to UaDataWelratorNode
         /// </summary>
-        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataWelratorNode toUaWelratorDataNode)
+        private bool CopyChildren(UaDataWelratorElementNode fromOpcUaWelratorElementNode, UaDataSimaticNode toUaWelratorDataNode)
         {
             if ((fromOpcUaWelratorElementNode == null) || (toUaWelratorDataNode  == null))
             {

@@ -13,7 +13,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
     /// Holds the server nodes found by the last check, keyed by node id, and uses them to mark
     /// faulty nodes and log feedback for one configuration object.
     /// </summary>
-    internal class WelratorConsistencyCheckService : IWelratorConsistencyCheckService
+    internal class WelratorConsistencyCheckService : ISimaticConsistencyCheckService
     {
         public WelratorConsistencyCheckService(string configurationObjectId, IOpcUaService opcUaService)
         {
@@ -23,32 +23,32 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             m_ConsistencyCheckType = ConsistencyCheckType.Unknown;
         }
 
-        void IWelratorConsistencyCheckService.Notify(IWelratorConsistencyCheckNotification notification)
+        void ISimaticConsistencyCheckService.Notify(ISimaticConsistencyCheckNotification notification)
         {
             HandleNotification(notification);
         }
 
-        void IWelratorConsistencyCheckService.RunConsistencyCheck()
+        void ISimaticConsistencyCheckService.RunConsistencyCheck()
         {
             RunConsistencyCheckImpl();
         }
 
-        void IWelratorConsistencyCheckService.LogFeedback()
+        void ISimaticConsistencyCheckService.LogFeedback()
         {
             LogFeedbackImpl();
         }
 
-        void IWelratorConsistencyCheckService.MarkFaultyNodes(List<IDataNode> listNodes)
+        void ISimaticConsistencyCheckService.MarkFaultyNodes(List<IDataNode> listNodes)
         {
             MarkFaultyNodesImpl(listNodes);
         }
 
-        IDataNode IWelratorConsistencyCheckService.FindFaultyNode(string nodeId)
+        IDataNode ISimaticConsistencyCheckService.FindFaultyNode(string nodeId)
         {
             return FindFaultyNodeImpl(nodeId);
         }
 
-        private void HandleNotification(IWelratorConsistencyCheckNotification notification)
+        private void HandleNotification(ISimaticConsistencyCheckNotification notification)
         {
             if (notification == null)
             {
@@ -173,7 +173,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
 
             var dictOfFaultyNodes = new Dictionary<string, IDataNode>();
-            var listNodes = handler.GetListNodes().OfType<UaDataWelratorNode>().ToList();
+            var listNodes = handler.GetListNodes().OfType<UaDataSimaticNode>().ToList();
 
             CollectRelevantNodes(listNodes, serverConfigurationObjectId, ref dictOfFaultyNodes);
 
@@ -183,7 +183,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         }
 
 
-        private void CollectRelevantNodes(IEnumerable<UaDataWelratorNode> listNodes, string configurationObjectId, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
+        private void CollectRelevantNodes(IEnumerable<UaDataSimaticNode> listNodes, string configurationObjectId, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
         {
             foreach (var node in listNodes)
             {
@@ -191,14 +191,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 // wins.
                 if (node.HasChildren)
                 {
-                    CollectRelevantNodes(node.Children.OfType<UaDataWelratorNode>(), configurationObjectId,
+                    CollectRelevantNodes(node.Children.OfType<UaDataSimaticNode>(), configurationObjectId,
                         ref dictOfFaultyNodes);
                 }
                 AddRelevantNode(node, ref dictOfFaultyNodes);
             }
         }
 
-        private void AddRelevantNode(UaDataWelratorNode listNode, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
+        private void AddRelevantNode(UaDataSimaticNode listNode, ref Dictionary<string, IDataNode> dictOfFaultyNodes)
         {
             // Nodes without an id cannot be keyed and are left out.
             if (string.IsNullOrEmpty(listNode.NodeId))
@@ -221,7 +221,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             dictOfFaultyNodes.Add(serverNode.NodeId, serverNode);
         }
 
-        private UaDataServerNode CreateServerNode(UaDataWelratorNode uaDataNode, string configurationObjectId)
+        private UaDataServerNode CreateServerNode(UaDataSimaticNode uaDataNode, string configurationObjectId)
         {
             if (uaDataNode == null)
             {
@@ -234,7 +234,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             var parent = uaDataNode.Parent as IDataNode;
             // The copy keeps the source node's children and parent; a missing id gets a fresh
             // Guid, though AddRelevantNode has already ruled that out.
-            var serverNode = new UaDataWelratorNode(uaDataNode, m_ServiceFactory, configurationObjectId, uaDataNode.Children, parent)
+            var serverNode = new UaDataSimaticNode(uaDataNode, m_ServiceFactory, configurationObjectId, uaDataNode.Children, parent)
             {
                 NodeId = uaDataNode.NodeId ?? Guid.NewGuid().ToString()
             };

@@ -6,6 +6,8 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public enum BrowsableCollectionBehavior
     {
-        Default
+        Default,
+
+        CollectionBrowsable
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public interface IBrowsableCollection : IEnumerable<IBrowsable>
     {
+
+        int Count { get; }
     }
 }

@@ -1,10 +1,17 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IPropertyContainerExtender
     {
+
+        event EventHandler ObjectChanged;
+
+        IList<string> Properties { get; }
+
+        IPropertyAdapter this[string name] { get; }
     }
 }

@@ -47,5 +47,7 @@ namespace Siemens.Automation.Basics
             m_Keys.Clear();
             m_Values.Clear();
         }
+
+        public dynamic Add(params object[] args) => null;
     }
 }

@@ -8,5 +8,7 @@ namespace Siemens.Automation.DomainServices
     public interface ILoadData
     {
         IList<ICoreObject> ObjectsToLoad { get; }
+
+        dynamic LoadType { get; set; }
     }
 }

@@ -10,6 +10,10 @@ namespace Siemens.Automation.ObjectFrame.Meta
         Copy,
         CopyAndPaste = Copy,
         ApplyConfiguration,
-        TOApplyConfiguration = ApplyConfiguration
+        TOApplyConfiguration = ApplyConfiguration,
+
+        DeleteAll,
+
+        Move
     }
 }

@@ -8,5 +8,9 @@ namespace Siemens.Automation.ObjectFrame.Notification
     public interface IModelChanges
     {
         ICoreObject CoreObject { get; }
+
+        dynamic GetChangedObjects(params object[] args);
+
+        dynamic GetObjectChanges(params object[] args);
     }
 }

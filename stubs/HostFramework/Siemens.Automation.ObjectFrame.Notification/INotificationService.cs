@@ -8,5 +8,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
     {
         NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, object target, NotificationDelegate handler);
         void UnsubscribeNotification(NotificationId notificationId);
+
+        dynamic SubscribeNotification(params object[] args);
     }
 }

@@ -26,6 +26,8 @@ namespace Siemens.Automation.ObjectFrame.Notification
 
         public int Count => m_Subscriptions.Count;
 
+        public dynamic SubscribeNotification(params object[] args) => SubscribeNotification((NotificationType)args[0], (ModelChangeTypes)args[1], args[2], (NotificationDelegate)args[3]);
+
         /// <summary>Tells the subscribers of the object, or of its type name, about a change.</summary>
         public void Notify(ICoreObject coreObject, ModelChangeTypes change)
         {
@@ -46,6 +48,10 @@ namespace Siemens.Automation.ObjectFrame.Notification
             }
 
             public ICoreObject CoreObject { get; }
+
+            public dynamic GetChangedObjects(params object[] args) => new[] { CoreObject };
+
+            public dynamic GetObjectChanges(params object[] args) => new[] { CoreObject };
         }
     }
 }

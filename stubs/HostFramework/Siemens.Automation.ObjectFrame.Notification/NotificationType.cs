@@ -8,6 +8,24 @@ namespace Siemens.Automation.ObjectFrame.Notification
     {
         Object,
         Exact,
-        Particle
+        Particle,
+
+        Add,
+
+        Edit,
+
+        ExternalChanges,
+
+        Read,
+
+        SomethingChanged,
+
+        SomethingReadingChanged,
+
+        SomethingWillChange,
+
+        Transaction,
+
+        Write
     }
 }

@@ -25,6 +25,12 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICorePersistence Persistence => this;
 
+        public dynamic LookupInstanceByGuid(params object[] args) => Project.AllObjects.FirstOrDefault(o => o.Guid.Equals(args[0]));
+
+        public dynamic IsReadOnly { get; set; } = false;
+
+        public dynamic ProjectContext { get; set; }
+
         public IQueryExpression CreateQuery(string queryText)
         {
             return new QueryExpression(this, queryText);

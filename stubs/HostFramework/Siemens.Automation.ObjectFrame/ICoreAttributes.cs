@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>Name and subtype of a core object.</summary>
@@ -6,5 +7,23 @@ namespace Siemens.Automation.ObjectFrame
     {
         string Name { get; set; }
         string Subtype { get; set; }
+
+        dynamic Author { get; set; }
+
+        dynamic Comment { get; set; }
+
+        dynamic IsConstant { get; set; }
+
+        dynamic IsDeleted { get; set; }
+
+        dynamic IsDeleting { get; set; }
+
+        dynamic IsInternal { get; set; }
+
+        dynamic IsReadOnly { get; set; }
+
+        dynamic IsUndeletable { get; set; }
+
+        dynamic Target { get; set; }
     }
 }

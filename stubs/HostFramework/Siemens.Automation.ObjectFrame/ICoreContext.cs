@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.ObjectFrame.Filter;
+using System;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -9,5 +10,7 @@ namespace Siemens.Automation.ObjectFrame
         ICoreObject LookupInstance(ObjectId objectId);
         ICorePersistence Persistence { get; }
         IQueryExpression CreateQuery(string queryText);
+
+        dynamic LookupInstanceByGuid(params object[] args);
     }
 }

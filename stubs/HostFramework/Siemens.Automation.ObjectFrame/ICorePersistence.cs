@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.ObjectFrame.Filter;
+using System;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -7,5 +8,9 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICorePersistence
     {
         IQueryExpression CreateQuery(string queryText);
+
+        dynamic IsReadOnly { get; set; }
+
+        dynamic ProjectContext { get; set; }
     }
 }

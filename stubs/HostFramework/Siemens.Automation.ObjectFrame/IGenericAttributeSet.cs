@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>An attribute set read and written by attribute name.</summary>
@@ -6,5 +7,7 @@ namespace Siemens.Automation.ObjectFrame
     {
         object GetAttribute(string name);
         void SetAttribute(string name, object value);
+
+        dynamic SetAttribute(params object[] args);
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>The outcome of an attribute access; it starts as AccessOK.</summary>

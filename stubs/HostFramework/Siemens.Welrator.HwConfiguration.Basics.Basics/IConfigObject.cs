@@ -7,5 +7,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface IConfigObject : IConfigBase
     {
         IAttributeAccess AttributeAccess { get; }
+
+        dynamic BaseActions { get; set; }
+
+        dynamic ConfigObject { get; set; }
+
+        dynamic LinkAccess { get; set; }
     }
 }

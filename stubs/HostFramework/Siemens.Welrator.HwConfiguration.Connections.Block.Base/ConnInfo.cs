@@ -39,6 +39,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             }
 
             public ICoreObject CoreObject { get; }
+
+            public dynamic AttributeAccess { get; set; }
         }
     }
 }

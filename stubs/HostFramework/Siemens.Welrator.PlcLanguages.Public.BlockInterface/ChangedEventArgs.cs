@@ -17,5 +17,9 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public MemberID MemberID => Member?.MemberID ?? default(MemberID);
 
         public MemberProperty ChangedProperty { get; }
+
+        public dynamic NewValue { get; set; }
+
+        public dynamic OldValue { get; set; }
     }
 }

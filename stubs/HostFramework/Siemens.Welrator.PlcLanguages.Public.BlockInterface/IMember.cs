@@ -21,5 +21,39 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         bool IsChangeable(MemberProperty memberProperty);
         IEnumerable<ICompileMessage> GetErrors(MemberProperty memberProperty, bool recursive);
         IPropertyContainer GetPropertyContainer();
+
+        dynamic AccessPath { get; set; }
+
+        dynamic Children { get; set; }
+
+        dynamic ChildrenCount { get; set; }
+
+        dynamic Comment { get; set; }
+
+        dynamic FirstLevelMember { get; set; }
+
+        dynamic GetErrors(params object[] args);
+
+        dynamic Id { get; set; }
+
+        dynamic InsideExternal { get; set; }
+
+        dynamic IsHmiAccessible { get; set; }
+
+        dynamic IsHmiVisible { get; set; }
+
+        dynamic IsSection { get; set; }
+
+        dynamic LidPath { get; set; }
+
+        dynamic LocalId { get; set; }
+
+        dynamic MemberView { get; set; }
+
+        dynamic Name { get; set; }
+
+        dynamic Parent { get; set; }
+
+        dynamic Section { get; set; }
     }
 }

@@ -8,5 +8,15 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         string Name { get; }
         IMemberLookupResult Lookup(string path);
+
+        dynamic AddChild(params object[] args);
+
+        dynamic Children { get; set; }
+
+        dynamic ChildrenCount { get; set; }
+
+        dynamic Compile(params object[] args);
+
+        dynamic UseBulkMode(params object[] args);
     }
 }

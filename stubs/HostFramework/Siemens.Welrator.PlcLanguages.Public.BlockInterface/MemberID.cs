@@ -22,5 +22,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public static bool operator ==(MemberID left, MemberID right) => left.Equals(right);
 
         public static bool operator !=(MemberID left, MemberID right) => !left.Equals(right);
+
+        public dynamic HasIndices { get; set; }
+
+        public dynamic IsArrayElement { get; set; }
+
+        public dynamic LastIndex { get; set; }
     }
 }

@@ -8,6 +8,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         Value,
         DisplayValue,
-        Attributes
+        Attributes,
+
+        Name,
+
+        Visible,
+
+        Write
     }
 }

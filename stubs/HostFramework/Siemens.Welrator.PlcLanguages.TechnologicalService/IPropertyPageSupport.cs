@@ -6,5 +6,9 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IPropertyPageSupport
     {
+
+        dynamic GetIntellisenseSupport(params object[] args);
+
+        dynamic GetRequired(params object[] args);
     }
 }

@@ -1,0 +1,13 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic
+{
+    public interface IChangeRecorder
+    {
+        void RecordDataMappingChange(string interfaceId, string nodeId, string changeId, string changeValue);
+        void RecordStructureChange(string interfaceId, string nodeId, string changeId, string changeValue);
+        bool RecordingIsActive { get; }
+        void SetClientName(string clientName);
+        event EventHandler Stopped;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
+{
+    public class ExtensionPointConsistencyCheckResultValidator
+    {
+        public dynamic ValidateValue(params object[] args) => null;
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OmServices
+{
+    public class Section
+    {
+        public static dynamic ForVirtualBlock { get; set; }
+        public static dynamic InOut { get; set; }
+        public static dynamic Input { get; set; }
+        public static dynamic Output { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
+{
+    public class DeviceItemBaseData
+    {
+        public static dynamic LeadingRedundantPartner { get; set; }
+    }
+}

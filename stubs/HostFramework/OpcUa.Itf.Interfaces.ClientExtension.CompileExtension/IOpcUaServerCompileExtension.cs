@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
+{
+    public interface IOpcUaServerCompileExtension
+    {
+        dynamic GenerationFinished(params object[] args);
+        dynamic MappingNodes(params object[] args);
+        dynamic ObjectTypeIdentifiersFilter { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
+{
+    public class OpcUaMapping
+    {
+        public static dynamic From(params object[] args) => null;
+        public dynamic Value { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
+{
+    public class OpcUaNumericNodeId
+    {
+        public static dynamic From(params object[] args) => null;
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.Basics.MetaDataBasics.Impl
+{
+    public class Error
+    {
+        public dynamic Code { get; set; }
+        public dynamic Failed { get; set; }
+        public dynamic Succeeded { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.DomainServices.StructureProvider
+{
+    public interface IStructureItem
+    {
+        dynamic AbsoluteAddress { get; set; }
+        dynamic Access { get; set; }
+        dynamic AccessService<T>(params object[] args);
+        dynamic Children { get; set; }
+        dynamic Comment { get; set; }
+        dynamic DataType { get; set; }
+        dynamic GetQuotedNamePath(params object[] args);
+        dynamic Name { get; set; }
+        dynamic Parent { get; set; }
+        dynamic Root { get; set; }
+    }
+}

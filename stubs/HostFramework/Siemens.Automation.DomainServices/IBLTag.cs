@@ -1,0 +1,17 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.DomainServices
+{
+    public interface IBLTag
+    {
+        dynamic DataType { get; set; }
+        dynamic DataTypeName { get; set; }
+        dynamic HmiReadOnly { get; set; }
+        dynamic HmiVisible { get; set; }
+        dynamic IsStructured { get; set; }
+        dynamic Name { get; set; }
+        dynamic Parent { get; set; }
+        dynamic Value { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.ObjectFrame.Events
+{
+    public class ObjectChangedEventArgs
+    {
+        public dynamic AttributeFullName { get; set; }
+        public dynamic OldValue { get; set; }
+    }
+}

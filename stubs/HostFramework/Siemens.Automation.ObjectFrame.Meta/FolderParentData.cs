@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.ObjectFrame.Meta
+{
+    public class FolderParentData
+    {
+        public static dynamic Folders { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.ObjectFrame.NameService
+{
+    public interface INameService
+    {
+        dynamic SetUniqueValue(params object[] args);
+    }
+}

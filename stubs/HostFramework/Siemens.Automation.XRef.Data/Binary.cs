@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.XRef.Data
+{
+    public class Binary
+    {
+        public static dynamic Empty { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public interface IEvvazaBasicsFacade
+    {
+        dynamic GetConfigObject(params object[] args);
+        dynamic LinkNavigator { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public class OpcUaListContainerData
+    {
+        public static dynamic CreateInstance(params object[] args) => null;
+        public static dynamic OpcUaNodeListAggregation { get; set; }
+    }
+}

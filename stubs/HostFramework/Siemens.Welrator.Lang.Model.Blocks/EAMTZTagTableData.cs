@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.Lang.Model.Blocks
+{
+    public class EAMTZTagTableData
+    {
+        public static dynamic FullName { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.Lang.Model.Blocks
+{
+    public class ProgrammingLanguage
+    {
+        public static dynamic ECPL { get; set; }
+        public static dynamic Unspecified { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.Lang.Model.ProgUnit
+{
+    public interface IUnitContainer
+    {
+        dynamic FindUnit(params object[] args);
+        dynamic GetUnits(params object[] args);
+    }
+}

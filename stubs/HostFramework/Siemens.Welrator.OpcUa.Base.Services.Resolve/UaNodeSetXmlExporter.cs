@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Services.Resolve
+{
+    public class UaNodeSetXmlExporter
+    {
+        public dynamic Export(params object[] args) => null;
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class FolderType
+    {
+        public static dynamic Server { get; set; }
+        public static dynamic ServerInterfaces { get; set; }
+    }
+}

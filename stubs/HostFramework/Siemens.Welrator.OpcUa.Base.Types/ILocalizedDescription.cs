@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public interface ILocalizedDescription
+    {
+        dynamic Description { get; set; }
+        dynamic GetDescription(params object[] args);
+    }
+}

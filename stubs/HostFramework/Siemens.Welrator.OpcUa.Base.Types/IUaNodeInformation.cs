@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public interface IUaNodeInformation
+    {
+        NodeId Id { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public interface IUserDefinedDataType
+    {
+        dynamic IsStruct { get; set; }
+        dynamic IsUserDefinedType { get; set; }
+        dynamic Struct { get; set; }
+    }
+}

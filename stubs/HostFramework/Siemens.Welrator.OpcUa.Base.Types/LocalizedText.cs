@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class LocalizedText
+    {
+        public dynamic Locale { get; set; }
+        public dynamic Text { get; set; }
+    }
+}

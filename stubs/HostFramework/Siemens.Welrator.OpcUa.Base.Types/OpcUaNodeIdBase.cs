@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class OpcUaNodeIdBase
+    {
+        public dynamic NamespaceUri { get; set; }
+        public dynamic NodeId { get; set; }
+        public dynamic NodeType { get; set; }
+    }
+}

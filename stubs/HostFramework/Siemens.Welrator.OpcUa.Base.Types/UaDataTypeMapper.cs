@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class UaDataTypeMapper
+    {
+        public dynamic GetOpcDataTypeBaseId(params object[] args) => null;
+        public dynamic GetWelratorString(params object[] args) => null;
+    }
+}

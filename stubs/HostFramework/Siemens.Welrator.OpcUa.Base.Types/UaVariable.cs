@@ -1,0 +1,53 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class UaVariable : UaInstance, ISimaticExtensionInformationSource
+    {
+        [Flags]
+        public enum AccessLevelT
+        {
+            None = 0,
+            CurrentRead = 1,
+            CurrentWrite = 2,
+            Current_Read = 4,
+            Current_Write = 8,
+            NODE_IS_CURRENT_READABLE = 16,
+            NODE_IS_CURRENT_READABLE_AND_WRITABLE = 32,
+            NODE_IS_CURRENT_WRITABLE = 64,
+            NODE_IS_NOT_READABLE = 128,
+            NONE = 256,
+            READONLY = 512,
+            READWRITE = 1024,
+            Read = 2048,
+            ReadOnly = 4096,
+            ReadWrite = 8192,
+            Readable = 16384,
+        }
+        public dynamic AccessLevel { get; set; }
+        public dynamic Arguments { get; set; }
+        public dynamic ArrayDimensions { get; set; }
+        public dynamic BrowseName { get; set; }
+        public dynamic DataType { get; set; }
+        public dynamic DataTypeId { get; set; }
+        public dynamic FilterId { get; set; }
+        public dynamic FirstChild { get; set; }
+        public static dynamic GetEnumAccessLevelT(params object[] args) => null;
+        public dynamic GetExtensions(params object[] args) => null;
+        public dynamic GetLocalDataExtension(params object[] args) => null;
+        public dynamic HasArrayDimensions { get; set; }
+        public dynamic IsArgument { get; set; }
+        public dynamic IsArray { get; set; }
+        public dynamic IsStructure { get; set; }
+        public dynamic MinimumSamplingInterval { get; set; }
+        public dynamic NodeId { get; set; }
+        public dynamic ParentNodeSet { get; set; }
+        public dynamic SimaticExtensionInformation { get; set; }
+        public dynamic SimaticTypeDisplayStr { get; set; }
+        public dynamic ValueRank { get; set; }
+        public dynamic Values { get; set; }
+        public dynamic WelratorExtensionInformation { get; set; }
+        public dynamic WelratorTypeDisplayStr { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Bl.Online.Subscription
+{
+    public interface ITextualReference
+    {
+        dynamic GetSubstituteBrowsableType(params object[] args);
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public class ArrayRankBound
+    {
+        public dynamic Lower { get; set; }
+        public dynamic Upper { get; set; }
+    }
+}

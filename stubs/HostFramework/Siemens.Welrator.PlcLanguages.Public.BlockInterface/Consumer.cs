@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public class Consumer
+    {
+        public static dynamic Hmi { get; set; }
+        public static dynamic OpcUa { get; set; }
+    }
+}

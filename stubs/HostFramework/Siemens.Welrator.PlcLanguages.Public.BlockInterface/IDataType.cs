@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public interface IDataType
+    {
+        dynamic CtsDataType { get; set; }
+        dynamic HasCtsDataType { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public interface IMemberRoot
+    {
+        dynamic Base { get; set; }
+        dynamic Children { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public class MemberViewUtils
+    {
+        public static dynamic CreateMemberDataView(params object[] args) => null;
+        public static dynamic defaultView { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
+{
+    public class TypeDataKind
+    {
+        public static dynamic Udt { get; set; }
+        public static dynamic UserDefined { get; set; }
+    }
+}
