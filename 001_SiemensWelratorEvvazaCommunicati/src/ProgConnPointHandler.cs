@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Connections;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.PlcLanguages.BlockLogic.Services;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Common.Toolbox;
 

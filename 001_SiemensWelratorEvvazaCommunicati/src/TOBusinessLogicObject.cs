@@ -11,7 +11,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Extensions;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 
 namespace Siemens.Welrator.Evvaza.Communications

@@ -5,7 +5,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 namespace Siemens.Welrator.Evvaza.Communications

@@ -1,14 +1,11 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Automation.ObjectFrame.Conversion;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Lang.API.Frame;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications._Enums;
@@ -11,7 +10,6 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Automation.UI.Controls;
 using System.ComponentModel;
 using System.Globalization;
-using Siemens.Automation.Basics.UI;
 using System.Resources;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Automation.DomainServices.Interfaces;

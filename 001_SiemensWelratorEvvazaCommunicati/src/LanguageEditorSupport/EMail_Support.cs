@@ -7,24 +7,14 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.Basics;
-using Siemens.Welrator.Evvaza.Communications.BlockLibrary.FbUcPktCom;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.PropertyPages.Windows;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Refs;
 using Siemens.Welrator.PlcLanguages.PLInterface;
-using Siemens.Welrator.Comctrl.ComctrlStructItfManagerServices;
-using Siemens.Welrator.Comctrl.BlockLibrary.ComctrlFc.SysApi;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.PlcLanguages.PLConnector;
-using Siemens.Automation.CommonServices.Command;
-using Siemens.Automation.CommonServices.Transactions;
-using Siemens.Automation.ObjectFrame.Utility;
+using Siemens.Automation.CommonServices;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
-using Siemens.Welrator.Evvaza.Communications.PropertyPages.Psi;
 using Siemens.Welrator.Evvaza.Communications.PropertyPages;
 using Siemens.Automation.DomainModel;
 
-using Siemens.Welrator.Lang.Common.UserFault;
     /// <summary>
     /// This class Tmail_Support is the Language Editor support for the TMail Fb
     /// </summary>

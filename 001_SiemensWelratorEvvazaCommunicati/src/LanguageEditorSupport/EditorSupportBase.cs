@@ -9,7 +9,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.FrameApplication;
@@ -19,8 +18,6 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.DomainServices;
 using Siemens.Welrator.Evvaza.Communications;
-using Siemens.Welrator.Evvaza.Communications.DeviceSpecific;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.SyntaxCheck;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.PGWizard;
 using Siemens.Welrator.Evvaza.Communications.PropertyPages;
@@ -29,11 +26,9 @@ using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Lang.IdentManager.DOLInternal;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using System.Diagnostics.CodeAnalysis;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Automation.Multiuser.UI.EditorUtilities;
 
 namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 {

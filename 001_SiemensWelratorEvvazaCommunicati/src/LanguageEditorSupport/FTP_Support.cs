@@ -8,21 +8,11 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 	using Siemens.Welrator.PlcLanguages.TechnologicalService;
 	using Siemens.Welrator.Evvaza.Communications._Interfaces;
 	using Siemens.Welrator.Evvaza.Communications._Helpers;
-	using Siemens.Welrator.Comctrl.ComctrlStructItfManagerServices;
-	using Siemens.Welrator.Comctrl.BlockLibrary.ComctrlFc.SysApi;
 	using Siemens.Automation.UI.Controls.PropertyViewControl;
-	using Siemens.Welrator.Lang.IdentManager.DOLExternal.Refs;
 	using Siemens.Welrator.PlcLanguages.PLInterface;
 	using Siemens.Welrator.Evvaza.Communications._Enums;
-	using Siemens.Welrator.Evvaza.Communications.BlockLibrary.FbUcPktCom;
-	using Siemens.Welrator.PlcLanguages.PLConnector;
-	using Siemens.Welrator.CpuCommon.Engineering.Download;
-	using Siemens.Automation.ObjectFrame.Utility;
 	using Siemens.Welrator.Evvaza.Communications.WizardBase;
-	using Siemens.Welrator.Evvaza.Communications.PropertyPages.Windows;
-	using Siemens.Welrator.Evvaza.Communications.PropertyPages.Psi;
-	using Siemens.Automation.CommonServices.Command;
-	using Siemens.Automation.CommonServices.Transactions;
+	using Siemens.Automation.CommonServices;
 	using Siemens.Welrator.Evvaza.Communications.PropertyPages;
 using Siemens.Automation.DomainModel;
 	/// <summary>

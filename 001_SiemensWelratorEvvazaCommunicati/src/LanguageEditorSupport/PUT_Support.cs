@@ -1,4 +1,3 @@
-using Siemens.Welrator.Evvaza.Communications.ValidationUtilitiesNs;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;

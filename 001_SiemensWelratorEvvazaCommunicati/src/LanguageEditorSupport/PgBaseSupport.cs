@@ -5,7 +5,6 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 	using System.Windows.Forms;
 	using Siemens.Automation.Basics;
 	using Siemens.Automation.UI.Controls.PropertyViewControl;
-	using Siemens.Welrator.Evvaza.Communications.BlockLibrary.FbUcPktCom;
 	using Siemens.Welrator.Evvaza.Communications.PGWizard;
 	using Siemens.Welrator.Evvaza.Communications.PropertyPages;
 	using Siemens.Welrator.Evvaza.Communications.WizardBase;

@@ -8,7 +8,6 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
     using Siemens.Welrator.Evvaza.Communications._Enums;
     using Siemens.Welrator.Evvaza.Communications._Helpers;
     using Siemens.Welrator.Evvaza.Communications._Interfaces;
-    using Siemens.Automation.CommonServices.Transactions;
     using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
     using Siemens.Automation.CommonServices;
     using Siemens.Automation.ObjectFrame;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Evvaza.Communications.ValidationUtilitiesNs;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using System.Collections.Generic;

@@ -8,20 +8,12 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
 
 	using Siemens.Automation.Basics;
 	using Siemens.Automation.Basics.DataBinding;
-	using Siemens.Automation.Basics.TC;
-	using Siemens.Automation.Basics.TC.Value;
 	using Siemens.Automation.ObjectFrame;
-	using Siemens.Automation.ObjectFrame.Event;
 	using Siemens.Automation.ObjectFrame.Events;
 	using Siemens.Welrator.HwConfiguration.Basics.Basics;
-	using Siemens.Welrator.HwConfiguration.Basics.CommonServices.XRef.Enums;
-	using Siemens.Welrator.Evvaza._Base_Interfaces;
 	using Siemens.Welrator.Evvaza.Communications._Enums;
 	using Siemens.Welrator.Evvaza.Communications._Interfaces;
-	using Siemens.Welrator.Evvaza.Communications._ServiceInterfaces;
 	using Siemens.Welrator.Evvaza.Communications.WizardBase;
-	using Siemens.Welrator.Evvaza.Engineering.ConsistencyCheck.Attributes;
-	using Siemens.Welrator.Lang.Common;
 
 	/// <summary>
 	/// Class to manage common functionality for wizards.

@@ -1,9 +1,6 @@
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Xml;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Utilities;
-using Siemens.Automation.Utilities.CS;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 
 namespace Siemens.Welrator.Evvaza.Communications.OUCWizard

@@ -7,11 +7,8 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Automation.Multiuser.UI.Interfaces;
-using Siemens.Automation.ObjectFrame.Interfaces;
 using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Lang.Common.Interfaces.Variable;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 

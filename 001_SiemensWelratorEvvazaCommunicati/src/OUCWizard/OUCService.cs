@@ -9,8 +9,6 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Target.TypeInfoImpl.Communication;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
@@ -18,8 +16,7 @@ using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.Enums;
-using Siemens.Welrator.HwConfiguration.Target.TypeSystem;
+using Siemens.Welrator.Evvaza.Communications._Enums;
 
 namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
 {

@@ -4,21 +4,16 @@ using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ReleaseManagement;
 using Siemens.Welrator.Evvaza.Communications.Resources;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
-using Siemens.Welrator.HwConfiguration.Basics.Library;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Automation.DomainModel;
-using Siemens.Welrator.HwConfiguration.Components.Library;
 
 namespace Siemens.Welrator.Evvaza.Communications.PGWizard
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using Siemens.Welrator.HwConfiguration.Connections.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.PLCimage;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.Evvaza.Communications.PGWizard.Controls;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
@@ -14,7 +11,6 @@ using Siemens.Automation.FrameApplication;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Model;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 
 namespace Siemens.Welrator.Evvaza.Communications.PGWizard

@@ -12,24 +12,17 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.DO;
 using Siemens.Automation.ObjectFrame.Meta;
 
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Common.Constants;
-using Siemens.Welrator.HwConfiguration.Common.Modules;
-using Siemens.Welrator.HwConfiguration.Common.Services;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Services;
-using Siemens.Welrator.HwConfiguration.Connections.Styles;
 
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.Resources;
-using Siemens.Welrator.Evvaza.Communications.Utility;
-using Siemens.Welrator.Evvaza.Communications.Wizards.WizardViewModels;
+using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 

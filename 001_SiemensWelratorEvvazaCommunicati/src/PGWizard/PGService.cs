@@ -1,5 +1,4 @@
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.ObjectManager;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;

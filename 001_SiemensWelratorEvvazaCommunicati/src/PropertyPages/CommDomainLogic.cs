@@ -13,9 +13,7 @@ using Siemens.Automation.Basics;
 
 using Siemens.Automation.CommonServices;
 
-using Siemens.Automation.CommonServices.Dom;
 
-using Siemens.Automation.CommonServices.Hierarchy;
 
 using Siemens.Automation.DomainServices.DomainGrid;
 

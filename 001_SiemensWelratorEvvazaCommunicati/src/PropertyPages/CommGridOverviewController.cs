@@ -6,24 +6,18 @@ using System.Windows.Forms;
 
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.FrameApplication.ControlCommandRouting;
-using Siemens.Automation.FrameApplication.UndoManager;
 using Siemens.Automation.FrameApplication.ViewManager.SubView;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.DomainServices.DomainGrid;
 
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications.UCWizard.Controls;
-using Siemens.Welrator.Evvaza.Communications.UCWizard.Classes;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardCommon_Classes;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.UndoManager;
 
 
 namespace Siemens.Welrator.Evvaza.Communications.PropertyPages

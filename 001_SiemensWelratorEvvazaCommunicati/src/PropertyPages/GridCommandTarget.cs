@@ -1,9 +1,9 @@
+using JetBrains.Annotations;
 using System;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics;
-using Siemens.Welrator.Evvaza.Communications.Resources;using Siemens.Automation.ObjectFrame.Extensions;
+using Siemens.Welrator.Evvaza.Communications.Resources;
 using Siemens.Welrator.Evvaza.Communications;using Siemens.Automation.DomainModel;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.DomainServices.DomainGrid;

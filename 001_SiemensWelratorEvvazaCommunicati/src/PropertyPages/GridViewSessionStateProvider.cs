@@ -1,5 +1,4 @@
 using System;
-using Siemens.Automation.FrameApplication.SessionMemory;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.UI.Controls.Grid;
 

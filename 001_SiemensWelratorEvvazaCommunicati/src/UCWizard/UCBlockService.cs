@@ -1,10 +1,8 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.Globalization;
 using System.Linq;
-using Siemens.Automation.Basics.Containers;
-using Siemens.Automation.CommonServices.DataObjectHelper;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Data;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;

@@ -1,8 +1,6 @@
 namespace Siemens.Welrator.Evvaza.Communications.UCWizard {
-    using Siemens.Automation.Basics.Xml;
     using Siemens.Welrator.Evvaza.Communications._Interfaces;
     using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-    using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.ConfiguredConnection.DBConnection;
     using Siemens.Welrator.Evvaza.Communications.WizardBase;
     using Siemens.Automation.Basics;
     using Siemens.Automation.ObjectFrame;

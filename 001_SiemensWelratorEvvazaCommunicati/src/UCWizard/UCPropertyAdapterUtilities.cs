@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;

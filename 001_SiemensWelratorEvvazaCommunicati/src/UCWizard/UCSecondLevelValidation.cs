@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;

@@ -7,19 +7,14 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Filter;
-using Siemens.Automation.UI.Controls.Grid.Misc;
 using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.PlcLanguages.Utilities;
 
 namespace Siemens.Welrator.Evvaza.Communications.Upload
 {

@@ -1,6 +1,5 @@
+using JetBrains.Annotations;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Evvaza.Interface.Cpu;
-using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.HwConfiguration.Model;
 using System;
 using System.Diagnostics.CodeAnalysis;

@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -15,20 +16,12 @@ using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.BlockUtilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.PropertyAdapter;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.PropertyAdapter.BlockProperties;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Utilities;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.Navigation;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.Evvaza.Communications._Interfaces.Basics;
-using Siemens.Welrator.Lang.Model.BlockInterface;
-using Siemens.Welrator.Lang.PLInterface;
+using Siemens.Welrator.Evvaza.Communications._Interfaces;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {

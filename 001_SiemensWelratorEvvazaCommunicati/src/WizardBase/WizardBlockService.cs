@@ -8,9 +8,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     using Siemens.Automation.Basics;
     using Siemens.Automation.Basics.DataBinding;
     using Siemens.Automation.ObjectFrame;
-    using Siemens.Automation.ObjectFrame.BusinessLogic;
     using Siemens.Automation.ObjectFrame.Events;
-    using Siemens.Automation.ObjectFrame.Filter;
     using Siemens.Automation.ObjectFrame.Meta;
     using Siemens.Automation.DomainModel;
     using Siemens.Welrator.HwConfiguration.Basics.Basics;
@@ -21,7 +19,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
     using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
-    using Siemens.Welrator.Lang.Model.Blocks;
     
     using TypeClass=Siemens.Welrator.Lang.API.TypeSystem.TypeClass;
     using BlockClass=Siemens.Welrator.Lang.API.TypeSystem.BlockClass;

@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,10 +12,9 @@ using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.Resources;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ListElementStorage;
+using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
 using IDbIdent = Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase

@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,16 +8,14 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Evvaza.Communications;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.Resources;
-using Siemens.Welrator.Evvaza.Communications.WinCc;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Communications.WizardBase._Elementtypes;
+using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 

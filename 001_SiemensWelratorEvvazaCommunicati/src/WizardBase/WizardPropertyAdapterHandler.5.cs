@@ -3,14 +3,11 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.DataClasses;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.Components;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.Components.WizardEditSupportConfigurationService;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase

@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -8,26 +9,16 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
-using Siemens.Automation.Multiuser;
 using Siemens.Automation.UI.Controls;
-using Siemens.Automation.Utilities;
 using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Welrator.HwConfiguration.Basics.Release;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Tool.Installation.Data;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.Evvaza.Communications.Resources;
-using Siemens.Welrator.Evvaza.Communications.Services;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.HwConfiguration.Model.Symbol;
-using Siemens.Welrator.Evvaza.Communications._Utilities;
-using Siemens.Welrator.Evvaza.Utilities;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {

@@ -5,36 +5,18 @@ using System.ComponentModel;
 using System.Linq;
 using System.Resources;
 
-using Siemens.Automation.Basics.Basics;
-using Siemens.Automation.DataObject.DataWorker.Validation;
 using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices.DomainGridService.Data;
-using Siemens.Automation.DomainServices.WorkingState;
-using Siemens.Automation.DomainServices.WorkingState.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.ContextSpecific;
-using Siemens.Automation.ObjectFrame.Extensions;
-using Siemens.Automation.ObjectFrame.Navigation;
 using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.ObjectManager.Basics.Basics;
-using Siemens.Automation.ObjectManager.HWBasics;
-using Siemens.Automation.ObjectManager.Network;
-using Siemens.Automation.Validation;
 using Siemens.Welrator.HwConfiguration;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
-using Siemens.Welrator.HwConfiguration.Connections.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Base.Descriptions;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications._Types;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Facades;
-using Siemens.Welrator.ObjectFrame.Connections;
 
 using StandardValuesCollection = System.ComponentModel.TypeConverter.StandardValuesCollection;
 

@@ -4,13 +4,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
   using Siemens.Automation.Basics.DataBinding;
   using Siemens.Automation.ObjectFrame;
   using Siemens.Welrator.HwConfiguration.Basics.Basics;
-  using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
   using Siemens.Welrator.HwConfiguration.Basics.Meta;
   using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-  using Siemens.Welrator.HwConfiguration.Connections.Model;
   using Siemens.Welrator.HwConfiguration.Model;
   using Siemens.Welrator.Evvaza.Communications.Resources;
-  using Siemens.Welrator.Evvaza.Communications.SettingsService;
   using Siemens.Welrator.Evvaza.Communications.UCWizard;
   using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
   using Siemens.Welrator.Evvaza.Communications._Enums;

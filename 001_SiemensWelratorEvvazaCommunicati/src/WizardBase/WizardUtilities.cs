@@ -7,15 +7,11 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Filter;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.Security.AccessControl;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
-using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 using Siemens.Welrator.Common.Toolbox;
@@ -23,28 +19,19 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Model;
-using Siemens.Welrator.HwConfiguration.Basics.Actions;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
 using Siemens.Welrator.Evvaza.Communications._Delegates;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Exceptions;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.BusinessLogic;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.OUCWizard;
-using Siemens.Welrator.Evvaza.Communications.Properties;
 using Siemens.Welrator.Evvaza.Communications.Resources;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Evvaza.Communications.Multiuser;
 
-using Siemens.Automation.CommonServices.ReleaseManagement;
 using NameValuePair = Siemens.Welrator.Evvaza.Communications.Utilities.NameValuePair;
+using DomainModel = Siemens.Automation.DomainModel;
 
-using Siemens.Welrator.Lang.PLInterface.Expression.ModeSwitches;
-using Siemens.Automation.UI.Controls.Multiuser;
-using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {

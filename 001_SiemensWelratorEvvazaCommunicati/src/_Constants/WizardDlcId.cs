@@ -1,4 +1,3 @@
-using Siemens.Automation.ObjectById;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;

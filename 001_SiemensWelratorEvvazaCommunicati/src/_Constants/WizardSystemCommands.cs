@@ -1,4 +1,3 @@
-using Siemens.Automation.DomainServices.CommandManagement;
 
 namespace Siemens.Welrator.Evvaza.Communications._Constants
 {

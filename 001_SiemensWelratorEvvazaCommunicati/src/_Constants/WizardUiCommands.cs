@@ -1,8 +1,6 @@
-using Siemens.Automation.ObjectById;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Automation.DomainServices.CommandManagement;
 
 namespace Siemens.Welrator.Evvaza.Communications._Constants
 {

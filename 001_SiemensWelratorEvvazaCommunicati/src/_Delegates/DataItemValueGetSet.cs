@@ -1,5 +1,5 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
-using Siemens.Automation.DomainServices.DataLayer;
 
 namespace Siemens.Welrator.Evvaza.Communications._Delegates
 {

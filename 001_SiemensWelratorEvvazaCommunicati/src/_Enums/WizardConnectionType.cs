@@ -1,6 +1,6 @@
 using System;
 using Siemens.Welrator.Evvaza.Communications._Constants;
-using Siemens.Welrator.Evvaza.Communications._Resources;
+using Siemens.Welrator.Evvaza.Communications.Resources;
 
 namespace Siemens.Welrator.Evvaza.Communications._Enums
 {

@@ -6,13 +6,8 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using System.Xml.Serialization;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Metadata;
-using Siemens.Welrator.Evvaza.Communications._CoreObjects;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.ExceptionHandling;
 using Siemens.Automation.Basics.FileService;
-using Siemens.Welrator.Lang.HwctEditor;
-using PLInterface = Siemens.Welrator.Lang.PLInterface;
 using DomainModel = Siemens.Automation.DomainModel;
 using DomainServices = Siemens.Automation.DomainServices;
 using HwConfiguration = Siemens.Welrator.HwConfiguration;
@@ -20,7 +15,6 @@ using CommonServices = Siemens.Automation.CommonServices;
 using XfeCore = Siemens.Welrator.Evvaza.Communications._Interfaces;
 using System.Text.RegularExpressions;
 using Siemens.Automation.Basics;
-using Siemens.Welrator.IEManager.ExceptionHandling;
 using Siemens.Welrator.Evvaza.Communications._Constants;
 
 namespace Siemens.Welrator.Evvaza.Communications._Helpers

@@ -10,9 +10,7 @@ using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.Evvaza.Communications.CommandBase;
 using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Automation.ObjectFrame.Metadata;
 
 
 

@@ -4,23 +4,13 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Localization;
-using Siemens.Welrator.HwConfiguration.Hardware.Infrastructure;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Network;
-using Siemens.Welrator.HwConfiguration.Container;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Block;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Connections;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.DataLayer;
-using Siemens.Welrator.HwConfiguration.Hardware.UserInterface.Basics;
 using Siemens.Welrator.HwConfiguration.Basics;
 using Siemens.Welrator.Evvaza.Communications.PGWizard;
 using Siemens.Welrator.Evvaza.Communications._Constants;
 using Siemens.Welrator.Evvaza.Communications._Delegates;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Lang.Lib;
-using Siemens.Welrator.Lang.IdentManager.FBD.PcsObject;
 
 namespace Siemens.Welrator.Evvaza.Communications._Interfaces
 {

@@ -1,5 +1,4 @@
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Automation.Localization;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.Basics;

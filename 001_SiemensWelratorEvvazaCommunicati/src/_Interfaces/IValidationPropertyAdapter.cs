@@ -1,5 +1,4 @@
 using System;
-using Siemens.Automation.Localization;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.Basics;

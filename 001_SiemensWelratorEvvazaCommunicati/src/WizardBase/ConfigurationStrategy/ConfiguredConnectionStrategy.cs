@@ -1,3 +1,4 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;

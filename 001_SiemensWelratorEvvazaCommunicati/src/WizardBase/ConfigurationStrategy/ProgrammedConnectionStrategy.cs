@@ -1,5 +1,5 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 using Siemens.Welrator.Evvaza.Communications._Enums;

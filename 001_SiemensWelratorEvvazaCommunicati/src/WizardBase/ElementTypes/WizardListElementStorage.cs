@@ -1,5 +1,4 @@
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.Evvaza.Communications.Resources;
 using Siemens.Automation.Basics;
 

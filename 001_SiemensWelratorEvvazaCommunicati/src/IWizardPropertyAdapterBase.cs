@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.Evvaza.Communications._Delegates;
+using Siemens.Welrator.Evvaza.Communications._Interfaces;
+using Siemens.Welrator.Evvaza.Communications.WizardBase;
+
+namespace Siemens.Welrator.Evvaza.Communications
+{
+    public interface IWizardPropertyAdapterBase
+    {
+        object Value { get; set; }
+        void SetOnlineService(IWizardOnlineService onlineService);
+        bool ReadOnly { get; }
+        bool Browsable { get; set; }
+        bool Enable { get; set; }
+        string PropertyName { get; }
+        object PropertyOwner { get; }
+        Type PropertyType { get; }
+        object PropertyValue { get; set; }
+        bool ReadOnlyInternal { get; set; }
+        void SetValueWithoutCommand(object value);
+        TypeConverter TypeConverter { get; }
+        object TypeEditor { get; }
+        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+        bool ValidateValue(object inputValue, IErrorInfo errorInfo);
+        bool Changed { get; }
+        bool IsValid { get; }
+        bool IgnoreValidation { get; set; }
+    }
+}

@@ -1,0 +1,68 @@
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
+using System.Globalization;
+using System.Reflection;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Welrator.Evvaza.Communications._Helpers;
+using Siemens.Welrator.Evvaza.Communications._Interfaces;
+using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using Siemens.Welrator.Evvaza.Communications.NotificationService;
+using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
+using Siemens.Welrator.Evvaza.Communications._Enums;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.Evvaza.Communications.WizardBase;
+using System.ComponentModel;
+
+namespace Siemens.Welrator.Evvaza.Communications
+{
+    internal interface IWizardService
+    {
+        IEvvazaBasicsFacade EvvazaBasicsFacade { get; }
+        WizardUtilities Utilities { get; }
+        IImageProvider ImageProvider { get; }
+        WizardResourceManager ResourceManager { get; }
+        WizardNavigation Navigation { get; }
+        WizardSettingsService SettingsService { get; }
+        Dictionary<String, IPropertyAdapter> BasePropertyContainer { get; set; }
+        WizardBlockService BlockService { get; }
+        WizardPropertyAdapterUtilities AdapterUtilities { get; }
+        ICoreObject LocalUdt { get; }
+        ICoreObject RemoteUdt { get; }
+        WizardControllerTarget RemoteTarget { get; set; }
+        IWizardPropertyPageSupport PropertyPageSupport { get; }
+        EditorSupportBase EditorSupport { get; set; }
+        void SetLocalDataObject(IWizardDataObject dataObject);
+        void InitRemoteDataObject(ICoreObject dataBlock);
+        void SetRemoteDataObject(IWizardDataObject dataObject);
+        void UpdateIconState(Boolean validationState, IPropertyAdapter propertyAdapter);
+        void SetParam_ID(int id);
+        void SetParam_ID(String id);
+        WizardGetParamIdResult CheckSettingIdRange(String iecplString);
+        WizardGetParamIdResult GetParam_ID(out UInt16 value);
+        void SetParam_ADDR(String value);
+        void SetParam_CONNECT(String value);
+        WizardConnectorServiceBase ConnectorService { get; set; }
+        String GetParam_CONNECT();
+        void SetParam_CONT(String value);
+        String GetParam_CONT();
+        void SetInterfaceFromDataObject(IWizardDataObject dataObject);
+        Boolean LocalUdtDBExists();
+        WizardOnlineHelper OnlineHelper { get; }
+        Boolean IsTargetOnline(ICoreObject target);
+        Boolean GetConnInfo(out IConnInfo connInfo);
+        IconService IconService { get; }
+        Dictionary<String, Boolean> ValidationStates { get; set; }
+        IDictionary<string, String> GetSupportedConnTypes();
+    }
+}

@@ -1,0 +1,11 @@
+using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using System.ComponentModel;
+
+namespace Siemens.Welrator.Evvaza.Communications
+{
+    internal interface IWizardUndoManager
+    {
+        bool IsUndoRedo { get; }
+        event System.EventHandler<Siemens.Automation.CommonServices.Undo.UndoEventArgs> Executed;
+    }
+}
