@@ -1,4 +1,7 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.ObjectFrame;

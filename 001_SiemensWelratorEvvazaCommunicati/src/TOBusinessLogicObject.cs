@@ -12,6 +12,7 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

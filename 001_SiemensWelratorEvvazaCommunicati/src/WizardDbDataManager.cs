@@ -1,4 +1,7 @@
 using System;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.Model;
+using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.Contracts;

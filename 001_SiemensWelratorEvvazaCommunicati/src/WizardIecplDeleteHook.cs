@@ -1,4 +1,6 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.Lang.Model.Blocks;
 using System;
 using System.Linq;
 using Siemens.Automation.Basics;

@@ -1,4 +1,8 @@
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.Lang.Model;
+using Siemens.Welrator.Lang.API;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
 using System;
 using System.Text.RegularExpressions;
 using Siemens.Automation.UI.Controls;

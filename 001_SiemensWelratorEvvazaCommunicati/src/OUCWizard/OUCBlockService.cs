@@ -1,6 +1,7 @@
 namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
 {
 	using System;
+	using Siemens.Welrator.Lang.Common;
 	using System.ComponentModel;
 	using System.Data;
 	using System.Linq;

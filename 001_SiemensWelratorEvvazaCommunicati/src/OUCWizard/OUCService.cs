@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.Lang.Common.Interfaces;
 using System.Collections;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;

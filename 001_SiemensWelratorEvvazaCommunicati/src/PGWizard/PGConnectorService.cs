@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using System.Linq;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

@@ -1,4 +1,6 @@
 using System;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;

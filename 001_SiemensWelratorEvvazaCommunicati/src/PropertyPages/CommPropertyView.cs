@@ -1,4 +1,5 @@
 using System;
+using Siemens.Automation.FrameApplication.SessionMemory;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;

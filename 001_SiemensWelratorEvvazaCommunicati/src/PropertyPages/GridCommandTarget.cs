@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics;

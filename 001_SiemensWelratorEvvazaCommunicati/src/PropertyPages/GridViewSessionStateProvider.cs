@@ -1,4 +1,5 @@
 using System;
+using Siemens.Automation.FrameApplication.SessionMemory;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.UI.Controls.Grid;
 

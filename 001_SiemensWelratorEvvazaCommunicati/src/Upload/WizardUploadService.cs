@@ -1,4 +1,6 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;

@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Model;
 using System;

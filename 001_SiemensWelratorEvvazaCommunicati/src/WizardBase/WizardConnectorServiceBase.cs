@@ -11,6 +11,7 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Automation.DomainServices;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {

@@ -1,4 +1,6 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
