@@ -17,5 +17,17 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal interface IWizardDataContainer
     {
+        dynamic LocalTarget { get; set; }
+        dynamic LocalCallee { get; set; }
+        dynamic DataObjectRemote { get; set; }
+        dynamic DataObjectLocal { get; set; }
+        dynamic ConnectionType { get; set; }
+        bool RemoteTarget { get; set; }
+        bool LocalUdt { get; set; }
+        dynamic RemoteInterface { get; set; }
+        bool RemoteUdt { get; set; }
+        dynamic ConfigurationMode { get; set; }
+        dynamic LocalInterface { get; set; }
+        dynamic RemoteCallee { get; set; }
     }
 }

@@ -44,5 +44,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         bool SetCurrentValue(string name, string childName, int arrayIndex, int childArrayIndex, string value);
         void SetTaddrAddress();
         void SetTaddrRemotePort();
+        void SetTaddrValues();
+        bool DbType { get; set; }
     }
 }

@@ -28,5 +28,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         bool ValidateConnectionIdDec_Remote(object propertyValue, IErrorInfo errorInfo, IPropertyAdapter validationState);
         bool IsConnectionIdInRange(int connId);
         bool ValidationOfTsapRequired();
+        bool ValidateRemoteTarget(object propertyValue, IErrorInfo errorInfo, IPropertyAdapter validationState);
     }
 }

@@ -17,5 +17,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal interface IWizardTypeConverterConnectionType
     {
+        dynamic ConvertToBlType(object p0);
+        dynamic ConvertToDbType(object p0);
     }
 }

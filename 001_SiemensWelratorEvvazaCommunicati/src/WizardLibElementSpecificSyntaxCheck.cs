@@ -17,5 +17,8 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal class WizardLibElementSpecificSyntaxCheck
     {
+        public static void RegisterEditorSupport(object p0) { }
+        public static void UnregisterEditorSupport(object p0) { }
+        public virtual void SetListOfPinsToBeChecked(object p0) { }
     }
 }

@@ -17,6 +17,6 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal enum WizardListElementType
     {
-
+        InterfaceRTF
     }
 }

@@ -17,5 +17,12 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal static class WizardNames
     {
+        public static dynamic FRAMEAPPLICATIONPROPERTYEDITOR { get; set; }
+        public static ITreeNodeValidationManager ATTRIBUTECONNTIONSTATUS { get; set; }
+        public static dynamic ATTRIBUTEVALIDATION { get; set; }
+        public static dynamic CALLBACKSHOWMINICONNTABLE { get; set; }
+        public static dynamic CALLBACKCOMMOVERVIEW { get; set; }
+        public static dynamic CALLBACKCHANGELABEL { get; set; }
+        public static dynamic PARAMETERCONNECT { get; set; }
     }
 }

@@ -20,5 +20,16 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         public virtual void SetUpPropertyAdapter(ICoreObject connector, string xmlPath) { }
         internal virtual void HandleOnlineEvent(object sender, OnlineStateChangedEventArgs e) { }
         internal virtual void Initialize() { }
+        public dynamic WizardService { get; set; }
+        public virtual dynamic LoadData() { return null; }
+        public virtual void Dispose() { }
+        public dynamic PropertyAdapterHandler { get; set; }
+        public dynamic PropertyAdapterUtilities { get; set; }
+        public virtual void Unregister() { }
+        public virtual dynamic SetPropertyReadOnlyState() { return null; }
+        public dynamic PropertyAdapterContainer { get; set; }
+        public dynamic EditorSupport { get; set; }
+        public static ICoreObject FindBlock(object p0, object p1, object p2, object p3) { return default(ICoreObject); }
+        public virtual System.Windows.Forms.Control GetControl(object p0) { return default(Control); }
     }
 }

@@ -16,5 +16,9 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
     internal class DataLayerPartner
     {
+        public static dynamic Remote { get; set; }
+        public static dynamic Local { get; set; }
+        public static DataLayerPartner Partner { get; set; }
+        public static dynamic None { get; set; }
     }
 }

@@ -17,6 +17,6 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
     internal enum DatablockType
     {
-
+        Global
     }
 }

@@ -16,5 +16,8 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
     internal class DbDataItems
     {
+        public virtual dynamic GetItem(object p0) { return null; }
+        public bool IsTypeSafeDb { get; set; }
+        public virtual void AddItem(object p0) { }
     }
 }

@@ -16,6 +16,13 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
     internal enum WizardDbType
     {
-
+        TCON_IP_RCV,
+        TCON_IP_v4,
+        TCON_Configured,
+        TCON_ISOnative,
+        TCON_FDL,
+        TCON_Par,
+        TCON_Param,
+        Undefined
     }
 }

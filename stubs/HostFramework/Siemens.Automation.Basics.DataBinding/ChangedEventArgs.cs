@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,10 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class ChangedEventArgs : EventArgs
     {
+        public bool ChangedProperty { get; set; }
+        public IMember Member { get; set; }
+        public bool OldValue { get; set; }
+        public bool NewValue { get; set; }
+        public bool IsFromUndoAction { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IDataAnyPointerPropertyAdapterStartValue
     {
+        dynamic GetAdress();
+        bool IsAdressOrNameForOptimizedDB { get; }
+        bool IsSymbolic { get; }
+        bool ContainsIdent { get; }
     }
 }

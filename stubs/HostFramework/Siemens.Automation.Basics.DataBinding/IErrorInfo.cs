@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IErrorInfo
     {
+        dynamic ErrorState { get; set; }
+        bool ErrorDescription { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,16 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IPropertyAdapter
     {
+        dynamic PropertyValue { get; set; }
+        TypeConverter.StandardValuesCollection TypeConverter { get; set; }
+        void SetValueWithoutCommand(object p0);
+        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+        string PropertyName { get; }
+        object TypeEditor { get; }
+        bool ReadOnly { get; }
+        bool Enable { get; }
+        bool Browsable { get; set; }
+        Type PropertyType { get; }
+        object PropertyOwner { get; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class PropertyAdapterDescription
     {
+        public dynamic DependendControls { get; set; }
+        public dynamic EventMethods { get; set; }
+        public dynamic PropertyAdapter { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class PropertyAdapterUpdateEventArgs : EventArgs
     {
+        public static dynamic UpdateControlState { get; set; }
+        public static dynamic PropertyChangedReason { get; set; }
+        public dynamic ErrorInfo { get; set; }
     }
 }

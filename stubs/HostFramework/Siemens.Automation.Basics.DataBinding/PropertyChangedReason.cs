@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,28 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public enum PropertyChangedReason
     {
-
+        None,
+        OnlineState,
+        SectionRelated,
+        ControlValue,
+        CompleteValue,
+        PropertyChange,
+        All,
+        CollectionChanged,
+        Any,
+        ValueUpdate,
+        ListItemsUpdated,
+        Forced,
+        ValueChangedDueToErrorInProperty,
+        CalculatedValuesChangedExtern,
+        Value,
+        PropertyValue,
+        Editor,
+        Other,
+        ValueChanged,
+        PropertyDescriptionRebuild,
+        AllChanges,
+        Browsable,
+        Controls
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Automation.Basics.FileService
 {
     public interface IFileService
     {
+        bool ExistsFile(object p0);
+        dynamic OpenFile(object p0);
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.CommonServices.Undo
 {
     public interface IUndoManager
     {
+        dynamic Executed { get; set; }
+        dynamic Executing { get; set; }
+        dynamic ModelChangesAllowed { get; set; }
     }
 }

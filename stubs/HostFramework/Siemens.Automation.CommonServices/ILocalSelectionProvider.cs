@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Automation.CommonServices
 {
     public interface ILocalSelectionProvider
     {
+        dynamic SelectionChanged { get; set; }
+        ICollection GetSelectedComponents();
+        dynamic PrimarySelection { get; set; }
+        void SetSelection(object p0, object p1, object p2);
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.DomainModel
 {
     public static class DeviceData
     {
+        public static dynamic LogicalElements { get; set; }
+        public static dynamic Elements { get; set; }
+        public static dynamic DeviceItems { get; set; }
     }
 }

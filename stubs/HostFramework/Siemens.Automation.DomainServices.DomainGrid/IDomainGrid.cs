@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Automation.DomainServices.DomainGrid
 {
     public interface IDomainGrid
     {
+        void DisposeGrid();
+        void SetContextObject(object p0);
+        void RefreshData(object p0);
+        System.Windows.Forms.Control GetBaseControl();
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IOnlineService
     {
+        dynamic OnlineStateChanged { get; set; }
+        bool GetOnlineState(object p0);
+        dynamic FindOfflineTarget(object p0);
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
 {
     public interface ICheckableOption
     {
+        bool CheckedChangedCallBack(object p0, object p1);
+        bool Visible { get; }
+        bool InitiallyChecked { get; }
+        MultiLanguageString MultiLanguageText { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface ISelectionProvider
     {
+        dynamic PrimarySelection { get; set; }
+        dynamic DomainSelection { get; set; }
+        dynamic WorkedOnObject { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Automation.ObjectFrame.Events
 {
     public class CoreObjectCollectionEventArgs : EventArgs
     {
+        public ICoreObject Object { get; set; }
+        public bool CreatedDuringUndo { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,11 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public enum NotificationType
     {
-
+        Read,
+        Write,
+        Update,
+        Refresh,
+        Reset,
+        Changed
     }
 }

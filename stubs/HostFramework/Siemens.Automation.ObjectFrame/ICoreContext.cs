@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreContext
     {
+        dynamic LookupInstance(object p0);
+        IQueryExpression Persistence { get; set; }
+        IEnumerable<ICoreObject> RootObjects { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public struct ObjectId
     {
+        public static dynamic Null { get; set; }
+        public static dynamic Parse(object p0) { return null; }
     }
 }

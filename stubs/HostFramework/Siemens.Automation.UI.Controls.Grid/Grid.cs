@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Grid : System.Windows.Forms.Control
     {
+        public bool Body { get; set; }
+        public virtual void AddService(object p0, object p1) { }
     }
 }

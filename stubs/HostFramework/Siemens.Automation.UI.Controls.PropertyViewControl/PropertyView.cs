@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,17 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class PropertyView : System.Windows.Forms.UserControl
     {
+        public dynamic PVCChildControlRemoved { get; set; }
+        public virtual void SetVisible(object p0, object p1) { }
+        public virtual dynamic GetTreeNodeId(object p0) { return null; }
+        public virtual void RemoveNode(object p0) { }
+        public bool NodesCount { get; set; }
+        public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
+        public virtual void InitializePropertyContainer(object p0) { }
+        public dynamic RetrievePropertyAdapters { get; set; }
+        public virtual void BeginInit() { }
+        public virtual void AddXml(object p0, object p1) { }
+        public dynamic ShowTree { get; set; }
+        public virtual void EndInit() { }
     }
 }

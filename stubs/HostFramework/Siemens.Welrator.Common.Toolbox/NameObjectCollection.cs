@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Welrator.Common.Toolbox
 {
     public class NameObjectCollection
     {
+        public bool Count { get; set; }
+        public virtual bool TryGetValue(object p0, out dynamic p1) { p1 = default; return default(bool); }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,8 @@ namespace Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates
 {
     public enum InterfaceNodeType
     {
-
+        VirtIsoOnTcpNode,
+        Subnet_MPI_PBIE,
+        WindowsEthernetNode
     }
 }

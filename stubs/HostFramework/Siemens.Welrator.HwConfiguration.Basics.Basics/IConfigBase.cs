@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigBase
     {
+        dynamic CoreObject { get; set; }
+        dynamic LinkAccess { get; set; }
+        NamedValueMamber ConfigObject { get; set; }
+        bool AcfManager { get; set; }
+        bool AttributeAccess { get; set; }
+        IMethodData EvvazaBasicsFacade { get; set; }
+        dynamic ConfigObjectType { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,13 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaBasicsFacade
     {
+        dynamic GetConfigObject(object p0);
+        IMethodData CreateMethodData();
+        bool EvvazaMetaService { get; set; }
+        dynamic GetLeanConfigObject(object p0);
+        IWorkingContext WorkingContext { get; set; }
+        IFeedbackContext FeedbackService { get; set; }
+        dynamic CreateLocationNavigator(object p0, object p1, object p2);
+        IEvvazaCoreObjectCollection LinkNavigator { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface ILeanConfigObject
     {
+        bool GetAttributeLean<T0>(object p0, object p1, object p2);
+        bool ConfigObject { get; set; }
+        dynamic AttributeAccess { get; set; }
+        dynamic AcfManager { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public enum PropertyAdapterTreeNodeState
     {
-
+        Valid,
+        Error
     }
 }

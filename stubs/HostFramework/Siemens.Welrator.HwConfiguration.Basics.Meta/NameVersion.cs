@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Meta
 {
     public class NameVersion
     {
+        public static DlcVersion CreateVersionFromString(object p0) { return default(DlcVersion); }
     }
 }

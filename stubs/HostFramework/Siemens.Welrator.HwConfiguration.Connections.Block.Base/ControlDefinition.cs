@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,12 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public class ControlDefinition
     {
+        public static dynamic PageClass { get; set; }
+        public static dynamic NodeId { get; set; }
+        public dynamic Name { get; set; }
+        public dynamic Text { get; set; }
+        public dynamic ToolTip { get; set; }
+        public dynamic TypeConverterClass { get; set; }
+        public dynamic ConversionDictionary { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IBlockEventsLegacy
     {
+        dynamic AddBlockDeletedHandler(object p0, object p1, object p2);
+        dynamic AddBlockModifiedHandler(object p0, object p1, object p2, object p3);
+        dynamic RemoveBlockDeletedHandler(object p0, object p1, object p2);
+        dynamic RemoveBlockModifiedHandler(object p0, object p1, object p2);
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IBlockFactoryLegacy
     {
+        dynamic GetNextFreeBlockNumber(object p0, object p1, object p2);
+        dynamic GetUniqueName(object p0, object p1);
+        dynamic CreateDatablock(object p0, object p1, object p2, object p3, object p4, object p5);
     }
 }

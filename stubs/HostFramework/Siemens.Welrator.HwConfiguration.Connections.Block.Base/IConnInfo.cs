@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,19 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IConnInfo
     {
+        dynamic LocalConnPoint { get; set; }
+        bool RemoteConnPoint { get; set; }
+        dynamic RemoteTarget { get; set; }
+        dynamic LocalNode { get; set; }
+        dynamic RemoteNode { get; set; }
+        dynamic LocalConnPointCoreObject { get; set; }
+        bool ConnNameVersion { get; set; }
+        bool ConnFlags { get; set; }
+        bool RemoteDevice { get; set; }
+        dynamic LocalTarget { get; set; }
+        dynamic CustomArguments { get; set; }
+        dynamic RemoteConnPointCoreObject { get; set; }
+        dynamic LocalTargetCoreObject { get; set; }
+        dynamic RemoteTargetCoreObject { get; set; }
     }
 }

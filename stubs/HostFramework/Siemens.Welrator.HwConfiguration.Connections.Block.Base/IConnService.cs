@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,21 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IConnService
     {
+        dynamic ConnLinkModel { get; set; }
+        dynamic ConnUtilities { get; set; }
+        IConnInfo GetConnInfoForConnPoint(object p0);
+        void ChangeConnection(object p0, object p1, object p2);
+        void ChangeLocalNode(object p0, object p1, object p2);
+        void ChangeRemoteTarget(object p0, object p1, object p2);
+        void ChangeRemoteNode(object p0, object p1, object p2);
+        bool ConnObjectUtilities { get; set; }
+        dynamic EvvazaBasicsFacade { get; set; }
+        bool ConnWay { get; set; }
+        dynamic ConnNavigation { get; set; }
+        IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4);
+        IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5);
+        IConnInfo CreateConnInfo(object p0);
+        bool CreateConnection(object p0, object p1);
+        void AddConnCharacteristics(object p0, object p1);
     }
 }

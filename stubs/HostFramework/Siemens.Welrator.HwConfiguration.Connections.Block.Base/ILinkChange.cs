@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface ILinkChange
     {
+        bool IsAdded { get; set; }
+        bool Relation { get; set; }
     }
 }

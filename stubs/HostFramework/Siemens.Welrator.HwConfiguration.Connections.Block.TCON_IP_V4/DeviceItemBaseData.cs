@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
 {
     public static class DeviceItemBaseData
     {
+        public static ICoreObjectCollection Children { get; set; }
+        public static dynamic Controller { get; set; }
     }
 }

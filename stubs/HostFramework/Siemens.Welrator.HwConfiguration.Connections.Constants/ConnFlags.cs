@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,22 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Constants
 {
     public enum ConnFlags
     {
-
+        ConnFlagIsBroadcast,
+        ConnFlagIsMulticast,
+        ConnFlagIsUnspec,
+        ConnFlagIsUnknown,
+        ConnEstablishmentDestination,
+        EnableAutoGenConn,
+        EnableArtificialConn,
+        BroadcastTarget,
+        MulticastTarget,
+        UnspecificConnPoint,
+        Resource_R,
+        Connected,
+        Broadcast,
+        Multicast,
+        ConnectionCharacter,
+        PartnerName,
+        Active
     }
 }

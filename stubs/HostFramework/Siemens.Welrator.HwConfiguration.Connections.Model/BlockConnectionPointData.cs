@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,11 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Model
 {
     public static class BlockConnectionPointData
     {
+        public static dynamic TypeId { get; set; }
+        public static bool Conn2Conn { get; set; }
+        public static dynamic Conn2RemoteTargets { get; set; }
+        public static bool FullName { get; set; }
+        public static dynamic Target { get; set; }
+        public static bool Conn2Nodes { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections._Interfaces
 {
     public interface IConnLinkModel
     {
+        void RemoveConnLinkForConnectionPoint(object p0, object p1);
+        void AddConnLink(object p0, object p1, object p2);
     }
 }

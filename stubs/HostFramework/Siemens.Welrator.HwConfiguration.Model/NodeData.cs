@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Welrator.HwConfiguration.Model
 {
     public static class NodeData
     {
+        public static ICoreObject Subnet { get; set; }
+        public static dynamic InRelations { get; set; }
+        public static ICoreObject DeviceItem { get; set; }
+        public static ICoreObject Parent { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
     public interface IIdent
     {
+        bool IdentState { get; set; }
+        IDBBlock IdentManager { get; set; }
+        dynamic Name { get; set; }
+        bool Scope { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IBlock
     {
+        dynamic SetExpandoBlockAttribute(object p0, object p1);
+        dynamic GetExpandoBlockAttribute(object p0);
+        dynamic CoreObject { get; set; }
+        bool ControllerTarget { get; set; }
     }
 }

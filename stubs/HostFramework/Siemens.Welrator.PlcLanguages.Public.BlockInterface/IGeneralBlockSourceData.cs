@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IGeneralBlockSourceData
     {
+        dynamic BlockLanguage { get; set; }
+        dynamic Number { get; set; }
     }
 }

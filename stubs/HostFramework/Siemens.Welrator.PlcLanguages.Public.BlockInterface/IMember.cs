@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,14 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMember
     {
+        bool Name { get; set; }
+        bool ChildrenCount { get; set; }
+        bool Children { get; set; }
+        bool TypeName { get; set; }
+        IEnumerable<IMember> Parent { get; set; }
+        bool GetValue(object p0);
+        dynamic DisplayValue { get; set; }
+        dynamic MemberView { get; set; }
+        dynamic MemberID { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,10 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberStructuralView
     {
+        void SwitchViewElements(object p0, object p1);
+        IMemberDataView CreateDataView(object p0);
+        bool ChildrenCount { get; set; }
+        dynamic Children { get; set; }
+        dynamic UseBulkMode();
     }
 }

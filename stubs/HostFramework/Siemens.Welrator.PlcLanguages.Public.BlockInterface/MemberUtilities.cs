@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public static class MemberUtilities
     {
+        public static IEnumerable<IMember> RecursiveAll<T0>(object p0, object p1) { return default(IEnumerable<IMember>); }
     }
 }

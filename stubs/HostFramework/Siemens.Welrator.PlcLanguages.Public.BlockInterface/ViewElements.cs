@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,6 +60,9 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public enum ViewElements
     {
-
+        ActualValues,
+        None,
+        StartValue,
+        SubView
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -59,5 +60,20 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IPropertyPageSupport
     {
+        bool EnvironmentTarget { get; set; }
+        dynamic EnvironmentWorkingContext { get; set; }
+        dynamic Activate();
+        dynamic GetIntellisenseSupport(object p0);
+        dynamic GetInstanceIdent();
+        dynamic GetIdent(object p0);
+        dynamic GetMessageCell(object p0);
+        dynamic GetValue(object p0);
+        void SetValue(object p0, object p1);
+        dynamic IsEnvironmentReadOnly { get; set; }
+        dynamic IsCollapsed { get; set; }
+        dynamic EnvironmentCaller { get; set; }
+        dynamic EnvironmentInstDB { get; set; }
+        dynamic IsCollapsedChanged { get; set; }
+        dynamic ParameterChanged { get; set; }
     }
 }
