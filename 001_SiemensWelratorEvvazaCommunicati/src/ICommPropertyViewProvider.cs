@@ -35,12 +35,12 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal interface ICommPropertyViewProvider
     {
-        dynamic CommPropertyView { get; set; }
         bool GetWizardSupport(out string wizardSupport);
         void SetWizardBlockKindDepends(BlockKind blockKindToDepend);
         PropertyView PropertyViewControl { get; set; }
         CommGridOverviewController GridOverviewController { get; set; }
         IDictionary<string, object> GetWizardCallbackSupport();
         BlockKind GetBlockKind(ICoreObject workingObject);
+        CommPropertyView CommPropertyView { get; }
     }
 }

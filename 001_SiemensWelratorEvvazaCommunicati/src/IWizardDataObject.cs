@@ -33,6 +33,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         ICoreObject GetRemoteUdt();
         WizardControllerTarget GetRemoteTarget();
         void UpdateLinks(IWizardDataObject remoteDataObject, WizardControllerTarget target);
-        bool IsGlobalDb { get; set; }
+        bool IsGlobalDb { get; }
     }
 }

@@ -45,6 +45,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         void SetTaddrAddress();
         void SetTaddrRemotePort();
         void SetTaddrValues();
-        bool DbType { get; set; }
+        WizardDbType DbType { get; }
     }
 }

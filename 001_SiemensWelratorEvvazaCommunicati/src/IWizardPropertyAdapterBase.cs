@@ -28,10 +28,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         bool Changed { get; }
         bool IsValid { get; }
         bool IgnoreValidation { get; set; }
-        dynamic Refresh();
-        dynamic Refresh(object p0, object p1);
-        dynamic Refresh(object p0);
-        dynamic Refresh(object p0, object p1, object p2);
         bool AdapterChanged { get; set; }
+        void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties = false, IErrorInfo errorInfo = null);
     }
 }

@@ -86,6 +86,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         void OnPropertyPageSupportPropertyChanged(string propertyName, IIdent newIdnet);
         void OnLocalBlockConnectionPointDataChanged(object sender, NotificationEventArgs eventArgs, ObjectId idOfInterest);
         void OnRemoteBlockConnectionPointDataChanged(object sender, NotificationEventArgs eventArgs, ObjectId idOfInterest);
-        dynamic GetLocalTarget(object p0);
+        string GetLocalTarget(IWizardPropertyAdapterBase adapter);
     }
 }

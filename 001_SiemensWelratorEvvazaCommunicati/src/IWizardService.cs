@@ -64,6 +64,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         IconService IconService { get; }
         Dictionary<String, Boolean> ValidationStates { get; set; }
         IDictionary<string, String> GetSupportedConnTypes();
-        dynamic GetDictionaryPropertyAdapter(object p0);
+        IWizardPropertyAdapterBase GetDictionaryPropertyAdapter(String adapterName);
     }
 }

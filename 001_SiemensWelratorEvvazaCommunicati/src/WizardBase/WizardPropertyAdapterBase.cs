@@ -122,7 +122,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// <summary>
         /// <see cref="M:IPropertyAdapter.Refresh"/>
         /// </summary> 
-        public void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties, IErrorInfo errorInfo)
+        public void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties = false, IErrorInfo errorInfo = null)
         {
             var eventArgs = new PropertyAdapterUpdateEventArgs();
             // Nothing is raised while the property page has no environment caller.

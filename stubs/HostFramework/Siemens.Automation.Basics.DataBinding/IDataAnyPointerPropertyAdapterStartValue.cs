@@ -60,9 +60,9 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IDataAnyPointerPropertyAdapterStartValue
     {
-        dynamic GetAdress();
         bool IsAdressOrNameForOptimizedDB { get; }
         bool IsSymbolic { get; }
         bool ContainsIdent { get; }
+        string GetAdress();
     }
 }

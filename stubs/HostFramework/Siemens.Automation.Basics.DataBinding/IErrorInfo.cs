@@ -60,7 +60,7 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IErrorInfo
     {
-        dynamic ErrorState { get; set; }
-        bool ErrorDescription { get; set; }
+        string ErrorDescription { get; set; }
+        ErrorState ErrorState { get; set; }
     }
 }

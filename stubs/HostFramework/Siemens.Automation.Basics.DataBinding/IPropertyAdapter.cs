@@ -61,15 +61,15 @@ namespace Siemens.Automation.Basics.DataBinding
     public interface IPropertyAdapter
     {
         dynamic PropertyValue { get; set; }
-        TypeConverter.StandardValuesCollection TypeConverter { get; set; }
         void SetValueWithoutCommand(object p0);
         event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
         string PropertyName { get; }
         object TypeEditor { get; }
         bool ReadOnly { get; }
         bool Enable { get; }
-        bool Browsable { get; set; }
         Type PropertyType { get; }
         object PropertyOwner { get; }
+        TypeConverter TypeConverter { get; }
+        bool Browsable { get; }
     }
 }

@@ -60,9 +60,9 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
 {
     public interface ICheckableOption
     {
-        bool CheckedChangedCallBack(object p0, object p1);
         bool Visible { get; }
         bool InitiallyChecked { get; }
         MultiLanguageString MultiLanguageText { get; set; }
+        CheckedChangedCallBack CheckedChangedCallBack { get; }
     }
 }
