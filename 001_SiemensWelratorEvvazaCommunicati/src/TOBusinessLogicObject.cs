@@ -11,8 +11,8 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Extensions;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

@@ -1,11 +1,10 @@
 using System;
+using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.Globalization;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Evvaza.Communications._Constants;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using System.Linq;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;

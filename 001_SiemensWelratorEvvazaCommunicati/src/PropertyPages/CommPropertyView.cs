@@ -1,4 +1,5 @@
 using System;
+using Siemens.Automation.FrameApplication.SessionMemory;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,12 +7,9 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.Basics.IO;
-using Siemens.Automation.Basics.Xml;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.PropertyEditor;
-using Siemens.Automation.FrameApplication.SessionMemory;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;

@@ -1,6 +1,6 @@
-using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Evvaza.Interface.Cpu;
+using JetBrains.Annotations;
 using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Model;
 using System;
 using System.Diagnostics.CodeAnalysis;

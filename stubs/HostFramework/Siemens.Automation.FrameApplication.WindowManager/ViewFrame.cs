@@ -26,5 +26,7 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;
 
         public object GetService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        Siemens.Automation.FrameApplication.IView IViewFrame.View => View as Siemens.Automation.FrameApplication.IView;
     }
 }

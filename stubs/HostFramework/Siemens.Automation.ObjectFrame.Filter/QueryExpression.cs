@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,5 +82,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
                 ?? types.FirstOrDefault(t => namespaces.Any(n => t.FullName == n + "." + name))
                 ?? throw new InvalidOperationException("The query names the unknown type " + name);
         }
+
+        public IDictionary<string, QueryParameter> Parameters { get; set; }
     }
 }

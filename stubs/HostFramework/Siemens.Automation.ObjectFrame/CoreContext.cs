@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Filter;
@@ -62,5 +64,7 @@ namespace Siemens.Automation.ObjectFrame
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        public IEnumerable<ICoreObject> RootObjects => Project.Roots;
     }
 }

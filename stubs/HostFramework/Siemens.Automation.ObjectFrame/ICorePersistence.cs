@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.ObjectFrame.Filter;
 using System;
 

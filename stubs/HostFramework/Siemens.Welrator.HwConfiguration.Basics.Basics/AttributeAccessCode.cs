@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>The outcome of an attribute access; it starts as AccessOK.</summary>
@@ -7,9 +6,17 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         public enum AccessCode
         {
-            AccessOK
+            AccessOK,
+            AccessDenied
         }
 
         public AccessCode Code { get; set; }
+
+        public bool IsOkay => Code == AccessCode.AccessOK;
+
+        public void Reset()
+        {
+            Code = AccessCode.AccessOK;
+        }
     }
 }

@@ -18,9 +18,9 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public NameVersion ConnPointType { get; }
 
-        public ICoreObject LocalTarget { get; }
+        public ICoreObject LocalTarget { get; set; }
 
-        public ICoreObject RemoteTarget { get; }
+        public ICoreObject RemoteTarget { get; set; }
 
         public NameObjectCollection CustomArguments { get; } = new NameObjectCollection();
 
@@ -28,19 +28,51 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public ICoreObject RemoteConnPointCoreObject { get; set; }
 
-        public IConfigBase RemoteConnPoint => RemoteConnPointCoreObject == null ? null : new ConfigObject(RemoteConnPointCoreObject);
+        public IConfigBase RemoteConnPoint => RemoteConnPointCoreObject == null ? null : new ConnPointConfig(RemoteConnPointCoreObject);
 
         /// <summary>The configuration object of a connection point.</summary>
-        private sealed class ConfigObject : IConfigBase
+        private sealed class ConnPointConfig : IConfigBase
         {
-            public ConfigObject(ICoreObject coreObject)
+            public ConnPointConfig(ICoreObject coreObject)
             {
                 CoreObject = coreObject;
             }
 
-            public ICoreObject CoreObject { get; }
+            public ICoreObject CoreObject { get; set; }
 
             public dynamic AttributeAccess { get; set; }
+
+        public dynamic LinkAccess { get; set; }
+
+        dynamic IConfigBase.CoreObject { get { return CoreObject; } set { CoreObject = value; } }
+
+        public bool AcfManager { get; set; }
+
+        public IMethodData EvvazaBasicsFacade { get; set; }
+
+        public Siemens.Welrator.HwConfiguration.Meta.Attributes.NamedValueMamber ConfigObject { get; set; }
+
+        public dynamic ConfigObjectType { get; set; }
         }
+
+        public dynamic LocalNode { get; set; }
+
+        public bool RemoteDevice { get; set; }
+
+        public bool ConnNameVersion { get; set; }
+
+        public dynamic RemoteTargetCoreObject { get; set; }
+
+        public dynamic LocalConnPoint { get; set; }
+
+        public dynamic RemoteNode { get; set; }
+
+        dynamic IConnInfo.RemoteTarget { get { return RemoteTarget; } set { RemoteTarget = value; } }
+
+        dynamic IConnInfo.LocalTarget { get { return LocalTarget; } set { LocalTarget = value; } }
+
+        public dynamic LocalTargetCoreObject { get; set; }
+
+        public bool ConnFlags { get; set; }
     }
 }

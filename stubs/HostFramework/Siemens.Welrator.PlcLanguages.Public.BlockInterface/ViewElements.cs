@@ -3,10 +3,15 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class ViewElements
+    [Flags]
+    public enum ViewElements
     {
-        public static dynamic All { get; set; }
-        public dynamic VE_MEMBERS { get; set; }
-        public static dynamic Write { get; set; }
+        None = 0,
+        VE_MEMBERS = 1,
+        StartValue = 2,
+        ActualValues = 4,
+        SubView = 8,
+        Write = 16,
+        All = VE_MEMBERS | StartValue | ActualValues | SubView | Write
     }
 }
