@@ -6,6 +6,7 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public interface IBrowsingFilter
     {
+        bool MatchesFilter(IBrowsable browsable);
         IBrowsingFilter Clone();
     }
 }

@@ -14,6 +14,20 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
 
         public string[] BrowsableTypes { get; }
 
+        public BrowsingContext TreeBrowsingContext { get; set; }
+
+        public IBrowsableCollection RootObjectCollection { get; set; }
+
+        public IBrowsingFilter ListFilter { get; set; }
+
+        public IBrowsingFilter Filter { get; set; }
+
+        public object NewOptions { get; set; }
+
+        public string[] GenericBrowserListViewScopes { get; private set; }
+
+        public void SetGenericBrowserListViewScopes(params string[] scopes) => GenericBrowserListViewScopes = scopes;
+
         public virtual bool IsSelectable(object selectedObject) => true;
     }
 }

@@ -5,6 +5,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
 using System.Windows.Forms;
 
 namespace Siemens.Automation.FrameApplication.ViewManager

@@ -22,7 +22,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 	/// <summary>
 	/// Base class for tech object configuration view
 	/// </summary>
-	abstract class AbstractConfigurationViewDlc<T> : TechAbstractViewDlc<T>, ICommandTarget, IDocumentationContentExtractor where T : ScrollableControl, new()
+	abstract partial class AbstractConfigurationViewDlc<T> : TechAbstractViewDlc<T>, ICommandTarget, IDocumentationContentExtractor where T : ScrollableControl, new()
 	{
 		private const string s_StatusIconNamePostfix = "_StatusIcon";
 

@@ -86,7 +86,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
     {
       get
       {
-        System.Drawing.Image imageSearch = CommonResource.ICO_TEC_ExtEncoder;
+        System.Drawing.Image imageSearch = CommonResource.ICO_TEC_ExtEncoder.ToBitmap();
         return new BaseIconPropertyAdapter(null, imageSearch);
       }
     }

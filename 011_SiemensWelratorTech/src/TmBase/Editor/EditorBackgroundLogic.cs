@@ -51,7 +51,7 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
                 throw new ArgumentNullException("command");
             }
             // Only the toggle monitoring command is handled here.
-            return command.CommandID == "Siemens.Simatic.Tech.TmBase.ToggleMonitoring";
+            return command.CommandID == "Siemens.Welrator.Tech.TmBase.ToggleMonitoring";
         }
 
         public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)

@@ -243,13 +243,13 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
             // environment blocks it only when the object's target family does not fit the PLC.
             switch (iecplObject.PLC.Environment)
             {
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR:
                     msgTemplateResID = "MSG_NO_START_FROM_CARD_READER";
                     break;
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFOP:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFOP:
                     msgTemplateResID = "MSG_NO_START_FROM_LIFELIST";
                     break;
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFTE:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFTE:
                     msgTemplateResID = "MSG_TO_ONLY_ONLINE_EXISTS";
                     break;
                 default:

@@ -16,7 +16,7 @@ namespace Siemens.Welrator.Tech.TmBase.Openness
    /// </summary>
    internal class TechnologicalParameterHwModuleProperty : TechnologicalParameterValueProperty
    {
-      const string EvvazaOpennessBrowsableSupportDlcID = "Siemens.Simatic.HwConfiguration.Basics.Services.Openness.EvvazaOpennessBrowsableSupport";
+      const string EvvazaOpennessBrowsableSupportDlcID = "Siemens.Welrator.HwConfiguration.Basics.Services.Openness.EvvazaOpennessBrowsableSupport";
 
       readonly IWorkingContext m_WorkingContext;
       IEvvazaOpennessBrowsableSupport m_EvvazaOpennessBrowsableSupport;

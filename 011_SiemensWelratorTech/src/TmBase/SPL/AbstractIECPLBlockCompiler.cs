@@ -53,7 +53,7 @@ namespace Siemens.Welrator.Tech.TmBase.SPL
 		}
 		protected ITechnologicalService TechnologicalService
 		{
-			get { return m_TechnologicalService ?? (m_TechnologicalService = WorkingContext.DlcManager.Load("Siemens.Simatic.PlcLanguages.TechnologicalService.TechnologicalService") as ITechnologicalService); }
+			get { return m_TechnologicalService ?? (m_TechnologicalService = WorkingContext.DlcManager.Load("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService") as ITechnologicalService); }
 		}
 		#endregion
 

@@ -11,7 +11,7 @@ namespace Siemens.Welrator.Tech.TmBase.Utilities
     {
         /// <summary>
         /// Gets the property adapter of a type attribute set property.
-        /// (e.g. PropertiesAdapter in Siemens.Simatic.Lang.Model.Blocks namespace)
+        /// (e.g. PropertiesAdapter in Siemens.Welrator.Lang.Model.Blocks namespace)
         /// </summary>
         /// <typeparam name="TAttributeSet">The type of the attribute set.</typeparam>
         /// <param name="coreObject">The core object.</param>
@@ -48,7 +48,7 @@ namespace Siemens.Welrator.Tech.TmBase.Utilities
         /// <returns>ID of the service for the given core object</returns>
         public static string GetSubtypeSpecificServiceId(this ICoreObject coreObject)
         {
-            var service = coreObject.LoadDlc<ITechnologicalService>("Siemens.Simatic.PlcLanguages.TechnologicalService.TechnologicalService");
+            var service = coreObject.LoadDlc<ITechnologicalService>("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService");
 
             // The loaded service is not null-checked, so a failed load throws here.
             return service.GetServiceId(coreObject);

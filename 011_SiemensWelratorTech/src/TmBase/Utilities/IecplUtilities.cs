@@ -18,7 +18,7 @@ namespace Siemens.Welrator.Tech.TmBase.Utilities
                 return null;
             }
 
-            var iecplInfo = coreObject.LoadDlc<IIecplInfoPublicFacade>("Siemens.Simatic.Lang.Utilities.IecplUtilities");
+            var iecplInfo = coreObject.LoadDlc<IIecplInfoPublicFacade>("Siemens.Welrator.Lang.Utilities.IecplUtilities");
             // Null is returned when the service cannot be loaded.
             return iecplInfo == null ? null : iecplInfo.GetIECPLObject(coreObject);
         }

@@ -24,8 +24,8 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC.Editor
       {
         // Evaluated lazily, and each enumeration adds the namespace prefix again, e.g.
         // "Diagnostics.StatusView" becomes
-        // "Siemens.Simatic.Tech.TechModules.SSIENC.Editor.Diagnostics.StatusView".
-        return ViewIDsWithoutEditorPrefix.Select(p => "Siemens.Simatic.Tech.TechModules.SSIENC.Editor." + p);
+        // "Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Diagnostics.StatusView".
+        return ViewIDsWithoutEditorPrefix.Select(p => "Siemens.Welrator.Tech.TechModules.SSIENC.Editor." + p);
       }
     }
 

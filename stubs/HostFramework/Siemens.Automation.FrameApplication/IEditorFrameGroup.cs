@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using System.Collections;
 
-namespace Siemens.Automation.FrameApplication.ViewManager
+namespace Siemens.Automation.FrameApplication
 {
     public interface IEditorFrameGroup
     {
@@ -12,7 +12,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         IEnumerable<T> GetFrames<T>();
         void BeginInit();
         void EndInit();
-        Siemens.Automation.FrameApplication.IFrame Show(string viewId, object payload);
+        IFrame Show(string viewId, object payload);
         void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument);
         void RegisterEditorBackgroundLogic(object backgroundLogic);
     }

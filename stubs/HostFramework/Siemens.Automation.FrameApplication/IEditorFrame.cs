@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 
-namespace Siemens.Automation.FrameApplication.ViewManager
+namespace Siemens.Automation.FrameApplication
 {
-    public interface IEditorFrame : Siemens.Automation.FrameApplication.IFrame
+    public interface IEditorFrame : IFrame
     {
         EditorState EditorState { get; set; }
         MultiLanguageString ShortCaption { get; set; }

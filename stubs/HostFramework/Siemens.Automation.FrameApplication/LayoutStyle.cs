@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.FrameApplication.ViewManager
+namespace Siemens.Automation.FrameApplication
 {
     public enum LayoutStyle
     {

@@ -2,9 +2,9 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.FrameApplication.ViewManager
+namespace Siemens.Automation.FrameApplication
 {
-    public interface IHierarchyFrame : Siemens.Automation.FrameApplication.IFrame
+    public interface IHierarchyFrame : IFrame
     {
         LayoutBehavior LayoutBehavior { get; }
         IEnumerable<T> GetChildFramesRecursive<T>();

@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.FrameApplication.ViewManager;
 
-namespace Siemens.Automation.FrameApplication.WindowManager
+namespace Siemens.Automation.FrameApplication
 {
-    public interface IViewFrame : Siemens.Automation.FrameApplication.IFrame
+    public interface IViewFrame : IFrame
     {
         bool Visible { get; }
         IView View { get; }

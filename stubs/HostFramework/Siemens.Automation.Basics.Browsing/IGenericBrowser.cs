@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.Basics.Browsing
+{
+    public interface IGenericBrowser
+    {
+        void InitBrowser(string browserId);
+        void DefineViewScope(string viewScope);
+        IBrowsable GetParent(IBrowsable browsable);
+        IBrowsableCollection GetChildren(IBrowsable parent, BrowsableCollectionBehavior behavior);
+    }
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.CommonServices.Printing
+{
+    [Flags]
+    public enum DocumentationOption
+    {
+        None = 0,
+        DocumentStart = 1,
+        SubordinateObject = 2
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.CommonServices.ReleaseManagement
+{
+    public interface IPackageContainerSupport
+    {
+    }
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.ObjectFrame.DataBinding.Services
+{
+    public static class ServiceProviderHelper
+    {
+        public static T AccessService<T>(object serviceProvider) where T : class
+        {
+            return serviceProvider as T ?? (serviceProvider as IServiceProvider)?.GetService(typeof(T)) as T;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.ObjectFrame
+{
+    public class CancelOperationException : Exception
+    {
+        public CancelOperationException() { }
+
+        public CancelOperationException(string message) : base(message) { }
+    }
+}

@@ -1,0 +1,18 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Siemens.Automation.OnlineHelp
+{
+    public class CascadingToolTip
+    {
+        public string Xml { get; private set; }
+
+        public void ReadXml(XmlReader reader)
+        {
+            reader.MoveToContent();
+            Xml = reader.ReadOuterXml();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.OnlineHelp
+{
+    public static class ClearTextExtractor
+    {
+        public static bool IsLikeXml(string text) => text != null && text.TrimStart().StartsWith("<", StringComparison.Ordinal);
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public enum ActionReturnCode
+    {
+        Ok,
+        Failed,
+        Cancelled
+    }
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    public enum BlockClass
+    {
+        OB,
+        FB,
+        FC,
+        DB
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    public static class IecplUtilities
+    {
+        public static IIECPLObject GetIECPLObject(ICoreObject coreObject) => coreObject as IIECPLObject;
+    }
+}
