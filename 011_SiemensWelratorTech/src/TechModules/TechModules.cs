@@ -423,6 +423,11 @@ namespace Siemens.Welrator.Tech.TechModules
             m_IsValidCalculator = isValidCalculator;
         }
 
+        public DynamicEnumItem(IConvertible value, MultiLanguageString description, Func<bool> isValidCalculator)
+            : this(value, description, isValidCalculator == null ? (Func<BasicsDataBinding.IPropertyContainer, bool>)null : pc => isValidCalculator())
+        {
+        }
+
         /// <summary>
         /// Gets a value indicating whether this item is valid for the calculated
         /// available values.

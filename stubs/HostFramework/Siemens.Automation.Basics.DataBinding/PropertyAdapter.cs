@@ -10,6 +10,8 @@ namespace Siemens.Automation.Basics.DataBinding
     {
         private T m_Value;
 
+    protected TypeConverter m_TypeConverter;
+
         public PropertyAdapter(string propertyName, T value)
         {
             PropertyName = propertyName;
@@ -24,7 +26,11 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public T Value => m_Value;
 
-        public TypeConverter TypeConverter { get; set; }
+        public TypeConverter TypeConverter
+    {
+        get { return m_TypeConverter; }
+        set { m_TypeConverter = value; }
+    }
 
         public object TypeEditor { get; set; }
 

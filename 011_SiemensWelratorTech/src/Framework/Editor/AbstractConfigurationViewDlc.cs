@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FormattedText;
+using Siemens.Automation.Basics.FormattedText.Model;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.Printing;
 using Siemens.Automation.CommonServices.Printing.Content;

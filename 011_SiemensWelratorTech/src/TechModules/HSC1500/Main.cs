@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Extensions;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;

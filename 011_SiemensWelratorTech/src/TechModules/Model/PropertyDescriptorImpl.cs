@@ -15,7 +15,7 @@ namespace Siemens.Welrator.Tech.TechModules.Model
     /// state, and change hooks. Every computed value is evaluated against the container set by
     /// InitializePropertyContainer, and it sees null until that call.
     /// </summary>
-    internal class PropertyDescriptorImpl : IPropertyDescriptor, IServiceProvider, IPropertyLocalization, IDynamic
+    internal partial class PropertyDescriptorImpl : IPropertyDescriptor, IServiceProvider, IPropertyLocalization, IDynamic
     {
         internal PropertyDescriptorImpl(
             String name,

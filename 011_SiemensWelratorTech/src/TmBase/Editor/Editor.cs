@@ -8,6 +8,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -11,6 +12,7 @@ using Siemens.Welrator.PlcLanguages.GlobalSearch;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 using Siemens.Welrator.Tech.TechModules.Resources;
+using Siemens.Automation.SearchReplace.UI.Navigation;
 using MultiLanguageString = Siemens.Automation.Basics.MultiLanguageString;
 
 namespace Siemens.Welrator.Tech.TmBase.Editor

@@ -2,6 +2,7 @@ namespace Siemens.Welrator.Tech.TmBase.Utilities
 {
     using Siemens.Automation.Basics;
     using Siemens.Automation.Basics.DataBinding;
+    using Siemens.Automation.CommonServices.ReleaseManagement;
     using Siemens.Automation.ObjectFrame;
     using Siemens.Welrator.PlcLanguages.TechnologicalService;
     using System;

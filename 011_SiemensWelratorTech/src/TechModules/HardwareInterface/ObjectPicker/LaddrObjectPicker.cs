@@ -13,6 +13,7 @@ namespace Siemens.Welrator.Tech.TechModules.HardwareInterface.ObjectPicker
 	using Siemens.Automation.ObjectFrame.Extensions;
 	using Siemens.Automation.ObjectFrame.Notification;
 	using Siemens.Welrator.HwConfiguration.Basics.Basics;
+	using Siemens.Welrator.HwConfiguration.Model;
 	using Siemens.Welrator.Tech.TechModules.Common;
 	using Siemens.Welrator.Tech.TechModules.DataBinding;
 	using Siemens.Welrator.Tech.TechModules.HSC1500;

@@ -6,6 +6,7 @@ namespace Siemens.Welrator.Tech.TechModules.HardwareInterface.ObjectPicker
 	using Siemens.Automation.Basics.Browsing;
 	using Siemens.Automation.CommonServices;
 	using Siemens.Welrator.HwConfiguration.Basics.Basics;
+	using Siemens.Welrator.HwConfiguration.Model;
 	using Siemens.Welrator.Tech.TmBase;
 	using Siemens.Welrator.Tech.TmBase.Common;
 	using Siemens.Welrator.Tech.TmBase.Utilities;

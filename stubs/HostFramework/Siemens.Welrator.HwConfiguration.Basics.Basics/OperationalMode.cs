@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.DomainModel
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     [Flags]
     public enum OperationalMode

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.ObjectFrame.Meta
+namespace Siemens.Automation.ObjectFrame
 {
     public static class TechnologicalDataBlockData
     {

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.ObjectFrame.Meta
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public static class MultInstAccessData
     {

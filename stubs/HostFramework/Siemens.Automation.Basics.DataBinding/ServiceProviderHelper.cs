@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.ObjectFrame.DataBinding.Services
+namespace Siemens.Automation.Basics.DataBinding
 {
     public static class ServiceProviderHelper
     {

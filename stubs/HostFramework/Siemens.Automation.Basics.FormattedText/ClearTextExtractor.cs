@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.OnlineHelp
+namespace Siemens.Automation.Basics.FormattedText
 {
     public static class ClearTextExtractor
     {

@@ -1,8 +1,9 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.FormattedText.Model;
 
-namespace Siemens.Automation.OnlineHelp
+namespace Siemens.Automation.Basics.FormattedText
 {
     public static class TipInfoFactory
     {

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
 
-namespace Siemens.Automation.DomainServices
+namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IDomainObject
     {

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 
-namespace Siemens.Automation.OnlineHelp
+namespace Siemens.Automation.Basics.FormattedText.Model
 {
     public class CascadingToolTip
     {
