@@ -466,20 +466,20 @@ namespace Siemens.Welrator.Tech.TechModules
         /// <summary>
         /// Use a factory method and take care that both minValue and maxValue are not null.
         /// </summary>
-        /// <param name="minValue">Minimum value of the range.</param>
-        /// <param name="maxValue">Maximum value of the range.</param>
-        /// <param name="minExclusive">Exclusive lowerbound value.</param>
-        /// <param name="maxExclusive">Exclusive upperbound value.</param>
+        /// <param name="minimum">Minimum value of the range.</param>
+        /// <param name="maximum">Maximum value of the range.</param>
+        /// <param name="excludeMinOnMin">Exclusive lowerbound value.</param>
+        /// <param name="excludeMaxOnMax">Exclusive upperbound value.</param>
         internal ValueRangeData(
-            IComparable minValue,
-            IComparable maxValue,
-            bool minExclusive = false,
-            bool maxExclusive = false)
+            IComparable minimum,
+            IComparable maximum,
+            bool excludeMinOnMin = false,
+            bool excludeMaxOnMax = false)
         {
-            m_MinValue = minValue;
-            m_MaxValue = maxValue;
-            m_MinExclusive = minExclusive;
-            m_MaxExclusive = maxExclusive;
+            m_MinValue = minimum;
+            m_MaxValue = maximum;
+            m_MinExclusive = excludeMinOnMin;
+            m_MaxExclusive = excludeMaxOnMax;
         }
 
         #region IValueRangeData Members

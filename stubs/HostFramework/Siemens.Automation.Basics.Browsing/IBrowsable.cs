@@ -6,5 +6,7 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public interface IBrowsable
     {
+        IBrowsableTypeInfo GetBrowsableType();
+        bool IsDeleted { get; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public interface IDomainContext
     {
+        IBrowsable ModelRepresentation { get; }
     }
 }

@@ -1,10 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IOnlineServiceProvider
     {
+        bool IsOnline(ITypeDescriptorContext typeDescriptorContext);
     }
 }

@@ -12,7 +12,15 @@ namespace Siemens.Automation.Basics.DataBinding
             PropertyAdapter = propertyAdapter;
         }
 
-        public IPropertyAdapter PropertyAdapter { get; }
+        public PETypeDescriptorContext(IPropertyContainer propertyContainer, IPropertyAdapter propertyAdapter)
+        : this(propertyAdapter)
+    {
+        PropertyContainer = propertyContainer;
+    }
+
+    public IPropertyContainer PropertyContainer { get; }
+
+    public IPropertyAdapter PropertyAdapter { get; }
 
         public IContainer Container => null;
 

@@ -12,7 +12,12 @@ namespace Siemens.Automation.Basics.DataBinding
 
     protected TypeConverter m_TypeConverter;
 
-        public PropertyAdapter(string propertyName, T value)
+        public PropertyAdapter(string propertyName)
+        : this(propertyName, default(T))
+    {
+    }
+
+    public PropertyAdapter(string propertyName, T value)
         {
             PropertyName = propertyName;
             m_Value = value;

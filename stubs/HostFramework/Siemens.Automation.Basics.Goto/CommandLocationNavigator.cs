@@ -2,9 +2,11 @@
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.Basics.Goto
 {
+    /// <summary>Goes to a location by executing a command.</summary>
     public class CommandLocationNavigator : ILocationNavigator
     {
         public CommandLocationNavigator(ICommand gotoCommand)
@@ -13,5 +15,15 @@ namespace Siemens.Automation.Basics.Goto
         }
 
         public ICommand GotoCommand { get; }
+
+        public event EventHandler Changed;
+
+        public bool CanGoto(IWorkingContext workingContext) => GotoCommand != null;
+
+        public void Goto(IWorkingContext workingContext, IMessageCell info)
+        {
+            var processor = workingContext?.DlcManager.Load("Siemens.Automation.CommonServices.CommandProcessor") as ICommandProcessor;
+            processor?.Execute(GotoCommand);
+        }
     }
 }

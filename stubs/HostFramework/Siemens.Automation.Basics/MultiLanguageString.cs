@@ -76,6 +76,12 @@ namespace Siemens.Automation.Basics
 
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
+        /// <summary>A text given directly, formatted with the arguments (which may be multi-language strings themselves).</summary>
+        public MultiLanguageString(string text, object[] arguments)
+        {
+            m_Text = arguments != null && arguments.Length > 0 ? string.Format(text, arguments) : text;
+        }
+
         public override string ToString() => Text;
     }
 }

@@ -5,6 +5,7 @@ namespace Siemens.Automation.Basics
     {
         CanUnload,
         NoObjection,
-        Objection
+        Objection,
+        DlcAllowsDetach
     }
 }

@@ -13,5 +13,8 @@ namespace Siemens.Automation.Basics
         public IDlcManager DlcManager { get; }
 
         public IWorkingContext Parent { get; }
+
+        /// <summary>The application's working context as the business logic sees it; set by the host.</summary>
+        public static IWorkingContext ApplicationWorkingContextInBusinessLogic { get; set; }
     }
 }

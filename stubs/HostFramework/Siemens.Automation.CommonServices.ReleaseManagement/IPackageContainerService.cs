@@ -6,5 +6,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IPackageContainerService
     {
+        bool PackageContainerExists(string package);
+        IPackageContainer GetPackageContainer(string package, PackageVersion version);
     }
 }

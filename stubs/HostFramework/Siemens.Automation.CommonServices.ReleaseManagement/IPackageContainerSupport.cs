@@ -6,5 +6,6 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IPackageContainerSupport
     {
+        void Add(IPackageContainer packageContainer);
     }
 }

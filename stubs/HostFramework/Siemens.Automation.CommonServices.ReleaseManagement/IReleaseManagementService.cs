@@ -1,10 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IReleaseManagementService
     {
+        bool AreProductsInstalled(IEnumerable<ICoreObject> coreObjects);
+        void ShowMissingProductFeedback(IEnumerable<ICoreObject> coreObjects, IFeedbackContext context, MessageClass messageClass);
+        void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects);
     }
 }

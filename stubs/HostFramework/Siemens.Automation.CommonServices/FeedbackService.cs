@@ -63,6 +63,29 @@ namespace Siemens.Automation.CommonServices
             }
 
             public void Dispose() { }
+
+            private readonly Dictionary<MessageClass, bool> m_DisplayMessageBox = new Dictionary<MessageClass, bool>();
+
+            public string Name { get; set; }
+
+            public bool SilentMode { get; set; }
+
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+
+            public bool ShallAddToMessageList { get; private set; } = true;
+
+            public void SetTitle(string titleId, Type resourceType, object[] parameters)
+            {
+                TitleMultiLanguageString = titleId == null ? null : new MultiLanguageString(titleId, resourceType, parameters ?? new object[0]);
+            }
+
+            public void InitActiveMessageList() { }
+
+            public void SetShallAddToMessageList(bool shallAdd) => ShallAddToMessageList = shallAdd;
+
+            public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
+
+            public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
         }
     }
 }

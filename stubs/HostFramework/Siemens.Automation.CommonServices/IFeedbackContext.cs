@@ -6,5 +6,13 @@ namespace Siemens.Automation.CommonServices
     public interface IFeedbackContext : IDisposable
     {
         void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters);
+        string Name { get; set; }
+        bool SilentMode { get; set; }
+        Siemens.Automation.Basics.MultiLanguageString TitleMultiLanguageString { get; set; }
+        void SetTitle(string titleId, Type resourceType, object[] parameters);
+        void InitActiveMessageList();
+        void SetShallAddToMessageList(bool shallAdd);
+        bool GetShallDisplayMessageBox(MessageClass messageClass);
+        void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay);
     }
 }

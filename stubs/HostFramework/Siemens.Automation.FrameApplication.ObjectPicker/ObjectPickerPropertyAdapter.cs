@@ -1,10 +1,24 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.FrameApplication.ObjectPicker
 {
-    public class ObjectPickerPropertyAdapter
+    /// <summary>The property adapter of an object picker: holds the picked object.</summary>
+    public class ObjectPickerPropertyAdapter : PropertyAdapter<object>
     {
+        public ObjectPickerPropertyAdapter(string propertyName, IObjectPickerContext objectPickerContext, IServiceProvider services)
+            : base(propertyName, null)
+        {
+            ObjectPickerContext = objectPickerContext;
+            Services = services;
+        }
+
+        public IObjectPickerContext ObjectPickerContext { get; }
+
+        public IServiceProvider Services { get; }
+
+        public override object GetService(Type serviceType) => base.GetService(serviceType) ?? Services?.GetService(serviceType);
     }
 }

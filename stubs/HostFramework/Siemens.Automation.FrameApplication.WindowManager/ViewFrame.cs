@@ -22,6 +22,8 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
         public bool Visible { get; set; }
 
+    public void Activate(bool activate) => Visible = activate || Visible;
+
     public Siemens.Automation.FrameApplication.ViewManager.IView View { get; set; }
 
         public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;

@@ -9,5 +9,6 @@ namespace Siemens.Automation.FrameApplication
     {
         bool Visible { get; }
         IView View { get; }
+        void Activate(bool activate);
     }
 }

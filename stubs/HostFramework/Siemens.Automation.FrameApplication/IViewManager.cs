@@ -1,12 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
-using Siemens.Automation.FrameApplication.ViewManager;
 
 namespace Siemens.Automation.FrameApplication
 {
     public interface IViewManager
     {
         IEditorFrameGroup CreateEditorFrameGroup();
+        IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack();
     }
 }

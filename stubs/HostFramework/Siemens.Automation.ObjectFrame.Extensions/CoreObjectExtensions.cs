@@ -2,33 +2,15 @@
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
-using System.Linq;
 
 namespace Siemens.Automation.ObjectFrame.Extensions
 {
     public static class CoreObjectExtensions
     {
-        public static string GetName(this ICoreObject coreObject) => coreObject?.Name;
-
-        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
-        public static ICoreObject GetTarget(this ICoreObject coreObject)
+        /// <summary>The attribute set of the given interface.</summary>
+        public static T GetAttributeSet<T>(this ICoreObject coreObject) where T : class
         {
-            for (ICoreObject current = coreObject; current != null; current = current.GetParent())
-            {
-                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase))
-                {
-                    return current;
-                }
-            }
-            return null;
+            return coreObject.GetAttributeSet(typeof(T)) as T;
         }
-
-        /// <summary>The first object linked by the relation, null when there is none.</summary>
-        public static ICoreObject GetLinkedObject(this ICoreObject coreObject, RelationId relationId)
-        {
-            return coreObject.GetLinkedObjects(relationId).FirstOrDefault();
-        }
-
-        public static ObjectType GetObjectType(this ICoreObject coreObject) => new ObjectType(coreObject.TypeName);
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Automation.ObjectFrame.Meta
 {
     public interface ICopyContext
     {
+        Action Action { get; }
     }
 }

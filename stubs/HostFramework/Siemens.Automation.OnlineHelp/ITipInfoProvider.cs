@@ -6,5 +6,6 @@ namespace Siemens.Automation.OnlineHelp
 {
     public interface ITipInfoProvider : IDisposable
     {
+        bool Resolve(string uri, object[] arguments, out string toolTipText, out Dictionary<string, System.IO.Stream> imageStreams);
     }
 }

@@ -4,7 +4,10 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Openness.ObjectModel.DataExchange
 {
-    public class DataExchangeAttributeAccess
+    public enum DataExchangeAttributeAccess
     {
+        None,
+        OnlyInsideBlock,
+        Everywhere
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Automation.SearchReplace.BL.SearchCore
 {
     public interface IDocument
     {
+        IEnumerable<IField> GetSearchRelevantFields();
     }
 }

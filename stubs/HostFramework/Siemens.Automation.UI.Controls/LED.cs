@@ -8,7 +8,7 @@ namespace Siemens.Automation.UI.Controls
     {
         public LED_Types Type { get; set; }
 
-        public int iState { get; set; }
+        public short iState { get; set; }
 
         public bool State { get; set; }
     }

@@ -13,7 +13,7 @@ namespace Siemens.Automation.UI.Controls
         {
         }
 
-        public ToolTipInfo(MultiLanguageString toolTipText, MultiLanguageString cascadedInfo)
+        public ToolTipInfo(MultiLanguageString toolTipText, MultiLanguageString cascadedInfo = null)
         {
             ToolTipText = toolTipText;
             CascadedInfo = cascadedInfo;

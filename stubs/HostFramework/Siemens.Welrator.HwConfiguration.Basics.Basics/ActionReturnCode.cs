@@ -6,7 +6,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public enum ActionReturnCode
     {
-        Ok,
+        Success,
+        Ok = Success,
         Failed,
         Cancelled
     }

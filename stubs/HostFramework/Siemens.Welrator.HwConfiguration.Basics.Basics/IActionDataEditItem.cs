@@ -6,6 +6,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IActionDataEditItem
     {
-        void SetAttribute(string name, object value);
+        void AddPropertyAdapterRequest(string name, object value);
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IArrayAccess<T>
     {
+        int Length { get; }
+        T this[int index] { get; }
     }
 }

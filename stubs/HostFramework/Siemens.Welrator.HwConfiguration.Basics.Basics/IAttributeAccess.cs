@@ -6,5 +6,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IAttributeAccess
     {
+        T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode);
+        IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode);
+        ITypeAttributeInfo GetTypeAttribute(string name);
+        void SetAnyAttribute(string name, object value);
     }
 }

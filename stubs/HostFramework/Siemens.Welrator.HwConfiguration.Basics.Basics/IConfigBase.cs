@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface IConfigBase
+    /// <summary>A hardware object seen through the configuration: same members as <see cref="IConfigObject"/>.</summary>
+    public interface IConfigBase : IConfigObject
     {
     }
 }

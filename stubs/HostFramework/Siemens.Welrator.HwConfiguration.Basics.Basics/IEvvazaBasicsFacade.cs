@@ -1,6 +1,8 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
@@ -9,5 +11,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IActionManager CreateEditActionManager();
         IEditActionData CreateEditActionData();
         IMethodData CreateMethodData();
+        IConfigBase GetConfigObject(ICoreObject coreObject);
+        IFeedbackService FeedbackService { get; }
+        ILinkNavigator LinkNavigator { get; }
     }
 }

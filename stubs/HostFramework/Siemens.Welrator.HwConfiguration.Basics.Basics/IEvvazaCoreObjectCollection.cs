@@ -7,5 +7,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaCoreObjectCollection : IEnumerable<ICoreObject>
     {
+        int Count { get; }
+        ICoreObject this[int index] { get; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaNotification
     {
+        void Unsubscribe();
     }
 }

@@ -6,5 +6,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IMethodData
     {
+        string Name { get; set; }
+        IDictionary<string, object> Arguments { get; }
+        object ReturnValue { get; }
     }
 }

@@ -4,7 +4,10 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    public class HookingContext
+    public enum HookingContext
     {
+        Creating,
+        Copying,
+        Loading
     }
 }

@@ -1,10 +1,13 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IBlock
     {
+        IFeedbackContext FeedbackContext { get; }
+        object TargetContext { get; }
     }
 }

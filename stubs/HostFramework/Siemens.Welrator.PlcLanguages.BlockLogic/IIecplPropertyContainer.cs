@@ -1,10 +1,13 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    public interface IIecplPropertyContainer
+    public interface IIecplPropertyContainer : IPropertyContainer
     {
+        bool IsReadOnly { get; }
+        void SetReadOnly(bool readOnly);
     }
 }

@@ -7,5 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.GlobalSearch
 {
     public static class SplSearchCommandHandler
     {
+        /// <summary>The properties dialog of a search hit: no dialog here, the command is left unhandled.</summary>
+        public static CommandResult ShowSplPropertiesDialog(ICommand command) => new CommandResult(CommandReturnCodes.NotHandled);
     }
 }

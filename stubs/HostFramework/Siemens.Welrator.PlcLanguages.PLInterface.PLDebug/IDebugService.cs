@@ -2,11 +2,13 @@
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
 {
     public interface IDebugService
     {
         IDebugDevice GetDevice(ICoreObject target);
+        IDebugSyntaxCheck GetSyntaxCheck(ICoreObject block, IFeedbackContext feedbackContext);
     }
 }

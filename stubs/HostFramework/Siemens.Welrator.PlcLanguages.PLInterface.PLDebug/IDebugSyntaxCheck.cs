@@ -5,7 +5,7 @@ using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
 {
-    public interface IDebugSyntaxCheck
+    public interface IDebugSyntaxCheck : IDisposable
     {
         bool ParseValue(string value, out IDebugValue debugValue, out IMessageCell errorCell);
     }

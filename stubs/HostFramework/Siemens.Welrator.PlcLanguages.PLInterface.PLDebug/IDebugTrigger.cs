@@ -7,6 +7,6 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
     public interface IDebugTrigger
     {
         TriggerEvent Event { get; set; }
-        TriggerMode Mode { get; set; }
+        void SetMode(TriggerMode mode, int cycleTime);
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
 {
-    public interface IDebugValue
+    public interface IDebugValue : IDisposable
     {
     }
 }

@@ -6,5 +6,8 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
 {
     public struct ErrorInfo
     {
+        public string HelpId { get; set; }
+
+        public object[] Params { get; set; }
     }
 }

@@ -1,10 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IBLBlockInterface
     {
+        IFeedbackContext EditorFeedbackContext { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IFilterElement
     {
+        Guid TypeGUID { get; }
     }
 }

@@ -8,5 +8,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public interface ITechnologicalService
     {
         string GetServiceId(ICoreObject coreObject);
+        string GetPortalViewCommandId(ICoreObject coreObject);
     }
 }

@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Tech.TechModules.Model
         internal PropertyDescriptorImpl(
             String name,
             MultiLanguageString displayNameText,
-            String alias = null,
+            String alias,
             MultiLanguageString unitText = null,
             Boolean? canRead = null,
             Boolean? canWrite = null,
@@ -128,6 +128,40 @@ namespace Siemens.Welrator.Tech.TechModules.Model
         internal PropertyDescriptorImpl Redefine(Func<IPropertyContainer, Boolean> visibilityPrecondition)
         {
             return Redefine(dynamicBrowsable: visibilityPrecondition);
+        }
+
+        /// <summary>
+        /// Redefines this descriptor in the form the descriptor providers create it; given values
+        /// replace the current ones.
+        /// </summary>
+        internal PropertyDescriptorImpl Redefine(
+            MultiLanguageString displayNameText,
+            String targetPropertyFullName = null,
+            String alias = null,
+            Boolean? canRead = null,
+            Boolean? canWrite = null,
+            Boolean? isDesignable = null,
+            Func<IPropertyContainer, object, bool> changeCondition = null,
+            Action<IPropertyContainer, IPropertyAdapter> valueChangedAction = null,
+            Func<IPropertyContainer, Boolean> isReadOnly = null,
+            Func<IPropertyContainer, Boolean> isReadOnlyContext = null,
+            Func<IPropertyContainer, Boolean> isDefaultValue = null,
+            IEnumerable<IDependencyInfo> dependencies = null)
+        {
+            if (valueChangedAction != null)
+            {
+                this.m_RawOnValueChanged = valueChangedAction;
+                this.m_OnValueChanged = pa => valueChangedAction(this.m_PropertiyContainer, pa);
+            }
+            return Redefine(
+                displayName: displayNameText,
+                baseName: targetPropertyFullName,
+                browsable: canRead,
+                enable: canWrite,
+                onChangeAction: changeCondition,
+                dynamicEnable: isReadOnly,
+                dynamicReadOnly: AnyOf(isReadOnlyContext, isDefaultValue),
+                dependencies: dependencies);
         }
 
         private static IEnumerable<Object> ServicesOf(Object additionalDescriptions)

@@ -10,7 +10,7 @@ namespace Siemens.Welrator.Tech.TechModules.UserControls
     /// Composite control that shows an LED with a caption label to its right; its properties are
     /// forwarded to the two child controls.
     /// </summary>
-    public sealed class LEDWithText : Siemens.Automation.UI.Controls.UserControl, IServiceProvider
+    public sealed partial class LEDWithText : Siemens.Automation.UI.Controls.UserControl, IServiceProvider
     {
         private System.ComponentModel.IContainer components;
         private LED m_LED;

@@ -12,12 +12,12 @@ namespace Siemens.Welrator.Tech.TmBase.GlobalSearch
 	{
 		internal class SecondaryNavigationNode
 		{
-			public SecondaryNavigationNode(string resourceId, IEnumerable<SecondaryNavigationNode> children, IEnumerable<string> hostedPropertyNames = null)
+			public SecondaryNavigationNode(string resourceId, IEnumerable<SecondaryNavigationNode> children = null, IEnumerable<string> propertyPaths = null)
 			{
 				ResourceId = resourceId;
 				Children = children;
 				// Null names are dropped, and a null list marks a node that hosts no page.
-				HostedPropertyNames = hostedPropertyNames?.WhereNotNull(); 
+				HostedPropertyNames = propertyPaths?.WhereNotNull(); 
 			}
 
 			public string ResourceId { get; private set; }

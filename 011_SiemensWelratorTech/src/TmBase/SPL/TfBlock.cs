@@ -112,7 +112,7 @@ namespace Siemens.Welrator.Tech.TmBase.Spl
             return new SplMonitorProperty(name, member, typeConverter, displayConvertedValue);
         }
 
-		public IPropertyAdapter CreatePropertyAdapter(string name, bool online, bool readOnly)
+		public IPropertyAdapter CreatePropertyAdapter(string name, bool online, bool readOnly = false)
 		{
             // A write-protected core object forces read-only properties whatever the caller asks
             // for.
@@ -148,7 +148,7 @@ namespace Siemens.Welrator.Tech.TmBase.Spl
         /// The returned sequences are lazy: members are looked up and converters created only when
         /// the caller enumerates, and again on each enumeration.
         /// </summary>
-        public IEnumerable<IPropertyAdapter> CreateProperties(IEnumerable<string> propertyNames, bool online, bool readOnly)
+        public IEnumerable<IPropertyAdapter> CreateProperties(IEnumerable<string> propertyNames, bool online, bool readOnly = false)
 		{
             readOnly |= IsReadOnly;
 

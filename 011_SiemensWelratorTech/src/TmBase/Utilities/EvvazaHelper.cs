@@ -20,7 +20,7 @@ namespace Siemens.Welrator.Tech.TmBase.Utilities
   public static class EvvazaHelper
   {
     [SuppressMessage("StyleCop.CSharp.ReadabilityRules", "SA1600:Elements must be documented", Justification = "Reviewed. Suppression is OK here.")]
-    public static bool TryGetConfigBase(IBrowsable browsable, out IConfigBase configBase)
+    public static bool TryGetConfigBase(this IBrowsable browsable, out IConfigBase configBase)
     {
       // Picker submodules carry their config object directly, so no facade lookup is needed.
       if (browsable is TechModules.HardwareInterface.ObjectPicker.Submodule submodule)

@@ -20,7 +20,7 @@ namespace Siemens.Welrator.Tech.TechModules.HardwareInterface.ObjectPicker
 		/// <param name="types">
 		/// gives the types to compare the browsables with
 		/// </param>
-		public BrowsingTypeFilter(string[] types)
+		public BrowsingTypeFilter(params string[] types)
 		{
 			m_Types = types;
 		}

@@ -1,0 +1,34 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Siemens.Automation.ObjectFrame
+{
+    /// <summary>Finds the objects around a core object: its name, its controller, linked objects, its type.</summary>
+    public static class CoreObjectNavigation
+    {
+        public static string GetName(this ICoreObject coreObject) => coreObject?.Name;
+
+        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
+        public static ICoreObject GetTarget(this ICoreObject coreObject)
+        {
+            for (ICoreObject current = coreObject; current != null; current = current.GetParent())
+            {
+                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase))
+                {
+                    return current;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The first object linked by the relation, null when there is none.</summary>
+        public static ICoreObject GetLinkedObject(this ICoreObject coreObject, RelationId relationId)
+        {
+            return coreObject.GetLinkedObjects(relationId).FirstOrDefault();
+        }
+
+        public static ObjectType GetObjectType(this ICoreObject coreObject) => new ObjectType(coreObject.TypeName);
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.SearchReplace.BL.SearchCore
+{
+    public interface IAttributeSearchProvider
+    {
+        IDocument GetDocument(ICancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,19 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
+{
+    public class FieldDisplayInfo
+    {
+        public FieldDisplayInfo(MultilingualText path, object icon)
+        {
+            Path = path;
+            Icon = icon;
+        }
+
+        public MultilingualText Path { get; }
+
+        public object Icon { get; }
+    }
+}

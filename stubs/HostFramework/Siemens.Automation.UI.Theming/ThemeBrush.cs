@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Siemens.Automation.UI.Theming
+{
+    public class ThemeBrush
+    {
+        public Brush GridCellOnlineReadonly => Brushes.LightYellow;
+    }
+}

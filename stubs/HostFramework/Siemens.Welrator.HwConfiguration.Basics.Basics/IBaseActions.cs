@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public interface IBaseActions
+    {
+        ILinkAccess LinkAccess { get; }
+        bool CallMethod(IMethodData method);
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Collections;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public interface ILinkAccess
+    {
+        IConfigBase ParentObject { get; }
+        IEnumerable GetLinkedObjects(string relationName);
+    }
+}

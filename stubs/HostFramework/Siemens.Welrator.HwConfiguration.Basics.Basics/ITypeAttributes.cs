@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public interface ITypeAttributes
+    {
+        ITypeAttributeInfo GetTypeAttribute(string name);
+    }
+}
