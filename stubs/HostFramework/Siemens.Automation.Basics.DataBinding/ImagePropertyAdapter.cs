@@ -10,11 +10,11 @@ namespace Siemens.Automation.Basics.DataBinding
     /// <summary>An image chosen by the current value: the value is looked up in a map of value to image name, read from a resource class.</summary>
     public class ImagePropertyAdapter<T> : IPropertyAdapter
     {
-        private readonly Func<T> m_GetValue;
-        private readonly Dictionary<T, string> m_ImageNames;
+        private readonly Func<IPropertyContainer, T> m_GetValue;
+        private readonly Dictionary<object, string> m_ImageNames;
         private readonly ResourceManager m_Resources;
 
-        public ImagePropertyAdapter(string propertyName, Func<T> getValue, Dictionary<T, string> imageNames, Type resourceType)
+        public ImagePropertyAdapter(string propertyName, Func<IPropertyContainer, T> getValue, Dictionary<object, string> imageNames, Type resourceType)
         {
             PropertyName = propertyName;
             m_GetValue = getValue;
@@ -27,7 +27,7 @@ namespace Siemens.Automation.Basics.DataBinding
             get
             {
                 string name;
-                return m_ImageNames.TryGetValue(m_GetValue(), out name) ? m_Resources.GetObject(name) as Image : null;
+                return m_ImageNames.TryGetValue(m_GetValue(PropertyContainer), out name) ? m_Resources.GetObject(name) as Image : null;
             }
             set { }
         }
@@ -43,6 +43,9 @@ namespace Siemens.Automation.Basics.DataBinding
         public bool Enable => true;
 
         public string PropertyName { get; }
+
+        /// <summary>The container whose values choose the image; set when the adapter joins a container.</summary>
+        public IPropertyContainer PropertyContainer { get; set; }
 
         public object PropertyOwner => null;
 

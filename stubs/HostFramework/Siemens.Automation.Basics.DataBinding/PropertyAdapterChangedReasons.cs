@@ -1,14 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Automation.Basics.DataBinding
 {
-    [Flags]
-    public enum PropertyAdapterChangedReasons
+    /// <summary>Reasons of a change that come with transactions, as flags of <see cref="PropertyChangedReason"/>.</summary>
+    public static class PropertyAdapterChangedReasons
     {
-        None = 0,
-        TransactionBasedChange = 0x100,
-        TransactionCompleted = 0x200
+        public const PropertyChangedReason TransactionBasedChange = (PropertyChangedReason)0x100;
+        public const PropertyChangedReason TransactionCompleted = (PropertyChangedReason)0x200;
     }
 }

@@ -24,5 +24,14 @@ namespace Siemens.Automation.Basics.DataBinding
         public bool UpdateControlState { get; }
 
         public bool UpdateValue { get; }
+
+        /// <summary>Only the state of the bound controls changed, not the value.</summary>
+        public bool UpdateControlStateExclusive => UpdateControlState && !UpdateValue;
+
+        /// <summary>Reasons named for their meaning.</summary>
+        public static class UpdateReason
+        {
+            public const PropertyChangedReason Unspecified = PropertyChangedReason.None;
+        }
     }
 }

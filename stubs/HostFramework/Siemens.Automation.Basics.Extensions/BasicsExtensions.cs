@@ -11,5 +11,31 @@ namespace Siemens.Automation.Basics.Extensions
         {
             return (serviceProvider as IServiceProvider)?.GetService(typeof(T)) as T;
         }
+
+        /// <summary>A copy of the array with the item added at the end.</summary>
+        public static T[] Append<T>(this T[] items, T item)
+        {
+            var result = new T[items.Length + 1];
+            items.CopyTo(result, 0);
+            result[items.Length] = item;
+            return result;
+        }
+
+        public static bool TryGetService<T>(this object serviceProvider, out T service) where T : class
+        {
+            service = ServiceProviderHelper.AccessService<T>(serviceProvider);
+            return service != null;
+        }
+
+        /// <summary>The object cast to T; default(T) when it is none.</summary>
+        public static T As<T>(this object value) => value is T typed ? typed : default(T);
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (T item in items)
+            {
+                action(item);
+            }
+        }
     }
 }

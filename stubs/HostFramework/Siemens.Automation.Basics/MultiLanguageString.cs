@@ -77,9 +77,30 @@ namespace Siemens.Automation.Basics
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
         /// <summary>A text given directly, formatted with the arguments (which may be multi-language strings themselves).</summary>
-        public MultiLanguageString(string text, object[] arguments)
+        public MultiLanguageString(string text, params object[] arguments)
         {
             m_Text = arguments != null && arguments.Length > 0 ? string.Format(text, arguments) : text;
+        }
+
+        /// <summary>A text read by key from the resources of another assembly (its resource base name given).</summary>
+        public MultiLanguageString(string key, string assemblyName, string resourceBaseName, params object[] arguments)
+        {
+            m_Key = key;
+            m_Arguments = arguments;
+            m_Text = key;
+            try
+            {
+                var manager = new ResourceManager(resourceBaseName, System.Reflection.Assembly.Load(assemblyName));
+                m_Text = manager.GetString(key) ?? key;
+            }
+            catch (Exception e) when (e is System.IO.IOException || e is MissingManifestResourceException || e is BadImageFormatException)
+            {
+                m_Text = key;
+            }
+            if (arguments != null && arguments.Length > 0)
+            {
+                m_Text = string.Format(m_Text, arguments);
+            }
         }
 
         public override string ToString() => Text;

@@ -33,6 +33,8 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext() => new Context();
 
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
         public IList<string> Messages => s_Messages;
 
         public bool Attach(IWorkingContext workingContext)
@@ -55,11 +57,18 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
+        }
+
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell();
             }
 
             public void Dispose() { }

@@ -5,7 +5,7 @@ using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IEditorFrame : IFrame
+    public interface IEditorFrame : IHierarchyFrame
     {
         EditorState EditorState { get; set; }
         MultiLanguageString ShortCaption { get; set; }

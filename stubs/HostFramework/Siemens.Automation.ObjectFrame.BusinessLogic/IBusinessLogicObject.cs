@@ -5,8 +5,7 @@ using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
-    public interface IBusinessLogicObject
+    public interface IBusinessLogicObject : IDomainObject
     {
-        ICoreObject CoreObject { get; }
     }
 }

@@ -7,6 +7,6 @@ namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IDomainObject
     {
-        ICoreObject CoreObject { get; set; }
+        ICoreObject CoreObject { get; }
     }
 }

@@ -92,7 +92,7 @@ namespace Siemens.Automation.ObjectFrame
             set { m_Context = value; }
         }
 
-        public object Persistence => Context;
+        public IServiceProvider Persistence => Context as IServiceProvider;
 
         public string Id => CoreProject.PathOf(this);
 

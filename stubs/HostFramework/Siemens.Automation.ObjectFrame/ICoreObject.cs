@@ -11,7 +11,7 @@ namespace Siemens.Automation.ObjectFrame
         ICoreObject GetParent();
         ICoreObjectCollection GetLinkedObjects(RelationId relationId);
         object Context { get; }
-        object Persistence { get; }
+        IServiceProvider Persistence { get; }
         string Id { get; }
         bool IsDeleted { get; }
         bool IsDeleting { get; }

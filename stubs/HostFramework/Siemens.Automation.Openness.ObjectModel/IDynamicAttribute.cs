@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Openness.ObjectModel
 {
-    public interface IDynamicAttribute : IAttribute, IAttributeServiceProvider
+    public interface IDynamicAttribute : IAttribute, IAttributeServiceProvider, IPublicationProvider
     {
     }
 }

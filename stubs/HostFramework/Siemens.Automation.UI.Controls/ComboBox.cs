@@ -25,5 +25,7 @@ namespace Siemens.Automation.UI.Controls
         public bool ShowUnitText { get; set; }
 
         public string UnitText { get; set; }
+
+        public new bool MouseHover { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaEvents
     {
-        IEvvazaNotification SubscribeObjectNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, Action<NotificationType, IObjectChangesEvvaza> handler);
+        void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler);
+    void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler);
+    IEvvazaNotification SubscribeObjectNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, Action<NotificationType, IObjectChangesEvvaza> handler);
     }
 }

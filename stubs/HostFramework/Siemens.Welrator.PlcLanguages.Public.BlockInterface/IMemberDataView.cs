@@ -7,6 +7,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberDataView : IEventManagement
     {
         string Name { get; }
-        IMemberLookupResult Lookup(string path);
+        IMemberLookupResult Lookup(AccessPath path);
     }
 }

@@ -8,5 +8,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     {
         Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IdentStates IdentState { get; }
         OperandScope Scope { get; }
+    string Display();
     }
 }

@@ -250,7 +250,7 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
         // implementation - internal methods
 
         // Implements a runtime equivalent of AddSupportedService and GetSupportedService
-        internal void AddService<T>(object service)
+        internal void AddService<T>(T service)
         {
             if (service == null)
             {

@@ -76,7 +76,7 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
         /// Every adapter in the array counts towards the status; duplicate property names make the
         /// container constructor throw.
         /// </summary>
-        public StatusIconPropertyAdapter(string propertyName, IPropertyAdapter[] properties)
+        public StatusIconPropertyAdapter(string propertyName, params IPropertyAdapter[] properties)
             : this(propertyName, new PropertyContainer(properties), properties.Select(p => p.PropertyName))
         {
         }

@@ -141,10 +141,10 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500
 		{
 			if (propertyName == CommissioningProperties)
 			{
-				var result = new PropertyContainerTreeNode(propertyName, parent, coreObject);
-				result.AddLazy("OfflineProperties", CreateCommissioningProperties);
-				result.AddLazy("OnlineProperties", CreateCommissioningProperties);
-				return result;
+				var commissioningProperties = new PropertyContainerTreeNode(propertyName, parent, coreObject);
+				commissioningProperties.AddLazy("OfflineProperties", CreateCommissioningProperties);
+				commissioningProperties.AddLazy("OnlineProperties", CreateCommissioningProperties);
+				return commissioningProperties;
 			}
 
 			var writeOnlyPropertiesLatestV4 = new[]

@@ -25,8 +25,8 @@ namespace Siemens.Welrator.Tech.TechModules.Model
 
         internal PropertyDescriptorImpl(
             String name,
-            MultiLanguageString displayNameText,
-            String alias,
+            Object displayNameText,
+            String alias = null,
             MultiLanguageString unitText = null,
             Boolean? canRead = null,
             Boolean? canWrite = null,
@@ -38,7 +38,7 @@ namespace Siemens.Welrator.Tech.TechModules.Model
             Func<IPropertyContainer, Boolean> isReadOnlyContext = null,
             Func<IPropertyContainer, Boolean> isDefaultValue = null,
             IEnumerable<IDependencyInfo> dependencies = null)
-            : this(name: name, displayNameText: displayNameText, targetPropertyFullName: null, alias: alias, unitText: unitText,
+            : this(name: name, displayNameText: TextOf(displayNameText), targetPropertyFullName: null, alias: alias, unitText: unitText,
                    canRead: canRead, canWrite: canWrite, isDesignable: isDesignable, changeCondition: changeCondition,
                    valueChangedAction: valueChangedAction, additionalDescriptions: additionalDescriptions, isReadOnly: isReadOnly,
                    isReadOnlyContext: isReadOnlyContext, isDefaultValue: isDefaultValue, dependencies: dependencies)
@@ -162,6 +162,14 @@ namespace Siemens.Welrator.Tech.TechModules.Model
                 dynamicEnable: isReadOnly,
                 dynamicReadOnly: AnyOf(isReadOnlyContext, isDefaultValue),
                 dependencies: dependencies);
+        }
+
+        /// <summary>
+        /// A display name given as multi-language text or as plain text.
+        /// </summary>
+        private static MultiLanguageString TextOf(Object displayNameText)
+        {
+            return displayNameText as MultiLanguageString ?? (MultiLanguageString)(displayNameText as String);
         }
 
         private static IEnumerable<Object> ServicesOf(Object additionalDescriptions)

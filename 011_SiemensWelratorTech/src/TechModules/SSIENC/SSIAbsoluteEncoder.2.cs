@@ -11,7 +11,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
     {
         partial class Configuration : ITfPropertyContainer
         {
-            private MyEnumProp<byte> BaudRate => m_BaudRate ?? (m_BaudRate = new MyEnumProp<byte>("Configuration.SSIParam.BaudRate", this)
+            private MyEnumProp<byte> BaudRate => m_BaudRate ?? (m_BaudRate = new MyEnumProp<byte>(_("Configuration.SSIParam.BaudRate"), this)
             {
                 Label = "Text_SSI_Baud_Rate",
                 HelpID = 15143,
@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             });
 
-            private MyEnumProp<byte> MonoflopTime => m_MonoflopTime ?? (m_MonoflopTime = new MyEnumProp<byte>("Configuration.SSIParam.MonoflopTime", this)
+            private MyEnumProp<byte> MonoflopTime => m_MonoflopTime ?? (m_MonoflopTime = new MyEnumProp<byte>(_("Configuration.SSIParam.MonoflopTime"), this)
             {
                 Label = "Text_SSI_MonoflopTime",
                 HelpID = 15151,
@@ -40,7 +40,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             });
 
-            private MyEnumProp<bool> CodeType => m_CodeType ?? (m_CodeType = new MyEnumProp<bool>("Configuration.SSIParam.CodeType", this)
+            private MyEnumProp<bool> CodeType => m_CodeType ?? (m_CodeType = new MyEnumProp<bool>(_("Configuration.SSIParam.CodeType"), this)
             {
                 Label = "Text_SSI_Code_Type",
                 HelpID = 15142,
@@ -51,13 +51,13 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             });
 
-            private MyProp<bool> InvertDirection => m_InvertDirection ?? (m_InvertDirection = new MyNumericValueProp<bool>("Configuration.SSIParam.InvertDirection", this)
+            private MyProp<bool> InvertDirection => m_InvertDirection ?? (m_InvertDirection = new MyNumericValueProp<bool>(_("Configuration.SSIParam.InvertDirection"), this)
             {
                 Label = "Text_Invert_Direction",
                 HelpID = 15111
             });
 
-            private MyEnumProp<byte> FunctionDI0 => m_FunctionDI0 ?? (m_FunctionDI0 = new MyEnumProp<byte>("Configuration.BehaviorDI0.FunctionDI", this)
+            private MyEnumProp<byte> FunctionDI0 => m_FunctionDI0 ?? (m_FunctionDI0 = new MyEnumProp<byte>(_("Configuration.BehaviorDI0.FunctionDI"), this)
             {
                 Label = "Text_Select_Function_DI",
                 HelpID = 15117,
@@ -77,7 +77,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         // DI1 is a deep clone of DI0 so both inputs share labels, help and options
                         // under their own path; DI0 is built first by this access.
-                        m_FunctionDI1 = FunctionDI0.DeepClone("Configuration.BehaviorDI1.FunctionDI");
+                        m_FunctionDI1 = FunctionDI0.DeepClone(_("Configuration.BehaviorDI1.FunctionDI"));
                         // The capture option is re-conditioned against DI0, so only one input can
                         // be set to capture (value 5) at a time, and only in comparison mode 1;
                         // the cloned condition would otherwise test DI1 against itself.
@@ -90,7 +90,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             }
 
-            private MyEnumProp<byte> FiltertimeDI => m_FiltertimeDI ?? (m_FiltertimeDI = new MyEnumProp<byte>("Configuration.FiltertimeDI", this)
+            private MyEnumProp<byte> FiltertimeDI => m_FiltertimeDI ?? (m_FiltertimeDI = new MyEnumProp<byte>(_("Configuration.FiltertimeDI"), this)
             {
                 Label = "Text_Filter_Time",
                 HelpID = 15119,
@@ -121,7 +121,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             /// hidden virtual property fixed at TRUE, and the cached choice is kept afterwards.
             /// </summary>
             private IMyProp FrequencyCapture => m_FrequencyCapture ?? (m_FrequencyCapture = m_Block.MajorVersion >= 3 ?
-                new MyEnumProp<bool>("Configuration.FrequencyCapture", this)
+                new MyEnumProp<bool>(_("Configuration.FrequencyCapture"), this)
                 {
                     Label = "Text_Frequency_Capture",
                     HelpID = 15339,
@@ -186,7 +186,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             }
 
-            private MyEnumProp<byte> EdgeSelection0 => m_EdgeSelection0 ?? (m_EdgeSelection0 = new MyEnumProp<byte>("Configuration.BehaviorDI0.EdgeSelection", this)
+            private MyEnumProp<byte> EdgeSelection0 => m_EdgeSelection0 ?? (m_EdgeSelection0 = new MyEnumProp<byte>(_("Configuration.BehaviorDI0.EdgeSelection"), this)
             {
                 Label = "Text_Select_Edge_For_Capture",
                 HelpID = 15121,
@@ -213,7 +213,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 }
             }
 
-            public MyEnumProp<byte> OperatingMode => m_OperatingMode ?? (m_OperatingMode = new MyEnumProp<byte>("Configuration.OperatingMode", this)
+            public MyEnumProp<byte> OperatingMode => m_OperatingMode ?? (m_OperatingMode = new MyEnumProp<byte>(_("Configuration.OperatingMode"), this)
             {
                 Label = "Text_Comparison_Mode",
                 HelpID = 15228,

@@ -11,7 +11,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
         private partial class Configuration : ITfPropertyContainer, IDisposable
         {
             public MyEnumProp<bool> SubstituteValDQ0 => m_SubstituteValDQ0
-                ?? (m_SubstituteValDQ0 = new MyEnumProp<bool>("Configuration.BehaviorDQ0.SubstituteValDQ", this)
+                ?? (m_SubstituteValDQ0 = new MyEnumProp<bool>(_("Configuration.BehaviorDQ0.SubstituteValDQ"), this)
                     {
                         Label = "Text_Substitute_Value_For_DO0",
                         HelpID = 15003,
@@ -27,7 +27,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             /// first guarantees that array exists.
             /// </summary>
             public MyEnumProp<bool> SubstituteValDQ1 => m_SubstituteValDQ1
-                ?? (m_SubstituteValDQ1 = new MyEnumProp<bool>("Configuration.BehaviorDQ1.SubstituteValDQ", this)
+                ?? (m_SubstituteValDQ1 = new MyEnumProp<bool>(_("Configuration.BehaviorDQ1.SubstituteValDQ"), this)
                 {
                     Label = "Text_Substitute_Value_For_DO1",
                     HelpID = 15004,
@@ -38,7 +38,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             /// Hysteresis is editable only while the operating mode is 1.
             /// </summary>
             public MyNumericValueProp<byte> Hysteresis => m_Hysteresis
-                ?? (m_Hysteresis = new MyNumericValueProp<byte>("Configuration.Hysteresis", this)
+                ?? (m_Hysteresis = new MyNumericValueProp<byte>(_("Configuration.Hysteresis"), this)
                     {
                         Label = $"Text_{nameof(Hysteresis)}",
                         HelpID = 15310,

@@ -517,7 +517,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             {
                 get
                 {
-                    return m_SelectValue ?? (m_SelectValue = new MyEnumProp<byte>("Configuration.Measuring.SelectValue", this)
+                    return m_SelectValue ?? (m_SelectValue = new MyEnumProp<byte>(_("Configuration.Measuring.SelectValue"), this)
                     {
                         Label = "Text_Additional_Feedback_Value",
                         HelpID = 15137,
@@ -536,7 +536,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             {
                 get
                 {
-                    return m_UpdateTime ?? (m_UpdateTime = new MyScaledValueProp<int>("Configuration.Measuring.UpdateTime", this)
+                    return m_UpdateTime ?? (m_UpdateTime = new MyScaledValueProp<int>(_("Configuration.Measuring.UpdateTime"), this)
                     {
                         Label = "Text_Update_Time",
                         Unit = "Text_Unit_ms",
@@ -553,7 +553,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             {
                 get
                 {
-                    return m_SpeedUnit ?? (m_SpeedUnit = new MyEnumProp<byte>("Configuration.Measuring.SpeedUnit", this)
+                    return m_SpeedUnit ?? (m_SpeedUnit = new MyEnumProp<byte>(_("Configuration.Measuring.SpeedUnit"), this)
                     {
                         Label = "Text_Speed_Measurung_Unit",
                         HelpID = 15139,
@@ -573,7 +573,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             {
                 get
                 {
-                    return m_IncrementsRev ?? (m_IncrementsRev = new MyNumericValueProp<ushort>("Configuration.Measuring.IncrementsRev", this)
+                    return m_IncrementsRev ?? (m_IncrementsRev = new MyNumericValueProp<ushort>(_("Configuration.Measuring.IncrementsRev"), this)
                     {
                         Label = "Text_Increments_Per_Revolution",
                         HelpID = 15140,

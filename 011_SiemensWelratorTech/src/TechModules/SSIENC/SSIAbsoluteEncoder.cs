@@ -560,7 +560,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
 
             // Notification source for Configuration dialog and HPG
             var configuration = new PropertyContainerTreeNode("ConfigurationProperties", root, m_CoreObject);
-            configuration.Add(ConfigurationProperties);
+            configuration.Add((IPropertyAdapter)ConfigurationProperties);
 
             var compileProperties = new PropertyContainerTreeNode("CompileProperties", root, m_CoreObject);
             compileProperties.AddRange(CompileProperties);

@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
     /// <summary>
     /// Encapsulates an editor. The editor is defined via some <see cref="IEditorInfo"/>.
     /// </summary>
-    internal class Editor
+    internal partial class Editor
     {
         /// <summary>
         /// One instance wraps one frame group showing the views named by the editor info for a

@@ -102,7 +102,7 @@ namespace Siemens.Welrator.Tech.TmBase.Model
     private readonly Action<object> m_SetValue;
     private readonly string[] m_PropNamesForRefresh;
 
-    public MyVirtualProp(string name, ITfPropertyContainer context, Func<T> getValue, Action<object> setValue,
+    public MyVirtualProp(string name, ITfPropertyContainer context, Func<T> getValue, Action<object> setValue = null,
       params string[] propNamesForRefresh)
       : base(context) {
       m_GetValue = getValue;

@@ -13,7 +13,7 @@ namespace Siemens.Welrator.Tech.TmBase.DataBinding.PropertyAdapter
     {
         private readonly IEnumerable<IPropertyAdapter> m_PropertiesToMonitor;
 
-        public PropertyAdapterSwitchOnline([NotNull] string propertyName, [NotNull] IPropertyAdapter switchTrigger, [NotNull] Func<IPropertyAdapter, IPropertyAdapter> propertySelector, IEnumerable<IPropertyAdapter> propertiesToMonitor)
+        public PropertyAdapterSwitchOnline([NotNull] string propertyName, [NotNull] IPropertyAdapter switchTrigger, [NotNull] Func<IPropertyAdapter, IPropertyAdapter> propertySelector, params IPropertyAdapter[] propertiesToMonitor)
             : base(propertyName, switchTrigger, propertySelector)
         {
             this.m_PropertiesToMonitor = propertiesToMonitor;

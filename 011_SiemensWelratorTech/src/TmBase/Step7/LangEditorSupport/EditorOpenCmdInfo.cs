@@ -25,19 +25,19 @@ namespace Siemens.Welrator.Tech.TmBase.Step7.LangEditorSupport
 
         public EditorOpenCmdInfo(IWorkingContext viewWorkingContext, 
                                  int position, 
-                                 IDictionary<PropertyValueKeys, System.Drawing.Bitmap> icons,
-                                 MultiLanguageString buttonLabelText, 
-                                 string commandId, 
-                                 IPropertyPageSupport editorSupport, 
+                                 IDictionary<PropertyValueKeys, System.Drawing.Bitmap> iconsByKey,
+                                 MultiLanguageString editorOpenCmdCaptionResID, 
+                                 string implementingDlcID, 
+                                 IPropertyPageSupport langEditorFrame, 
                                  string relatedParamName)
         {
             m_Position = position;
-            m_CommandId = commandId;
-            m_EditorSupport = editorSupport;
+            m_CommandId = implementingDlcID;
+            m_EditorSupport = langEditorFrame;
             m_RelatedParamName = relatedParamName;
             
-            m_Icons = icons;
-            m_ButtonLabelText = buttonLabelText;
+            m_Icons = iconsByKey;
+            m_ButtonLabelText = editorOpenCmdCaptionResID;
             m_ViewWorkingContext = viewWorkingContext;
         }
 

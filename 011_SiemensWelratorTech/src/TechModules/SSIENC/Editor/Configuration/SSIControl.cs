@@ -53,7 +53,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration
         {
             get
             {
-                return m_Properties;
+                return (IPropertyAdapter)m_Properties;
             }
 
             set

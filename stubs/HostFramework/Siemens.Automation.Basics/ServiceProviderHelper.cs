@@ -2,11 +2,11 @@
 using System;
 using System.Collections.Generic;
 
-namespace Siemens.Automation.Basics.DataBinding
+namespace Siemens.Automation.Basics
 {
     public static class ServiceProviderHelper
     {
-        public static T AccessService<T>(object serviceProvider) where T : class
+        public static T AccessService<T>(this object serviceProvider) where T : class
         {
             return serviceProvider as T ?? (serviceProvider as IServiceProvider)?.GetService(typeof(T)) as T;
         }
