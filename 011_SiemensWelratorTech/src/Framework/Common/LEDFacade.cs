@@ -1,0 +1,6 @@
+namespace Siemens.Welrator.Tech.Framework.Common
+{
+  public class LEDFacade
+  {
+  }
+}

@@ -1,0 +1,10 @@
+namespace Siemens.Welrator.Tech.Framework.ExpertList.Interfaces
+{
+  public interface IExpertList
+  {
+  }
+
+  public interface IExlGridDataSource
+  {
+  }
+}
