@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainerExtender
+    /// <summary>A DLC that adds properties and services to the objects it serves.</summary>
+    public interface IPropertyContainerExtender : IPropertyContainer, IServiceProvider
     {
     }
 }

@@ -28,6 +28,11 @@ namespace Siemens.Automation.CommonServices
 
         public CommandResult Execute(ICommand command)
         {
+            if (command.CommandTarget != null)
+            {
+                command.CommandResult = command.CommandTarget.Execute(command);
+                return command.CommandResult;
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))

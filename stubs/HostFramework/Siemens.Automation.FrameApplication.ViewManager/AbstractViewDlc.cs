@@ -14,7 +14,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
     /// A view shown in a frame: the host sets the frame, the payload and the visibility; the view
     /// creates its control once and hands out services.
     /// </summary>
-    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider where T : Control
+    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider, IView where T : Control
     {
         private T m_Control;
         private IViewFrame m_ViewFrame;
@@ -46,6 +46,15 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         }
 
         protected abstract T CreateViewControl();
+
+        Control IView.Control => Control;
+
+        /// <summary>Shows the view in a frame: the frame is set and the view told that it became visible.</summary>
+        public void ShowIn(IViewFrame viewFrame)
+        {
+            ViewFrame = viewFrame;
+            OnVisibleChanged();
+        }
 
         public virtual void SetPayload(object payload) { }
 

@@ -10,5 +10,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         IViewFrame ViewFrame { get; }
         System.Windows.Forms.Control Control { get; }
         void SetPayload(object payload);
+        void ShowIn(IViewFrame viewFrame);
     }
 }

@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -105,6 +105,51 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsTRef { get; set; }
 
         public bool IsValid => !IsDeleted;
+
+        /// <summary>The object itself, else a service of its business logic (made by the persistence).</summary>
+        public object GetService(Type serviceType)
+        {
+            if (serviceType.IsInstanceOfType(this))
+            {
+                return this;
+            }
+            var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
+            return businessLogic?.GetService(serviceType);
+        }
+
+        /// <summary>The browsable type: the type name, with the subtype after ".DB.TO." for a technology object.</summary>
+        public Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo GetBrowsableType() => new BrowsableTypeInfo(this);
+
+        private class BrowsableTypeInfo : Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo
+        {
+            private readonly CoreObject m_Owner;
+
+            public BrowsableTypeInfo(CoreObject owner)
+            {
+                m_Owner = owner;
+            }
+
+            public string TypeName
+            {
+                get
+                {
+                    string subtype = m_Owner.GetAttribute("Subtype") as string;
+                    return subtype != null && subtype.StartsWith("DB.TO.", StringComparison.Ordinal)
+                        ? m_Owner.TypeName + "." + subtype
+                        : m_Owner.TypeName;
+                }
+            }
+
+            public Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo[] GetBaseTypes() => new Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo[0];
+
+            public string GetNameOfNameAttribute() => "Name";
+
+            public Siemens.Automation.Basics.MultiLanguageString GetLocalizedTypeName(bool plural) => new Siemens.Automation.Basics.MultiLanguageString(TypeName);
+
+            public Siemens.Automation.Basics.MultiLanguageString GetLocalizedAttributeName(string attributeName) => new Siemens.Automation.Basics.MultiLanguageString(attributeName);
+
+            public Siemens.Automation.Basics.ImageResource GetIcon() => null;
+        }
 
         public override string ToString() => TypeName + " " + Name;
     }

@@ -9,7 +9,28 @@ namespace Siemens.Automation.ObjectFrame
     /// <summary>The persistence of the in-memory project: the context of its objects, serving the notification service.</summary>
     public class CorePersistence : IDlc, IServiceProvider
     {
-        public NotificationService NotificationService { get; } = new NotificationService();
+        private readonly Dictionary<ICoreObject, object> m_BusinessLogics = new Dictionary<ICoreObject, object>();
+
+    public NotificationService NotificationService { get; } = new NotificationService();
+
+    /// <summary>
+    /// The business logic of a technology object, made once by the factory that the technological
+    /// service names for it; null for an object no factory serves.
+    /// </summary>
+    public object GetBusinessLogic(ICoreObject coreObject)
+    {
+        object businessLogic;
+        if (m_BusinessLogics.TryGetValue(coreObject, out businessLogic))
+        {
+            return businessLogic;
+        }
+        var technologicalService = WorkingContext?.DlcManager.Load("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService") as Siemens.Welrator.PlcLanguages.TechnologicalService.ITechnologicalService;
+        string serviceId = technologicalService?.GetServiceId(coreObject);
+        var factory = serviceId == null ? null : WorkingContext.DlcManager.Load(serviceId) as Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObjectFactory;
+        businessLogic = factory?.CreateBusinessLogicObject(coreObject, 0);
+        m_BusinessLogics[coreObject] = businessLogic;
+        return businessLogic;
+    }
 
         public object GetService(Type serviceType)
         {

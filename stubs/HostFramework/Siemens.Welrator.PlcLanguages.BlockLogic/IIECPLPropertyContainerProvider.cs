@@ -6,5 +6,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLPropertyContainerProvider
     {
+        IIecplPropertyContainer GetPropertyContainer(IIECPLObject iecplObject, IIecplPropertyContainer iecplPropertyContainer);
     }
 }

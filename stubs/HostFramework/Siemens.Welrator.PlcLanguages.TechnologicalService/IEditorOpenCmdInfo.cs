@@ -1,10 +1,23 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdInfo
     {
+        int GetButtonPosition();
+        Bitmap GetButtonEnabledBitmap();
+        Bitmap GetButtonDisabledBitmap();
+        Bitmap GetButtonHoveredBitmap();
+        Bitmap GetButtonPressedBitmap();
+        MultiLanguageString GetButtonLabelText();
+        MultiLanguageString GetButtonTooltipText();
+        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
+        CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
     }
 }

@@ -1,0 +1,316 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.FrameApplication.ViewManager;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.SearchReplace.BL;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework.Printing;
+using Action = Siemens.Automation.ObjectFrame.Meta.Action;
+
+namespace HostRunner.Jobs
+{
+    /// <summary>
+    /// Jobs of part 011: the high-speed counter (HSC1500) and the SSI absolute encoder (SSIENC)
+    /// technology modules, on a project with a controller holding one of each
+    /// (part011.project.xml: Counter_1 and Encoder_1).
+    /// </summary>
+    internal static class Part011
+    {
+        private const string HscSubtype = "DB.TO.TM.HSC1500";
+        private const string SsiSubtype = "DB.TO.TM.SSIENC";
+        private const string HscService = "Siemens.Welrator.Tech.TechModules.HSC1500.MainServiceProvider";
+        private const string HscMain = "Siemens.Welrator.Tech.TechModules.HSC1500.Main";
+        private const string SsiMain = "Siemens.Welrator.Tech.TechModules.SSIENC.Main";
+
+        private static readonly Dictionary<string, Guid> s_TypeGuids = new Dictionary<string, Guid>
+        {
+            { HscSubtype, new Guid("82E9AFA2-F515-4D6A-A493-77C167E67D51") },
+            { SsiSubtype, new Guid("BE3CBD08-D6CC-4C3A-8159-F44249C90AA3") }
+        };
+
+        /// <summary>
+        /// The host's part for technology modules: the technological service knows which DLC serves
+        /// which module, the block logic serves block interfaces and syntax checks, the view manager
+        /// shows editors, and the project's objects live in one persistence.
+        /// </summary>
+        private static void Prepare(Host host)
+        {
+            TechnologicalServiceStandIn.RegisterService(HscSubtype, HscService);
+            TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
+            DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
+            DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));
+            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
+            BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
+            WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
+            var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
+            foreach (CoreObject root in host.Project.Roots)
+            {
+                root.Context = persistence;
+            }
+        }
+
+        private static CoreObject Module(Host host, string[] args, int index = 0)
+        {
+            Prepare(host);
+            return host.Object(args.Length > index ? args[index] : "Counter_1");
+        }
+
+        private static string Subtype(ICoreObject coreObject) => ((CoreObject)coreObject).GetAttribute("Subtype") as string;
+
+        [Job("T1", "<module> [copy name]   add-new support of the module's type, create and copy hooks")]
+        private static object AddModule(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            string mainId = Subtype(module) == HscSubtype ? HscMain : SsiMain;
+            var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(mainId);
+            var addNew = (IAddNewTOSupport)main.GetService(typeof(IAddNewTOSupport));
+            var element = new FilterElement(s_TypeGuids[Subtype(module)]);
+            var lines = new List<string>
+            {
+                "type " + addNew.GetTOType(element),
+                "description " + addNew.GetTOLongDescription(element),
+                "icon " + (addNew.GetTOTypeIcon(element) != null ? "yes" : "none"),
+                "available " + addNew.IsTOFeatureAvailable(module.GetTarget(), element)
+            };
+            if (main is IIECPLCreateHook createHook)
+            {
+                createHook.OnCreate(new IecplBlock(module, host.FeedbackService.DefaultContext), HookingContext.Creating);
+                lines.Add("created " + module.Name);
+            }
+            string copyName = args.Length > 1 ? args[1] : module.Name + "_1";
+            var copy = new CoreObject(module.TypeName, copyName);
+            foreach (var attribute in module.Attributes)
+            {
+                copy.SetAttribute(attribute.Key, attribute.Value);
+            }
+            module.Parent.AddChild(copy);
+            ((IIECPLCopyHook)main).OnCopy(Action.Copy, module, copy, new CopyContext(Action.Copy));
+            lines.Add("copied to " + copy.Name + " (" + Subtype(copy) + ")");
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Job("T2", "<module> [property]   the module's parameter model: its configuration properties and values")]
+        private static object ParameterModel(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
+            if (root == null)
+            {
+                throw new InvalidOperationException(module.Name + " has no parameter model");
+            }
+            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
+            IEnumerable<string> names = args.Length > 1 ? new[] { args[1] } : offline.Properties;
+            return module.Name + ": " + offline.Properties.Count + " configuration properties" + Environment.NewLine
+                   + string.Join(Environment.NewLine, names.Select(n => n + " = " + Describe(offline[n])));
+        }
+
+        private static string Describe(IPropertyAdapter adapter)
+        {
+            if (adapter == null)
+            {
+                return "(none)";
+            }
+            object value = adapter.PropertyValue;
+            return value == null ? "(null)" : value.ToString();
+        }
+
+        /// <summary>Opens an editor through the editor controller, as the host does on the editor-open command.</summary>
+        private static EditorFrameGroup OpenEditor(Host host, CoreObject module, string kind, string gotoProperty = null)
+        {
+            var controller = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TmBase.Editor.EditorController");
+            ICommand command = host.CommandProcessor.CreateCommand("Tech.Editor." + kind + ".Open", new object[] { module });
+            if (gotoProperty != null)
+            {
+                command.Arguments["GotoPropertyName"] = gotoProperty;
+            }
+            if (!controller.IsResponsible(command))
+            {
+                throw new InvalidOperationException("The editor controller does not answer " + command.CommandID);
+            }
+            CommandResult result = controller.Execute(command);
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            var group = viewManager.FrameGroups.LastOrDefault();
+            if (group == null)
+            {
+                throw new InvalidOperationException("No editor opened: " + result);
+            }
+            return group;
+        }
+
+        private static string ShowEditor(Host host, EditorFrameGroup group, string title)
+        {
+            var lines = new List<string>();
+            foreach (ViewFrame frame in group.ViewFrames)
+            {
+                Control control = frame.View.Control;
+                string name = frame.Id.Substring(frame.Id.LastIndexOf('.') + 1);
+                lines.Add(host.Show(control, title + " - " + name));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Job("T3", "<module> <Configuration|Commissioning|Diagnostics> [property]   open an editor of the module (and go to a property)")]
+        private static object OpenModuleEditor(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            string kind = args.Length > 1 ? args[1] : "Configuration";
+            var group = OpenEditor(host, module, kind, args.Length > 2 ? args[2] : null);
+            return module.Name + " " + kind + " editor: " + group.ViewFrames.Count + " views, caption " + group.EditorFrame.ShortCaption
+                   + Environment.NewLine + string.Join(Environment.NewLine, group.ViewFrames.Select(f => "  " + f.Id));
+        }
+
+        [Job("T4", "[counter]   configure the high-speed counter: its configuration views in windows")]
+        private static object ConfigureCounter(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            return ShowEditor(host, OpenEditor(host, module, "Configuration"), module.Name + " configuration");
+        }
+
+        [Job("T5", "[encoder]   configure the SSI absolute encoder: its configuration views in windows")]
+        private static object ConfigureEncoder(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args.Length > 0 ? args : new[] { "Encoder_1" });
+            return ShowEditor(host, OpenEditor(host, module, "Configuration"), module.Name + " configuration");
+        }
+
+        [Job("T6", "<module>   commission the module: monitor its online values in the commissioning view")]
+        private static object Commission(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var group = OpenEditor(host, module, "Commissioning");
+            var blockInterface = BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module);
+            blockInterface.StartMonitoring();
+            string shown = ShowEditor(host, group, module.Name + " commissioning");
+            blockInterface.StopMonitoring();
+            return shown;
+        }
+
+        [Job("T7", "<module>   diagnose the module: its diagnostics view in a window")]
+        private static object Diagnose(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            return ShowEditor(host, OpenEditor(host, module, "Diagnostics"), module.Name + " diagnostics");
+        }
+
+        [Job("T8", "<module>   compile the module's block and check the consistency of its hardware connection")]
+        private static object Compile(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            string compilerId = Subtype(module) == HscSubtype ? "Siemens.Welrator.Tech.TechModules.HSC1500.IECPLBlockCompiler" : "Siemens.Welrator.Tech.TechModules.SSIENC.IECPLBlockCompiler";
+            var compiler = (IIECPLBlockCompiler)host.WorkingContext.DlcManager.Load(compilerId);
+            var block = new IecplBlock(module, host.FeedbackService.DefaultContext);
+            bool attached = compiler.Attach(block);
+            bool compiled = compiler.PreCompile() && compiler.Compile() && compiler.PostCompile();
+            compiler.Detach();
+            return module.Name + ": attached " + attached + ", compiled " + compiled;
+        }
+
+        [Job("T9", "<module>   the editor-open buttons on the instance parameter of a call")]
+        private static object EditorButtons(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(Subtype(module) == HscSubtype ? HscMain : SsiMain);
+            var support = (ILanguageEditorSupport)main.GetService(typeof(ILanguageEditorSupport));
+            List<IEditorOpenCmdInfo> buttons = support.GetEditorOpenCmdInfos(module);
+            return string.Join(Environment.NewLine, buttons.OrderBy(b => b.GetButtonPosition())
+                .Select(b => b.GetButtonPosition() + " " + b.GetButtonLabelText() + (b.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)));
+        }
+
+        [Job("T10", "<module>   print the module: the pages of its configuration")]
+        private static object Print(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
+            var items = extractor.GetPrintingItems(module);
+            var status = extractor.GetErrorWaringAddInfoData(module);
+            return string.Join(Environment.NewLine, items.Select(i => i.Caption + ": " + i.control.GetType().Name))
+                   + Environment.NewLine + (status == null ? "no status" : status.Errors.Count + " error(s), " + status.Warnings.Count + " warning(s)");
+        }
+
+        [Job("T11", "<text>   global search over the parameters of the modules in the project")]
+        private static object Search(Host host, string[] args)
+        {
+            Prepare(host);
+            string text = args.Length > 0 ? args[0] : string.Empty;
+            var provider = (ISearchDataProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TmBase.GlobalSearch.GlobalSearchDataProvider");
+            var modules = host.Project.AllObjects.Where(o => o.TypeName == TechnologicalDataBlockData.TypeId).Cast<IBrowsable>();
+            var hits = new List<string>();
+            foreach (var document in provider.GetUpdatableDocuments(modules.ToList(), null))
+            {
+                hits.AddRange(document.GetSearchRelevantFields()
+                    .Where(f => f.Value != null && f.Value.ToString().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(f => f.Name + " (" + f.Value + ")"));
+            }
+            return hits.Count + " hit(s)" + Environment.NewLine + string.Join(Environment.NewLine, hits);
+        }
+
+        [Job("T12", "<module> [property value]   scripting access to the module's parameters (and set one)")]
+        private static object Scripting(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var provider = (ITechnologicalParameterProvider)module.GetService(typeof(ITechnologicalParameterProvider));
+            if (provider == null)
+            {
+                throw new InvalidOperationException(module.Name + " gives no scripting access");
+            }
+            var parameters = provider.Parameters.ToList();
+            if (args.Length > 2)
+            {
+                var parameter = parameters.First(p => p.PropertyName == args[1]);
+                parameter.PropertyValue = args[2];
+                return args[1] + " = " + Describe(parameter);
+            }
+            return parameters.Count + " parameters" + Environment.NewLine + string.Join(Environment.NewLine, parameters.Select(p => p.PropertyName + " = " + Describe(p)));
+        }
+
+        [Job("T13", "<module> <property> <value>   set a property through the undoable set-property command")]
+        private static object SetProperty(Host host, string[] args)
+        {
+            CoreObject module = Module(host, args);
+            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
+            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
+            IPropertyAdapter adapter = offline[args[1]] ?? throw new ArgumentException("No property " + args[1]);
+            object before = adapter.PropertyValue;
+            object value = adapter.TypeConverter != null && adapter.TypeConverter.CanConvertFrom(typeof(string))
+                ? adapter.TypeConverter.ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, args[2])
+                : Convert.ChangeType(args[2], adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+            adapter.PropertyValue = value;
+            return args[1] + ": " + before + " -> " + Describe(adapter) + " (" + module.GetAttribute(args[1]) + ")";
+        }
+
+        /// <summary>The filter element of a technology-object type in the add-new dialog.</summary>
+        private class FilterElement : IFilterElement
+        {
+            public FilterElement(Guid typeGuid)
+            {
+                TypeGUID = typeGuid;
+            }
+
+            public Guid TypeGUID { get; }
+        }
+
+        /// <summary>The context of a copy the host hands to the copy hooks.</summary>
+        private class CopyContext : ICopyContext
+        {
+            public CopyContext(Action action)
+            {
+                Action = action;
+            }
+
+            public Action Action { get; }
+        }
+    }
+}

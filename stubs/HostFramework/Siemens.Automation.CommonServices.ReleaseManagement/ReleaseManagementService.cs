@@ -1,0 +1,66 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using System.Linq;
+
+namespace Siemens.Automation.CommonServices.ReleaseManagement
+{
+    /// <summary>
+    /// Knows the installed products: a target needs the products its "RequiredProducts" attribute
+    /// names (comma separated); only products installed through <see cref="Install"/> are installed.
+    /// </summary>
+    public class ReleaseManagementService : IReleaseManagementService, IPackageContainerService, IDlc
+    {
+        private static readonly HashSet<string> s_Installed = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        public static void Install(string product) => s_Installed.Add(product);
+
+        private static IEnumerable<string> RequiredProducts(ICoreObject coreObject)
+        {
+            string required = (coreObject as CoreObject)?.GetAttribute("RequiredProducts") as string;
+            return string.IsNullOrEmpty(required) ? Enumerable.Empty<string>() : required.Split(',').Select(p => p.Trim());
+        }
+
+        public bool AreProductsInstalled(IEnumerable<ICoreObject> coreObjects)
+        {
+            return coreObjects.Where(o => o != null).SelectMany(RequiredProducts).All(s_Installed.Contains);
+        }
+
+        public void ShowMissingProductFeedback(IEnumerable<ICoreObject> coreObjects, IFeedbackContext context, MessageClass messageClass)
+        {
+            foreach (string product in coreObjects.Where(o => o != null).SelectMany(RequiredProducts).Where(p => !s_Installed.Contains(p)))
+            {
+                context?.Log("ReleaseManagement", "MissingProduct", DisplayStrategy.Feedback, new MessageCellParameters(this, product));
+            }
+        }
+
+        public void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects) { }
+
+        public bool PackageContainerExists(string package) => s_Installed.Contains(package);
+
+        public IPackageContainer GetPackageContainer(string package, PackageVersion version) => null;
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}

@@ -1,0 +1,49 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.ObjectFrame;
+using System.Linq;
+
+namespace Siemens.Automation.CommonServices
+{
+    /// <summary>Browses the project tree: parents and children of the project's objects.</summary>
+    public class GenericBrowser : IGenericBrowser, IDlc
+    {
+        public string BrowserId { get; private set; }
+
+        public string ViewScope { get; private set; }
+
+        public void InitBrowser(string browserId) => BrowserId = browserId;
+
+        public void DefineViewScope(string viewScope) => ViewScope = viewScope;
+
+        public IBrowsable GetParent(IBrowsable browsable) => (browsable as CoreObject)?.Parent;
+
+        public IBrowsableCollection GetChildren(IBrowsable parent, BrowsableCollectionBehavior behavior)
+        {
+            return new BrowsableCollection((parent as CoreObject)?.Children ?? Enumerable.Empty<CoreObject>());
+        }
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}

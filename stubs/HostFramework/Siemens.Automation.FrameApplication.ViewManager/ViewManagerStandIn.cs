@@ -1,0 +1,51 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.WindowManager;
+using System.Linq;
+
+namespace Siemens.Automation.FrameApplication.ViewManager
+{
+    /// <summary>
+    /// The view manager: makes the frame group of an editor. The frame group shows a view by loading
+    /// its DLC, putting it into a visible view frame and handing it the payload.
+    /// </summary>
+    public class ViewManagerStandIn : IViewManager, IDlc
+    {
+        private readonly List<EditorFrameGroup> m_Groups = new List<EditorFrameGroup>();
+
+        /// <summary>The frame groups made so far (one per opened editor).</summary>
+        public IList<EditorFrameGroup> FrameGroups => m_Groups;
+
+        public IEditorFrameGroup CreateEditorFrameGroup()
+        {
+            var group = new EditorFrameGroup(WorkingContext);
+            m_Groups.Add(group);
+            return group;
+        }
+
+        public IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack() => this;
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}

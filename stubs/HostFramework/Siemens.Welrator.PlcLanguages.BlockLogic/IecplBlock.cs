@@ -1,0 +1,60 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
+using Siemens.Automation.CommonServices;
+using Siemens.Welrator.PlcLanguages.GlobalSearch;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    /// <summary>
+    /// A block of the program as the block logic hands it to compilers and hooks: its core object,
+    /// header (version from the "HeaderVersion" attribute), controller, compile state and feedback.
+    /// </summary>
+    public class IecplBlock : IBlock, IBusinessLogicObject, IIECPLObject, IServiceProvider
+    {
+        public IecplBlock(ICoreObject coreObject, IFeedbackContext feedbackContext)
+        {
+            CoreObject = coreObject;
+            FeedbackContext = feedbackContext;
+            Header = new BlockHeader(coreObject);
+            PLC = new PlcInfo();
+        }
+
+        public ICoreObject CoreObject { get; }
+
+        public IFeedbackContext FeedbackContext { get; }
+
+        public object TargetContext => "ClassicCode";
+
+        public CompileNeededFor CompileState { get; set; } = CompileNeededFor.Yes;
+
+        public IBlockHeader Header { get; }
+
+        public IPLCInfo PLC { get; }
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : (CoreObject as IServiceProvider)?.GetService(serviceType);
+
+        private class BlockHeader : IBlockHeader
+        {
+            private readonly ICoreObject m_CoreObject;
+
+            public BlockHeader(ICoreObject coreObject)
+            {
+                m_CoreObject = coreObject;
+            }
+
+            public string Version => (m_CoreObject as CoreObject)?.GetAttribute("HeaderVersion") as string ?? "1.0";
+        }
+
+        private class PlcInfo : IPLCInfo
+        {
+            public Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment => Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR;
+
+            public bool IsClassicPLC => false;
+
+            public PlcScope PlcScope => PlcScope.Unknown;
+        }
+    }
+}

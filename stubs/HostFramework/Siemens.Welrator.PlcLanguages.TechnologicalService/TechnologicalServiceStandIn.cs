@@ -1,0 +1,48 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Welrator.PlcLanguages.TechnologicalService
+{
+    /// <summary>
+    /// The technological service: knows, by subtype, the DLC that serves a technology object
+    /// (registered by the host for the parts it loads) and the command that opens its editor.
+    /// </summary>
+    public class TechnologicalServiceStandIn : ITechnologicalService, IDlc
+    {
+        private static readonly Dictionary<string, string> s_ServiceIds = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        public static void RegisterService(string subtype, string serviceId) => s_ServiceIds[subtype] = serviceId;
+
+        public string GetServiceId(ICoreObject coreObject)
+        {
+            string subtype = (coreObject as CoreObject)?.GetAttribute("Subtype") as string;
+            string serviceId;
+            return subtype != null && s_ServiceIds.TryGetValue(subtype, out serviceId) ? serviceId : null;
+        }
+
+        public string GetPortalViewCommandId(ICoreObject coreObject) => "Tech.Editor.Configuration.Open";
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}
