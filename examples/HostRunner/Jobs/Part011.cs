@@ -53,6 +53,7 @@ namespace HostRunner.Jobs
             DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
             WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
@@ -123,8 +124,15 @@ namespace HostRunner.Jobs
             {
                 return "(none)";
             }
-            object value = adapter.PropertyValue;
-            return value == null ? "(null)" : value.ToString();
+            try
+            {
+                object value = adapter.PropertyValue;
+                return value == null ? "(null)" : value.ToString();
+            }
+            catch (NotSupportedException)
+            {
+                return "(not readable)";
+            }
         }
 
         /// <summary>Opens an editor through the editor controller, as the host does on the editor-open command.</summary>

@@ -1,0 +1,205 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using System.Linq;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    /// <summary>
+    /// The hardware configuration's facade: the configuration object of a hardware core object
+    /// (its attributes, its place in the rack), edit actions on it and method calls.
+    /// </summary>
+    public class EvvazaBasicsFacade : IEvvazaBasicsFacade, IDlc
+    {
+        private readonly Dictionary<ICoreObject, HardwareObject> m_ConfigObjects = new Dictionary<ICoreObject, HardwareObject>();
+
+        public IConfigBase GetConfigObject(ICoreObject coreObject)
+        {
+            if (!(coreObject is CoreObject core))
+            {
+                return null;
+            }
+            HardwareObject configObject;
+            if (!m_ConfigObjects.TryGetValue(core, out configObject))
+            {
+                m_ConfigObjects[core] = configObject = new HardwareObject(core, this);
+            }
+            return configObject;
+        }
+
+        public IActionManager CreateEditActionManager() => new ActionManager();
+
+        public IEditActionData CreateEditActionData() => new EditActionData();
+
+        public IMethodData CreateMethodData() => new MethodData();
+
+        public IFeedbackService FeedbackService => WorkingContext?.DlcManager.Load(typeof(Siemens.Automation.CommonServices.FeedbackService).FullName) as IFeedbackService;
+
+        public ILinkNavigator LinkNavigator => new Navigator(this);
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
+        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        {
+            private readonly CoreObject m_Core;
+            private readonly EvvazaBasicsFacade m_Facade;
+
+            public HardwareObject(CoreObject core, EvvazaBasicsFacade facade)
+            {
+                m_Core = core;
+                m_Facade = facade;
+            }
+
+            public ICoreObject CoreObject => m_Core;
+
+            public IConfigBase ConfigObject => this;
+
+            public IAttributeAccess AttributeAccess => this;
+
+            public IBaseActions BaseActions => this;
+
+            public ITypeAttributes ConfigObjectType => this;
+
+            public IEvvazaEvents Events => this;
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade => m_Facade;
+
+            public ILinkAccess LinkAccess => this;
+
+            public OperationalMode OperationalMode => OperationalMode.None;
+
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
+
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode) => GetAnyAttribute(name, accessCode, default(T));
+
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
+            {
+                object value = m_Core.GetAttribute(name);
+                accessCode.IsOkay = value != null;
+                if (value == null)
+                {
+                    return defaultValue;
+                }
+                return value is T typed ? typed : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
+
+            public object GetGenericAttribute(string attributePath, AttributeAccessCode accessCode)
+            {
+                object value = m_Core.GetAttribute(attributePath);
+                accessCode.IsOkay = value != null;
+                return value;
+            }
+
+            public IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode)
+            {
+                accessCode.IsOkay = false;
+                return null;
+            }
+
+            public ITypeAttributeInfo GetTypeAttribute(string name) => new TypeAttribute(m_Core.GetAttribute(name) as string);
+
+            public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
+
+            public bool CallMethod(IMethodData method) => false;
+
+            public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
+
+            public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
+        }
+
+        private class TypeAttribute : ITypeAttributeInfo
+        {
+            public TypeAttribute(string value)
+            {
+                Value = value;
+            }
+
+            public string Value { get; }
+        }
+
+        private class Subscription : IEvvazaNotification
+        {
+            public void Unsubscribe() { }
+        }
+
+        private class ActionManager : IActionManager
+        {
+            public ActionReturnCode Execute(IEditActionData editActionData) => ActionReturnCode.Success;
+        }
+
+        private class EditActionData : IEditActionData
+        {
+            public IActionDataEditItem AddItemToEdit(IConfigObject configObject) => new EditItem(configObject);
+
+            public void Init(IFeedbackContext feedbackContext, string name) { }
+
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer PropertyContainer => null;
+        }
+
+        private class EditItem : IActionDataEditItem
+        {
+            private readonly IConfigObject m_ConfigObject;
+
+            public EditItem(IConfigObject configObject)
+            {
+                m_ConfigObject = configObject;
+            }
+
+            public void AddPropertyAdapterRequest(string name, object value) => m_ConfigObject.AttributeAccess.SetAnyAttribute(name, value);
+        }
+
+        private class MethodData : IMethodData
+        {
+            public string Name { get; set; }
+
+            public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
+
+            public object ReturnValue => null;
+        }
+
+        private class Navigator : ILinkNavigator
+        {
+            private readonly EvvazaBasicsFacade m_Facade;
+
+            public Navigator(EvvazaBasicsFacade facade)
+            {
+                m_Facade = facade;
+            }
+
+            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query) => new Collection(new List<ICoreObject>());
+        }
+
+        private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection
+        {
+            public Collection(IEnumerable<ICoreObject> items) : base(items) { }
+        }
+    }
+}
