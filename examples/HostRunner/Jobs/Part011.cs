@@ -50,6 +50,7 @@ namespace HostRunner.Jobs
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
+            DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
@@ -241,6 +242,9 @@ namespace HostRunner.Jobs
         private static object Print(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
+            var manager = (Siemens.Welrator.Tech.Framework.BusinessLogic.TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(
+                Siemens.Welrator.Tech.Framework.Common.ConstantStrings.Tech.TOBusinessLogicManagerId);
+            manager.GetTOBusinessLogic(module, true);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
             var items = extractor.GetPrintingItems(module);
             var status = extractor.GetErrorWaringAddInfoData(module);

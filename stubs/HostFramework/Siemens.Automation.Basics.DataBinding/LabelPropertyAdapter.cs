@@ -47,6 +47,7 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public void SetValueWithoutCommand(object value) { }
 
-        public object GetService(Type serviceType) => m_Property.GetService(serviceType);
+        /// <summary>A label validates nothing: only the services the label itself has.</summary>
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
     }
 }

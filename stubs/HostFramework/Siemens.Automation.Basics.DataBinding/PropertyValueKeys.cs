@@ -10,13 +10,13 @@ namespace Siemens.Automation.Basics.DataBinding
         DivCtrlIcon_Enabled,
         DivCtrlIcon_Hot,
         DivCtrlIcon_Pressed,
-        HoverIcon,
+        HoverIcon = DivCtrlIcon_Hot,
         ImageGeneric,
         ImageOfflineDisabled,
         ImageOfflineEnabled,
         ImageOnline,
-        InvalidIcon,
-        NormalIcon,
-        SelectedIcon,
+        InvalidIcon = DivCtrlIcon_Disabled,
+        NormalIcon = DivCtrlIcon_Enabled,
+        SelectedIcon = DivCtrlIcon_Pressed,
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public interface IExpandoInformationData
+    public interface IExpandoInformationData : IGenericAttributeSet
     {
     }
 }

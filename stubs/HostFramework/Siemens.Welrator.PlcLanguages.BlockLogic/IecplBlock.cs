@@ -50,7 +50,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         private class PlcInfo : IPLCInfo
         {
-            public Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment => Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR;
+            public Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment => Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.None;
 
             public bool IsClassicPLC => false;
 

@@ -144,7 +144,7 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
             set { FireSetPropertyCommand(value); }
         }
 
-        public TypeConverter TypeConverter => m_TypeConverter;
+        public TypeConverter TypeConverter => new TypedValueConverter(m_TypeConverter);
 
         public object TypeEditor => null;
 
@@ -181,5 +181,34 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The member's converter, taking a value that already has the wanted type as it is: only text
+    /// in S7 notation needs converting.
+    /// </summary>
+    internal sealed class TypedValueConverter : TypeConverter
+    {
+        private readonly Step7TypeConverter m_Inner;
+
+        public TypedValueConverter(Step7TypeConverter inner)
+        {
+            m_Inner = inner;
+        }
+
+        public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) => m_Inner.CanConvertTo(context, destinationType);
+
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) => m_Inner.CanConvertFrom(context, sourceType);
+
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+        {
+            if (value != null && destinationType != typeof(string) && destinationType.IsInstanceOfType(value))
+            {
+                return value;
+            }
+            return m_Inner.ConvertTo(context, culture, value, destinationType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) => m_Inner.ConvertFrom(context, culture, value);
     }
 }

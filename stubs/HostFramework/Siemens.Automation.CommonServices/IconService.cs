@@ -1,0 +1,57 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.CommonServices
+{
+    /// <summary>Gives the variants of an icon: the inactive one is drawn in gray.</summary>
+    public class IconService : IIconService, IDlc
+    {
+        public ImageResourceBitmap Inactive(ImageResource image)
+        {
+            Image source = image?.Image as Image ?? (image?.Image as Icon)?.ToBitmap();
+            if (source == null)
+            {
+                return new ImageResourceBitmap(null);
+            }
+            var gray = new Bitmap(source.Width, source.Height);
+            using (var graphics = Graphics.FromImage(gray))
+            using (var attributes = new ImageAttributes())
+            {
+                attributes.SetColorMatrix(new ColorMatrix(new[]
+                {
+                    new[] { 0.3f, 0.3f, 0.3f, 0, 0 },
+                    new[] { 0.59f, 0.59f, 0.59f, 0, 0 },
+                    new[] { 0.11f, 0.11f, 0.11f, 0, 0 },
+                    new float[] { 0, 0, 0, 1, 0 },
+                    new float[] { 0, 0, 0, 0, 1 }
+                }));
+                graphics.DrawImage(source, new Rectangle(0, 0, source.Width, source.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel, attributes);
+            }
+            return new ImageResourceBitmap(gray);
+        }
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}
