@@ -6,7 +6,7 @@ using Siemens.Automation.FrameApplication;
 namespace Siemens.Automation.FrameApplication.WindowManager
 {
     /// <summary>The frame a view is shown in: an id, an optional parent frame, its visibility and services.</summary>
-    public class ViewFrame : IViewFrame
+    public class ViewFrame : IViewFrame, IFrameStatusIcon
     {
         private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
 
@@ -28,6 +28,18 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
         public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;
 
-        public object GetService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+        public object GetService(Type serviceType)
+    {
+        if (m_Services.TryGetValue(serviceType, out object service))
+        {
+            return service;
+        }
+        return serviceType == typeof(IFrameStatusIcon) ? this : null;
+    }
+
+    /// <summary>The status icons shown on the frames, by frame id.</summary>
+    public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
+
+    public void SetFrameStatusIconPropertyAdapter(string frameId, Siemens.Automation.Basics.DataBinding.IPropertyAdapter statusIconPropertyAdapter) => StatusIcons[frameId] = statusIconPropertyAdapter;
     }
 }

@@ -84,6 +84,8 @@ namespace Siemens.Automation.ObjectFrame
 
         private object m_Context;
 
+        private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
+
         /// <summary>The persistence the object lives in (a DLC of the host's working context); set on the
         /// root objects, inherited by their children.</summary>
         public object Context
@@ -112,6 +114,10 @@ namespace Siemens.Automation.ObjectFrame
             if (serviceType.IsInstanceOfType(this))
             {
                 return this;
+            }
+            if (serviceType == typeof(Siemens.Automation.DomainModel.IOfflineOnlineStatus))
+            {
+                return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
             }
             var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
             return businessLogic?.GetService(serviceType);

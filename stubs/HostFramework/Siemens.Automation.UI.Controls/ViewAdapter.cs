@@ -40,7 +40,7 @@ namespace Siemens.Automation.UI.Controls
                     IPropertyAdapter adapter = propertyContainer[separator >= 0 ? tag.Substring(0, separator) : tag];
                     if (adapter != null)
                     {
-                        Bind(child, adapter);
+                        Bind(child, adapter, propertyContainer);
                     }
                 }
                 CreateFacades(child, propertyContainer);
@@ -58,23 +58,24 @@ namespace Siemens.Automation.UI.Controls
             m_Facades.Clear();
         }
 
-        private void Bind(Control control, IPropertyAdapter adapter)
+        private void Bind(Control control, IPropertyAdapter adapter, IPropertyContainer container)
         {
-            EventHandler<PropertyAdapterUpdateEventArgs> handler = (sender, args) => Show(control, adapter);
+            var context = new PETypeDescriptorContext(container, adapter);
+            EventHandler<PropertyAdapterUpdateEventArgs> handler = (sender, args) => Show(control, adapter, context);
             adapter.PropertyChanged += handler;
             m_Facades.Add(Tuple.Create(control, adapter, handler));
-            Show(control, adapter);
+            Show(control, adapter, context);
             if (control is System.Windows.Forms.TextBox textBox)
             {
-                textBox.Validated += (sender, args) => Write(adapter, textBox.Text);
+                textBox.Validated += (sender, args) => Write(adapter, textBox.Text, context);
             }
             else if (control is System.Windows.Forms.CheckBox checkBox)
             {
-                checkBox.CheckedChanged += (sender, args) => Write(adapter, checkBox.Checked);
+                checkBox.CheckedChanged += (sender, args) => Write(adapter, checkBox.Checked, context);
             }
         }
 
-        private static void Show(Control control, IPropertyAdapter adapter)
+        private static void Show(Control control, IPropertyAdapter adapter, PETypeDescriptorContext context)
         {
             object value = adapter.PropertyValue;
             if (control is System.Windows.Forms.CheckBox checkBox)
@@ -84,13 +85,13 @@ namespace Siemens.Automation.UI.Controls
             else if (control is System.Windows.Forms.TextBox || control is System.Windows.Forms.Label || control is System.Windows.Forms.ComboBox)
             {
                 control.Text = adapter.TypeConverter != null && value != null && adapter.TypeConverter.CanConvertTo(typeof(string))
-                    ? adapter.TypeConverter.ConvertToString(null, CultureInfo.CurrentCulture, value)
+                    ? Convert.ToString(adapter.TypeConverter.ConvertTo(context, CultureInfo.CurrentCulture, value, typeof(string)), CultureInfo.CurrentCulture)
                     : Convert.ToString(value, CultureInfo.CurrentCulture);
             }
             control.Enabled = adapter.Enable && !adapter.ReadOnly;
         }
 
-        private static void Write(IPropertyAdapter adapter, object value)
+        private static void Write(IPropertyAdapter adapter, object value, PETypeDescriptorContext context)
         {
             if (adapter.ReadOnly)
             {
@@ -98,7 +99,7 @@ namespace Siemens.Automation.UI.Controls
             }
             if (value is string text && adapter.PropertyType != typeof(string) && adapter.TypeConverter != null && adapter.TypeConverter.CanConvertFrom(typeof(string)))
             {
-                value = adapter.TypeConverter.ConvertFrom(null, CultureInfo.CurrentCulture, text);
+                value = adapter.TypeConverter.ConvertFrom(context, CultureInfo.CurrentCulture, text);
             }
             adapter.PropertyValue = value;
         }
