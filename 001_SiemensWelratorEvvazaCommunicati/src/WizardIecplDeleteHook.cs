@@ -1,3 +1,4 @@
+using Siemens.Automation.ObjectFrame.Conversion;
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.Lang.Model.Blocks;

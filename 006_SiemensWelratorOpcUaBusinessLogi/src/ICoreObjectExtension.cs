@@ -1,3 +1,5 @@
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;

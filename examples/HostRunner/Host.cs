@@ -22,6 +22,7 @@ namespace HostRunner
             Project = project;
             WorkingContext = new WorkingContext();
             project.Context.Attach(WorkingContext);
+            ((DlcManager)WorkingContext.DlcManager).Provide(typeof(CorePersistence).FullName, project.Context);
             LoadParts();
         }
 
@@ -101,7 +102,8 @@ namespace HostRunner
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 

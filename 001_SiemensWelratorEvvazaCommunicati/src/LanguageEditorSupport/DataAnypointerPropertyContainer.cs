@@ -1,3 +1,4 @@
+using Siemens.Automation.ObjectFrame.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using Siemens.Automation.FrameApplication.WindowManager;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

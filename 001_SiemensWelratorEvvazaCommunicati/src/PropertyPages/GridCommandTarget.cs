@@ -1,3 +1,5 @@
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.ObjectFrame.Extensions;
 using JetBrains.Annotations;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;

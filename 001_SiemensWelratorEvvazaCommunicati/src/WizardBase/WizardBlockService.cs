@@ -1,3 +1,5 @@
+using Siemens.Welrator.Lang.IdentManager.DOL.Ident;
+
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {
     using System;

@@ -1,3 +1,8 @@
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Automation.Security.AccessControl;
+using Siemens.Automation.Basics.Goto;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
+using OpcUa.Itf.Interfaces.ClientExtension.CompileExtension;
 using System;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using System.Collections;

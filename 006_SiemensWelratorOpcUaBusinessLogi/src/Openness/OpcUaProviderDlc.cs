@@ -1,3 +1,4 @@
+using Siemens.Automation.FrameApplication.ViewManager;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;

@@ -1,3 +1,4 @@
+using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.ObjectModel;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

@@ -58,8 +58,19 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public class BrowsableCollection
+    public class BrowsableCollection : List<IBrowsable>, IBrowsableCollection
     {
         public dynamic Add(params object[] args) => null;
-    }
+
+        public BrowsableCollection(IEnumerable<object> objects)
+        {
+            foreach (object item in objects)
+            {
+                if (item is IBrowsable browsable)
+                {
+                    Add(browsable);
+                }
+            }
+        }
+}
 }

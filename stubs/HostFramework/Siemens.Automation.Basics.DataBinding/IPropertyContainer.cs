@@ -59,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainer : IServiceProvider
+    public interface IPropertyContainer
     {
         event EventHandler ObjectChanged;
         IList<string> Properties { get; }

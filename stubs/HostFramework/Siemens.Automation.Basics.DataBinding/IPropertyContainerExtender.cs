@@ -5,7 +5,7 @@ using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainerExtender
+    public interface IPropertyContainerExtender : IPropertyContainer, IServiceProvider
     {
 
         event EventHandler ObjectChanged;
@@ -13,5 +13,5 @@ namespace Siemens.Automation.Basics.DataBinding
         IList<string> Properties { get; }
 
         IPropertyAdapter this[string name] { get; }
-    }
+}
 }

@@ -12,7 +12,15 @@ namespace Siemens.Automation.Basics.DataBinding
             PropertyAdapter = propertyAdapter;
         }
 
-        public IPropertyAdapter PropertyAdapter { get; }
+        public PETypeDescriptorContext(IPropertyContainer propertyContainer, IPropertyAdapter propertyAdapter)
+        : this(propertyAdapter)
+    {
+        PropertyContainer = propertyContainer;
+    }
+
+    public IPropertyContainer PropertyContainer { get; }
+
+    public IPropertyAdapter PropertyAdapter { get; }
 
         public IContainer Container => null;
 
@@ -25,5 +33,5 @@ namespace Siemens.Automation.Basics.DataBinding
         public void OnComponentChanged() { }
 
         public object GetService(Type serviceType) => PropertyAdapter?.GetService(serviceType);
-    }
+}
 }

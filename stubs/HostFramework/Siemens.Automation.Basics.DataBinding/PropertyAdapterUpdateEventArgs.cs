@@ -80,5 +80,14 @@ namespace Siemens.Automation.Basics.DataBinding
         public bool UpdateValue { get; }
 
         public dynamic ErrorInfo { get; set; }
-    }
+
+        /// <summary>Only the state of the bound controls changed, not the value.</summary>
+        public bool UpdateControlStateExclusive => UpdateControlState && !UpdateValue;
+
+        /// <summary>Reasons named for their meaning.</summary>
+        public static class UpdateReason
+        {
+            public const PropertyChangedReason Unspecified = PropertyChangedReason.None;
+        }
+}
 }

@@ -1,9 +1,23 @@
 // Part of the stand-in for the host framework.
+using System.Collections.Generic;
 using System;
 
 namespace Siemens.Automation.Basics
 {
-    public class UserException
+    public class UserException : Exception
     {
+
+        public UserException(string feedbackServiceId, string messageId, params object[] parameters) : base(messageId)
+        {
+            FeedbackServiceId = feedbackServiceId;
+            MessageId = messageId;
+            Parameters = parameters;
+        }
+
+        public string FeedbackServiceId { get; }
+
+        public string MessageId { get; }
+
+        public object[] Parameters { get; }
     }
 }

@@ -63,5 +63,7 @@ namespace Siemens.Automation.CommonServices.Undo
         dynamic Executed { get; set; }
         dynamic Executing { get; set; }
         dynamic ModelChangesAllowed { get; set; }
+
+        dynamic UndoActionPhase { get; set; }
     }
 }

@@ -28,6 +28,11 @@ namespace Siemens.Automation.CommonServices
 
         public CommandResult Execute(ICommand command)
         {
+            if (command.CommandTarget != null)
+            {
+                command.CommandResult = command.CommandTarget.Execute(command);
+                return command.CommandResult;
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
@@ -60,5 +65,5 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
-    }
+}
 }

@@ -33,6 +33,8 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext() => new Context();
 
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
         public IList<string> Messages => s_Messages;
 
         public bool Attach(IWorkingContext workingContext)
@@ -55,14 +57,50 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
+
+        public bool ErrorCount { get; set; }
+
+        public dynamic FeedbackMessageClass { get; set; }
+
+        public dynamic TextString { get; set; }
+        }
+
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell();
             }
 
             public void Dispose() { }
+
+            private readonly Dictionary<MessageClass, bool> m_DisplayMessageBox = new Dictionary<MessageClass, bool>();
+
+            public string Name { get; set; }
+
+            public bool SilentMode { get; set; }
+
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+
+            public bool ShallAddToMessageList { get; private set; } = true;
+
+            public void SetTitle(string titleId, Type resourceType, object[] parameters)
+            {
+                TitleMultiLanguageString = titleId == null ? null : new MultiLanguageString(titleId, resourceType, parameters ?? new object[0]);
+            }
+
+            public void InitActiveMessageList() { }
+
+            public void SetShallAddToMessageList(bool shallAdd) => ShallAddToMessageList = shallAdd;
+
+            public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
+
+            public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
         }
-    }
+}
 }

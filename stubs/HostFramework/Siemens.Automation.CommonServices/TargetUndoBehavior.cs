@@ -8,6 +8,10 @@ namespace Siemens.Automation.CommonServices
         None,
         ExecuteTargetUndo,
         CmdAsUndoStep,
-        Undoable
-    }
+        Undoable,
+
+        IgnoreUndoRedo,
+
+        SameAsPrecondition
+}
 }

@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.ObjectFrame;
+using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainModel
 {
@@ -7,5 +9,7 @@ namespace Siemens.Automation.DomainModel
     public class ControllerTargetData : CoreTarget
     {
         public static readonly string FullName = typeof(ControllerTargetData).FullName;
-    }
+
+        public const RelationId Target = (RelationId)1;
+}
 }

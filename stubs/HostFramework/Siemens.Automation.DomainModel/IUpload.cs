@@ -1,4 +1,10 @@
 // Part of the stand-in for the host framework.
+using System.Linq;
+using Siemens.Welrator.Lang.Model.ProgUnit;
+using Siemens.Automation.ObjectFrame.Extensions;
+using Siemens.Automation.DomainServices.ProgUnit;
+using Siemens.Automation.DomainServices.FolderService;
+using Siemens.Automation.Basics.Extensions;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,5 +71,7 @@ namespace Siemens.Automation.DomainModel
         void Init( int id, ICommand command, IMessagePathFactory messagePathFactory, ILoadMessageHeadline loadMessageHeadline, ILoadConnection loadConnection, IDomainServiceProcessState domainServiceProcessState, ILoadData loadData);
         bool PostUploadAction(int id);
         bool Upload(int id);
+
+        void Dispose();
     }
 }

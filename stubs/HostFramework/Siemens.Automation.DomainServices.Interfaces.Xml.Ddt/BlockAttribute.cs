@@ -60,6 +60,10 @@ namespace Siemens.Automation.DomainServices.Interfaces.Xml.Ddt
 {
     public enum BlockAttribute
     {
-        Optimized
+        Optimized,
+
+        VisibilityOnHmi,
+
+        WriteProtection
     }
 }

@@ -61,5 +61,7 @@ namespace Siemens.Automation.DomainServices.Interfaces.Xml.Ddt
     public interface IBusinessLogicConnector
     {
         IDataBlock GetBusinessLogic(object p0);
+
+        dynamic SetBusinessLogic(params object[] args);
     }
 }

@@ -1,4 +1,11 @@
 // Part of the stand-in for the host framework.
+using System.Linq;
+using System.IO;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.OMSPlus.Managed;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.Basics;
 using System;
 using System.Collections.Generic;
 
@@ -6,5 +13,15 @@ namespace Siemens.Automation.DomainServices
 {
     public interface ICheckBeforeDownload
     {
+
+        void Init(int id, ICommand command, IMessagePathFactory messagePathFactory, ILoadMessageHeadline loadMessageHeadline, ILoadConnection loadConnection, ILoadData loadData, ILoadCommonData loadCommonData);
+
+        bool CheckForNeedCompile(int id, IList<NeedCompile> objectsToCompileList);
+
+        bool ExpandDownload(int id, IList<ExpandDownload> additionalObjectsToDownloadList);
+
+        void CheckBeforeDownload(int id);
+
+        void Dispose();
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Windows.Forms;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public abstract class AbstractViewDlc<T>
+    public abstract class AbstractViewDlc<T> : IDlc where T : Control
     {
         protected virtual void OnViewFrameChanged(IViewFrame currentViewFrame, IViewFrame previousViewFrame) { }
         protected virtual object GetService(Type serviceType) { return default(object); }
@@ -67,5 +68,69 @@ namespace Siemens.Automation.FrameApplication
         protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl) { return default(IToolTipNotifications<ToolTipInfoEventArgs>); }
         protected virtual T CreateViewControl() { return default(T); }
         protected virtual void Dispose(bool disposing) { }
+
+        private T m_Control;
+
+        private IViewFrame m_ViewFrame;
+
+        private IToolTipNotifications<ToolTipInfoEventArgs> m_ToolTipNotifications;
+
+        /// <summary>The view's control, created on first use.</summary>
+        public T Control
+        {
+            get
+            {
+                if (m_Control == null)
+                {
+                    m_Control = CreateViewControl();
+                    m_ToolTipNotifications = CreateToolTipNotification(m_Control);
+                }
+                return m_Control;
+            }
+        }
+
+        public IViewFrame ViewFrame
+        {
+            get { return m_ViewFrame; }
+            set
+            {
+                IViewFrame previous = m_ViewFrame;
+                m_ViewFrame = value;
+                OnViewFrameChanged(value, previous);
+            }
+        }
+
+        public virtual void SetPayload(object payload) { }
+
+        /// <summary>Called by the host when the frame is shown or hidden.</summary>
+        public void NotifyVisibleChanged() => OnVisibleChanged();
+
+        protected virtual void OnVisibleChanged() { }
+
+        public virtual void Close()
+        {
+            m_Control?.Dispose();
+            m_Control = null;
+        }
+
+        public virtual bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public virtual void PostAttach() { }
+
+        public virtual void PreDetach() { }
+
+        public virtual void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
     }
 }

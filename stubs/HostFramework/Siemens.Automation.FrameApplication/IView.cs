@@ -60,6 +60,12 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IView
     {
-        bool ViewFrame { get; set; }
+        IViewFrame ViewFrame { get; }
+
+        System.Windows.Forms.Control Control { get; }
+
+        void SetPayload(object payload);
+
+        void ShowIn(IViewFrame viewFrame);
     }
 }

@@ -55,12 +55,16 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.FrameApplication.ViewManager;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IViewFrame
-    {
-        dynamic View { get; set; }
+    public interface IViewFrame : IFrame
+    {        IView View { get; }
         dynamic Closed { get; set; }
-    }
+
+        bool Visible { get; }
+
+        void Activate(bool activate);
+}
 }

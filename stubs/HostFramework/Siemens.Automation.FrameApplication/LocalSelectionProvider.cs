@@ -58,7 +58,28 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public class LocalSelectionProvider
+    public class LocalSelectionProvider : ILocalSelectionProvider
     {
+
+        public object Anchor { get; private set; }
+
+        public object Primary { get; private set; }
+
+        public object[] Selection { get; private set; } = new object[0];
+
+        public void SetSelection(object anchor, object primary, object[] selection)
+        {
+            Anchor = anchor;
+            Primary = primary;
+            Selection = selection ?? new object[0];
+        }
+
+        public ICollection GetSelectedComponents() => default;
+
+        public dynamic PrimarySelection { get; set; }
+
+        public void SetSelection(object p0, object p1, object p2) { }
+
+        public dynamic SelectionChanged { get; set; }
     }
 }

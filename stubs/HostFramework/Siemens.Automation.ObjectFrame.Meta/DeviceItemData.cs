@@ -61,5 +61,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
     public static class DeviceItemData
     {
         public static dynamic Container { get; set; }
+
+        public static dynamic Elements { get; set; }
     }
 }

@@ -36,5 +36,10 @@ namespace Siemens.Automation.ObjectFrame.Meta
             Type[] types = typeof(ObjectTypeInfo).Assembly.GetTypes();
             return types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name);
         }
+
+        /// <summary>True if the object type is the given type (a Type or a type name) or derives from it.</summary>
+        public bool IsTypeOf(object p0) => p0 is Type type ? IsDerivedFrom(type) : p0 is string name && (FullName == name || FullName.EndsWith("." + name, StringComparison.Ordinal));
+
+        public bool Id { get; set; }
     }
 }

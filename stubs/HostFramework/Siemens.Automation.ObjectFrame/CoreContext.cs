@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,9 +10,9 @@ namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>
     /// The core context of the in-memory project: looks objects up by id and runs queries over them.
-    /// It is a component of the working context the host attaches it to.
+    /// It is the persistence of the project, the component the host attaches to its working context.
     /// </summary>
-    public class CoreContext : ICoreContext, ICorePersistence, IDlc
+    public class CoreContext : CorePersistence, ICoreContext, ICorePersistence
     {
         public CoreContext(CoreProject project)
         {
@@ -38,33 +39,8 @@ namespace Siemens.Automation.ObjectFrame
             return new QueryExpression(this, queryText);
         }
 
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach()
-        {
-        }
-
-        public void PreDetach()
-        {
-        }
-
-        public void Detach()
-        {
-            WorkingContext = null;
-        }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
-
         public IEnumerable<ICoreObject> RootObjects => Project.Roots;
+
+        IServiceProvider ICorePersistence.ProjectContext { get { return ProjectContext; } }
     }
 }

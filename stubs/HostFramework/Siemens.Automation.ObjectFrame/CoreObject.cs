@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -92,7 +93,7 @@ namespace Siemens.Automation.ObjectFrame
             }
         }
 
-        public object Persistence => Context;
+        public IServiceProvider Persistence => Context as IServiceProvider;
 
         public bool IsDeleted { get; set; }
 
@@ -124,5 +125,62 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>Every object serves every attribute set, so <paramref name="create"/> changes nothing.</summary>
         public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
-    }
+
+        private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
+
+        /// <summary>The object itself, else a service of its business logic (made by the persistence).</summary>
+        public object GetService(Type serviceType)
+        {
+            if (serviceType.IsInstanceOfType(this))
+            {
+                return this;
+            }
+            if (serviceType == typeof(Siemens.Automation.DomainModel.IOfflineOnlineStatus))
+            {
+                return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
+            }
+            var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
+            return businessLogic?.GetService(serviceType);
+        }
+
+        /// <summary>The browsable type: the type name, with the subtype after ".DB.TO." for a technology object.</summary>
+        public Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo GetBrowsableType() => new BrowsableTypeInfo(this);
+
+        private class BrowsableTypeInfo : Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo
+        {
+            private readonly CoreObject m_Owner;
+
+            public BrowsableTypeInfo(CoreObject owner)
+            {
+                m_Owner = owner;
+            }
+
+            public string TypeName
+            {
+                get
+                {
+                    string subtype = m_Owner.GetAttribute("Subtype") as string;
+                    return subtype != null && subtype.StartsWith("DB.TO.", StringComparison.Ordinal)
+                        ? m_Owner.TypeName + "." + subtype
+                        : m_Owner.TypeName;
+                }
+            }
+
+            public Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo[] GetBaseTypes() => new Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo[0];
+
+            public string GetNameOfNameAttribute() => "Name";
+
+            public Siemens.Automation.Basics.MultiLanguageString GetLocalizedTypeName(bool plural) => new Siemens.Automation.Basics.MultiLanguageString(TypeName);
+
+            public Siemens.Automation.Basics.MultiLanguageString GetLocalizedAttributeName(string attributeName) => new Siemens.Automation.Basics.MultiLanguageString(attributeName);
+
+            public Siemens.Automation.Basics.ImageResource GetIcon() => null;
+        }
+
+        public bool SupportsMultiRelationQuery { get; set; }
+
+        public bool IsLink { get; set; }
+
+        public IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior) => default;
+}
 }

@@ -66,6 +66,18 @@ namespace Siemens.Automation.ObjectFrame
         ConsiderPaste,
         NoNewConnection,
         Arbitrary,
-        FilterLoadAll
+        FilterLoadAll,
+
+        AllowCrossLinks,
+
+        AllowParentLinks,
+
+        ExcludeUnmanagedObjects,
+
+        HonorPredicateForLinks,
+
+        IncludeDeletedObjects,
+
+        IncludeTeamReferences
     }
 }

@@ -80,5 +80,5 @@ namespace Siemens.Automation.ObjectFrame
         dynamic IsUndeletable { get; set; }
 
         dynamic Target { get; set; }
-    }
+}
 }

@@ -2,6 +2,7 @@
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.ObjectFrame.Filter;
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -12,6 +13,6 @@ namespace Siemens.Automation.ObjectFrame
 
         dynamic IsReadOnly { get; set; }
 
-        dynamic ProjectContext { get; set; }
-    }
+        IServiceProvider ProjectContext { get; }
+}
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>The outcome of an attribute access; it starts as AccessOK.</summary>
@@ -12,11 +14,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public AccessCode Code { get; set; }
 
-        public bool IsOkay => Code == AccessCode.AccessOK;
+        public bool IsOkay { get; set; } = true;
 
         public void Reset()
         {
             Code = AccessCode.AccessOK;
+            IsOkay = true;
         }
-    }
+}
 }

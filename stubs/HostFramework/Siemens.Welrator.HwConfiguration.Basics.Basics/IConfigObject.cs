@@ -58,14 +58,19 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface IConfigObject : IConfigBase
+    public interface IConfigObject
     {
+        ICoreObject CoreObject { get; }
+        IConfigBase ConfigObject { get; }
         IAttributeAccess AttributeAccess { get; }
+        IBaseActions BaseActions { get; }
+        ITypeAttributes ConfigObjectType { get; }
+        IEvvazaEvents Events { get; }
+        IEvvazaBasicsFacade EvvazaBasicsFacade { get; }
+        ILinkAccess LinkAccess { get; }
+        OperationalMode OperationalMode { get; }
+        IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation);
 
-        dynamic BaseActions { get; set; }
-
-        dynamic ConfigObject { get; set; }
-
-        dynamic LinkAccess { get; set; }
-    }
+        dynamic AcfManager { get; set; }
+}
 }

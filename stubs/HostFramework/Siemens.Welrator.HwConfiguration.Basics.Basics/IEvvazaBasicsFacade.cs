@@ -60,10 +60,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaBasicsFacade
     {
-        dynamic GetConfigObject(params object[] args);
-        dynamic LinkNavigator { get; set; }
-
+        IActionManager CreateEditActionManager();
+        IEditActionData CreateEditActionData();
         IMethodData CreateMethodData();
+        IConfigBase GetConfigObject(ICoreObject coreObject);
+        IFeedbackService FeedbackService { get; }
+        ILinkNavigator LinkNavigator { get; }
 
         bool EvvazaMetaService { get; set; }
 
@@ -71,8 +73,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         IWorkingContext WorkingContext { get; set; }
 
-        IFeedbackContext FeedbackService { get; set; }
-
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
-    }
+}
 }

@@ -58,7 +58,11 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface IEvvazaCoreObjectCollection
+    public interface IEvvazaCoreObjectCollection : IEnumerable<ICoreObject>
     {
-    }
+
+        int Count { get; }
+
+        ICoreObject this[int index] { get; }
+}
 }

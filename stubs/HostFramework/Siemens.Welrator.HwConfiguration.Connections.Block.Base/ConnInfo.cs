@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
@@ -38,21 +40,27 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
                 CoreObject = coreObject;
             }
 
-            public ICoreObject CoreObject { get; set; }
+            public ICoreObject CoreObject { get; }
 
-            public dynamic AttributeAccess { get; set; }
+            public IAttributeAccess AttributeAccess => null;
 
-        public dynamic LinkAccess { get; set; }
+            public ILinkAccess LinkAccess => null;
 
-        dynamic IConfigBase.CoreObject { get { return CoreObject; } set { CoreObject = value; } }
+            public dynamic AcfManager { get; set; }
 
-        public bool AcfManager { get; set; }
+            public IEvvazaBasicsFacade EvvazaBasicsFacade => null;
 
-        public IMethodData EvvazaBasicsFacade { get; set; }
+            public IConfigBase ConfigObject => this;
 
-        public Siemens.Welrator.HwConfiguration.Meta.Attributes.NamedValueMamber ConfigObject { get; set; }
+            public ITypeAttributes ConfigObjectType => null;
 
-        public dynamic ConfigObjectType { get; set; }
+            public IBaseActions BaseActions => null;
+
+            public IEvvazaEvents Events => null;
+
+            public OperationalMode OperationalMode => default;
+
+            public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
         }
 
         public dynamic LocalNode { get; set; }

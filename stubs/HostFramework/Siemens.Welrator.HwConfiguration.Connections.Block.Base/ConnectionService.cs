@@ -42,5 +42,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         public void ChangeRemoteNode(object p0, object p1, object p2) { }
 
         public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => default;
+
+        public void RemoveConnLinkForConnectionPoint(object p0, object p1) { }
     }
 }

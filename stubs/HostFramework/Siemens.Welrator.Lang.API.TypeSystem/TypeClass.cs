@@ -87,6 +87,16 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
         Block_FC,
         HwSubmodule,
 
-        dtAny
+        dtAny,
+
+        ARRAY_OF_STRUCT,
+
+        Instance,
+
+        STRUCT,
+
+        StaticFunctionBlock,
+
+        UNKNOWN
     }
 }

@@ -61,12 +61,14 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
     public interface IIdent
     {
 
-        bool IdentState { get; set; }
+        IdentStates IdentState { get; }
 
         IDBBlock IdentManager { get; set; }
 
         dynamic Name { get; set; }
 
-        bool Scope { get; set; }
+        Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope Scope { get; }
+
+    string Display();
     }
 }

@@ -65,6 +65,8 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
         UnspecifiedValue,
         Empty,
         Undefined,
-        IdentFree
+        IdentFree,
+        NOT_EXIST,
+        EXIST
     }
 }

@@ -58,7 +58,10 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    public class HookingContext
+    public enum HookingContext
     {
-    }
+        Creating,
+        Copying,
+        Loading
+}
 }

@@ -65,8 +65,12 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         dynamic GetExpandoBlockAttribute(object p0);
 
-        dynamic CoreObject { get; set; }
+        ICoreObject CoreObject { get; }
 
         bool ControllerTarget { get; set; }
-    }
+
+        IFeedbackContext FeedbackContext { get; }
+
+        object TargetContext { get; }
+}
 }

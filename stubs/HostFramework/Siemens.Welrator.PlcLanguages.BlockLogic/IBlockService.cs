@@ -66,5 +66,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         dynamic GetUniqueName(params object[] args);
 
         ICoreObject[] FindBlockByAddress(object p0, object p1, object p2);
+
+        IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype);
     }
 }

@@ -63,5 +63,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         bool GetBlockAttribute(object p0);
         dynamic CoreObject { get; set; }
         dynamic DatablockType { get; set; }
+
+        dynamic SetExpandoBlockAttribute(params object[] args);
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame.Conversion;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -62,5 +62,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
 
         void OnCreate(IIECPLObject createdObject, HookingContext hookContext);
-    }
+}
 }

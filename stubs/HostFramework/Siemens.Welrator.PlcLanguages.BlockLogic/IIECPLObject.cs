@@ -60,5 +60,13 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLObject
     {
-    }
+
+        CompileNeededFor CompileState { get; set; }
+
+        ICoreObject CoreObject { get; }
+
+        IBlockHeader Header { get; }
+
+        IPLCInfo PLC { get; }
+}
 }

@@ -65,5 +65,16 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public virtual void Add(object p0, object p1) { }
 
         public virtual void Add(object p0) { }
-    }
+
+        private AccessPath(string path)
+        {
+            Path = path;
+        }
+
+        public string Path { get; }
+
+        public static AccessPath FromString(string path) => new AccessPath(path);
+
+        public override string ToString() => Path;
+}
 }

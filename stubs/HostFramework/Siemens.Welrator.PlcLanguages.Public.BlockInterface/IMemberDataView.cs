@@ -61,7 +61,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberDataView : IEventManagement
     {
         string Name { get; }
-        IMemberLookupResult Lookup(string path);
+        IMemberLookupResult Lookup(AccessPath path);
 
         dynamic AddChild(params object[] args);
 
@@ -73,8 +73,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         dynamic UseBulkMode(params object[] args);
 
-        dynamic Changed { get; set; }
+        event EventHandler<ChangedEventArgs> Changed;
 
         dynamic UseBulkMode();
-    }
+}
 }

@@ -60,5 +60,23 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdInfo
     {
-    }
+
+        int GetButtonPosition();
+
+        Bitmap GetButtonEnabledBitmap();
+
+        Bitmap GetButtonDisabledBitmap();
+
+        Bitmap GetButtonHoveredBitmap();
+
+        Bitmap GetButtonPressedBitmap();
+
+        MultiLanguageString GetButtonLabelText();
+
+        MultiLanguageString GetButtonTooltipText();
+
+        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
+
+        CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
+}
 }

@@ -62,5 +62,9 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     {
 
         IPropertyContainer GetPropertyContainer();
-    }
+
+        void SetPropertyPageSupport(IPropertyPageSupport propertyPageSupport);
+
+        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
+}
 }

@@ -72,10 +72,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         dynamic Activate();
 
         dynamic GetInstanceIdent();
-
-        dynamic GetIdent(object p0);
-
-        dynamic GetMessageCell(object p0);
+        IIdent GetIdent(string paramName);
+        IMessageCell GetMessageCell(string paramName);
 
         dynamic GetValue(object p0);
 
@@ -87,10 +85,10 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 
         dynamic EnvironmentCaller { get; set; }
 
-        dynamic EnvironmentInstDB { get; set; }
+        ICoreObject EnvironmentInstDB { get; }
 
         dynamic IsCollapsedChanged { get; set; }
 
         dynamic ParameterChanged { get; set; }
-    }
+}
 }

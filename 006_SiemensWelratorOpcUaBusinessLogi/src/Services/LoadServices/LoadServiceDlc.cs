@@ -1,3 +1,4 @@
+using Siemens.Automation.DomainModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainServices;

@@ -1,3 +1,4 @@
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;

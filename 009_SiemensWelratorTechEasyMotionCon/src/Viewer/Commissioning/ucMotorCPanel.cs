@@ -1,3 +1,4 @@
+using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning

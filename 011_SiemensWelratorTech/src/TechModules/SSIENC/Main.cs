@@ -1,3 +1,4 @@
+using Siemens.Automation.Basics;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -86,7 +87,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
     {
       get
       {
-        System.Drawing.Image imageSearch = CommonResource.ICO_TEC_ExtEncoder;
+        System.Drawing.Image imageSearch = CommonResource.ICO_TEC_ExtEncoder.ToBitmap();
         return new BaseIconPropertyAdapter(null, imageSearch);
       }
     }

@@ -8,6 +8,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;
@@ -25,7 +26,7 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
     /// <summary>
     /// Encapsulates an editor. The editor is defined via some <see cref="IEditorInfo"/>.
     /// </summary>
-    internal class Editor
+    internal partial class Editor
     {
         /// <summary>
         /// One instance wraps one frame group showing the views named by the editor info for a

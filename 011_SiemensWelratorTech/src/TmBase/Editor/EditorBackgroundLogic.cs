@@ -1,5 +1,6 @@
 using System;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;
@@ -51,7 +52,7 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
                 throw new ArgumentNullException("command");
             }
             // Only the toggle monitoring command is handled here.
-            return command.CommandID == "Siemens.Simatic.Tech.TmBase.ToggleMonitoring";
+            return command.CommandID == "Siemens.Welrator.Tech.TmBase.ToggleMonitoring";
         }
 
         public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)

@@ -1,3 +1,4 @@
+using Siemens.Automation.FrameApplication;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics.FormattedText.Model;
+
+namespace Siemens.Automation.Basics.FormattedText
+{
+    public static class TipInfoFactory
+    {
+        public static object CreateTipInfo(CascadingToolTip toolTip, object imageStreams) => toolTip;
+}
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Automation.CommonServices.ReleaseManagement
+{
+    public interface IPackageContainerService
+    {
+        bool PackageContainerExists(string package);
+        IPackageContainer GetPackageContainer(string package, PackageVersion version);
+
+        dynamic GetPackageContainer(params object[] args);
+}
+}
