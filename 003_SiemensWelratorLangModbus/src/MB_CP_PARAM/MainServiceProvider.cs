@@ -11,6 +11,7 @@ using Siemens.Welrator.Tech.Framework.SPL;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
 {
+  using Locale = Siemens.Welrator.Lang.Modbus.Resource;
   /// <summary>
   /// Basic module implementation for generating a complete new TO
   /// This contains methods for adding new TO.
@@ -97,17 +98,17 @@ namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
         /// </summary>
         public string GetTOLongDescription(IFilterElement selectedItem)
         {
-            return Resource.AddNewLongDescriptionMB_CP_PARAM;
+            return Locale.AddNewLongDescriptionMB_CP_PARAM;
         }
 
         public string GetTOType(IFilterElement selectedItem)
         {
-            return Resource.AddNewToTypeMB_CP_PARAM;
+            return Locale.AddNewToTypeMB_CP_PARAM;
         }
 
         public Icon GetTOTypeIcon(IFilterElement selectedItem)
         {
-            return Resource.ICO_ModbusSmall;
+            return Locale.ICO_ModbusSmall;
         }
 
         public LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, IFilterElement selectedItem)

@@ -30,40 +30,23 @@ namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
   internal partial class ModbusDomainClass : Siemens.Welrator.Tech.Framework.Domain.DomainClass, Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObject, System.IServiceProvider
   {
     /// <summary>
-    /// Holds the binary data type properties, S5Time first and Word second. Code that indexes this
-    /// array depends on that order.
+    /// Holds the data type mirrors OperatingMode_1..8 of the eight data areas, assigned by the
+    /// constructor. Code that indexes this array depends on that order.
     /// </summary>
-    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<byte>[] dt_arr = new Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<byte>[] {
-        Siemens.Welrator.Lang.ToPropertyTags.BinaryDataS5Time,
-        Siemens.Welrator.Lang.ToPropertyTags.BinaryDataWord
-    };
+    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<byte>[] dt_arr = null;
 
     /// <summary>
-    /// Holds the end-address properties of the same six areas in the same order as start_arr.
-    /// Binary areas come first: output 0, output 1, input. Word areas follow in that order.
+    /// Holds the end-address mirrors int_end_1..8 in the same order as start_arr, assigned by
+    /// the constructor.
     /// </summary>
-    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] end_arr = new Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] {
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryOut0End,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryOut1End,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryInEnd,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordOut0End,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordOut1End,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordInEnd
-    };
+    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] end_arr = null;
 
     /// <summary>
-    /// Holds the start-address properties of the six input/output areas. Its order matches end_arr
+    /// Holds the start-address mirrors int_start_1..8 of the eight areas. Its order matches end_arr
     /// entry for entry, so the same index names the start and end of one area. Reordering, adding
     /// or removing an entry in one array without the other pairs a start with the wrong end.
     /// </summary>
-    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] start_arr = new Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] {
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryOut0Start,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryOut1Start,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamBinaryInStart,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordOut0Start,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordOut1Start,
-      Siemens.Welrator.Lang.ModbusDomain.ToPropertyTags.MB_CP__ParamWordInStart
-    };
+    static Siemens.Welrator.Tech.Framework.Property.ToConfigurationProperty<int>[] start_arr = null;
 
   }
 }

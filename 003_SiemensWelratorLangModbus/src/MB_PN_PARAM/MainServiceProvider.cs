@@ -9,6 +9,7 @@ using Siemens.Welrator.Tech.Framework.SPL;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 {
+    using Locale = Siemens.Welrator.Lang.Modbus.Resource;
     /// <summary>
     /// Main Service Provider / Class
     /// Add everything needed for the Technological object factory
@@ -105,12 +106,12 @@ namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 
         public string GetTOType(IFilterElement selectedItem)
         {
-            return Resource.AddNewToTypeMB_PN_PARAM;
+            return Locale.AddNewToTypeMB_PN_PARAM;
         }
 
         public Icon GetTOTypeIcon(IFilterElement selectedItem)
         {
-            return Resource.ICO_ModbusSmall;
+            return Locale.ICO_ModbusSmall;
         }
 
         public LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, IFilterElement selectedItem)

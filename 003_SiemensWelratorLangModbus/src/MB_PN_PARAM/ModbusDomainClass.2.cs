@@ -23,7 +23,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
     /// Domain object for the block's parameters; it exposes its public properties as a service so
     /// editors and views can bind to them.
     /// </summary>
-    internal class ModbusDomainClass: DomainClass, IBusinessLogicObject, IServiceProvider
+    internal partial class ModbusDomainClass: DomainClass, IBusinessLogicObject, IServiceProvider
     {
         
         

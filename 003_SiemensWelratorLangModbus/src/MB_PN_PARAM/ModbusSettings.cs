@@ -85,7 +85,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
             // No Size is set, so this button keeps its default size.
             rb_passive.Location = new Point(255, 30);
             rb_passive.Text = Resource.passiv;
-            rb_passive.MultiLanguageText = new MultiLanguageString("passive", typeof(Resource));
+            rb_passive.MultiLanguageText = new MultiLanguageString("passiv", typeof(Resource));
             rb_passive.Tag = "Connection settings.active_est?Configuration##False";
 
             this.Controls.Add(rb_passive);

@@ -196,7 +196,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 			{
 				if (object.ReferenceEquals(resourceMan, null))
 				{
-					ResourceManager temp = new ResourceManager("Siemens.Simatic.Lang.Modbus.MB_RED_CLIENT.Resource", typeof(Resource).Assembly);
+					ResourceManager temp = new ResourceManager("Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT.Resource", typeof(Resource).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;

@@ -9,6 +9,7 @@ using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 {
+   using Locale = Siemens.Welrator.Lang.Modbus.Resource;
    /// <summary>
    /// The main service provider for ModbusMasterTCP
    /// </summary> 
@@ -74,7 +75,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
       /// </summary>
       public string GetTOType(IFilterElement selectedItem)
       {
-         return Resource.AddNewToTypeMB_RED_CLIENT;
+         return Locale.AddNewToTypeMB_RED_CLIENT;
       }
 
 
@@ -83,7 +84,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
       /// </summary>
       public System.Drawing.Icon GetTOTypeIcon(IFilterElement selectedItem)
       {
-         return Resource.ICO_ModbusSmall;
+         return Locale.ICO_ModbusSmall;
       }
 
       /// <summary>
@@ -91,7 +92,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
       /// </summary>
       public string GetTOLongDescription(IFilterElement selectedItem)
       {
-         return Resource.AddNewLongDescriptionMB_RED_CLIENT;
+         return Locale.AddNewLongDescriptionMB_RED_CLIENT;
       }
 
 

@@ -7,6 +7,7 @@ using Siemens.Welrator.Tech.Framework;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 {
+   using Locale = Siemens.Welrator.Lang.Modbus.Resource;
    class ModbusEditorOpenCmdInfo : IEditorOpenCmdInfo
    {
       string m_ButtonCmd;
@@ -37,17 +38,17 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
       public System.Drawing.Bitmap GetButtonDisabledBitmap()
       {
          // Disabled and enabled states share one bitmap, so the button looks the same in both.
-         return Resource.configurationicon_normal.ToBitmap();
+         return Locale.configurationicon_normal.ToBitmap();
       }
 
       public System.Drawing.Bitmap GetButtonEnabledBitmap()
       {
-         return Resource.configurationicon_normal.ToBitmap();
+         return Locale.configurationicon_normal.ToBitmap();
       }
 
       public System.Drawing.Bitmap GetButtonHoveredBitmap()
       {
-         return Resource.configurationicon_hovered.ToBitmap();
+         return Locale.configurationicon_hovered.ToBitmap();
       }
 
       public MultiLanguageString GetButtonLabelText()
@@ -64,7 +65,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 
       public System.Drawing.Bitmap GetButtonPressedBitmap()
       {
-         return Resource.configurationicon_pressed.ToBitmap();
+         return Locale.configurationicon_pressed.ToBitmap();
       }
 
       public MultiLanguageString GetButtonTooltipCascadedText()

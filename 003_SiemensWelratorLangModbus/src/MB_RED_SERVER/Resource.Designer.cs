@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Lang.Modbus.MB_RED_SERVER.Resource", typeof(Resource).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Lang.Modbus.MB_RED_SERVER.Resource", typeof(Resource).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
