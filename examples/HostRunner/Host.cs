@@ -21,6 +21,7 @@ namespace HostRunner
         {
             Project = project;
             WorkingContext = new WorkingContext();
+            DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
             LoadParts();
         }
 

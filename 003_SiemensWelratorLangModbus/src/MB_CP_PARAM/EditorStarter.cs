@@ -2,18 +2,14 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.UI.Controls;
-using Siemens.Automation.UI.Services;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Editor;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainModel.Basics;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.Logging;
-using Siemens.Automation.Basics.Installation;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
 {
@@ -219,7 +215,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
         /// </summary>
         private bool TargetSupportsBlockType(ICoreObject block)
         {
-            IPLCLibraryService plcLibraryServ = block.Context.WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
+            IPLCLibraryService plcLibraryServ = ((IDlc)block.Context).WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
             ICoreAttributes generalAttr = block.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
             ICoreTypeObjectAttributes typeObjAttr = block.GetAttributeSet(typeof(ICoreTypeObjectAttributes)) as ICoreTypeObjectAttributes;
 

@@ -2,10 +2,8 @@ using System;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using System.Drawing;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Automation.BlockInfrastructure.BlockService;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.Tech.Framework.SPL;
 
 

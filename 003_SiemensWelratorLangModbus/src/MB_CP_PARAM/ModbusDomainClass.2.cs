@@ -2,22 +2,14 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Lang.PLInterface;
-using Siemens.Automation.Basics.UI.Validation;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.Attributes;
 using Siemens.Welrator.Tech.Framework.Property.Factories;
-using Siemens.Welrator.Tech.Framework.Property.Numeric;
 using Siemens.Welrator.Tech.Framework.SPL;
 using Siemens.Welrator.Tech.Framework.UI;
-using Siemens.Welrator.Lang.FBT;
-using Siemens.Welrator.Lang.AnyDataType;
-using Siemens.Welrator.Lang.UserproofInterface;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Lang.Model;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
 {

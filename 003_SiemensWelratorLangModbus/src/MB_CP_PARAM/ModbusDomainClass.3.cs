@@ -1,16 +1,9 @@
-using Siemens.Automation.ObjectFrame.ComponentBasedFramework.Design;
-using Siemens.Automation.ObjectFrame.ComponentBasedFramework.Execution;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Tech.Framework.CodeHandling;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Validation;
-using Siemens.Automation.ObjectFrame.ValueConfiguration;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.Framework.Functions;
-using Siemens.Welrator.Tech.Framework.Module;
 using Siemens.Welrator.Tech.Framework.Property;
 using System;
 using Siemens.Automation.UI.Controls;

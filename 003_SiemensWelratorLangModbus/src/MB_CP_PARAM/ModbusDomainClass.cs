@@ -7,21 +7,11 @@ using System.Windows.Forms;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Operational;
-using Siemens.Automation.Basics.Common;
-using Siemens.Automation.Basics.MethodInvoker;
 
-using Siemens.Welrator.Lang.Meta;
-using Siemens.Welrator.Lang.Model;
 
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.Framework.Meta;
-using Siemens.Welrator.Tech.Framework.Parameter;
-using Siemens.Welrator.Tech.Framework.Parameter.Map;
 using Siemens.Welrator.Tech.Framework.Property;
 
-using Siemens.Automation.DomainServices.Interfaces.Model;
-using Siemens.Welrator.Tech.Framework.ExecutionManagement;
 
 using System.Runtime.CompilerServices;
 

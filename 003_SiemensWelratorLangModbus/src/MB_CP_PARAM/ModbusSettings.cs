@@ -6,7 +6,6 @@ using Siemens.Welrator.Lang.Modbus.MB_CP_PARAM;
 using System.Drawing;
 using AUICR = Siemens.Automation.UI.Controls;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.DomainServices.Constants;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
 {

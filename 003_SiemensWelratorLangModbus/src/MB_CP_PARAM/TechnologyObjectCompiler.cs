@@ -1,10 +1,8 @@
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.CommonServices;
 using Siemens.Welrator.Tech.Framework.SPL;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Automation.BlockInfrastructure.LanguageInfrastructure;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_CP_PARAM
 {

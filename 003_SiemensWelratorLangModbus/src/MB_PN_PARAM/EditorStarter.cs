@@ -5,8 +5,8 @@ using Siemens.Automation.DomainModel;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.Tech.Framework;
 using System;
 

@@ -1,11 +1,8 @@
-using Siemens.Automation.AppCommon;
 using Siemens.Automation.Basics;
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.ObjectFrame.ORM;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Evvaza;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 {

@@ -1,21 +1,14 @@
 using System;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Welrator.Evvaza.Itf;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Framework.Log;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Lang.PLInterface.Build;
-using Siemens.Welrator.Lang.Model.CoreObjects;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.DomainServices.Constants;
-using Siemens.Welrator.Lang.PLInterface.Compile;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Domain;

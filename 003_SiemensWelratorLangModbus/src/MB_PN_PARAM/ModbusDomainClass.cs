@@ -1,18 +1,7 @@
-using Siemens.Automation.ObjectFrame.Core;
-using Siemens.Welrator.Tech.Framework.Core;
-using Siemens.Welrator.Lang.Model.Interfaces;
-using Siemens.Welrator.Lang.PLInterface.Interfaces;
-using Siemens.Welrator.Lang.LAD.Interfaces;
-using Siemens.Welrator.Lang.Modbus.MB_PN_GG3P_GL.PropertyValidators;
 using System;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Welrator.Lang.CoreFramework.CorePrimitives.Core;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.Framework.Versioning;
-using Siemens.Welrator.Lang.RD.RDWizard;
 using Siemens.Welrator.Tech.Framework.Property;
-using Siemens.Welrator.Lang.RD.RDWizard.Model;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 {

@@ -1,12 +1,7 @@
 using System.Drawing;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Framework.UiTemplateService;
-using Siemens.Welrator.Lang.PLInterface;
 using Siemens.Automation.Basics;
 using Siemens.Automation.DomainServices;
-using Siemens.Automation.ObjectFrame.ORM;
-using Siemens.Welrator.Evvaza;
-using Siemens.Automation.AppCommon;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using System.Windows.Forms;

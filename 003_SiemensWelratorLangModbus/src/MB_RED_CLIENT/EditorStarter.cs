@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.MetaData;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.Target.Interfaces;
-using Siemens.Automation.User;
-using Siemens.Welrator.PlcLanguages.Navigation;
-using Siemens.Welrator.Tech.Modules.Tool.Interfaces;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Editor;
 
@@ -210,7 +205,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
             if (coreObject!=null)
             {
                 var controllerTarget = Siemens.Welrator.Tech.Framework.Util.GetControllerTarget(coreObject);
-                var operationalMode = (WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade).GetLeanConfigObject(controllerTarget).OperationalMode;
+                var operationalMode = (WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade).GetLeanConfigObject(controllerTarget).OperationalMode;
 
                 // Passes only when the S7_300_400 flag is clear in the operational mode. A failure
                 // here is reported as missing products.

@@ -88,7 +88,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
          label_Retries.Name = "label_Blocked_Proc_Timeout";
          label_Retries.Size = new System.Drawing.Size(100, 13);
          label_Retries.TabIndex = 9;
-         label_Retries.Text = Siemens.Welrator.Lang.Modbus.Resource.retries;
+         label_Retries.Text = Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT.Resource.retries;
 
          Siemens.Automation.UI.Controls.TextBox tb_Retries = new Siemens.Automation.UI.Controls.TextBox();
          tb_Retries.Location = new System.Drawing.Point(150, 91);

@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.AWL;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.Framework.Generated.DataAccess.Source;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.Framework.Property.Factories;
-using Siemens.Welrator.Tech.Framework.ServiceProviders;
 using Siemens.Welrator.Tech.Framework.SPL;
 using Siemens.Welrator.Tech.Framework.UI;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Automation.ObjectFrame.BusinessLogic.Dispatcher;
-using Siemens.Automation.ObjectFrame.BusinessLogic.DispatcherEvents;
 using Siemens.Automation.ObjectFrame;
 
 

@@ -234,7 +234,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
 			if (coreObject != null)
 			{
 				ICoreObject boItem = Util.GetControllerTarget(coreObject);
-				Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase leanobjectattrubutes = (Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase)(this.WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade).GetLeanConfigObject(boItem);
+				Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase leanobjectattrubutes = (Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase)(this.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as Siemens.Welrator.HwConfiguration.Basics.Basics.IEvvazaBasicsFacade).GetLeanConfigObject(boItem);
 				// The editor is refused if bit 0x4000 of the operational mode is set. For example,
 				// a mode of 0x4001 blocks it, while 0x0001 allows it.
 				if (((int)leanobjectattrubutes.OperationalMode & 0x4000) == 0)

@@ -74,22 +74,22 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
       return null;
     }
 
-    public string GetTOLongDescription(BlockLogic.IFilterElement selectedItem)
+    public string GetTOLongDescription(IFilterElement selectedItem)
     {
       return Locale.AddNewLongDescriptionMB_RED_SERVER;
     }
 
-    public string GetTOType(BlockLogic.IFilterElement selectedItem)
+    public string GetTOType(IFilterElement selectedItem)
     {
       return Locale.AddNewToTypeMB_RED_SERVER;
     }
 
-    public System.Drawing.Icon GetTOTypeIcon(BlockLogic.IFilterElement selectedItem)
+    public System.Drawing.Icon GetTOTypeIcon(IFilterElement selectedItem)
     {
       return Locale.ICO_ModbusSmall;
     }
 
-    public BlockLogic.LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, BlockLogic.IFilterElement selectedItem)
+    public BlockLogic.LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, IFilterElement selectedItem)
     {
       // The block is offered for every target controller.
       return BlockLogic.LCSFilterResults.Available;

@@ -14,6 +14,7 @@ namespace Siemens.Automation.Basics.DataBinding
         Information = 1,
         Warning = 2,
         Error = 3,
-        Invalid = 4
+        Invalid = 4,
+        ERROR = Error
     }
 }

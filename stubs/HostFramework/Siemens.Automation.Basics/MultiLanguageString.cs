@@ -77,5 +77,12 @@ namespace Siemens.Automation.Basics
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
         public override string ToString() => Text;
+
+        /// <summary>Joins two texts; each part is read in the current language when joined.</summary>
+        public static MultiLanguageString operator +(MultiLanguageString left, MultiLanguageString right) => new MultiLanguageString(left?.Text + right?.Text);
+
+        public static MultiLanguageString operator +(MultiLanguageString left, string right) => new MultiLanguageString(left?.Text + right);
+
+        public static MultiLanguageString operator +(string left, MultiLanguageString right) => new MultiLanguageString(left + right?.Text);
     }
 }

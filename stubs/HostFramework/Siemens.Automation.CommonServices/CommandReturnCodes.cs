@@ -17,6 +17,9 @@ namespace Siemens.Automation.CommonServices
         NoError,
         Suppressed,
         Successful,
-        SUCCESS
+        SUCCESS,
+        UnspecifiedError,
+        Normal,
+        NeedToGenerateConfigChangedEvent
     }
 }

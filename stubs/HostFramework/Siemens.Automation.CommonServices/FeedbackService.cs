@@ -57,12 +57,24 @@ namespace Siemens.Automation.CommonServices
 
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell();
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, null);
             }
 
             public void Dispose() { }
+        }
+
+        /// <summary>A kept message; no one answers it.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => default(ConfirmationResult);
         }
     }
 }

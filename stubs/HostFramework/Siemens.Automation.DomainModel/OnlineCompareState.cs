@@ -11,6 +11,17 @@ namespace Siemens.Automation.DomainModel
         Identical,
         Inconsistent,
         NotIdenticalWithPresentProgram,
-        PresentWithDifferences
+        PresentWithDifferences,
+        Undefined,
+        Unknown,
+        None,
+        NotAvailable,
+        Different,
+        Unequal,
+        PartialEqual,
+        Modified,
+        Conflicting,
+        DownloadInProgress,
+        UploadInProgress
     }
 }

@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, ICoreAttributes
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -105,6 +105,22 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsTRef { get; set; }
 
         public bool IsValid => !IsDeleted;
+
+        public ObjectType GetObjectType() => new ObjectType(TypeName);
+
+        /// <summary>The services the host attached to this object, by service type.</summary>
+        public Dictionary<Type, object> CoreServices { get; } = new Dictionary<Type, object>();
+
+        public object GetCoreService(Type serviceType)
+        {
+            return CoreServices.TryGetValue(serviceType, out object service) ? service : null;
+        }
+
+        /// <summary>The attribute Subtype.</summary>
+        public string Subtype => GetAttribute("Subtype") as string;
+
+        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
+        public ICoreObject Target => Extensions.CoreObjectExtensions.GetTarget(this);
 
         public override string ToString() => TypeName + " " + Name;
     }

@@ -7,5 +7,6 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICoreAttributes
     {
         string Subtype { get; }
+        ICoreObject Target { get; }
     }
 }

@@ -18,5 +18,7 @@ namespace Siemens.Automation.ObjectFrame
         bool IsReadOnly { get; }
         bool IsTRef { get; }
         bool IsValid { get; }
+        ObjectType GetObjectType();
+        object GetCoreService(Type serviceType);
     }
 }

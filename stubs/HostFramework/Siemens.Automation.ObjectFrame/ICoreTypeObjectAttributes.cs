@@ -6,5 +6,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreTypeObjectAttributes
     {
+        string TypeObjectId { get; }
     }
 }

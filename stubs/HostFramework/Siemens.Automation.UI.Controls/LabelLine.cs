@@ -22,6 +22,7 @@ namespace Siemens.Automation.UI.Controls
         Tag = 4,
         CenteringSingleLine = 5,
         FullSingleLine = 6,
-        DiagonalSolidLine = 7
+        DiagonalSolidLine = 7,
+        Double = 2
     }
 }

@@ -6,6 +6,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum LabelStyle
     {
-        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis
+        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis,
+        Text, Textfeld = Text
     }
 }

@@ -6,6 +6,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum SchemaType
     {
-        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined
+        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined,
+        NONE = None, Objekt
     }
 }

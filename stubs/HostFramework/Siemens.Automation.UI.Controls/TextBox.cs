@@ -10,5 +10,8 @@ namespace Siemens.Automation.UI.Controls
         public bool ShouldValidateValue { get; set; }
 
         public TextBoxEditorStyle TypeEditorStyle { get; set; }
+
+        /// <summary>Shows and reads the bound number in hexadecimal.</summary>
+        public bool Hexadecimal { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigBase
     {
+        OperationalModes OperationalMode { get; }
     }
 }

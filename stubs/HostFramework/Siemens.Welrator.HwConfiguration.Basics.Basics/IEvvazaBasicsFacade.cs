@@ -9,5 +9,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IActionManager CreateEditActionManager();
         IEditActionData CreateEditActionData();
         IMethodData CreateMethodData();
+        ILeanConfigObject GetLeanConfigObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
     }
 }

@@ -7,6 +7,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public enum LCSFilterResults
     {
         NotAvailable,
-        Available
+        Available,
+        Valid = Available,
+        None = NotAvailable
     }
 }

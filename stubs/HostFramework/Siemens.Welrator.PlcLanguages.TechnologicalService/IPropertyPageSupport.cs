@@ -6,5 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IPropertyPageSupport
     {
+        Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext { get; }
+        object EnvironmentTarget { get; }
     }
 }
