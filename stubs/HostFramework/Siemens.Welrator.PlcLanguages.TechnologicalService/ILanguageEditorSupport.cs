@@ -1,10 +1,16 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface ILanguageEditorSupport
     {
+        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
+        string GetObjectTypeNameForPropertyTab();
+        IPropertyContainer GetPropertyContainer();
+        void SetPropertyPageSupport(IPropertyPageSupport theEditor);
     }
 }
