@@ -78,11 +78,7 @@ namespace Siemens.Automation.Basics
 
         public override string ToString() => Text;
 
-        /// <summary>Joins two texts; each part is read in the current language when joined.</summary>
-        public static MultiLanguageString operator +(MultiLanguageString left, MultiLanguageString right) => new MultiLanguageString(left?.Text + right?.Text);
-
-        public static MultiLanguageString operator +(MultiLanguageString left, string right) => new MultiLanguageString(left?.Text + right);
-
-        public static MultiLanguageString operator +(string left, MultiLanguageString right) => new MultiLanguageString(left + right?.Text);
+        /// <summary>Joins two texts, each read in the current language, as a string joins a text and a string.</summary>
+        public static string operator +(MultiLanguageString left, MultiLanguageString right) => left?.Text + right?.Text;
     }
 }
