@@ -209,7 +209,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 
                 // Passes only when the S7_300_400 flag is clear in the operational mode. A failure
                 // here is reported as missing products.
-                if ((operationalMode & Siemens.Welrator.HwConfiguration.Basics.Basics.OperationalModes.S7_300_400) == Siemens.Welrator.HwConfiguration.Basics.Basics.OperationalModes.Off)
+                if ((operationalMode & Siemens.Welrator.HwConfiguration.Basics.Basics.OperationalMode.S7_300_400) == Siemens.Welrator.HwConfiguration.Basics.Basics.OperationalMode.Off)
                 {
                     goOn = true;
                 }

@@ -119,7 +119,7 @@ namespace HostRunner.Jobs
             {
                 return db.Name + ": " + instruction + " shows no editor button";
             }
-            support.SetPropertyPageSupport(new PropertyPageSupport(host.WorkingContext, Domain(host, db)));
+            support.SetPropertyPageSupport(new PropertyPageSupport(host.WorkingContext, Domain(host, db), db));
             var text = new StringBuilder(db.Name + ": property tab " + support.GetObjectTypeNameForPropertyTab() + ", " + support.GetPropertyContainer()?.Properties.Count + " properties");
             foreach (IEditorOpenCmdInfo button in support.GetEditorOpenCmdInfos(db))
             {
@@ -185,15 +185,28 @@ namespace HostRunner.Jobs
         /// <summary>The property page of a call, as the host gives it to an instruction's editor support.</summary>
         private class PropertyPageSupport : IPropertyPageSupport
         {
-            public PropertyPageSupport(IWorkingContext workingContext, object target)
+            public PropertyPageSupport(IWorkingContext workingContext, object target, ICoreObject instanceDb)
             {
                 EnvironmentWorkingContext = workingContext;
                 EnvironmentTarget = target;
+                EnvironmentInstDB = instanceDb;
             }
 
             public IWorkingContext EnvironmentWorkingContext { get; }
 
             public object EnvironmentTarget { get; }
+
+            public ICoreObject EnvironmentInstDB { get; }
+
+            public IIdent GetIdent(string paramName)
+            {
+                throw new NotSupportedException("The Modbus jobs show no call parameters.");
+            }
+
+            public IMessageCell GetMessageCell(string paramName)
+            {
+                throw new NotSupportedException("The Modbus jobs show no call parameters.");
+            }
         }
     }
 }

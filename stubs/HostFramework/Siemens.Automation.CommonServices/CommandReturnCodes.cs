@@ -18,6 +18,9 @@ namespace Siemens.Automation.CommonServices
         Suppressed,
         Successful,
         SUCCESS,
+        CommandAborted,
+        Failed,
+        Success,
         UnspecifiedError,
         Normal,
         NeedToGenerateConfigChangedEvent

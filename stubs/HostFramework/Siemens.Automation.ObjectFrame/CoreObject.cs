@@ -120,7 +120,7 @@ namespace Siemens.Automation.ObjectFrame
         public string Subtype => GetAttribute("Subtype") as string;
 
         /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
-        public ICoreObject Target => Extensions.CoreObjectExtensions.GetTarget(this);
+        public ICoreObject Target => CoreObjectNavigation.GetTarget(this);
 
         public override string ToString() => TypeName + " " + Name;
     }

@@ -6,6 +6,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreTypeObjectAttributes
     {
+        Guid VersionId { get; }
         string TypeObjectId { get; }
     }
 }

@@ -15,6 +15,21 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             return coreObject == null ? null : new LeanConfigObject(coreObject);
         }
 
+        public IConfigBase GetConfigObject(ICoreObject coreObject)
+        {
+            return GetLeanConfigObject(coreObject);
+        }
+
+        public Siemens.Automation.CommonServices.IFeedbackService FeedbackService
+        {
+            get { throw new NotSupportedException("The stand-in facade holds no feedback service."); }
+        }
+
+        public ILinkNavigator LinkNavigator
+        {
+            get { throw new NotSupportedException("The stand-in facade holds no link navigator."); }
+        }
+
         public IActionManager CreateEditActionManager()
         {
             throw new NotSupportedException("The stand-in holds no edit actions.");
@@ -30,22 +45,42 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             throw new NotSupportedException("The stand-in holds no method data.");
         }
 
+        /// <summary>The configuration view of a project object; its operational mode is the object's attribute OperationalMode.</summary>
         private class LeanConfigObject : ILeanConfigObject
         {
-            private readonly ICoreObject m_CoreObject;
-
             public LeanConfigObject(ICoreObject coreObject)
             {
-                m_CoreObject = coreObject;
+                CoreObject = coreObject;
             }
 
-            public OperationalModes OperationalMode
+            public ICoreObject CoreObject { get; }
+
+            public IConfigBase ConfigObject => this;
+
+            public OperationalMode OperationalMode
             {
                 get
                 {
-                    object value = (m_CoreObject as CoreObject)?.GetAttribute("OperationalMode");
-                    return value == null ? OperationalModes.Off : (OperationalModes)Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+                    object value = (CoreObject as CoreObject)?.GetAttribute("OperationalMode");
+                    return value == null ? OperationalMode.None : (OperationalMode)Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
                 }
+            }
+
+            public IAttributeAccess AttributeAccess => throw new NotSupportedException("The stand-in configuration holds no attribute access.");
+
+            public IBaseActions BaseActions => throw new NotSupportedException("The stand-in configuration holds no actions.");
+
+            public ITypeAttributes ConfigObjectType => throw new NotSupportedException("The stand-in configuration holds no type attributes.");
+
+            public IEvvazaEvents Events => throw new NotSupportedException("The stand-in configuration raises no events.");
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade => new EvvazaBasicsFacade();
+
+            public ILinkAccess LinkAccess => throw new NotSupportedException("The stand-in configuration holds no links.");
+
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(System.Collections.Generic.IDictionary<string, string> nameAssociation)
+            {
+                throw new NotSupportedException("The stand-in configuration holds no property adapters.");
             }
         }
     }

@@ -1,6 +1,8 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
@@ -9,6 +11,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IActionManager CreateEditActionManager();
         IEditActionData CreateEditActionData();
         IMethodData CreateMethodData();
+        IConfigBase GetConfigObject(ICoreObject coreObject);
+        IFeedbackService FeedbackService { get; }
+        ILinkNavigator LinkNavigator { get; }
         ILeanConfigObject GetLeanConfigObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
     }
 }

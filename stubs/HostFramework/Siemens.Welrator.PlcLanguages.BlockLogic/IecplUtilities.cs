@@ -12,7 +12,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         /// <summary>The controller family, as the controller's attribute Family gives it (e.g. S7-1500).</summary>
         private static string Family(ICoreObject coreObject)
         {
-            var controller = Siemens.Automation.ObjectFrame.Extensions.CoreObjectExtensions.GetTarget(coreObject) as CoreObject;
+            var controller = CoreObjectNavigation.GetTarget(coreObject) as CoreObject;
             return controller?.GetAttribute("Family") as string ?? string.Empty;
         }
 

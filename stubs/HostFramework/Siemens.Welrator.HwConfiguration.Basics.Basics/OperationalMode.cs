@@ -1,13 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    /// <summary>The operational mode flags of a configured device.</summary>
     [Flags]
-    public enum OperationalModes
+    public enum OperationalMode
     {
-        Off = 0,
+        None = 0,
+        Disarmed = 1,
+        Off = None,
         S7_300_400 = 0x4000
     }
 }
