@@ -33,6 +33,8 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext() => new Context();
 
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
         public IList<string> Messages => s_Messages;
 
         public bool Attach(IWorkingContext workingContext)
@@ -54,6 +56,12 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
+        }
 
         private class Context : IFeedbackContext
         {
@@ -92,12 +100,6 @@ namespace Siemens.Automation.CommonServices
             public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
-        }
-
-        /// <summary>A kept message; no one answers it.</summary>
-        private class MessageCell : IMessageCell
-        {
-            public ConfirmationResult ConfirmationResult => default(ConfirmationResult);
         }
     }
 }
