@@ -15,7 +15,9 @@ namespace Siemens.Welrator.Tech.Framework.Domain
   public class DomainClass : IServiceProvider, IDisposable
   {
     private readonly Dictionary<string, ITfpProperty> m_PublicProperties = new Dictionary<string, ITfpProperty>();
-    private readonly List<ITfpProperty> m_CompileProperties = new List<ITfpProperty>();
+    private readonly List<string> m_CompileProperties = new List<string>();
+    private readonly List<Property.Factories.IPropertyFactory> m_PropertyProviders = new List<Property.Factories.IPropertyFactory>();
+    private DomainPropertyContainer m_PropertyContainer;
 
     public DomainClass(string name, IWorkingContext workingContext, SplModelPropertyProvider propertyProvider, bool readOnly)
     {
@@ -36,11 +38,15 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     public ICoreObject CoreObject { get; set; }
 
     /// <summary>
-    /// The properties checked when the object is compiled.
+    /// The names of the properties checked when the object is compiled.
     /// </summary>
-    public IList<ITfpProperty> CompileProperties => m_CompileProperties;
+    public IList<string> CompileProperties => m_CompileProperties;
 
-    public IEnumerable<ITfpProperty> PublicProperties => m_PublicProperties.Values;
+    /// <summary>
+    /// The public properties; the object is also their property container (IPropertyContainer) for
+    /// the host's views and pages.
+    /// </summary>
+    public IEnumerable<ITfpProperty> PublicProperties => m_PropertyContainer ?? (m_PropertyContainer = new DomainPropertyContainer(this, m_PublicProperties));
 
     /// <summary>
     /// Makes the property public; names are unique.
@@ -54,7 +60,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       m_PublicProperties.Add(property.Name, property);
       if (includeInCompileList)
       {
-        m_CompileProperties.Add(property);
+        m_CompileProperties.Add(property.Name);
       }
     }
 
@@ -76,6 +82,35 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     {
       m_PublicProperties.Clear();
       m_CompileProperties.Clear();
+    }
+
+    /// <summary>
+    /// Adds a factory of further properties (labels, editor modes) the domain class answers by name.
+    /// </summary>
+    public void AddPropertyProvider(Property.Factories.IPropertyFactory provider)
+    {
+      m_PropertyProviders.Add(provider ?? throw new ArgumentNullException(nameof(provider)));
+    }
+
+    /// <summary>
+    /// The property of the name: a public property, else the first a property factory makes; null
+    /// when there is none.
+    /// </summary>
+    public ITfpProperty ResolveProperty(string name)
+    {
+      return GetPublicProperty(name) ?? m_PropertyProviders.Select(p => p.Find(name)).FirstOrDefault(p => p != null);
+    }
+
+    /// <summary>
+    /// Called once every property, dependency and calculator is in place: each property that holds
+    /// no value yet takes the one its calculator gives, in the order the properties were added.
+    /// </summary>
+    public void Start()
+    {
+      foreach (ITfpProperty property in m_PublicProperties.Values.ToList())
+      {
+        (property as ICalculatedProperty)?.Initialize();
+      }
     }
   }
 }

@@ -66,7 +66,18 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     public virtual bool IsResponsible(ICommand command)
     {
-      return command != null && command.CommandID != null && command.CommandID.StartsWith("Tech.Editor.");
+      return command != null && command.CommandID != null && (command.CommandID.StartsWith("Tech.Editor.") || IsOwnOpenCommand(command.CommandID));
+    }
+
+    /// <summary>
+    /// The open commands a starter is named by: "editor.OpenEditor..." where the editor is the last
+    /// part of the starter's namespace (e.g. MB_RED_CLIENT.OpenEditorFromPNV.Configuration).
+    /// </summary>
+    protected bool IsOwnOpenCommand(string commandId)
+    {
+      string ns = GetType().Namespace ?? string.Empty;
+      string editor = ns.Substring(ns.LastIndexOf('.') + 1);
+      return commandId.StartsWith(editor + ".OpenEditor", System.StringComparison.Ordinal);
     }
 
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)

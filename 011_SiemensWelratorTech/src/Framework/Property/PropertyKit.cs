@@ -10,7 +10,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// Base of the properties: keeps the value, the reasons and the conditions, and raises the
   /// change event with the parts that changed.
   /// </summary>
-  public abstract class TfpPropertyBase<T> : ITfpProperty
+  public abstract class TfpPropertyBase<T> : MultiValueProperty, ITfpProperty, IServiceProvider, ICalculatedProperty
   {
     private readonly List<Tuple<TFPPs, TFPPs, Func<bool>>> m_Reasons = new List<Tuple<TFPPs, TFPPs, Func<bool>>>();
 
@@ -81,10 +81,93 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     protected void OnChanged(TFPPs parts)
     {
-      Changed?.Invoke(this, new TfpPropertyChangedEventArgs(parts));
+      CalcDependency.Path.Add(this);
+      try
+      {
+        Changed?.Invoke(this, new TfpPropertyChangedEventArgs(parts));
+      }
+      finally
+      {
+        CalcDependency.Path.RemoveAt(CalcDependency.Path.Count - 1);
+      }
     }
 
     public override string ToString() => Name + "=" + TypedValue;
+
+    /// <summary>
+    /// True when the property holds a value of its own; a property without one shows its default.
+    /// </summary>
+    public override bool HasValue => true;
+
+    public T DefaultValue { get; set; }
+
+    /// <summary>
+    /// Computes the value again when a property it depends on changes (see <see cref="CreateCalcDepTo"/>),
+    /// and gives the value of a property that holds none when the domain class starts.
+    /// </summary>
+    public Func<T> ValueCalculator { get; set; }
+
+    /// <summary>
+    /// The validation state of the value; null or a state of None when the value is fine.
+    /// </summary>
+    public Func<RolloutInfo> ErrorInfoCalculator { get; set; }
+
+    /// <summary>
+    /// Whether the value may be edited; enabled when there is no calculator.
+    /// </summary>
+    public Func<bool> EnableCalculator { get; set; }
+
+    public Siemens.Welrator.Tech.Framework.UI.ToolTip ToolTip { get; set; }
+
+    public RolloutInfo ErrorInfo => ErrorInfoCalculator?.Invoke() ?? new RolloutInfo();
+
+    public bool Enable => EnableCalculator?.Invoke() ?? true;
+
+    /// <summary>
+    /// Makes parts of this property follow changes of the source property; the reasons are added to
+    /// the returned dependency.
+    /// </summary>
+    public CalcDependency CreateCalcDepTo(ITfpProperty source)
+    {
+      return new CalcDependency(source, this);
+    }
+
+    /// <summary>
+    /// Brings the given parts up to date: the value from its calculator, the other parts by telling
+    /// the listeners.
+    /// </summary>
+    public void Recalculate(TFPPs parts)
+    {
+      if ((parts & TFPPs.Value) != 0 && ValueCalculator != null)
+      {
+        TypedValue = ValueCalculator();
+      }
+      TFPPs others = parts & ~TFPPs.Value;
+      if (others != TFPPs.None)
+      {
+        OnChanged(others);
+      }
+    }
+
+    /// <summary>
+    /// Sets the value from the calculator when the property holds none yet.
+    /// </summary>
+    public void Initialize()
+    {
+      if (!HasValue && ValueCalculator != null)
+      {
+        TypedValue = ValueCalculator();
+      }
+    }
+
+    public virtual object GetService(Type serviceType)
+    {
+      if (serviceType == typeof(Siemens.Automation.Basics.DataBinding.IErrorInfo) || serviceType == typeof(RolloutInfo) || serviceType == typeof(TfRolloutInfo))
+      {
+        return ErrorInfo;
+      }
+      return serviceType.IsInstanceOfType(this) ? this : null;
+    }
   }
 
   /// <summary>
@@ -105,19 +188,51 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       get
       {
+        if (m_Volatile)
+        {
+          return m_HasVolatileValue ? m_VolatileValue : DefaultValue;
+        }
         object value = m_Owner?.PropertyProvider?.GetValue(Name);
-        return value == null ? default(T) : (T)Convert.ChangeType(value, typeof(T));
+        return value == null ? DefaultValue : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
       }
       set
       {
-        if (Equals(value, TypedValue))
+        if (HasValue && Equals(value, TypedValue))
         {
           return;
         }
-        m_Owner.PropertyProvider.SetValue(Name, value);
+        if (m_Volatile)
+        {
+          m_VolatileValue = value;
+          m_HasVolatileValue = true;
+        }
+        else
+        {
+          m_Owner.PropertyProvider.SetValue(Name, value);
+        }
         OnChanged(TFPPs.Value);
       }
     }
+
+    private bool m_Volatile;
+    private bool m_HasVolatileValue;
+    private T m_VolatileValue;
+
+    /// <summary>
+    /// A property of the object that lives only while the domain class does (an editor's mirror of
+    /// a stored value); it is not written to the data block.
+    /// </summary>
+    public static ToConfigurationProperty<T> CreateVolatile(string name, DomainClass owner)
+    {
+      return new ToConfigurationProperty<T>(name, owner) { m_Volatile = true };
+    }
+
+    public bool IsVolatile => m_Volatile;
+
+    /// <summary>
+    /// True when the data block (or, for a volatile property, the editor) holds a value.
+    /// </summary>
+    public override bool HasValue => m_Volatile ? m_HasVolatileValue : m_Owner?.PropertyProvider?.GetValue(Name) != null;
   }
 
   /// <summary>

@@ -84,7 +84,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     protected bool Check(DomainClass domainClass)
     {
       bool success = true;
-      foreach (var property in domainClass.CompileProperties)
+      foreach (var property in domainClass.CompileProperties.Distinct().Select(domainClass.GetPublicProperty).Where(p => p != null))
       {
         var info = (property as System.IServiceProvider)?.GetService(typeof(IErrorInfo)) as IErrorInfo;
         if (info == null)

@@ -34,5 +34,18 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>
+    /// The icon of the type in the project navigation; null until a subclass gives it.
+    /// </summary>
+    public System.Drawing.Icon Icon { get; private set; }
+
+    /// <summary>
+    /// Gives the icon of the type.
+    /// </summary>
+    protected void Init(System.Drawing.Icon icon)
+    {
+      Icon = icon;
+    }
   }
 }
