@@ -22,6 +22,11 @@ namespace HostRunner
             Project = project;
             WorkingContext = new WorkingContext();
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
+            foreach (CoreObject root in project.Roots)
+            {
+                // The objects live in the host's working context: their context is one of its DLCs.
+                root.Context = WorkingContext.DlcManager.Load(typeof(CommandProcessor).FullName);
+            }
             LoadParts();
         }
 
@@ -61,6 +66,7 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
+                int controls = CountControls(control);
                 if (Interactive)
                 {
                     Application.Run(form);
@@ -71,7 +77,7 @@ namespace HostRunner
                     Application.DoEvents();
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+                return title + ": " + control.GetType().Name + " with " + controls + " controls";
             }
         }
 

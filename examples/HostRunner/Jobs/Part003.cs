@@ -81,9 +81,9 @@ namespace HostRunner.Jobs
             CoreObject db = host.Object(args[0]);
             string instruction = InstructionOf(db);
             object view = host.WorkingContext.DlcManager.Load(Namespace + instruction + "." + args[1]);
-            var page = view as IView;
-            page?.SetPayload(db);
-            Control control = page?.Control ?? (Control)view.GetType().GetProperty("Control").GetValue(view);
+            var page = (IView)view;
+            page.SetPayload(Domain(host, db));
+            Control control = page.Control;
             try
             {
                 return host.Show(control, instruction + " " + args[1] + " (" + db.Name + ")");

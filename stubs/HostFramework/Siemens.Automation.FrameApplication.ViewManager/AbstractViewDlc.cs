@@ -14,7 +14,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
     /// A view shown in a frame: the host sets the frame, the payload and the visibility; the view
     /// creates its control once and hands out services.
     /// </summary>
-    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider where T : Control
+    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider, IView where T : Control
     {
         private T m_Control;
         private IViewFrame m_ViewFrame;
@@ -93,6 +93,8 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        Control IView.Control => Control;
 
         private class ToolTipNotifications : IToolTipNotifications<ToolTipInfoEventArgs>
         {

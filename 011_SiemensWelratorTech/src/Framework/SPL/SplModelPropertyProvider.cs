@@ -20,12 +20,28 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public object GetValue(string memberName)
     {
+      if (!HasBlockInterface)
+      {
+        return (CoreObject as CoreObject)?.GetAttribute(memberName);
+      }
       return m_Block.GetProperty(memberName).Value;
     }
 
     public void SetValue(string memberName, object value)
     {
+      if (!HasBlockInterface)
+      {
+        (CoreObject as CoreObject)?.SetAttribute(memberName, value);
+        return;
+      }
       m_Block.GetProperty(memberName).Value = value;
     }
+
+    /// <summary>
+    /// True when the host serves the block interface of the data block; without it the members are
+    /// the object's attributes by name.
+    /// </summary>
+    private bool HasBlockInterface =>
+      Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockInterfaceUtility.GetBlockInterfaceService<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>(CoreObject) != null;
   }
 }
