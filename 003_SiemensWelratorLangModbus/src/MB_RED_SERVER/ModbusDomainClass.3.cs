@@ -261,12 +261,13 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
 
 				short_ip.CreateCalcDepTo(radio).AddReason(TFPPs.Value, TFPPs.ErrorInfo | TFPPs.Enable);
 				short_ip.EnableCalculator = para;
-				// The first octet must be 1..255, the others 0..255.
+				// Each octet must be 0..255; 0.0.0.0 accepts any client, otherwise the first octet
+				// must be 1..255.
 				short_ip.ErrorInfoCalculator = () =>
 				{
 					if (!short_ip.HasValue || !para())
 						return null;
-					if (index == 1 && (short_ip.Value < 1 || short_ip.Value > 255))
+					if (index == 1 && short_ip.Value == 0 && AnyOctetSet(ip_v4))
 						return new RolloutInfo(new MultiLanguageString("ip_1_error", typeof(Resource)), ErrorState.ERROR);
 					if (short_ip.Value < 0 || short_ip.Value > 255)
 						return new RolloutInfo(new MultiLanguageString("ip_0_error", typeof(Resource)), ErrorState.ERROR);
@@ -309,6 +310,20 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
 			base.AddPublicProperty(loc_port);
 			base.CompileProperties.Add(ip_v4 + "RemotePort");
 			base.CompileProperties.Add(ip_v4 + "LocalPort");
+		}
+
+		/// <summary>
+		/// True when an octet of the remote address under the path is not 0.
+		/// </summary>
+		private bool AnyOctetSet(string ip_v4)
+		{
+			for (int octet = 1; octet <= 4; octet++)
+			{
+				var ip = GetPublicProperty(ip_v4 + "RemoteAddress.ADDR[" + octet + "]") as ToConfigurationProperty<byte>;
+				if (ip != null && ip.HasValue && ip.Value != 0)
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>

@@ -25,6 +25,15 @@ namespace HostRunner.Jobs
 
         private static readonly string[] Instructions = { "MB_RED_CLIENT", "MB_RED_SERVER", "MB_CP_PARAM", "MB_PN_PARAM" };
 
+        /// <summary>
+        /// The part's assembly is loaded by name, so that it is found where the start runs from a copy
+        /// of its own (a test run's shadow copy) without the parts beside it.
+        /// </summary>
+        static Part003()
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.Lang.Modbus");
+        }
+
         [Job("M1", "<instruction> [controller]   add-new dialog: type, description, icon and availability of an instruction")]
         private static object AddNew(Host host, string[] args)
         {
@@ -42,12 +51,7 @@ namespace HostRunner.Jobs
         {
             CoreObject db = host.Object(args[0]);
             IPropertyContainer container = Container(host, db);
-            foreach (string assignment in args.Skip(1))
-            {
-                int split = assignment.IndexOf('=');
-                IPropertyAdapter adapter = container[assignment.Substring(0, split)] ?? throw new ArgumentException("No property " + assignment.Substring(0, split));
-                adapter.PropertyValue = Convert.ChangeType(assignment.Substring(split + 1), Nullable.GetUnderlyingType(adapter.PropertyType) ?? adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
-            }
+            Assign(container, args.Skip(1));
             var text = new StringBuilder(db.Name + ": " + container.Properties.Count + " properties");
             foreach (string name in container.Properties)
             {
@@ -94,11 +98,14 @@ namespace HostRunner.Jobs
             }
         }
 
-        [Job("M5", "<instance DB>   compile the parameters of the DB")]
+        [Job("M5", "<instance DB> [property=value ...]   compile the parameters of the DB, after setting the given values")]
         private static object Compile(Host host, string[] args)
         {
             CoreObject db = host.Object(args[0]);
             string instruction = InstructionOf(db);
+            IBusinessLogicObject domain = Domain(host, db);
+            Assign((IPropertyContainer)((IServiceProvider)domain).GetService(typeof(IPropertyContainer)), args.Skip(1));
+            db.CoreServices[domain.GetType()] = domain;
             var compiler = (IIECPLBlockCompiler)host.WorkingContext.DlcManager.Load(Namespace + instruction + ".TechnologyObjectCompiler");
             var block = IecplUtilities.GetBusinessLogicBlock(db) as IBlock;
             int before = FeedbackService.AllMessages.Count;
@@ -148,8 +155,19 @@ namespace HostRunner.Jobs
                     text.Append((text.Length > 0 ? " | " : string.Empty) + className + ": " + new MultiLanguageString(args[1], resource));
                 }
             }
-            object icons = host.WorkingContext.DlcManager.Load(Namespace + "ModbusIconProvider");
-            return text + " | icon provider " + icons.GetType().Name;
+            var icons = (Siemens.Welrator.Tech.Framework.SPL.PnvIconProvider)host.WorkingContext.DlcManager.Load(Namespace + "ModbusIconProvider");
+            return text + " | navigation icon " + (icons.Icon == null ? "none" : icons.Icon.Width + "x" + icons.Icon.Height);
+        }
+
+        /// <summary>Sets each "property=value" of the list, as the pages do when a value is entered.</summary>
+        private static void Assign(IPropertyContainer container, IEnumerable<string> assignments)
+        {
+            foreach (string assignment in assignments)
+            {
+                int split = assignment.IndexOf('=');
+                IPropertyAdapter adapter = container[assignment.Substring(0, split)] ?? throw new ArgumentException("No property " + assignment.Substring(0, split));
+                adapter.PropertyValue = Convert.ChangeType(assignment.Substring(split + 1), Nullable.GetUnderlyingType(adapter.PropertyType) ?? adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+            }
         }
 
         private static string Instruction(string name)

@@ -1,0 +1,115 @@
+using Siemens.Automation.CommonServices;
+using Xunit;
+
+namespace Welrator.Tests
+{
+    /// <summary>M1-M7: the Modbus instruction editors of 003, through the start.</summary>
+    public class Part003Tests
+    {
+        private const string Project = @"<project><object type='Project' name='Project1'>
+  <object type='Plc' name='PLC_1'>
+    <attribute name='Family' value='S7-1500'/><attribute name='PlcTypes' value='MB_RED_CLIENT,MB_RED_SERVER'/>
+    <object type='TechnologicalFeatureData' name='CLIENT_DB'><attribute name='TypeObjectId' value='MB_RED_CLIENT'/></object>
+    <object type='TechnologicalFeatureData' name='SERVER_DB'><attribute name='TypeObjectId' value='MB_RED_SERVER'/></object>
+  </object>
+  <object type='Plc' name='PLC_2'>
+    <attribute name='Family' value='S7-400'/><attribute name='PlcTypes' value='MB_CP_PARAM,MB_PN_PARAM'/>
+    <object type='TechnologicalFeatureData' name='CP_DB'><attribute name='TypeObjectId' value='MB_CP_PARAM'/></object>
+    <object type='TechnologicalFeatureData' name='PN_DB'><attribute name='TypeObjectId' value='MB_PN_PARAM'/></object>
+  </object>
+  <object type='Plc' name='PLC_3'>
+    <attribute name='Family' value='S7-1200'/><attribute name='PlcTypes' value='MB_RED_CLIENT'/>
+    <object type='TechnologicalFeatureData' name='SERVER_DB3'><attribute name='TypeObjectId' value='MB_RED_SERVER'/></object>
+  </object>
+  <object type='LifeList' name='Accessible devices'><object type='Plc' name='PLC_online'>
+    <attribute name='Family' value='S7-1500'/><attribute name='PlcTypes' value='MB_RED_SERVER'/>
+    <object type='TechnologicalFeatureData' name='SERVER_DB_online'><attribute name='TypeObjectId' value='MB_RED_SERVER'/></object>
+  </object></object>
+</object></project>";
+
+        private static string Run(params string[] args)
+        {
+            string[] rest = new string[args.Length - 1];
+            System.Array.Copy(args, 1, rest, 0, rest.Length);
+            return (string)HostFixture.Start(Project).Run(args[0], rest);
+        }
+
+        [Fact]
+        public void M1_AddNewDialogOffersTheRedundantServer()
+        {
+            string result = Run("M1", "MB_RED_SERVER", "PLC_1");
+            Assert.Contains("AddNewToTypeMB_RED_SERVER", result);
+            Assert.Contains("on PLC_1: Available", result);
+        }
+
+        [Fact]
+        public void M2_ParameterModelFlagsAConnectionIdOfZero()
+        {
+            Assert.Contains("Id must be non-zero", Run("M2", "PN_DB", "Connection settings.id=0"));
+        }
+
+        [Fact]
+        public void M2_OverlappingDataAreasOfOneTypeAreAnError()
+        {
+            string result = Run("M2", "SERVER_DB", "OperatingMode_1=1", "int_start_1=0", "int_end_1=10", "int_db_number_1=5",
+                "OperatingMode_2=1", "int_start_2=5", "int_end_2=10", "int_db_number_2=6");
+            Assert.Contains("db_overlap_error", result);
+        }
+
+        [Fact]
+        public void M2_TwoUsedAreasMayNotShareADataBlock()
+        {
+            string result = Run("M2", "PN_DB", "OperatingMode_1=1", "int_db_number_1=7", "OperatingMode_2=3", "int_db_number_2=7");
+            Assert.Contains("Data areas of same data type must not be placed in same data block.", result);
+        }
+
+        [Fact]
+        public void M3_TheConfigurationEditorMayOpenOnItsController()
+        {
+            Assert.EndsWith("may open", Run("M3", "SERVER_DB"));
+        }
+
+        [Fact]
+        public void M3_TheEditorIsRefusedInTheLifeListAndOnAControllerWithoutTheInstruction()
+        {
+            FeedbackService.Clear();
+            Assert.EndsWith("is refused", Run("M3", "SERVER_DB_online"));
+            Assert.Contains("FEEDBACK_ID_LIFELIST_EDITOR_NOT_AVAILABLE", FeedbackService.AllMessages);
+            Assert.EndsWith("is refused", Run("M3", "SERVER_DB3"));
+            Assert.Contains(FeedbackService.AllMessages, m => m.StartsWith("MSG_NO_START_FOR_CURR_PLC"));
+        }
+
+        [Fact]
+        public void M4_TheDataAreasPageIsShownInAWindow()
+        {
+            Assert.Contains("DataAreas_Controll with", Run("M4", "PN_DB", "DataAreas"));
+        }
+
+        [Fact]
+        public void M5_TheParametersCompile()
+        {
+            Assert.StartsWith("PN_DB: compiled", Run("M5", "PN_DB"));
+        }
+
+        [Fact]
+        public void M5_AConnectionIdOutOfRangeStopsTheCompile()
+        {
+            FeedbackService.Clear();
+            Assert.StartsWith("CP_DB: not compiled", Run("M5", "CP_DB", "id=4096"));
+            Assert.Contains(FeedbackService.AllMessages, m => m.StartsWith("FEEDBACK_ID_TFP_COMPILE_ERROR"));
+        }
+
+        [Fact]
+        public void M6_TheConfigurationButtonSitsOnTheInstanceDb()
+        {
+            Assert.Contains("on _Instance_DB", Run("M6", "CLIENT_DB"));
+            Assert.EndsWith("shows no editor button", Run("M6", "CP_DB"));
+        }
+
+        [Fact]
+        public void M7_TheEditorReadsItsStrings()
+        {
+            Assert.Contains("Coils (Read & Write)", Run("M7", "MB_PN_PARAM", "OperatingModeCoils"));
+        }
+    }
+}
