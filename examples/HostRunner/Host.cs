@@ -22,11 +22,6 @@ namespace HostRunner
             Project = project;
             WorkingContext = new WorkingContext();
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
-            foreach (CoreObject root in project.Roots)
-            {
-                // The objects live in the host's working context: their context is one of its DLCs.
-                root.Context = WorkingContext.DlcManager.Load(typeof(CommandProcessor).FullName);
-            }
             LoadParts();
         }
 
@@ -107,7 +102,8 @@ namespace HostRunner
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 

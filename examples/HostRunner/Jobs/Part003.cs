@@ -49,7 +49,7 @@ namespace HostRunner.Jobs
         [Job("M2", "<instance DB> [property=value ...]   parameter model: the properties of the instruction's DB, after setting the given values")]
         private static object ParameterModel(Host host, string[] args)
         {
-            CoreObject db = host.Object(args[0]);
+            CoreObject db = Db(host, args[0]);
             IPropertyContainer container = Container(host, db);
             Assign(container, args.Skip(1));
             var text = new StringBuilder(db.Name + ": " + container.Properties.Count + " properties");
@@ -69,7 +69,7 @@ namespace HostRunner.Jobs
         [Job("M3", "<instance DB> [Configuration|Commissioning|Compare]   may the editor open on the DB")]
         private static object MayOpen(Host host, string[] args)
         {
-            CoreObject db = host.Object(args[0]);
+            CoreObject db = Db(host, args[0]);
             string instruction = InstructionOf(db);
             string editor = args.Length > 1 ? args[1] : "Configuration";
             var starter = (ICommandTarget)host.WorkingContext.DlcManager.Load(Namespace + instruction + ".EditorStarter");
@@ -82,7 +82,7 @@ namespace HostRunner.Jobs
         [Job("M4", "<instance DB> <page>   a configuration page of the DB's editor in a window (General, Connection_0A ..., DataAreas, ModbusSettings)")]
         private static object ConfigurationPage(Host host, string[] args)
         {
-            CoreObject db = host.Object(args[0]);
+            CoreObject db = Db(host, args[0]);
             string instruction = InstructionOf(db);
             object view = host.WorkingContext.DlcManager.Load(Namespace + instruction + "." + args[1]);
             var page = (IView)view;
@@ -101,7 +101,7 @@ namespace HostRunner.Jobs
         [Job("M5", "<instance DB> [property=value ...]   compile the parameters of the DB, after setting the given values")]
         private static object Compile(Host host, string[] args)
         {
-            CoreObject db = host.Object(args[0]);
+            CoreObject db = Db(host, args[0]);
             string instruction = InstructionOf(db);
             IBusinessLogicObject domain = Domain(host, db);
             Assign((IPropertyContainer)((IServiceProvider)domain).GetService(typeof(IPropertyContainer)), args.Skip(1));
@@ -117,7 +117,7 @@ namespace HostRunner.Jobs
         [Job("M6", "<instance DB>   the Configuration button on the instance-DB parameter of a call, pressed")]
         private static object ConfigurationButton(Host host, string[] args)
         {
-            CoreObject db = host.Object(args[0]);
+            CoreObject db = Db(host, args[0]);
             string instruction = InstructionOf(db);
             RegisterEditorStarters();
             var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load(Namespace + instruction + ".MainServiceProvider");
@@ -168,6 +168,17 @@ namespace HostRunner.Jobs
                 IPropertyAdapter adapter = container[assignment.Substring(0, split)] ?? throw new ArgumentException("No property " + assignment.Substring(0, split));
                 adapter.PropertyValue = Convert.ChangeType(assignment.Substring(split + 1), Nullable.GetUnderlyingType(adapter.PropertyType) ?? adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
             }
+        }
+
+        /// <summary>The instance DB of the name, its project living in the host's persistence.</summary>
+        private static CoreObject Db(Host host, string name)
+        {
+            object persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
+            foreach (CoreObject root in host.Project.Roots.Where(r => r.Context == null))
+            {
+                root.Context = persistence;
+            }
+            return host.Object(name);
         }
 
         private static string Instruction(string name)

@@ -47,6 +47,15 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         protected abstract T CreateViewControl();
 
+        Control IView.Control => Control;
+
+        /// <summary>Shows the view in a frame: the frame is set and the view told that it became visible.</summary>
+        public void ShowIn(IViewFrame viewFrame)
+        {
+            ViewFrame = viewFrame;
+            OnVisibleChanged();
+        }
+
         public virtual void SetPayload(object payload) { }
 
         /// <summary>Called by the host when the frame is shown or hidden.</summary>
@@ -93,8 +102,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
-
-        Control IView.Control => Control;
 
         private class ToolTipNotifications : IToolTipNotifications<ToolTipInfoEventArgs>
         {

@@ -1,87 +1,216 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using System.Linq;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>
-    /// The hardware-configuration facade: the configuration view of a project object, read from the
-    /// object's attributes (OperationalMode, a number).
+    /// The hardware configuration's facade: the configuration object of a hardware core object
+    /// (its attributes, its place in the rack), edit actions on it and method calls.
     /// </summary>
-    public class EvvazaBasicsFacade : IEvvazaBasicsFacade
+    public class EvvazaBasicsFacade : IEvvazaBasicsFacade, IDlc
     {
-        public ILeanConfigObject GetLeanConfigObject(ICoreObject coreObject)
-        {
-            return coreObject == null ? null : new LeanConfigObject(coreObject);
-        }
+        private readonly Dictionary<ICoreObject, HardwareObject> m_ConfigObjects = new Dictionary<ICoreObject, HardwareObject>();
 
         public IConfigBase GetConfigObject(ICoreObject coreObject)
         {
-            return GetLeanConfigObject(coreObject);
-        }
-
-        public Siemens.Automation.CommonServices.IFeedbackService FeedbackService
-        {
-            get { throw new NotSupportedException("The stand-in facade holds no feedback service."); }
-        }
-
-        public ILinkNavigator LinkNavigator
-        {
-            get { throw new NotSupportedException("The stand-in facade holds no link navigator."); }
-        }
-
-        public IActionManager CreateEditActionManager()
-        {
-            throw new NotSupportedException("The stand-in holds no edit actions.");
-        }
-
-        public IEditActionData CreateEditActionData()
-        {
-            throw new NotSupportedException("The stand-in holds no edit actions.");
-        }
-
-        public IMethodData CreateMethodData()
-        {
-            throw new NotSupportedException("The stand-in holds no method data.");
-        }
-
-        /// <summary>The configuration view of a project object; its operational mode is the object's attribute OperationalMode.</summary>
-        private class LeanConfigObject : ILeanConfigObject
-        {
-            public LeanConfigObject(ICoreObject coreObject)
+            if (!(coreObject is CoreObject core))
             {
-                CoreObject = coreObject;
+                return null;
+            }
+            HardwareObject configObject;
+            if (!m_ConfigObjects.TryGetValue(core, out configObject))
+            {
+                m_ConfigObjects[core] = configObject = new HardwareObject(core, this);
+            }
+            return configObject;
+        }
+
+        /// <summary>The configuration object of a hardware core object, in its light-weight view.</summary>
+        public ILeanConfigObject GetLeanConfigObject(ICoreObject coreObject) => GetConfigObject(coreObject) as ILeanConfigObject;
+
+        public IActionManager CreateEditActionManager() => new ActionManager();
+
+        public IEditActionData CreateEditActionData() => new EditActionData();
+
+        public IMethodData CreateMethodData() => new MethodData();
+
+        public IFeedbackService FeedbackService => WorkingContext?.DlcManager.Load(typeof(Siemens.Automation.CommonServices.FeedbackService).FullName) as IFeedbackService;
+
+        public ILinkNavigator LinkNavigator => new Navigator(this);
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
+        public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        {
+            private readonly CoreObject m_Core;
+            private readonly EvvazaBasicsFacade m_Facade;
+
+            public HardwareObject(CoreObject core, EvvazaBasicsFacade facade)
+            {
+                m_Core = core;
+                m_Facade = facade;
             }
 
-            public ICoreObject CoreObject { get; }
+            public ICoreObject CoreObject => m_Core;
 
             public IConfigBase ConfigObject => this;
 
+            public IAttributeAccess AttributeAccess => this;
+
+            public IBaseActions BaseActions => this;
+
+            public ITypeAttributes ConfigObjectType => this;
+
+            public IEvvazaEvents Events => this;
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade => m_Facade;
+
+            public ILinkAccess LinkAccess => this;
+
+            /// <summary>The object's attribute OperationalMode (a number of mode flags); None without it.</summary>
             public OperationalMode OperationalMode
             {
                 get
                 {
-                    object value = (CoreObject as CoreObject)?.GetAttribute("OperationalMode");
-                    return value == null ? OperationalMode.None : (OperationalMode)Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+                    object value = m_Core.GetAttribute("OperationalMode");
+                    return value == null ? OperationalMode.None : (OperationalMode)System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 
-            public IAttributeAccess AttributeAccess => throw new NotSupportedException("The stand-in configuration holds no attribute access.");
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
 
-            public IBaseActions BaseActions => throw new NotSupportedException("The stand-in configuration holds no actions.");
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode) => GetAnyAttribute(name, accessCode, default(T));
 
-            public ITypeAttributes ConfigObjectType => throw new NotSupportedException("The stand-in configuration holds no type attributes.");
-
-            public IEvvazaEvents Events => throw new NotSupportedException("The stand-in configuration raises no events.");
-
-            public IEvvazaBasicsFacade EvvazaBasicsFacade => new EvvazaBasicsFacade();
-
-            public ILinkAccess LinkAccess => throw new NotSupportedException("The stand-in configuration holds no links.");
-
-            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(System.Collections.Generic.IDictionary<string, string> nameAssociation)
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
             {
-                throw new NotSupportedException("The stand-in configuration holds no property adapters.");
+                object value = m_Core.GetAttribute(name);
+                accessCode.IsOkay = value != null;
+                if (value == null)
+                {
+                    return defaultValue;
+                }
+                return value is T typed ? typed : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
             }
+
+            public object GetGenericAttribute(string attributePath, AttributeAccessCode accessCode)
+            {
+                object value = m_Core.GetAttribute(attributePath);
+                accessCode.IsOkay = value != null;
+                return value;
+            }
+
+            public IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode)
+            {
+                accessCode.IsOkay = false;
+                return null;
+            }
+
+            public ITypeAttributeInfo GetTypeAttribute(string name) => new TypeAttribute(m_Core.GetAttribute(name) as string);
+
+            public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
+
+            public bool CallMethod(IMethodData method) => false;
+
+            public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
+
+            public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
+        }
+
+        private class TypeAttribute : ITypeAttributeInfo
+        {
+            public TypeAttribute(string value)
+            {
+                Value = value;
+            }
+
+            public string Value { get; }
+        }
+
+        private class Subscription : IEvvazaNotification
+        {
+            public void Unsubscribe() { }
+        }
+
+        private class ActionManager : IActionManager
+        {
+            public ActionReturnCode Execute(IEditActionData editActionData) => ActionReturnCode.Success;
+        }
+
+        private class EditActionData : IEditActionData
+        {
+            public IActionDataEditItem AddItemToEdit(IConfigObject configObject) => new EditItem(configObject);
+
+            public void Init(IFeedbackContext feedbackContext, string name) { }
+
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer PropertyContainer => null;
+        }
+
+        private class EditItem : IActionDataEditItem
+        {
+            private readonly IConfigObject m_ConfigObject;
+
+            public EditItem(IConfigObject configObject)
+            {
+                m_ConfigObject = configObject;
+            }
+
+            public void AddPropertyAdapterRequest(string name, object value) => m_ConfigObject.AttributeAccess.SetAnyAttribute(name, value);
+        }
+
+        private class MethodData : IMethodData
+        {
+            public string Name { get; set; }
+
+            public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
+
+            public object ReturnValue => null;
+        }
+
+        private class Navigator : ILinkNavigator
+        {
+            private readonly EvvazaBasicsFacade m_Facade;
+
+            public Navigator(EvvazaBasicsFacade facade)
+            {
+                m_Facade = facade;
+            }
+
+            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query) => new Collection(new List<ICoreObject>());
+        }
+
+        private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection
+        {
+            public Collection(IEnumerable<ICoreObject> items) : base(items) { }
         }
     }
 }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -10,7 +11,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public interface IAddNewTOSupport
     {
         string GetTOType(IFilterElement selectedItem);
-        System.Drawing.Icon GetTOTypeIcon(IFilterElement selectedItem);
+        Icon GetTOTypeIcon(IFilterElement selectedItem);
         string GetTOLongDescription(IFilterElement selectedItem);
         LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, IFilterElement selectedItem);
         void OpenEditor(NameObjectCollection arguments);

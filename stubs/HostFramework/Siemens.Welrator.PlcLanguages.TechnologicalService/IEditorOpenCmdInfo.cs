@@ -3,25 +3,24 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Siemens.Automation.Basics;
-using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
-    /// <summary>A button the instruction's property page shows beside a parameter of a call, and its command.</summary>
     public interface IEditorOpenCmdInfo
     {
-        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
-        string GetButtonAccessibleName();
-        Bitmap GetButtonDisabledBitmap();
-        Bitmap GetButtonEnabledBitmap();
-        Bitmap GetButtonHoveredBitmap();
-        MultiLanguageString GetButtonLabelText();
         int GetButtonPosition();
+        Bitmap GetButtonEnabledBitmap();
+        Bitmap GetButtonDisabledBitmap();
+        Bitmap GetButtonHoveredBitmap();
         Bitmap GetButtonPressedBitmap();
-        MultiLanguageString GetButtonTooltipCascadedText();
+        MultiLanguageString GetButtonLabelText();
         MultiLanguageString GetButtonTooltipText();
-        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
+        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
         CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
+        string GetButtonAccessibleName();
+        MultiLanguageString GetButtonTooltipCascadedText();
+        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
     }
 }
