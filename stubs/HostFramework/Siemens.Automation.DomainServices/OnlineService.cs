@@ -1,19 +1,20 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Linq;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.DomainServices
 {
     /// <summary>
-    /// The online service of the project: a controller is online when its attribute OnlineState is
-    /// "Online"; the offline twin of an object read from a controller is the project's object of the same
-    /// name that lies outside the accessible devices (life list) and is not the object itself.
+    /// The online connections of the controllers: a controller is online when the host connected it
+    /// (<see cref="GoOnline"/>) or its project object says "Online" = "true".
     /// </summary>
-    public class OnlineService : IOnlineService
+    public class OnlineService : IOnlineService, IDlc
     {
-        /// <summary>The service itself holds no connection; the controllers' own states count.</summary>
-        public bool IsOnline => false;
+        private readonly HashSet<ICoreObject> m_OnlineTargets = new HashSet<ICoreObject>();
+
+        public bool IsOnline => m_OnlineTargets.Count > 0;
 
         public bool IsOnlineDisconnected => false;
 
@@ -21,12 +22,51 @@ namespace Siemens.Automation.DomainServices
 
         public TargetOnlineState GetOnlineState(ICoreObject coreObject)
         {
-            var controller = CoreObjectNavigation.GetTarget(coreObject) as CoreObject;
-            return string.Equals(controller?.GetAttribute("OnlineState") as string, "Online", StringComparison.OrdinalIgnoreCase)
-                ? TargetOnlineState.Online
-                : TargetOnlineState.Offline;
+            ICoreObject target = coreObject.GetTarget();
+            bool online = target != null && (m_OnlineTargets.Contains(target) || string.Equals((target as CoreObject)?.GetAttribute("Online") as string, "true", StringComparison.OrdinalIgnoreCase));
+            return online ? TargetOnlineState.Online : TargetOnlineState.Offline;
         }
 
+        public void GoOnline(ICoreObject target)
+        {
+            if (m_OnlineTargets.Add(target))
+            {
+                OnlineStateChanged?.Invoke(this, new OnlineStateChangedEventArgs { StateTransition = OnlineStateTransition.GoOnline });
+            }
+        }
+
+        public void GoOffline(ICoreObject target)
+        {
+            if (m_OnlineTargets.Remove(target))
+            {
+                OnlineStateChanged?.Invoke(this, new OnlineStateChangedEventArgs { StateTransition = OnlineStateTransition.GoOffline });
+            }
+        }
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>
+        /// The offline twin of an object read from a controller: the project's object of the same name
+        /// that lies outside the accessible devices (life list) and is not the object itself.
+        /// </summary>
         public ICoreObject FindOfflineObject(ICoreObject onlineObject)
         {
             var root = onlineObject as CoreObject;
@@ -34,7 +74,14 @@ namespace Siemens.Automation.DomainServices
             {
                 root = root.Parent;
             }
-            return root?.Descendants().FirstOrDefault(o => o != onlineObject && o.Name == onlineObject.Name && !InLifeList(o));
+            foreach (CoreObject candidate in root?.Descendants() ?? new CoreObject[0])
+            {
+                if (candidate != onlineObject && candidate.Name == onlineObject.Name && !InLifeList(candidate))
+                {
+                    return candidate;
+                }
+            }
+            return null;
         }
 
         private static bool InLifeList(CoreObject coreObject)
