@@ -56,6 +56,10 @@ namespace HostRunner.Jobs
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
+            // The version-3 output views are the output views, registered under a second id.
+            var tech = typeof(Siemens.Welrator.Tech.Framework.Util).Assembly;
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View", true));
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View", true));
             WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots)

@@ -27,7 +27,8 @@ namespace Siemens.Automation.Basics.DataBinding
             get
             {
                 string name;
-                return m_ImageNames.TryGetValue(m_GetValue(PropertyContainer), out name) ? m_Resources.GetObject(name) as Image : null;
+                // Without the container its values are not known yet, and so no image is.
+            return PropertyContainer != null && m_ImageNames.TryGetValue(m_GetValue(PropertyContainer), out name) ? m_Resources.GetObject(name) as Image : null;
             }
             set { }
         }

@@ -84,6 +84,8 @@ namespace Siemens.Automation.ObjectFrame
 
         private object m_Context;
 
+        private CoreObjectPropertyContainer m_Properties;
+
         private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
 
         /// <summary>The persistence the object lives in (a DLC of the host's working context); set on the
@@ -120,6 +122,10 @@ namespace Siemens.Automation.ObjectFrame
                 return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
             }
             var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
+            if (serviceType == typeof(Siemens.Automation.Basics.DataBinding.IPropertyContainer))
+            {
+                return m_Properties ?? (m_Properties = new CoreObjectPropertyContainer(this, businessLogic?.GetService(serviceType) as Siemens.Automation.Basics.DataBinding.IPropertyContainer));
+            }
             return businessLogic?.GetService(serviceType);
         }
 
