@@ -23,6 +23,7 @@ namespace HostRunner
             WorkingContext = new WorkingContext();
             project.Context.Attach(WorkingContext);
             ((DlcManager)WorkingContext.DlcManager).Provide(typeof(CorePersistence).FullName, project.Context);
+            DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
             LoadParts();
         }
 
@@ -62,6 +63,7 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
+                int controls = CountControls(control);
                 if (Interactive)
                 {
                     Application.Run(form);
@@ -72,7 +74,7 @@ namespace HostRunner
                     Application.DoEvents();
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+                return title + ": " + control.GetType().Name + " with " + controls + " controls";
             }
         }
 

@@ -2,6 +2,8 @@ using System.Xml.Linq;
 using HostRunner;
 using Siemens.Automation.ObjectFrame;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Welrator.Tests
 {
     /// <summary>Starts the host as the runner does, on a project given as XML text.</summary>

@@ -1,21 +1,15 @@
+using RolloutInfo = Siemens.Welrator.Tech.Framework.Property.RolloutInfo;
 using System;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Welrator.Evvaza.Itf;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Framework.Log;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Lang.PLInterface.Build;
-using Siemens.Welrator.Lang.Model.CoreObjects;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.DomainServices.Constants;
-using Siemens.Welrator.Lang.PLInterface.Compile;
 
 namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
 {
@@ -23,7 +17,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
     /// Domain object for the block's parameters; it exposes its public properties as a service so
     /// editors and views can bind to them.
     /// </summary>
-    internal class ModbusDomainClass: DomainClass, IBusinessLogicObject, IServiceProvider
+    internal partial class ModbusDomainClass: DomainClass, IBusinessLogicObject, IServiceProvider
     {
         
         

@@ -1,12 +1,7 @@
 using System.Drawing;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Framework.UiTemplateService;
-using Siemens.Welrator.Lang.PLInterface;
 using Siemens.Automation.Basics;
 using Siemens.Automation.DomainServices;
-using Siemens.Automation.ObjectFrame.ORM;
-using Siemens.Welrator.Evvaza;
-using Siemens.Automation.AppCommon;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using System.Windows.Forms;
@@ -85,7 +80,7 @@ namespace Siemens.Welrator.Lang.Modbus.MB_PN_PARAM
             // No Size is set, so this button keeps its default size.
             rb_passive.Location = new Point(255, 30);
             rb_passive.Text = Resource.passiv;
-            rb_passive.MultiLanguageText = new MultiLanguageString("passive", typeof(Resource));
+            rb_passive.MultiLanguageText = new MultiLanguageString("passiv", typeof(Resource));
             rb_passive.Tag = "Connection settings.active_est?Configuration##False";
 
             this.Controls.Add(rb_passive);

@@ -1,3 +1,4 @@
+using RolloutInfo = Siemens.Welrator.Tech.Framework.Property.RolloutInfo;
 using System;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.Framework.Domain;

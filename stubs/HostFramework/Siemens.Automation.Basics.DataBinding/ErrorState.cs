@@ -84,6 +84,8 @@ namespace Siemens.Automation.Basics.DataBinding
 
         Empty,
 
-        Success
+        Success,
+
+        ERROR = Error
     }
 }

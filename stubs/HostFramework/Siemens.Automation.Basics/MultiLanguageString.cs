@@ -82,7 +82,6 @@ namespace Siemens.Automation.Basics
 
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
-
         /// <summary>A text read by key from the resources of another assembly (its resource base name given).</summary>
         public MultiLanguageString(string key, string assemblyName, string resourceBaseName, params object[] arguments)
         {
@@ -105,5 +104,8 @@ namespace Siemens.Automation.Basics
         }
 
         public override string ToString() => Text;
-}
+
+        /// <summary>Joins two texts, each read in the current language, as a string joins a text and a string.</summary>
+        public static string operator +(MultiLanguageString left, MultiLanguageString right) => left?.Text + right?.Text;
+    }
 }

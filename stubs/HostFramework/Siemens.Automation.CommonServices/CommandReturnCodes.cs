@@ -20,6 +20,12 @@ namespace Siemens.Automation.CommonServices
         SUCCESS,
         CommandAborted,
         Failed,
-        Success
-}
+        Success,
+
+        UnspecifiedError,
+
+        Normal,
+
+        NeedToGenerateConfigChangedEvent
+    }
 }

@@ -77,6 +77,11 @@ namespace Siemens.Automation.CommonServices
                 return new MessageCell();
             }
 
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, null);
+            }
+
             public void Dispose() { }
 
             private readonly Dictionary<MessageClass, bool> m_DisplayMessageBox = new Dictionary<MessageClass, bool>();

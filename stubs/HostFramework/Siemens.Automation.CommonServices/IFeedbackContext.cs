@@ -14,5 +14,7 @@ namespace Siemens.Automation.CommonServices
         void SetShallAddToMessageList(bool shallAdd);
         bool GetShallDisplayMessageBox(MessageClass messageClass);
         void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay);
-}
+
+        IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy);
+    }
 }

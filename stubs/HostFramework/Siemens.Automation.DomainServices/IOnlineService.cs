@@ -66,5 +66,7 @@ namespace Siemens.Automation.DomainServices
         TargetOnlineState GetOnlineState(ICoreObject coreObject);
 
         dynamic FindOfflineTarget(object p0);
+
+        ICoreObject FindOfflineObject(ICoreObject onlineObject);
     }
 }

@@ -67,5 +67,38 @@ namespace Siemens.Automation.DomainServices
         public dynamic FindOfflineTarget(object p0) => default;
 
         TargetOnlineState IOnlineService.GetOnlineState(ICoreObject coreObject) => GetOnlineState(coreObject);
+
+        /// <summary>
+        /// The offline twin of an object read from a controller: the project's object of the same name
+        /// that lies outside the accessible devices (life list) and is not the object itself.
+        /// </summary>
+        public ICoreObject FindOfflineObject(ICoreObject onlineObject)
+        {
+            var root = onlineObject as CoreObject;
+            while (root?.Parent != null)
+            {
+                root = root.Parent;
+            }
+            foreach (CoreObject candidate in root?.Descendants() ?? new CoreObject[0])
+            {
+                if (candidate != onlineObject && candidate.Name == onlineObject.Name && !InLifeList(candidate))
+                {
+                    return candidate;
+                }
+            }
+            return null;
+        }
+
+        private static bool InLifeList(CoreObject coreObject)
+        {
+            for (CoreObject current = coreObject; current != null; current = current.Parent)
+            {
+                if (string.Equals(current.TypeName, "LifeList", StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

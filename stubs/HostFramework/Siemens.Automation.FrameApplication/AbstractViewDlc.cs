@@ -59,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public abstract class AbstractViewDlc<T> : IDlc where T : Control
+    public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider, IView where T : Control
     {
         protected virtual void OnViewFrameChanged(IViewFrame currentViewFrame, IViewFrame previousViewFrame) { }
         protected virtual object GetService(Type serviceType) { return default(object); }
@@ -87,6 +87,17 @@ namespace Siemens.Automation.FrameApplication
                 }
                 return m_Control;
             }
+        }
+
+        System.Windows.Forms.Control IView.Control => Control;
+
+        object IServiceProvider.GetService(Type serviceType) => GetService(serviceType);
+
+        /// <summary>Shows the view in a frame: the frame is set and the view told that it became visible.</summary>
+        public void ShowIn(IViewFrame viewFrame)
+        {
+            ViewFrame = viewFrame;
+            OnVisibleChanged();
         }
 
         public IViewFrame ViewFrame

@@ -62,7 +62,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
         string FullName { get; }
         AttributeSetInfoCollection AttributeSets { get; }
 
-        bool Id { get; set; }
+        TypeId Id { get; }
 
         bool IsTypeOf(object p0);
     }

@@ -1,4 +1,56 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Common.Toolbox;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using Siemens.Automation.Basics.Browsing;
 using System;
 using System.Collections.Generic;
@@ -12,7 +64,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -140,6 +192,10 @@ namespace Siemens.Automation.ObjectFrame
                 return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
             }
             var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
+            if (serviceType == typeof(Siemens.Automation.Basics.DataBinding.IPropertyContainer))
+            {
+                return m_Properties ?? (m_Properties = new CoreObjectPropertyContainer(this, businessLogic?.GetService(serviceType) as Siemens.Automation.Basics.DataBinding.IPropertyContainer));
+            }
             return businessLogic?.GetService(serviceType);
         }
 
@@ -182,5 +238,35 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsLink { get; set; }
 
         public IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior) => default;
-}
+
+        private CoreObjectPropertyContainer m_Properties;
+
+        /// <summary>The services the host attached to this object, by service type.</summary>
+        public Dictionary<Type, object> CoreServices { get; } = new Dictionary<Type, object>();
+
+        public object GetCoreService(Type serviceType)
+        {
+            return CoreServices.TryGetValue(serviceType, out object service) ? service : null;
+        }
+
+        /// <summary>The attribute Subtype.</summary>
+        public string Subtype
+        {
+            get { return GetAttribute("Subtype") as string; }
+            set { SetAttribute("Subtype", value); }
+        }
+
+        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
+        public ICoreObject Target => CoreObjectNavigation.GetTarget(this);
+
+        public dynamic IsConstant { get; set; }
+
+        public dynamic IsInternal { get; set; }
+
+        public dynamic Author { get; set; }
+
+        public dynamic Comment { get; set; }
+
+        public dynamic IsUndeletable { get; set; }
+    }
 }

@@ -69,16 +69,15 @@ namespace Siemens.Automation.ObjectFrame
 
         dynamic IsConstant { get; set; }
 
-        dynamic IsDeleted { get; set; }
+        bool IsDeleted { get; set; }
 
-        dynamic IsDeleting { get; set; }
+        bool IsDeleting { get; set; }
 
         dynamic IsInternal { get; set; }
 
-        dynamic IsReadOnly { get; set; }
+        bool IsReadOnly { get; set; }
 
         dynamic IsUndeletable { get; set; }
-
-        dynamic Target { get; set; }
-}
+        ICoreObject Target { get; }
+    }
 }

@@ -22,5 +22,7 @@ namespace Siemens.Automation.ObjectFrame
         bool IsReadOnly { get; }
         bool IsTRef { get; }
         bool IsValid { get; }
-}
+
+        object GetCoreService(Type serviceType);
+    }
 }

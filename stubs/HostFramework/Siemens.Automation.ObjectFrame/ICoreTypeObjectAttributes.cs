@@ -63,5 +63,5 @@ namespace Siemens.Automation.ObjectFrame
         Guid TypeObjectId { get; }
 
         Guid VersionId { get; }
-}
+    }
 }

@@ -14,5 +14,8 @@ namespace Siemens.Automation.UI.Controls
         public void BeginInit() { }
 
         public void EndInit() { }
-}
+
+        /// <summary>Shows and reads the bound number in hexadecimal.</summary>
+        public bool Hexadecimal { get; set; }
+    }
 }

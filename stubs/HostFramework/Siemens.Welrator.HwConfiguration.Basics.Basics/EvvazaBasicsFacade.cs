@@ -30,6 +30,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             return configObject;
         }
 
+        /// <summary>The configuration object of a hardware core object, in its light-weight view.</summary>
+        public ILeanConfigObject GetLeanConfigObject(ICoreObject coreObject) => GetConfigObject(coreObject) as ILeanConfigObject;
+
         public IActionManager CreateEditActionManager() => new ActionManager();
 
         public IEditActionData CreateEditActionData() => new EditActionData();
@@ -61,7 +64,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public IWorkingContext WorkingContext { get; set; }
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
-        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
         {
             private readonly CoreObject m_Core;
             private readonly EvvazaBasicsFacade m_Facade;
@@ -73,6 +76,17 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             }
 
             public ICoreObject CoreObject => m_Core;
+
+            /// <summary>The attribute of the hardware object, converted; the default where it has none.</summary>
+            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue)
+            {
+                object value = m_Core.GetAttribute(attributeName);
+                if (value == null)
+                {
+                    return defaultValue;
+                }
+                return value is T typed ? typed : (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, value);
+            }
 
             public IConfigBase ConfigObject => this;
 
@@ -88,7 +102,15 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public ILinkAccess LinkAccess => this;
 
-            public OperationalMode OperationalMode => OperationalMode.None;
+            /// <summary>The object's attribute OperationalMode (a number of mode flags); None without it.</summary>
+            public OperationalMode OperationalMode
+            {
+                get
+                {
+                    object value = m_Core.GetAttribute("OperationalMode");
+                    return value == null ? OperationalMode.None : (OperationalMode)System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
 
             public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
 

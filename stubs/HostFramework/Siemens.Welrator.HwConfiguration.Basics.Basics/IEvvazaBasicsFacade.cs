@@ -74,5 +74,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IWorkingContext WorkingContext { get; set; }
 
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
-}
+
+        ILeanConfigObject GetLeanConfigObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
+    }
 }

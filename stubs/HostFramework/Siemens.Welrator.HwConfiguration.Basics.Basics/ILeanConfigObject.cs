@@ -58,11 +58,11 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface ILeanConfigObject
+    public interface ILeanConfigObject : IConfigBase
     {
-        bool GetAttributeLean<T0>(object p0, object p1, object p2);
-        bool ConfigObject { get; set; }
-        dynamic AttributeAccess { get; set; }
+        T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue);
+        new IConfigBase ConfigObject { get; }
+        new IAttributeAccess AttributeAccess { get; }
         dynamic AcfManager { get; set; }
     }
 }

@@ -8,6 +8,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public enum OperationalMode
     {
         None = 0,
-        Disarmed = 1
-}
+        Disarmed = 1,
+
+        Off = None,
+
+        S7_300_400 = 0x4000
+    }
 }

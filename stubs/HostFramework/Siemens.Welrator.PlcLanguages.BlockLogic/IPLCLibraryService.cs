@@ -62,5 +62,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         dynamic FindPlcLibraryElement(object p0, object p1, object p2);
         dynamic CopyPlcLibraryObjectToProject(object p0, object p1, object p2);
+
+        /// <summary>The library type of the given id on the given controller; null where the controller has none.</summary>
+        object FindPlcType(Guid typeObjectId, ICoreObject target);
     }
 }

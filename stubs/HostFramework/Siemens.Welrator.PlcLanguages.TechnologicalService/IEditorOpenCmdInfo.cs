@@ -78,5 +78,11 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
 
         CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
-}
+
+        string GetButtonAccessibleName();
+
+        MultiLanguageString GetButtonTooltipCascadedText();
+
+        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
+    }
 }

@@ -66,5 +66,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         void SetPropertyPageSupport(IPropertyPageSupport propertyPageSupport);
 
         List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
-}
+
+        string GetObjectTypeNameForPropertyTab();
+    }
 }

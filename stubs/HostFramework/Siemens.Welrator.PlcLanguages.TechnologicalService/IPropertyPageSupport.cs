@@ -65,9 +65,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 
         dynamic GetRequired(params object[] args);
 
-        bool EnvironmentTarget { get; set; }
-
-        dynamic EnvironmentWorkingContext { get; set; }
+        object EnvironmentTarget { get; }
+        Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext { get; }
 
         dynamic Activate();
 
@@ -90,5 +89,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         dynamic IsCollapsedChanged { get; set; }
 
         dynamic ParameterChanged { get; set; }
-}
+    }
 }
