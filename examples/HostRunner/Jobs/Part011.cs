@@ -60,7 +60,8 @@ namespace HostRunner.Jobs
             var tech = typeof(Siemens.Welrator.Tech.Framework.Util).Assembly;
             DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View", true));
             DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View", true));
-            // The encoder shows the counter's measurement view.
+            // The encoder shows the counter's hardware-interface and measurement views.
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration.HardwareInterfaceView", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.HardwareInterfaceView", true));
             DlcManager.Register("Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration.MeasurementView", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.MeasurementView", true));
             WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);

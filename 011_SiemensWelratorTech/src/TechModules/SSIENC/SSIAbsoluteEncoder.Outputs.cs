@@ -48,8 +48,11 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 {
                     Label = "Text_Counting_Direction",
                     // The direction only matters for the pulse and the PLC-set functions of the
-                    // position value.
-                    Enable = () => OperatingMode == 1 && IsDirectionDependent(index == 0 ? SetOutput0 : SetOutput1),
+                    // position value. The conditions name the outputs' properties directly, so that
+                    // their dependencies are found.
+                    Enable = index == 0
+                        ? (System.Linq.Expressions.Expression<Func<bool>>)(() => OperatingMode == 1 && (SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal))
+                        : () => OperatingMode == 1 && (SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal),
                     Options = new[]
                     {
                         new Option(ConfigStructure.BehaviorDQ.Direction.Up, "Text_Counting_Up"),
@@ -57,12 +60,6 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         new Option(ConfigStructure.BehaviorDQ.Direction.Any, "Text_Any")
                     }
                 };
-            }
-
-            private static bool IsDirectionDependent(byte setOutput)
-            {
-                return setOutput == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal
-                    || setOutput == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal;
             }
 
             MyScaledValueProp<ushort> PulseDuration0 => m_PulseDuration0 ?? (m_PulseDuration0 = CreatePulseDuration(0));
@@ -76,7 +73,9 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     Label = "Text_Pulse_Duration",
                     Unit = "Text_Unit_ms",
                     ScaleFactor = 0.1,
-                    Enable = () => (index == 0 ? SetOutput0 : SetOutput1) == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal,
+                    Enable = index == 0
+                        ? (System.Linq.Expressions.Expression<Func<bool>>)(() => SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal)
+                        : () => SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal,
                 };
             }
 
