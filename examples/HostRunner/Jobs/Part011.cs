@@ -289,7 +289,7 @@ namespace HostRunner.Jobs
             if (args.Length > 2)
             {
                 var parameter = parameters.First(p => p.PropertyName == args[1]);
-                parameter.PropertyValue = args[2];
+                parameter.PropertyValue = Convert.ChangeType(args[2], parameter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
                 return args[1] + " = " + Describe(parameter);
             }
             return parameters.Count + " parameters" + Environment.NewLine + string.Join(Environment.NewLine, parameters.Select(p => p.PropertyName + " = " + Describe(p)));

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Welrator.Tests
+{
+    /// <summary>
+    /// Part 011 (counter and encoder technology modules) through the start, on the example project
+    /// with Counter_1 (HSC1500) and Encoder_1 (SSI absolute encoder).
+    /// </summary>
+    public class Part011Tests
+    {
+        private static string Run(params string[] args)
+        {
+            string project = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml"));
+            return (string)HostFixture.Start(project).Run(args[0], args.Skip(1).ToArray());
+        }
+
+        [Fact]
+        public void T1_AddNewSupportKnowsTheCounterAndTheCopyHookKeepsItsSubtype()
+        {
+            string result = Run("T1", "Counter_1");
+            Assert.Contains("type High_Speed_Counter", result);
+            Assert.Contains("copied to Counter_1_1 (DB.TO.TM.HSC1500)", result);
+        }
+
+        [Fact]
+        public void T2_TheParameterModelReadsTheDataBlock()
+        {
+            Assert.Contains("Configuration.SSIParam.MSB = 12", Run("T2", "Encoder_1", "Configuration.SSIParam.MSB"));
+        }
+
+        [Fact]
+        public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3()
+        {
+            string result = Run("T3", "Counter_1", "Configuration");
+            Assert.Contains("9 views", result);
+            Assert.Contains("BehaviorDQ0View_V3", result);
+            Assert.DoesNotContain("HysteresisView", result);
+        }
+
+        [Fact]
+        public void T4_TheCounterConfigurationViewsShowInWindows()
+        {
+            Assert.Contains("CounterInputsView: CounterInputs with", Run("T4"));
+        }
+
+        [Fact]
+        public void T5_TheEncoderConfigurationViewsShowInWindows()
+        {
+            Assert.Contains("SSIAbsoluteEncoderView: SSIAbsoluteEncoder with", Run("T5"));
+        }
+
+        [Fact]
+        public void T6_TheCommissioningViewShowsWhileMonitoring()
+        {
+            Assert.Contains("InterfaceView: IntrfaceControl with", Run("T6", "Encoder_1"));
+        }
+
+        [Fact]
+        public void T7_TheDiagnosticsViewShows()
+        {
+            Assert.Contains("DiagnosticsStatusView: DiagnosticsStatus with", Run("T7", "Counter_1"));
+        }
+
+        [Fact]
+        public void T8_ACounterWithoutHardwareDoesNotCompile()
+        {
+            Assert.Contains("attached True, compiled False", Run("T8", "Counter_1"));
+        }
+
+        [Fact]
+        public void T9_ThreeEditorButtonsInOrder()
+        {
+            string result = Run("T9", "Encoder_1");
+            Assert.True(result.IndexOf("100 Text_Configuration", StringComparison.Ordinal) < result.IndexOf("300 Text_Diagnostics", StringComparison.Ordinal));
+        }
+
+        [Fact]
+        public void T10_TheCounterPrintsWithoutTheHysteresisPageFromVersion3()
+        {
+            string result = Run("T10", "Counter_1");
+            Assert.Contains("Text_Basic_Parameters: HardwareInterface", result);
+            Assert.DoesNotContain("Hysteresis", result);
+        }
+
+        [Fact]
+        public void T11_GlobalSearchFindsParametersOfBothModules()
+        {
+            Assert.Contains("TO:Configuration.SSIParam", Run("T11", "Text_"));
+        }
+
+        [Fact]
+        public void T12_ScriptingWritesAParameter()
+        {
+            Assert.Equal("Configuration.Values.StartValue = 7", Run("T12", "Counter_1", "Configuration.Values.StartValue", "7"));
+        }
+
+        [Fact]
+        public void T13_SetPropertyWritesTheMember()
+        {
+            Assert.Equal("Configuration.Values.StartValue: 0 -> 5 (DInt:5)", Run("T13", "Counter_1", "Configuration.Values.StartValue", "5"));
+        }
+
+        [Fact]
+        public void T2_AnObjectTheProjectDoesNotHoldIsReported()
+        {
+            Assert.Throws<ArgumentException>(() => Run("T2", "Counter_9"));
+        }
+    }
+}
