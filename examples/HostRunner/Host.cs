@@ -21,6 +21,8 @@ namespace HostRunner
         {
             Project = project;
             WorkingContext = new WorkingContext();
+            // A new host starts without the block interfaces that an earlier job registered.
+            Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockInterfaceUtility.Factory = null;
             project.Context.Attach(WorkingContext);
             ((DlcManager)WorkingContext.DlcManager).Provide(typeof(CorePersistence).FullName, project.Context);
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));

@@ -18,5 +18,5 @@ namespace Siemens.Automation.Basics.Browsing
         public bool MatchesFilter(IBrowsable browsable) => m_Filters.All(f => f.MatchesFilter(browsable));
 
         public IBrowsingFilter Clone() => new AndFilter(m_Filters.Select(f => f.Clone()).ToArray());
-}
+    }
 }

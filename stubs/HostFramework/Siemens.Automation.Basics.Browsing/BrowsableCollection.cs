@@ -72,5 +72,5 @@ namespace Siemens.Automation.Basics.Browsing
                 }
             }
         }
-}
+    }
 }

@@ -15,5 +15,5 @@ namespace Siemens.Automation.Basics.Browsing
         public string Id { get; }
 
         public string ViewScope { get; }
-}
+    }
 }

@@ -71,5 +71,5 @@ namespace Siemens.Automation.Basics.Browsing
         IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior);
 
         bool IsDeleted { get; }
-}
+    }
 }

@@ -23,5 +23,5 @@ namespace Siemens.Automation.Basics.Browsing
         MultiLanguageString GetLocalizedAttributeName(string attributeName);
 
         ImageResource GetIcon();
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.Basics.Browsing
     {
         bool MatchesFilter(IBrowsable browsable);
         IBrowsingFilter Clone();
-}
+    }
 }

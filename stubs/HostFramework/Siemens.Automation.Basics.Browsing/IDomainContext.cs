@@ -7,5 +7,5 @@ namespace Siemens.Automation.Basics.Browsing
     public interface IDomainContext
     {
         IBrowsable ModelRepresentation { get; }
-}
+    }
 }

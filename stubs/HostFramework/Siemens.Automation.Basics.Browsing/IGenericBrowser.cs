@@ -10,5 +10,5 @@ namespace Siemens.Automation.Basics.Browsing
         void DefineViewScope(string viewScope);
         IBrowsable GetParent(IBrowsable browsable);
         IBrowsableCollection GetChildren(IBrowsable parent, BrowsableCollectionBehavior behavior);
-}
+    }
 }

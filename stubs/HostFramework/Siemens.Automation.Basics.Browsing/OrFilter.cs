@@ -18,5 +18,5 @@ namespace Siemens.Automation.Basics.Browsing
         public bool MatchesFilter(IBrowsable browsable) => m_Filters.Any(f => f.MatchesFilter(browsable));
 
         public IBrowsingFilter Clone() => new OrFilter(m_Filters.Select(f => f.Clone()).ToArray());
-}
+    }
 }

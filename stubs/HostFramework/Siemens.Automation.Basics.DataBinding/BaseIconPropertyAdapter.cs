@@ -17,5 +17,5 @@ namespace Siemens.Automation.Basics.DataBinding
         public BaseIconPropertyAdapter(object owner, Icon icon) : this(owner, icon?.ToBitmap())
         {
         }
-}
+    }
 }

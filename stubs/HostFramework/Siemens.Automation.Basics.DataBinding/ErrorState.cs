@@ -62,30 +62,21 @@ namespace Siemens.Automation.Basics.DataBinding
     public enum ErrorState
     {
         None = 0,
-        NoError = None,
-        Ok = None,
-        Fine = None,
         Information = 1,
         Warning = 2,
         Error = 3,
         Invalid = 4,
-
         Hide,
-
         Info,
-
         OK,
-
         Valid,
-
         WarningError,
-
         Normal,
-
         Empty,
-
         Success,
-
+        NoError = None,
+        Ok = None,
+        Fine = None,
         ERROR = Error
     }
 }

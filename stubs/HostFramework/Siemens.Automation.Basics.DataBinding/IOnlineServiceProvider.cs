@@ -8,5 +8,5 @@ namespace Siemens.Automation.Basics.DataBinding
     public interface IOnlineServiceProvider
     {
         bool IsOnline(ITypeDescriptorContext typeDescriptorContext);
-}
+    }
 }

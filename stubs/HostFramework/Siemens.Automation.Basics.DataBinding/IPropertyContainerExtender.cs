@@ -13,5 +13,5 @@ namespace Siemens.Automation.Basics.DataBinding
         IList<string> Properties { get; }
 
         IPropertyAdapter this[string name] { get; }
-}
+    }
 }

@@ -11,5 +11,5 @@ namespace Siemens.Automation.Basics.DataBinding
         MultiLanguageString MultiLanguageCascadedInfo { get; }
         Dictionary<string, System.IO.Stream> ImageStreams { get; }
         int ToolTipWidth { get; }
-}
+    }
 }

@@ -60,5 +60,5 @@ namespace Siemens.Automation.Basics.DataBinding
         public void SetValueWithoutCommand(object value) { }
 
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
-}
+    }
 }

@@ -11,5 +11,5 @@ namespace Siemens.Automation.Basics.DataBinding
         {
             ReadOnly = true;
         }
-}
+    }
 }

@@ -14,5 +14,5 @@ namespace Siemens.Automation.Basics.DataBinding
         {
             return destinationType == typeof(string) ? value?.ToString() : base.ConvertTo(context, culture, value, destinationType);
         }
-}
+    }
 }

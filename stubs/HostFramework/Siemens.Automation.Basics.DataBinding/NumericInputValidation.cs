@@ -5,5 +5,6 @@ using System.Collections.Generic;
 namespace Siemens.Automation.Basics.DataBinding
 {
     public class NumericInputValidation : IPropertyValidateInput
-    {}
+    {
+    }
 }

@@ -33,5 +33,5 @@ namespace Siemens.Automation.Basics.DataBinding
         public void OnComponentChanged() { }
 
         public object GetService(Type serviceType) => PropertyAdapter?.GetService(serviceType);
-}
+    }
 }

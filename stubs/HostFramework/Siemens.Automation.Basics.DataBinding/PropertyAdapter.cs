@@ -72,5 +72,5 @@ namespace Siemens.Automation.Basics.DataBinding
         {
             return serviceType.IsInstanceOfType(this) ? this : null;
         }
-}
+    }
 }

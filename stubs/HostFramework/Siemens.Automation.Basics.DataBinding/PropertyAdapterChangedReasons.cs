@@ -6,5 +6,5 @@ namespace Siemens.Automation.Basics.DataBinding
     {
         public const PropertyChangedReason TransactionBasedChange = (PropertyChangedReason)0x100;
         public const PropertyChangedReason TransactionCompleted = (PropertyChangedReason)0x200;
-}
+    }
 }

@@ -89,5 +89,5 @@ namespace Siemens.Automation.Basics.DataBinding
         {
             public const PropertyChangedReason Unspecified = PropertyChangedReason.None;
         }
-}
+    }
 }

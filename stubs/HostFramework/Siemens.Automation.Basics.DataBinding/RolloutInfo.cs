@@ -60,5 +60,9 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class RolloutInfo
     {
+
+        public string ErrorDescription { get; set; }
+
+        public ErrorState ErrorState { get; set; }
     }
 }

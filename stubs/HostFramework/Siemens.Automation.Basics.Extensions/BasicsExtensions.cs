@@ -37,5 +37,5 @@ namespace Siemens.Automation.Basics.Extensions
                 action(item);
             }
         }
-}
+    }
 }

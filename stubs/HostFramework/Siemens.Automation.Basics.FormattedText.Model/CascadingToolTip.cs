@@ -14,5 +14,5 @@ namespace Siemens.Automation.Basics.FormattedText.Model
             reader.MoveToContent();
             Xml = reader.ReadOuterXml();
         }
-}
+    }
 }

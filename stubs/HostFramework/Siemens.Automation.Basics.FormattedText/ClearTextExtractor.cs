@@ -7,5 +7,5 @@ namespace Siemens.Automation.Basics.FormattedText
     public static class ClearTextExtractor
     {
         public static bool IsLikeXml(string text) => text != null && text.TrimStart().StartsWith("<", StringComparison.Ordinal);
-}
+    }
 }

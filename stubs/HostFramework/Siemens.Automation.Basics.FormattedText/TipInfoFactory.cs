@@ -8,5 +8,5 @@ namespace Siemens.Automation.Basics.FormattedText
     public static class TipInfoFactory
     {
         public static object CreateTipInfo(CascadingToolTip toolTip, object imageStreams) => toolTip;
-}
+    }
 }

@@ -25,5 +25,5 @@ namespace Siemens.Automation.Basics.Goto
             var processor = workingContext?.DlcManager.Load("Siemens.Automation.CommonServices.CommandProcessor") as ICommandProcessor;
             processor?.Execute(GotoCommand);
         }
-}
+    }
 }

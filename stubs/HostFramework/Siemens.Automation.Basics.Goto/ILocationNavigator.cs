@@ -63,5 +63,5 @@ namespace Siemens.Automation.Basics.Goto
         event EventHandler Changed;
         bool CanGoto(IWorkingContext workingContext);
         void Goto(IWorkingContext workingContext, Siemens.Automation.CommonServices.IMessageCell info);
-}
+    }
 }

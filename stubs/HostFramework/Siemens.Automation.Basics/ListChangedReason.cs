@@ -8,8 +8,8 @@ namespace Siemens.Automation.Basics
     {
         Reset,
         ItemAdded,
-        Inserted = ItemAdded,
         ItemRemoved,
-        ItemChanged
+        ItemChanged,
+        Inserted = ItemAdded
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Collections.Specialized;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;

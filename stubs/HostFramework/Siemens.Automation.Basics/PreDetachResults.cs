@@ -6,6 +6,12 @@ namespace Siemens.Automation.Basics
         CanUnload,
         NoObjection,
         Objection,
-        DlcAllowsDetach
-}
+        DlcAllowsDetach,
+        Ok,
+        Success,
+        ReadyForQuickDetachment,
+        Unloadable,
+        UnSupported,
+        CanDetach
+    }
 }

@@ -10,5 +10,5 @@ namespace Siemens.Automation.Basics
         {
             return serviceProvider as T ?? (serviceProvider as IServiceProvider)?.GetService(typeof(T)) as T;
         }
-}
+    }
 }

@@ -16,5 +16,5 @@ namespace Siemens.Automation.Basics
 
         /// <summary>The application's working context as the business logic sees it; set by the host.</summary>
         public static IWorkingContext ApplicationWorkingContextInBusinessLogic { get; set; }
-}
+    }
 }

@@ -11,5 +11,5 @@ namespace Siemens.Automation.CommonServices.Printing
         public object DocumentationObject { get; set; }
 
         public DocumentationOption SupportedDocumentationOptions { get; set; }
-}
+    }
 }

@@ -10,5 +10,5 @@ namespace Siemens.Automation.CommonServices.Printing
         None = 0,
         DocumentStart = 1,
         SubordinateObject = 2
-}
+    }
 }

@@ -9,6 +9,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         bool PackageContainerExists(string package);
         IPackageContainer GetPackageContainer(string package, PackageVersion version);
 
-        dynamic GetPackageContainer(params object[] args);
-}
+    }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
     public interface IPackageContainerSupport
     {
         void Add(IPackageContainer packageContainer);
-}
+    }
 }

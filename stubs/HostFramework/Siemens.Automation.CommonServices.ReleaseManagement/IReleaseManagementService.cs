@@ -65,5 +65,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects);
 
         bool ProjectCompatibilityVersion { get; set; }
-}
+    }
 }

@@ -14,5 +14,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         public string Version { get; }
 
         public override string ToString() => Version;
-}
+    }
 }

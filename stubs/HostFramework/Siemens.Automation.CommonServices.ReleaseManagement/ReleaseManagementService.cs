@@ -65,6 +65,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public bool ProjectCompatibilityVersion { get; set; }
 
-        public dynamic GetPackageContainer(params object[] args) => default;
     }
 }

@@ -26,5 +26,5 @@ namespace Siemens.Automation.CommonServices
         public ICommandTarget CommandTarget { get; set; }
 
         public IWorkingContext WorkingContext { get; }
-}
+    }
 }

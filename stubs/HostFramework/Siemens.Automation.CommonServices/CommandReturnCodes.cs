@@ -26,6 +26,15 @@ namespace Siemens.Automation.CommonServices
 
         Normal,
 
-        NeedToGenerateConfigChangedEvent
+        NeedToGenerateConfigChangedEvent,
+        OK,
+        Unknown,
+        CommandExecuted,
+        Exception,
+        Succeeded,
+        NotExecuted,
+        Rejected,
+        Modified,
+        FileActionRead
     }
 }

@@ -12,6 +12,13 @@ namespace Siemens.Automation.CommonServices
         Cancel,
         Abort,
         YesToAll,
-        NoToAll
+        NoToAll,
+        Respond,
+        Nothing,
+        OK = Ok,
+        CANCEL = Cancel,
+        IDYES = Yes,
+        IDNO = No,
+        NO = No
     }
 }

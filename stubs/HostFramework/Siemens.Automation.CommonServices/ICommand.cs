@@ -13,5 +13,5 @@ namespace Siemens.Automation.CommonServices
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }
-}
+    }
 }

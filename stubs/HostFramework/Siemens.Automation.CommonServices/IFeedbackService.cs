@@ -9,5 +9,5 @@ namespace Siemens.Automation.CommonServices
         IFeedbackContext CreateFeedbackContext();
         IFeedbackContext CreateFeedbackContext(string name);
         IList<string> Messages { get; }
-}
+    }
 }

@@ -60,5 +60,5 @@ namespace Siemens.Automation.CommonServices
     public interface IIconService
     {
         ImageResourceBitmap Inactive(Siemens.Automation.Basics.ImageResource image);
-}
+    }
 }

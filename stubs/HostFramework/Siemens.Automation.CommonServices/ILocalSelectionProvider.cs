@@ -63,6 +63,7 @@ namespace Siemens.Automation.CommonServices
         dynamic SelectionChanged { get; set; }
         ICollection GetSelectedComponents();
         dynamic PrimarySelection { get; set; }
-        void SetSelection(object p0, object p1, object p2);
+        void SetSelection(object anchor, object primary, object[] selection);
+
     }
 }

@@ -15,5 +15,5 @@ namespace Siemens.Automation.CommonServices
         }
 
         public Bitmap Bitmap() => m_Image as Bitmap ?? (m_Image == null ? null : new Bitmap(m_Image));
-}
+    }
 }

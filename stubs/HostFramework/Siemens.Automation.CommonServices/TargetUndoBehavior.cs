@@ -12,6 +12,16 @@ namespace Siemens.Automation.CommonServices
 
         IgnoreUndoRedo,
 
-        SameAsPrecondition
-}
+        SameAsPrecondition,
+        IgnoreBefore,
+        UndoNotSupported,
+        NotUndoable,
+        RequiresMacro,
+        Allowed,
+        Normal,
+        DontRecord,
+        Default,
+        ContainingObject,
+        CommitAsNamedGroup
+    }
 }

@@ -11,5 +11,5 @@ namespace Siemens.Automation.DomainModel
         public static readonly string FullName = typeof(ControllerTargetData).FullName;
 
         public const RelationId Target = (RelationId)1;
-}
+    }
 }

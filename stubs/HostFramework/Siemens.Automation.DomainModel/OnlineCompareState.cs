@@ -22,6 +22,7 @@ namespace Siemens.Automation.DomainModel
         Modified,
         Conflicting,
         DownloadInProgress,
-        UploadInProgress
+        UploadInProgress,
+        ModifiedNotDownloaded
     }
 }

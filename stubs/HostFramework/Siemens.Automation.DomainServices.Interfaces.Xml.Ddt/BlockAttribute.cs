@@ -64,6 +64,8 @@ namespace Siemens.Automation.DomainServices.Interfaces.Xml.Ddt
 
         VisibilityOnHmi,
 
-        WriteProtection
+        WriteProtection,
+        IsOptimized,
+        IsKnowHowProtected
     }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.DomainServices
     public interface ICompileLoadAttributes
     {
         void SetHwSwDownloadRequired(ICoreObject target);
-}
+    }
 }

@@ -60,5 +60,17 @@ namespace Siemens.Automation.FrameApplication.ControlCommandRouting
 {
     public class ControlCommandMediator
     {
+
+        public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi) => default;
+
+        public CommandResult Execute(ICommand command) => default;
+
+        public string CreateMacro(ICommand command) => default;
+
+        public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText) { simpleDescription = default; detailedDescription = default; tooltipText = default; }
+
+        public bool IsResponsible(ICommand command) => default;
+
+        public TargetUndoBehavior GetUndoBehavior(ICommand command) => default;
     }
 }

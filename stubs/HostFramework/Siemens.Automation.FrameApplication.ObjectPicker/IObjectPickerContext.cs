@@ -9,5 +9,5 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
     {
         IBrowsingFilter ListFilter { get; }
         bool IsSelectable(object selectedObject);
-}
+    }
 }

@@ -29,5 +29,5 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
         public void SetGenericBrowserListViewScopes(params string[] scopes) => GenericBrowserListViewScopes = scopes;
 
         public virtual bool IsSelectable(object selectedObject) => true;
-}
+    }
 }

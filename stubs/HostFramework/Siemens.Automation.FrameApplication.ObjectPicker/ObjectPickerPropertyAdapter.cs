@@ -20,5 +20,5 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
         public IServiceProvider Services { get; }
 
         public override object GetService(Type serviceType) => base.GetService(serviceType) ?? Services?.GetService(serviceType);
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.FrameApplication.ViewManager
     public interface IPathNavigator
     {
         void Create(IBrowsable browsable);
-}
+    }
 }

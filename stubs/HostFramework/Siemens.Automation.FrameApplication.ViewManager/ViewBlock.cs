@@ -19,5 +19,5 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public int UpdateCount { get; private set; }
 
         public void UpdateToolbar() => UpdateCount++;
-}
+    }
 }

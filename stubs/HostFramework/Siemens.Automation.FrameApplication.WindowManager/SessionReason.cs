@@ -61,6 +61,11 @@ namespace Siemens.Automation.FrameApplication.WindowManager
     public enum SessionReason
     {
         Setup,
-        Layout
+        Layout,
+        None,
+        BeginRestoreFromEndSession,
+        RecomputationRestoration,
+        Creation,
+        Create
     }
 }

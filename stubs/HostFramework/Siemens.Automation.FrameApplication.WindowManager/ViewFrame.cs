@@ -96,5 +96,5 @@ namespace Siemens.Automation.FrameApplication.WindowManager
     public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
 
     public void SetFrameStatusIconPropertyAdapter(string frameId, Siemens.Automation.Basics.DataBinding.IPropertyAdapter statusIconPropertyAdapter) => StatusIcons[frameId] = statusIconPropertyAdapter;
-}
+    }
 }

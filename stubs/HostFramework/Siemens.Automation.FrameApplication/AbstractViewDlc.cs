@@ -62,11 +62,22 @@ namespace Siemens.Automation.FrameApplication
     public abstract class AbstractViewDlc<T> : IDlc, IServiceProvider, IView where T : Control
     {
         protected virtual void OnViewFrameChanged(IViewFrame currentViewFrame, IViewFrame previousViewFrame) { }
-        protected virtual object GetService(Type serviceType) { return default(object); }
+
+        protected virtual object GetService(Type serviceType)
+        {
+            return serviceType.IsInstanceOfType(this) ? this : null;
+        }
+
+        object IServiceProvider.GetService(Type serviceType) => GetService(serviceType);
         protected virtual void OnRestoreSessionState(object sessionState, SessionReason sessionReason) { }
         protected virtual object OnGetSessionState(SessionReason sessionReason) { return default(object); }
-        protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl) { return default(IToolTipNotifications<ToolTipInfoEventArgs>); }
-        protected virtual T CreateViewControl() { return default(T); }
+
+        protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl)
+        {
+            return new ToolTipNotifications();
+        }
+
+        protected abstract T CreateViewControl();
         protected virtual void Dispose(bool disposing) { }
 
         private T m_Control;
@@ -91,7 +102,6 @@ namespace Siemens.Automation.FrameApplication
 
         System.Windows.Forms.Control IView.Control => Control;
 
-        object IServiceProvider.GetService(Type serviceType) => GetService(serviceType);
 
         /// <summary>Shows the view in a frame: the frame is set and the view told that it became visible.</summary>
         public void ShowIn(IViewFrame viewFrame)
@@ -143,5 +153,10 @@ namespace Siemens.Automation.FrameApplication
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        private class ToolTipNotifications : IToolTipNotifications<ToolTipInfoEventArgs>
+        {
+            public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
+        }
     }
 }

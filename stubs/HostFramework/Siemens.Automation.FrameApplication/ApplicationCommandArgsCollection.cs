@@ -7,5 +7,5 @@ namespace Siemens.Automation.FrameApplication
     public static class ApplicationCommandArgsCollection
     {
         public const string KeyGenericBrowserId = "GenericBrowserId";
-}
+    }
 }

@@ -14,5 +14,5 @@ namespace Siemens.Automation.FrameApplication
         void Close();
         bool IsOpenedInLocalSession();
         void RemoveMultiuserBannerPage();
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.FrameApplication
     {
         LayoutBehavior LayoutBehavior { get; }
         IEnumerable<T> GetChildFramesRecursive<T>();
-}
+    }
 }

@@ -66,5 +66,5 @@ namespace Siemens.Automation.FrameApplication
         bool Visible { get; }
 
         void Activate(bool activate);
-}
+    }
 }

@@ -63,5 +63,5 @@ namespace Siemens.Automation.FrameApplication
         IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack();
 
         IFrameGroup CreateFrameGroup(object p0);
-}
+    }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.FrameApplication
     public class LayoutBehavior
     {
         public LayoutStyle Layout { get; set; }
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.FrameApplication
     {
         Tabs,
         TreeView
-}
+    }
 }

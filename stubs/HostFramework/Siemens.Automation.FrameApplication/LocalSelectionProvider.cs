@@ -78,8 +78,6 @@ namespace Siemens.Automation.FrameApplication
 
         public dynamic PrimarySelection { get; set; }
 
-        public void SetSelection(object p0, object p1, object p2) { }
-
         public dynamic SelectionChanged { get; set; }
     }
 }

@@ -5,5 +5,6 @@ using System.Collections.Generic;
 namespace Siemens.Automation.Multiuser.Classification
 {
     public interface IObjectClassification
-    {}
+    {
+    }
 }

@@ -59,5 +59,6 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IBusinessLogicObject : IDomainObject
-    {}
+    {
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.ObjectFrame.BusinessLogic
     public interface IDomainObject
     {
         ICoreObject CoreObject { get; }
-}
+    }
 }

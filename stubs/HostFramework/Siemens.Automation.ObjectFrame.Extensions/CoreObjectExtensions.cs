@@ -67,5 +67,5 @@ namespace Siemens.Automation.ObjectFrame.Extensions
         {
             return coreObject.GetAttributeSet(typeof(T)) as T;
         }
-}
+    }
 }

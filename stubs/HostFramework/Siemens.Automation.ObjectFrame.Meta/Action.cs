@@ -8,12 +8,10 @@ namespace Siemens.Automation.ObjectFrame.Meta
     {
         None,
         Copy,
-        CopyAndPaste = Copy,
         ApplyConfiguration,
-        TOApplyConfiguration = ApplyConfiguration,
-
         DeleteAll,
-
-        Move
+        Move,
+        CopyAndPaste = Copy,
+        TOApplyConfiguration = ApplyConfiguration
     }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.ObjectFrame.Meta
     public interface IMetaInfo
     {
         ObjectType GetObjectType(string typeId);
-}
+    }
 }

@@ -76,6 +76,5 @@ namespace Siemens.Automation.ObjectFrame.Notification
         public override bool Equals(object obj) => obj is NotificationId other && other.Id == Id;
 
         public override int GetHashCode() => Id;
-
     }
 }

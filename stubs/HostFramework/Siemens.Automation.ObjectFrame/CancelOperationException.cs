@@ -9,5 +9,5 @@ namespace Siemens.Automation.ObjectFrame
         public CancelOperationException() { }
 
         public CancelOperationException(string message) : base(message) { }
-}
+    }
 }

@@ -30,5 +30,5 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public static ObjectType GetObjectType(this ICoreObject coreObject) => new ObjectType(coreObject.TypeName);
-}
+    }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame.Filter;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -60,5 +63,11 @@ namespace Siemens.Automation.ObjectFrame
         m_BusinessLogics[coreObject] = businessLogic;
         return businessLogic;
     }
-}
+
+        public dynamic IsReadOnly { get; set; }
+
+        public IServiceProvider ProjectContext { get; set; }
+
+        public IQueryExpression CreateQuery(string queryText) => default;
+    }
 }

@@ -78,6 +78,7 @@ namespace Siemens.Automation.ObjectFrame
 
         IncludeDeletedObjects,
 
-        IncludeTeamReferences
+        IncludeTeamReferences,
+        None = 0
     }
 }

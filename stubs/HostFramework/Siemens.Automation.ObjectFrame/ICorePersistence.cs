@@ -14,5 +14,5 @@ namespace Siemens.Automation.ObjectFrame
         dynamic IsReadOnly { get; set; }
 
         IServiceProvider ProjectContext { get; }
-}
+    }
 }

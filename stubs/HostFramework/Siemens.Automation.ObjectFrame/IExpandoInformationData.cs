@@ -58,5 +58,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>Expando attributes of information, held by name (read through IGenericAttributeSet).</summary>
     public interface IExpandoInformationData : IGenericAttributeSet
-    {}
+    {
+    }
 }

@@ -63,5 +63,5 @@ namespace Siemens.Automation.ObjectFrame
         void SetAttribute(string name, object value);
 
         dynamic SetAttribute(params object[] args);
-}
+    }
 }

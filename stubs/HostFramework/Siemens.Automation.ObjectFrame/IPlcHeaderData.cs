@@ -7,5 +7,5 @@ namespace Siemens.Automation.ObjectFrame
     public interface IPlcHeaderData
     {
         string HeaderVersion { get; }
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.ObjectFrame
     {
         public const string TypeId = "TechnologicalDataBlock";
         public const string FullName = "TechnologicalDataBlock";
-}
+    }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.OnlineHelp
     public interface ITipInfoProvider : IDisposable
     {
         bool Resolve(string uri, object[] arguments, out string toolTipText, out Dictionary<string, System.IO.Stream> imageStreams);
-}
+    }
 }

@@ -20,5 +20,5 @@ namespace Siemens.Automation.OnlineHelp
 
             public void Dispose() { }
         }
-}
+    }
 }

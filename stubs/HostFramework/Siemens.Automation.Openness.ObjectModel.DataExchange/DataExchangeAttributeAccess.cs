@@ -9,5 +9,5 @@ namespace Siemens.Automation.Openness.ObjectModel.DataExchange
         None,
         OnlyInsideBlock,
         Everywhere
-}
+    }
 }

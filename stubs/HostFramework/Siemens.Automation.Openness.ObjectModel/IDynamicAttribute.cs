@@ -5,5 +5,6 @@ using System.Collections.Generic;
 namespace Siemens.Automation.Openness.ObjectModel
 {
     public interface IDynamicAttribute : IAttribute, IAttributeServiceProvider, IPublicationProvider
-    {}
+    {
+    }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.SearchReplace.BL.SearchCore
     public interface IAttributeSearchProvider
     {
         IDocument GetDocument(ICancellationToken cancellationToken);
-}
+    }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Automation.SearchReplace.BL.SearchCore
     public interface IDocument
     {
         IEnumerable<IField> GetSearchRelevantFields();
-}
+    }
 }

@@ -9,5 +9,5 @@ namespace Siemens.Automation.SearchReplace.BL.SearchCore
     {
         string Name { get; }
         MultiLanguageString Value { get; }
-}
+    }
 }

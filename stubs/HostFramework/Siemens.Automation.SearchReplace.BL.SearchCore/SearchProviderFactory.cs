@@ -26,5 +26,5 @@ namespace Siemens.Automation.SearchReplace.BL.SearchCore
         {
             public IEnumerable<IField> GetSearchRelevantFields() => Enumerable.Empty<IField>();
         }
-}
+    }
 }

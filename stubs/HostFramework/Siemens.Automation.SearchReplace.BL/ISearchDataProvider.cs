@@ -13,5 +13,5 @@ namespace Siemens.Automation.SearchReplace.BL
         IEnumerable<IDocument> GetUpdatableDocuments(IEnumerable<IBrowsable> browsables, ICancellationToken cancellationToken);
 
         bool TryGetField(IBrowsable browsable, string fieldNameInDocument, out IField field);
-}
+    }
 }

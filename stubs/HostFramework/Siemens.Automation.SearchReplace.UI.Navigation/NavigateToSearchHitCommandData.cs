@@ -22,5 +22,5 @@ namespace Siemens.Automation.SearchReplace.UI.Navigation
             command.Arguments.TryGetValue(MatchedDocumentFieldNameArgument, out name);
             return new NavigateToSearchHitCommandData { MatchedDocumentFieldName = name as string };
         }
-}
+    }
 }

@@ -48,5 +48,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
 
             public IEnumerable<IField> GetSearchRelevantFields() => m_Fields;
         }
-}
+    }
 }

@@ -15,5 +15,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
         public string TypeName { get; }
 
         public bool IncludeDerived { get; }
-}
+    }
 }

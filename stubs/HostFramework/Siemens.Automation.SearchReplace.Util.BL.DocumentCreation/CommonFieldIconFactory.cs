@@ -7,5 +7,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
     public static class CommonFieldIconFactory
     {
         public static object CreateForGeneralTextField() => "GeneralTextField";
-}
+    }
 }

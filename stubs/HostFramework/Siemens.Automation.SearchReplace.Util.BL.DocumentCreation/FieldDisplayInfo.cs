@@ -16,5 +16,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
         public MultilingualText Path { get; }
 
         public object Icon { get; }
-}
+    }
 }

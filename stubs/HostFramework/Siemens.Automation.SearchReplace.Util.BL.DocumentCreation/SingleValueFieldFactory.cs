@@ -31,5 +31,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.DocumentCreation
 
             public override string ToString() => Name + "=" + Value;
         }
-}
+    }
 }

@@ -14,5 +14,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.Notifications
         public ILinkChangedNotificationFilter LinkChanged { get; set; }
 
         public IAttributeChangedNotificationFilter AttributeChanged { get; set; }
-}
+    }
 }

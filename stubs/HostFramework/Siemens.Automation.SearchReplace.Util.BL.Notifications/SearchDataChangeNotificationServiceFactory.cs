@@ -17,5 +17,5 @@ namespace Siemens.Automation.SearchReplace.Util.BL.Notifications
         private class Service : ISearchDataChangeNotificationService
         {
         }
-}
+    }
 }

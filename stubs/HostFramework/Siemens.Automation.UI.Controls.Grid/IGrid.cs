@@ -60,6 +60,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGrid
     {
-        dynamic Body { get; set; }
+        bool Body { get; set; }
     }
 }

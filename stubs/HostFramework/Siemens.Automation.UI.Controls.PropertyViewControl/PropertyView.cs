@@ -72,5 +72,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         public virtual void AddXml(object p0, object p1) { }
         public dynamic ShowTree { get; set; }
         public virtual void EndInit() { }
+
+        public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
     }
 }

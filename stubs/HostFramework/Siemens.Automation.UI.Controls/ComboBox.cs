@@ -27,5 +27,5 @@ namespace Siemens.Automation.UI.Controls
         public string UnitText { get; set; }
 
         public new bool MouseHover { get; set; }
-}
+    }
 }

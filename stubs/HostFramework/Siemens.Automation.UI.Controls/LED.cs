@@ -11,5 +11,5 @@ namespace Siemens.Automation.UI.Controls
         public short iState { get; set; }
 
         public bool State { get; set; }
-}
+    }
 }

@@ -23,6 +23,20 @@ namespace Siemens.Automation.UI.Controls
         CenteringSingleLine = 5,
         FullSingleLine = 6,
         DiagonalSolidLine = 7,
-        Double = 2
+        Double = 2,
+        Auto,
+        Line0,
+        Line2,
+        OneLine,
+        Overline,
+        Underline,
+        Bottom,
+        BottomCenter,
+        Common,
+        LastTerm,
+        LineTop,
+        Line_2,
+        Single,
+        TopLine
     }
 }

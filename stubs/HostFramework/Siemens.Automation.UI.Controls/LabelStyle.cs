@@ -6,7 +6,31 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum LabelStyle
     {
-        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis,
-        Text, Textfeld = Text
+        None,
+        Default,
+        Normal,
+        NormalStyle,
+        Left,
+        HeadLine,
+        DisplayLabel,
+        AutoEllipsis,
+        Text,
+        Auto,
+        Label,
+        LabelNormal,
+        NoControlBackColor,
+        OnError,
+        Plain,
+        Standard,
+        SuperScript,
+        AutoText,
+        CommissioningLabel,
+        EnglishStyle,
+        Flat,
+        LabelFont,
+        NoChanges,
+        ParameterName,
+        System,
+        Textfeld = Text
     }
 }

@@ -6,6 +6,18 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum ShowIcon
     {
-        None, BeforeText, AfterText
+        TextOnly,
+        IconOnly,
+        IconAndText,
+        None,
+        BeforeText,
+        AfterText,
+        IconNormal,
+        No,
+        Disabled,
+        DontShowIcon,
+        IconInCenter,
+        Normal,
+        Icon
     }
 }

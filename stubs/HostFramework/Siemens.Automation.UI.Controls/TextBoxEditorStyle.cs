@@ -6,6 +6,8 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum TextBoxEditorStyle
     {
-        Normal, ReadOnlyWithButton
+        Normal,
+        ReadOnlyWithButton,
+        None
     }
 }

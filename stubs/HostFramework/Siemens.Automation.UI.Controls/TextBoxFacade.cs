@@ -56,5 +56,5 @@ namespace Siemens.Automation.UI.Controls
             Adapter = null;
             IsDisposed = true;
         }
-}
+    }
 }

@@ -40,5 +40,5 @@ namespace Siemens.Automation.UI.Controls
             ToolTipInfoRequest?.Invoke(Control, args);
             return args;
         }
-}
+    }
 }

@@ -148,5 +148,5 @@ namespace Siemens.Automation.UI.Controls
             }
             adapter.PropertyValue = value;
         }
-}
+    }
 }

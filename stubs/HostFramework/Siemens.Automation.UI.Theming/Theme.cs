@@ -10,5 +10,5 @@ namespace Siemens.Automation.UI.Theming
         public ThemeFont Font { get; } = new ThemeFont();
 
         public ThemeBrush Brush { get; } = new ThemeBrush();
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Automation.UI.Theming
     public class ThemeBrush
     {
         public Brush GridCellOnlineReadonly => Brushes.LightYellow;
-}
+    }
 }

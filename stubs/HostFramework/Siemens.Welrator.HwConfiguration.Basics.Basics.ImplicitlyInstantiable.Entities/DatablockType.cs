@@ -14,5 +14,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
         IDB_OF_SFB,
         SHARED_DB,
         UNDEF,
+        Global,
+        Instance,
+        GlobalTOObject
     }
 }

@@ -7,8 +7,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public enum ActionReturnCode
     {
         Success,
-        Ok = Success,
         Failed,
-        Cancelled
-}
+        Cancelled,
+        Ok = Success
+    }
 }

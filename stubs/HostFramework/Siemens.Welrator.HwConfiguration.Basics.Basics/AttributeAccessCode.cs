@@ -9,8 +9,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public enum AccessCode
         {
             AccessOK,
-            AccessDenied
-        }
+            AccessDenied,
+        ACCESS_CODE_NONE,
+        Success,
+        AttributeAccessOk,
+        AttributeAccessNotAvailable
+    }
 
         public AccessCode Code { get; set; }
 
@@ -21,5 +25,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             Code = AccessCode.AccessOK;
             IsOkay = true;
         }
-}
+    }
 }

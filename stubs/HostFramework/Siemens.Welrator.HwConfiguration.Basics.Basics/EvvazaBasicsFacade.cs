@@ -1,4 +1,55 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Common.Toolbox;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -64,7 +115,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public IWorkingContext WorkingContext { get; set; }
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
-        public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents, ILeanConfigObject
         {
             private readonly CoreObject m_Core;
             private readonly EvvazaBasicsFacade m_Facade;
@@ -102,15 +153,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public ILinkAccess LinkAccess => this;
 
-            /// <summary>The object's attribute OperationalMode (a number of mode flags); None without it.</summary>
-            public OperationalMode OperationalMode
-            {
-                get
-                {
-                    object value = m_Core.GetAttribute("OperationalMode");
-                    return value == null ? OperationalMode.None : (OperationalMode)System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
-                }
-            }
+            public OperationalMode OperationalMode => OperationalMode.None;
 
             public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
 
@@ -227,8 +270,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         }
 
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
-
-        public dynamic GetLeanConfigObject(object p0) => default;
 
         public bool EvvazaMetaService { get; set; }
     }

@@ -7,5 +7,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface IActionDataEditItem
     {
         void AddPropertyAdapterRequest(string name, object value);
-}
+    }
 }

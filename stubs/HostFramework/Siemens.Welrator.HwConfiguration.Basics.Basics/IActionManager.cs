@@ -7,5 +7,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface IActionManager
     {
         ActionReturnCode Execute(IEditActionData editActionData);
-}
+    }
 }

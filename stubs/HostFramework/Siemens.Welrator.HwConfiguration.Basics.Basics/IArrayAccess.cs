@@ -8,5 +8,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         int Length { get; }
         T this[int index] { get; }
-}
+    }
 }

@@ -12,5 +12,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode);
         ITypeAttributeInfo GetTypeAttribute(string name);
         void SetAnyAttribute(string name, object value);
-}
+    }
 }

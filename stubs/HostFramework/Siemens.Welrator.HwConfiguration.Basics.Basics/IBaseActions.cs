@@ -8,5 +8,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         ILinkAccess LinkAccess { get; }
         bool CallMethod(IMethodData method);
-}
+    }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>A hardware object seen through the configuration: same members as <see cref="IConfigObject"/>.</summary>
     public interface IConfigBase : IConfigObject
-    {}
+    {
+    }
 }

@@ -72,5 +72,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation);
 
         dynamic AcfManager { get; set; }
-}
+    }
 }

@@ -11,5 +11,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IActionDataEditItem AddItemToEdit(IConfigObject configObject);
         void Init(IFeedbackContext feedbackContext, string name);
         IPropertyContainer PropertyContainer { get; }
-}
+    }
 }

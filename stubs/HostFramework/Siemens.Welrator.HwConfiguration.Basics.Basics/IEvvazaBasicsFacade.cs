@@ -69,12 +69,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         bool EvvazaMetaService { get; set; }
 
-        dynamic GetLeanConfigObject(object p0);
+        ILeanConfigObject GetLeanConfigObject(ICoreObject coreObject);
 
         IWorkingContext WorkingContext { get; set; }
 
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
 
-        ILeanConfigObject GetLeanConfigObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
     }
 }

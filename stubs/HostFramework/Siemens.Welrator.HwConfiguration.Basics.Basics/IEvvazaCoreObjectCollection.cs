@@ -64,5 +64,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         int Count { get; }
 
         ICoreObject this[int index] { get; }
-}
+    }
 }

@@ -10,5 +10,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler);
     void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler);
     IEvvazaNotification SubscribeObjectNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, Action<NotificationType, IObjectChangesEvvaza> handler);
-}
+    }
 }

@@ -9,5 +9,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         IConfigBase ParentObject { get; }
         IEnumerable GetLinkedObjects(string relationName);
-}
+    }
 }

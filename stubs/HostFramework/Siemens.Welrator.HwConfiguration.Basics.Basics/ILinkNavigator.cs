@@ -8,5 +8,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface ILinkNavigator
     {
         IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query);
-}
+    }
 }

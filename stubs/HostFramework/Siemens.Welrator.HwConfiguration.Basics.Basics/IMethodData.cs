@@ -62,5 +62,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         string Name { get; set; }
         IDictionary<string, object> Arguments { get; }
         object ReturnValue { get; }
-}
+    }
 }

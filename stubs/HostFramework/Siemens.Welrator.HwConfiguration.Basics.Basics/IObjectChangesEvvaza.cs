@@ -7,5 +7,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface IObjectChangesEvvaza
     {
         IEnumerable<string> GetChangedAttributes(IEnumerable<string> attributeNames);
-}
+    }
 }

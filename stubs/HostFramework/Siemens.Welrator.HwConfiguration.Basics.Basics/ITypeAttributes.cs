@@ -7,5 +7,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface ITypeAttributes
     {
         ITypeAttributeInfo GetTypeAttribute(string name);
-}
+    }
 }

@@ -9,9 +9,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         None = 0,
         Disarmed = 1,
-
-        Off = None,
-
-        S7_300_400 = 0x4000
+        S7_300_400 = 0x4000,
+        IsV5,
+        Off = None
     }
 }

@@ -10,5 +10,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Services.Openness
     {
         IBrowsable GetOpennessDeviceItemBrowsable(ICoreObject coreObject);
         bool GetOpennessDeviceItemInformation(IBrowsable browsable, out ICoreObject coreObject);
-}
+    }
 }

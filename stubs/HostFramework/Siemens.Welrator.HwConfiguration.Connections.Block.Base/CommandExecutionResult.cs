@@ -58,8 +58,20 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
-    public class CommandExecutionResult
+    public class CommandExecutionResult : ICommand
     {
         public dynamic CommandResult { get; set; }
+
+        public ICommandTarget CommandTarget { get; set; }
+
+        public string CommandID { get; set; }
+
+        public IWorkingContext WorkingContext { get; set; }
+
+        public IList CommandObjects { get; set; }
+
+        CommandResult ICommand.CommandResult { get { return CommandResult; } set { CommandResult = value; } }
+
+        public IDictionary<string, object> Arguments { get; set; }
     }
 }

@@ -62,5 +62,27 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
     {
         public dynamic Value { get; set; }
         public dynamic Name { get; set; }
+
+        public ILinkAccess LinkAccess { get; set; }
+
+        public IConfigBase ConfigObject { get; set; }
+
+        public OperationalMode OperationalMode { get; set; }
+
+        public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
+
+        public ICoreObject CoreObject { get; set; }
+
+        public ITypeAttributes ConfigObjectType { get; set; }
+
+        public IAttributeAccess AttributeAccess { get; set; }
+
+        public IBaseActions BaseActions { get; set; }
+
+        public IEvvazaBasicsFacade EvvazaBasicsFacade { get; set; }
+
+        public dynamic AcfManager { get; set; }
+
+        public IEvvazaEvents Events { get; set; }
     }
 }

@@ -7,5 +7,5 @@ namespace Siemens.Welrator.HwConfiguration.Model
     public static class AddressManagerData
     {
         public const string TypeId = "AddressManager";
-}
+    }
 }

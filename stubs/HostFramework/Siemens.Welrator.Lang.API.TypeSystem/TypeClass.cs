@@ -97,6 +97,7 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
 
         StaticFunctionBlock,
 
-        UNKNOWN
+        UNKNOWN = Unknown,
+        REAL = Real
     }
 }

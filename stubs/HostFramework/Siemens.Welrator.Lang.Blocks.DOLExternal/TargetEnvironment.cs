@@ -10,5 +10,5 @@ namespace Siemens.Welrator.Lang.Blocks.DOLExternal
         OFCR,
         OFOP,
         OFTE
-}
+    }
 }

@@ -67,6 +67,7 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
         Undefined,
         IdentFree,
         NOT_EXIST,
-        EXIST
+        EXIST,
+        Availability
     }
 }

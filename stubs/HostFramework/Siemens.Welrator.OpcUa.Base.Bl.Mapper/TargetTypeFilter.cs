@@ -1,9 +1,15 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using System.Collections.Generic;
 using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
     public class TargetTypeFilter
     {
+
+        public bool MatchesFilter(IBrowsable browsable) => default;
+
+        public IBrowsingFilter Clone() => default;
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.OpcUa.Base.Types;
 using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
@@ -14,5 +15,11 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic Name { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
         public dynamic ValueRank { get; set; }
+
+        public dynamic WelratorTypeDisplayStr { get; set; }
+
+        public dynamic IsWelratorArray { get; set; }
+
+        public dynamic HasValueRank { get; set; }
     }
 }

@@ -1,12 +1,19 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.OpcUa.Base.Types;
 using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public class ExtensionInformation
+    public class ExtensionInformation : IWelratorExtensionInformation
     {
         public dynamic DisplayNodeId { get; set; }
         public dynamic ExtensionData { get; set; }
         public dynamic ExtensionId { get; set; }
+
+        string IWelratorExtensionInformation.ExtensionData { get { return ExtensionData; } }
+
+        string IWelratorExtensionInformation.DisplayNodeId { get { return DisplayNodeId; } }
+
+        int IWelratorExtensionInformation.ExtensionId { get { return ExtensionId; } }
     }
 }

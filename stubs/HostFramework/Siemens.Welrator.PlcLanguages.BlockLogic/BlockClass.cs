@@ -10,19 +10,12 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         FB,
         FC,
         DB,
-
         Unspecific,
-
-        DataBlock = DB,
-
-        BlkDb = DB,
-
         Instance,
-
         Udt,
-
-        BC_UDT = Udt,
-
-        Technological
-}
+        Technological,
+        DataBlock = DB,
+        BlkDb = DB,
+        BC_UDT = Udt
+    }
 }

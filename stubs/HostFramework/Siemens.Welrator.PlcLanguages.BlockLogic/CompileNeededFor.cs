@@ -15,5 +15,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         OnlineUpdateOfLogicForbidden,
 
         SourceOnly
-}
+    }
 }

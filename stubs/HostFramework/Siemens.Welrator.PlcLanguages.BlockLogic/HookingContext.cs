@@ -62,6 +62,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         Creating,
         Copying,
-        Loading
-}
+        Loading,
+        CreateAsNewVersion,
+        Copy = Copying
+    }
 }

@@ -72,5 +72,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         IFeedbackContext FeedbackContext { get; }
 
         object TargetContext { get; }
-}
+    }
 }

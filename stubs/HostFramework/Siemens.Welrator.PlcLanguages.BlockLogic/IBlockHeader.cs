@@ -7,5 +7,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public interface IBlockHeader
     {
         string Version { get; }
-}
+    }
 }

@@ -68,5 +68,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         IBlockHeader Header { get; }
 
         IPLCInfo PLC { get; }
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
 
         IIecplPropertyContainer GetPropertyContainer(IIECPLObject iecplObject, IIecplPropertyContainer iecplPropertyContainer);
-}
+    }
 }

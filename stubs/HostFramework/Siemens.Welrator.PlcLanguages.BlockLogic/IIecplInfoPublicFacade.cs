@@ -8,5 +8,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public interface IIecplInfoPublicFacade
     {
         IIECPLObject GetIECPLObject(ICoreObject coreObject);
-}
+    }
 }

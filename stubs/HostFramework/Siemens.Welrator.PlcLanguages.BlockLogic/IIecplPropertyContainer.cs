@@ -9,5 +9,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         bool IsReadOnly { get; }
         void SetReadOnly(bool readOnly);
-}
+    }
 }

@@ -10,5 +10,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment { get; }
         bool IsClassicPLC { get; }
         PlcScope PlcScope { get; }
-}
+    }
 }

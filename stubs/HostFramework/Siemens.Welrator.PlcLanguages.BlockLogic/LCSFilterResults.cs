@@ -8,6 +8,11 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         NotAvailable,
         Available,
+        ResultIsNotFiltered,
+        Allowed,
+        NotLicensed,
+        TOOL_SOFTWARE,
+        NoFilter,
         Valid = Available,
         None = NotAvailable
     }

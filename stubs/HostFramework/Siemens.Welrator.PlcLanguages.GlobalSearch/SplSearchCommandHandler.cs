@@ -9,5 +9,5 @@ namespace Siemens.Welrator.PlcLanguages.GlobalSearch
     {
         /// <summary>The properties dialog of a search hit: no dialog here, the command is left unhandled.</summary>
         public static CommandResult ShowSplPropertiesDialog(ICommand command) => new CommandResult(CommandReturnCodes.NotHandled);
-}
+    }
 }

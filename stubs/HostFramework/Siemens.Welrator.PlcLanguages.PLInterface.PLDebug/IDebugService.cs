@@ -10,5 +10,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
     {
         IDebugDevice GetDevice(ICoreObject target);
         IDebugSyntaxCheck GetSyntaxCheck(ICoreObject block, IFeedbackContext feedbackContext);
-}
+    }
 }

@@ -8,5 +8,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
     public interface IDebugSyntaxCheck : IDisposable
     {
         bool ParseValue(string value, out IDebugValue debugValue, out IMessageCell errorCell);
-}
+    }
 }

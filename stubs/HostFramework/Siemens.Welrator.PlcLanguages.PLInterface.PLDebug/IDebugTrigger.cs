@@ -8,5 +8,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
     {
         TriggerEvent Event { get; set; }
         void SetMode(TriggerMode mode, int cycleTime);
-}
+    }
 }

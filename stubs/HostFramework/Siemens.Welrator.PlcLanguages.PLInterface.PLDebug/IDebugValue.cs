@@ -5,5 +5,6 @@ using System.Collections.Generic;
 namespace Siemens.Welrator.PlcLanguages.PLInterface.PLDebug
 {
     public interface IDebugValue : IDisposable
-    {}
+    {
+    }
 }

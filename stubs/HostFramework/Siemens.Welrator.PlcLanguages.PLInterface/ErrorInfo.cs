@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.DataBinding;
 using System;
 using System.Collections.Generic;
 
@@ -10,5 +11,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
         public string HelpId { get; set; }
 
         public object[] Params { get; set; }
-}
+    }
 }

@@ -23,5 +23,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
         float RealVal { get; }
         double LRealVal { get; }
         object PointerVal { get; }
-}
+    }
 }

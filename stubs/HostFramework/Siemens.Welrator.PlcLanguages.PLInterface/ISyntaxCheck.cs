@@ -9,5 +9,5 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
     {
         bool InitValue(string literal, TypeClass operandType, out IInitInfo initInfo);
         bool CheckConstant(int position, IInitInfo initInfo, TypeClass operandType, int length, out ErrorInfo errorInfo);
-}
+    }
 }

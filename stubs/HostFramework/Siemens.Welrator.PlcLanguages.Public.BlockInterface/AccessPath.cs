@@ -76,5 +76,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public static AccessPath FromString(string path) => new AccessPath(path);
 
         public override string ToString() => Path;
-}
+    }
 }

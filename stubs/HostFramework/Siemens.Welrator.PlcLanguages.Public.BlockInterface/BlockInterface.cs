@@ -1,4 +1,53 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Common.Toolbox;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
@@ -192,39 +241,39 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
             public override string ToString() => Path + "=" + DisplayValue;
 
-        public dynamic AccessPath { get; set; }
-
-        public dynamic IsSection { get; set; }
-
-        public dynamic LocalId { get; set; }
-
-        public dynamic ChildrenCount { get; set; }
-
-        public dynamic IsHmiAccessible { get; set; }
-
-        public dynamic Section { get; set; }
-
-        public dynamic InsideExternal { get; set; }
-
         public dynamic FirstLevelMember { get; set; }
 
         public dynamic Id { get; set; }
 
-        public dynamic Name { get; set; }
+        public dynamic Section { get; set; }
 
-        public dynamic Children { get; set; }
-
-        public dynamic GetErrors(params object[] args) => default;
+        public dynamic IsSection { get; set; }
 
         public dynamic MemberView { get; set; }
 
-        public dynamic IsHmiVisible { get; set; }
+        public dynamic IsHmiAccessible { get; set; }
+
+        public dynamic Parent { get; set; }
+
+        public dynamic AccessPath { get; set; }
 
         public dynamic LidPath { get; set; }
 
         public dynamic Comment { get; set; }
 
-        public dynamic Parent { get; set; }
+        public dynamic IsHmiVisible { get; set; }
+
+        public dynamic Children { get; set; }
+
+        public dynamic LocalId { get; set; }
+
+        public dynamic Name { get; set; }
+
+        public dynamic InsideExternal { get; set; }
+
+        public dynamic ChildrenCount { get; set; }
+
+        IMemberRoot IMemberBase.MemberView { get { return MemberView; } set { MemberView = value; } }
         }
 
         private class MonitorContainer : IPropertyContainer
@@ -250,7 +299,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public dynamic ChildrenCount { get; set; }
 
         public ICoreObject[] FindBlockByAddress(object p0, object p1, object p2) => default;
-
 
         public dynamic Children { get; set; }
 

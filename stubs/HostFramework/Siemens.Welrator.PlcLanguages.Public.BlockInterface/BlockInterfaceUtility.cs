@@ -79,5 +79,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         }
 
         public static dynamic GetBlockInterface<T>(params object[] args) => null;
-}
+    }
 }

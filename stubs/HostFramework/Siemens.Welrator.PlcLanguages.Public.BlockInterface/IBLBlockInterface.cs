@@ -8,5 +8,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IBLBlockInterface
     {
         IFeedbackContext EditorFeedbackContext { get; set; }
-}
+    }
 }

@@ -58,7 +58,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember
+    public interface IMember : IMemberBase
     {
         ICoreObject Block { get; }
         MemberID MemberID { get; }
@@ -84,7 +84,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         dynamic FirstLevelMember { get; set; }
 
-        dynamic GetErrors(params object[] args);
 
         dynamic Id { get; set; }
 

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberBase
     {
-        dynamic MemberID { get; set; }
+        MemberID MemberID { get; }
 
         IMemberRoot MemberView { get; set; }
     }

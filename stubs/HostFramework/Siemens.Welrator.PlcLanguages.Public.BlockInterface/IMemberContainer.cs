@@ -64,7 +64,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         dynamic Parent { get; set; }
 
-        bool ChildrenCount { get; set; }
+        dynamic ChildrenCount { get; set; }
 
         dynamic Name { get; set; }
     }

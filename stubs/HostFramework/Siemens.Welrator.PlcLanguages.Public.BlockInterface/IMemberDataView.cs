@@ -76,5 +76,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         event EventHandler<ChangedEventArgs> Changed;
 
         dynamic UseBulkMode();
-}
+    }
 }

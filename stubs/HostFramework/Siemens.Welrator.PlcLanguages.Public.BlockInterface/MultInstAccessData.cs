@@ -7,5 +7,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public static class MultInstAccessData
     {
         public const string TypeId = "MultInstAccess";
-}
+    }
 }

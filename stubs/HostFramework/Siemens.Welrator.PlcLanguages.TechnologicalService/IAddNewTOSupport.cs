@@ -20,5 +20,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         LCSFilterResults IsTOFeatureAvailable(ICoreObject targetController, IFilterElement selectedItem);
 
         void OpenEditor(NameObjectCollection arguments);
-}
+    }
 }

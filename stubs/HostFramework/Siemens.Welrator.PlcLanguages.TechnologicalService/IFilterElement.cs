@@ -7,5 +7,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public interface IFilterElement
     {
         Guid TypeGUID { get; }
-}
+    }
 }

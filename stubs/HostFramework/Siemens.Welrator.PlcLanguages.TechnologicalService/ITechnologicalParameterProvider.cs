@@ -9,5 +9,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     {
 
         IEnumerable<IPropertyAdapter> Parameters { get; }
-}
+    }
 }

@@ -9,5 +9,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     {
         string GetServiceId(ICoreObject coreObject);
         string GetPortalViewCommandId(ICoreObject coreObject);
-}
+    }
 }

@@ -7,6 +7,10 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public enum OperandScope
     {
         LOCAL,
-        GLOBAL
-}
+        GLOBAL,
+        Invalid,
+        Constant,
+        Global,
+        Instance
+    }
 }
