@@ -340,7 +340,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
         /// <param name="resourceName">Type of parameter is string</param>
         /// <param name="type">Type of parameter is Type, default null</param>
         /// <returns>Multilanguage string of the resource</returns>
-		public static MultiLanguageString ToMls(string resourceName, Type type = null)
+		public static MultiLanguageString ToMls(this string resourceName, Type type = null)
         {
             // A null type creates the string without a resource type; any non-null type is passed
             // on as the resource type.

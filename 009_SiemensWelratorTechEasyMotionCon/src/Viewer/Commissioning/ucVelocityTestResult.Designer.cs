@@ -144,19 +144,19 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.labelAxisVelParam.Size = new System.Drawing.Size(246, 18);
             this.labelAxisVelParam.Style = Siemens.Automation.UI.Controls.LabelStyle.Default;
             this.labelAxisVelParam.TabIndex = 22;
-            this.labelAxisVelParam.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelAxisVelParamText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
+            this.labelAxisVelParam.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelAxisVelParamText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
             this.labelAxisVelParam.Tag = "LabelAxisVelParam";
             // 
             // buttonCheckIn
             // 
-            this.buttonCheckIn.IconNormal = new Siemens.Automation.Basics.ImageResource(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.ImageResource.Upload).Bitmap();
+            this.buttonCheckIn.IconNormal = new Siemens.Automation.Basics.ImageResource(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.ImageResource.Upload).Bitmap();
             this.buttonCheckIn.IconDisabled = ((System.Drawing.Bitmap)(System.Windows.Forms.ToolStripRenderer.CreateDisabledImage(this.buttonCheckIn.IconNormal)));
             this.buttonCheckIn.Location = new System.Drawing.Point(15, 138);
             this.buttonCheckIn.Name = "buttonCheckIn";
             this.buttonCheckIn.ShowIcon = Siemens.Automation.UI.Controls.ShowIcon.No;
             this.buttonCheckIn.Size = new System.Drawing.Size(115, 20);
             this.buttonCheckIn.TabIndex = 32;
-            this.buttonCheckIn.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("buttonCheckInText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
+            this.buttonCheckIn.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("buttonCheckInText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
             this.buttonCheckIn.Tag = "Button.CheckIn";
             this.buttonCheckIn.UseVisualStyleBackColor = true;
             // 
@@ -170,7 +170,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.labelAcceptParam.Size = new System.Drawing.Size(793, 18);
             this.labelAcceptParam.Style = Siemens.Automation.UI.Controls.LabelStyle.Default;
             this.labelAcceptParam.TabIndex = 24;
-            this.labelAcceptParam.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelAcceptParamText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
+            this.labelAcceptParam.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelAcceptParamText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
             this.labelAcceptParam.Tag = "LabelAcceptParam";
             // 
             // labelVelocityTestResults
@@ -183,7 +183,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.labelVelocityTestResults.Size = new System.Drawing.Size(410, 18);
             this.labelVelocityTestResults.Style = Siemens.Automation.UI.Controls.LabelStyle.Default;
             this.labelVelocityTestResults.TabIndex = 23;
-            this.labelVelocityTestResults.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelVelocityTestResultsText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
+            this.labelVelocityTestResults.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelVelocityTestResultsText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.VelocityTestResources));
             this.labelVelocityTestResults.Tag = "LabelVelocityTestResults";
             // 
             // ucVelocityTestResult

@@ -1,9 +1,9 @@
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
 {
     using Siemens.Automation.UI.Controls;
-    using Simatic.Tech.EasyMotionControl.BusinessLogic.Resources;
-    using Simatic.Tech.EasyMotionControl.DomainLogic.Tools;
-    using Simatic.Tech.EasyMotionControl.Editor;
+    using Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
+    using Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
+    using Welrator.Tech.EasyMotionControl.Editor;
 
     /// <summary>
     /// User control of the velocity test result.
@@ -27,9 +27,9 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
 
     /// <summary>
     /// Class VelocityTestResultView.
-    /// Implements the <see cref="Siemens.Simatic.Tech.EasyMotionControl.Editor.WrapViewDlc{ucVelocityTestResult}" />
+    /// Implements the <see cref="Siemens.Welrator.Tech.EasyMotionControl.Editor.WrapViewDlc{ucVelocityTestResult}" />
     /// </summary>
-    /// <seealso cref="Siemens.Simatic.Tech.EasyMotionControl.Editor.WrapViewDlc{ucVelocityTestResult}" />
+    /// <seealso cref="Siemens.Welrator.Tech.EasyMotionControl.Editor.WrapViewDlc{ucVelocityTestResult}" />
     internal class VelocityTestResultView : WrapViewDlc<ucVelocityTestResult>
     {
     }

@@ -62,7 +62,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.labelWiringTestResults.Size = new System.Drawing.Size(276, 18);
             this.labelWiringTestResults.Style = Siemens.Automation.UI.Controls.LabelStyle.Default;
             this.labelWiringTestResults.TabIndex = 23;
-            this.labelWiringTestResults.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelWiringTestResultsText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
+            this.labelWiringTestResults.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelWiringTestResultsText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
             this.labelWiringTestResults.Tag = "LabelWiringTestResults";
             // 
             // rbNo
@@ -74,7 +74,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.rbNo.Name = "rbNo";
             this.rbNo.Size = new System.Drawing.Size(44, 19);
             this.rbNo.TabIndex = 22;
-            this.rbNo.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("rbNoText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
+            this.rbNo.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("rbNoText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
             this.rbNo.UseVisualStyleBackColor = true;
             this.rbNo.Tag = "WiringTestResult##False";
             this.rbNo.Click += new System.EventHandler(this.OnNoButtonClicked);
@@ -88,7 +88,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.rbYes.Name = "rbYes";
             this.rbYes.Size = new System.Drawing.Size(48, 19);
             this.rbYes.TabIndex = 21;
-            this.rbYes.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("rbYesText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
+            this.rbYes.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("rbYesText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
             this.rbYes.UseVisualStyleBackColor = true;
             this.rbYes.Tag = "WiringTestResult##True";
             this.rbYes.Click += new System.EventHandler(this.OnYesButtonClicked);
@@ -102,7 +102,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.labelWiringTestDirectionRequest.Size = new System.Drawing.Size(714, 18);
             this.labelWiringTestDirectionRequest.Style = Siemens.Automation.UI.Controls.LabelStyle.Default;
             this.labelWiringTestDirectionRequest.TabIndex = 20;
-            this.labelWiringTestDirectionRequest.MultiLanguageText = Simatic.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelWiringTestDirectionRequestText", typeof(Simatic.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
+            this.labelWiringTestDirectionRequest.MultiLanguageText = Welrator.Tech.EasyMotionControl.DomainLogic.Tools.MlsEnclose.ToMls("labelWiringTestDirectionRequestText", typeof(Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources));
             this.labelWiringTestDirectionRequest.Tag = "LabelWiringTestDirectionRequest";
             // 
             // ucWiringTestResult

@@ -39,9 +39,9 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
 
     /// <summary>
     /// Class WiringTestResultView.
-    /// Implements the <see cref="Siemens.Simatic.Tech.EasyMotionControl.Editor.WrapViewDlc{ucWiringTestResult}" />
+    /// Implements the <see cref="Siemens.Welrator.Tech.EasyMotionControl.Editor.WrapViewDlc{ucWiringTestResult}" />
     /// </summary>
-    /// <seealso cref="Siemens.Simatic.Tech.EasyMotionControl.Editor.WrapViewDlc{ucWiringTestResult}" />
+    /// <seealso cref="Siemens.Welrator.Tech.EasyMotionControl.Editor.WrapViewDlc{ucWiringTestResult}" />
     internal class WiringTestResultView : WrapViewDlc<ucWiringTestResult>
     {
     }

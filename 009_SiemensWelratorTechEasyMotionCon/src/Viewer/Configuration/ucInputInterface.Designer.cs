@@ -87,7 +87,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbInputUsingFB.ShouldValidateValue = false;
             this.tbInputUsingFB.Size = new Size(144, 18);
             this.tbInputUsingFB.TabIndex = 3;
-            this.tbInputUsingFB.Text = Resources.WiringTestResources.labelWiringTestResultsToolTip;
+            this.tbInputUsingFB.Text = BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
             this.tbInputUsingFB.Tag = "Ax.InputModule.InstructionName?Configuration";
             this.rbIncrementalEncoder.AccessibleName = "acRbIncrementalEncoder";
             this.rbIncrementalEncoder.AreaRectangle = new System.Drawing.Rectangle(0, 0, 198, 21);
@@ -131,7 +131,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbInputModuleInputAddresses.ShouldValidateValue = false;
             this.tbInputModuleInputAddresses.Size = new Size(144, 18);
             this.tbInputModuleInputAddresses.TabIndex = 7;
-            this.tbInputModuleInputAddresses.Text = Resources.WiringTestResources.labelWiringTestResultsToolTip;
+            this.tbInputModuleInputAddresses.Text = BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
             this.tbInputModuleInputAddresses.Tag = "Ax.InputModuleInAddr?Configuration";
             this.labelInputModuleOutputAddresses.AccessibleName = "acLabelInputModuleOutputAddresses";
             this.labelInputModuleOutputAddresses.LabelLines = LabelLine.Line2;
@@ -151,7 +151,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbInputModuleOutputAddresses.ShouldValidateValue = false;
             this.tbInputModuleOutputAddresses.Size = new Size(144, 18);
             this.tbInputModuleOutputAddresses.TabIndex = 9;
-            this.tbInputModuleOutputAddresses.Text = Resources.WiringTestResources.labelWiringTestResultsToolTip;
+            this.tbInputModuleOutputAddresses.Text = BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
             this.tbInputModuleOutputAddresses.Tag = "Ax.InputModuleOutAddr?Configuration";
 
             // 
@@ -178,7 +178,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbInputChannelNumber.ShouldValidateValue = false;
             this.tbInputChannelNumber.Size = new Size(144, 18);
             this.tbInputChannelNumber.TabIndex = 11;
-            this.tbInputChannelNumber.Text = Resources.WiringTestResources.labelWiringTestResultsToolTip;
+            this.tbInputChannelNumber.Text = BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
             this.tbInputChannelNumber.Tag = "Ax.InputChannelNo?Configuration";
             // 
             // gbGroupBox
