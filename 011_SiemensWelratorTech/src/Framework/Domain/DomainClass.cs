@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.Tech.Framework.Property;
+
+namespace Siemens.Welrator.Tech.Framework.Domain
+{
+  /// <summary>
+  /// The parameter model of a technology object: its published properties, the providers that
+  /// create further properties on request, and the update pass that recalculates dependent
+  /// properties when a value changes.
+  /// </summary>
+  public class DomainClass : IServiceProvider, IDisposable
+  {
+    /// <summary>How often one property may be recalculated within one update pass.</summary>
+    private const int c_MaxRecalculationsPerPass = 16;
+
+    private readonly Dictionary<string, ITfpProperty> m_PublicProperties = new Dictionary<string, ITfpProperty>();
+    private readonly List<string> m_PublicOrder = new List<string>();
+    private readonly List<TfpProperty> m_AllProperties = new List<TfpProperty>();
+    private readonly List<IPropertyProvider> m_PropertyProviders = new List<IPropertyProvider>();
+    private readonly Dictionary<ITfpProperty, object> m_ValuesBeforeUpdate = new Dictionary<ITfpProperty, object>();
+    private readonly List<Action> m_AfterPassActions = new List<Action>();
+    private readonly IDataProvider m_DataProvider;
+    private TfpPropertyContainer m_Container;
+    private bool m_InPass;
+
+    public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider)
+    {
+      Name = name;
+      WorkingContext = workingContext;
+      m_DataProvider = modelPropertyProvider as IDataProvider;
+      if (modelPropertyProvider is IPropertyProvider provider)
+      {
+        m_PropertyProviders.Add(provider);
+      }
+      IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
+    }
+
+    public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider, bool isMonitoringAllowed)
+      : this(name, workingContext, modelPropertyProvider)
+    {
+    }
+
+    public string Name { get; }
+
+    public IWorkingContext WorkingContext { get; }
+
+    /// <summary>True while the object is connected to the controller and its values are monitored.</summary>
+    public VolatileProperty<bool> IsMonitoring { get; }
+
+    /// <summary>The names of the properties that the compiler writes to the object's data.</summary>
+    public IList<string> CompileProperties { get; } = new List<string>();
+
+    /// <summary>The property whose change started the running update pass; null outside a pass.</summary>
+    public ITfpProperty ChangeInitiator { get; private set; }
+
+    /// <summary>True once Start has calculated the initial values.</summary>
+    public bool IsStarted { get; private set; }
+
+    /// <summary>The published properties as the property container screens bind to.</summary>
+    public IPropertyContainer PublicProperties => m_Container ?? (m_Container = new TfpPropertyContainer(this));
+
+    /// <summary>The names of the published properties, in the order they were published.</summary>
+    public IList<string> PublicPropertyNames => m_PublicOrder.AsReadOnly();
+
+    public void AddPropertyProvider(IPropertyProvider provider)
+    {
+      m_PropertyProviders.Add(provider);
+    }
+
+    public void AddPublicProperty(ITfpProperty property)
+    {
+      if (!m_PublicProperties.ContainsKey(property.PropertyName))
+      {
+        m_PublicOrder.Add(property.PropertyName);
+      }
+      m_PublicProperties[property.PropertyName] = property;
+    }
+
+    /// <summary>
+    /// The published property of that name, else the one a property provider creates for it
+    /// (which is then published); null when nobody knows the name.
+    /// </summary>
+    public ITfpProperty GetPublicProperty(string name)
+    {
+      if (name == null)
+      {
+        return null;
+      }
+      if (m_PublicProperties.TryGetValue(name, out ITfpProperty property))
+      {
+        return property;
+      }
+      foreach (IPropertyProvider provider in m_PropertyProviders)
+      {
+        property = provider.CreateProperty(name, this);
+        if (property != null)
+        {
+          AddPublicProperty(property);
+          if (IsStarted && property is TfpProperty created)
+          {
+            created.Recalculate();
+          }
+          return property;
+        }
+      }
+      return null;
+    }
+
+    /// <summary>Calculates the initial value of every calculated property.</summary>
+    public void Start()
+    {
+      foreach (TfpProperty property in m_AllProperties.ToList())
+      {
+        TryRecalculate(property);
+      }
+      IsStarted = true;
+    }
+
+    /// <summary>A member of the object's data; null when there is no data or no such member.</summary>
+    public object GetDataValue(string dataName)
+    {
+      return m_DataProvider?.GetDataValue(dataName);
+    }
+
+    public void SetDataValue(string dataName, object value)
+    {
+      m_DataProvider?.SetDataValue(dataName, value);
+    }
+
+    /// <summary>
+    /// Sets a property's value and recalculates, in one update pass, every property that depends
+    /// on it (and on those in turn) whose dependency conditions hold.
+    /// </summary>
+    public void ChangeValue(TfpProperty property, object value)
+    {
+      if (m_InPass)
+      {
+        Remember(property);
+        property.StoreValue(value);
+        Propagate(property);
+        return;
+      }
+      m_InPass = true;
+      ChangeInitiator = property;
+      try
+      {
+        Remember(property);
+        property.StoreValue(value);
+        Propagate(property);
+      }
+      finally
+      {
+        m_InPass = false;
+        ChangeInitiator = null;
+        m_ValuesBeforeUpdate.Clear();
+      }
+      RunAfterPassActions();
+    }
+
+    /// <summary>Runs the action once the running update pass is over (at once outside a pass).</summary>
+    public void ExecuteAfterCurrentUpdatePass(Action action)
+    {
+      if (m_InPass)
+      {
+        m_AfterPassActions.Add(action);
+      }
+      else
+      {
+        action();
+      }
+    }
+
+    /// <summary>The value the property had when the running pass began.</summary>
+    public bool TryGetValueBeforeUpdate(ITfpProperty property, out object value)
+    {
+      return m_ValuesBeforeUpdate.TryGetValue(property, out value);
+    }
+
+    public virtual object GetService(Type serviceType)
+    {
+      if (serviceType == typeof(IPropertyContainer))
+      {
+        return PublicProperties;
+      }
+      if (serviceType.IsInstanceOfType(this))
+      {
+        return this;
+      }
+      return null;
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+    protected virtual void Dispose(bool disposing)
+    {
+    }
+
+    internal void RegisterProperty(TfpProperty property)
+    {
+      m_AllProperties.Add(property);
+    }
+
+    private void Remember(ITfpProperty property)
+    {
+      if (!m_ValuesBeforeUpdate.ContainsKey(property))
+      {
+        m_ValuesBeforeUpdate[property] = property.Value;
+      }
+    }
+
+    private void Propagate(TfpProperty changed)
+    {
+      var counts = new Dictionary<TfpProperty, int>();
+      var queue = new Queue<TfpProperty>();
+      queue.Enqueue(changed);
+      changed.RaiseChanged();
+      while (queue.Count > 0)
+      {
+        TfpProperty source = queue.Dequeue();
+        foreach (TfpProperty target in m_AllProperties.ToList())
+        {
+          if (!target.Dependencies.Any(d => ReferenceEquals(d.Source, source) && d.Recalculates && !d.InitOnly && d.Holds()))
+          {
+            continue;
+          }
+          counts.TryGetValue(target, out int count);
+          if (count >= c_MaxRecalculationsPerPass)
+          {
+            continue;
+          }
+          counts[target] = count + 1;
+          Remember(target);
+          object before = target.Value;
+          bool recalculated = TryRecalculate(target);
+          target.RaiseChanged();
+          if (!recalculated || !Equals(before, target.Value))
+          {
+            queue.Enqueue(target);
+          }
+        }
+      }
+    }
+
+    private static bool TryRecalculate(TfpProperty property)
+    {
+      try
+      {
+        return property.Recalculate();
+      }
+      catch (Exception e) when (e is InvalidCastException || e is NullReferenceException || e is FormatException || e is OverflowException || e is ArgumentException)
+      {
+        // A calculator that cannot run on the present values leaves the value as it is.
+        property.CalculationError = e;
+        return false;
+      }
+    }
+
+    private void RunAfterPassActions()
+    {
+      while (m_AfterPassActions.Count > 0)
+      {
+        Action action = m_AfterPassActions[0];
+        m_AfterPassActions.RemoveAt(0);
+        action();
+      }
+    }
+  }
+}

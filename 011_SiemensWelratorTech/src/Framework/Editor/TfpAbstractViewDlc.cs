@@ -1,0 +1,129 @@
+using System;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Welrator.Tech.Framework.Domain;
+
+namespace Siemens.Welrator.Tech.Framework.Editor
+{
+  /// <summary>
+  /// An editor view of a technology object: creates its control of type T, binds the control's
+  /// tagged children to the properties of the domain class, and follows the frame's visibility.
+  /// </summary>
+  public abstract class TfpAbstractViewDlc<T> : IDlc where T : Control, new()
+  {
+    private T m_ViewControl;
+    private Control m_Shown;
+    private TfpControlBinder m_Binder;
+
+    /// <summary>The parameter model the view shows.</summary>
+    public DomainClass DomainClass { get; private set; }
+
+    public TfpViewFrame ViewFrame { get; } = new TfpViewFrame();
+
+    /// <summary>The view's control once created.</summary>
+    public T ViewControl => m_ViewControl;
+
+    /// <summary>Sets the parameter model before the control is created.</summary>
+    public void SetDomainClass(DomainClass domainClass)
+    {
+      DomainClass = domainClass;
+    }
+
+    /// <summary>
+    /// Creates the control (wrapped in a group box when the view asks for it) and makes the view
+    /// visible.
+    /// </summary>
+    public Control CreateViewControl()
+    {
+      if (m_Shown != null)
+      {
+        return m_Shown;
+      }
+      m_ViewControl = CreateViewControlTfpClient();
+      m_Shown = m_ViewControl;
+      if (WrapGroupBox())
+      {
+        var groupBox = new GroupBox { Text = GetType().Name, Dock = DockStyle.Fill };
+        m_ViewControl.Dock = DockStyle.Fill;
+        groupBox.Controls.Add(m_ViewControl);
+        m_Shown = groupBox;
+      }
+      SetVisible(true);
+      return m_Shown;
+    }
+
+    /// <summary>Shows or hides the view's frame.</summary>
+    public void SetVisible(bool visible)
+    {
+      if (ViewFrame.Visible == visible)
+      {
+        return;
+      }
+      ViewFrame.Visible = visible;
+      OnVisibleChanged();
+    }
+
+    /// <summary>Creates the control and binds it to the domain class.</summary>
+    protected virtual T CreateViewControlTfpClient()
+    {
+      var control = new T();
+      if (DomainClass != null)
+      {
+        m_Binder = new TfpControlBinder(DomainClass);
+        m_Binder.Bind(control);
+      }
+      return control;
+    }
+
+    protected virtual void OnVisibleChanged()
+    {
+    }
+
+    /// <summary>Whether the view is printed with the object; no unless the view allows it.</summary>
+    public virtual bool ViewPrintAllowed()
+    {
+      return false;
+    }
+
+    /// <summary>Whether the view's control is shown in a group box.</summary>
+    public virtual bool WrapGroupBox()
+    {
+      return false;
+    }
+
+    #region IDlc
+
+    public bool Attach(IWorkingContext workingContext)
+    {
+      WorkingContext = workingContext;
+      return true;
+    }
+
+    public void PostAttach()
+    {
+    }
+
+    public void PreDetach()
+    {
+    }
+
+    public void Detach()
+    {
+      m_Binder?.Unbind();
+      WorkingContext = null;
+    }
+
+    public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
+
+    public string ClassName => GetType().FullName;
+
+    public IWorkingContext WorkingContext { get; private set; }
+
+    #endregion
+  }
+}

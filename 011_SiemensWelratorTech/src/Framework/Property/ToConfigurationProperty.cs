@@ -1,0 +1,72 @@
+using Siemens.Welrator.Tech.Framework.Domain;
+
+namespace Siemens.Welrator.Tech.Framework.Property
+{
+  /// <summary>
+  /// A configuration parameter of the technology object, published as "name?Configuration". Its
+  /// value is the start value of a member of the object's data (the data name); a volatile one
+  /// keeps its value in memory only.
+  /// </summary>
+  public class ToConfigurationProperty<T> : TfpProperty<T>
+  {
+    public const string AspectSuffix = "?Configuration";
+
+    private readonly bool m_Volatile;
+
+    public ToConfigurationProperty(string name, DomainClass owner)
+      : this(name, name, owner)
+    {
+    }
+
+    public ToConfigurationProperty(string name, string dataName, DomainClass owner)
+      : this(name, dataName, owner, false)
+    {
+    }
+
+    private ToConfigurationProperty(string name, string dataName, DomainClass owner, bool isVolatile)
+      : base(name + AspectSuffix, name, owner)
+    {
+      DataName = dataName;
+      m_Volatile = isVolatile;
+    }
+
+    /// <summary>The member of the object's data the value is kept in.</summary>
+    public string DataName { get; }
+
+    public bool IsVolatile => m_Volatile;
+
+    /// <summary>A configuration property kept in memory only (a calculated or screen value).</summary>
+    public static ToConfigurationProperty<T> CreateVolatile(string name, DomainClass owner)
+    {
+      return new ToConfigurationProperty<T>(name, name, owner, true);
+    }
+
+    /// <summary>
+    /// Marks an enumeration value that is not among the enumeration's items as an error.
+    /// </summary>
+    public void GetDefaultEnumErrorInfoCalculator()
+    {
+      ErrorInfoCalculator = new EnumNoDefaultErrorInfoCalculator(this).Calculate;
+    }
+
+    protected override object ReadStoredValue()
+    {
+      return m_Volatile || Owner == null ? null : ConvertValue(Owner.GetDataValue(DataName), ValueType);
+    }
+
+    protected override bool HasStoredValue()
+    {
+      return !m_Volatile && Owner != null && Owner.GetDataValue(DataName) != null;
+    }
+
+    protected override bool WriteStoredValue(object value)
+    {
+      if (m_Volatile || Owner == null)
+      {
+        return false;
+      }
+      Owner.SetDataValue(DataName, value);
+      return true;
+    }
+  }
+}
