@@ -12,6 +12,11 @@ namespace Siemens.Automation.CommonServices
         Cancel,
         Abort,
         YesToAll,
-        NoToAll
+        NoToAll,
+        Nothing,
+        OK = Ok,
+        CANCEL = Cancel,
+        IDYES = Yes,
+        IDNO = No
     }
 }

@@ -337,14 +337,14 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
                 // falls through to the later checks.
                 if (buttonActivate.HasValue && buttonActivate.IsChangeInitiator)
                 {
-                    Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult Result = Tools.FeedbackService.ShowFeedbackMessage(
+                    Siemens.Automation.CommonServices.ConfirmationResult Result = Tools.FeedbackService.ShowFeedbackMessage(
                         "FEEDBACK_ID_QUESTION_CONTROLPANEL_TAKEMANUALCONTROL",
                         "ManualControlMessageBoxTitle",
                         DisplayStrategy.Popup
                         );
                     switch (Result)
                     {
-                        case Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult.OK:
+                        case Siemens.Automation.CommonServices.ConfirmationResult.OK:
                             ActionExecutor.ExecuteAfterCurrentUpdatePass(ActivateManualMode);
                             if (!(bool)owner.IsMonitoring)
                             {
@@ -352,7 +352,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
                                 return TestState.WaitingForMonitoring;
                             }
                             return TestState.WaitingForJogging;
-                        case Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult.CANCEL:
+                        case Siemens.Automation.CommonServices.ConfirmationResult.CANCEL:
                             return TestState.Off;
                     }
                 }

@@ -13,7 +13,7 @@ using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using TypeClass = Siemens.Welrator.Lang.API.TypeSystem.TypeClass;
 using ImageResource = Siemens.Automation.Basics.ImageResource;
 using FeedbackService = Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools.FeedbackService;
-using ConfirmationResult = Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
 {

@@ -90,7 +90,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
         /// <param name="displayStrategy">Type of parameter is DisplayStrategy</param>
         /// <param name="messageCellParameters">Type of parameter is MessageCellParameters</param>
         /// <returns>ConfirmationResult</returns>
-        internal static Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult ShowFeedbackMessage(string messageId, string title, DisplayStrategy displayStrategy, MessageCellParameters messageCellParameters = null)
+        internal static Siemens.Automation.CommonServices.ConfirmationResult ShowFeedbackMessage(string messageId, string title, DisplayStrategy displayStrategy, MessageCellParameters messageCellParameters = null)
         {
             // Stays null when the feedback service cannot be loaded, so the caller then gets
             // ConfirmationResult.Nothing instead of an exception.
@@ -111,7 +111,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
             // Covers both a missing service and a Log call that returned no cell.
             if (messageCell == null)
             {
-                return Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult.Nothing;
+                return Siemens.Automation.CommonServices.ConfirmationResult.Nothing;
             }
 
             return messageCell.ConfirmationResult;
