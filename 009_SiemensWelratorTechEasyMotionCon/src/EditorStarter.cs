@@ -5,7 +5,6 @@ using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Welrator.Tech.Framework.Common;
-using Siemens.Welrator.Tech.Framework.Diagnostic;
 using Siemens.Welrator.Tech.Framework.Editor;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Tech.Framework;

@@ -3,9 +3,7 @@ using System.Globalization;
 
 using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Multiuser;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Automation.ObjectFrame.UplMigration;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
@@ -14,7 +12,6 @@ using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.EasyMotionControl.Helpers;
-using Siemens.Welrator.Tech.Framework.Diagnostic;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.ExpertList.Interfaces;
 using Siemens.Welrator.Tech.Framework.Property;

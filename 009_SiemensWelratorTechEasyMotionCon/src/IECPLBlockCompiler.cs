@@ -3,7 +3,6 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.TechModules.BusinessLogic.Resources;
 using System;
 using Siemens.Welrator.Tech.Framework.SPL;
 using System.Globalization;

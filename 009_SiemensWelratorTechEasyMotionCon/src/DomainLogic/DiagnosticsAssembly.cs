@@ -1,11 +1,6 @@
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Lang.Model;
-using Siemens.Welrator.Tech.Framework.ParameterAssignment;
-using Siemens.Welrator.Tech.Framework.Diagnostics;
-using Siemens.Welrator.Tech.Framework.Diagnostics.BaseClasses;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Diagnostics;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Resources;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic
 {

@@ -1,5 +1,4 @@
 using Siemens.Automation.UI.Controls;
-using Siemens.Automation.Basics.Services;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer
 {

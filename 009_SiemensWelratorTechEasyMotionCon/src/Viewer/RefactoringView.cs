@@ -1,4 +1,3 @@
-using Siemens.Automation.Basics.SRDFrame.Datatypes;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Tech.Framework.Domain;

@@ -24,5 +24,11 @@ namespace Siemens.Automation.Basics.DataBinding
         public bool UpdateControlState { get; }
 
         public bool UpdateValue { get; }
+
+        /// <summary>A change of value and state.</summary>
+        public PropertyAdapterUpdateEventArgs()
+            : this(true, true)
+        {
+        }
     }
 }

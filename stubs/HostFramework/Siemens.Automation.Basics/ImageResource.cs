@@ -12,5 +12,21 @@ namespace Siemens.Automation.Basics
         }
 
         public object Image { get; }
+
+        /// <summary>The image as a bitmap; null when there is none.</summary>
+        public System.Drawing.Bitmap Bitmap()
+        {
+            switch (Image)
+            {
+                case System.Drawing.Bitmap bitmap:
+                    return bitmap;
+                case System.Drawing.Icon icon:
+                    return icon.ToBitmap();
+                case System.Drawing.Image image:
+                    return new System.Drawing.Bitmap(image);
+                default:
+                    return null;
+            }
+        }
     }
 }

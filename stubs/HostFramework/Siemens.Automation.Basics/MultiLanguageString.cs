@@ -77,5 +77,11 @@ namespace Siemens.Automation.Basics
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
 
         public override string ToString() => Text;
+
+        /// <summary>The two texts one after the other.</summary>
+        public static MultiLanguageString operator +(MultiLanguageString first, MultiLanguageString second)
+        {
+            return new MultiLanguageString((first?.Text ?? string.Empty) + (second?.Text ?? string.Empty));
+        }
     }
 }

@@ -8,10 +8,19 @@ namespace Siemens.Automation.Basics
         {
             Parent = parent;
             DlcManager = new DlcManager(this);
+            if (s_Application == null)
+            {
+                s_Application = this;
+            }
         }
+
+        private static WorkingContext s_Application;
 
         public IDlcManager DlcManager { get; }
 
         public IWorkingContext Parent { get; }
+
+        /// <summary>The application's working context: the first one made.</summary>
+        public static WorkingContext ApplicationWorkingContextInBusinessLogic => s_Application;
     }
 }

@@ -57,12 +57,30 @@ namespace Siemens.Automation.CommonServices
 
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell(Answer);
             }
 
             public void Dispose() { }
+
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+        }
+
+        /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>
+        public static ConfirmationResult Answer { get; set; } = ConfirmationResult.Ok;
+
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context();
+
+        private class MessageCell : IMessageCell
+        {
+            public MessageCell(ConfirmationResult confirmationResult)
+            {
+                ConfirmationResult = confirmationResult;
+            }
+
+            public ConfirmationResult ConfirmationResult { get; }
         }
     }
 }

@@ -7,6 +7,8 @@ namespace Siemens.Automation.CommonServices
     {
         IFeedbackContext DefaultContext { get; }
         IFeedbackContext CreateFeedbackContext();
+
+        IFeedbackContext CreateFeedbackContext(string name);
         IList<string> Messages { get; }
     }
 }

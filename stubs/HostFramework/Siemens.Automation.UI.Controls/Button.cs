@@ -32,5 +32,9 @@ namespace Siemens.Automation.UI.Controls
                 }
             }
         }
+
+        public bool SwitchMode { get; set; }
+
+        public bool SwitchState { get; set; }
     }
 }

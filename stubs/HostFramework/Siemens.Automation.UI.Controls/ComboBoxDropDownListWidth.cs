@@ -6,6 +6,9 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum ComboBoxDropDownListWidth
     {
-        Auto, AutoSize, AutoWidth, DropDownListWidthIsOwnerWidth, DropDownListWidth_AdaptToCombobox, FormWidth, MinCbxEditor, Wide
+        Auto, AutoSize, AutoWidth, DropDownListWidthIsOwnerWidth, DropDownListWidth_AdaptToCombobox, FormWidth, MinCbxEditor, Wide,
+        Normal,
+        OccupyComplete,
+        Standard
     }
 }

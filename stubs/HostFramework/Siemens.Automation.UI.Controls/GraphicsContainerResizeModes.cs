@@ -6,6 +6,12 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum GraphicsContainerResizeModes
     {
-        None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize
+        None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize,
+        Both,
+        Disabled,
+        FitInside,
+        Fixed,
+        KeepAspectRatioAndPosition,
+        Resizeable
     }
 }

@@ -11,7 +11,7 @@ namespace Siemens.Automation.UI.Controls
 
         public GroupBoxStyles GroupBoxStyle { get; set; }
 
-        public int LineWeight { get; set; } = 1;
+        public float LineWeight { get; set; } = 1;
 
         public MultiLanguageString MultiLanguageText
         {
@@ -25,5 +25,7 @@ namespace Siemens.Automation.UI.Controls
                 }
             }
         }
+
+        public System.Drawing.Color LineColor { get; set; }
     }
 }

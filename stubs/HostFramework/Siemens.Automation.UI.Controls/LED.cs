@@ -11,5 +11,11 @@ namespace Siemens.Automation.UI.Controls
         public int iState { get; set; }
 
         public bool State { get; set; }
+
+        public object ScrollBarCustomizer { get; set; }
+
+        public bool ToolTipRequired { get; set; }
+
+        public System.Windows.Forms.AutoScaleMode AutoScaleMode { get; set; }
     }
 }

@@ -13,6 +13,13 @@ namespace Siemens.Automation.UI.Controls
         Error,
         Diagnostics,
         LED_Bool,
-        LED_Status
+        LED_Status,
+        Blue,
+        ERROR,
+        Green,
+        Horizontal,
+        Red,
+        Sync,
+        Yellow
     }
 }

@@ -22,6 +22,13 @@ namespace Siemens.Automation.UI.Controls
         Tag = 4,
         CenteringSingleLine = 5,
         FullSingleLine = 6,
-        DiagonalSolidLine = 7
+        DiagonalSolidLine = 7,
+        Auto,
+        Double,
+        Line0,
+        Line2,
+        OneLine,
+        Overline,
+        Underline
     }
 }

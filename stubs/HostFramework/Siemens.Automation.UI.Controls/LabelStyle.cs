@@ -6,6 +6,14 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum LabelStyle
     {
-        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis
+        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis,
+        Auto,
+        Label,
+        LabelNormal,
+        NoControlBackColor,
+        OnError,
+        Plain,
+        Standard,
+        SuperScript
     }
 }

@@ -12,5 +12,20 @@ namespace Siemens.Automation.UI.Controls
         public LabelLine LabelLines { get; set; }
 
         public bool ReadOnly { get; set; }
+
+        private Siemens.Automation.Basics.MultiLanguageString m_MultiLanguageText;
+
+        public Siemens.Automation.Basics.MultiLanguageString MultiLanguageText
+        {
+            get { return m_MultiLanguageText; }
+            set
+            {
+                m_MultiLanguageText = value;
+                if (value != null)
+                {
+                    Text = value.ToString();
+                }
+            }
+        }
     }
 }

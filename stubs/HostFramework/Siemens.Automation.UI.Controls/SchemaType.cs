@@ -6,6 +6,21 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum SchemaType
     {
-        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined
+        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined,
+        English,
+        FromParent,
+        General,
+        Hint,
+        Input,
+        Left,
+        Microsoft,
+        MiddleMiddle,
+        Plain,
+        Schema1,
+        SchemaTypeFree,
+        SectionTitle,
+        Shared,
+        Tag,
+        k_OES
     }
 }

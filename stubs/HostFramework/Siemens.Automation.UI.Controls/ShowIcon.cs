@@ -6,6 +6,8 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum ShowIcon
     {
-        None, BeforeText, AfterText
+        None, BeforeText, AfterText,
+        IconNormal,
+        No
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLObject
     {
+
+        Siemens.Automation.ObjectFrame.ICoreObject CoreObject { get; }
     }
 }

@@ -7,6 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public enum LCSFilterResults
     {
         NotAvailable,
-        Available
+        Available,
+        ResultIsNotFiltered
     }
 }

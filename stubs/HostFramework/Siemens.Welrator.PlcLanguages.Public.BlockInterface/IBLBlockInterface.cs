@@ -6,5 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IBLBlockInterface
     {
+
+        IMember GetIMember(string name, bool create);
     }
 }

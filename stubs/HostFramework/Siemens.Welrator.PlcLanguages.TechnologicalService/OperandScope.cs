@@ -7,6 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public enum OperandScope
     {
         LOCAL,
-        GLOBAL
+        GLOBAL,
+        Instance
     }
 }

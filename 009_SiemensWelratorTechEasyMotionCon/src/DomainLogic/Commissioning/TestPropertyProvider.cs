@@ -3,22 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Siemens.Automation.Basics;
-using Siemens.Automation.Multiuser.Meta;
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.Components;
 using Siemens.Welrator.Tech.Framework.Domain;
-using Siemens.Welrator.Tech.Framework.Maths;
 using Siemens.Welrator.Tech.Framework.Property;
-using Siemens.Welrator.Tech.Framework.Vol;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.BaseClasses.MotionCore;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Dialogs;
 using Siemens.Welrator.Tech.Framework.Facades;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.BaseClasses.Positioning;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Assistants.PowerTransmission.Screws;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.BaseClasses.Hardware.Drive;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.ToolTip;
 using Siemens.Automation.UI.Controls;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning

@@ -8,7 +8,6 @@ using Siemens.Automation.CommonServices;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Domain;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using TypeClass = Siemens.Welrator.Lang.API.TypeSystem.TypeClass;
 using ImageResource = Siemens.Automation.Basics.ImageResource;
@@ -346,7 +345,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
             ToConfigurationProperty<short> lagleIstwertDI = new ToConfigurationProperty<short>("Ax.LageIstwert_DI", owner);
             ToConfigurationProperty<short> nPositionOffset = new ToConfigurationProperty<short>("Ax.PositionOffset", owner);
 
-            owner.DoAddPublicProperty(nInternalPosOffset, createDrPt: false);
+            owner.DoAddPublicProperty(nInternalPosOffset, includeInCompileList: false);
             nInternalPosOffset.CreateCalcDepTo(m_ReferencePosition)
                 .AddReason(TFPPs.Value, TFPPs.Value)
                 .AddCondition(() => (bool)owner.IsMonitoring && m_WhichTest == 2 && m_JogEndedInfo.s_Counter > 0);
@@ -379,7 +378,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
         /// <param name="value">The default value.</param>
         private void ReferencePointConsequencePropertyEnvelope<T>(ITfpProperty property, T value)
         {
-            owner.DoAddPublicProperty(property, createDrPt: false);
+            owner.DoAddPublicProperty(property, includeInCompileList: false);
             property.CreateCalcDepTo(m_ReferencePosition)
                 .AddReason(TFPPs.Value, TFPPs.Value)
                 .AddCondition(() => (bool)owner.IsMonitoring && m_WhichTest == 2 && m_JogEndedInfo.s_Counter > 0);
@@ -397,7 +396,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
         /// <param name="whichTest">Commissioning.cs uses this to remember the current state.</param>
         private void BasicEnableResultPropertyEnvelope(ITfpProperty property, ITfpProperty testPerformedState, TestPerformedFlag enableFlag, ushort whichTest)
         {
-            owner.DoAddPublicProperty(property, createDrPt: false);
+            owner.DoAddPublicProperty(property, includeInCompileList: false);
             property.CreateCalcDepTo(m_JogEnded)
                 .AddReason(TFPPs.Value, TFPPs.RouteEnable)
                 .AddCondition(() => (bool)owner.IsMonitoring && m_WhichTest == whichTest);
@@ -493,7 +492,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
         /// <param name="dependency"></param>
         private void EnablePropertyEnvelope(ITfpProperty property, ITfpProperty dependency)
         {
-            owner.DoAddPublicProperty(property, createDrPt: false);
+            owner.DoAddPublicProperty(property, includeInCompileList: false);
             property.CreateCalcDepTo(dependency).AddReason(TFPPs.RouteEnable, TFPPs.RouteEnable);
             // Enabled only while the dependency has a value and is itself enabled, so enable
             // chains from one property to the next.
@@ -738,7 +737,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
             ITfpProperty nStepsPerEncoderRevolution = owner.GetPublicProperty("Ax.StepsPerRev?Configuration");
             ITfpProperty nEncodersRevolutions = owner.GetPublicProperty("Ax.NumberRevs?Configuration");
             ITfpProperty presentVelocityVT = owner.GetPublicProperty("VelocitySpecifiedVelocity");
-            owner.DoAddPublicProperty(configuredVelocity, createDrPt: false);
+            owner.DoAddPublicProperty(configuredVelocity, includeInCompileList: false);
 
             // New Velocity = movingDistance / (measuredTime * PresentVelocityVT)
             // movingDistance = Value of m_ConfiguredDistance * Number of Revolutions

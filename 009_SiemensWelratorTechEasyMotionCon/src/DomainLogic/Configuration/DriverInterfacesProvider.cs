@@ -12,7 +12,6 @@ using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
-using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
 {
@@ -164,7 +163,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
         /// <param name="property"></param>
         /// <param name="io">Module: Input/Output</param>
         /// <returns></returns>
-        public static ModuleType GetModuleType(ITfpProperty property, bool io)
+        public static ModuleType GetModuleType(ITfpProperty property, bool io = false)
         {
             string value = (string)property.Value;
 

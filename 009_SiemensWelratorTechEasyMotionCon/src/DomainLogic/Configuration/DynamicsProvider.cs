@@ -1,7 +1,6 @@
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
-using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Tools;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.Framework.Domain;

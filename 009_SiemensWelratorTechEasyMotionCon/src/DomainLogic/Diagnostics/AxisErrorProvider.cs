@@ -2,7 +2,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.UserInterface.Helpers;
 using Siemens.Welrator.Tech.Framework.Property;
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Diagnostics {
 /// <summary>

@@ -9,8 +9,6 @@ using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Lang.Model;
-using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.Framework;

@@ -1,14 +1,10 @@
 using System.ComponentModel;
 using System.Drawing;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Tech.EasyMotionControl.Core;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Core;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.EasyMotionControl.Editor;
 using Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Parameters;
-using Siemens.Welrator.Tech.Framework.Pattern;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
 {

@@ -5,9 +5,6 @@ using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.EasyMotionControl.Editor;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Parameters;
-using Siemens.Welrator.Tech.EasyMotionControl.Core;
-using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Core;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
 {

@@ -1,5 +1,4 @@
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic;
-using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Control.Motion;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using System.Windows.Forms;

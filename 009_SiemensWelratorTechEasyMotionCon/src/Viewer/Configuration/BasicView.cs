@@ -1,4 +1,3 @@
-using Siemens.Automation.UI.Events;
 using Siemens.Welrator.Tech.Framework.Editor;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration

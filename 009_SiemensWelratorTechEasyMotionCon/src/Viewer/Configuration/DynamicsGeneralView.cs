@@ -2,9 +2,6 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
 {
     using System.Windows.Forms;
 
-    using Siemens.Automation.FrameApplication.Shell;
-    using Siemens.Automation.ObjectFrame.Interaction;
-    using Siemens.Automation.ReleaseManagement;
     using Siemens.Automation.UI.Controls;
     using Siemens.Welrator.Tech.Framework.Editor;
 

@@ -1,6 +1,3 @@
-using Siemens.Welrator.Tech.Framework.Command.Contract;
-using Siemens.Welrator.Tech.Framework.Command.BaseClasses;
-using Siemens.Welrator.Lang.Model;
 using System;
 using Siemens.Welrator.Tech.Framework.Editor;
 using Siemens.Automation.Basics.DataBinding;

@@ -3,11 +3,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
     using Drawing = System.Drawing;
 
     using Siemens.Automation.Basics;
-    using Siemens.Automation.FrameApplication.Shell;
-    using Siemens.Automation.ObjectFrame.Interaction;
-    using Siemens.Automation.ReleaseManagement;
     using Siemens.Automation.UI.Controls;
-    using Siemens.Welrator.Lang.Interface;
     using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
     using Siemens.Welrator.Tech.Framework.Editor;
 

@@ -1,10 +1,7 @@
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.Diagnostics;
 using Siemens.Welrator.Tech.Framework.Editor;
-using Siemens.Welrator.Tech.Framework.Helper;
-using Siemens.Welrator.Tech.EasyMotionControl.Viewer.ApplicationContract;
 using System.Drawing;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 
 namespace Siemens.Welrator.Tech.Framework.Domain
 {
@@ -22,7 +24,6 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     private readonly List<TfpProperty> m_AllProperties = new List<TfpProperty>();
     private readonly List<IPropertyProvider> m_PropertyProviders = new List<IPropertyProvider>();
     private readonly Dictionary<ITfpProperty, object> m_ValuesBeforeUpdate = new Dictionary<ITfpProperty, object>();
-    private readonly List<Action> m_AfterPassActions = new List<Action>();
     private readonly IDataProvider m_DataProvider;
     private TfpPropertyContainer m_Container;
     private bool m_InPass;
@@ -37,6 +38,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_PropertyProviders.Add(provider);
       }
       IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
+      IsOnline = new VolatileProperty<bool>("IsOnline", this, false);
+      DB = new DataBlockInterface(this);
     }
 
     public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider, bool isMonitoringAllowed)
@@ -51,6 +54,29 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// <summary>True while the object is connected to the controller and its values are monitored.</summary>
     public VolatileProperty<bool> IsMonitoring { get; }
 
+    /// <summary>True while the object is connected to the controller.</summary>
+    public VolatileProperty<bool> IsOnline { get; }
+
+    /// <summary>The interface of the object's data block: its members by name.</summary>
+    public IBLBlockInterface DB { get; }
+
+    /// <summary>
+    /// Goes online and starts monitoring. The stand-in host has no controller, so the monitored
+    /// values are the object's data.
+    /// </summary>
+    public void StartMonitoring()
+    {
+      ChangeValue(IsOnline, true, ChangeTrigger.Online);
+      ChangeValue(IsMonitoring, true, ChangeTrigger.Online);
+    }
+
+    /// <summary>Stops monitoring and goes offline.</summary>
+    public void StopMonitoring()
+    {
+      ChangeValue(IsMonitoring, false, ChangeTrigger.Online);
+      ChangeValue(IsOnline, false, ChangeTrigger.Online);
+    }
+
     /// <summary>The names of the properties that the compiler writes to the object's data.</summary>
     public IList<string> CompileProperties { get; } = new List<string>();
 
@@ -62,6 +88,9 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
     /// <summary>The published properties as the property container screens bind to.</summary>
     public IPropertyContainer PublicProperties => m_Container ?? (m_Container = new TfpPropertyContainer(this));
+
+    /// <summary>Every property of the model, published or not.</summary>
+    public IEnumerable<ITfpProperty> Properties => m_AllProperties;
 
     /// <summary>The names of the published properties, in the order they were published.</summary>
     public IList<string> PublicPropertyNames => m_PublicOrder.AsReadOnly();
@@ -137,6 +166,12 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// </summary>
     public void ChangeValue(TfpProperty property, object value)
     {
+      ChangeValue(property, value, ChangeTrigger.User);
+    }
+
+    /// <summary>Sets a property's value in an update pass started by the given trigger.</summary>
+    public void ChangeValue(TfpProperty property, object value, ChangeTrigger trigger)
+    {
       if (m_InPass)
       {
         Remember(property);
@@ -146,6 +181,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       }
       m_InPass = true;
       ChangeInitiator = property;
+      PropertyUpdater.CurrentUpdatePass = new UpdatePass(trigger);
       try
       {
         Remember(property);
@@ -157,21 +193,15 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_InPass = false;
         ChangeInitiator = null;
         m_ValuesBeforeUpdate.Clear();
+        PropertyUpdater.CurrentUpdatePass = null;
       }
-      RunAfterPassActions();
+      ActionExecutor.RunPending();
     }
 
     /// <summary>Runs the action once the running update pass is over (at once outside a pass).</summary>
     public void ExecuteAfterCurrentUpdatePass(Action action)
     {
-      if (m_InPass)
-      {
-        m_AfterPassActions.Add(action);
-      }
-      else
-      {
-        action();
-      }
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(action);
     }
 
     /// <summary>The value the property had when the running pass began.</summary>
@@ -263,14 +293,5 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       }
     }
 
-    private void RunAfterPassActions()
-    {
-      while (m_AfterPassActions.Count > 0)
-      {
-        Action action = m_AfterPassActions[0];
-        m_AfterPassActions.RemoveAt(0);
-        action();
-      }
-    }
   }
 }

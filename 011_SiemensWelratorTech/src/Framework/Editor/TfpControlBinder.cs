@@ -194,14 +194,9 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       }
     }
 
-    /// <summary>A value as text, numbers in the invariant culture.</summary>
-    public static string Format(object value)
+    private static string Format(object value)
     {
-      if (value == null)
-      {
-        return string.Empty;
-      }
-      return value is IFormattable formattable ? formattable.ToString(null, CultureInfo.InvariantCulture) : value.ToString();
+      return TfpProperty.Format(value);
     }
 
     private static IEnumerable<Control> Descendants(Control root)

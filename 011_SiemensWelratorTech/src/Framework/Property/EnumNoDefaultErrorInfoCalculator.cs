@@ -1,29 +1,26 @@
 using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// Gives an error text when an enumeration property's value is none of its items.
+  /// The base of an enumeration's item list that also judges a value: a value that is none of
+  /// the items (there is no default item to fall back to) is an error.
   /// </summary>
   public class EnumNoDefaultErrorInfoCalculator
   {
-    private readonly ITfpProperty m_Property;
-
-    public EnumNoDefaultErrorInfoCalculator(ITfpProperty property)
+    /// <summary>Null when the value is one of the items, else the error text.</summary>
+    public virtual IErrorInfo GetErrorInfo(ITfpProperty property)
     {
-      m_Property = property;
-    }
-
-    /// <summary>Null when the value is one of the items or there is no item list.</summary>
-    public string Calculate()
-    {
-      if (m_Property.EnumerationData == null || !m_Property.HasValue)
+      var data = this as IEnumPropertyData;
+      if (data == null || property == null || !property.HasValue)
       {
         return null;
       }
-      object value = m_Property.Value;
-      bool known = m_Property.EnumerationData.Items.Any(i => Equals(i.Value, value));
-      return known ? null : m_Property.PropertyName + ": " + value + " is no item of the list";
+      object value = property.Value;
+      bool known = data.Items.Any(i => Equals(i.Value, value) || (i.Value != null && value != null && i.Value.ToString() == value.ToString()));
+      return known ? null : new TfRolloutInfo(new MultiLanguageString(property.BaseName + ": " + value), ErrorState.Error);
     }
   }
 }

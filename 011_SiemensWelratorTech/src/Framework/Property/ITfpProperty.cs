@@ -2,6 +2,7 @@ using System;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.Framework.Domain;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {
@@ -9,11 +10,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// A property of a technology object's domain class: a value with its label, tooltip, unit,
   /// limits, enable and read-only state, and the dependencies that recalculate it.
   /// </summary>
-  public interface ITfpProperty : IServiceProvider
+  public interface ITfpProperty : IPropertyAdapter
   {
-    /// <summary>The name the property is published under.</summary>
-    string PropertyName { get; }
-
     /// <summary>The name without the aspect suffix (for example without "?Configuration").</summary>
     string BaseName { get; }
 
@@ -31,10 +29,6 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     bool HasError { get; }
 
-    bool Enable { get; }
-
-    bool ReadOnly { get; }
-
     /// <summary>True while the update pass that this property's own change started runs.</summary>
     bool IsChangeInitiator { get; }
 
@@ -44,7 +38,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     MultiLanguageString DisplayName { get; set; }
 
-    UI.ToolTip ToolTip { get; set; }
+    IToolTipServiceProvider ToolTip { get; set; }
 
     MultiLanguageString DisplayUnitText { get; }
 
@@ -65,6 +59,39 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>Limits the value to the values of two other properties; null leaves that side open.</summary>
     void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool lowerExclusive, bool upperExclusive);
 
+    /// <summary>Limits the value to the values of two other properties, both limits included.</summary>
+    void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit);
+
+    void SetLowerLimit(ITfpProperty lowerLimit);
+
+    Limit LowerLimit { get; set; }
+
+    Limit UpperLimit { get; set; }
+
+    /// <summary>The limit the value exceeds; null while it lies within its limits.</summary>
+    Limit ExceededLimit { get; }
+
+    /// <summary>Gives the error text of the current value; null when there is none.</summary>
+    Func<IErrorInfo> ErrorInfoCalculator { get; set; }
+
+    /// <summary>Set when a recalculation is to store its value even if it did not change.</summary>
+    bool ForceUpdateValue { get; set; }
+
+    /// <summary>True when the property shows its online value while the object is monitored.</summary>
+    bool ShowOnlineState { get; set; }
+
+    /// <summary>The name scripting uses for the property.</summary>
+    string NameInOpenness { get; set; }
+
+    /// <summary>The value as text (numbers in the invariant culture).</summary>
+    string ValueString();
+
+    /// <summary>The value, or the given default when there is none or it has another type.</summary>
+    TOut ValueOrDefault<TOut>(TOut defaultValue);
+
+    /// <summary>The value before the running update pass, or the default of TOut.</summary>
+    TOut ValueBeforeUpdateOrDefault<TOut>();
+
     /// <summary>Recalculates this property when the source changes.</summary>
     CalcDependency CreateCalcDepTo(ITfpProperty source);
 
@@ -74,8 +101,5 @@ namespace Siemens.Welrator.Tech.Framework.Property
     void AddService(Type serviceType, object service);
 
     IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect);
-
-    /// <summary>Raised when the value or the state of the property changed.</summary>
-    event EventHandler Changed;
   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
@@ -14,11 +15,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
   public abstract class TfpProperty : ITfpProperty
   {
     private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
-    private readonly Dictionary<TfpPropertyAspect, TfpPropertyAdapter> m_Adapters = new Dictionary<TfpPropertyAspect, TfpPropertyAdapter>();
-    private ITfpProperty m_LowerLimit;
-    private ITfpProperty m_UpperLimit;
-    private bool m_LowerExclusive;
-    private bool m_UpperExclusive;
+    private Limit m_LowerLimit;
+    private Limit m_UpperLimit;
     private object m_Value;
     private bool m_HasValue;
 
@@ -39,6 +37,27 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public Type ValueType { get; }
 
+    public Type PropertyType => ValueType;
+
+    public object PropertyOwner => Owner;
+
+    public TypeConverter TypeConverter => null;
+
+    public object TypeEditor => null;
+
+    public bool Browsable => true;
+
+    public bool ForceUpdateValue { get; set; }
+
+    public bool ShowOnlineState { get; set; }
+
+    public string NameInOpenness { get; set; }
+
+    public string ValueString()
+    {
+      return Format(Value);
+    }
+
     public Derivation Derivation { get; protected set; }
 
     public TfpPropertyInformation Information { get; protected set; }
@@ -52,6 +71,18 @@ namespace Siemens.Welrator.Tech.Framework.Property
       set { SetValue(value); }
     }
 
+    /// <summary>The value a screen shows and edits: the GUI value; a text set is converted.</summary>
+    public object PropertyValue
+    {
+      get { return GuiValue; }
+      set { SetValue(value); }
+    }
+
+    public void SetValueWithoutCommand(object value)
+    {
+      SetValue(value);
+    }
+
     public bool HasValue => m_HasValue || HasStoredValue();
 
     public object ValueBeforeUpdate => Owner != null && Owner.TryGetValueBeforeUpdate(this, out object value) ? value : Value;
@@ -60,7 +91,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public object DefaultValue { get; set; }
 
-    public bool HasError => HasValue && !IsWithinLimits(Value);
+    public bool HasError => HasValue && (!IsWithinLimits(Value) || ErrorInfo != null);
+
+    /// <summary>The error of the current value; null when it has none.</summary>
+    public IErrorInfo ErrorInfo => ErrorInfoCalculator?.Invoke();
 
     public bool Enable => EnableCalculator == null || EnableCalculator();
 
@@ -85,7 +119,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public MultiLanguageString DisplayName { get; set; }
 
-    public UI.ToolTip ToolTip { get; set; }
+    public IToolTipServiceProvider ToolTip { get; set; }
 
     public MultiLanguageString DisplayUnitText => DisplayUnitTextCalculator?.Invoke();
 
@@ -103,8 +137,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public Func<MultiLanguageString> DisplayUnitTextCalculator { get; set; }
 
-    /// <summary>Gives the error text of the current value; null when there is none.</summary>
-    public Func<string> ErrorInfoCalculator { get; set; }
+    public Func<IErrorInfo> ErrorInfoCalculator { get; set; }
 
     /// <summary>The fault of the last calculation that could not run; null when it ran.</summary>
     public Exception CalculationError { get; set; }
@@ -112,45 +145,70 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>The value shown on a screen: the GUI calculator's value, else the value.</summary>
     public object GuiValue => GuiValueCalculator != null ? GuiValueCalculator() : Value;
 
-    public event EventHandler Changed;
+    public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
 
     public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool lowerExclusive, bool upperExclusive)
     {
-      m_LowerLimit = lowerLimit;
-      m_UpperLimit = upperLimit;
-      m_LowerExclusive = lowerExclusive;
-      m_UpperExclusive = upperExclusive;
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, lowerExclusive);
+      m_UpperLimit = upperLimit == null ? null : new Limit(upperLimit, upperExclusive);
     }
 
-    public ITfpProperty LowerLimit => m_LowerLimit;
+    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit)
+    {
+      SetLimits(lowerLimit, upperLimit, false, false);
+    }
 
-    public ITfpProperty UpperLimit => m_UpperLimit;
+    public void SetLowerLimit(ITfpProperty lowerLimit)
+    {
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, false);
+    }
+
+    public Limit LowerLimit
+    {
+      get { return m_LowerLimit; }
+      set { m_LowerLimit = value; }
+    }
+
+    public Limit UpperLimit
+    {
+      get { return m_UpperLimit; }
+      set { m_UpperLimit = value; }
+    }
+
+    public TOut ValueOrDefault<TOut>(TOut defaultValue)
+    {
+      return HasValue && Value is TOut value ? value : defaultValue;
+    }
+
+    public TOut ValueBeforeUpdateOrDefault<TOut>()
+    {
+      return ValueBeforeUpdate is TOut value ? value : default(TOut);
+    }
 
     /// <summary>True when the value lies within the limits that have a value.</summary>
     public bool IsWithinLimits(object value)
     {
+      return ExceededLimitOf(value) == null;
+    }
+
+    public Limit ExceededLimit => HasValue ? ExceededLimitOf(Value) : null;
+
+    private Limit ExceededLimitOf(object value)
+    {
       if (!(value is IConvertible) || value is string || value is bool)
       {
-        return true;
+        return null;
       }
       double v = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-      if (m_LowerLimit != null && m_LowerLimit.HasValue && m_LowerLimit.Value is IConvertible)
+      if (m_LowerLimit != null && m_LowerLimit.IsExceededFromAbove(v))
       {
-        double low = Convert.ToDouble(m_LowerLimit.Value, CultureInfo.InvariantCulture);
-        if (m_LowerExclusive ? v <= low : v < low)
-        {
-          return false;
-        }
+        return m_LowerLimit;
       }
-      if (m_UpperLimit != null && m_UpperLimit.HasValue && m_UpperLimit.Value is IConvertible)
+      if (m_UpperLimit != null && m_UpperLimit.IsExceededFromBelow(v))
       {
-        double high = Convert.ToDouble(m_UpperLimit.Value, CultureInfo.InvariantCulture);
-        if (m_UpperExclusive ? v >= high : v > high)
-        {
-          return false;
-        }
+        return m_UpperLimit;
       }
-      return true;
+      return null;
     }
 
     public CalcDependency CreateCalcDepTo(ITfpProperty source)
@@ -178,14 +236,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
       return service;
     }
 
+    /// <summary>The property is its own adapter, whatever the aspect.</summary>
     public IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect)
     {
-      if (!m_Adapters.TryGetValue(aspect, out TfpPropertyAdapter adapter))
-      {
-        adapter = new TfpPropertyAdapter(this);
-        m_Adapters[aspect] = adapter;
-      }
-      return adapter;
+      return this;
     }
 
     /// <summary>
@@ -212,8 +266,13 @@ namespace Siemens.Welrator.Tech.Framework.Property
       {
         return false;
       }
-      StoreValue(ConvertValue(ValueCalculator(), ValueType));
+      object value = ValueCalculator();
       CalculationError = null;
+      if (value is KeepCurrentValue)
+      {
+        return false;
+      }
+      StoreValue(ConvertValue(value, ValueType));
       return true;
     }
 
@@ -237,11 +296,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>Tells the adapters and listeners that the value or state changed.</summary>
     public void RaiseChanged()
     {
-      foreach (TfpPropertyAdapter adapter in m_Adapters.Values)
-      {
-        adapter.RaisePropertyChanged();
-      }
-      Changed?.Invoke(this, EventArgs.Empty);
+      PropertyChanged?.Invoke(this, new PropertyAdapterUpdateEventArgs(true, true));
     }
 
     /// <summary>The value held in memory or in the object's data.</summary>
@@ -265,6 +320,16 @@ namespace Siemens.Welrator.Tech.Framework.Property
     protected virtual bool WriteStoredValue(object value)
     {
       return false;
+    }
+
+    /// <summary>A value as text, numbers in the invariant culture.</summary>
+    public static string Format(object value)
+    {
+      if (value == null)
+      {
+        return string.Empty;
+      }
+      return value is IFormattable formattable ? formattable.ToString(null, CultureInfo.InvariantCulture) : value.ToString();
     }
 
     /// <summary>Converts a value (a text from the project file or a screen) to the value type.</summary>

@@ -6,7 +6,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// <summary>
   /// A property with a value of type T.
   /// </summary>
-  public abstract class TfpProperty<T> : TfpProperty
+  public abstract class TfpProperty<T> : MultiValueBase
   {
     protected TfpProperty(string propertyName, string baseName, DomainClass owner)
       : base(propertyName, baseName, owner, typeof(T))
@@ -27,17 +27,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       set { base.DefaultValue = value; }
     }
 
-    /// <summary>The value, or the given default when there is none.</summary>
-    public T ValueOrDefault(T defaultValue)
-    {
-      return HasValue ? Value : defaultValue;
-    }
 
-    /// <summary>The value before the update pass, or the default of T.</summary>
-    public TOut ValueBeforeUpdateOrDefault<TOut>()
-    {
-      return base.ValueBeforeUpdate is TOut value ? value : default(TOut);
-    }
 
     public static implicit operator T(TfpProperty<T> property)
     {

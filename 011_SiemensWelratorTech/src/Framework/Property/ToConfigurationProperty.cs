@@ -42,11 +42,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     /// <summary>
-    /// Marks an enumeration value that is not among the enumeration's items as an error.
+    /// Marks a value that is none of the enumeration's items as an error, when the item list
+    /// judges its values.
     /// </summary>
     public void GetDefaultEnumErrorInfoCalculator()
     {
-      ErrorInfoCalculator = new EnumNoDefaultErrorInfoCalculator(this).Calculate;
+      ErrorInfoCalculator = () => (EnumerationData as EnumNoDefaultErrorInfoCalculator)?.GetErrorInfo(this);
     }
 
     protected override object ReadStoredValue()

@@ -61,10 +61,6 @@ namespace Siemens.Welrator.Tech.Framework.Property
       set { base.DefaultValue = value; }
     }
 
-    public T ValueOrDefault(T defaultValue)
-    {
-      return HasValue ? Value : defaultValue;
-    }
 
     public static implicit operator T(VolatileProperty<T> property)
     {

@@ -1,3 +1,4 @@
+using System;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
@@ -13,6 +14,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
   {
     public const string DbNameProperty = "DBName";
     public const string OnlineSuffix = "?Online";
+    public const string StartValueSuffix = "?StartValue";
 
     public SplModelPropertyProvider(ICoreObject coreObject)
     {
@@ -39,6 +41,20 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         dbName.ReadOnlyCalculator = () => true;
         return dbName;
       }
+      if (name.EndsWith(StartValueSuffix))
+      {
+        // The start value of a data member, typed like the configuration property of that
+        // member, else by its text (a number with a point is a real, else an integer).
+        string dataName = name.Substring(0, name.Length - StartValueSuffix.Length);
+        ITfpProperty configured = owner.GetPublicProperty(dataName + ToConfigurationProperty<object>.AspectSuffix);
+        object data = GetDataValue(dataName);
+        if (data == null && configured == null)
+        {
+          return null;
+        }
+        Type type = configured != null ? configured.ValueType : TypeOfText(data as string);
+        return new StartValueProperty(name, dataName, owner, type);
+      }
       if (name.EndsWith(OnlineSuffix))
       {
         // The online value of a member: the configured property's value, or the member's start
@@ -55,6 +71,55 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         return online;
       }
       return null;
+    }
+
+    private static Type TypeOfText(string text)
+    {
+      if (text == null)
+      {
+        return typeof(string);
+      }
+      if (bool.TryParse(text, out bool flag))
+      {
+        return typeof(bool);
+      }
+      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int number))
+      {
+        return typeof(int);
+      }
+      if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float real))
+      {
+        return typeof(float);
+      }
+      return typeof(string);
+    }
+
+    /// <summary>The start value of a data member, read from and written to the data.</summary>
+    private class StartValueProperty : TfpProperty
+    {
+      private readonly string m_DataName;
+
+      public StartValueProperty(string name, string dataName, DomainClass owner, Type type)
+        : base(name, dataName, owner, type)
+      {
+        m_DataName = dataName;
+      }
+
+      protected override object ReadStoredValue()
+      {
+        return ConvertValue(Owner.GetDataValue(m_DataName), ValueType);
+      }
+
+      protected override bool HasStoredValue()
+      {
+        return Owner.GetDataValue(m_DataName) != null;
+      }
+
+      protected override bool WriteStoredValue(object value)
+      {
+        Owner.SetDataValue(m_DataName, value);
+        return true;
+      }
     }
   }
 }

@@ -1,11 +1,12 @@
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.Tech.Framework.UI
 {
   /// <summary>
   /// The tooltip of a property: its text and the help id behind it.
   /// </summary>
-  public class ToolTip
+  public class ToolTip : IToolTipServiceProvider
   {
     public ToolTip(MultiLanguageString text, MultiLanguageString helpId)
     {

@@ -2,7 +2,6 @@ using System;
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.EasyMotionControl.Viewer.Tools.LED;
-using Siemens.Welrator.Tech.TechModules.BusinessLogic.Resources.Controls.LEDWithText;
 using Siemens.Welrator.Tech.TechModules.UserControls;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 

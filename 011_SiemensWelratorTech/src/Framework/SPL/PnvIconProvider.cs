@@ -1,0 +1,25 @@
+using System.Drawing;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Welrator.Tech.Framework.SPL
+{
+  /// <summary>
+  /// Gives the icon a technology object shows in the project navigation; a subclass hands it
+  /// over once with Init.
+  /// </summary>
+  public class PnvIconProvider
+  {
+    private Icon m_Icon;
+
+    protected void Init(Icon icon)
+    {
+      m_Icon = icon;
+    }
+
+    /// <summary>The icon of the object; the same for every object of the type.</summary>
+    public virtual Icon GetIcon(ICoreObject coreObject)
+    {
+      return m_Icon;
+    }
+  }
+}
