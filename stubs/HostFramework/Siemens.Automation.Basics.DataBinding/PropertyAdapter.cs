@@ -10,7 +10,14 @@ namespace Siemens.Automation.Basics.DataBinding
     {
         private T m_Value;
 
-        public PropertyAdapter(string propertyName, T value)
+    protected TypeConverter m_TypeConverter;
+
+        public PropertyAdapter(string propertyName)
+        : this(propertyName, default(T))
+    {
+    }
+
+    public PropertyAdapter(string propertyName, T value)
         {
             PropertyName = propertyName;
             m_Value = value;
@@ -24,7 +31,11 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public T Value => m_Value;
 
-        public TypeConverter TypeConverter { get; set; }
+        public TypeConverter TypeConverter
+    {
+        get { return m_TypeConverter; }
+        set { m_TypeConverter = value; }
+    }
 
         public object TypeEditor { get; set; }
 

@@ -8,19 +8,17 @@ namespace Siemens.Automation.Basics
         {
             Parent = parent;
             DlcManager = new DlcManager(this);
-            if (s_Application == null)
+            if (ApplicationWorkingContextInBusinessLogic == null)
             {
-                s_Application = this;
+                ApplicationWorkingContextInBusinessLogic = this;
             }
         }
-
-        private static WorkingContext s_Application;
 
         public IDlcManager DlcManager { get; }
 
         public IWorkingContext Parent { get; }
 
-        /// <summary>The application's working context: the first one made.</summary>
-        public static WorkingContext ApplicationWorkingContextInBusinessLogic => s_Application;
+        /// <summary>The application's working context as the business logic sees it; set by the host.</summary>
+        public static IWorkingContext ApplicationWorkingContextInBusinessLogic { get; set; }
     }
 }

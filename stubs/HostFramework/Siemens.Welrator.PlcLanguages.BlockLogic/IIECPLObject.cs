@@ -1,12 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLObject
     {
-
-        Siemens.Automation.ObjectFrame.ICoreObject CoreObject { get; }
+        CompileNeededFor CompileState { get; set; }
+        ICoreObject CoreObject { get; }
+        IBlockHeader Header { get; }
+        IPLCInfo PLC { get; }
     }
 }
