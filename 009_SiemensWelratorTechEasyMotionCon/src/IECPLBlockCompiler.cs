@@ -1,6 +1,7 @@
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;
 using System;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Siemens.Welrator.Tech.Framework
 {
@@ -30,6 +31,15 @@ namespace Siemens.Welrator.Tech.Framework
     public static T GetInterface<T>(object source) where T : class
     {
       return GetInterface(source, typeof(T)) as T;
+    }
+
+    /// <summary>
+    /// The core object the command works on: its first command object that is one; null when
+    /// it carries none.
+    /// </summary>
+    public static Siemens.Automation.ObjectFrame.ICoreObject GetCoreObjectFromCmd(Siemens.Automation.CommonServices.ICommand command)
+    {
+      return command?.CommandObjects?.OfType<Siemens.Automation.ObjectFrame.ICoreObject>().FirstOrDefault();
     }
   }
 }

@@ -11,5 +11,11 @@ namespace Siemens.Automation.Basics.Extensions
         {
             return (serviceProvider as IServiceProvider)?.GetService(typeof(T)) as T;
         }
+
+        /// <summary>The object as T; null when it is none.</summary>
+        public static T As<T>(this object value) where T : class
+        {
+            return value as T;
+        }
     }
 }

@@ -89,5 +89,19 @@ namespace Siemens.Automation.Basics
         {
             return new MultiLanguageString((first?.Text ?? string.Empty) + (second?.Text ?? string.Empty));
         }
+
+        /// <summary>A text followed by the text of a multi-language string.</summary>
+        public static string operator +(string first, MultiLanguageString second)
+        {
+            return first + second?.Text;
+        }
+
+        /// <summary>The text of a multi-language string followed by a text.</summary>
+        public static string operator +(MultiLanguageString first, string second)
+        {
+            return first?.Text + second;
+        }
+
+        public static explicit operator string(MultiLanguageString text) => text?.Text;
     }
 }

@@ -7,5 +7,7 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICoreTypeObjectAttributes
     {
         Guid VersionId { get; }
+
+        Guid TypeObjectId { get; }
     }
 }

@@ -9,7 +9,8 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal
         public enum IdentStates
         {
             NOT_EXIST,
-            EXIST
+            EXIST,
+            Availability
         }
     }
 }

@@ -1,12 +1,21 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Extensions;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
+    /// <summary>Facts about blocks and their controllers.</summary>
     public static class IecplUtilities
     {
-        public static IIECPLObject GetIECPLObject(ICoreObject coreObject) => coreObject as IIECPLObject;
+        /// <summary>
+        /// True when the object's controller (or the object, if it is one) is of the classic
+        /// family: its attribute "Classic" is true.
+        /// </summary>
+        public static bool IsClassicPLC(this ICoreObject coreObject)
+        {
+            ICoreObject controller = coreObject?.GetTarget() ?? coreObject;
+            return string.Equals((controller as CoreObject)?.GetAttribute("Classic") as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

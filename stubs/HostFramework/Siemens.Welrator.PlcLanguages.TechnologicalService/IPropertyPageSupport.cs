@@ -11,5 +11,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         ICoreObject EnvironmentInstDB { get; }
         IIdent GetIdent(string paramName);
         IMessageCell GetMessageCell(string paramName);
+
+        Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext { get; }
     }
 }

@@ -1,6 +1,7 @@
 using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.Framework.Domain;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.Framework.SPL;
 using System;

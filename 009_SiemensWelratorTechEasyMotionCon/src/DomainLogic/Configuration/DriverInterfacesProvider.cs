@@ -12,6 +12,8 @@ using Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
+using FeedbackService = Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools.FeedbackService;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
 {

@@ -8,10 +8,12 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using static Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.Framework;
+using ImageResource = Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.ImageResource;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Tfp.LanguageEditorSupport
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
@@ -18,6 +19,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     {
       m_Owner = owner;
     }
+
+    public IFeedbackContext EditorFeedbackContext { get; set; }
 
     /// <summary>The member of that name; its display value is null while the data holds none.</summary>
     public IMember GetIMember(string name, bool create)

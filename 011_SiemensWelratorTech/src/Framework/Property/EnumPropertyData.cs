@@ -4,15 +4,30 @@ using System.Linq;
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// A fixed item list of an enumeration property; a value that is none of the items is an error.
+  /// A fixed item list of an enumeration property; a value that is none of the items is an error
+  /// unless the list allows other values.
   /// </summary>
   public class EnumPropertyData : EnumNoDefaultErrorInfoCalculator, IEnumPropertyData
   {
     private readonly List<IEnumItem> m_Items;
 
     public EnumPropertyData(IEnumerable<IEnumItem> items)
+      : this(items, false)
+    {
+    }
+
+    /// <summary>An item list; when otherValuesAllowed, a value outside the list is no error.</summary>
+    public EnumPropertyData(IEnumerable<IEnumItem> items, bool otherValuesAllowed)
     {
       m_Items = items.ToList();
+      OtherValuesAllowed = otherValuesAllowed;
+    }
+
+    public bool OtherValuesAllowed { get; }
+
+    public override Siemens.Automation.Basics.DataBinding.IErrorInfo GetErrorInfo(ITfpProperty property)
+    {
+      return OtherValuesAllowed ? null : base.GetErrorInfo(property);
     }
 
     public IEnumerable<IEnumItem> Items => m_Items;

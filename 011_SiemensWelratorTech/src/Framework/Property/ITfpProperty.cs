@@ -64,6 +64,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     void SetLowerLimit(ITfpProperty lowerLimit);
 
+    void SetLowerLimit(ITfpProperty lowerLimit, bool exclusive);
+
     Limit LowerLimit { get; set; }
 
     Limit UpperLimit { get; set; }

@@ -16,5 +16,15 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     /// <summary>The data type of the addressed value.</summary>
     public object DataType { get; }
+
+    /// <summary>The property whose value is the address; this property follows it.</summary>
+    public ITfpProperty SymbolicAddressSource { get; private set; }
+
+    public void SetSymbolicAddressSource(ITfpProperty source)
+    {
+      SymbolicAddressSource = source;
+      ValueCalculator = () => source.HasValue ? source.Value : null;
+      CreateCalcDepTo(source).AddReason(TFPPs.Value, TFPPs.Value);
+    }
   }
 }

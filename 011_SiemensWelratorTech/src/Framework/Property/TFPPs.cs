@@ -22,6 +22,16 @@ namespace Siemens.Welrator.Tech.Framework.Property
     LogicalDomain = 1024,
     ValueStatus = 2048,
     MergedReadOnly = 4096,
-    DisplayReadOnly = 8192
+    DisplayReadOnly = 8192,
+    Calculator = 16384,
+    ChangeTrigger = 32768,
+    Display = 65536,
+    Window = 131072,
+    Export = 262144,
+    Configuration = 524288,
+    Walkthrough = 1048576,
+    Text = 2097152,
+    DisplayUnit = 4194304,
+    Config = 8388608
   }
 }

@@ -160,7 +160,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public void SetLowerLimit(ITfpProperty lowerLimit)
     {
-      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, false);
+      SetLowerLimit(lowerLimit, false);
+    }
+
+    public void SetLowerLimit(ITfpProperty lowerLimit, bool exclusive)
+    {
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, exclusive);
     }
 
     public Limit LowerLimit

@@ -4,6 +4,7 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.Framework.BusinessLogic;
 using Siemens.Welrator.Tech.Framework.Common;
@@ -32,6 +33,51 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     protected virtual void ResetPropertyValuesBeforeCompile(DomainClass dc)
     {
     }
+
+    private IBlock m_Block;
+
+    #region IIECPLBlockCompiler
+
+    public virtual bool CheckTarget(IBlock block)
+    {
+      return true;
+    }
+
+    public virtual bool UpdateCompilerSettings(IBlock block)
+    {
+      return true;
+    }
+
+    /// <summary>Takes the block the next Compile works on.</summary>
+    public virtual bool Attach(IBlock block)
+    {
+      m_Block = block;
+      return block != null;
+    }
+
+    public virtual bool PreCompile()
+    {
+      return true;
+    }
+
+    /// <summary>Compiles the attached block's object; false when there is none or it holds errors.</summary>
+    public virtual bool Compile()
+    {
+      ICoreObject coreObject = (m_Block as IIECPLObject)?.CoreObject;
+      return coreObject != null && Compile(coreObject);
+    }
+
+    public virtual bool PostCompile()
+    {
+      return true;
+    }
+
+    public virtual bool UpdateDependencies(bool updateCalls)
+    {
+      return true;
+    }
+
+    #endregion
 
     /// <summary>Compiles the parameter model of the object; true when it holds no error.</summary>
     public bool Compile(ICoreObject coreObject)
@@ -96,6 +142,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public void Detach()
     {
+      m_Block = null;
       WorkingContext = null;
     }
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 
@@ -17,6 +19,14 @@ namespace Siemens.Welrator.Tech.Framework.UI
     public MultiLanguageString Text { get; }
 
     public MultiLanguageString HelpId { get; }
+
+    public MultiLanguageString MultiLanguageToolTipText => Text;
+
+    public MultiLanguageString MultiLanguageCascadedInfo => HelpId;
+
+    public Dictionary<string, Stream> ImageStreams { get; } = new Dictionary<string, Stream>();
+
+    public int ToolTipWidth => 0;
 
     public override string ToString()
     {
