@@ -30,5 +30,14 @@ namespace Siemens.Automation.Basics.DataBinding
             : this(true, true)
         {
         }
+
+        /// <summary>Only the state of the bound controls changed, not the value.</summary>
+        public bool UpdateControlStateExclusive => UpdateControlState && !UpdateValue;
+
+        /// <summary>Reasons named for their meaning.</summary>
+        public static class UpdateReason
+        {
+            public const PropertyChangedReason Unspecified = PropertyChangedReason.None;
+        }
     }
 }

@@ -33,6 +33,8 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext() => new Context();
 
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
         public IList<string> Messages => s_Messages;
 
         public bool Attach(IWorkingContext workingContext)
@@ -55,12 +57,18 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>A logged message; a dialog is answered with Answer (Ok unless a run sets another).</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => Answer;
+        }
+
         private class Context : IFeedbackContext
         {
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
-                return new MessageCell(Answer);
+                return new MessageCell();
             }
 
             public void Dispose() { }
@@ -94,14 +102,5 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext(string name) => new Context();
 
-        private class MessageCell : IMessageCell
-        {
-            public MessageCell(ConfirmationResult confirmationResult)
-            {
-                ConfirmationResult = confirmationResult;
-            }
-
-            public ConfirmationResult ConfirmationResult { get; }
-        }
     }
 }
