@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainer : IEnumerable<IPropertyAdapter>
+    public interface IPropertyContainer
     {
         event EventHandler ObjectChanged;
         IList<string> Properties { get; }

@@ -100,7 +100,6 @@ namespace Siemens.Automation.CommonServices
         /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>
         public static ConfirmationResult Answer { get; set; } = ConfirmationResult.Ok;
 
-        public IFeedbackContext CreateFeedbackContext(string name) => new Context();
 
     }
 }

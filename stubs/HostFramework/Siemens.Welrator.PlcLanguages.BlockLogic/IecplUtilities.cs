@@ -17,5 +17,11 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             ICoreObject controller = coreObject?.GetTarget() ?? coreObject;
             return string.Equals((controller as CoreObject)?.GetAttribute("Classic") as string, "true", StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>The block object of a core object; null when it is none.</summary>
+        public static IIECPLObject GetIECPLObject(ICoreObject coreObject)
+        {
+            return coreObject as IIECPLObject ?? (coreObject as IServiceProvider)?.GetService(typeof(IIECPLObject)) as IIECPLObject;
+        }
     }
 }

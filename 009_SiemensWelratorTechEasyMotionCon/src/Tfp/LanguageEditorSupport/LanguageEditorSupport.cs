@@ -13,6 +13,7 @@ using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.Framework;
+using Siemens.Welrator.Tech.TmBase.Utilities;
 using ImageResource = Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.ImageResource;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Tfp.LanguageEditorSupport

@@ -10,7 +10,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Tfp.LanguageEditorSupport
    /// This class holds a collection of <see cref="IPropertyAdapter"/>s.
    /// The editor accesses their containing <see cref="IPropertyConnection"/>s.
    /// </summary>
-   class PropertyContainer : IPropertyContainer
+   class PropertyContainer : IPropertyContainer, IEnumerable<IPropertyAdapter>
    {
       #region Fields
 
