@@ -6,5 +6,15 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IAddNewTOSupport
     {
+
+        string GetTOType(IFilterElement selectedItem);
+
+        System.Drawing.Icon GetTOTypeIcon(IFilterElement selectedItem);
+
+        string GetTOLongDescription(IFilterElement selectedItem);
+
+        Siemens.Welrator.PlcLanguages.BlockLogic.LCSFilterResults IsTOFeatureAvailable(Siemens.Automation.ObjectFrame.ICoreObject targetController, IFilterElement selectedItem);
+
+        void OpenEditor(Siemens.Automation.Basics.NameObjectCollection arguments);
     }
 }

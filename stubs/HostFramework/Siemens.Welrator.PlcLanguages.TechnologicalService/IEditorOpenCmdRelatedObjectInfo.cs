@@ -6,5 +6,13 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdRelatedObjectInfo
     {
+
+        string GetParamName();
+
+        int GetMenuItemPosition();
+
+        Siemens.Automation.Basics.MultiLanguageString GetMenuItemLabel();
+
+        Siemens.Automation.Basics.MultiLanguageString GetMenuItemHelpEntry();
     }
 }

@@ -6,5 +6,11 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface ILanguageEditorSupport
     {
+
+        void SetPropertyPageSupport(IPropertyPageSupport theEditor);
+
+        Siemens.Automation.Basics.DataBinding.IPropertyContainer GetPropertyContainer();
+
+        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(Siemens.Automation.ObjectFrame.ICoreObject callee);
     }
 }
