@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, IServiceProvider
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -107,5 +107,33 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsValid => !IsDeleted;
 
         public override string ToString() => TypeName + " " + Name;
+
+        /// <summary>The packages (with versions) the object carries.</summary>
+        public List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer> PackageContainers { get; } = new List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer>();
+
+        /// <summary>Serves the package-container support of the object.</summary>
+        public object GetService(Type serviceType)
+        {
+            if (serviceType == typeof(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport))
+            {
+                return new PackageContainerSupport(this);
+            }
+            return serviceType.IsInstanceOfType(this) ? this : null;
+        }
+
+        private class PackageContainerSupport : Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport
+        {
+            private readonly CoreObject m_Owner;
+
+            public PackageContainerSupport(CoreObject owner)
+            {
+                m_Owner = owner;
+            }
+
+            public void Add(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer packageContainer)
+            {
+                m_Owner.PackageContainers.Add(packageContainer);
+            }
+        }
     }
 }

@@ -6,9 +6,9 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
-  /// Opens the editor of a technology object: the command target of the open-editor commands.
-  /// It is responsible for a command whose object it can open, and opens the editor only when
-  /// OnCanOpenEditor agrees.
+  /// Opens the editor of a technology object: the command target of the open-editor commands
+  /// (ids holding "OpenEditor"). It is responsible for such a command whose object it can open,
+  /// and opens the editor only when OnCanOpenEditor agrees.
   /// </summary>
   public class EditorStarter : IDlc, ICommandTarget, System.IServiceProvider
   {
@@ -46,7 +46,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     public bool IsResponsible(ICommand command)
     {
-      return CanOpen(command);
+      return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
     }
 
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)
