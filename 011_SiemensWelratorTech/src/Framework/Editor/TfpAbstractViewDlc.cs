@@ -9,7 +9,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
   /// An editor view of a technology object: creates its control of type T, binds the control's
   /// tagged children to the properties of the domain class, and follows the frame's visibility.
   /// </summary>
-  public abstract class TfpAbstractViewDlc<T> : IDlc where T : Control, new()
+  public abstract class TfpAbstractViewDlc<T> : IDlc, ITfpViewDlc where T : Control, new()
   {
     private T m_ViewControl;
     private Control m_Shown;
