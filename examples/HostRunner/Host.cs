@@ -60,6 +60,8 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
+                // Counted while the window is open: closing it disposes the controls.
+                int count = CountControls(control);
                 if (Interactive)
                 {
                     Application.Run(form);
@@ -68,9 +70,10 @@ namespace HostRunner
                 {
                     form.Show();
                     Application.DoEvents();
+                    count = CountControls(control);
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+                return title + ": " + control.GetType().Name + " with " + count + " controls";
             }
         }
 

@@ -5,10 +5,18 @@ using System.Drawing.Design;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class TextBox : System.Windows.Forms.TextBox
+    public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize
     {
         public bool ShouldValidateValue { get; set; }
 
         public TextBoxEditorStyle TypeEditorStyle { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
     }
 }
