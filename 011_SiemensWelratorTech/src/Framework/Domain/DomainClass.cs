@@ -27,6 +27,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     private readonly IDataProvider m_DataProvider;
     private TfpPropertyContainer m_Container;
     private bool m_InPass;
+    private Queue<TfpProperty> m_PassQueue = new Queue<TfpProperty>();
 
     public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider)
     {
@@ -61,20 +62,27 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     public IBLBlockInterface DB { get; }
 
     /// <summary>
-    /// Goes online and starts monitoring. The stand-in host has no controller, so the monitored
-    /// values are the object's data.
+    /// Starts going online: once the running update pass is over, the object is online and
+    /// monitored, each in an update pass of its own. The stand-in host has no controller, so the
+    /// monitored values are the object's data.
     /// </summary>
     public void StartMonitoring()
     {
-      ChangeValue(IsOnline, true, ChangeTrigger.Online);
-      ChangeValue(IsMonitoring, true, ChangeTrigger.Online);
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      {
+        ChangeValue(IsOnline, true, ChangeTrigger.Online);
+        ChangeValue(IsMonitoring, true, ChangeTrigger.Online);
+      });
     }
 
-    /// <summary>Stops monitoring and goes offline.</summary>
+    /// <summary>Stops monitoring and goes offline, once the running update pass is over.</summary>
     public void StopMonitoring()
     {
-      ChangeValue(IsMonitoring, false, ChangeTrigger.Online);
-      ChangeValue(IsOnline, false, ChangeTrigger.Online);
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      {
+        ChangeValue(IsMonitoring, false, ChangeTrigger.Online);
+        ChangeValue(IsOnline, false, ChangeTrigger.Online);
+      });
     }
 
     /// <summary>The names of the properties that the compiler writes to the object's data.</summary>
@@ -174,9 +182,11 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     {
       if (m_InPass)
       {
+        // A change made while a pass runs joins that pass.
         Remember(property);
         property.StoreValue(value);
-        Propagate(property);
+        property.RaiseChanged();
+        m_PassQueue.Enqueue(property);
         return;
       }
       m_InPass = true;
@@ -249,7 +259,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     private void Propagate(TfpProperty changed)
     {
       var counts = new Dictionary<TfpProperty, int>();
-      var queue = new Queue<TfpProperty>();
+      var queue = m_PassQueue = new Queue<TfpProperty>();
       queue.Enqueue(changed);
       changed.RaiseChanged();
       while (queue.Count > 0)
