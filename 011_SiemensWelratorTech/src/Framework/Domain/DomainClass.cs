@@ -97,8 +97,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// <summary>The published properties as the property container screens bind to.</summary>
     public IPropertyContainer PublicProperties => m_Container ?? (m_Container = new TfpPropertyContainer(this));
 
-    /// <summary>Every property of the model, published or not.</summary>
-    public IEnumerable<ITfpProperty> Properties => m_AllProperties;
+    /// <summary>Every property of the model, published or not (a copy: reading may create more).</summary>
+    public IEnumerable<ITfpProperty> Properties => m_AllProperties.ToList();
 
     /// <summary>The names of the published properties, in the order they were published.</summary>
     public IList<string> PublicPropertyNames => m_PublicOrder.AsReadOnly();
