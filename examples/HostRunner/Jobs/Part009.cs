@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.ObjectFrame;
@@ -59,7 +60,7 @@ namespace HostRunner.Jobs
                 "icon: " + (addNew.GetTOTypeIcon(null) != null),
                 "filter: " + filter,
                 "created: " + CoreProject.PathOf(axis),
-                "packages: " + (axis.GetAttribute("ProductVersions") ?? "none"));
+                "packages: " + (axis.PackageContainers.Count == 0 ? "none" : string.Join(", ", axis.PackageContainers)));
         }
 
         [Job("E2", "<axis> [name=value ...]   the axis parameter model; set values and show what they recalculate")]
@@ -178,7 +179,8 @@ namespace HostRunner.Jobs
         /// </summary>
         private static void Install(Host host)
         {
-            TechnologicalService.Register(AxisSubtype, MainServiceProviderId);
+            TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             CommandProcessor.RegisterTarget(EditorStarterId);
             PackageContainerService.Register(Part);
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);

@@ -1,28 +1,23 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdInfo
     {
-
         int GetButtonPosition();
-
-        System.Drawing.Bitmap GetButtonDisabledBitmap();
-
-        System.Drawing.Bitmap GetButtonEnabledBitmap();
-
-        System.Drawing.Bitmap GetButtonHoveredBitmap();
-
-        System.Drawing.Bitmap GetButtonPressedBitmap();
-
-        Siemens.Automation.Basics.MultiLanguageString GetButtonLabelText();
-
-        Siemens.Automation.Basics.MultiLanguageString GetButtonTooltipText();
-
-        bool CanInvokeButtonCommand(string parameterName, Siemens.Automation.ObjectFrame.ICoreObject currentRelatedObject);
-
-        Siemens.Automation.CommonServices.CommandResult InvokeButtonCommand(Siemens.Automation.ObjectFrame.ICoreObject currentRelatedObject);
+        Bitmap GetButtonEnabledBitmap();
+        Bitmap GetButtonDisabledBitmap();
+        Bitmap GetButtonHoveredBitmap();
+        Bitmap GetButtonPressedBitmap();
+        MultiLanguageString GetButtonLabelText();
+        MultiLanguageString GetButtonTooltipText();
+        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
+        CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
     }
 }

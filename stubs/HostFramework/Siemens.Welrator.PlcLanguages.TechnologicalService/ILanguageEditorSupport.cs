@@ -1,16 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface ILanguageEditorSupport
     {
-
-        void SetPropertyPageSupport(IPropertyPageSupport theEditor);
-
-        Siemens.Automation.Basics.DataBinding.IPropertyContainer GetPropertyContainer();
-
-        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(Siemens.Automation.ObjectFrame.ICoreObject callee);
+        void SetPropertyPageSupport(IPropertyPageSupport propertyPageSupport);
+        IPropertyContainer GetPropertyContainer();
+        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
     }
 }
