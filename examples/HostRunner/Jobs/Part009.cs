@@ -173,12 +173,13 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>
-        /// What the host's installation of the add-in does: the axis subtype is served by the
+        /// What the host's installation of the add-in does: the add-in is loaded, the axis subtype is served by the
         /// part's main service provider, the editor starter takes the open-editor commands, the
         /// package is installed; the project's objects live in the project persistence.
         /// </summary>
         private static void Install(Host host)
         {
+            System.Reflection.Assembly.Load(Part);
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             CommandProcessor.RegisterTarget(EditorStarterId);
