@@ -14,13 +14,5 @@ namespace Siemens.Automation.UI.Controls
         public bool ShouldValidateValue { get; set; }
 
         public TextBoxEditorStyle TypeEditorStyle { get; set; }
-
-        public void BeginInit()
-        {
-        }
-
-        public void EndInit()
-        {
-        }
     }
 }
