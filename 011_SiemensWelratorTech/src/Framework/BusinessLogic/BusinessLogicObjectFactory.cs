@@ -55,5 +55,17 @@ namespace Siemens.Welrator.Tech.Framework.BusinessLogic
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>Whether an object of the type may be made in the folder; yes unless a subclass says no.</summary>
+    public virtual bool CreateIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
+
+    /// <summary>Whether the type takes part in multi-language import and export; yes unless a subclass says no.</summary>
+    public virtual bool MLImExportIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
   }
 }

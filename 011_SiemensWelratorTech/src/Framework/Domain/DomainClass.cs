@@ -303,5 +303,14 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       }
     }
 
+    /// <summary>Publishes the property; in the compile list too when asked.</summary>
+    public void AddPublicProperty(ITfpProperty property, bool includeInCompileList)
+    {
+      AddPublicProperty(property);
+      if (includeInCompileList && !CompileProperties.Contains(property.PropertyName))
+      {
+        CompileProperties.Add(property.PropertyName);
+      }
+    }
   }
 }

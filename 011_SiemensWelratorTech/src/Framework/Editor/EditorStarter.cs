@@ -1,6 +1,7 @@
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
@@ -44,7 +45,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #region ICommandTarget
 
-    public bool IsResponsible(ICommand command)
+    public virtual bool IsResponsible(ICommand command)
     {
       return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
     }
@@ -111,5 +112,22 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The core object the command works on; null when it carries none.</summary>
+    protected ICoreObject GetCoreObjectFromCmd(ICommand command)
+    {
+      return Util.GetCoreObjectFromCmd(command);
+    }
+
+    /// <summary>Called when the editor's frame was created for the object.</summary>
+    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
+    {
+    }
+
+    /// <summary>The logic that runs in the background while the editor of the domain class is open.</summary>
+    protected virtual EditorBackgroundLogic GetEditorBackgroundLogic(Domain.DomainClass domainClass)
+    {
+      return new EditorBackgroundLogic(domainClass);
+    }
   }
 }

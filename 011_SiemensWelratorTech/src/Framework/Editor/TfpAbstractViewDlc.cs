@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
@@ -125,5 +126,24 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The published properties of the domain class the view binds to.</summary>
+    protected IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+
+    /// <summary>Hands the view what it shows: a domain class sets the parameter model.</summary>
+    public virtual void SetPayload(object payload)
+    {
+      if (payload is DomainClass domainClass)
+      {
+        SetDomainClass(domainClass);
+      }
+    }
+
+    /// <summary>Closes the view: hides it and releases the bindings of its control.</summary>
+    public virtual void Close()
+    {
+      SetVisible(false);
+      m_Binder?.Unbind();
+    }
   }
 }

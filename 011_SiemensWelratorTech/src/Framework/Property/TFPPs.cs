@@ -6,7 +6,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// The parts of a property (value, unit, state, ...) that a dependency reacts to or refreshes.
   /// </summary>
   [Flags]
-  public enum TFPPs
+  public enum TFPPs : long
   {
     None = 0,
     Value = 1,
@@ -32,6 +32,24 @@ namespace Siemens.Welrator.Tech.Framework.Property
     Walkthrough = 1048576,
     Text = 2097152,
     DisplayUnit = 4194304,
-    Config = 8388608
+    Config = 8388608,
+    Browsable = 1L << 24,
+    ErrorInfo = 1L << 25,
+    Dirty = 1L << 26,
+    Appearance = 1L << 27,
+    OnlineControl = 1L << 28,
+    OnlineSupport = 1L << 29,
+    OnlineSupportAndCheck = 1L << 30,
+    Special = 1L << 31,
+    State = 1L << 32,
+    TD = 1L << 33,
+    Udp = 1L << 34,
+    Uip = 1L << 35,
+    Upp = 1L << 36,
+    UiPropertiesBrowsable = 1L << 37,
+    UiPropertiesEnable = 1L << 38,
+    UiPropertiesHasValue = 1L << 39,
+    UsingCounter = 1L << 40,
+    MainReason = 1L << 41
   }
 }

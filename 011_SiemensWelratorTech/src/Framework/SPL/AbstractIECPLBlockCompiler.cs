@@ -158,5 +158,14 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The block attached for the next compile.</summary>
+    protected IBlock Block => m_Block;
+
+    /// <summary>True when no compile property of the domain class holds an invalid value.</summary>
+    protected bool Check(DomainClass domainClass)
+    {
+      return domainClass.CompileProperties.Select(domainClass.GetPublicProperty).All(p => p == null || !p.HasError);
+    }
   }
 }

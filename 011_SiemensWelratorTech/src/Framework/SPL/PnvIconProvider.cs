@@ -1,4 +1,5 @@
 using System.Drawing;
+using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
@@ -7,7 +8,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
   /// Gives the icon a technology object shows in the project navigation; a subclass hands it
   /// over once with Init.
   /// </summary>
-  public class PnvIconProvider
+  public class PnvIconProvider : IDlc
   {
     private Icon m_Icon;
 
@@ -21,5 +22,39 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     {
       return m_Icon;
     }
+
+    #region IDlc
+
+    public bool Attach(IWorkingContext workingContext)
+    {
+      WorkingContext = workingContext;
+      return true;
+    }
+
+    public void PostAttach()
+    {
+    }
+
+    public void PreDetach()
+    {
+    }
+
+    public void Detach()
+    {
+      WorkingContext = null;
+    }
+
+    public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
+
+    public string ClassName => GetType().FullName;
+
+    public IWorkingContext WorkingContext { get; private set; }
+
+    #endregion
   }
 }

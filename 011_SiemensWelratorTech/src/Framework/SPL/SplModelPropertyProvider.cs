@@ -121,5 +121,16 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         return true;
       }
     }
+
+    /// <summary>The start value of a data member; null when there is none.</summary>
+    public object GetValue(string memberName)
+    {
+      return GetDataValue(memberName);
+    }
+
+    public void SetValue(string memberName, object value)
+    {
+      SetDataValue(memberName, value);
+    }
   }
 }
