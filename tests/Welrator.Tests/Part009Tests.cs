@@ -7,6 +7,12 @@ using Xunit;
 
 namespace Welrator.Tests
 {
+    /// <summary>Runs alone: one test changes the stand-in user's answer, which is shared.</summary>
+    [CollectionDefinition("Part009", DisableParallelization = true)]
+    public class Part009Collection
+    {
+    }
+
     /// <summary>E1-E9: the axis technology object of part 009, run through the start on its example project.</summary>
     [Collection("Part009")]
     public class Part009Tests
