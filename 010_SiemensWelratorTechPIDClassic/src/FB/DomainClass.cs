@@ -32,7 +32,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
     public class DomainClass
        : Framework.Domain.DomainClass, IBusinessLogicObject, ITfpViewHook
     {
-        internal const string DialogResourceNamespace = "Siemens.Simatic.Tech.PIDClassic.Resources.";
+        internal const string DialogResourceNamespace = "Siemens.Welrator.Tech.PIDClassic.Resources.";
 
         private ITracing _tracing;
         internal string ToDbName { get; set; }
@@ -94,7 +94,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
                 // The palette id depends on ToDbName, so ToDbName must be set before views finish
                 // creating. If any frame has no task card service, the whole loop ends, not just
                 // that frame.
-                var Guid = "Siemens.Simatic.Tech.PIDClassic.FB." + ToDbName + ".Commissioning.TaskCard.CursorView";
+                var Guid = "Siemens.Welrator.Tech.PIDClassic.FB." + ToDbName + ".Commissioning.TaskCard.CursorView";
                 foreach (var viewFrame in taskCardService.FindPalettes(Guid))
                 {
                     viewFrame.View.SetPayload(GetTracing().TracePresenter);

@@ -319,7 +319,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
                 return false;
             }
             var controllerTarget = coreObject.GetControllerTarget();
-            var facade = WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+            var facade = WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
             var config = facade?.GetLeanConfigObject(controllerTarget);
             if (config == null || (config.OperationalMode &  OperationalMode.IsV5 ) != OperationalMode.IsV5)
             {

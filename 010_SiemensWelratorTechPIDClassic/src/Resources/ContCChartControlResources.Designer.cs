@@ -29,7 +29,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Tech.PIDClassic.Resources.ContCChartControlResources", typeof(ContCChartControlResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Tech.PIDClassic.Resources.ContCChartControlResources", typeof(ContCChartControlResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Tech.PIDClassic.Resources.ContCConfigurationManipulatedValu" +
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Tech.PIDClassic.Resources.ContCConfigurationManipulatedValu" +
                             "e", typeof(ContCConfigurationManipulatedValue).Assembly);
                     resourceMan = temp;
                 }

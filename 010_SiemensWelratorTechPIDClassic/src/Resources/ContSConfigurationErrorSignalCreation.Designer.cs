@@ -26,7 +26,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Simatic.Tech.PIDClassic.Resources.ContSConfigurationErrorSignalCrea" +
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Siemens.Welrator.Tech.PIDClassic.Resources.ContSConfigurationErrorSignalCrea" +
                             "tion", typeof(ContSConfigurationErrorSignalCreation).Assembly);
                     resourceMan = temp;
                 }

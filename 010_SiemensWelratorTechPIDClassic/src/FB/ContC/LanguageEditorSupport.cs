@@ -25,7 +25,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
             {
                 // No editors are offered when the instance DB is in a memory card context or a
                 // life list scope.
-                if (IecplUtilities.IsSimaticMemoryCardContext(this.m_IPropertyPageSupport.EnvironmentInstDB))
+                if (IecplUtilities.IsWelratorMemoryCardContext(this.m_IPropertyPageSupport.EnvironmentInstDB))
                 {
                     return null;
                 }

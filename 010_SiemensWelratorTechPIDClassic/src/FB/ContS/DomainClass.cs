@@ -464,7 +464,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContS
         {
             return new List<string>
                 {
-                    "Siemens.Simatic.Tech.PIDClassic.FB.ContS.Commissioning.CompositeControl"
+                    "Siemens.Welrator.Tech.PIDClassic.FB.ContS.Commissioning.CompositeControl"
                 };
         }
 

@@ -32,7 +32,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP
             {
                 // In a memory card or scope list context no editors are offered; null is returned
                 // rather than an empty list.
-                if (IecplUtilities.IsSimaticMemoryCardContext(m_IPropertyPageSupport.EnvironmentInstDB))
+                if (IecplUtilities.IsWelratorMemoryCardContext(m_IPropertyPageSupport.EnvironmentInstDB))
                 {
                     return null;
                 }

@@ -629,7 +629,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContS
 		{
 			return new List<string>
 		       {
-		       	"Siemens.Simatic.Tech.PIDClassic.FB.ContC.Commissioning.CompositeControl"
+		       	"Siemens.Welrator.Tech.PIDClassic.FB.TContS.Commissioning.CompositeControl"
 		       };
 		}
 

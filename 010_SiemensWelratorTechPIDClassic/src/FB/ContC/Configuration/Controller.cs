@@ -310,7 +310,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration
 	/// <summary>
 	/// Hosts the Controller page. The visibility overrides only forward to the base class.
 	/// </summary>
-	internal class ControllerView : Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.ConfigurationAbstractViewDlc<Controller>
+	internal class ControllerView : Siemens.Welrator.Tech.PIDClassic.FB.ConfigurationAbstractViewDlc<Controller>
 	{
 		protected override void OnVisibleChanged()
 		{
