@@ -1,5 +1,4 @@
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.Tech.Framework.Editor;
