@@ -1,10 +1,12 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    public class HookingContext
+    /// <summary>Why a hook is called: a new object, a copy, a new version, or loading.</summary>
+    public enum HookingContext
     {
+        Create,
+        Copy,
+        CreateAsNewVersion,
+        Loading
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLCreateHook
     {
+        void OnCreate(IIECPLObject createdObject, HookingContext hookContext);
     }
 }

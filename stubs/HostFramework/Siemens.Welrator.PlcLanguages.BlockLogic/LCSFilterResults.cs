@@ -7,6 +7,13 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public enum LCSFilterResults
     {
         NotAvailable,
-        Available
+        Available,
+        Allowed,
+        NotLicensed,
+        TOOL_SOFTWARE,
+        NoFilter,
+        None,
+        ResultIsNotFiltered,
+        Valid
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IFilterElement
     {
+        /// <summary>The type GUID of the library element chosen in the add-new dialog.</summary>
+        Guid TypeGUID { get; }
     }
 }

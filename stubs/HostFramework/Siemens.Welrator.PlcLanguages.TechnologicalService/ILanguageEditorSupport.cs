@@ -1,10 +1,16 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface ILanguageEditorSupport
     {
+        void SetPropertyPageSupport(IPropertyPageSupport theEditor);
+        IPropertyContainer GetPropertyContainer();
+        string GetObjectTypeNameForPropertyTab();
+        List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
     }
 }

@@ -1,0 +1,7 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.Multiuser.Classification
+{
+    public interface IObjectClassification
+    {
+    }
+}

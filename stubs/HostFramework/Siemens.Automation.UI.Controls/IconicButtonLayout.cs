@@ -1,0 +1,9 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.UI.Controls
+{
+    public enum IconicButtonLayout
+    {
+        OnlyIcon,
+        TextOptionalIconLeft
+    }
+}
