@@ -1,7 +1,6 @@
 // Namespaces that files of this assembly import without using a type of them; declared here so the
 // imports resolve.
 namespace Siemens.Welrator.Tech.PIDClassic.CB { }
-namespace Siemens.Welrator.Tech.PIDClassic.Common { }
 namespace Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Data { }
 namespace Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.PIDClassicParser { }
 namespace Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Property { }

@@ -10,6 +10,7 @@ using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;

@@ -7,6 +7,7 @@ using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages;
@@ -23,7 +24,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
     /// </summary>
     internal class EditorStarter : Siemens.Welrator.Tech.Framework.Editor.EditorStarter, IServiceProvider
     {
-        protected override EditorBackgroundLogic GetEditorBackgroundLogic(DomainClass domainClass)
+        protected override EditorBackgroundLogic GetEditorBackgroundLogic(Framework.Domain.DomainClass domainClass)
         {
             return new EditorBackgroundLogic(domainClass);
         }

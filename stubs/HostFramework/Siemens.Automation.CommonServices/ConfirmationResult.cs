@@ -12,6 +12,7 @@ namespace Siemens.Automation.CommonServices
         Cancel,
         Abort,
         YesToAll,
-        NoToAll
+        NoToAll,
+        NO
     }
 }

@@ -11,6 +11,9 @@ namespace Siemens.Automation.DomainModel
         Identical,
         Inconsistent,
         NotIdenticalWithPresentProgram,
-        PresentWithDifferences
+        PresentWithDifferences,
+        Modified,
+        ModifiedNotDownloaded,
+        Unknown
     }
 }

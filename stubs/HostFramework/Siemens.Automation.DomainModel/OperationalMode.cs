@@ -8,6 +8,7 @@ namespace Siemens.Automation.DomainModel
     public enum OperationalMode
     {
         None = 0,
-        Disarmed = 1
+        Disarmed = 1,
+        IsV5
     }
 }

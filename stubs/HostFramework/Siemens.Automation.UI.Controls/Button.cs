@@ -32,5 +32,8 @@ namespace Siemens.Automation.UI.Controls
                 }
             }
         }
+
+        /// <summary>A switch-mode button stays pressed until it is clicked again.</summary>
+        public bool SwitchMode { get; set; }
     }
 }

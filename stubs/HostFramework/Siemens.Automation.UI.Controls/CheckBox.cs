@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.UI.Controls
 {
@@ -12,5 +13,20 @@ namespace Siemens.Automation.UI.Controls
         public LabelLine LabelLines { get; set; }
 
         public bool ReadOnly { get; set; }
+
+        private MultiLanguageString m_MultiLanguageText;
+
+        public MultiLanguageString MultiLanguageText
+        {
+            get { return m_MultiLanguageText; }
+            set
+            {
+                m_MultiLanguageText = value;
+                if (value != null)
+                {
+                    Text = value.ToString();
+                }
+            }
+        }
     }
 }

@@ -6,6 +6,13 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum ComboBoxDropDownListWidth
     {
-        Auto, AutoSize, AutoWidth, DropDownListWidthIsOwnerWidth, DropDownListWidth_AdaptToCombobox, FormWidth, MinCbxEditor, Wide
+        Auto, AutoSize, AutoWidth, DropDownListWidthIsOwnerWidth, DropDownListWidth_AdaptToCombobox, FormWidth, MinCbxEditor, Wide,
+        ComboBoxWithTwoLanes,
+        LargeSize,
+        MaxiumWidth,
+        Medium,
+        Width3,
+        WidthOfTheComboBox,
+        Width_Based_On_Longest_ListItem
     }
 }

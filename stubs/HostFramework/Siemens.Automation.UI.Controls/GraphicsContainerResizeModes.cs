@@ -6,6 +6,9 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum GraphicsContainerResizeModes
     {
-        None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize
+        None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize,
+        AutoSize,
+        DisproportionateResize,
+        Stretch
     }
 }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.UI.Controls
@@ -25,5 +26,7 @@ namespace Siemens.Automation.UI.Controls
                 }
             }
         }
+
+        public Color LineColor { get; set; }
     }
 }

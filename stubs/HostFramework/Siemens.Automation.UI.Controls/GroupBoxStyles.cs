@@ -6,6 +6,16 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum GroupBoxStyles
     {
-        A, DarkGray, GroupStyle, Header, Header1, HeadlineAndFrame, NameWithValue, NoColor, Rectangle, Style1, Title
+        A, DarkGray, GroupStyle, Header, Header1, HeadlineAndFrame, NameWithValue, NoColor, Rectangle, Style1, Title,
+        DarkNoBorder,
+        Engineering,
+        Flat,
+        Mixed,
+        Plain,
+        PlainText,
+        Pronounced,
+        Standard,
+        WithoutFilling,
+        shrinkLine
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls
     public class IconicButton : Button
     {
         public IconicButtonLayout ButtonLayout { get; set; }
+
+        public bool EnableAutoPreselect { get; set; }
     }
 }

@@ -11,5 +11,9 @@ namespace Siemens.Automation.UI.Controls
         public int iState { get; set; }
 
         public bool State { get; set; }
+
+        public object ScrollBarCustomizer { get; set; }
+
+        public bool ToolTipRequired { get; set; }
     }
 }

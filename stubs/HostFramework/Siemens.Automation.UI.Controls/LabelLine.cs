@@ -22,6 +22,17 @@ namespace Siemens.Automation.UI.Controls
         Tag = 4,
         CenteringSingleLine = 5,
         FullSingleLine = 6,
-        DiagonalSolidLine = 7
+        DiagonalSolidLine = 7,
+        Bottom,
+        BottomCenter,
+        Common,
+        Double,
+        LastTerm,
+        Line2,
+        LineTop,
+        Line_2,
+        OneLine,
+        Single,
+        TopLine
     }
 }

@@ -6,6 +6,15 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum LabelStyle
     {
-        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis
+        None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis,
+        AutoText,
+        CommissioningLabel,
+        EnglishStyle,
+        Flat,
+        LabelFont,
+        NoChanges,
+        ParameterName,
+        Plain,
+        System
     }
 }

@@ -6,6 +6,21 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum SchemaType
     {
-        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined
+        None, Default, Normal, Standard, Base, Text, End, ColorScheme2, IndustryStandard, SyncProjUnit, TransparentSchema, UserDefined,
+        Alarm,
+        Alternative,
+        Color1,
+        Forms,
+        Full,
+        GlobalApp,
+        Gray,
+        HorizontalLabelType,
+        InputTextBox,
+        InstanceOfSchemaObjectByTag,
+        Medium,
+        NotEnabled,
+        Transparent,
+        TransparentLayout,
+        Welrator
     }
 }

@@ -6,6 +6,11 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum ShowIcon
     {
-        None, BeforeText, AfterText
+        None, BeforeText, AfterText,
+        Disabled,
+        DontShowIcon,
+        IconInCenter,
+        No,
+        Normal
     }
 }

@@ -10,5 +10,9 @@ namespace Siemens.Automation.UI.Controls
         public bool ShouldValidateValue { get; set; }
 
         public TextBoxEditorStyle TypeEditorStyle { get; set; }
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
     }
 }

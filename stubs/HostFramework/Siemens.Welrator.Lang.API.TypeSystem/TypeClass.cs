@@ -31,6 +31,7 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
         Pointer,
         Block_DB,
         Block_FC,
-        HwSubmodule
+        HwSubmodule,
+        REAL
     }
 }

@@ -7,7 +7,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.Framework.Resource;
 using Siemens.Welrator.Tech.Framework.Validation;
-using Siemens.Welrator.Tech.PIDClassic.Common;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Data;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.PIDClassicParser;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Property;
