@@ -1,8 +1,11 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
 namespace Siemens.Automation.ObjectFrame
 {
-    /// <summary>The store an object is read from or written to.</summary>
     public interface ICorePersistence
     {
+        IServiceProvider ProjectContext { get; }
     }
 }

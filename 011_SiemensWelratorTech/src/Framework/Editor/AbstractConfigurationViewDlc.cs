@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FormattedText;
+using Siemens.Automation.Basics.FormattedText.Model;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.Printing;
 using Siemens.Automation.CommonServices.Printing.Content;
@@ -22,7 +24,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 	/// <summary>
 	/// Base class for tech object configuration view
 	/// </summary>
-	abstract class AbstractConfigurationViewDlc<T> : TechAbstractViewDlc<T>, ICommandTarget, IDocumentationContentExtractor where T : ScrollableControl, new()
+	abstract partial class AbstractConfigurationViewDlc<T> : TechAbstractViewDlc<T>, ICommandTarget, IDocumentationContentExtractor where T : ScrollableControl, new()
 	{
 		private const string s_StatusIconNamePostfix = "_StatusIcon";
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -11,6 +12,7 @@ using Siemens.Welrator.PlcLanguages.GlobalSearch;
 using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 using Siemens.Welrator.Tech.TechModules.Resources;
+using Siemens.Automation.SearchReplace.UI.Navigation;
 using MultiLanguageString = Siemens.Automation.Basics.MultiLanguageString;
 
 namespace Siemens.Welrator.Tech.TmBase.Editor
@@ -243,13 +245,13 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
             // environment blocks it only when the object's target family does not fit the PLC.
             switch (iecplObject.PLC.Environment)
             {
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR:
                     msgTemplateResID = "MSG_NO_START_FROM_CARD_READER";
                     break;
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFOP:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFOP:
                     msgTemplateResID = "MSG_NO_START_FROM_LIFELIST";
                     break;
-                case Simatic.Lang.Blocks.DOLExternal.TargetEnvironment.OFTE:
+                case Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFTE:
                     msgTemplateResID = "MSG_TO_ONLY_ONLINE_EXISTS";
                     break;
                 default:

@@ -1,14 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.DomainModel
 {
-    [Flags]
-    public enum OperationalMode
+    public static class ControllerTargetData
     {
-        None = 0,
-        Disarmed = 1,
-        IsV5
+        public const RelationId Target = (RelationId)1;
     }
 }

@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    [Flags]
+    public enum OperationalMode
+    {
+        None = 0,
+        Disarmed = 1,
+        IsV5
+    }
+}
