@@ -13,6 +13,11 @@ namespace Siemens.Automation.CommonServices
         Abort,
         YesToAll,
         NoToAll,
-        NO
+        Nothing,
+        OK = Ok,
+        CANCEL = Cancel,
+        IDYES = Yes,
+        IDNO = No,
+        NO = No
     }
 }

@@ -90,7 +90,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
         /// <param name="displayStrategy">Type of parameter is DisplayStrategy</param>
         /// <param name="messageCellParameters">Type of parameter is MessageCellParameters</param>
         /// <returns>ConfirmationResult</returns>
-        internal static Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult ShowFeedbackMessage(string messageId, string title, DisplayStrategy displayStrategy, MessageCellParameters messageCellParameters = null)
+        internal static Siemens.Automation.CommonServices.ConfirmationResult ShowFeedbackMessage(string messageId, string title, DisplayStrategy displayStrategy, MessageCellParameters messageCellParameters = null)
         {
             // Stays null when the feedback service cannot be loaded, so the caller then gets
             // ConfirmationResult.Nothing instead of an exception.
@@ -111,7 +111,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
             // Covers both a missing service and a Log call that returned no cell.
             if (messageCell == null)
             {
-                return Siemens.Automation.CommonServices.FeedbackService.ConfirmationResult.Nothing;
+                return Siemens.Automation.CommonServices.ConfirmationResult.Nothing;
             }
 
             return messageCell.ConfirmationResult;
@@ -340,7 +340,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools
         /// <param name="resourceName">Type of parameter is string</param>
         /// <param name="type">Type of parameter is Type, default null</param>
         /// <returns>Multilanguage string of the resource</returns>
-		public static MultiLanguageString ToMls(string resourceName, Type type = null)
+		public static MultiLanguageString ToMls(this string resourceName, Type type = null)
         {
             // A null type creates the string without a resource type; any non-null type is passed
             // on as the resource type.
