@@ -9,7 +9,6 @@ using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Tech.Framework;

@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
+    /// <summary>An installed package, by name and version, that objects are stamped with.</summary>
     public interface IPackageContainer
     {
+        string Name { get; }
+        PackageVersion Version { get; }
     }
 }

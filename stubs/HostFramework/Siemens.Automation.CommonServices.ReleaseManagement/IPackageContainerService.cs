@@ -1,10 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IPackageContainerService
     {
+        bool PackageContainerExists(string name);
+        IPackageContainer GetPackageContainer(string name, PackageVersion version);
     }
 }

@@ -1,10 +1,12 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
+    /// <summary>The packages an object is stamped with.</summary>
     public interface IPackageContainerSupport
     {
+        void Add(IPackageContainer packageContainer);
+        IList<IPackageContainer> PackageContainers { get; }
     }
 }

@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IReleaseManagementService
     {
+        void UpdateProductVersions(List<ICoreObject> coreObjects);
     }
 }

@@ -1,18 +1,19 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public class PackageVersion
     {
         public PackageVersion(string version)
         {
-            Version = version;
+            Text = version;
         }
 
-        public string Version { get; }
+        public string Text { get; }
 
-        public override string ToString() => Version;
+        public override bool Equals(object obj) => obj is PackageVersion other && other.Text == Text;
+
+        public override int GetHashCode() => Text?.GetHashCode() ?? 0;
+
+        public override string ToString() => Text;
     }
 }

@@ -2,7 +2,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Lang.API.TypeSystem;
-using Siemens.Welrator.Lang.Model.Evvaza;
 using Siemens.Welrator.Tech.Framework.Conversion;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.EditorCommunication;

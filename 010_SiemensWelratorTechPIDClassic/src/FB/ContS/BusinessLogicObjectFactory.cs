@@ -1,7 +1,6 @@
 using System;
 using Siemens.Automation.Multiuser.Classification;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
-using Siemens.Automation.ObjectFrame.ComponentModel;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.BusinessLogic;
 using Siemens.Welrator.Tech.Framework.Common;

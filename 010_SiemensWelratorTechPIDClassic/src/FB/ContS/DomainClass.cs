@@ -10,7 +10,6 @@ using Siemens.Welrator.Tech.Framework.Facades;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.PIDClassic.Resources;
-using Siemens.Automation.Basics.Services.Interfaces;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.ContS
 {

@@ -1,5 +1,4 @@
 using System;
-using Siemens.Automation.ObjectFrame.ComponentModel;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.Tech.Framework.BusinessLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;

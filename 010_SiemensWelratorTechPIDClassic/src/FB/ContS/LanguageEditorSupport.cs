@@ -5,7 +5,6 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.PIDClassic.FB.LanguageEditorSupport;
 using Siemens.Automation.Multiuser;
-using Siemens.Welrator.PlcLanguages.AutomationObject;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.ContS
 {

@@ -16,10 +16,6 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP
 	using Siemens.Automation.Basics.DataBinding;
 	using Siemens.Automation.ObjectFrame;
 	using Siemens.Welrator.Lang.API;
-	using Siemens.Welrator.Lang.API.LangObjects;
-	using Siemens.Welrator.Lang.API.StatementTree.Evaluation;
-	using Siemens.Welrator.Lang.Internal;
-	using Siemens.Welrator.Lang.Qualifier;
 	using Siemens.Welrator.Tech.Framework.Commissioning;
 	using Siemens.Welrator.Tech.Framework.Interface;
 	using Siemens.Welrator.Tech.Framework.MessageCenter;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ReleaseManagement;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.PIDClassic.Resources;
 

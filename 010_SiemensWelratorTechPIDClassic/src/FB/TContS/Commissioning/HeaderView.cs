@@ -3,8 +3,6 @@
 
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
-using Siemens.Automation.FrameApplication.UIControl;
-using Siemens.Automation.FrameApplication.Instrumentation;
 
 using Siemens.Welrator.Tech.Framework.PLInterface;
 

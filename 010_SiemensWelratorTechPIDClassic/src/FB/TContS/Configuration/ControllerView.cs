@@ -1,4 +1,3 @@
-using Siemens.Welrator.PlcLanguages.BlockLogic.Interfaces.FunctionBlocks.PropertySupport.Template;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using System.Windows.Forms;
 
