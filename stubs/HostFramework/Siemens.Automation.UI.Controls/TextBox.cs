@@ -5,7 +5,7 @@ using System.Drawing.Design;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class TextBox : System.Windows.Forms.TextBox
+    public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize
     {
         public bool ShouldValidateValue { get; set; }
 

@@ -11,5 +11,7 @@ namespace Siemens.TechTrace.Editor.Interfaces.Presentation
         Color DisplayColor { get; set; }
         double MinVisibleY { get; set; }
         double MaxVisibleY { get; set; }
+
+        string Label { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using Siemens.Automation.FrameApplication;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
@@ -111,5 +112,16 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The background logic kept alive with an open editor of the domain class.</summary>
+    protected virtual EditorBackgroundLogic GetEditorBackgroundLogic(Domain.DomainClass domainClass)
+    {
+      return new EditorBackgroundLogic(domainClass);
+    }
+
+    /// <summary>Called once the editor of the object is created, to adjust its views.</summary>
+    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
+    {
+    }
   }
 }

@@ -1,3 +1,5 @@
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
@@ -125,5 +127,57 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The services of the view: its domain class, the domain class's services, and the view itself.</summary>
+    public virtual object GetService(Type serviceType)
+    {
+      if (serviceType.IsInstanceOfType(this))
+      {
+        return this;
+      }
+      if (DomainClass != null && serviceType.IsInstanceOfType(DomainClass))
+      {
+        return DomainClass;
+      }
+      return DomainClass?.GetService(serviceType);
+    }
+
+    /// <summary>The domain class as the host's business logic object.</summary>
+    public object BusinessLogicObject => DomainClass;
+
+    /// <summary>The published properties of the domain class the view binds to.</summary>
+    public IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+
+    /// <summary>Whether the view's frame is visible.</summary>
+    public bool Visible => ViewFrame.Visible;
+
+    /// <summary>Called when the view is given its object and domain class.</summary>
+    public virtual void SetViewContext()
+    {
+    }
+
+    /// <summary>Whether the view may close now.</summary>
+    public virtual bool CanClose()
+    {
+      return true;
+    }
+
+    /// <summary>Closes the view and releases its bindings.</summary>
+    public virtual void Close()
+    {
+      m_Binder?.Unbind();
+      SetVisible(false);
+    }
+
+    /// <summary>Whether the object may go offline while the view is open.</summary>
+    protected virtual bool OnCanGoOffline(ICoreObject coreObject)
+    {
+      return true;
+    }
+
+    /// <summary>Called before the view's visibility changes.</summary>
+    protected virtual void OnVisibleChanging()
+    {
+    }
   }
 }

@@ -8,5 +8,11 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public bool Visible { get; set; }
 
     public string Caption { get; set; }
+
+    /// <summary>Brings the frame to the front (or sends it back).</summary>
+    public void Activate(bool activate)
+    {
+      Visible = activate || Visible;
+    }
   }
 }
