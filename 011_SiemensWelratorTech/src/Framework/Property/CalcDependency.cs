@@ -59,5 +59,39 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       return m_Conditions.All(c => c());
     }
+
+    /// <summary>Any change of the source recalculates the target.</summary>
+    public CalcDependency AddReason(Change sourceChange, Change targetChange)
+    {
+      SourceParts |= TFPPs.Value;
+      TargetParts |= TFPPs.Value;
+      return this;
+    }
+
+    /// <summary>The properties through which a change does not come back along this dependency.</summary>
+    public IList<ITfpProperty> PathExcludes { get; } = new List<ITfpProperty>();
+
+    /// <summary>The triggers on which this dependency is not followed.</summary>
+    public IList<ChangeTrigger> TriggerExcludes { get; } = new List<ChangeTrigger>();
+
+    /// <summary>
+    /// The dependency is not followed in an update pass that one of these properties started, so
+    /// that a change does not bounce back to where it came from.
+    /// </summary>
+    public CalcDependency AddPathExclude(params ITfpProperty[] properties)
+    {
+      foreach (ITfpProperty property in properties)
+      {
+        PathExcludes.Add(property);
+      }
+      m_Conditions.Add(() => !PathExcludes.Any(p => p != null && p.IsChangeInitiator));
+      return this;
+    }
+
+    public CalcDependency AddTriggerExclude(ChangeTrigger trigger)
+    {
+      TriggerExcludes.Add(trigger);
+      return this;
+    }
   }
 }

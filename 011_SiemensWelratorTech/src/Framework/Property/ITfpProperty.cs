@@ -77,5 +77,17 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     /// <summary>Raised when the value or the state of the property changed.</summary>
     event EventHandler Changed;
+
+    Unit.PhysicalUnit DisplayUnit { get; set; }
+
+    string PersistentName { get; }
+
+    object PropertyValue { get; set; }
+
+    void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit);
+
+    void SetLowerLimit(ITfpProperty lowerLimit);
+
+    void SetUpperLimit(ITfpProperty upperLimit);
   }
 }

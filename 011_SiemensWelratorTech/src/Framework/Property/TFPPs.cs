@@ -22,6 +22,23 @@ namespace Siemens.Welrator.Tech.Framework.Property
     LogicalDomain = 1024,
     ValueStatus = 2048,
     MergedReadOnly = 4096,
-    DisplayReadOnly = 8192
+    DisplayReadOnly = 8192,
+    MainReason = 16384,
+    Upp = 32768,
+    OnlineControl = 65536,
+    Dirty = 131072,
+    Special = 262144,
+    OnlineSupportAndCheck = 524288,
+    TD = 1048576,
+    State = 2097152,
+    Browsable = 4194304,
+    UsingCounter = 8388608,
+    Uip = 16777216,
+    Udp = 33554432,
+    UiPropertiesBrowsable = 67108864,
+    OnlineSupport = 134217728,
+    Appearance = 268435456,
+    UiPropertiesHasValue = 536870912,
+    UiPropertiesEnable = 1073741824
   }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -212,7 +213,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
       {
         return false;
       }
-      StoreValue(ConvertValue(ValueCalculator(), ValueType));
+      object calculated = ValueCalculator();
+      if (calculated is KeepCurrentValue)
+      {
+        return false;
+      }
+      StoreValue(ConvertValue(calculated, ValueType));
       CalculationError = null;
       return true;
     }
@@ -297,6 +303,90 @@ namespace Siemens.Welrator.Tech.Framework.Property
     public override string ToString()
     {
       return PropertyName + " = " + Value;
+    }
+
+    /// <summary>The unit the value is shown in; null for a value without unit.</summary>
+    public Unit.PhysicalUnit DisplayUnit { get; set; }
+
+    /// <summary>The short label (for narrow columns); null when the display name serves.</summary>
+    public MultiLanguageString ShortDisplayName { get; set; }
+
+    /// <summary>Whether the property is shown; shown unless the calculator says otherwise.</summary>
+    public Func<bool> BrowsableCalculator { get; set; }
+
+    public bool Browsable => BrowsableCalculator == null || BrowsableCalculator();
+
+    /// <summary>True when the value is out of its limits, could not be calculated, or an error calculator reports an error.</summary>
+    public bool IsErroneous => HasError || CalculationError != null || ErrorInfoCalculator?.Invoke() != null;
+
+    /// <summary>The name the value is kept under in the object's data.</summary>
+    public virtual string PersistentName => BaseName;
+
+    /// <summary>The value as the property adapters read and write it.</summary>
+    public object PropertyValue
+    {
+      get { return Value; }
+      set { SetValue(value); }
+    }
+
+    /// <summary>True when a screen shows the value in a plain control even for several objects.</summary>
+    public bool SuppressMultiValueControl { get; set; }
+
+    /// <summary>The converter a screen uses to show and parse the value; null for the default one.</summary>
+    public TypeConverter ClientTypeConverter { get; private set; }
+
+    public void SetClientTypeConverter(TypeConverter typeConverter)
+    {
+      ClientTypeConverter = typeConverter;
+    }
+
+    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit)
+    {
+      SetLimits(lowerLimit, upperLimit, false, false);
+    }
+
+    /// <summary>Limits the value; with useLessEqualForLowerValue a value equal to the lower limit is out of it too.</summary>
+    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool useLessEqualForLowerValue)
+    {
+      SetLimits(lowerLimit, upperLimit, useLessEqualForLowerValue, false);
+    }
+
+    public void SetLowerLimit(ITfpProperty lowerLimit)
+    {
+      SetLimits(lowerLimit, m_UpperLimit, false, m_UpperExclusive);
+    }
+
+    /// <summary>Sets the lower limit; with useLessEqual a value equal to the limit is out of it too.</summary>
+    public void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual)
+    {
+      SetLimits(lowerLimit, m_UpperLimit, useLessEqual, m_UpperExclusive);
+    }
+
+    public void SetUpperLimit(ITfpProperty upperLimit)
+    {
+      SetLimits(m_LowerLimit, upperLimit, m_LowerExclusive, false);
+    }
+
+    /// <summary>Sets the upper limit; with useLessEqual a value equal to the limit is out of it too.</summary>
+    public void SetUpperLimit(ITfpProperty upperLimit, bool useLessEqual)
+    {
+      SetLimits(m_LowerLimit, upperLimit, m_LowerExclusive, useLessEqual);
+    }
+
+    /// <summary>The standard error text of a value out of its limits; null within them.</summary>
+    public string StdLimitErrorInfoCalculator()
+    {
+      if (!HasValue || IsWithinLimits(Value))
+      {
+        return null;
+      }
+      return PropertyName + ": " + Value + " is out of [" + (m_LowerLimit?.Value ?? "") + ", " + (m_UpperLimit?.Value ?? "") + "]";
+    }
+
+    /// <summary>The standard error text of a value that could not be calculated; null when it could.</summary>
+    public string StdNoCalculationPossibleErrorInfoCalculator()
+    {
+      return CalculationError == null ? null : PropertyName + ": " + CalculationError.Message;
     }
   }
 }

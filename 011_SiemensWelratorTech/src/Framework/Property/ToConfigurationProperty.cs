@@ -1,3 +1,4 @@
+using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property
@@ -68,5 +69,24 @@ namespace Siemens.Welrator.Tech.Framework.Property
       Owner.SetDataValue(DataName, value);
       return true;
     }
+
+    /// <summary>A configuration parameter entered in the given controller data type.</summary>
+    public ToConfigurationProperty(string name, DomainClass owner, TypeClass typeClass)
+      : this(name, name, owner)
+    {
+      TypeClass = typeClass;
+    }
+
+    /// <summary>A configuration parameter with its default value, entered in the given controller data type.</summary>
+    public ToConfigurationProperty(string name, DomainClass owner, TypeClass typeClass, T defaultValue)
+      : this(name, owner, typeClass)
+    {
+      DefaultValue = defaultValue;
+    }
+
+    /// <summary>The controller data type the value is entered in.</summary>
+    public TypeClass TypeClass { get; }
+
+    public override string PersistentName => DataName;
   }
 }

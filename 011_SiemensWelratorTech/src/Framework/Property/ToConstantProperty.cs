@@ -18,5 +18,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     public TypeClass TypeClass { get; }
+
+    public ToConstantProperty(string name, DomainClass owner, T value)
+      : base(name, name, owner)
+    {
+      StoreValue(value);
+      ReadOnlyCalculator = () => true;
+    }
   }
 }
