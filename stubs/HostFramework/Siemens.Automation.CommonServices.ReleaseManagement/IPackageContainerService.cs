@@ -3,7 +3,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IPackageContainerService
     {
-        bool PackageContainerExists(string name);
-        IPackageContainer GetPackageContainer(string name, PackageVersion version);
+        bool PackageContainerExists(string package);
+        IPackageContainer GetPackageContainer(string package, PackageVersion version);
     }
 }

@@ -7,6 +7,5 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
     public interface IPackageContainerSupport
     {
         void Add(IPackageContainer packageContainer);
-        IList<IPackageContainer> PackageContainers { get; }
     }
 }

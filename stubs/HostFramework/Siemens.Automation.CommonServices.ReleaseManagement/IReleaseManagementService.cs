@@ -1,11 +1,14 @@
 // Part of the stand-in for the host framework.
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IReleaseManagementService
     {
-        void UpdateProductVersions(List<ICoreObject> coreObjects);
+        bool AreProductsInstalled(IEnumerable<ICoreObject> coreObjects);
+        void ShowMissingProductFeedback(IEnumerable<ICoreObject> coreObjects, IFeedbackContext context, MessageClass messageClass);
+        void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects);
     }
 }

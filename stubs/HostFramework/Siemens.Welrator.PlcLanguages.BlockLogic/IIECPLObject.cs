@@ -2,11 +2,15 @@
 using System;
 using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IIECPLObject
     {
+        CompileNeededFor CompileState { get; set; }
         ICoreObject CoreObject { get; }
+        IBlockHeader Header { get; }
+        IPLCInfo PLC { get; }
     }
 }
