@@ -101,7 +101,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
                                         // which format-table columns the command switches.
                                         var columnsToShowInEditor = new String[] { "Comment", "Address", "Label", "Formula", "FormulaSymbol" };
                                         var cmd = commandProcessor.CreateCommand("Editor.FormatTable.ToggleColumnVisibility");
-                                        cmd.Arguments = new NameObjectCollection { { "ColumnArray", columnsToShowInEditor } };
+                                        cmd.Arguments.Add("ColumnArray", columnsToShowInEditor);
                                         cmd.CommandTarget = commandTarget;
                                         commandProcessor.Execute(cmd);
                                     }
@@ -295,7 +295,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
         /// </summary>
         private static bool TargetSupportsBlockType(ICoreObject block)
         {
-            var plclibService = block.Context.WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
+            var plclibService = ((IDlc)block.Context).WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
             var coreAtt = block.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
             var typeAtt = block.GetAttributeSet(typeof(ICoreTypeObjectAttributes)) as ICoreTypeObjectAttributes;
             if (coreAtt != null && typeAtt != null)

@@ -76,5 +76,14 @@ namespace Siemens.Automation.Basics
                 .Select(a => a.GetType(id, false))
                 .FirstOrDefault(t => t != null);
         }
+
+        public object Load(string id, bool throwOnError)
+        {
+            if (!throwOnError && !m_Loaded.ContainsKey(id) && FindType(id) == null)
+            {
+                return null;
+            }
+            return Load(id);
+        }
     }
 }

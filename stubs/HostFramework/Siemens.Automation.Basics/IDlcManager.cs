@@ -5,5 +5,8 @@ namespace Siemens.Automation.Basics
     {
         object Load(string id);
         void Unload(string id);
+
+        /// <summary>Loads the DLC; with throwOnError false an unknown id gives null.</summary>
+        object Load(string id, bool throwOnError);
     }
 }

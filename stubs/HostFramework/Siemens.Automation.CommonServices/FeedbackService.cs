@@ -57,9 +57,10 @@ namespace Siemens.Automation.CommonServices
 
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell(messageId);
             }
 
             public void Dispose() { }
@@ -86,6 +87,21 @@ namespace Siemens.Automation.CommonServices
             public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
+        }
+
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
+        /// <summary>A logged message; nobody answers it here, so it carries no confirmation.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public MessageCell(string messageId)
+            {
+                MessageId = messageId;
+            }
+
+            public string MessageId { get; }
+
+            public ConfirmationResult ConfirmationResult => ConfirmationResult.Nothing;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Siemens.Automation.CommonServices
 {
     public interface IFeedbackContext : IDisposable
     {
-        void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters);
+        IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters);
         string Name { get; set; }
         bool SilentMode { get; set; }
         Siemens.Automation.Basics.MultiLanguageString TitleMultiLanguageString { get; set; }

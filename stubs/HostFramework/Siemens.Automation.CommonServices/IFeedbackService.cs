@@ -8,5 +8,7 @@ namespace Siemens.Automation.CommonServices
         IFeedbackContext DefaultContext { get; }
         IFeedbackContext CreateFeedbackContext();
         IList<string> Messages { get; }
+
+        IFeedbackContext CreateFeedbackContext(string name);
     }
 }

@@ -10,5 +10,8 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         IViewFrame ViewFrame { get; }
         System.Windows.Forms.Control Control { get; }
         void SetPayload(object payload);
+
+        /// <summary>A service of the view (for example its command target); null when it has none.</summary>
+        T AccessService<T>() where T : class;
     }
 }

@@ -29,5 +29,8 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;
 
         public object GetService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        /// <summary>The id of the view shown in the frame: the frame's own id.</summary>
+        public string ViewId => Id;
     }
 }

@@ -14,5 +14,8 @@ namespace Siemens.Automation.FrameApplication
         void Close();
         bool IsOpenedInLocalSession();
         void RemoveMultiuserBannerPage();
+
+        /// <summary>The frames of type T below this editor frame, at any depth.</summary>
+        List<T> GetChildFramesRecursive<T>() where T : class;
     }
 }

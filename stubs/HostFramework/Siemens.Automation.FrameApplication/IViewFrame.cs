@@ -10,5 +10,8 @@ namespace Siemens.Automation.FrameApplication
         bool Visible { get; }
         IView View { get; }
         void Activate(bool activate);
+
+        /// <summary>The id of the view shown in the frame.</summary>
+        string ViewId { get; }
     }
 }

@@ -30,5 +30,16 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public static ObjectType GetObjectType(this ICoreObject coreObject) => new ObjectType(coreObject.TypeName);
+
+        public static bool IsTypeOf(this ICoreObject coreObject, string typeName) => coreObject.GetObjectType().IsTypeOf(typeName);
+
+        /// <summary>A service of the object (for example the property container of its business logic); null when it has none.</summary>
+        public static object GetCoreService(this ICoreObject coreObject, System.Type serviceType) => (coreObject as System.IServiceProvider)?.GetService(serviceType);
+
+        /// <summary>True for an instance of a block that lives inside another instance DB.</summary>
+        public static bool IsCoreMultiInstance(this ICoreObject coreObject) => coreObject != null && coreObject.IsTypeOf("MultiInstance");
+
+        /// <summary>True for a code block (OB, FB, FC) rather than a data block.</summary>
+        public static bool IsCoreCodeBlock(this ICoreObject coreObject) => coreObject != null && (coreObject.IsTypeOf("CodeBlock") || coreObject.IsTypeOf("FB") || coreObject.IsTypeOf("FC") || coreObject.IsTypeOf("OB"));
     }
 }

@@ -7,5 +7,10 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICoreAttributes
     {
         string Subtype { get; }
+
+        string Name { get; }
+
+        /// <summary>The controller the object belongs to.</summary>
+        ICoreObject Target { get; }
     }
 }

@@ -7,5 +7,8 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICoreTypeObjectAttributes
     {
         Guid VersionId { get; }
+
+        /// <summary>The id of the library type the object is an instance of.</summary>
+        string TypeObjectId { get; }
     }
 }

@@ -17,5 +17,7 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsTypeOf(string typeName) => Name != null && typeName != null && (Name == typeName || Name.StartsWith(typeName, StringComparison.Ordinal));
 
         public bool IsTypeOf(Type type) => IsTypeOf(type.Name) || IsTypeOf(type.FullName);
+
+        public ObjectTypeId Id => new ObjectTypeId(Name);
     }
 }

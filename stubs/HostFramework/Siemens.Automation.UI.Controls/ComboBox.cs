@@ -25,5 +25,8 @@ namespace Siemens.Automation.UI.Controls
         public bool ShowUnitText { get; set; }
 
         public string UnitText { get; set; }
+
+        /// <summary>Whether the box reacts to the mouse hovering over it (hides the event of that name).</summary>
+        public new bool MouseHover { get; set; }
     }
 }

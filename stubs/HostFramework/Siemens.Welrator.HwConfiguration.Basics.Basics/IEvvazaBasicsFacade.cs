@@ -14,5 +14,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IConfigBase GetConfigObject(ICoreObject coreObject);
         IFeedbackService FeedbackService { get; }
         ILinkNavigator LinkNavigator { get; }
+
+        /// <summary>The light-weight configuration object of a controller; null when there is none.</summary>
+        ILeanConfigObject GetLeanConfigObject(ICoreObject controllerTarget);
     }
 }

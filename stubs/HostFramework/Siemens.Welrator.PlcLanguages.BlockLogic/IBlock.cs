@@ -9,5 +9,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         IFeedbackContext FeedbackContext { get; }
         object TargetContext { get; }
+
+        bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute);
     }
 }
