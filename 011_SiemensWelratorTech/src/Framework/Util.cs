@@ -1,3 +1,6 @@
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.Basics;
 using System;
 
 namespace Siemens.Welrator.Tech.Framework
@@ -30,6 +33,37 @@ namespace Siemens.Welrator.Tech.Framework
     public static T GetInterface<T>(object source) where T : class
     {
       return GetInterface(source, typeof(T)) as T;
+    }
+
+    /// <summary>The core object of a command: its first command object, null when there is none.</summary>
+    public static ICoreObject GetCoreObjectFromCmd(ICommand command)
+    {
+      return command?.CommandObjects != null && command.CommandObjects.Count > 0 ? command.CommandObjects[0] as ICoreObject : null;
+    }
+
+    /// <summary>The subtype of a technology object (for example "DB.TO.PID.Basic.CONT_C"); null when it has none.</summary>
+    public static string GetSubtype(ICoreObject coreObject)
+    {
+      return (coreObject?.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes)?.Subtype;
+    }
+
+    /// <summary>The working context the object lives in.</summary>
+    public static IWorkingContext GetWorkingContext(ICoreObject coreObject)
+    {
+      return (coreObject?.Context as IDlc)?.WorkingContext;
+    }
+
+    /// <summary>The name of the technology object's block type: the last part of its subtype (for example "CONT_C").</summary>
+    public static string GetToDbName(ICoreObject coreObject)
+    {
+      string subtype = GetSubtype(coreObject);
+      return subtype == null ? coreObject?.Name : subtype.Substring(subtype.LastIndexOf('.') + 1);
+    }
+
+    /// <summary>The controller the object belongs to; null outside a controller.</summary>
+    public static ICoreObject GetControllerTarget(ICoreObject coreObject)
+    {
+      return coreObject?.GetTarget();
     }
   }
 }

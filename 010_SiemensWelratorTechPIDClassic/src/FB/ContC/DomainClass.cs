@@ -583,7 +583,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
             ToConfigurationProperty<short> operatingMode = GetToConfigurationProperty<short>("OperatingMode", TypeSystemConstants.INT, "OperatingMode", type);
             // The default is computed once, when this method runs, from the Initial values. It
             // does not follow later changes to those properties.
-            operatingMode.DefaultValue = operationModeCalculator(GetPublicProperty("P_SEL?Initial"), GetPublicProperty("I_SEL?Initial"), GetPublicProperty("D_SEL?Initial"));
+            ((TfpProperty)operatingMode).DefaultValue = operationModeCalculator(GetPublicProperty("P_SEL?Initial"), GetPublicProperty("I_SEL?Initial"), GetPublicProperty("D_SEL?Initial"));
             // Each selection flag feeds the mode, and the mode feeds the flags back. The path
             // excludes stop a change from bouncing between the mode and the three flags. Without
             // them, editing one flag would recompute the others from a half-updated mode.

@@ -1,3 +1,4 @@
+using Siemens.Automation.DomainModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -271,6 +272,28 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_AfterPassActions.RemoveAt(0);
         action();
       }
+    }
+
+    private VolatileProperty<bool> m_IsMonitoringButtonEnabled;
+    private VolatileProperty<OnlineOperatingMode> m_CpuOnlineOperatingMode;
+    private VolatileProperty<bool> m_PLCActionExternallyTerminated;
+
+    /// <summary>True while the monitoring button of the editor may be pressed (an online connection is possible).</summary>
+    public VolatileProperty<bool> IsMonitoringButtonEnabled => m_IsMonitoringButtonEnabled ?? (m_IsMonitoringButtonEnabled = new VolatileProperty<bool>("IsMonitoringButtonEnabled", this, true));
+
+    /// <summary>The operating mode of the controller while monitoring; no value offline.</summary>
+    public VolatileProperty<OnlineOperatingMode> CpuOnlineOperatingMode => m_CpuOnlineOperatingMode ?? (m_CpuOnlineOperatingMode = new VolatileProperty<OnlineOperatingMode>("CpuOnlineOperatingMode", this));
+
+    /// <summary>Set when the controller ended an action (a trace, a tuning) that the editor had started.</summary>
+    public VolatileProperty<bool> PLCActionExternallyTerminated => m_PLCActionExternallyTerminated ?? (m_PLCActionExternallyTerminated = new VolatileProperty<bool>("PLCActionExternallyTerminated", this, false));
+
+    /// <summary>Runs actions after the current update pass (the domain class itself).</summary>
+    public DomainClass ActionExecutor => this;
+
+    /// <summary>Starts monitoring: the online values are read from now on.</summary>
+    public void StartMonitoring()
+    {
+      IsMonitoring.SetValue(true);
     }
   }
 }

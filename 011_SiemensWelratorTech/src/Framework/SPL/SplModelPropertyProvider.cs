@@ -54,7 +54,49 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         }
         return online;
       }
+      if (name.EndsWith(StartValueSuffix) || name.EndsWith(InitialSuffix))
+      {
+        // The start value of a member, and its initial value (the stand-in host keeps one value
+        // per member, so both read it): typed as the data text reads (true/false, a number with a
+        // point as Single, else an Int16 or Int32).
+        string dataName = name.Substring(0, name.LastIndexOf('?'));
+        var startValue = new VolatileProperty<object>(name, owner);
+        startValue.ValueCalculator = () => ParseDataValue(GetDataValue(dataName));
+        startValue.ReadOnlyCalculator = () => name.EndsWith(InitialSuffix);
+        return startValue;
+      }
       return null;
+    }
+
+    public const string StartValueSuffix = "?StartValue";
+    public const string InitialSuffix = "?Initial";
+
+    /// <summary>A data value as typed: a text is read as a bool, a Single (with a point) or an integer.</summary>
+    public static object ParseDataValue(object value)
+    {
+      var text = value as string;
+      if (text == null)
+      {
+        return value;
+      }
+      if (bool.TryParse(text, out bool flag))
+      {
+        return flag;
+      }
+      var invariant = System.Globalization.CultureInfo.InvariantCulture;
+      if ((text.Contains(".") || text.Contains("E") || text.Contains("e")) && float.TryParse(text, System.Globalization.NumberStyles.Float, invariant, out float real))
+      {
+        return real;
+      }
+      if (short.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out short integer))
+      {
+        return integer;
+      }
+      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out int doubleInteger))
+      {
+        return doubleInteger;
+      }
+      return text;
     }
   }
 }
