@@ -33,6 +33,8 @@ namespace Siemens.Automation.CommonServices
 
         public IFeedbackContext CreateFeedbackContext() => new Context();
 
+        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
+
         public IList<string> Messages => s_Messages;
 
         public bool Attach(IWorkingContext workingContext)
@@ -55,12 +57,18 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        private class MessageCell : IMessageCell
+        {
+            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
+        }
+
         private class Context : IFeedbackContext
         {
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
-                return new MessageCell(messageId);
+                return new MessageCell();
             }
 
             public void Dispose() { }
@@ -87,21 +95,6 @@ namespace Siemens.Automation.CommonServices
             public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
-        }
-
-        public IFeedbackContext CreateFeedbackContext(string name) => new Context { Name = name };
-
-        /// <summary>A logged message; nobody answers it here, so it carries no confirmation.</summary>
-        private class MessageCell : IMessageCell
-        {
-            public MessageCell(string messageId)
-            {
-                MessageId = messageId;
-            }
-
-            public string MessageId { get; }
-
-            public ConfirmationResult ConfirmationResult => ConfirmationResult.Nothing;
         }
     }
 }

@@ -26,7 +26,6 @@ namespace Siemens.Automation.UI.Controls
 
         public string UnitText { get; set; }
 
-        /// <summary>Whether the box reacts to the mouse hovering over it (hides the event of that name).</summary>
         public new bool MouseHover { get; set; }
     }
 }
