@@ -1,3 +1,4 @@
+using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics;
@@ -64,6 +65,12 @@ namespace Siemens.Welrator.Tech.Framework
     public static ICoreObject GetControllerTarget(ICoreObject coreObject)
     {
       return coreObject?.GetTarget();
+    }
+
+    /// <summary>The online service the object was read through (served by its context); null for an offline object.</summary>
+    public static IOnlineService OnlineServiceFromContextBoundObject(ICoreObject coreObject)
+    {
+      return (coreObject?.Context as System.IServiceProvider)?.GetService(typeof(IOnlineService)) as IOnlineService;
     }
   }
 }

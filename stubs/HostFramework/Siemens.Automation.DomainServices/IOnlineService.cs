@@ -11,5 +11,8 @@ namespace Siemens.Automation.DomainServices
         bool IsOnlineDisconnected { get; }
         event EventHandler<OnlineStateChangedEventArgs> OnlineStateChanged;
         TargetOnlineState GetOnlineState(ICoreObject coreObject);
+
+        /// <summary>The offline object of the project that an online object stands for; null when there is none.</summary>
+        ICoreObject FindOfflineObject(ICoreObject onlineObject);
     }
 }

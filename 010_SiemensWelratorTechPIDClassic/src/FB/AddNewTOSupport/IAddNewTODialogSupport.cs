@@ -1,7 +1,6 @@
 using System.Drawing;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.Tech.Framework.Interfaces;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.AddNewTOSupport
 {

@@ -5,7 +5,6 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP
 	using Siemens.Welrator.Tech.Framework.ExpertList.Interfaces;
 	using Siemens.Welrator.Tech.Framework.Property;
 	using Siemens.Welrator.Tech.Framework.Unit;
-	using Siemens.Welrator.Tech.Framework.View;
 	using Siemens.Welrator.Tech.PIDClassic.Resources;
 	using System;
 	using System.Collections;
@@ -16,13 +15,6 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP
 	using Siemens.Automation.Basics.DataBinding;
 	using Siemens.Automation.ObjectFrame;
 	using Siemens.Welrator.Lang.API;
-	using Siemens.Welrator.Tech.Framework.Commissioning;
-	using Siemens.Welrator.Tech.Framework.Interface;
-	using Siemens.Welrator.Tech.Framework.MessageCenter;
-	using Siemens.Welrator.Tech.Framework.Multiuser.TechUnitReferences;
-	using Siemens.Welrator.Tech.Framework.Pin;
-	using Siemens.Welrator.Tech.Framework.TechObject;
-	using Siemens.Welrator.Tech.Framework.Testing;
 	using Siemens.TechTrace.Editor.Interfaces;
 
 

@@ -11,7 +11,6 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContS
 	using Siemens.Welrator.Tech.Framework.Domain;
 	using Siemens.Welrator.Tech.Framework.ExpertList.Interfaces;
 	using Siemens.Welrator.Tech.Framework.Facades;
-	using Siemens.Welrator.Tech.Framework.Localization;
 	using Siemens.Welrator.Tech.Framework.Property;
 	using Siemens.Welrator.Tech.Framework.Unit;
 	using Siemens.Welrator.Tech.PIDClassic.Resources;

@@ -1,3 +1,4 @@
+using Siemens.Automation.DomainServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.DomainModel;
@@ -38,6 +39,11 @@ namespace Siemens.Welrator.Tech.Framework
     {
       var target = coreObject.GetControllerTarget() as CoreObject;
       return target != null && string.Equals(target.GetAttribute("Online") as string, "true", System.StringComparison.OrdinalIgnoreCase);
+    }
+
+    public static IOnlineService OnlineServiceFromContextBoundObject(this ICoreObject coreObject)
+    {
+      return Util.OnlineServiceFromContextBoundObject(coreObject);
     }
   }
 }

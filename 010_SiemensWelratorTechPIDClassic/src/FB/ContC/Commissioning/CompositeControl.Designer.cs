@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Siemens.Welrator.Tech.PIDClassic.Utilities;
 using Siemens.Welrator.Tech.PIDClassic.Resources;
 
-using Siemens.Welrator.Tech.Framework.HMI;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.Basics;
 using System.ComponentModel;

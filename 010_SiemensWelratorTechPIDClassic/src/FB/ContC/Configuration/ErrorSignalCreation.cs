@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Tech.Framework.Resource;
-using Siemens.Welrator.Tech.Framework.Validation;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Data;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.PIDClassicParser;
 using Siemens.Welrator.Tech.PIDClassic.Core.PID.FB.Property;

@@ -1,5 +1,4 @@
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.Tracing;
 using Siemens.Welrator.Tech.FB.PID.Basic;
 using System.Timers;
 using Siemens.Welrator.Tech.PIDClassic.FB.HelperClass;

@@ -1,5 +1,4 @@
 using Siemens.Welrator.Tech.FB.PID.Basic;
-using Siemens.Welrator.Tech.Framework.Properties;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.ContS.Commissioning
 {

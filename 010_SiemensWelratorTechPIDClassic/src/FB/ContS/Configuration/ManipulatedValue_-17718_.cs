@@ -1,5 +1,4 @@
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Tech.Framework.DLC;
 
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.ContS.Configuration

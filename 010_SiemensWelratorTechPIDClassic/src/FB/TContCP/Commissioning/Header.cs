@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
-using Siemens.Welrator.Tech.Framework.DomainServices.Tracing;
 using Button=Siemens.Automation.UI.Controls.Button;
 using ComboBox=Siemens.Automation.UI.Controls.ComboBox;
 

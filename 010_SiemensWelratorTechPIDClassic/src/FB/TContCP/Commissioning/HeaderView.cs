@@ -1,6 +1,3 @@
-using Siemens.Welrator.Tech.Framework.Components;
-using Siemens.Welrator.Tech.Framework.DomainInterfaces.Commissioning;
-using Siemens.Welrator.Tech.Framework.DomainServices.Tracing;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP.Commissioning
 {

@@ -6,11 +6,8 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Tech.FB;
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.PLInterface;
 using Siemens.Welrator.Tech.Mode.Base;
 using Siemens.Welrator.Tech.PIDClassic.FB.Commissioning;
-using Siemens.Welrator.Tech.Framework.Commissioning.Commands.Traces;
-using Siemens.Welrator.Tech.Framework.Commissioning.DataAccess;
 
 #endregion
 

@@ -4,7 +4,6 @@
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
 
-using Siemens.Welrator.Tech.Framework.PLInterface;
 
 #endregion
 

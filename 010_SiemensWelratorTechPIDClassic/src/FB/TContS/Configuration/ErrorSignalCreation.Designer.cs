@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Siemens.Automation.ObjectFrame;
 
-using Siemens.Welrator.Tech.Framework.Bundling;
 
 namespace Siemens.Welrator.Tech.PIDClassic.FB.TContS.Configuration
 {

@@ -4,7 +4,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 
 using Siemens.Welrator.Tech.Framework;
-using Siemens.Welrator.Tech.Framework.Bundling;
 
 using Siemens.Welrator.Tech.PIDClassic.SharedComponents;
 
