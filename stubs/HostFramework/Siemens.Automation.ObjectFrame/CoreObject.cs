@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, IServiceProvider
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -107,5 +107,23 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsValid => !IsDeleted;
 
         public override string ToString() => TypeName + " " + Name;
+
+        private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
+
+        /// <summary>Gives the object a service (as the host does, for example its package-container support).</summary>
+        public void AddService(Type serviceType, object service)
+        {
+            m_Services[serviceType] = service;
+        }
+
+        /// <summary>The service given to the object, or the object itself for a type it is; else null.</summary>
+        public object GetService(Type serviceType)
+        {
+            if (m_Services.TryGetValue(serviceType, out object service))
+            {
+                return service;
+            }
+            return serviceType.IsInstanceOfType(this) ? this : null;
+        }
     }
 }

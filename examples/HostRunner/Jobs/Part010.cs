@@ -1,0 +1,279 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
+using Siemens.TechTrace.Editor.Interfaces.Presentation;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework;
+using Siemens.Welrator.Tech.Framework.Domain;
+using Siemens.Welrator.Tech.Framework.Printing;
+using Siemens.Welrator.Tech.Framework.Property;
+
+namespace HostRunner.Jobs
+{
+    /// <summary>
+    /// P1-P8: the PID controllers CONT_C, CONT_S, TCONT_CP and TCONT_S (part 010). Adding an instance and opening
+    /// an editor pass the licence check, which the stand-in's licence manager always refuses; the other jobs run the
+    /// part's classes behind that check, as the host calls them.
+    /// </summary>
+    internal static class Part010
+    {
+        private const string Fb = "Siemens.Welrator.Tech.PIDClassic.FB.";
+
+        /// <summary>The namespace word of each block type.</summary>
+        private static readonly Dictionary<string, string> s_Blocks = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "CONT_C", "ContC" }, { "CONT_S", "ContS" }, { "TCONT_CP", "TContCP" }, { "TCONT_S", "TContS" }
+        };
+
+        /// <summary>The type GUIDs of the blocks in the host's library catalog (the add-new dialog's elements).</summary>
+        private static readonly Dictionary<string, string> s_TypeGuids = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "CONT_C", "564CE672-F54B-4188-9BB9-FB0B4BC0E843" }, { "CONT_S", "8A9AF3A7-E038-4A3D-8AF3-D152A7587B97" },
+            { "TCONT_CP", "C6560D92-6EE3-401E-976E-84DDBE6C4C48" }, { "TCONT_S", "C9B33D2C-09C4-443C-BD91-D1837F30A2BC" }
+        };
+
+        [Job("P1", "<controller> <CONT_C|CONT_S|TCONT_CP|TCONT_S>   add a PID instance: may the add-new dialog offer it on the controller")]
+        private static object AddNew(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject controller = host.Object(args[0]);
+            var support = (IAddNewTOSupport)Starter(host, s_Blocks[args[1]]).GetService(typeof(IAddNewTOSupport));
+            var element = new FilterElement(new Guid(s_TypeGuids[args[1]]));
+            return support.GetTOType(element) + " on " + controller.Name + ": " + support.IsTOFeatureAvailable(controller, element);
+        }
+
+        [Job("P2", "<instance>   create a PID instance: the package it is stamped with")]
+        private static object Create(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            var packages = new PackageContainerSupport();
+            instance.AddService(typeof(IPackageContainerSupport), packages);
+            var hook = (IIECPLCreateHook)host.WorkingContext.DlcManager.Load(Fb + "DlcGeneral");
+            hook.OnCreate(new IecplObject(instance), HookingContext.Creating);
+            return instance.Name + ": " + (packages.PackageContainers.Count == 0 ? "no package" : string.Join(", ", packages.PackageContainers));
+        }
+
+        [Job("P3", "<instance> [Configuration|Commissioning|Compare]   open an editor of a PID instance")]
+        private static object OpenEditor(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            string block = Block(instance);
+            ICommand command = host.CommandProcessor.CreateCommand("OpenEditorFromPNV." + block + "." + (args.Length > 1 ? args[1] : "Configuration"), new ArrayList { instance });
+            var target = (ICommandTarget)Starter(host, block);
+            if (!target.IsResponsible(command))
+            {
+                return command.CommandID + ": not opened";
+            }
+            return command.CommandID + ": " + target.Execute(command).ReturnCode;
+        }
+
+        [Job("P4", "<instance> [<parameter> [<value>]]   the PID parameter model: a parameter's value and state, after an optional change")]
+        private static object Model(Host host, string[] args)
+        {
+            Prepare(host);
+            DomainClass domainClass = CreateDomainClass(host, host.Object(args[0]));
+            string name = args.Length > 1 ? args[1] : "GAIN";
+            ITfpProperty property = domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)
+                ?? throw new ArgumentException("The parameter model holds no parameter " + name);
+            if (args.Length > 2)
+            {
+                property.Value = TfpProperty.ConvertValue(args[2], property.ValueType);
+            }
+            return Describe(property);
+        }
+
+        [Job("P5", "<instance> <ErrorSignalCreation|Controller|ManipulatedValue>   show a configuration view of a PID instance")]
+        private static object Configure(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            return ShowView(host, instance, Fb + Block(instance) + ".Configuration." + args[1] + "View", false);
+        }
+
+        [Job("P6", "<instance> <Header|CompositeControl> [monitor]   show a commissioning view of a PID instance, its trace signals")]
+        private static object Commission(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            return ShowView(host, instance, Fb + Block(instance) + ".Commissioning." + args[1] + "View", args.Contains("monitor"));
+        }
+
+        [Job("P7", "<instance> [<button position>]   the editor buttons on the instance-DB parameter of a call, and pressing one")]
+        private static object Buttons(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            string block = Block(instance);
+            var support = (ILanguageEditorSupport)Starter(host, block).GetService(typeof(ILanguageEditorSupport));
+            support.SetPropertyPageSupport(new PropertyPageSupport(instance));
+            List<IEditorOpenCmdInfo> infos = support.GetEditorOpenCmdInfos(instance) ?? new List<IEditorOpenCmdInfo>();
+            var lines = infos.Select(i => i.GetButtonPosition() + " " + i.GetButtonLabelText() + " (" + i.GetButtonTooltipText() + ")").ToList();
+            if (args.Length > 1)
+            {
+                IEditorOpenCmdInfo pressed = infos.Single(i => i.GetButtonPosition() == int.Parse(args[1]));
+                CommandProcessor.RegisterTarget(Fb + block + ".EditorStarter");
+                lines.Add("pressed " + args[1] + ": " + (pressed.CanInvokeButtonCommand("_Instance_DB", instance) ? pressed.InvokeButtonCommand(instance).ReturnCode.ToString() : "not possible"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Job("P8", "<instance> [pnv]   print a PID instance: the pages of its configuration")]
+        private static object Print(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject instance = host.Object(args[0]);
+            var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load(Fb + (args.Contains("pnv") ? "PrintingStarterPnv" : "PrintingStarter"));
+            return string.Join(Environment.NewLine, extractor.GetPrintingItems(instance).Select(i => i.Caption + ": " + (i.control?.GetType().FullName ?? "none")));
+        }
+
+        /// <summary>
+        /// The host's part: the objects live in the project's persistence (their context), each knows its controller
+        /// (core attribute Target), the installation's packages are registered, the library service answers by its id.
+        /// </summary>
+        private static void Prepare(Host host)
+        {
+            DlcManager.Register(PLCLibraryService.DlcId, typeof(PLCLibraryService));
+            object persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
+            foreach (CoreObject root in host.Project.Roots)
+            {
+                root.Context = root.Context ?? persistence;
+            }
+            foreach (CoreObject coreObject in host.Project.AllObjects)
+            {
+                if (coreObject.GetAttribute("Target") == null && coreObject.GetTarget() != null)
+                {
+                    coreObject.SetAttribute("Target", coreObject.GetTarget());
+                }
+                if (coreObject.TypeName == "Installation")
+                {
+                    foreach (string package in ((coreObject.GetAttribute("Packages") as string) ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string[] parts = package.Split('@');
+                        PackageContainerService.Install(parts[0], parts[1]);
+                    }
+                }
+            }
+        }
+
+        /// <summary>The block word of an instance ("ContC" for the subtype DB.TO.PID.Basic.CONT_C).</summary>
+        private static string Block(CoreObject instance)
+        {
+            return s_Blocks.TryGetValue(Util.GetToDbName(instance), out string block) ? block : throw new ArgumentException(instance.Name + " is no PID instance");
+        }
+
+        private static IServiceProvider Starter(Host host, string block)
+        {
+            return (IServiceProvider)host.WorkingContext.DlcManager.Load(Fb + block + ".EditorStarter");
+        }
+
+        private static DomainClass CreateDomainClass(Host host, CoreObject instance)
+        {
+            var factory = (IBusinessLogicObjectFactory)host.WorkingContext.DlcManager.Load(Fb + Block(instance) + ".BusinessLogicObjectFactory");
+            return (DomainClass)factory.CreateBusinessLogicObject(instance, 0);
+        }
+
+        private static string Describe(ITfpProperty property)
+        {
+            var tfpProperty = property as TfpProperty;
+            return property.PropertyName + " = " + (property.HasValue ? Convert.ToString(property.Value, System.Globalization.CultureInfo.InvariantCulture) : "(none)")
+                + (property.DisplayName != null ? " \"" + property.DisplayName + "\"" : string.Empty)
+                + (tfpProperty?.DisplayUnit != null ? " [" + tfpProperty.DisplayUnit + "]" : string.Empty)
+                + (property.HasError ? " out of limits" : string.Empty)
+                + (property.Enable ? string.Empty : " disabled")
+                + (property.ReadOnly ? " read-only" : string.Empty);
+        }
+
+        /// <summary>Creates a view of the instance's parameter model as the editor does, and shows its control.</summary>
+        private static string ShowView(Host host, CoreObject instance, string viewId, bool monitor)
+        {
+            DomainClass domainClass = CreateDomainClass(host, instance);
+            object view = host.WorkingContext.DlcManager.Load(viewId);
+            Call(view, "SetDomainClass", domainClass);
+            var control = (Control)Call(view, "CreateViewControl");
+            Call(view, "SetViewContext");
+            if (monitor)
+            {
+                domainClass.StartMonitoring();
+            }
+            string shown = host.Show(control, viewId.Substring(Fb.Length));
+            var presenter = domainClass.GetService(typeof(ITracePresenter)) as ITracePresenter;
+            IList<ISignal> signals = presenter?.CurrentSignalContainer?.Signals;
+            if (signals != null && signals.Count > 0)
+            {
+                shown += "; trace signals " + string.Join(", ", signals.Select(s => s.Name));
+            }
+            Call(view, "Close");
+            return shown;
+        }
+
+        private static object Call(object target, string method, params object[] arguments)
+        {
+            MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == arguments.Length);
+            try
+            {
+                return info.Invoke(target, arguments);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>The library element chosen in the add-new dialog.</summary>
+        private class FilterElement : IFilterElement
+        {
+            public FilterElement(Guid typeGuid)
+            {
+                TypeGUID = typeGuid;
+            }
+
+            public Guid TypeGUID { get; }
+        }
+
+        /// <summary>The block-logic view of a created instance, as the host hands it to the create hooks.</summary>
+        private class IecplObject : IIECPLObject
+        {
+            public IecplObject(ICoreObject coreObject)
+            {
+                CoreObject = coreObject;
+            }
+
+            public CompileNeededFor CompileState { get; set; }
+
+            public ICoreObject CoreObject { get; }
+
+            public IBlockHeader Header => null;
+
+            public IPLCInfo PLC => null;
+        }
+
+        /// <summary>The property page of a call whose instance DB is the given instance.</summary>
+        private class PropertyPageSupport : IPropertyPageSupport
+        {
+            public PropertyPageSupport(ICoreObject instanceDb)
+            {
+                EnvironmentInstDB = instanceDb;
+            }
+
+            public ICoreObject EnvironmentInstDB { get; }
+
+            public object EnvironmentTarget => EnvironmentInstDB;
+
+            public IIdent GetIdent(string paramName) => null;
+
+            public IMessageCell GetMessageCell(string paramName) => null;
+        }
+    }
+}
