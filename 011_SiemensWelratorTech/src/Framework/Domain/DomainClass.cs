@@ -111,12 +111,16 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       return null;
     }
 
-    /// <summary>Calculates the initial value of every calculated property.</summary>
+    /// <summary>Calculates the initial value of every calculated property whose value the object's data does not hold.</summary>
     public void Start()
     {
       foreach (TfpProperty property in m_AllProperties.ToList())
       {
-        TryRecalculate(property);
+        // A value the object's data already holds is kept; only the others are calculated.
+        if (!property.HasDataValue)
+        {
+          TryRecalculate(property);
+        }
       }
       IsStarted = true;
     }

@@ -388,5 +388,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       return CalculationError == null ? null : PropertyName + ": " + CalculationError.Message;
     }
+
+    /// <summary>True when the object's data holds the value (a configuration parameter with a start value).</summary>
+    public bool HasDataValue => HasStoredValue();
   }
 }

@@ -23,7 +23,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public object GetDataValue(string dataName)
     {
-      return (CoreObject as CoreObject)?.GetAttribute(dataName);
+      return ParseDataValue((CoreObject as CoreObject)?.GetAttribute(dataName));
     }
 
     public void SetDataValue(string dataName, object value)
@@ -63,6 +63,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         var startValue = new VolatileProperty<object>(name, owner);
         startValue.ValueCalculator = () => ParseDataValue(GetDataValue(dataName));
         startValue.ReadOnlyCalculator = () => name.EndsWith(InitialSuffix);
+        startValue.StoreValue(ParseDataValue(GetDataValue(dataName)));
         return startValue;
       }
       return null;
@@ -71,13 +72,17 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public const string StartValueSuffix = "?StartValue";
     public const string InitialSuffix = "?Initial";
 
-    /// <summary>A data value as typed: a text is read as a bool, a Single (with a point) or an integer.</summary>
+    /// <summary>A data value as typed: a text is read as a time ("T#2s", in seconds as a Double), a bool, a Single (with a point) or an integer.</summary>
     public static object ParseDataValue(object value)
     {
       var text = value as string;
       if (text == null)
       {
         return value;
+      }
+      if (text.StartsWith("T#", System.StringComparison.OrdinalIgnoreCase))
+      {
+        return ParseTime(text.Substring(2));
       }
       if (bool.TryParse(text, out bool flag))
       {
@@ -97,6 +102,26 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         return doubleInteger;
       }
       return text;
+    }
+
+    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s" or "2.5s" or "100ms").</summary>
+    private static double ParseTime(string text)
+    {
+      double seconds = 0;
+      var parts = System.Text.RegularExpressions.Regex.Matches(text.Replace("_", string.Empty), @"([0-9.]+)(ms|d|h|m|s)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+      foreach (System.Text.RegularExpressions.Match part in parts)
+      {
+        double value = double.Parse(part.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        switch (part.Groups[2].Value.ToLowerInvariant())
+        {
+          case "d": seconds += value * 86400; break;
+          case "h": seconds += value * 3600; break;
+          case "m": seconds += value * 60; break;
+          case "s": seconds += value; break;
+          case "ms": seconds += value / 1000; break;
+        }
+      }
+      return seconds;
     }
   }
 }
