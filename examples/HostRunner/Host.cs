@@ -60,6 +60,7 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
+                string shown = title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
                 if (Interactive)
                 {
                     Application.Run(form);
@@ -70,7 +71,7 @@ namespace HostRunner
                     Application.DoEvents();
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+                return shown;
             }
         }
 

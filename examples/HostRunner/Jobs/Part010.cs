@@ -227,7 +227,8 @@ namespace HostRunner.Jobs
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 

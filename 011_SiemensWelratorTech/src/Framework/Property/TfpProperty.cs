@@ -12,7 +12,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// The working part of every property: value (stored, or calculated by its ValueCalculator),
   /// state calculators, limits, dependencies, services and property adapters.
   /// </summary>
-  public abstract class TfpProperty : ITfpProperty
+  public abstract class TfpProperty : ITfpProperty, IPropertyAdapter
   {
     private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
     private readonly Dictionary<TfpPropertyAspect, TfpPropertyAdapter> m_Adapters = new Dictionary<TfpPropertyAspect, TfpPropertyAdapter>();
@@ -391,5 +391,30 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     /// <summary>True when the object's data holds the value (a configuration parameter with a start value).</summary>
     public bool HasDataValue => HasStoredValue();
+
+    #region IPropertyAdapter (the property is its own adapter for screens and lists)
+
+    TypeConverter IPropertyAdapter.TypeConverter => ClientTypeConverter ?? TypeDescriptor.GetConverter(ValueType);
+
+    object IPropertyAdapter.TypeEditor => null;
+
+    object IPropertyAdapter.PropertyOwner => Owner;
+
+    Type IPropertyAdapter.PropertyType => ValueType;
+
+    event EventHandler<PropertyAdapterUpdateEventArgs> IPropertyAdapter.PropertyChanged
+    {
+      add { m_AdapterChanged += value; }
+      remove { m_AdapterChanged -= value; }
+    }
+
+    private EventHandler<PropertyAdapterUpdateEventArgs> m_AdapterChanged;
+
+    void IPropertyAdapter.SetValueWithoutCommand(object value)
+    {
+      SetValue(value);
+    }
+
+    #endregion
   }
 }
