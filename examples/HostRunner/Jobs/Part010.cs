@@ -143,6 +143,8 @@ namespace HostRunner.Jobs
         /// </summary>
         private static void Prepare(Host host)
         {
+            // The part's assembly by name (the DLC manager finds the classes of loaded assemblies only).
+            Assembly.Load("Siemens.Welrator.Tech.PIDClassic");
             DlcManager.Register(PLCLibraryService.DlcId, typeof(PLCLibraryService));
             object persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots)
