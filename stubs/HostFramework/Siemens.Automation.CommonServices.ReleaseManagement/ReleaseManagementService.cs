@@ -1,59 +1,47 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using System.Linq;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     /// <summary>
-    /// The products installed with the host (DLC id "Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService"):
-    /// an object's products are installed when every product its "RequiredProducts" attribute names (separated by ';')
-    /// was registered with <see cref="Install"/>.
+    /// Knows the installed products: a target needs the products its "RequiredProducts" attribute
+    /// names (comma separated); only products installed through <see cref="Install"/> are installed.
     /// </summary>
-    public class ReleaseManagementService : IDlc, IReleaseManagementService
+    public class ReleaseManagementService : IReleaseManagementService, IPackageContainerService, IDlc
     {
         private static readonly HashSet<string> s_Installed = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>Registers an installed product.</summary>
-        public static void Install(string product)
-        {
-            s_Installed.Add(product);
-        }
+        public static void Install(string product) => s_Installed.Add(product);
 
-        /// <summary>The objects whose product versions were updated, in order.</summary>
-        public IList<ICoreObject> UpdatedObjects { get; } = new List<ICoreObject>();
+        private static IEnumerable<string> RequiredProducts(ICoreObject coreObject)
+        {
+            string required = (coreObject as CoreObject)?.GetAttribute("RequiredProducts") as string;
+            return string.IsNullOrEmpty(required) ? Enumerable.Empty<string>() : required.Split(',').Select(p => p.Trim());
+        }
 
         public bool AreProductsInstalled(IEnumerable<ICoreObject> coreObjects)
         {
-            return coreObjects.All(o => RequiredProducts(o).All(s_Installed.Contains));
+            return coreObjects.Where(o => o != null).SelectMany(RequiredProducts).All(s_Installed.Contains);
         }
 
         public void ShowMissingProductFeedback(IEnumerable<ICoreObject> coreObjects, IFeedbackContext context, MessageClass messageClass)
         {
-            foreach (ICoreObject coreObject in coreObjects)
+            foreach (string product in coreObjects.Where(o => o != null).SelectMany(RequiredProducts).Where(p => !s_Installed.Contains(p)))
             {
-                foreach (string missing in RequiredProducts(coreObject).Where(p => !s_Installed.Contains(p)))
-                {
-                    context?.Log("ReleaseManagement", "MissingProduct", DisplayStrategy.MessagePane, new MessageCellParameters(coreObject, missing));
-                }
+                context?.Log("ReleaseManagement", "MissingProduct", DisplayStrategy.Feedback, new MessageCellParameters(this, product));
             }
         }
 
-        public void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects)
-        {
-            foreach (ICoreObject coreObject in coreObjects)
-            {
-                UpdatedObjects.Add(coreObject);
-            }
-        }
+        public void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects) { }
 
-        private static IEnumerable<string> RequiredProducts(ICoreObject coreObject)
-        {
-            string products = (coreObject as CoreObject)?.GetAttribute("RequiredProducts") as string;
-            return (products ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim());
-        }
+        public bool PackageContainerExists(string package) => s_Installed.Contains(package);
+
+        public IPackageContainer GetPackageContainer(string package, PackageVersion version) => null;
 
         public bool Attach(IWorkingContext workingContext)
         {

@@ -5,22 +5,26 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
+using System.Drawing;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdInfo
     {
-        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
-        CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
-        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
         int GetButtonPosition();
         Bitmap GetButtonEnabledBitmap();
+        Bitmap GetButtonDisabledBitmap();
         Bitmap GetButtonHoveredBitmap();
         Bitmap GetButtonPressedBitmap();
-        Bitmap GetButtonDisabledBitmap();
-        string GetButtonAccessibleName();
-        MultiLanguageString GetButtonTooltipText();
-        MultiLanguageString GetButtonTooltipCascadedText();
         MultiLanguageString GetButtonLabelText();
+        MultiLanguageString GetButtonTooltipText();
+        bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
+        CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
+        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
+        string GetButtonAccessibleName();
+        MultiLanguageString GetButtonTooltipCascadedText();
     }
 }
