@@ -27,6 +27,13 @@ namespace Welrator.Tests
       <attribute name='I_SEL' value='true'/>
       <attribute name='D_SEL' value='false'/>
     </object>
+    <object type='TechnologicalDataBlock' name='PID_ZERO_CYCLE'>
+      <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
+      <attribute name='TypeObjectId' value='CONT_C'/>
+      <attribute name='CYCLE' value='T#0s'/>
+      <attribute name='TD' value='T#10s'/>
+      <attribute name='TM_LAG' value='T#2s'/>
+    </object>
     <object type='TechnologicalDataBlock' name='PID_S'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_S'/>
       <attribute name='TypeObjectId' value='CONT_S'/>
@@ -61,13 +68,20 @@ namespace Welrator.Tests
         [Fact]
         public void P2_ACreatedInstanceIsStampedWithThePackageOfItsLibraryVersion()
         {
-            Assert.Equal("PID_C: Siemens.Welrator.Tech.PidClassicControl.V12 2.0.0.0.1", Start().Run("P2", "PID_C"));
+            Assert.Equal("PID_C: Siemens.Welrator.Tech.PidClassicControl.V12 2.0.0.0.1; compiled", Start().Run("P2", "PID_C"));
         }
 
         [Fact]
         public void P2_AnInstanceOfTheV10LibraryGetsTheOlderPackage()
         {
-            Assert.Equal("PID_S: Siemens.Welrator.Tech.PidClassicControl 2.0.0.0.0", Start().Run("P2", "PID_S"));
+            Assert.Equal("PID_S: Siemens.Welrator.Tech.PidClassicControl 2.0.0.0.0; compiled", Start().Run("P2", "PID_S"));
+        }
+
+        [Fact]
+        public void P2_ASampleTimeOfZeroIsACompileError()
+        {
+            Assert.EndsWith("; not compiled", (string)Start().Run("P2", "PID_ZERO_CYCLE"));
+            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (Sample Time:, CYCLE?Configuration: 0 is out of [0.001, ])" }, FeedbackService.AllMessages);
         }
 
         [Fact]

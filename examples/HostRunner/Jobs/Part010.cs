@@ -51,16 +51,22 @@ namespace HostRunner.Jobs
             return support.GetTOType(element) + " on " + controller.Name + ": " + support.IsTOFeatureAvailable(controller, element);
         }
 
-        [Job("P2", "<instance>   create a PID instance: the package it is stamped with")]
+        [Job("P2", "<instance>   create a PID instance: the package it is stamped with; then compile its block")]
         private static object Create(Host host, string[] args)
         {
             Prepare(host);
             CoreObject instance = host.Object(args[0]);
             var packages = new PackageContainerSupport();
             instance.AddService(typeof(IPackageContainerSupport), packages);
-            var hook = (IIECPLCreateHook)host.WorkingContext.DlcManager.Load(Fb + "DlcGeneral");
-            hook.OnCreate(new IecplObject(instance), HookingContext.Creating);
-            return instance.Name + ": " + (packages.PackageContainers.Count == 0 ? "no package" : string.Join(", ", packages.PackageContainers));
+            var block = new IecplBlock(instance, host.FeedbackService.DefaultContext);
+            object dlcGeneral = host.WorkingContext.DlcManager.Load(Fb + "DlcGeneral");
+            ((IIECPLCreateHook)dlcGeneral).OnCreate(block, HookingContext.Creating);
+            var compiler = (IIECPLBlockCompiler)dlcGeneral;
+            compiler.Attach(block);
+            bool compiled = compiler.PreCompile() && compiler.Compile() && compiler.PostCompile();
+            compiler.Detach();
+            return instance.Name + ": " + (packages.PackageContainers.Count == 0 ? "no package" : string.Join(", ", packages.PackageContainers))
+                + "; " + (compiled ? "compiled" : "not compiled");
         }
 
         [Job("P3", "<instance> [Configuration|Commissioning|Compare]   open an editor of a PID instance")]
@@ -139,13 +145,20 @@ namespace HostRunner.Jobs
 
         /// <summary>
         /// The host's part: the objects live in the project's persistence (their context), each knows its controller
-        /// (core attribute Target), the installation's packages are registered, the library service answers by its id.
+        /// (core attribute Target), the installation's packages are registered, the library service, the block
+        /// compiler and the technological service (which names each block's business-logic factory) answer by their ids.
         /// </summary>
         private static void Prepare(Host host)
         {
             // The part's assembly by name (the DLC manager finds the classes of loaded assemblies only).
             Assembly.Load("Siemens.Welrator.Tech.PIDClassic");
             DlcManager.Register(PLCLibraryService.DlcId, typeof(PLCLibraryService));
+            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
+            foreach (KeyValuePair<string, string> block in s_Blocks)
+            {
+                TechnologicalServiceStandIn.RegisterService("DB.TO.PID.Basic." + block.Key, Fb + block.Value + ".BusinessLogicObjectFactory");
+            }
             object persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots)
             {
@@ -243,23 +256,6 @@ namespace HostRunner.Jobs
             }
 
             public Guid TypeGUID { get; }
-        }
-
-        /// <summary>The block-logic view of a created instance, as the host hands it to the create hooks.</summary>
-        private class IecplObject : IIECPLObject
-        {
-            public IecplObject(ICoreObject coreObject)
-            {
-                CoreObject = coreObject;
-            }
-
-            public CompileNeededFor CompileState { get; set; }
-
-            public ICoreObject CoreObject { get; }
-
-            public IBlockHeader Header => null;
-
-            public IPLCInfo PLC => null;
         }
 
         /// <summary>The property page of a call whose instance DB is the given instance.</summary>

@@ -1,19 +1,107 @@
+using System.Globalization;
+using System.Linq;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework.Domain;
+using Siemens.Welrator.Tech.Framework.Property;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
-  /// Base of the compilers of a technology object's block: names the feedback source and the
-  /// message ids under which compile errors and warnings are reported.
+  /// Compiles a technology object's block: the block compiler of its target does the work, and
+  /// before it the compile properties of the object's domain class are checked; every property in
+  /// error is written to the block's feedback under the part's error message id.
   /// </summary>
-  public abstract class AbstractIECPLBlockCompiler : IDlc
+  public abstract class AbstractIECPLBlockCompiler : IDlc, IIECPLBlockCompiler
   {
-    /// <summary>The feedback source compile messages are logged under.</summary>
-    protected abstract string FeedbackServiceId { get; }
+    private IBlock m_Block;
+    private IIECPLBlockCompiler m_StandardCompiler;
 
-    protected abstract string ErrorMessageId { get; }
+    protected virtual string FeedbackServiceId => "TechModulesFeedbackService";
 
-    protected abstract string WarningMessageId { get; }
+    protected virtual string ErrorMessageId => "FEEDBACK_ID_TFP_COMPILE_ERROR";
+
+    protected virtual string WarningMessageId => "FEEDBACK_ID_TFP_COMPILE_WARNING";
+
+    protected IBlock Block => m_Block;
+
+    /// <summary>
+    /// Resets what must not be compiled as it stands; nothing by default.
+    /// </summary>
+    protected virtual void ResetPropertyValuesBeforeCompile(DomainClass dc)
+    {
+    }
+
+    private IIECPLBlockCompiler StandardCompiler
+    {
+      get
+      {
+        return m_StandardCompiler ?? (m_StandardCompiler = WorkingContext?.DlcManager.Load(m_Block?.TargetContext is "PlusCode" ? "IECPL.Plus.DataBlockCompiler" : "IECPL.Classic.DataBlockCompiler") as IIECPLBlockCompiler);
+      }
+    }
+
+    public virtual bool CheckTarget(IBlock block) => true;
+
+    public virtual bool UpdateCompilerSettings(IBlock block) => true;
+
+    public virtual bool Attach(IBlock block)
+    {
+      m_Block = block;
+      return StandardCompiler?.Attach(block) ?? true;
+    }
+
+    public virtual void Detach()
+    {
+      StandardCompiler?.Detach();
+      m_StandardCompiler = null;
+      m_Block = null;
+    }
+
+    public virtual bool PreCompile() => StandardCompiler?.PreCompile() ?? true;
+
+    public virtual bool Compile()
+    {
+      bool success = true;
+      var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass;
+      if (domainClass != null)
+      {
+        ResetPropertyValuesBeforeCompile(domainClass);
+        success = Check(domainClass);
+      }
+      return (StandardCompiler?.Compile() ?? true) && success;
+    }
+
+    public virtual bool PostCompile() => StandardCompiler?.PostCompile() ?? true;
+
+    public virtual bool UpdateDependencies(bool updateCalls) => StandardCompiler?.UpdateDependencies(updateCalls) ?? true;
+
+    /// <summary>
+    /// Checks the compile properties; false when one is in error.
+    /// </summary>
+    protected bool Check(DomainClass domainClass)
+    {
+      bool success = true;
+      foreach (string name in domainClass.CompileProperties)
+      {
+        var property = (domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)) as TfpProperty;
+        if (property == null || !property.IsErroneous)
+        {
+          continue;
+        }
+        success = false;
+        Log(ErrorMessageId, property, property.ErrorInfoCalculator?.Invoke() ?? property.StdLimitErrorInfoCalculator() ?? property.StdNoCalculationPossibleErrorInfoCalculator());
+      }
+      return success;
+    }
+
+    private void Log(string messageId, ITfpProperty property, string errorDescription)
+    {
+      m_Block?.FeedbackContext?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
+        new MessageCellParameters(property, property.DisplayName?.ToString() ?? property.PropertyName, errorDescription));
+    }
 
     #region IDlc
 
@@ -23,25 +111,15 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return true;
     }
 
-    public void PostAttach()
-    {
-    }
+    public void PostAttach() { }
 
-    public void PreDetach()
-    {
-    }
+    public void PreDetach() { }
 
-    public void Detach()
-    {
-      WorkingContext = null;
-    }
+    void IDlc.Detach() { }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext)
-    {
-      return null;
-    }
+    public IDlc Clone(IWorkingContext workingContext) => null;
 
     public string ClassName => GetType().FullName;
 
