@@ -50,11 +50,16 @@ namespace HostRunner.Jobs
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
+            DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
+            // The version-3 output views are the output views, registered under a second id.
+            var tech = typeof(Siemens.Welrator.Tech.Framework.Util).Assembly;
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View", true));
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View", true));
             WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots)
@@ -241,6 +246,9 @@ namespace HostRunner.Jobs
         private static object Print(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
+            var manager = (Siemens.Welrator.Tech.Framework.BusinessLogic.TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(
+                Siemens.Welrator.Tech.Framework.Common.ConstantStrings.Tech.TOBusinessLogicManagerId);
+            manager.GetTOBusinessLogic(module, true);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
             var items = extractor.GetPrintingItems(module);
             var status = extractor.GetErrorWaringAddInfoData(module);

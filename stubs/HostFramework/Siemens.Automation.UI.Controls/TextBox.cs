@@ -7,12 +7,12 @@ namespace Siemens.Automation.UI.Controls
 {
     public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize
     {
-        public bool ShouldValidateValue { get; set; }
-
-        public TextBoxEditorStyle TypeEditorStyle { get; set; }
-
         public void BeginInit() { }
 
         public void EndInit() { }
+
+        public bool ShouldValidateValue { get; set; }
+
+        public TextBoxEditorStyle TypeEditorStyle { get; set; }
     }
 }
