@@ -1,5 +1,8 @@
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.Basics;
 using System;
-using System.Linq;
 
 namespace Siemens.Welrator.Tech.Framework
 {
@@ -33,13 +36,41 @@ namespace Siemens.Welrator.Tech.Framework
       return GetInterface(source, typeof(T)) as T;
     }
 
-    /// <summary>
-    /// The core object the command works on: its first command object that is one; null when
-    /// it carries none.
-    /// </summary>
-    public static Siemens.Automation.ObjectFrame.ICoreObject GetCoreObjectFromCmd(Siemens.Automation.CommonServices.ICommand command)
+    /// <summary>The core object of a command: its first command object, null when there is none.</summary>
+    public static ICoreObject GetCoreObjectFromCmd(ICommand command)
     {
-      return command?.CommandObjects?.OfType<Siemens.Automation.ObjectFrame.ICoreObject>().FirstOrDefault();
+      return command?.CommandObjects != null && command.CommandObjects.Count > 0 ? command.CommandObjects[0] as ICoreObject : null;
+    }
+
+    /// <summary>The subtype of a technology object (for example "DB.TO.PID.Basic.CONT_C"); null when it has none.</summary>
+    public static string GetSubtype(ICoreObject coreObject)
+    {
+      return (coreObject?.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes)?.Subtype;
+    }
+
+    /// <summary>The working context the object lives in.</summary>
+    public static IWorkingContext GetWorkingContext(ICoreObject coreObject)
+    {
+      return (coreObject?.Context as IDlc)?.WorkingContext;
+    }
+
+    /// <summary>The name of the technology object's block type: the last part of its subtype (for example "CONT_C").</summary>
+    public static string GetToDbName(ICoreObject coreObject)
+    {
+      string subtype = GetSubtype(coreObject);
+      return subtype == null ? coreObject?.Name : subtype.Substring(subtype.LastIndexOf('.') + 1);
+    }
+
+    /// <summary>The controller the object belongs to; null outside a controller.</summary>
+    public static ICoreObject GetControllerTarget(ICoreObject coreObject)
+    {
+      return coreObject?.GetTarget();
+    }
+
+    /// <summary>The online service the object was read through (served by its context); null for an offline object.</summary>
+    public static IOnlineService OnlineServiceFromContextBoundObject(ICoreObject coreObject)
+    {
+      return (coreObject?.Context as System.IServiceProvider)?.GetService(typeof(IOnlineService)) as IOnlineService;
     }
   }
 }

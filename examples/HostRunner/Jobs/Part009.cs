@@ -52,15 +52,17 @@ namespace HostRunner.Jobs
             var axis = new CoreObject(TechnologicalDataBlockData.FullName, args[1]);
             axis.SetAttribute("Subtype", AxisSubtype);
             controller.AddChild(axis);
+            var packages = new PackageContainerSupport();
+            axis.AddService(typeof(IPackageContainerSupport), packages);
             var createHook = (IIECPLCreateHook)provider.GetService(typeof(IIECPLCreateHook));
-            createHook.OnCreate(new IecplObject(axis), HookingContext.Creating);
+            createHook.OnCreate(new IecplBlock(axis, host.FeedbackService.DefaultContext), HookingContext.Creating);
             return string.Join(Environment.NewLine,
                 "type: " + addNew.GetTOType(null),
                 "description: " + addNew.GetTOLongDescription(null),
                 "icon: " + (addNew.GetTOTypeIcon(null) != null),
                 "filter: " + filter,
                 "created: " + CoreProject.PathOf(axis),
-                "packages: " + (axis.PackageContainers.Count == 0 ? "none" : string.Join(", ", axis.PackageContainers)));
+                "packages: " + (packages.PackageContainers.Count == 0 ? "none" : string.Join(", ", packages.PackageContainers)));
         }
 
         [Job("E2", "<axis> [name=value ...]   the axis parameter model; set values and show what they recalculate")]
@@ -127,7 +129,7 @@ namespace HostRunner.Jobs
             CoreObject axis = host.Object(args[0]);
             Install(host);
             var compiler = (IIECPLBlockCompiler)host.WorkingContext.DlcManager.Load(Part + ".IECPLBlockCompiler");
-            compiler.Attach(new IecplObject(axis));
+            compiler.Attach(new IecplBlock(axis, host.FeedbackService.DefaultContext));
             bool ok = compiler.PreCompile() && compiler.Compile() && compiler.PostCompile();
             compiler.Detach();
             var lines = new List<string> { "compile " + axis.Name + ": " + (ok ? "ok" : "errors") };
@@ -183,7 +185,7 @@ namespace HostRunner.Jobs
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             CommandProcessor.RegisterTarget(EditorStarterId);
-            PackageContainerService.Register(Part);
+            PackageContainerService.Install(Part, "2.0.0.0.0");
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots.Where(r => r.Context == null))
             {

@@ -1,26 +1,32 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
-    /// <summary>The packages installed with the host: only a registered package exists.</summary>
-    public class PackageContainerService : IPackageContainerService, IDlc
+    /// <summary>
+    /// The packages installed with the host (DLC id "Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService"):
+    /// none until the installation registers them with <see cref="Install"/>.
+    /// </summary>
+    public class PackageContainerService : IDlc, IPackageContainerService
     {
-        private static readonly HashSet<string> s_Packages = new HashSet<string>(StringComparer.Ordinal);
+        private static readonly List<IPackageContainer> s_Installed = new List<IPackageContainer>();
 
-        /// <summary>Registers an installed package, as the installation of an add-in does.</summary>
-        public static void Register(string package)
+        /// <summary>Registers an installed package.</summary>
+        public static void Install(string name, string version)
         {
-            s_Packages.Add(package);
+            if (!s_Installed.Any(c => c.Name == name && c.Version.Text == version))
+            {
+                s_Installed.Add(new PackageContainer(name, new PackageVersion(version)));
+            }
         }
 
-        public bool PackageContainerExists(string package) => package != null && s_Packages.Contains(package);
+        public bool PackageContainerExists(string name) => s_Installed.Any(c => c.Name == name);
 
-        public IPackageContainer GetPackageContainer(string package, PackageVersion version)
+        public IPackageContainer GetPackageContainer(string name, PackageVersion version)
         {
-            return PackageContainerExists(package) ? new PackageContainer(package, version) : null;
+            return s_Installed.FirstOrDefault(c => c.Name == name && Equals(c.Version, version));
         }
 
         public bool Attach(IWorkingContext workingContext)
@@ -42,5 +48,20 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        private class PackageContainer : IPackageContainer
+        {
+            public PackageContainer(string name, PackageVersion version)
+            {
+                Name = name;
+                Version = version;
+            }
+
+            public string Name { get; }
+
+            public PackageVersion Version { get; }
+
+            public override string ToString() => Name + " " + Version;
+        }
     }
 }

@@ -17,6 +17,7 @@ namespace Siemens.Automation.CommonServices
         OK = Ok,
         CANCEL = Cancel,
         IDYES = Yes,
-        IDNO = No
+        IDNO = No,
+        NO = No
     }
 }

@@ -62,5 +62,8 @@ namespace Siemens.Automation.DomainServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>The offline object an online object stands for: the objects read online are the project's own here.</summary>
+        public ICoreObject FindOfflineObject(ICoreObject onlineObject) => onlineObject;
     }
 }

@@ -107,5 +107,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         {
             public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
         }
+
+        public TService AccessService<TService>() where TService : class => GetService(typeof(TService)) as TService;
     }
 }

@@ -11,5 +11,8 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         System.Windows.Forms.Control Control { get; }
         void SetPayload(object payload);
         void ShowIn(IViewFrame viewFrame);
+
+        /// <summary>A service of the view (for example its command target); null when it has none.</summary>
+        T AccessService<T>() where T : class;
     }
 }

@@ -41,5 +41,8 @@ namespace Siemens.Automation.FrameApplication.WindowManager
     public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
 
     public void SetFrameStatusIconPropertyAdapter(string frameId, Siemens.Automation.Basics.DataBinding.IPropertyAdapter statusIconPropertyAdapter) => StatusIcons[frameId] = statusIconPropertyAdapter;
+
+        /// <summary>The id of the view shown in the frame: the frame's own id.</summary>
+        public string ViewId => Id;
     }
 }

@@ -110,16 +110,16 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsValid => !IsDeleted;
 
-        /// <summary>The object itself, else a service of its business logic (made by the persistence).</summary>
+        /// <summary>A service given to the object, the object itself, else a service of its business logic (made by the persistence).</summary>
         public object GetService(Type serviceType)
         {
+            if (m_Services.TryGetValue(serviceType, out object service))
+            {
+                return service;
+            }
             if (serviceType.IsInstanceOfType(this))
             {
                 return this;
-            }
-            if (serviceType == typeof(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport))
-            {
-                return new PackageContainerSupport(this);
             }
             if (serviceType == typeof(Siemens.Automation.DomainModel.IOfflineOnlineStatus))
             {
@@ -169,22 +169,12 @@ namespace Siemens.Automation.ObjectFrame
 
         public override string ToString() => TypeName + " " + Name;
 
-        /// <summary>The packages (with versions) the object carries.</summary>
-        public List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer> PackageContainers { get; } = new List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer>();
+        private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
 
-        private class PackageContainerSupport : Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport
+        /// <summary>Gives the object a service (as the host does, for example its package-container support).</summary>
+        public void AddService(Type serviceType, object service)
         {
-            private readonly CoreObject m_Owner;
-
-            public PackageContainerSupport(CoreObject owner)
-            {
-                m_Owner = owner;
-            }
-
-            public void Add(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer packageContainer)
-            {
-                m_Owner.PackageContainers.Add(packageContainer);
-            }
+            m_Services[serviceType] = service;
         }
     }
 }

@@ -8,6 +8,6 @@ namespace Siemens.Automation.ObjectFrame
     {
         Guid VersionId { get; }
 
-        Guid TypeObjectId { get; }
+        TypeObjectIdentifier TypeObjectId { get; }
     }
 }

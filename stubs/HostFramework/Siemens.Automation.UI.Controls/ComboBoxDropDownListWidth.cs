@@ -9,6 +9,13 @@ namespace Siemens.Automation.UI.Controls
         Auto, AutoSize, AutoWidth, DropDownListWidthIsOwnerWidth, DropDownListWidth_AdaptToCombobox, FormWidth, MinCbxEditor, Wide,
         Normal,
         OccupyComplete,
-        Standard
+        Standard,
+        ComboBoxWithTwoLanes,
+        LargeSize,
+        MaxiumWidth,
+        Medium,
+        Width3,
+        WidthOfTheComboBox,
+        Width_Based_On_Longest_ListItem
     }
 }

@@ -12,6 +12,9 @@ namespace Siemens.Automation.UI.Controls
         FitInside,
         Fixed,
         KeepAspectRatioAndPosition,
-        Resizeable
+        Resizeable,
+        AutoSize,
+        DisproportionateResize,
+        Stretch
     }
 }

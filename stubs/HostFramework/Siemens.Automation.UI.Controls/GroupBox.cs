@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.UI.Controls
@@ -26,6 +27,6 @@ namespace Siemens.Automation.UI.Controls
             }
         }
 
-        public System.Drawing.Color LineColor { get; set; }
+        public Color LineColor { get; set; }
     }
 }

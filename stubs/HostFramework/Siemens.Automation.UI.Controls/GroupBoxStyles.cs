@@ -23,6 +23,16 @@ namespace Siemens.Automation.UI.Controls
         Regular,
         ThinLine,
         WithBackground,
-        WithTopLine
+        WithTopLine,
+        DarkNoBorder,
+        Engineering,
+        Flat,
+        Mixed,
+        Plain,
+        PlainText,
+        Pronounced,
+        Standard,
+        WithoutFilling,
+        shrinkLine
     }
 }

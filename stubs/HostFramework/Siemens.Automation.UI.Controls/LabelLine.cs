@@ -29,6 +29,14 @@ namespace Siemens.Automation.UI.Controls
         Line2,
         OneLine,
         Overline,
-        Underline
+        Underline,
+        Bottom,
+        BottomCenter,
+        Common,
+        LastTerm,
+        LineTop,
+        Line_2,
+        Single,
+        TopLine
     }
 }

@@ -14,6 +14,14 @@ namespace Siemens.Automation.UI.Controls
         OnError,
         Plain,
         Standard,
-        SuperScript
+        SuperScript,
+        AutoText,
+        CommissioningLabel,
+        EnglishStyle,
+        Flat,
+        LabelFont,
+        NoChanges,
+        ParameterName,
+        System
     }
 }

@@ -21,6 +21,21 @@ namespace Siemens.Automation.UI.Controls
         SectionTitle,
         Shared,
         Tag,
-        k_OES
+        k_OES,
+        Alarm,
+        Alternative,
+        Color1,
+        Forms,
+        Full,
+        GlobalApp,
+        Gray,
+        HorizontalLabelType,
+        InputTextBox,
+        InstanceOfSchemaObjectByTag,
+        Medium,
+        NotEnabled,
+        Transparent,
+        TransparentLayout,
+        Welrator
     }
 }

@@ -8,6 +8,10 @@ namespace Siemens.Automation.UI.Controls
     {
         None, BeforeText, AfterText,
         IconNormal,
-        No
+        No,
+        Disabled,
+        DontShowIcon,
+        IconInCenter,
+        Normal
     }
 }

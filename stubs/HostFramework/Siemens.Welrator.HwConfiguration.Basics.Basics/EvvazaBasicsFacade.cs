@@ -201,5 +201,28 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         {
             public Collection(IEnumerable<ICoreObject> items) : base(items) { }
         }
+
+        /// <summary>The light-weight configuration of a controller: its attribute "OperationalMode" (names separated by ',').</summary>
+        public ILeanConfigObject GetLeanConfigObject(ICoreObject controllerTarget)
+        {
+            var controller = controllerTarget as CoreObject;
+            if (controller == null)
+            {
+                return null;
+            }
+            var text = controller.GetAttribute("OperationalMode") as string;
+            var mode = string.IsNullOrEmpty(text) ? OperationalMode.None : (OperationalMode)Enum.Parse(typeof(OperationalMode), text, true);
+            return new LeanConfigObject(mode);
+        }
+
+        private class LeanConfigObject : ILeanConfigObject
+        {
+            public LeanConfigObject(OperationalMode operationalMode)
+            {
+                OperationalMode = operationalMode;
+            }
+
+            public OperationalMode OperationalMode { get; }
+        }
     }
 }

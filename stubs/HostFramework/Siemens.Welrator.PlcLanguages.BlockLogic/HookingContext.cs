@@ -1,7 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public enum HookingContext
@@ -9,6 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         Creating,
         Copying,
         Loading,
-        CreateAsNewVersion
+        CreateAsNewVersion,
+        Copy = Copying
     }
 }

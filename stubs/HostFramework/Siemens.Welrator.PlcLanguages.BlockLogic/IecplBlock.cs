@@ -56,5 +56,11 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
             public PlcScope PlcScope => PlcScope.Unknown;
         }
+
+        /// <summary>A yes/no attribute of the block: the core object's attribute of that name.</summary>
+        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute)
+        {
+            return string.Equals((CoreObject as CoreObject)?.GetAttribute(attribute.ToString()) as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -8,6 +8,12 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         NotAvailable,
         Available,
-        ResultIsNotFiltered
+        ResultIsNotFiltered,
+        Allowed,
+        NotLicensed,
+        TOOL_SOFTWARE,
+        NoFilter,
+        None,
+        Valid
     }
 }

@@ -1,5 +1,9 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Drawing;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
 using System.Drawing;
 using Siemens.Automation.Basics;
@@ -19,5 +23,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         MultiLanguageString GetButtonTooltipText();
         bool CanInvokeButtonCommand(string parameterName, ICoreObject currentRelatedObject);
         CommandResult InvokeButtonCommand(ICoreObject currentRelatedObject);
+        List<IEditorOpenCmdRelatedObjectInfo> GetRelatedObjects();
+        string GetButtonAccessibleName();
+        MultiLanguageString GetButtonTooltipCascadedText();
     }
 }

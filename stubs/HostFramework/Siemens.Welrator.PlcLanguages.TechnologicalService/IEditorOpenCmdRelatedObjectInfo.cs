@@ -1,18 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.Basics;
 using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdRelatedObjectInfo
     {
-
         string GetParamName();
-
         int GetMenuItemPosition();
-
-        Siemens.Automation.Basics.MultiLanguageString GetMenuItemLabel();
-
-        Siemens.Automation.Basics.MultiLanguageString GetMenuItemHelpEntry();
+        MultiLanguageString GetMenuItemLabel();
+        MultiLanguageString GetMenuItemHelpEntry();
     }
 }

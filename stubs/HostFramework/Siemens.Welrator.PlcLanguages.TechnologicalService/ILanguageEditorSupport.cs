@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.Basics.DataBinding;
@@ -10,6 +12,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     {
         void SetPropertyPageSupport(IPropertyPageSupport propertyPageSupport);
         IPropertyContainer GetPropertyContainer();
+        string GetObjectTypeNameForPropertyTab();
         List<IEditorOpenCmdInfo> GetEditorOpenCmdInfos(ICoreObject callee);
     }
 }

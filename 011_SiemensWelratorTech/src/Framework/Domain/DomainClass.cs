@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.DomainModel;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.Framework.PropertyUpdate;
@@ -68,7 +69,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// </summary>
     public void StartMonitoring()
     {
-      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      PropertyUpdate.ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
       {
         ChangeValue(IsOnline, true, ChangeTrigger.Online);
         ChangeValue(IsMonitoring, true, ChangeTrigger.Online);
@@ -78,7 +79,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// <summary>Stops monitoring and goes offline, once the running update pass is over.</summary>
     public void StopMonitoring()
     {
-      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      PropertyUpdate.ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
       {
         ChangeValue(IsMonitoring, false, ChangeTrigger.Online);
         ChangeValue(IsOnline, false, ChangeTrigger.Online);
@@ -147,12 +148,16 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       return null;
     }
 
-    /// <summary>Calculates the initial value of every calculated property.</summary>
+    /// <summary>Calculates the initial value of every calculated property whose value the object's data does not hold.</summary>
     public void Start()
     {
       foreach (TfpProperty property in m_AllProperties.ToList())
       {
-        TryRecalculate(property);
+        // A value the object's data already holds is kept; only the others are calculated.
+        if (!property.HasDataValue)
+        {
+          TryRecalculate(property);
+        }
       }
       IsStarted = true;
     }
@@ -205,13 +210,13 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_ValuesBeforeUpdate.Clear();
         PropertyUpdater.CurrentUpdatePass = null;
       }
-      ActionExecutor.RunPending();
+      PropertyUpdate.ActionExecutor.RunPending();
     }
 
     /// <summary>Runs the action once the running update pass is over (at once outside a pass).</summary>
     public void ExecuteAfterCurrentUpdatePass(Action action)
     {
-      ActionExecutor.ExecuteAfterCurrentUpdatePass(action);
+      PropertyUpdate.ActionExecutor.ExecuteAfterCurrentUpdatePass(action);
     }
 
     /// <summary>The value the property had when the running pass began.</summary>
@@ -312,5 +317,21 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         CompileProperties.Add(property.PropertyName);
       }
     }
+
+    private VolatileProperty<bool> m_IsMonitoringButtonEnabled;
+    private VolatileProperty<OnlineOperatingMode> m_CpuOnlineOperatingMode;
+    private VolatileProperty<bool> m_PLCActionExternallyTerminated;
+
+    /// <summary>True while the monitoring button of the editor may be pressed (an online connection is possible).</summary>
+    public VolatileProperty<bool> IsMonitoringButtonEnabled => m_IsMonitoringButtonEnabled ?? (m_IsMonitoringButtonEnabled = new VolatileProperty<bool>("IsMonitoringButtonEnabled", this, true));
+
+    /// <summary>The operating mode of the controller while monitoring; no value offline.</summary>
+    public VolatileProperty<OnlineOperatingMode> CpuOnlineOperatingMode => m_CpuOnlineOperatingMode ?? (m_CpuOnlineOperatingMode = new VolatileProperty<OnlineOperatingMode>("CpuOnlineOperatingMode", this));
+
+    /// <summary>Set when the controller ended an action (a trace, a tuning) that the editor had started.</summary>
+    public VolatileProperty<bool> PLCActionExternallyTerminated => m_PLCActionExternallyTerminated ?? (m_PLCActionExternallyTerminated = new VolatileProperty<bool>("PLCActionExternallyTerminated", this, false));
+
+    /// <summary>Runs actions after the current update pass (the domain class itself).</summary>
+    public DomainClass ActionExecutor => this;
   }
 }

@@ -3,8 +3,8 @@ using Siemens.Welrator.Tech.Framework.Domain;
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
-  /// Runs in the background while a technology object's editor is open: holds the domain class the
-  /// editor works on.
+  /// Lives as long as an open editor and keeps the domain class of its technology object (the
+  /// editor frame group registers it).
   /// </summary>
   public class EditorBackgroundLogic
   {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
@@ -127,8 +128,8 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #endregion
 
-    /// <summary>The published properties of the domain class the view binds to.</summary>
-    protected IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+    /// <summary>The published properties of the domain class the view binds to, each its own adapter.</summary>
+    public IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
 
     /// <summary>Hands the view what it shows: a domain class sets the parameter model.</summary>
     public virtual void SetPayload(object payload)
@@ -144,6 +145,52 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     {
       SetVisible(false);
       m_Binder?.Unbind();
+    }
+
+    /// <summary>The services of the view: its domain class, the domain class's services, and the view itself.</summary>
+    public virtual object GetService(Type serviceType)
+    {
+      if (serviceType.IsInstanceOfType(this))
+      {
+        return this;
+      }
+      if (DomainClass != null && serviceType.IsInstanceOfType(DomainClass))
+      {
+        return DomainClass;
+      }
+      if (serviceType == typeof(ICoreObject))
+      {
+        return (DomainClass as Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObject)?.CoreObject;
+      }
+      return DomainClass?.GetService(serviceType);
+    }
+
+    /// <summary>The domain class as the host's business logic object.</summary>
+    public object BusinessLogicObject => DomainClass;
+
+    /// <summary>Whether the view's frame is visible.</summary>
+    public bool Visible => ViewFrame.Visible;
+
+    /// <summary>Called when the view is given its object and domain class.</summary>
+    public virtual void SetViewContext()
+    {
+    }
+
+    /// <summary>Whether the view may close now.</summary>
+    public virtual bool CanClose()
+    {
+      return true;
+    }
+
+    /// <summary>Whether the object may go offline while the view is open.</summary>
+    protected virtual bool OnCanGoOffline(ICoreObject coreObject)
+    {
+      return true;
+    }
+
+    /// <summary>Called before the view's visibility changes.</summary>
+    protected virtual void OnVisibleChanging()
+    {
     }
   }
 }

@@ -1,31 +1,53 @@
+using System;
 using System.Windows.Forms;
-using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;
+using Siemens.Welrator.Tech.Framework.Property;
 
 namespace Siemens.Welrator.Tech.Framework.Facades
 {
   /// <summary>
-  /// Binds a button as a push button: the value is true while the button is held down and
-  /// false once it is let go.
+  /// Binds a boolean property to a push button: true while the button is held down, false when it
+  /// is released.
   /// </summary>
-  public class PushButtonFacade<TButton> : IControlFacade where TButton : Control
+  public class PushButtonFacade<TButton> : IDisposable, IControlFacade where TButton : Control
   {
-    public PushButtonFacade(Control control, IPropertyAdapter adapter)
+    private readonly TButton m_Button;
+    private readonly ITfpProperty m_Property;
+
+    public PushButtonFacade(Control button, ITfpProperty property)
     {
-      Button = (TButton)control;
-      Adapter = adapter;
-      Button.MouseDown += (s, e) => Adapter.PropertyValue = true;
-      Button.MouseUp += (s, e) => Adapter.PropertyValue = false;
+      m_Button = (TButton)button;
+      m_Property = property;
+      m_Button.MouseDown += OnMouseDown;
+      m_Button.MouseUp += OnMouseUp;
     }
 
-    public TButton Button { get; }
+    private void OnMouseDown(object sender, MouseEventArgs e)
+    {
+      if (m_Property.Enable && !m_Property.ReadOnly)
+      {
+        m_Property.Value = true;
+      }
+    }
 
-    public IPropertyAdapter Adapter { get; }
+    private void OnMouseUp(object sender, MouseEventArgs e)
+    {
+      if (m_Property.Enable && !m_Property.ReadOnly)
+      {
+        m_Property.Value = false;
+      }
+    }
+
+    public void Dispose()
+    {
+      m_Button.MouseDown -= OnMouseDown;
+      m_Button.MouseUp -= OnMouseUp;
+    }
 
     public string Tag
     {
-      get { return Button.Tag as string; }
-      set { Button.Tag = value; }
+      get { return m_Button.Tag as string; }
+      set { m_Button.Tag = value; }
     }
   }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics;
 using System.Linq;
 
 namespace Siemens.Welrator.Tech.Framework.Property
@@ -31,5 +33,23 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     public IEnumerable<IEnumItem> Items => m_Items;
+
+    /// <summary>The values, each with the key of its text in a resource class.</summary>
+    public EnumPropertyData(IDictionary<IConvertible, string> valueKeys, Type resourceType)
+      : this(valueKeys.Select(item => (IEnumItem)new EnumItem(item.Key, new MultiLanguageString(item.Value, resourceType))))
+    {
+      ValueKeys = valueKeys;
+      ResourceType = resourceType;
+    }
+
+    public IDictionary<IConvertible, string> ValueKeys { get; }
+
+    public Type ResourceType { get; }
+
+    /// <summary>The text of a value; null for a value that is not among the items.</summary>
+    public MultiLanguageString GetText(object value)
+    {
+      return m_Items.FirstOrDefault(i => Equals(i.Value, value) || (i.Value != null && value != null && i.Value.ToString() == value.ToString()))?.DisplayText;
+    }
   }
 }

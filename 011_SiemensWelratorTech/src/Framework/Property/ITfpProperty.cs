@@ -64,7 +64,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     void SetLowerLimit(ITfpProperty lowerLimit);
 
-    void SetLowerLimit(ITfpProperty lowerLimit, bool exclusive);
+    void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual);
 
     Limit LowerLimit { get; set; }
 
@@ -103,5 +103,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
     void AddService(Type serviceType, object service);
 
     IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect);
+
+    Unit.PhysicalUnit DisplayUnit { get; set; }
+
+    /// <summary>The name the value is kept under in the object's data.</summary>
+    string PersistentName { get; }
+
+    void SetUpperLimit(ITfpProperty upperLimit);
   }
 }

@@ -41,11 +41,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public object PropertyOwner => Owner;
 
-    public TypeConverter TypeConverter => null;
+    public TypeConverter TypeConverter => ClientTypeConverter;
 
     public object TypeEditor => null;
 
-    public bool Browsable => true;
+    /// <summary>Whether the property is shown; shown unless the calculator says otherwise.</summary>
+    public bool Browsable => BrowsableCalculator == null || BrowsableCalculator();
 
     public bool ForceUpdateValue { get; set; }
 
@@ -163,9 +164,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
       SetLowerLimit(lowerLimit, false);
     }
 
-    public void SetLowerLimit(ITfpProperty lowerLimit, bool exclusive)
+    /// <summary>Sets the lower limit; with useLessEqual a value equal to the limit is out of it too.</summary>
+    public void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual)
     {
-      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, exclusive);
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, useLessEqual);
     }
 
     public Limit LowerLimit
@@ -368,5 +370,66 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       return PropertyName + " = " + Value;
     }
+
+    /// <summary>The unit the value is shown in; null for a value without unit.</summary>
+    public Unit.PhysicalUnit DisplayUnit { get; set; }
+
+    /// <summary>The short label (for narrow columns); null when the display name serves.</summary>
+    public MultiLanguageString ShortDisplayName { get; set; }
+
+    public Func<bool> BrowsableCalculator { get; set; }
+
+    /// <summary>True when the value is out of its limits, could not be calculated, or an error calculator reports an error.</summary>
+    public bool IsErroneous => HasError || CalculationError != null;
+
+    /// <summary>The name the value is kept under in the object's data.</summary>
+    public virtual string PersistentName => BaseName;
+
+    /// <summary>True when a screen shows the value in a plain control even for several objects.</summary>
+    public bool SuppressMultiValueControl { get; set; }
+
+    /// <summary>The converter a screen uses to show and parse the value; null for the default one.</summary>
+    public TypeConverter ClientTypeConverter { get; private set; }
+
+    public void SetClientTypeConverter(TypeConverter typeConverter)
+    {
+      ClientTypeConverter = typeConverter;
+    }
+
+    /// <summary>Limits the value; with useLessEqualForLowerValue a value equal to the lower limit is out of it too.</summary>
+    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool useLessEqualForLowerValue)
+    {
+      SetLimits(lowerLimit, upperLimit, useLessEqualForLowerValue, false);
+    }
+
+    public void SetUpperLimit(ITfpProperty upperLimit)
+    {
+      SetUpperLimit(upperLimit, false);
+    }
+
+    /// <summary>Sets the upper limit; with useLessEqual a value equal to the limit is out of it too.</summary>
+    public void SetUpperLimit(ITfpProperty upperLimit, bool useLessEqual)
+    {
+      m_UpperLimit = upperLimit == null ? null : new Limit(upperLimit, useLessEqual);
+    }
+
+    /// <summary>The standard error of a value out of its limits; null within them.</summary>
+    public IErrorInfo StdLimitErrorInfoCalculator()
+    {
+      if (!HasValue || IsWithinLimits(Value))
+      {
+        return null;
+      }
+      return new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + Value + " is out of [" + m_LowerLimit?.Value + ", " + m_UpperLimit?.Value + "]"), ErrorState.Error);
+    }
+
+    /// <summary>The standard error of a value that could not be calculated; null when it could.</summary>
+    public IErrorInfo StdNoCalculationPossibleErrorInfoCalculator()
+    {
+      return CalculationError == null ? null : new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + CalculationError.Message), ErrorState.Error);
+    }
+
+    /// <summary>True when the object's data holds the value (a configuration parameter with a start value).</summary>
+    public bool HasDataValue => HasStoredValue();
   }
 }

@@ -25,7 +25,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public object GetDataValue(string dataName)
     {
-      return (CoreObject as CoreObject)?.GetAttribute(dataName);
+      return ParseDataValue((CoreObject as CoreObject)?.GetAttribute(dataName));
     }
 
     public void SetDataValue(string dataName, object value)
@@ -41,6 +41,17 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         dbName.ReadOnlyCalculator = () => true;
         return dbName;
       }
+      if (name.EndsWith(InitialSuffix))
+      {
+        // The initial value of a member: the stand-in host keeps one value per member, so it
+        // reads the start value; it cannot be set.
+        string dataName = name.Substring(0, name.LastIndexOf('?'));
+        var initial = new VolatileProperty<object>(name, owner);
+        initial.ValueCalculator = () => GetDataValue(dataName);
+        initial.ReadOnlyCalculator = () => true;
+        initial.StoreValue(GetDataValue(dataName));
+        return initial;
+      }
       if (name.EndsWith(StartValueSuffix))
       {
         // The start value of a data member, typed like the configuration property of that
@@ -52,7 +63,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         {
           return null;
         }
-        Type type = configured != null ? configured.ValueType : TypeOfText(data as string);
+        Type type = configured != null ? configured.ValueType : TypeOfData(data);
         return new StartValueProperty(name, dataName, owner, type);
       }
       if (name.EndsWith(OnlineSuffix))
@@ -73,25 +84,14 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return null;
     }
 
-    private static Type TypeOfText(string text)
+    /// <summary>The type of a start value without a configuration property: as the data reads, an integer as Int32.</summary>
+    private static Type TypeOfData(object data)
     {
-      if (text == null)
+      if (data == null)
       {
         return typeof(string);
       }
-      if (bool.TryParse(text, out bool flag))
-      {
-        return typeof(bool);
-      }
-      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int number))
-      {
-        return typeof(int);
-      }
-      if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float real))
-      {
-        return typeof(float);
-      }
-      return typeof(string);
+      return data is short ? typeof(int) : data.GetType();
     }
 
     /// <summary>The start value of a data member, read from and written to the data.</summary>
@@ -131,6 +131,60 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public void SetValue(string memberName, object value)
     {
       SetDataValue(memberName, value);
+    }
+
+    public const string InitialSuffix = "?Initial";
+
+    /// <summary>A data value as typed: a text is read as a time ("T#2s", in seconds as a Double), a bool, a Single (with a point) or an integer.</summary>
+    public static object ParseDataValue(object value)
+    {
+      var text = value as string;
+      if (text == null)
+      {
+        return value;
+      }
+      if (text.StartsWith("T#", System.StringComparison.OrdinalIgnoreCase))
+      {
+        return ParseTime(text.Substring(2));
+      }
+      if (bool.TryParse(text, out bool flag))
+      {
+        return flag;
+      }
+      var invariant = System.Globalization.CultureInfo.InvariantCulture;
+      if ((text.Contains(".") || text.Contains("E") || text.Contains("e")) && float.TryParse(text, System.Globalization.NumberStyles.Float, invariant, out float real))
+      {
+        return real;
+      }
+      if (short.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out short integer))
+      {
+        return integer;
+      }
+      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out int doubleInteger))
+      {
+        return doubleInteger;
+      }
+      return text;
+    }
+
+    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s" or "2.5s" or "100ms").</summary>
+    private static double ParseTime(string text)
+    {
+      double seconds = 0;
+      var parts = System.Text.RegularExpressions.Regex.Matches(text.Replace("_", string.Empty), @"([0-9.]+)(ms|d|h|m|s)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+      foreach (System.Text.RegularExpressions.Match part in parts)
+      {
+        double value = double.Parse(part.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        switch (part.Groups[2].Value.ToLowerInvariant())
+        {
+          case "d": seconds += value * 86400; break;
+          case "h": seconds += value * 3600; break;
+          case "m": seconds += value * 60; break;
+          case "s": seconds += value; break;
+          case "ms": seconds += value / 1000; break;
+        }
+      }
+      return seconds;
     }
   }
 }

@@ -3,10 +3,7 @@
 
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
-using Siemens.Automation.FrameApplication.UIControl;
-using Siemens.Automation.FrameApplication.Instrumentation;
 
-using Siemens.Welrator.Tech.Framework.PLInterface;
 
 #endregion
 

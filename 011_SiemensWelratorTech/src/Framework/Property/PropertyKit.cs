@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Welrator.Tech.Framework.Domain;
+
+namespace Siemens.Welrator.Tech.Framework.Property
+{
+  /// <summary>
+  /// The validation state of a property with its message.
+  /// </summary>
+  public class RolloutInfo : TfRolloutInfo
+  {
+    public RolloutInfo()
+    {
+    }
+
+    public RolloutInfo(MultiLanguageString errorMessage, Siemens.Automation.Basics.DataBinding.ErrorState errorState)
+      : base(errorMessage, errorState)
+    {
+    }
+  }
+}
