@@ -60,6 +60,9 @@ namespace HostRunner.Jobs
             var tech = typeof(Siemens.Welrator.Tech.Framework.Util).Assembly;
             DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ0View", true));
             DlcManager.Register("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View_V3", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.BehaviorDQ1View", true));
+            // The encoder shows the counter's hardware-interface and measurement views.
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration.HardwareInterfaceView", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.HardwareInterfaceView", true));
+            DlcManager.Register("Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration.MeasurementView", tech.GetType("Siemens.Welrator.Tech.TechModules.HSC1500.Editor.MeasurementView", true));
             WorkingContext.ApplicationWorkingContextInBusinessLogic = host.WorkingContext;
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
             foreach (CoreObject root in host.Project.Roots)
@@ -286,7 +289,7 @@ namespace HostRunner.Jobs
             if (args.Length > 2)
             {
                 var parameter = parameters.First(p => p.PropertyName == args[1]);
-                parameter.PropertyValue = args[2];
+                parameter.PropertyValue = Convert.ChangeType(args[2], parameter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
                 return args[1] + " = " + Describe(parameter);
             }
             return parameters.Count + " parameters" + Environment.NewLine + string.Join(Environment.NewLine, parameters.Select(p => p.PropertyName + " = " + Describe(p)));
