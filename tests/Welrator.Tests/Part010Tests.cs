@@ -26,6 +26,7 @@ namespace Welrator.Tests
       <attribute name='P_SEL' value='true'/>
       <attribute name='I_SEL' value='true'/>
       <attribute name='D_SEL' value='false'/>
+      <attribute name='MAN_ON' value='true'/>
     </object>
     <object type='TechnologicalDataBlock' name='PID_ZERO_CYCLE'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
@@ -132,6 +133,13 @@ namespace Welrator.Tests
         public void P6_TheCommissioningHeaderTracesSetpointProcessValueAndOutput()
         {
             Assert.Equal("ContC.Commissioning.HeaderView: Header with 4 controls; trace signals SP_INT, PV, LMN", Start().Run("P6", "PID_C", "Header"));
+        }
+
+        [Fact]
+        public void P6_ClosingTheMonitoredViewInManualModeWarns()
+        {
+            Assert.EndsWith("; may close: True", (string)Start().Run("P6", "PID_C", "Header", "monitor"));
+            Assert.Equal(new[] { "FEEDBACK_COMMISSIONING_IN_MANUAL_MODE" }, FeedbackService.AllMessages);
         }
 
         [Fact]

@@ -107,7 +107,7 @@ namespace HostRunner.Jobs
             return ShowView(host, instance, Fb + Block(instance) + ".Configuration." + args[1] + "View", false);
         }
 
-        [Job("P6", "<instance> <Header|CompositeControl> [monitor]   show a commissioning view of a PID instance, its trace signals")]
+        [Job("P6", "<instance> <Header|CompositeControl> [monitor]   show a commissioning view of a PID instance, its trace signals (monitored: may it close)")]
         private static object Commission(Host host, string[] args)
         {
             Prepare(host);
@@ -227,6 +227,10 @@ namespace HostRunner.Jobs
             if (signals != null && signals.Count > 0)
             {
                 shown += "; trace signals " + string.Join(", ", signals.Select(s => s.Name));
+            }
+            if (monitor)
+            {
+                shown += "; may close: " + Call(view, "CanClose");
             }
             Call(view, "Close");
             return shown;

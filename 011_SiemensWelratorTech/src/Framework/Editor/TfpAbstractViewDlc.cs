@@ -139,14 +139,18 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       {
         return DomainClass;
       }
+      if (serviceType == typeof(ICoreObject))
+      {
+        return (DomainClass as Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObject)?.CoreObject;
+      }
       return DomainClass?.GetService(serviceType);
     }
 
     /// <summary>The domain class as the host's business logic object.</summary>
     public object BusinessLogicObject => DomainClass;
 
-    /// <summary>The published properties of the domain class the view binds to.</summary>
-    public IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+    /// <summary>The published properties of the domain class the view binds to, each its own adapter.</summary>
+    public IPropertyContainer PropertyContainer => DomainClass == null ? null : new ViewPropertyContainer(DomainClass);
 
     /// <summary>Whether the view's frame is visible.</summary>
     public bool Visible => ViewFrame.Visible;
@@ -178,6 +182,27 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     /// <summary>Called before the view's visibility changes.</summary>
     protected virtual void OnVisibleChanging()
     {
+    }
+
+    /// <summary>The domain class's properties by name; a property is its own adapter.</summary>
+    private class ViewPropertyContainer : IPropertyContainer
+    {
+      private readonly DomainClass m_DomainClass;
+
+      public ViewPropertyContainer(DomainClass domainClass)
+      {
+        m_DomainClass = domainClass;
+      }
+
+      public event EventHandler ObjectChanged
+      {
+        add { }
+        remove { }
+      }
+
+      public System.Collections.Generic.IList<string> Properties => m_DomainClass.PublicPropertyNames;
+
+      public IPropertyAdapter this[string name] => m_DomainClass.GetPublicProperty(name) as IPropertyAdapter;
     }
   }
 }
