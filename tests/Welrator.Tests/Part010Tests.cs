@@ -143,6 +143,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void P6_SendingTheTunedGainWritesItToTheControllerOnlyWhileMonitoring()
+        {
+            Assert.EndsWith("GAIN?Online = 3.5; may close: True",
+                (string)Start().Run("P6", "PID_C", "CompositeControl", "monitor", "textBoxGain=3.5", "SendOptimizationValuesToCPUButton=true", "@GAIN?Online"));
+            Assert.EndsWith("GAIN?Online = (none)",
+                (string)Start().Run("P6", "PID_C", "CompositeControl", "textBoxGain=3.5", "SendOptimizationValuesToCPUButton=true", "@GAIN?Online"));
+        }
+
+        [Fact]
         public void P7_TheConfigurationButtonOpensTheEditorBehindTheLicenceCheck()
         {
             string result = (string)Start().Run("P7", "PID_C", "0");

@@ -107,12 +107,12 @@ namespace HostRunner.Jobs
             return ShowView(host, instance, Fb + Block(instance) + ".Configuration." + args[1] + "View", false);
         }
 
-        [Job("P6", "<instance> <Header|CompositeControl> [monitor]   show a commissioning view of a PID instance, its trace signals (monitored: may it close)")]
+        [Job("P6", "<instance> <Header|CompositeControl> [monitor] [<property>=<value>...] [@<property>...]   show a commissioning view of a PID instance, its trace signals; monitored: the user's edits, the watched values, may it close")]
         private static object Commission(Host host, string[] args)
         {
             Prepare(host);
             CoreObject instance = host.Object(args[0]);
-            return ShowView(host, instance, Fb + Block(instance) + ".Commissioning." + args[1] + "View", args.Contains("monitor"));
+            return ShowView(host, instance, Fb + Block(instance) + ".Commissioning." + args[1] + "View", args.Contains("monitor"), args.Skip(2).Where(a => a != "monitor").ToArray());
         }
 
         [Job("P7", "<instance> [<button position>]   the editor buttons on the instance-DB parameter of a call, and pressing one")]
@@ -210,7 +210,7 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>Creates a view of the instance's parameter model as the editor does, and shows its control.</summary>
-        private static string ShowView(Host host, CoreObject instance, string viewId, bool monitor)
+        private static string ShowView(Host host, CoreObject instance, string viewId, bool monitor, params string[] edits)
         {
             DomainClass domainClass = CreateDomainClass(host, instance);
             object view = host.WorkingContext.DlcManager.Load(viewId);
@@ -221,7 +221,17 @@ namespace HostRunner.Jobs
             {
                 domainClass.StartMonitoring();
             }
+            foreach (string edit in edits.Where(e => e.Contains("=")))
+            {
+                // What the user does on the view: a value typed or a button pressed ("textBoxGain=3.5").
+                ITfpProperty edited = domainClass.GetPublicProperty(edit.Substring(0, edit.IndexOf('=')));
+                edited.Value = TfpProperty.ConvertValue(edit.Substring(edit.IndexOf('=') + 1), edited.ValueType);
+            }
             string shown = host.Show(control, viewId.Substring(Fb.Length));
+            foreach (string watched in edits.Where(e => e.StartsWith("@")))
+            {
+                shown += "; " + Describe(domainClass.GetPublicProperty(watched.Substring(1)));
+            }
             var presenter = domainClass.GetService(typeof(ITracePresenter)) as ITracePresenter;
             IList<ISignal> signals = presenter?.CurrentSignalContainer?.Signals;
             if (signals != null && signals.Count > 0)
