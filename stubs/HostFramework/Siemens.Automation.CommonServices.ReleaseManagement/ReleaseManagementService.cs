@@ -39,9 +39,9 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects) { }
 
-        public bool PackageContainerExists(string package) => s_Installed.Contains(package);
+        public bool PackageContainerExists(string package) => s_Installed.Contains(package) || new PackageContainerService().PackageContainerExists(package);
 
-        public IPackageContainer GetPackageContainer(string package, PackageVersion version) => null;
+        public IPackageContainer GetPackageContainer(string package, PackageVersion version) => new PackageContainerService().GetPackageContainer(package, version);
 
         public bool Attach(IWorkingContext workingContext)
         {
