@@ -192,5 +192,26 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     protected virtual void OnVisibleChanging()
     {
     }
+
+    /// <summary>The domain class's properties by name; a property is its own adapter.</summary>
+    private class ViewPropertyContainer : IPropertyContainer
+    {
+      private readonly DomainClass m_DomainClass;
+
+      public ViewPropertyContainer(DomainClass domainClass)
+      {
+        m_DomainClass = domainClass;
+      }
+
+      public event EventHandler ObjectChanged
+      {
+        add { }
+        remove { }
+      }
+
+      public System.Collections.Generic.IList<string> Properties => m_DomainClass.PublicPropertyNames;
+
+      public IPropertyAdapter this[string name] => m_DomainClass.GetPublicProperty(name) as IPropertyAdapter;
+    }
   }
 }
