@@ -176,7 +176,7 @@ namespace HostRunner.Jobs
 
         /// <summary>
         /// What the host's installation of the add-in does: the add-in is loaded, the axis subtype is served by the
-        /// part's main service provider, the editor starter takes the open-editor commands, the
+        /// part's main service provider, data blocks have their compilers, the editor starter takes the open-editor commands, the
         /// package is installed; the project's objects live in the project persistence.
         /// </summary>
         private static void Install(Host host)
@@ -184,6 +184,8 @@ namespace HostRunner.Jobs
             System.Reflection.Assembly.Load(Part);
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
+            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             CommandProcessor.RegisterTarget(EditorStarterId);
             PackageContainerService.Install(Part, "2.0.0.0.0");
             var persistence = host.WorkingContext.DlcManager.Load(typeof(CorePersistence).FullName);
