@@ -1,28 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.Property.Factories;
 using Siemens.Welrator.Tech.Framework.SPL;
 
 namespace Siemens.Welrator.Tech.Framework.Domain
 {
   /// <summary>
-  /// The parameter model of a technology object: its public properties by name, those checked
-  /// when the object is compiled, and the provider that reads and writes its data block.
+  /// The parameter model of a technology object: its properties (the public ones by name), the
+  /// data-block members checked when the object is compiled, the provider that reads and writes
+  /// its data block, and whether the editor monitors the object online.
   /// </summary>
   public class DomainClass : IServiceProvider, IDisposable
   {
     private readonly Dictionary<string, ITfpProperty> m_PublicProperties = new Dictionary<string, ITfpProperty>();
-    private readonly List<ITfpProperty> m_CompileProperties = new List<ITfpProperty>();
+    private readonly List<ITfpProperty> m_Properties = new List<ITfpProperty>();
+    private readonly List<string> m_CompileProperties = new List<string>();
+    private readonly List<IPropertyFactory> m_PropertyFactories = new List<IPropertyFactory>();
 
-    public DomainClass(string name, IWorkingContext workingContext, SplModelPropertyProvider propertyProvider, bool readOnly)
+    public DomainClass(string name, IWorkingContext workingContext, SplModelPropertyProvider propertyProvider, bool readOnly = false)
     {
       Name = name;
       WorkingContext = workingContext;
       PropertyProvider = propertyProvider;
       ReadOnly = readOnly;
+      IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
     }
 
     public string Name { get; }
@@ -36,14 +42,34 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     public ICoreObject CoreObject { get; set; }
 
     /// <summary>
-    /// The properties checked when the object is compiled.
+    /// True while the editor shows the object's online values; its changes recalculate the
+    /// properties that depend on it.
     /// </summary>
-    public IList<ITfpProperty> CompileProperties => m_CompileProperties;
+    public VolatileProperty<bool> IsMonitoring { get; }
+
+    /// <summary>
+    /// The data-block members (property names) checked when the object is compiled.
+    /// </summary>
+    public IList<string> CompileProperties => m_CompileProperties;
 
     public IEnumerable<ITfpProperty> PublicProperties => m_PublicProperties.Values;
 
     /// <summary>
-    /// Makes the property public; names are unique.
+    /// Every property of the domain class, public or not.
+    /// </summary>
+    public IEnumerable<ITfpProperty> Properties => m_Properties;
+
+    /// <summary>
+    /// Called by each property created with this owner.
+    /// </summary>
+    internal void RegisterProperty(ITfpProperty property)
+    {
+      m_Properties.Add(property);
+    }
+
+    /// <summary>
+    /// Makes the property public; names are unique. With <paramref name="includeInCompileList"/>
+    /// its member is checked on compile.
     /// </summary>
     public void AddPublicProperty(ITfpProperty property, bool includeInCompileList = false)
     {
@@ -52,19 +78,102 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         throw new ArgumentNullException(nameof(property));
       }
       m_PublicProperties.Add(property.Name, property);
-      if (includeInCompileList)
+      if (!m_Properties.Contains(property))
       {
-        m_CompileProperties.Add(property);
+        m_Properties.Add(property);
+      }
+      if (includeInCompileList && !m_CompileProperties.Contains(property.PropertyName))
+      {
+        m_CompileProperties.Add(property.PropertyName);
       }
     }
 
     /// <summary>
-    /// The public property of the name; null when there is none.
+    /// A factory asked for public properties the domain class does not hold yet.
+    /// </summary>
+    public void AddPropertyProvider(IPropertyFactory factory)
+    {
+      m_PropertyFactories.Add(factory ?? throw new ArgumentNullException(nameof(factory)));
+    }
+
+    /// <summary>
+    /// The public property of the name. One not added yet is made on first request: by a property
+    /// factory, as a constant for a name "C &lt;number&gt;[ unit]", or as the configuration
+    /// property of a data-block member ("member[?view...]"). Null when none of these knows it.
     /// </summary>
     public ITfpProperty GetPublicProperty(string name)
     {
+      if (name == null)
+      {
+        throw new ArgumentNullException(nameof(name));
+      }
       ITfpProperty property;
-      return m_PublicProperties.TryGetValue(name, out property) ? property : null;
+      if (m_PublicProperties.TryGetValue(name, out property))
+      {
+        return property;
+      }
+      property = m_PropertyFactories.Select(f => f.CreateProperty(name)).FirstOrDefault(p => p != null)
+                 ?? CreateConstant(name)
+                 ?? CreateMemberProperty(name);
+      if (property != null)
+      {
+        AddPublicProperty(property);
+      }
+      return property;
+    }
+
+    private ITfpProperty CreateConstant(string name)
+    {
+      if (!name.StartsWith("C ", StringComparison.Ordinal))
+      {
+        return null;
+      }
+      var parts = name.Substring(2).Split(new[] { ' ' }, 2);
+      double value;
+      if (!double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+      {
+        return null;
+      }
+      var constant = new ToConstantProperty<double>(name, this, value);
+      if (parts.Length > 1 && parts[1] == "s")
+      {
+        constant.DisplayUnit = Unit.Time.Second;
+      }
+      return constant;
+    }
+
+    private ITfpProperty CreateMemberProperty(string name)
+    {
+      object value;
+      if (PropertyProvider == null || !PropertyProvider.TryGetValue(TfpProperty.MemberOf(name), out value))
+      {
+        return null;
+      }
+      return new ToConfigurationProperty<object>(name, this);
+    }
+
+    /// <summary>
+    /// The public property of the name, typed; null when there is none or it is of another type.
+    /// </summary>
+    public TfpPropertyBase<T> GetPublicProperty<T>(string name)
+    {
+      return GetPublicProperty(name) as TfpPropertyBase<T>;
+    }
+
+    /// <summary>
+    /// The editor starts showing online values.
+    /// </summary>
+    public virtual void StartMonitoring()
+    {
+      IsMonitoring.Value = true;
+    }
+
+    /// <summary>
+    /// The editor stops showing online values.
+    /// </summary>
+    public virtual void StopMonitoring()
+    {
+      IsMonitoring.Value = false;
     }
 
     public virtual object GetService(Type serviceType)
@@ -72,10 +181,25 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       return serviceType.IsInstanceOfType(this) ? this : null;
     }
 
-    public virtual void Dispose()
+    public void Dispose()
     {
-      m_PublicProperties.Clear();
-      m_CompileProperties.Clear();
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+
+    /// <summary>
+    /// Releases the properties; derived classes release their own resources first when
+    /// <paramref name="disposing"/> is true and then call the base.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        m_PublicProperties.Clear();
+        m_Properties.Clear();
+        m_CompileProperties.Clear();
+        m_PropertyFactories.Clear();
+      }
     }
   }
 }

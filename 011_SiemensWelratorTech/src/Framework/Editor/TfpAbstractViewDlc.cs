@@ -2,6 +2,9 @@ using System.Windows.Forms;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.UI.Controls;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
@@ -42,8 +45,102 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     public override void SetPayload(object payload)
     {
       Unbind();
+      m_Payload = payload;
       PropertyContainer = payload as IPropertyContainer ?? (payload as System.IServiceProvider)?.GetService(typeof(IPropertyContainer)) as IPropertyContainer;
+      SetViewContext();
       OnVisibleChanged();
+    }
+
+    private object m_Payload;
+
+    /// <summary>
+    /// Sets up what the view works on once its payload is known; subclasses extend it (the PID
+    /// commissioning views let their domain class load afterwards).
+    /// </summary>
+    public virtual void SetViewContext()
+    {
+    }
+
+    /// <summary>
+    /// Whether the base class hosts the view's control inside a group box; false by default.
+    /// </summary>
+    public virtual bool WrapGroupBox()
+    {
+      return false;
+    }
+
+    /// <summary>
+    /// Whether the view may be closed now; true unless a subclass objects.
+    /// </summary>
+    public virtual bool CanClose()
+    {
+      return true;
+    }
+
+    /// <summary>
+    /// Whether the object of the view may go offline now; true unless a subclass objects.
+    /// </summary>
+    protected virtual bool OnCanGoOffline(ICoreObject coreObject)
+    {
+      return true;
+    }
+
+    /// <summary>
+    /// True while the view's control is shown.
+    /// </summary>
+    protected bool Visible
+    {
+      get { return Control != null && Control.Visible; }
+    }
+
+    /// <summary>
+    /// The business logic object of the view's technology object, from the payload.
+    /// </summary>
+    protected IBusinessLogicObject BusinessLogicObject
+    {
+      get { return GetService(typeof(IBusinessLogicObject)) as IBusinessLogicObject; }
+    }
+
+    /// <summary>
+    /// The domain class of the view's technology object; null when the business logic is none.
+    /// </summary>
+    protected DomainClass DomainClass
+    {
+      get { return BusinessLogicObject as DomainClass ?? GetService(typeof(DomainClass)) as DomainClass; }
+    }
+
+    /// <summary>
+    /// Serves the payload itself, what the payload serves, and the property container.
+    /// </summary>
+    protected override object GetService(System.Type serviceType)
+    {
+      if (serviceType == null)
+      {
+        return null;
+      }
+      if (serviceType.IsInstanceOfType(m_Payload))
+      {
+        return m_Payload;
+      }
+      if (serviceType == typeof(IPropertyContainer) && PropertyContainer != null)
+      {
+        return PropertyContainer;
+      }
+      var fromPayload = (m_Payload as System.IServiceProvider)?.GetService(serviceType);
+      if (fromPayload != null)
+      {
+        return fromPayload;
+      }
+      if (serviceType == typeof(IBusinessLogicObject) || typeof(DomainClass).IsAssignableFrom(serviceType))
+      {
+        var coreObject = GetService(typeof(ICoreObject)) as ICoreObject;
+        var businessLogic = (coreObject as System.IServiceProvider)?.GetService(typeof(IBusinessLogicObject));
+        if (serviceType.IsInstanceOfType(businessLogic))
+        {
+          return businessLogic;
+        }
+      }
+      return base.GetService(serviceType);
     }
 
     protected override void OnVisibleChanged()

@@ -1,36 +1,145 @@
 using System;
 using Siemens.Automation.Basics;
+using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// A property of a technology object's domain class: a name, a value, a display name, and the
-  /// reasons (property parts of other properties) that make it change, with their conditions.
+  /// A property of a technology object's domain class: a name, a value, how it is shown (display
+  /// name, unit, tool tip, enable, read-only, browsable, error) and the calculators that derive
+  /// these from other properties. A change of some parts (<see cref="TFPPs"/>) of one property makes
+  /// the properties that depend on it (<see cref="CreateCalcDepTo"/>) recalculate the parts the
+  /// dependency names.
   /// </summary>
   public interface ITfpProperty
   {
     string Name { get; }
 
-    object Value { get; set; }
+    /// <summary>
+    /// The data-block member the property stands for (the name without a "?view" suffix, unless
+    /// the property names another member).
+    /// </summary>
+    string PropertyName { get; }
 
     Type Type { get; }
 
+    DomainClass Owner { get; }
+
+    object Value { get; set; }
+
+    /// <summary>
+    /// The value as the editor shows it: the GUI value calculator's result, else the value.
+    /// </summary>
+    object GuiValue { get; }
+
+    bool HasValue { get; }
+
+    bool HasError { get; }
+
+    bool IsErroneous { get; }
+
+    TfRolloutInfo ErrorInfo { get; }
+
+    /// <summary>
+    /// True while the change that is being propagated started at this property.
+    /// </summary>
+    bool IsChangeInitiator { get; }
+
+    bool Enable { get; }
+
+    bool ReadOnly { get; }
+
+    bool Browsable { get; }
+
+    /// <summary>
+    /// True while the property shows the online value of its member (its owner monitors).
+    /// </summary>
+    bool ShowOnlineState { get; }
+
     MultiLanguageString DisplayName { get; set; }
+
+    Unit.PhysicalUnit DisplayUnit { get; set; }
+
+    MultiLanguageString DisplayUnitText { get; }
+
+    UI.ToolTip ToolTip { get; set; }
+
+    IEnumPropertyData EnumerationData { get; set; }
+
+    /// <summary>
+    /// While the owner monitors and any of these derivations applies, the property is read-only.
+    /// </summary>
+    Derivation ReadOnlyIfMonitoringDerivations { get; set; }
+
+    Limit LowerLimit { get; set; }
+
+    Limit UpperLimit { get; set; }
+
+    Func<object> ValueCalculator { get; set; }
+
+    Func<object> GuiValueCalculator { get; set; }
+
+    Func<bool> EnableCalculator { get; set; }
+
+    Func<bool> ReadOnlyCalculator { get; set; }
+
+    Func<bool> BrowsableCalculator { get; set; }
+
+    Func<TfRolloutInfo> ErrorInfoCalculator { get; set; }
+
+    Func<MultiLanguageString> DisplayUnitTextCalculator { get; set; }
+
+    /// <summary>
+    /// Makes this property depend on <paramref name="source"/>; the returned dependency says
+    /// which parts of the source make which parts of this property recalculate.
+    /// </summary>
+    ITfpCalcDependency CreateCalcDepTo(ITfpProperty source);
+
+    /// <summary>
+    /// Recalculates the given parts and tells the dependents.
+    /// </summary>
+    void Recalculate(TFPPs parts);
 
     /// <summary>
     /// Raised when the value or another part of the property changed.
     /// </summary>
     event EventHandler<TfpPropertyChangedEventArgs> Changed;
+  }
+
+  /// <summary>
+  /// A dependency of a property on a source property: reasons (parts of the source) with their
+  /// consequences (parts of the dependent), each with optional conditions, and the properties
+  /// whose changes must not travel through it.
+  /// </summary>
+  public interface ITfpCalcDependency
+  {
+    ITfpProperty Source { get; }
+
+    ITfpProperty Target { get; }
+
+    ITfpCalcDependency AddReason(TFPPs reasons, TFPPs consequences);
 
     /// <summary>
-    /// A change of the given parts makes the given parts of this property change.
+    /// The reason as the real-time kit names it: a primary change of the source recalculates the
+    /// value.
     /// </summary>
-    ITfpProperty AddReason(TFPPs reasons, TFPPs consequences);
+    ITfpCalcDependency AddReason(TfpPropertyRole reason, RttPropertyRole consequence);
 
     /// <summary>
     /// The last added reason applies only while the condition holds.
     /// </summary>
-    ITfpProperty AddCondition(Func<bool> condition);
+    ITfpCalcDependency AddCondition(Func<bool> condition);
+
+    /// <summary>
+    /// A change that passed through one of these properties does not go on through this
+    /// dependency.
+    /// </summary>
+    ITfpCalcDependency AddPathExclude(params ITfpProperty[] properties);
+
+    /// <summary>
+    /// A change that started at one of these properties does not go on through this dependency.
+    /// </summary>
+    ITfpCalcDependency AddTriggerExclude(params ITfpProperty[] properties);
   }
 
   /// <summary>
@@ -44,5 +153,39 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     public TFPPs Parts { get; }
+  }
+
+  /// <summary>
+  /// What a value calculator returns to leave the value as it is.
+  /// </summary>
+  public sealed class KeepCurrentValue
+  {
+  }
+
+  /// <summary>
+  /// Extra information on a property: a change of it is traced.
+  /// </summary>
+  [Flags]
+  public enum TfpPropertyInformation
+  {
+    None = 0,
+    TraceChange = 1
+  }
+
+  /// <summary>
+  /// A limit of a numeric property given by another property; exclusive limits reject the limit
+  /// value itself.
+  /// </summary>
+  public class Limit
+  {
+    public Limit(ITfpProperty bound, bool exclusive)
+    {
+      Bound = bound ?? throw new ArgumentNullException(nameof(bound));
+      Exclusive = exclusive;
+    }
+
+    public ITfpProperty Bound { get; }
+
+    public bool Exclusive { get; }
   }
 }

@@ -84,9 +84,11 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     protected bool Check(DomainClass domainClass)
     {
       bool success = true;
-      foreach (var property in domainClass.CompileProperties)
+      foreach (var name in domainClass.CompileProperties.ToList())
       {
-        var info = (property as System.IServiceProvider)?.GetService(typeof(IErrorInfo)) as IErrorInfo;
+        var property = domainClass.GetPublicProperty(name)
+                       ?? domainClass.PublicProperties.FirstOrDefault(p => p.PropertyName == name);
+        var info = property?.ErrorInfo;
         if (info == null)
         {
           continue;

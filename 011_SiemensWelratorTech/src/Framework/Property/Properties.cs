@@ -1,0 +1,264 @@
+using System;
+using Siemens.Welrator.Tech.Framework.Domain;
+
+namespace Siemens.Welrator.Tech.Framework.Property
+{
+  /// <summary>
+  /// A property of values of type <typeparamref name="T"/>.
+  /// </summary>
+  public abstract class TfpPropertyBase<T> : TfpProperty
+  {
+    protected TfpPropertyBase(string name, DomainClass owner, string propertyName = null)
+      : base(name, owner, propertyName)
+    {
+    }
+
+    public override Type Type => typeof(T);
+
+    /// <summary>
+    /// The value, typed.
+    /// </summary>
+    public new T Value
+    {
+      get
+      {
+        var value = base.Value;
+        return value == null ? default(T) : (T)ConvertToType(value);
+      }
+      set { base.Value = value; }
+    }
+
+    public static implicit operator T(TfpPropertyBase<T> property) => property == null ? default(T) : property.Value;
+  }
+
+  /// <summary>
+  /// A configuration property of a technology object: a member of its data block, read and written
+  /// through the owner's property provider. The public name may carry view suffixes
+  /// ("Ax.MaxVelocity?Online") or differ from the member it shows (a second name).
+  /// </summary>
+  public class ToConfigurationProperty<T> : TfpPropertyBase<T>
+  {
+    public ToConfigurationProperty(string name, DomainClass owner)
+      : base(name, owner)
+    {
+    }
+
+    public ToConfigurationProperty(string name, string propertyName, DomainClass owner)
+      : base(name, owner, propertyName)
+    {
+    }
+
+    public override bool HasValue
+    {
+      get
+      {
+        object value;
+        return Owner?.PropertyProvider != null && Owner.PropertyProvider.TryGetValue(PropertyName, out value) && value != null;
+      }
+    }
+
+    protected override object ReadValue()
+    {
+      object value;
+      if (Owner?.PropertyProvider == null || !Owner.PropertyProvider.TryGetValue(PropertyName, out value) || value == null)
+      {
+        return null;
+      }
+      return ConvertToType(value);
+    }
+
+    protected override bool WriteValue(object value)
+    {
+      if (Equals(value, ReadValue()))
+      {
+        return false;
+      }
+      if (Owner?.PropertyProvider == null)
+      {
+        throw new InvalidOperationException("The property has no data block to write to: " + Name);
+      }
+      Owner.PropertyProvider.SetValue(PropertyName, value);
+      return true;
+    }
+  }
+
+  /// <summary>
+  /// A property with a fixed value (the constants limits and checks refer to, such as "C 0.0").
+  /// </summary>
+  public class ToConstantProperty<T> : TfpPropertyBase<T>
+  {
+    private readonly T m_Value;
+
+    public ToConstantProperty(string name, T value)
+      : this(name, null, value)
+    {
+    }
+
+    public ToConstantProperty(string name, DomainClass owner, T value)
+      : this(name, owner, value, null)
+    {
+    }
+
+    /// <summary>
+    /// A constant with the type of the data block it stands for.
+    /// </summary>
+    public ToConstantProperty(string name, DomainClass owner, T value, object dataType)
+      : base(name, owner)
+    {
+      m_Value = value;
+      DataType = dataType;
+    }
+
+    /// <summary>
+    /// The data-block type of the constant, as the caller gave it; null when none was given.
+    /// </summary>
+    public object DataType { get; }
+
+    public override bool HasValue => true;
+
+    protected override object ReadValue() => m_Value;
+
+    protected override bool WriteValue(object value)
+    {
+      throw new InvalidOperationException("A constant property keeps its value: " + Name);
+    }
+  }
+
+  /// <summary>
+  /// A property that lives only in memory, while the editor is open.
+  /// </summary>
+  public class VolatileProperty<T> : TfpPropertyBase<T>
+  {
+    private object m_Value;
+    private bool m_HasValue;
+
+    /// <summary>
+    /// A property without a value until one is set.
+    /// </summary>
+    public VolatileProperty(string name, DomainClass owner)
+      : base(name, owner)
+    {
+    }
+
+    public VolatileProperty(string name, DomainClass owner, T value)
+      : base(name, owner)
+    {
+      m_Value = value;
+      m_HasValue = true;
+    }
+
+    /// <summary>
+    /// A property whose value makes the properties derived from <paramref name="derivation"/>
+    /// read-only while monitoring.
+    /// </summary>
+    public VolatileProperty(string name, DomainClass owner, T value, Derivation derivation)
+      : this(name, owner, value)
+    {
+      Derivation = derivation;
+    }
+
+    public VolatileProperty(string name, DomainClass owner, T value, TfpPropertyInformation information)
+      : this(name, owner, value)
+    {
+      Information = information;
+    }
+
+    /// <summary>
+    /// What the property's value is derived from.
+    /// </summary>
+    public Derivation Derivation { get; }
+
+    public override bool HasValue => m_HasValue;
+
+    protected override object ReadValue() => m_Value;
+
+    protected override bool WriteValue(object value)
+    {
+      if (m_HasValue && Equals(value, m_Value))
+      {
+        return false;
+      }
+      m_Value = value;
+      m_HasValue = true;
+      return true;
+    }
+
+    /// <summary>
+    /// Forgets the value.
+    /// </summary>
+    public void ClearValue()
+    {
+      m_Value = null;
+      m_HasValue = false;
+    }
+  }
+
+  /// <summary>
+  /// An in-memory property of any value.
+  /// </summary>
+  public class VolatileProperty : VolatileProperty<object>
+  {
+    public VolatileProperty(string name, DomainClass owner, object value)
+      : base(name, owner, value)
+    {
+    }
+  }
+
+  /// <summary>
+  /// An in-memory property of a technology object's own data (not of its data block).
+  /// </summary>
+  public class ToVolatileProperty<T> : VolatileProperty<T>
+  {
+    public ToVolatileProperty(string name, DomainClass owner, T value)
+      : base(name, owner, value)
+    {
+    }
+  }
+
+  /// <summary>
+  /// An in-memory property of the editor's environment (a view state, a selection), which does not
+  /// belong to the object's data.
+  /// </summary>
+  public class EnvironmentalProperty<T> : VolatileProperty<T>
+  {
+    public EnvironmentalProperty(string name, DomainClass owner, T value)
+      : base(name, owner, value)
+    {
+    }
+  }
+
+  /// <summary>
+  /// The online address a commissioning value is written to or read from: its value is the number
+  /// to write; the symbolic address comes from another property (the source), and the data type
+  /// says how the value is written.
+  /// </summary>
+  public class OnlineAddressProperty<T> : VolatileProperty<T>
+  {
+    private ITfpProperty m_SymbolicAddressSource;
+
+    public OnlineAddressProperty(string name, DomainClass owner, object dataType)
+      : base(name, owner)
+    {
+      DataType = dataType;
+    }
+
+    public object DataType { get; }
+
+    /// <summary>
+    /// The address the value goes to, from the source; null when there is none.
+    /// </summary>
+    public string SymbolicAddress => m_SymbolicAddressSource?.Value as string;
+
+    /// <summary>
+    /// The property whose value is the symbolic address; a change of its value recalculates this
+    /// property.
+    /// </summary>
+    public void SetSymbolicAddressSource(ITfpProperty source)
+    {
+      m_SymbolicAddressSource = source ?? throw new ArgumentNullException(nameof(source));
+      CreateCalcDepTo(source).AddReason(TFPPs.Value, TFPPs.Value);
+    }
+
+    public override bool ShowOnlineState => Owner != null && Owner.IsMonitoring.Value;
+  }
+}
