@@ -25,6 +25,12 @@ namespace Siemens.Automation.Basics.DataBinding
 
         public bool UpdateValue { get; }
 
+        /// <summary>A change of value and state.</summary>
+        public PropertyAdapterUpdateEventArgs()
+            : this(true, true)
+        {
+        }
+
         /// <summary>Only the state of the bound controls changed, not the value.</summary>
         public bool UpdateControlStateExclusive => UpdateControlState && !UpdateValue;
 

@@ -57,10 +57,10 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        /// <summary>A logged message; a dialog is answered with Answer (Ok unless a run sets another).</summary>
         private class MessageCell : IMessageCell
         {
-            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
+            public ConfirmationResult ConfirmationResult => Answer;
         }
 
         private class Context : IFeedbackContext
@@ -96,5 +96,10 @@ namespace Siemens.Automation.CommonServices
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
         }
+
+        /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>
+        public static ConfirmationResult Answer { get; set; } = ConfirmationResult.Ok;
+
+
     }
 }

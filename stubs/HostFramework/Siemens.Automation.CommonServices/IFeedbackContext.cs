@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.CommonServices
 {

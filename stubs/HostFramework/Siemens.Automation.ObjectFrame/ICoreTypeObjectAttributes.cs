@@ -8,7 +8,6 @@ namespace Siemens.Automation.ObjectFrame
     {
         Guid VersionId { get; }
 
-        /// <summary>The id of the library type the object is an instance of.</summary>
-        string TypeObjectId { get; }
+        Guid TypeObjectId { get; }
     }
 }

@@ -13,6 +13,9 @@ namespace Siemens.Automation.UI.Controls
         Medium,
         Width3,
         WidthOfTheComboBox,
-        Width_Based_On_Longest_ListItem
+        Width_Based_On_Longest_ListItem,
+        Normal,
+        OccupyComplete,
+        Standard
     }
 }

@@ -9,6 +9,12 @@ namespace Siemens.Automation.UI.Controls
         None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize,
         AutoSize,
         DisproportionateResize,
-        Stretch
+        Stretch,
+        Both,
+        Disabled,
+        FitInside,
+        Fixed,
+        KeepAspectRatioAndPosition,
+        Resizeable
     }
 }

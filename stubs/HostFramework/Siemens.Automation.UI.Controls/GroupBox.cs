@@ -12,7 +12,7 @@ namespace Siemens.Automation.UI.Controls
 
         public GroupBoxStyles GroupBoxStyle { get; set; }
 
-        public int LineWeight { get; set; } = 1;
+        public float LineWeight { get; set; } = 1;
 
         public MultiLanguageString MultiLanguageText
         {
@@ -27,6 +27,6 @@ namespace Siemens.Automation.UI.Controls
             }
         }
 
-        public Color LineColor { get; set; }
+        public System.Drawing.Color LineColor { get; set; }
     }
 }

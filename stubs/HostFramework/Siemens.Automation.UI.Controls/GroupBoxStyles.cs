@@ -16,6 +16,23 @@ namespace Siemens.Automation.UI.Controls
         Pronounced,
         Standard,
         WithoutFilling,
-        shrinkLine
+        shrinkLine,
+        AreaDisplay,
+        Border,
+        Box,
+        BoxStyle,
+        Boxed,
+        EmphasizedGroup,
+        GROUPBOX_NORMAL,
+        GroupBox,
+        Line,
+        Lines,
+        NameAndLine,
+        NoCaption,
+        None,
+        Regular,
+        ThinLine,
+        WithBackground,
+        WithTopLine
     }
 }

@@ -15,5 +15,7 @@ namespace Siemens.Automation.UI.Controls
         public object ScrollBarCustomizer { get; set; }
 
         public bool ToolTipRequired { get; set; }
+
+        public System.Windows.Forms.AutoScaleMode AutoScaleMode { get; set; }
     }
 }

@@ -33,6 +33,10 @@ namespace Siemens.Automation.UI.Controls
         Line_2,
         OneLine,
         Single,
-        TopLine
+        TopLine,
+        Auto,
+        Line0,
+        Overline,
+        Underline
     }
 }

@@ -15,6 +15,13 @@ namespace Siemens.Automation.UI.Controls
         NoChanges,
         ParameterName,
         Plain,
-        System
+        System,
+        Auto,
+        Label,
+        LabelNormal,
+        NoControlBackColor,
+        OnError,
+        Standard,
+        SuperScript
     }
 }

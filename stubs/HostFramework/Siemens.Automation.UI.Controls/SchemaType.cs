@@ -21,6 +21,21 @@ namespace Siemens.Automation.UI.Controls
         NotEnabled,
         Transparent,
         TransparentLayout,
-        Welrator
+        Welrator,
+        English,
+        FromParent,
+        General,
+        Hint,
+        Input,
+        Left,
+        Microsoft,
+        MiddleMiddle,
+        Plain,
+        Schema1,
+        SchemaTypeFree,
+        SectionTitle,
+        Shared,
+        Tag,
+        k_OES
     }
 }

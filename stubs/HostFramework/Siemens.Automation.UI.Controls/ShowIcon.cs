@@ -11,6 +11,7 @@ namespace Siemens.Automation.UI.Controls
         DontShowIcon,
         IconInCenter,
         No,
-        Normal
+        Normal,
+        IconNormal
     }
 }

@@ -208,5 +208,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
             public IPropertyAdapter this[string name] => name == m_MonitorValue.PropertyName ? m_MonitorValue : null;
         }
+
+        /// <summary>The member of that name; null when the block has none.</summary>
+        public IMember GetIMember(string name, bool create)
+        {
+            Member member;
+            return name != null && m_Members.TryGetValue(name, out member) ? member : null;
+        }
     }
 }

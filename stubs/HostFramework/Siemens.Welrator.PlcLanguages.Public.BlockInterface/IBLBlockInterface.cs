@@ -8,5 +8,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IBLBlockInterface
     {
         IFeedbackContext EditorFeedbackContext { get; set; }
+
+        IMember GetIMember(string name, bool create);
     }
 }

@@ -7,9 +7,13 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdRelatedObjectInfo
     {
+
         string GetParamName();
+
         int GetMenuItemPosition();
-        MultiLanguageString GetMenuItemLabel();
-        MultiLanguageString GetMenuItemHelpEntry();
+
+        Siemens.Automation.Basics.MultiLanguageString GetMenuItemLabel();
+
+        Siemens.Automation.Basics.MultiLanguageString GetMenuItemHelpEntry();
     }
 }

@@ -14,5 +14,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         object EnvironmentTarget { get; }
         IIdent GetIdent(string paramName);
         IMessageCell GetMessageCell(string paramName);
+
+        Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext { get; }
     }
 }

@@ -13,6 +13,7 @@ using Siemens.Welrator.Tech.Framework;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.Framework.PropertyUpdate;
+using FeedbackService = Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Tools.FeedbackService;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
 {
@@ -164,7 +165,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
         /// <param name="property"></param>
         /// <param name="io">Module: Input/Output</param>
         /// <returns></returns>
-        public static ModuleType GetModuleType(ITfpProperty property, bool io)
+        public static ModuleType GetModuleType(ITfpProperty property, bool io = false)
         {
             string value = (string)property.Value;
 

@@ -6,29 +6,21 @@ using Siemens.Automation.ObjectFrame.BusinessLogic;
 namespace Siemens.Welrator.Tech.Framework.BusinessLogic
 {
   /// <summary>
-  /// Creates the business logic object (the parameter model) of a technology object when the host
-  /// asks for it, and tells whether an object of a type version may be created or imported.
+  /// The DLC that makes the business logic (the parameter model) of a technology object type;
+  /// a subclass makes the object in OnCreateBusinessLogicObject.
   /// </summary>
   public abstract class BusinessLogicObjectFactory : IBusinessLogicObjectFactory, IDlc
   {
     public IBusinessLogicObject CreateBusinessLogicObject(ICoreObject coreObject, int serviceCookie)
     {
+      if (coreObject == null)
+      {
+        throw new ArgumentNullException(nameof(coreObject));
+      }
       return OnCreateBusinessLogicObject(coreObject, serviceCookie);
     }
 
     public abstract IBusinessLogicObject OnCreateBusinessLogicObject(ICoreObject coreObject, int serviceCookie);
-
-    /// <summary>Whether an object of this type version may be created; yes unless a type says otherwise.</summary>
-    public virtual bool CreateIsSupported(ICoreObject folderData, string name, string typename, Version version)
-    {
-      return true;
-    }
-
-    /// <summary>Whether an object of this type version may be imported or exported; yes unless a type says otherwise.</summary>
-    public virtual bool MLImExportIsSupported(ICoreObject folderData, string name, string typename, Version version)
-    {
-      return true;
-    }
 
     #region IDlc
 
@@ -63,5 +55,17 @@ namespace Siemens.Welrator.Tech.Framework.BusinessLogic
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>Whether an object of the type may be made in the folder; yes unless a subclass says no.</summary>
+    public virtual bool CreateIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
+
+    /// <summary>Whether the type takes part in multi-language import and export; yes unless a subclass says no.</summary>
+    public virtual bool MLImExportIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
   }
 }

@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 
 namespace Siemens.Welrator.Tech.Framework.Domain
 {
@@ -23,10 +25,10 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     private readonly List<TfpProperty> m_AllProperties = new List<TfpProperty>();
     private readonly List<IPropertyProvider> m_PropertyProviders = new List<IPropertyProvider>();
     private readonly Dictionary<ITfpProperty, object> m_ValuesBeforeUpdate = new Dictionary<ITfpProperty, object>();
-    private readonly List<Action> m_AfterPassActions = new List<Action>();
     private readonly IDataProvider m_DataProvider;
     private TfpPropertyContainer m_Container;
     private bool m_InPass;
+    private Queue<TfpProperty> m_PassQueue = new Queue<TfpProperty>();
 
     public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider)
     {
@@ -38,6 +40,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_PropertyProviders.Add(provider);
       }
       IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
+      IsOnline = new VolatileProperty<bool>("IsOnline", this, false);
+      DB = new DataBlockInterface(this);
     }
 
     public DomainClass(string name, IWorkingContext workingContext, object modelPropertyProvider, bool isMonitoringAllowed)
@@ -52,6 +56,36 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// <summary>True while the object is connected to the controller and its values are monitored.</summary>
     public VolatileProperty<bool> IsMonitoring { get; }
 
+    /// <summary>True while the object is connected to the controller.</summary>
+    public VolatileProperty<bool> IsOnline { get; }
+
+    /// <summary>The interface of the object's data block: its members by name.</summary>
+    public IBLBlockInterface DB { get; }
+
+    /// <summary>
+    /// Starts going online: once the running update pass is over, the object is online and
+    /// monitored, each in an update pass of its own. The stand-in host has no controller, so the
+    /// monitored values are the object's data.
+    /// </summary>
+    public void StartMonitoring()
+    {
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      {
+        ChangeValue(IsOnline, true, ChangeTrigger.Online);
+        ChangeValue(IsMonitoring, true, ChangeTrigger.Online);
+      });
+    }
+
+    /// <summary>Stops monitoring and goes offline, once the running update pass is over.</summary>
+    public void StopMonitoring()
+    {
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(() =>
+      {
+        ChangeValue(IsMonitoring, false, ChangeTrigger.Online);
+        ChangeValue(IsOnline, false, ChangeTrigger.Online);
+      });
+    }
+
     /// <summary>The names of the properties that the compiler writes to the object's data.</summary>
     public IList<string> CompileProperties { get; } = new List<string>();
 
@@ -63,6 +97,9 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
     /// <summary>The published properties as the property container screens bind to.</summary>
     public IPropertyContainer PublicProperties => m_Container ?? (m_Container = new TfpPropertyContainer(this));
+
+    /// <summary>Every property of the model, published or not (a copy: reading may create more).</summary>
+    public IEnumerable<ITfpProperty> Properties => m_AllProperties.ToList();
 
     /// <summary>The names of the published properties, in the order they were published.</summary>
     public IList<string> PublicPropertyNames => m_PublicOrder.AsReadOnly();
@@ -111,7 +148,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       return null;
     }
 
-    /// <summary>Calculates the initial value of every calculated property whose value the object's data does not hold.</summary>
+    /// <summary>Calculates the initial value of every calculated property.</summary>
     public void Start()
     {
       foreach (TfpProperty property in m_AllProperties.ToList())
@@ -142,15 +179,24 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// </summary>
     public void ChangeValue(TfpProperty property, object value)
     {
+      ChangeValue(property, value, ChangeTrigger.User);
+    }
+
+    /// <summary>Sets a property's value in an update pass started by the given trigger.</summary>
+    public void ChangeValue(TfpProperty property, object value, ChangeTrigger trigger)
+    {
       if (m_InPass)
       {
+        // A change made while a pass runs joins that pass.
         Remember(property);
         property.StoreValue(value);
-        Propagate(property);
+        property.RaiseChanged();
+        m_PassQueue.Enqueue(property);
         return;
       }
       m_InPass = true;
       ChangeInitiator = property;
+      PropertyUpdater.CurrentUpdatePass = new UpdatePass(trigger);
       try
       {
         Remember(property);
@@ -162,21 +208,15 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         m_InPass = false;
         ChangeInitiator = null;
         m_ValuesBeforeUpdate.Clear();
+        PropertyUpdater.CurrentUpdatePass = null;
       }
-      RunAfterPassActions();
+      ActionExecutor.RunPending();
     }
 
     /// <summary>Runs the action once the running update pass is over (at once outside a pass).</summary>
     public void ExecuteAfterCurrentUpdatePass(Action action)
     {
-      if (m_InPass)
-      {
-        m_AfterPassActions.Add(action);
-      }
-      else
-      {
-        action();
-      }
+      ActionExecutor.ExecuteAfterCurrentUpdatePass(action);
     }
 
     /// <summary>The value the property had when the running pass began.</summary>
@@ -224,7 +264,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     private void Propagate(TfpProperty changed)
     {
       var counts = new Dictionary<TfpProperty, int>();
-      var queue = new Queue<TfpProperty>();
+      var queue = m_PassQueue = new Queue<TfpProperty>();
       queue.Enqueue(changed);
       changed.RaiseChanged();
       while (queue.Count > 0)
@@ -268,13 +308,13 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       }
     }
 
-    private void RunAfterPassActions()
+    /// <summary>Publishes the property; in the compile list too when asked.</summary>
+    public void AddPublicProperty(ITfpProperty property, bool includeInCompileList)
     {
-      while (m_AfterPassActions.Count > 0)
+      AddPublicProperty(property);
+      if (includeInCompileList && !CompileProperties.Contains(property.PropertyName))
       {
-        Action action = m_AfterPassActions[0];
-        m_AfterPassActions.RemoveAt(0);
-        action();
+        CompileProperties.Add(property.PropertyName);
       }
     }
 
@@ -290,14 +330,5 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
     /// <summary>Set when the controller ended an action (a trace, a tuning) that the editor had started.</summary>
     public VolatileProperty<bool> PLCActionExternallyTerminated => m_PLCActionExternallyTerminated ?? (m_PLCActionExternallyTerminated = new VolatileProperty<bool>("PLCActionExternallyTerminated", this, false));
-
-    /// <summary>Runs actions after the current update pass (the domain class itself).</summary>
-    public DomainClass ActionExecutor => this;
-
-    /// <summary>Starts monitoring: the online values are read from now on.</summary>
-    public void StartMonitoring()
-    {
-      IsMonitoring.SetValue(true);
-    }
   }
 }

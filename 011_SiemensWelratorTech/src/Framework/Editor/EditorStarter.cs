@@ -1,15 +1,15 @@
-using Siemens.Automation.FrameApplication;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
-  /// Opens the editor of a technology object: the command target of the open-editor commands.
-  /// It is responsible for a command whose object it can open, and opens the editor only when
-  /// OnCanOpenEditor agrees.
+  /// Opens the editor of a technology object: the command target of the open-editor commands
+  /// (ids holding "OpenEditor"). It is responsible for such a command whose object it can open,
+  /// and opens the editor only when OnCanOpenEditor agrees.
   /// </summary>
   public class EditorStarter : IDlc, ICommandTarget, System.IServiceProvider
   {
@@ -45,9 +45,9 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #region ICommandTarget
 
-    public bool IsResponsible(ICommand command)
+    public virtual bool IsResponsible(ICommand command)
     {
-      return CanOpen(command);
+      return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
     }
 
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)
@@ -113,15 +113,21 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #endregion
 
-    /// <summary>The background logic kept alive with an open editor of the domain class.</summary>
+    /// <summary>The core object the command works on; null when it carries none.</summary>
+    protected ICoreObject GetCoreObjectFromCmd(ICommand command)
+    {
+      return Util.GetCoreObjectFromCmd(command);
+    }
+
+    /// <summary>Called when the editor's frame was created for the object.</summary>
+    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
+    {
+    }
+
+    /// <summary>The logic that runs in the background while the editor of the domain class is open.</summary>
     protected virtual EditorBackgroundLogic GetEditorBackgroundLogic(Domain.DomainClass domainClass)
     {
       return new EditorBackgroundLogic(domainClass);
-    }
-
-    /// <summary>Called once the editor of the object is created, to adjust its views.</summary>
-    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
-    {
     }
   }
 }

@@ -1,8 +1,8 @@
-using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
@@ -11,7 +11,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
   /// An editor view of a technology object: creates its control of type T, binds the control's
   /// tagged children to the properties of the domain class, and follows the frame's visibility.
   /// </summary>
-  public abstract class TfpAbstractViewDlc<T> : IDlc where T : Control, new()
+  public abstract class TfpAbstractViewDlc<T> : IDlc, ITfpViewDlc where T : Control, new()
   {
     private T m_ViewControl;
     private Control m_Shown;
@@ -128,7 +128,26 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #endregion
 
-    /// <summary>The services of the view: its domain class, the domain class's services, and the view itself.</summary>
+    /// <summary>The published properties of the domain class the view binds to.</summary>
+    protected IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+
+    /// <summary>Hands the view what it shows: a domain class sets the parameter model.</summary>
+    public virtual void SetPayload(object payload)
+    {
+      if (payload is DomainClass domainClass)
+      {
+        SetDomainClass(domainClass);
+      }
+    }
+
+    /// <summary>Closes the view: hides it and releases the bindings of its control.</summary>
+    public virtual void Close()
+    {
+      SetVisible(false);
+      m_Binder?.Unbind();
+    }
+
+    /// <summary>The services of the view: the view itself, its domain class (and its services), its object.</summary>
     public virtual object GetService(Type serviceType)
     {
       if (serviceType.IsInstanceOfType(this))
@@ -149,9 +168,6 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     /// <summary>The domain class as the host's business logic object.</summary>
     public object BusinessLogicObject => DomainClass;
 
-    /// <summary>The published properties of the domain class the view binds to, each its own adapter.</summary>
-    public IPropertyContainer PropertyContainer => DomainClass == null ? null : new ViewPropertyContainer(DomainClass);
-
     /// <summary>Whether the view's frame is visible.</summary>
     public bool Visible => ViewFrame.Visible;
 
@@ -166,13 +182,6 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       return true;
     }
 
-    /// <summary>Closes the view and releases its bindings.</summary>
-    public virtual void Close()
-    {
-      m_Binder?.Unbind();
-      SetVisible(false);
-    }
-
     /// <summary>Whether the object may go offline while the view is open.</summary>
     protected virtual bool OnCanGoOffline(ICoreObject coreObject)
     {
@@ -182,27 +191,6 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     /// <summary>Called before the view's visibility changes.</summary>
     protected virtual void OnVisibleChanging()
     {
-    }
-
-    /// <summary>The domain class's properties by name; a property is its own adapter.</summary>
-    private class ViewPropertyContainer : IPropertyContainer
-    {
-      private readonly DomainClass m_DomainClass;
-
-      public ViewPropertyContainer(DomainClass domainClass)
-      {
-        m_DomainClass = domainClass;
-      }
-
-      public event EventHandler ObjectChanged
-      {
-        add { }
-        remove { }
-      }
-
-      public System.Collections.Generic.IList<string> Properties => m_DomainClass.PublicPropertyNames;
-
-      public IPropertyAdapter this[string name] => m_DomainClass.GetPublicProperty(name) as IPropertyAdapter;
     }
   }
 }

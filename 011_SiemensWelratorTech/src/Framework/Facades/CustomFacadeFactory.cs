@@ -1,14 +1,19 @@
 using System;
 using System.Windows.Forms;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.UI.Controls;
 
 namespace Siemens.Welrator.Tech.Framework.Facades
 {
-  /// <summary>Creates facades of type T for the property it is registered with.</summary>
-  public class CustomFacadeFactory<T> : ICustomFacadeFactory where T : class
+  /// <summary>
+  /// Makes a facade of type TFacade for a control, given to a property as its
+  /// ICustomFacadeFactory service so that the screen binds it with that facade.
+  /// </summary>
+  public class CustomFacadeFactory<TFacade> : ICustomFacadeFactory where TFacade : IControlFacade
   {
-    public object CreateFacade(Control control, Property.ITfpProperty property)
+    public IControlFacade ControlFacade(Control control, IPropertyAdapter propertyAdapter)
     {
-      return Activator.CreateInstance(typeof(T), control, property);
+      return (IControlFacade)Activator.CreateInstance(typeof(TFacade), control, propertyAdapter);
     }
   }
 }

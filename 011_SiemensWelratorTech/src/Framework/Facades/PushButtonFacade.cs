@@ -1,46 +1,31 @@
-using System;
 using System.Windows.Forms;
-using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.UI.Controls;
 
 namespace Siemens.Welrator.Tech.Framework.Facades
 {
   /// <summary>
-  /// Binds a boolean property to a push button: true while the button is held down, false when it
-  /// is released.
+  /// Binds a button as a push button: the value is true while the button is held down and
+  /// false once it is let go.
   /// </summary>
-  public class PushButtonFacade<TButton> : IDisposable where TButton : Control
+  public class PushButtonFacade<TButton> : IControlFacade where TButton : Control
   {
-    private readonly TButton m_Button;
-    private readonly ITfpProperty m_Property;
-
-    public PushButtonFacade(Control button, ITfpProperty property)
+    public PushButtonFacade(Control control, IPropertyAdapter adapter)
     {
-      m_Button = (TButton)button;
-      m_Property = property;
-      m_Button.MouseDown += OnMouseDown;
-      m_Button.MouseUp += OnMouseUp;
+      Button = (TButton)control;
+      Adapter = adapter;
+      Button.MouseDown += (s, e) => Adapter.PropertyValue = true;
+      Button.MouseUp += (s, e) => Adapter.PropertyValue = false;
     }
 
-    private void OnMouseDown(object sender, MouseEventArgs e)
-    {
-      if (m_Property.Enable && !m_Property.ReadOnly)
-      {
-        m_Property.Value = true;
-      }
-    }
+    public TButton Button { get; }
 
-    private void OnMouseUp(object sender, MouseEventArgs e)
-    {
-      if (m_Property.Enable && !m_Property.ReadOnly)
-      {
-        m_Property.Value = false;
-      }
-    }
+    public IPropertyAdapter Adapter { get; }
 
-    public void Dispose()
+    public string Tag
     {
-      m_Button.MouseDown -= OnMouseDown;
-      m_Button.MouseUp -= OnMouseUp;
+      get { return Button.Tag as string; }
+      set { Button.Tag = value; }
     }
   }
 }

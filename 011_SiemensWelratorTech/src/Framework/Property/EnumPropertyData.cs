@@ -1,39 +1,42 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Siemens.Automation.Basics;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// The values an enumeration property may take, each with the key of its text in a resource
-  /// class.
+  /// A fixed item list of an enumeration property; a value that is none of the items is an error
+  /// unless the list allows other values.
   /// </summary>
-  public class EnumPropertyData : IEnumPropertyData
+  public class EnumPropertyData : EnumNoDefaultErrorInfoCalculator, IEnumPropertyData
   {
-    public EnumPropertyData(IDictionary<IConvertible, string> valueKeys, Type resourceType)
+    private readonly List<IEnumItem> m_Items;
+
+    public EnumPropertyData(IEnumerable<IEnumItem> items)
+      : this(items, false)
     {
-      ValueKeys = valueKeys;
-      ResourceType = resourceType;
     }
 
-    public IDictionary<IConvertible, string> ValueKeys { get; }
-
-    public Type ResourceType { get; }
-
-    public IEnumerable<IEnumItem> Items => ValueKeys.Select(item => (IEnumItem)new EnumItem(item.Key, new MultiLanguageString(item.Value, ResourceType)));
-
-    /// <summary>The text of a value; null for a value that is not among the items.</summary>
-    public MultiLanguageString GetText(object value)
+    /// <summary>An item list; when otherValuesAllowed, a value outside the list is no error.</summary>
+    public EnumPropertyData(IEnumerable<IEnumItem> items, bool otherValuesAllowed)
     {
-      foreach (KeyValuePair<IConvertible, string> item in ValueKeys)
-      {
-        if (Equals(Convert.ChangeType(item.Key, value?.GetType() ?? item.Key.GetType()), value))
-        {
-          return new MultiLanguageString(item.Value, ResourceType);
-        }
-      }
-      return null;
+      m_Items = items.ToList();
+      OtherValuesAllowed = otherValuesAllowed;
+    }
+
+    public bool OtherValuesAllowed { get; }
+
+    public override Siemens.Automation.Basics.DataBinding.IErrorInfo GetErrorInfo(ITfpProperty property)
+    {
+      return OtherValuesAllowed ? null : base.GetErrorInfo(property);
+    }
+
+    public IEnumerable<IEnumItem> Items => m_Items;
+
+    /// <summary>The items given by value and the key of their text in a resource class.</summary>
+    public EnumPropertyData(IDictionary<IConvertible, string> valueKeys, Type resourceType)
+      : this(valueKeys.Select(item => (IEnumItem)new EnumItem(item.Key, new Siemens.Automation.Basics.MultiLanguageString(item.Value, resourceType))))
+    {
     }
   }
 }

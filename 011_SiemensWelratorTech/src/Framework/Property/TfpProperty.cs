@@ -1,6 +1,6 @@
-using System.ComponentModel;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
@@ -12,14 +12,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// The working part of every property: value (stored, or calculated by its ValueCalculator),
   /// state calculators, limits, dependencies, services and property adapters.
   /// </summary>
-  public abstract class TfpProperty : ITfpProperty, IPropertyAdapter
+  public abstract class TfpProperty : ITfpProperty
   {
     private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
-    private readonly Dictionary<TfpPropertyAspect, TfpPropertyAdapter> m_Adapters = new Dictionary<TfpPropertyAspect, TfpPropertyAdapter>();
-    private ITfpProperty m_LowerLimit;
-    private ITfpProperty m_UpperLimit;
-    private bool m_LowerExclusive;
-    private bool m_UpperExclusive;
+    private Limit m_LowerLimit;
+    private Limit m_UpperLimit;
     private object m_Value;
     private bool m_HasValue;
 
@@ -40,6 +37,27 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public Type ValueType { get; }
 
+    public Type PropertyType => ValueType;
+
+    public object PropertyOwner => Owner;
+
+    public TypeConverter TypeConverter => null;
+
+    public object TypeEditor => null;
+
+    public bool Browsable => BrowsableCalculator == null || BrowsableCalculator();
+
+    public bool ForceUpdateValue { get; set; }
+
+    public bool ShowOnlineState { get; set; }
+
+    public string NameInOpenness { get; set; }
+
+    public string ValueString()
+    {
+      return Format(Value);
+    }
+
     public Derivation Derivation { get; protected set; }
 
     public TfpPropertyInformation Information { get; protected set; }
@@ -53,6 +71,18 @@ namespace Siemens.Welrator.Tech.Framework.Property
       set { SetValue(value); }
     }
 
+    /// <summary>The value a screen shows and edits: the GUI value; a text set is converted.</summary>
+    public object PropertyValue
+    {
+      get { return GuiValue; }
+      set { SetValue(value); }
+    }
+
+    public void SetValueWithoutCommand(object value)
+    {
+      SetValue(value);
+    }
+
     public bool HasValue => m_HasValue || HasStoredValue();
 
     public object ValueBeforeUpdate => Owner != null && Owner.TryGetValueBeforeUpdate(this, out object value) ? value : Value;
@@ -61,7 +91,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public object DefaultValue { get; set; }
 
-    public bool HasError => HasValue && !IsWithinLimits(Value);
+    public bool HasError => HasValue && (!IsWithinLimits(Value) || ErrorInfo != null);
+
+    /// <summary>The error of the current value; null when it has none.</summary>
+    public IErrorInfo ErrorInfo => ErrorInfoCalculator?.Invoke();
 
     public bool Enable => EnableCalculator == null || EnableCalculator();
 
@@ -86,7 +119,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public MultiLanguageString DisplayName { get; set; }
 
-    public UI.ToolTip ToolTip { get; set; }
+    public IToolTipServiceProvider ToolTip { get; set; }
 
     public MultiLanguageString DisplayUnitText => DisplayUnitTextCalculator?.Invoke();
 
@@ -104,8 +137,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public Func<MultiLanguageString> DisplayUnitTextCalculator { get; set; }
 
-    /// <summary>Gives the error text of the current value; null when there is none.</summary>
-    public Func<string> ErrorInfoCalculator { get; set; }
+    public Func<IErrorInfo> ErrorInfoCalculator { get; set; }
 
     /// <summary>The fault of the last calculation that could not run; null when it ran.</summary>
     public Exception CalculationError { get; set; }
@@ -113,45 +145,75 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>The value shown on a screen: the GUI calculator's value, else the value.</summary>
     public object GuiValue => GuiValueCalculator != null ? GuiValueCalculator() : Value;
 
-    public event EventHandler Changed;
+    public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
 
     public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool lowerExclusive, bool upperExclusive)
     {
-      m_LowerLimit = lowerLimit;
-      m_UpperLimit = upperLimit;
-      m_LowerExclusive = lowerExclusive;
-      m_UpperExclusive = upperExclusive;
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, lowerExclusive);
+      m_UpperLimit = upperLimit == null ? null : new Limit(upperLimit, upperExclusive);
     }
 
-    public ITfpProperty LowerLimit => m_LowerLimit;
+    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit)
+    {
+      SetLimits(lowerLimit, upperLimit, false, false);
+    }
 
-    public ITfpProperty UpperLimit => m_UpperLimit;
+    public void SetLowerLimit(ITfpProperty lowerLimit)
+    {
+      SetLowerLimit(lowerLimit, false);
+    }
+
+    public void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual)
+    {
+      m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, useLessEqual);
+    }
+
+    public Limit LowerLimit
+    {
+      get { return m_LowerLimit; }
+      set { m_LowerLimit = value; }
+    }
+
+    public Limit UpperLimit
+    {
+      get { return m_UpperLimit; }
+      set { m_UpperLimit = value; }
+    }
+
+    public TOut ValueOrDefault<TOut>(TOut defaultValue)
+    {
+      return HasValue && Value is TOut value ? value : defaultValue;
+    }
+
+    public TOut ValueBeforeUpdateOrDefault<TOut>()
+    {
+      return ValueBeforeUpdate is TOut value ? value : default(TOut);
+    }
 
     /// <summary>True when the value lies within the limits that have a value.</summary>
     public bool IsWithinLimits(object value)
     {
+      return ExceededLimitOf(value) == null;
+    }
+
+    public Limit ExceededLimit => HasValue ? ExceededLimitOf(Value) : null;
+
+    private Limit ExceededLimitOf(object value)
+    {
       if (!(value is IConvertible) || value is string || value is bool)
       {
-        return true;
+        return null;
       }
       double v = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-      if (m_LowerLimit != null && m_LowerLimit.HasValue && m_LowerLimit.Value is IConvertible)
+      if (m_LowerLimit != null && m_LowerLimit.IsExceededFromAbove(v))
       {
-        double low = Convert.ToDouble(m_LowerLimit.Value, CultureInfo.InvariantCulture);
-        if (m_LowerExclusive ? v <= low : v < low)
-        {
-          return false;
-        }
+        return m_LowerLimit;
       }
-      if (m_UpperLimit != null && m_UpperLimit.HasValue && m_UpperLimit.Value is IConvertible)
+      if (m_UpperLimit != null && m_UpperLimit.IsExceededFromBelow(v))
       {
-        double high = Convert.ToDouble(m_UpperLimit.Value, CultureInfo.InvariantCulture);
-        if (m_UpperExclusive ? v >= high : v > high)
-        {
-          return false;
-        }
+        return m_UpperLimit;
       }
-      return true;
+      return null;
     }
 
     public CalcDependency CreateCalcDepTo(ITfpProperty source)
@@ -179,14 +241,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
       return service;
     }
 
+    /// <summary>The property is its own adapter, whatever the aspect.</summary>
     public IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect)
     {
-      if (!m_Adapters.TryGetValue(aspect, out TfpPropertyAdapter adapter))
-      {
-        adapter = new TfpPropertyAdapter(this);
-        m_Adapters[aspect] = adapter;
-      }
-      return adapter;
+      return this;
     }
 
     /// <summary>
@@ -213,13 +271,13 @@ namespace Siemens.Welrator.Tech.Framework.Property
       {
         return false;
       }
-      object calculated = ValueCalculator();
-      if (calculated is KeepCurrentValue)
+      object value = ValueCalculator();
+      CalculationError = null;
+      if (value is KeepCurrentValue)
       {
         return false;
       }
-      StoreValue(ConvertValue(calculated, ValueType));
-      CalculationError = null;
+      StoreValue(ConvertValue(value, ValueType));
       return true;
     }
 
@@ -243,11 +301,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>Tells the adapters and listeners that the value or state changed.</summary>
     public void RaiseChanged()
     {
-      foreach (TfpPropertyAdapter adapter in m_Adapters.Values)
-      {
-        adapter.RaisePropertyChanged();
-      }
-      Changed?.Invoke(this, EventArgs.Empty);
+      PropertyChanged?.Invoke(this, new PropertyAdapterUpdateEventArgs(true, true));
     }
 
     /// <summary>The value held in memory or in the object's data.</summary>
@@ -271,6 +325,16 @@ namespace Siemens.Welrator.Tech.Framework.Property
     protected virtual bool WriteStoredValue(object value)
     {
       return false;
+    }
+
+    /// <summary>A value as text, numbers in the invariant culture.</summary>
+    public static string Format(object value)
+    {
+      if (value == null)
+      {
+        return string.Empty;
+      }
+      return value is IFormattable formattable ? formattable.ToString(null, CultureInfo.InvariantCulture) : value.ToString();
     }
 
     /// <summary>Converts a value (a text from the project file or a screen) to the value type.</summary>
@@ -305,6 +369,9 @@ namespace Siemens.Welrator.Tech.Framework.Property
       return PropertyName + " = " + Value;
     }
 
+    /// <summary>The name the value is kept under in the object's data.</summary>
+    public virtual string PersistentName => BaseName;
+
     /// <summary>The unit the value is shown in; null for a value without unit.</summary>
     public Unit.PhysicalUnit DisplayUnit { get; set; }
 
@@ -314,20 +381,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>Whether the property is shown; shown unless the calculator says otherwise.</summary>
     public Func<bool> BrowsableCalculator { get; set; }
 
-    public bool Browsable => BrowsableCalculator == null || BrowsableCalculator();
-
-    /// <summary>True when the value is out of its limits, could not be calculated, or an error calculator reports an error.</summary>
-    public bool IsErroneous => HasError || CalculationError != null || ErrorInfoCalculator?.Invoke() != null;
-
-    /// <summary>The name the value is kept under in the object's data.</summary>
-    public virtual string PersistentName => BaseName;
-
-    /// <summary>The value as the property adapters read and write it.</summary>
-    public object PropertyValue
-    {
-      get { return Value; }
-      set { SetValue(value); }
-    }
+    /// <summary>True when the value is out of its limits, in error, or could not be calculated.</summary>
+    public bool IsErroneous => HasError || CalculationError != null;
 
     /// <summary>True when a screen shows the value in a plain control even for several objects.</summary>
     public bool SuppressMultiValueControl { get; set; }
@@ -340,81 +395,40 @@ namespace Siemens.Welrator.Tech.Framework.Property
       ClientTypeConverter = typeConverter;
     }
 
-    public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit)
-    {
-      SetLimits(lowerLimit, upperLimit, false, false);
-    }
-
     /// <summary>Limits the value; with useLessEqualForLowerValue a value equal to the lower limit is out of it too.</summary>
     public void SetLimits(ITfpProperty lowerLimit, ITfpProperty upperLimit, bool useLessEqualForLowerValue)
     {
       SetLimits(lowerLimit, upperLimit, useLessEqualForLowerValue, false);
     }
 
-    public void SetLowerLimit(ITfpProperty lowerLimit)
-    {
-      SetLimits(lowerLimit, m_UpperLimit, false, m_UpperExclusive);
-    }
-
-    /// <summary>Sets the lower limit; with useLessEqual a value equal to the limit is out of it too.</summary>
-    public void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual)
-    {
-      SetLimits(lowerLimit, m_UpperLimit, useLessEqual, m_UpperExclusive);
-    }
-
     public void SetUpperLimit(ITfpProperty upperLimit)
     {
-      SetLimits(m_LowerLimit, upperLimit, m_LowerExclusive, false);
+      SetUpperLimit(upperLimit, false);
     }
 
-    /// <summary>Sets the upper limit; with useLessEqual a value equal to the limit is out of it too.</summary>
+    /// <summary>Sets the upper limit, keeping the lower one; with useLessEqual a value equal to the limit is out of it too.</summary>
     public void SetUpperLimit(ITfpProperty upperLimit, bool useLessEqual)
     {
-      SetLimits(m_LowerLimit, upperLimit, m_LowerExclusive, useLessEqual);
+      SetLimits(LowerLimit?.Property, upperLimit, LowerLimit != null && LowerLimit.Exclusive, useLessEqual);
     }
 
-    /// <summary>The standard error text of a value out of its limits; null within them.</summary>
-    public string StdLimitErrorInfoCalculator()
+    /// <summary>The standard error of a value out of its limits; null within them.</summary>
+    public IErrorInfo StdLimitErrorInfoCalculator()
     {
       if (!HasValue || IsWithinLimits(Value))
       {
         return null;
       }
-      return PropertyName + ": " + Value + " is out of [" + (m_LowerLimit?.Value ?? "") + ", " + (m_UpperLimit?.Value ?? "") + "]";
+      return new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + Format(Value) + " is out of its limits"), ErrorState.Error);
     }
 
-    /// <summary>The standard error text of a value that could not be calculated; null when it could.</summary>
-    public string StdNoCalculationPossibleErrorInfoCalculator()
+    /// <summary>The standard error of a value that could not be calculated; null when it could.</summary>
+    public IErrorInfo StdNoCalculationPossibleErrorInfoCalculator()
     {
-      return CalculationError == null ? null : PropertyName + ": " + CalculationError.Message;
+      return CalculationError == null ? null : new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + CalculationError.Message), ErrorState.Error);
     }
 
     /// <summary>True when the object's data holds the value (a configuration parameter with a start value).</summary>
     public bool HasDataValue => HasStoredValue();
-
-    #region IPropertyAdapter (the property is its own adapter for screens and lists)
-
-    TypeConverter IPropertyAdapter.TypeConverter => ClientTypeConverter ?? TypeDescriptor.GetConverter(ValueType);
-
-    object IPropertyAdapter.TypeEditor => null;
-
-    object IPropertyAdapter.PropertyOwner => Owner;
-
-    Type IPropertyAdapter.PropertyType => ValueType;
-
-    event EventHandler<PropertyAdapterUpdateEventArgs> IPropertyAdapter.PropertyChanged
-    {
-      add { m_AdapterChanged += value; }
-      remove { m_AdapterChanged -= value; }
-    }
-
-    private EventHandler<PropertyAdapterUpdateEventArgs> m_AdapterChanged;
-
-    void IPropertyAdapter.SetValueWithoutCommand(object value)
-    {
-      SetValue(value);
-    }
-
-    #endregion
   }
 }

@@ -1,106 +1,127 @@
-using System.Globalization;
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
-  /// Compiles a technology object's block: the block compiler of its target does the work, and
-  /// before it the compile properties of the object's domain class are checked; every property in
-  /// error is written to the block's feedback under the part's error message id.
+  /// Compiles the parameters of a technology object: prepares the start values of its data
+  /// (ResetPropertyValuesBeforeCompile) and reports each compile property whose value is
+  /// invalid as a compile error.
   /// </summary>
-  public abstract class AbstractIECPLBlockCompiler : IDlc, IIECPLBlockCompiler
+  public abstract class AbstractIECPLBlockCompiler : IIECPLBlockCompiler, IDlc, IServiceProvider
   {
-    private IBlock m_Block;
-    private IIECPLBlockCompiler m_StandardCompiler;
+    /// <summary>The properties that failed the last compile.</summary>
+    public IList<ITfpProperty> LastErrors { get; private set; } = new List<ITfpProperty>();
 
-    protected virtual string FeedbackServiceId => "TechModulesFeedbackService";
+    protected virtual string FeedbackServiceId => "TfpFrameworkFeedbackService";
 
     protected virtual string ErrorMessageId => "FEEDBACK_ID_TFP_COMPILE_ERROR";
 
     protected virtual string WarningMessageId => "FEEDBACK_ID_TFP_COMPILE_WARNING";
 
-    protected IBlock Block => m_Block;
-
-    /// <summary>
-    /// Resets what must not be compiled as it stands; nothing by default.
-    /// </summary>
+    /// <summary>Sets the start values the compiled data begins with.</summary>
     protected virtual void ResetPropertyValuesBeforeCompile(DomainClass dc)
     {
     }
 
-    private IIECPLBlockCompiler StandardCompiler
+    private IBlock m_Block;
+
+    #region IIECPLBlockCompiler
+
+    public virtual bool CheckTarget(IBlock block)
     {
-      get
-      {
-        return m_StandardCompiler ?? (m_StandardCompiler = WorkingContext?.DlcManager.Load(m_Block?.TargetContext is "PlusCode" ? "IECPL.Plus.DataBlockCompiler" : "IECPL.Classic.DataBlockCompiler") as IIECPLBlockCompiler);
-      }
+      return true;
     }
 
-    public virtual bool CheckTarget(IBlock block) => true;
+    public virtual bool UpdateCompilerSettings(IBlock block)
+    {
+      return true;
+    }
 
-    public virtual bool UpdateCompilerSettings(IBlock block) => true;
-
+    /// <summary>Takes the block the next Compile works on.</summary>
     public virtual bool Attach(IBlock block)
     {
       m_Block = block;
-      return StandardCompiler?.Attach(block) ?? true;
+      return block != null;
     }
 
-    public virtual void Detach()
+    public virtual bool PreCompile()
     {
-      StandardCompiler?.Detach();
-      m_StandardCompiler = null;
-      m_Block = null;
+      return true;
     }
 
-    public virtual bool PreCompile() => StandardCompiler?.PreCompile() ?? true;
-
+    /// <summary>Compiles the attached block's object; false when there is none or it holds errors.</summary>
     public virtual bool Compile()
     {
-      bool success = true;
-      var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass;
-      if (domainClass != null)
-      {
-        ResetPropertyValuesBeforeCompile(domainClass);
-        success = Check(domainClass);
-      }
-      return (StandardCompiler?.Compile() ?? true) && success;
+      ICoreObject coreObject = (m_Block as IIECPLObject)?.CoreObject;
+      return coreObject != null && Compile(coreObject);
     }
 
-    public virtual bool PostCompile() => StandardCompiler?.PostCompile() ?? true;
-
-    public virtual bool UpdateDependencies(bool updateCalls) => StandardCompiler?.UpdateDependencies(updateCalls) ?? true;
-
-    /// <summary>
-    /// Checks the compile properties; false when one is in error.
-    /// </summary>
-    protected bool Check(DomainClass domainClass)
+    public virtual bool PostCompile()
     {
-      bool success = true;
-      foreach (string name in domainClass.CompileProperties)
+      return true;
+    }
+
+    public virtual bool UpdateDependencies(bool updateCalls)
+    {
+      return true;
+    }
+
+    #endregion
+
+    /// <summary>Compiles the parameter model of the object; true when it holds no error.</summary>
+    public bool Compile(ICoreObject coreObject)
+    {
+      var manager = WorkingContext?.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId) as TOBusinessLogicManager;
+      var domainClass = manager?.GetTOBusinessLogic(coreObject, true) as DomainClass;
+      if (domainClass == null)
       {
-        var property = (domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)) as TfpProperty;
-        if (property == null || !property.IsErroneous)
+        return false;
+      }
+      return Compile(domainClass);
+    }
+
+    /// <summary>Compiles a parameter model; true when it holds no error.</summary>
+    public bool Compile(DomainClass domainClass)
+    {
+      ResetPropertyValuesBeforeCompile(domainClass);
+      var errors = new List<ITfpProperty>();
+      foreach (string name in domainClass.CompileProperties.ToList())
+      {
+        ITfpProperty property = domainClass.GetPublicProperty(name) ?? domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix);
+        if (property == null)
         {
           continue;
         }
-        success = false;
-        Log(ErrorMessageId, property, property.ErrorInfoCalculator?.Invoke() ?? property.StdLimitErrorInfoCalculator() ?? property.StdNoCalculationPossibleErrorInfoCalculator());
+        // Configuration values are written to the data as they are set, so only their validity
+        // is left to check here.
+        if (property.HasError)
+        {
+          errors.Add(property);
+        }
       }
-      return success;
+      LastErrors = errors;
+      var feedback = WorkingContext?.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService;
+      foreach (ITfpProperty error in errors)
+      {
+        feedback?.DefaultContext.Log(FeedbackServiceId, ErrorMessageId, DisplayStrategy.LogAndShowNow, new MessageCellParameters(null, new object[] { error.BaseName }));
+      }
+      return errors.Count == 0;
     }
 
-    private void Log(string messageId, ITfpProperty property, string errorDescription)
+    public virtual object GetService(Type serviceType)
     {
-      m_Block?.FeedbackContext?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
-        new MessageCellParameters(property, property.DisplayName?.ToString() ?? property.PropertyName, errorDescription));
+      return serviceType.IsInstanceOfType(this) ? this : null;
     }
 
     #region IDlc
@@ -111,20 +132,40 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return true;
     }
 
-    public void PostAttach() { }
+    public void PostAttach()
+    {
+    }
 
-    public void PreDetach() { }
+    public void PreDetach()
+    {
+    }
 
-    void IDlc.Detach() { }
+    public void Detach()
+    {
+      m_Block = null;
+      WorkingContext = null;
+    }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext) => null;
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
 
     public string ClassName => GetType().FullName;
 
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The block attached for the next compile.</summary>
+    protected IBlock Block => m_Block;
+
+    /// <summary>True when no compile property of the domain class holds an invalid value.</summary>
+    protected bool Check(DomainClass domainClass)
+    {
+      return domainClass.CompileProperties.Select(domainClass.GetPublicProperty).All(p => p == null || !p.HasError);
+    }
   }
 }

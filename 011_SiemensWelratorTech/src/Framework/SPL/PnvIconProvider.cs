@@ -1,19 +1,26 @@
 using System.Drawing;
 using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
-  /// Gives the project navigation the icon of a technology object type; a type sets it with Init.
+  /// Gives the icon a technology object shows in the project navigation; a subclass hands it
+  /// over once with Init.
   /// </summary>
   public class PnvIconProvider : IDlc
   {
-    /// <summary>The icon shown for objects of the type; null until Init.</summary>
-    public Icon Icon { get; private set; }
+    private Icon m_Icon;
 
     protected void Init(Icon icon)
     {
-      Icon = icon;
+      m_Icon = icon;
+    }
+
+    /// <summary>The icon of the object; the same for every object of the type.</summary>
+    public virtual Icon GetIcon(ICoreObject coreObject)
+    {
+      return m_Icon;
     }
 
     #region IDlc

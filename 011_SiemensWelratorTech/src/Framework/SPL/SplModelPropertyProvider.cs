@@ -1,3 +1,4 @@
+using System;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
@@ -13,6 +14,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
   {
     public const string DbNameProperty = "DBName";
     public const string OnlineSuffix = "?Online";
+    public const string StartValueSuffix = "?StartValue";
 
     public SplModelPropertyProvider(ICoreObject coreObject)
     {
@@ -23,7 +25,8 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public object GetDataValue(string dataName)
     {
-      return ParseDataValue((CoreObject as CoreObject)?.GetAttribute(dataName));
+      object value = (CoreObject as CoreObject)?.GetAttribute(dataName);
+      return value is string text && text.StartsWith("T#", StringComparison.OrdinalIgnoreCase) ? (object)ParseTime(text.Substring(2)) : value;
     }
 
     public void SetDataValue(string dataName, object value)
@@ -38,6 +41,21 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         var dbName = new VolatileProperty<string>(DbNameProperty, owner, CoreObject?.Name);
         dbName.ReadOnlyCalculator = () => true;
         return dbName;
+      }
+      if (name.EndsWith(StartValueSuffix) || name.EndsWith(InitialSuffix))
+      {
+        // The start value of a data member, typed like the configuration property of that
+        // member, else by its text (a number with a point is a real, else an integer). The
+        // stand-in host keeps one value per member, so its initial value reads the same.
+        string dataName = name.Substring(0, name.LastIndexOf('?'));
+        ITfpProperty configured = owner.GetPublicProperty(dataName + ToConfigurationProperty<object>.AspectSuffix);
+        object data = GetDataValue(dataName);
+        if (data == null && configured == null)
+        {
+          return null;
+        }
+        Type type = configured != null ? configured.ValueType : TypeOfText(data as string);
+        return new StartValueProperty(name, dataName, owner, type);
       }
       if (name.EndsWith(OnlineSuffix))
       {
@@ -54,57 +72,72 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         }
         return online;
       }
-      if (name.EndsWith(StartValueSuffix) || name.EndsWith(InitialSuffix))
-      {
-        // The start value of a member, and its initial value (the stand-in host keeps one value
-        // per member, so both read it): typed as the data text reads (true/false, a number with a
-        // point as Single, else an Int16 or Int32).
-        string dataName = name.Substring(0, name.LastIndexOf('?'));
-        var startValue = new VolatileProperty<object>(name, owner);
-        startValue.ValueCalculator = () => ParseDataValue(GetDataValue(dataName));
-        startValue.ReadOnlyCalculator = () => name.EndsWith(InitialSuffix);
-        startValue.StoreValue(ParseDataValue(GetDataValue(dataName)));
-        return startValue;
-      }
       return null;
     }
 
-    public const string StartValueSuffix = "?StartValue";
-    public const string InitialSuffix = "?Initial";
-
-    /// <summary>A data value as typed: a text is read as a time ("T#2s", in seconds as a Double), a bool, a Single (with a point) or an integer.</summary>
-    public static object ParseDataValue(object value)
+    private static Type TypeOfText(string text)
     {
-      var text = value as string;
       if (text == null)
       {
-        return value;
-      }
-      if (text.StartsWith("T#", System.StringComparison.OrdinalIgnoreCase))
-      {
-        return ParseTime(text.Substring(2));
+        return typeof(string);
       }
       if (bool.TryParse(text, out bool flag))
       {
-        return flag;
+        return typeof(bool);
       }
-      var invariant = System.Globalization.CultureInfo.InvariantCulture;
-      if ((text.Contains(".") || text.Contains("E") || text.Contains("e")) && float.TryParse(text, System.Globalization.NumberStyles.Float, invariant, out float real))
+      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int number))
       {
-        return real;
+        return typeof(int);
       }
-      if (short.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out short integer))
+      if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float real))
       {
-        return integer;
+        return typeof(float);
       }
-      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out int doubleInteger))
-      {
-        return doubleInteger;
-      }
-      return text;
+      return typeof(string);
     }
 
-    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s" or "2.5s" or "100ms").</summary>
+    /// <summary>The start value of a data member, read from and written to the data.</summary>
+    private class StartValueProperty : TfpProperty
+    {
+      private readonly string m_DataName;
+
+      public StartValueProperty(string name, string dataName, DomainClass owner, Type type)
+        : base(name, dataName, owner, type)
+      {
+        m_DataName = dataName;
+      }
+
+      protected override object ReadStoredValue()
+      {
+        return ConvertValue(Owner.GetDataValue(m_DataName), ValueType);
+      }
+
+      protected override bool HasStoredValue()
+      {
+        return Owner.GetDataValue(m_DataName) != null;
+      }
+
+      protected override bool WriteStoredValue(object value)
+      {
+        Owner.SetDataValue(m_DataName, value);
+        return true;
+      }
+    }
+
+    /// <summary>The start value of a data member; null when there is none.</summary>
+    public object GetValue(string memberName)
+    {
+      return GetDataValue(memberName);
+    }
+
+    public void SetValue(string memberName, object value)
+    {
+      SetDataValue(memberName, value);
+    }
+
+    public const string InitialSuffix = "?Initial";
+
+    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s", "2.5s" or "100ms").</summary>
     private static double ParseTime(string text)
     {
       double seconds = 0;
