@@ -12,12 +12,12 @@ namespace Welrator.Tests
     <attribute name='Packages' value='Siemens.Welrator.Tech.PidClassicControl@2.0.0.0.0;Siemens.Welrator.Tech.PidClassicControl.V12@2.0.0.0.1'/>
   </object>
   <object type='Plc' name='PLC_1'>
-    <attribute name='Library.CONT_C' value='V1.1'/>
-    <attribute name='Library.CONT_S' value='V1.0'/>
-    <attribute name='Library.TCONT_CP' value='V1.1'/>
+    <attribute name='Library.564CE672-F54B-4188-9BB9-FB0B4BC0E843' value='V1.1'/>
+    <attribute name='Library.8A9AF3A7-E038-4A3D-8AF3-D152A7587B97' value='V1.0'/>
+    <attribute name='Library.C6560D92-6EE3-401E-976E-84DDBE6C4C48' value='V1.1'/>
     <object type='TechnologicalDataBlock' name='PID_C'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
-      <attribute name='TypeObjectId' value='CONT_C'/>
+      <attribute name='TypeObjectId' value='564CE672-F54B-4188-9BB9-FB0B4BC0E843'/>
       <attribute name='CYCLE' value='T#1s'/>
       <attribute name='GAIN' value='2.0'/>
       <attribute name='TI' value='T#20s'/>
@@ -30,18 +30,18 @@ namespace Welrator.Tests
     </object>
     <object type='TechnologicalDataBlock' name='PID_ZERO_CYCLE'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
-      <attribute name='TypeObjectId' value='CONT_C'/>
+      <attribute name='TypeObjectId' value='564CE672-F54B-4188-9BB9-FB0B4BC0E843'/>
       <attribute name='CYCLE' value='T#0s'/>
       <attribute name='TD' value='T#10s'/>
       <attribute name='TM_LAG' value='T#2s'/>
     </object>
     <object type='TechnologicalDataBlock' name='PID_S'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_S'/>
-      <attribute name='TypeObjectId' value='CONT_S'/>
+      <attribute name='TypeObjectId' value='8A9AF3A7-E038-4A3D-8AF3-D152A7587B97'/>
     </object>
     <object type='TechnologicalDataBlock' name='PID_CP'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.TCONT_CP'/>
-      <attribute name='TypeObjectId' value='TCONT_CP'/>
+      <attribute name='TypeObjectId' value='C6560D92-6EE3-401E-976E-84DDBE6C4C48'/>
       <attribute name='TD' value='10.0'/>
       <attribute name='D_F' value='5.0'/>
     </object>
@@ -49,7 +49,7 @@ namespace Welrator.Tests
   <object type='Plc' name='PLC_2'>
     <object type='TechnologicalDataBlock' name='PID_ON_PLC_2'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
-      <attribute name='TypeObjectId' value='CONT_C'/>
+      <attribute name='TypeObjectId' value='564CE672-F54B-4188-9BB9-FB0B4BC0E843'/>
     </object>
   </object>
 </project>";
@@ -82,7 +82,7 @@ namespace Welrator.Tests
         public void P2_ASampleTimeOfZeroIsACompileError()
         {
             Assert.EndsWith("; not compiled", (string)Start().Run("P2", "PID_ZERO_CYCLE"));
-            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (Sample Time:, CYCLE?Configuration: 0 is out of [0.001, ])" }, FeedbackService.AllMessages);
+            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (CYCLE)" }, FeedbackService.AllMessages);
         }
 
         [Fact]

@@ -17,6 +17,7 @@ using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.ExpertList.Interfaces;
 using Siemens.Welrator.Tech.Framework.Property;
 using Siemens.Welrator.Tech.Framework.Property.Factories;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 using Siemens.Welrator.Tech.Framework.SPL;
 using Siemens.Welrator.Tech.Framework.Trace;
 using Siemens.Welrator.Tech.Framework.UI;
