@@ -128,7 +128,10 @@ namespace HostRunner.Jobs
             if (args.Length > 1)
             {
                 IEditorOpenCmdInfo pressed = infos.Single(i => i.GetButtonPosition() == int.Parse(args[1]));
-                CommandProcessor.RegisterTarget(Fb + block + ".EditorStarter");
+                foreach (string editor in new[] { "Configuration", "Commissioning" })
+                {
+                    CommandProcessor.RegisterTarget(Fb + block + ".EditorStarter", "OpenEditorFromPNV." + block + "." + editor);
+                }
                 lines.Add("pressed " + args[1] + ": " + (pressed.CanInvokeButtonCommand("_Instance_DB", instance) ? pressed.InvokeButtonCommand(instance).ReturnCode.ToString() : "not possible"));
             }
             return string.Join(Environment.NewLine, lines);

@@ -33,6 +33,13 @@ namespace Siemens.Automation.CommonServices
                 command.CommandResult = command.CommandTarget.Execute(command);
                 return command.CommandResult;
             }
+            if (s_TargetsByCommand.TryGetValue(command.CommandID, out string targetId)
+                && WorkingContext.DlcManager.Load(targetId) is ICommandTarget commandTarget && commandTarget.IsResponsible(command))
+            {
+                command.CommandTarget = commandTarget;
+                command.CommandResult = commandTarget.Execute(command);
+                return command.CommandResult;
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
@@ -65,5 +72,13 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        private static readonly Dictionary<string, string> s_TargetsByCommand = new Dictionary<string, string>();
+
+        /// <summary>Registers the target of one command id: it is asked before the targets registered for all commands.</summary>
+        public static void RegisterTarget(string dlcId, string commandId)
+        {
+            s_TargetsByCommand[commandId] = dlcId;
+        }
     }
 }
