@@ -60,8 +60,7 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
-                // Counted while the window is open: closing it disposes the controls.
-                int count = CountControls(control);
+                string shown = title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
                 if (Interactive)
                 {
                     Application.Run(form);
@@ -70,10 +69,9 @@ namespace HostRunner
                 {
                     form.Show();
                     Application.DoEvents();
-                    count = CountControls(control);
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + count + " controls";
+                return shown;
             }
         }
 

@@ -1,8 +1,8 @@
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics;
 using System;
-using System.Linq;
 
 namespace Siemens.Welrator.Tech.Framework
 {
@@ -36,13 +36,10 @@ namespace Siemens.Welrator.Tech.Framework
       return GetInterface(source, typeof(T)) as T;
     }
 
-    /// <summary>
-    /// The core object the command works on: its first command object that is one; null when
-    /// it carries none.
-    /// </summary>
-    public static Siemens.Automation.ObjectFrame.ICoreObject GetCoreObjectFromCmd(Siemens.Automation.CommonServices.ICommand command)
+    /// <summary>The core object of a command: its first command object, null when there is none.</summary>
+    public static ICoreObject GetCoreObjectFromCmd(ICommand command)
     {
-      return command?.CommandObjects?.OfType<Siemens.Automation.ObjectFrame.ICoreObject>().FirstOrDefault();
+      return command?.CommandObjects != null && command.CommandObjects.Count > 0 ? command.CommandObjects[0] as ICoreObject : null;
     }
 
     /// <summary>The subtype of a technology object (for example "DB.TO.PID.Basic.CONT_C"); null when it has none.</summary>

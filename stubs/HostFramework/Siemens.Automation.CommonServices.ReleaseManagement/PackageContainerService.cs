@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
@@ -8,42 +7,26 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     /// <summary>
     /// The packages installed with the host (DLC id "Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService"):
-    /// none until the installation registers them, a package in any version (<see cref="Register"/>) or in one
-    /// version (<see cref="Install"/>).
+    /// none until the installation registers them with <see cref="Install"/>.
     /// </summary>
-    public class PackageContainerService : IPackageContainerService, IDlc
+    public class PackageContainerService : IDlc, IPackageContainerService
     {
-        private static readonly HashSet<string> s_Packages = new HashSet<string>(StringComparer.Ordinal);
         private static readonly List<IPackageContainer> s_Installed = new List<IPackageContainer>();
 
-        /// <summary>Registers an installed package, as the installation of an add-in does.</summary>
-        public static void Register(string package)
+        /// <summary>Registers an installed package.</summary>
+        public static void Install(string name, string version)
         {
-            s_Packages.Add(package);
-        }
-
-        /// <summary>Registers an installed package in one version.</summary>
-        public static void Install(string package, string version)
-        {
-            if (!s_Installed.Any(c => c.ToString() == package + " " + version))
+            if (!s_Installed.Any(c => c.Name == name && c.Version.Text == version))
             {
-                s_Installed.Add(new PackageContainer(package, new PackageVersion(version)));
+                s_Installed.Add(new PackageContainer(name, new PackageVersion(version)));
             }
         }
 
-        public bool PackageContainerExists(string package)
-        {
-            return package != null && (s_Packages.Contains(package) || s_Installed.Any(c => c.ToString().StartsWith(package + " ", StringComparison.Ordinal)));
-        }
+        public bool PackageContainerExists(string name) => s_Installed.Any(c => c.Name == name);
 
-        public IPackageContainer GetPackageContainer(string package, PackageVersion version)
+        public IPackageContainer GetPackageContainer(string name, PackageVersion version)
         {
-            IPackageContainer installed = s_Installed.FirstOrDefault(c => c.ToString() == package + " " + version);
-            if (installed != null)
-            {
-                return installed;
-            }
-            return package != null && s_Packages.Contains(package) ? new PackageContainer(package, version) : null;
+            return s_Installed.FirstOrDefault(c => c.Name == name && Equals(c.Version, version));
         }
 
         public bool Attach(IWorkingContext workingContext)
@@ -65,5 +48,20 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        private class PackageContainer : IPackageContainer
+        {
+            public PackageContainer(string name, PackageVersion version)
+            {
+                Name = name;
+                Version = version;
+            }
+
+            public string Name { get; }
+
+            public PackageVersion Version { get; }
+
+            public override string ToString() => Name + " " + Version;
+        }
     }
 }

@@ -121,10 +121,6 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return this;
             }
-            if (serviceType == typeof(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport))
-            {
-                return new PackageContainerSupport(this);
-            }
             if (serviceType == typeof(Siemens.Automation.DomainModel.IOfflineOnlineStatus))
             {
                 return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
@@ -172,25 +168,6 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public override string ToString() => TypeName + " " + Name;
-
-        /// <summary>The packages (with versions) the object carries.</summary>
-        public List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer> PackageContainers { get; } = new List<Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer>();
-
-        private class PackageContainerSupport : Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainerSupport
-        {
-            private readonly CoreObject m_Owner;
-
-            public PackageContainerSupport(CoreObject owner)
-            {
-                m_Owner = owner;
-            }
-
-            public void Add(Siemens.Automation.CommonServices.ReleaseManagement.IPackageContainer packageContainer)
-            {
-                m_Owner.PackageContainers.Add(packageContainer);
-            }
-
-        }
 
         private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
 

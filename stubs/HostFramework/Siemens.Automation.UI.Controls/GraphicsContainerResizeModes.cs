@@ -7,14 +7,14 @@ namespace Siemens.Automation.UI.Controls
     public enum GraphicsContainerResizeModes
     {
         None, Normal, NoResize, Square, Zoom, CornersRelativeToControlSize,
-        AutoSize,
-        DisproportionateResize,
-        Stretch,
         Both,
         Disabled,
         FitInside,
         Fixed,
         KeepAspectRatioAndPosition,
-        Resizeable
+        Resizeable,
+        AutoSize,
+        DisproportionateResize,
+        Stretch
     }
 }

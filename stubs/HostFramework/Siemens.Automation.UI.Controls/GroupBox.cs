@@ -27,6 +27,6 @@ namespace Siemens.Automation.UI.Controls
             }
         }
 
-        public System.Drawing.Color LineColor { get; set; }
+        public Color LineColor { get; set; }
     }
 }

@@ -7,16 +7,6 @@ namespace Siemens.Automation.UI.Controls
     public enum GroupBoxStyles
     {
         A, DarkGray, GroupStyle, Header, Header1, HeadlineAndFrame, NameWithValue, NoColor, Rectangle, Style1, Title,
-        DarkNoBorder,
-        Engineering,
-        Flat,
-        Mixed,
-        Plain,
-        PlainText,
-        Pronounced,
-        Standard,
-        WithoutFilling,
-        shrinkLine,
         AreaDisplay,
         Border,
         Box,
@@ -33,6 +23,16 @@ namespace Siemens.Automation.UI.Controls
         Regular,
         ThinLine,
         WithBackground,
-        WithTopLine
+        WithTopLine,
+        DarkNoBorder,
+        Engineering,
+        Flat,
+        Mixed,
+        Plain,
+        PlainText,
+        Pronounced,
+        Standard,
+        WithoutFilling,
+        shrinkLine
     }
 }

@@ -23,20 +23,20 @@ namespace Siemens.Automation.UI.Controls
         CenteringSingleLine = 5,
         FullSingleLine = 6,
         DiagonalSolidLine = 7,
+        Auto,
+        Double,
+        Line0,
+        Line2,
+        OneLine,
+        Overline,
+        Underline,
         Bottom,
         BottomCenter,
         Common,
-        Double,
         LastTerm,
-        Line2,
         LineTop,
         Line_2,
-        OneLine,
         Single,
-        TopLine,
-        Auto,
-        Line0,
-        Overline,
-        Underline
+        TopLine
     }
 }

@@ -7,6 +7,14 @@ namespace Siemens.Automation.UI.Controls
     public enum LabelStyle
     {
         None, Default, Normal, NormalStyle, Left, HeadLine, DisplayLabel, AutoEllipsis,
+        Auto,
+        Label,
+        LabelNormal,
+        NoControlBackColor,
+        OnError,
+        Plain,
+        Standard,
+        SuperScript,
         AutoText,
         CommissioningLabel,
         EnglishStyle,
@@ -14,14 +22,6 @@ namespace Siemens.Automation.UI.Controls
         LabelFont,
         NoChanges,
         ParameterName,
-        Plain,
-        System,
-        Auto,
-        Label,
-        LabelNormal,
-        NoControlBackColor,
-        OnError,
-        Standard,
-        SuperScript
+        System
     }
 }

@@ -7,11 +7,11 @@ namespace Siemens.Automation.UI.Controls
     public enum ShowIcon
     {
         None, BeforeText, AfterText,
+        IconNormal,
+        No,
         Disabled,
         DontShowIcon,
         IconInCenter,
-        No,
-        Normal,
-        IconNormal
+        Normal
     }
 }

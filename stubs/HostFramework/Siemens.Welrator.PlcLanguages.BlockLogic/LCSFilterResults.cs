@@ -8,12 +8,12 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         NotAvailable,
         Available,
+        ResultIsNotFiltered,
         Allowed,
         NotLicensed,
         TOOL_SOFTWARE,
         NoFilter,
         None,
-        ResultIsNotFiltered,
         Valid
     }
 }

@@ -7,13 +7,9 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IEditorOpenCmdRelatedObjectInfo
     {
-
         string GetParamName();
-
         int GetMenuItemPosition();
-
-        Siemens.Automation.Basics.MultiLanguageString GetMenuItemLabel();
-
-        Siemens.Automation.Basics.MultiLanguageString GetMenuItemHelpEntry();
+        MultiLanguageString GetMenuItemLabel();
+        MultiLanguageString GetMenuItemHelpEntry();
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
@@ -29,6 +30,9 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         public ICoreObject EnvironmentInstDB { get; }
 
         public IWorkingContext EnvironmentWorkingContext { get; }
+
+        /// <summary>The controller the instance data lies on.</summary>
+        public object EnvironmentTarget => EnvironmentInstDB?.GetTarget();
 
         public IIdent GetIdent(string paramName)
         {
@@ -58,8 +62,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 
             public string Display() => m_Text;
         }
-
-        /// <summary>The object the page edits: the instance DB of the call.</summary>
-        public object EnvironmentTarget => EnvironmentInstDB;
     }
 }

@@ -1,8 +1,8 @@
-using Siemens.Automation.ObjectFrame;
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
@@ -128,8 +128,8 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     #endregion
 
-    /// <summary>The published properties of the domain class the view binds to.</summary>
-    protected IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
+    /// <summary>The published properties of the domain class the view binds to, each its own adapter.</summary>
+    public IPropertyContainer PropertyContainer => DomainClass?.PublicProperties;
 
     /// <summary>Hands the view what it shows: a domain class sets the parameter model.</summary>
     public virtual void SetPayload(object payload)
@@ -147,7 +147,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       m_Binder?.Unbind();
     }
 
-    /// <summary>The services of the view: the view itself, its domain class (and its services), its object.</summary>
+    /// <summary>The services of the view: its domain class, the domain class's services, and the view itself.</summary>
     public virtual object GetService(Type serviceType)
     {
       if (serviceType.IsInstanceOfType(this))
@@ -191,6 +191,27 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     /// <summary>Called before the view's visibility changes.</summary>
     protected virtual void OnVisibleChanging()
     {
+    }
+
+    /// <summary>The domain class's properties by name; a property is its own adapter.</summary>
+    private class ViewPropertyContainer : IPropertyContainer
+    {
+      private readonly DomainClass m_DomainClass;
+
+      public ViewPropertyContainer(DomainClass domainClass)
+      {
+        m_DomainClass = domainClass;
+      }
+
+      public event EventHandler ObjectChanged
+      {
+        add { }
+        remove { }
+      }
+
+      public System.Collections.Generic.IList<string> Properties => m_DomainClass.PublicPropertyNames;
+
+      public IPropertyAdapter this[string name] => m_DomainClass.GetPublicProperty(name) as IPropertyAdapter;
     }
   }
 }

@@ -5,15 +5,18 @@ using Siemens.Automation.UI.Controls;
 
 namespace Siemens.Welrator.Tech.Framework.Facades
 {
-  /// <summary>
-  /// Makes a facade of type TFacade for a control, given to a property as its
-  /// ICustomFacadeFactory service so that the screen binds it with that facade.
-  /// </summary>
-  public class CustomFacadeFactory<TFacade> : ICustomFacadeFactory where TFacade : IControlFacade
+  /// <summary>Creates facades of type T for the property it is registered with.</summary>
+  public class CustomFacadeFactory<T> : ICustomFacadeFactory where T : class
   {
+    public object CreateFacade(Control control, Property.ITfpProperty property)
+    {
+      return Activator.CreateInstance(typeof(T), control, property);
+    }
+
+    /// <summary>The facade of the control, for the property the adapter is.</summary>
     public IControlFacade ControlFacade(Control control, IPropertyAdapter propertyAdapter)
     {
-      return (IControlFacade)Activator.CreateInstance(typeof(TFacade), control, propertyAdapter);
+      return CreateFacade(control, propertyAdapter as Property.ITfpProperty) as IControlFacade;
     }
   }
 }

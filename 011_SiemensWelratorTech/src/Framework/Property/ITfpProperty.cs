@@ -64,7 +64,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     void SetLowerLimit(ITfpProperty lowerLimit);
 
-    void SetLowerLimit(ITfpProperty lowerLimit, bool exclusive);
+    void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual);
 
     Limit LowerLimit { get; set; }
 
@@ -106,6 +106,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     Unit.PhysicalUnit DisplayUnit { get; set; }
 
+    /// <summary>The name the value is kept under in the object's data.</summary>
     string PersistentName { get; }
 
     void SetUpperLimit(ITfpProperty upperLimit);

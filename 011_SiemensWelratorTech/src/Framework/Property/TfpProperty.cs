@@ -41,10 +41,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public object PropertyOwner => Owner;
 
-    public TypeConverter TypeConverter => null;
+    public TypeConverter TypeConverter => ClientTypeConverter;
 
     public object TypeEditor => null;
 
+    /// <summary>Whether the property is shown; shown unless the calculator says otherwise.</summary>
     public bool Browsable => BrowsableCalculator == null || BrowsableCalculator();
 
     public bool ForceUpdateValue { get; set; }
@@ -163,6 +164,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       SetLowerLimit(lowerLimit, false);
     }
 
+    /// <summary>Sets the lower limit; with useLessEqual a value equal to the limit is out of it too.</summary>
     public void SetLowerLimit(ITfpProperty lowerLimit, bool useLessEqual)
     {
       m_LowerLimit = lowerLimit == null ? null : new Limit(lowerLimit, useLessEqual);
@@ -369,20 +371,19 @@ namespace Siemens.Welrator.Tech.Framework.Property
       return PropertyName + " = " + Value;
     }
 
-    /// <summary>The name the value is kept under in the object's data.</summary>
-    public virtual string PersistentName => BaseName;
-
     /// <summary>The unit the value is shown in; null for a value without unit.</summary>
     public Unit.PhysicalUnit DisplayUnit { get; set; }
 
     /// <summary>The short label (for narrow columns); null when the display name serves.</summary>
     public MultiLanguageString ShortDisplayName { get; set; }
 
-    /// <summary>Whether the property is shown; shown unless the calculator says otherwise.</summary>
     public Func<bool> BrowsableCalculator { get; set; }
 
-    /// <summary>True when the value is out of its limits, in error, or could not be calculated.</summary>
+    /// <summary>True when the value is out of its limits, could not be calculated, or an error calculator reports an error.</summary>
     public bool IsErroneous => HasError || CalculationError != null;
+
+    /// <summary>The name the value is kept under in the object's data.</summary>
+    public virtual string PersistentName => BaseName;
 
     /// <summary>True when a screen shows the value in a plain control even for several objects.</summary>
     public bool SuppressMultiValueControl { get; set; }
@@ -406,10 +407,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
       SetUpperLimit(upperLimit, false);
     }
 
-    /// <summary>Sets the upper limit, keeping the lower one; with useLessEqual a value equal to the limit is out of it too.</summary>
+    /// <summary>Sets the upper limit; with useLessEqual a value equal to the limit is out of it too.</summary>
     public void SetUpperLimit(ITfpProperty upperLimit, bool useLessEqual)
     {
-      SetLimits(LowerLimit?.Property, upperLimit, LowerLimit != null && LowerLimit.Exclusive, useLessEqual);
+      m_UpperLimit = upperLimit == null ? null : new Limit(upperLimit, useLessEqual);
     }
 
     /// <summary>The standard error of a value out of its limits; null within them.</summary>
@@ -419,7 +420,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       {
         return null;
       }
-      return new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + Format(Value) + " is out of its limits"), ErrorState.Error);
+      return new TfRolloutInfo(new MultiLanguageString(PropertyName + ": " + Value + " is out of [" + m_LowerLimit?.Value + ", " + m_UpperLimit?.Value + "]"), ErrorState.Error);
     }
 
     /// <summary>The standard error of a value that could not be calculated; null when it could.</summary>

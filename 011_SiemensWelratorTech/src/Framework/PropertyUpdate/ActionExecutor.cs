@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.Tech.Framework.Property;
 using System.Collections.Generic;
 
 namespace Siemens.Welrator.Tech.Framework.PropertyUpdate

@@ -1,3 +1,4 @@
+using Siemens.Welrator.Tech.Framework.Property;
 namespace Siemens.Welrator.Tech.Framework.PropertyUpdate
 {
   /// <summary>

@@ -1,127 +1,140 @@
-using System;
-using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Tech.Framework.BusinessLogic;
-using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Common;
+using Siemens.Automation.ObjectFrame;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
-  /// Compiles the parameters of a technology object: prepares the start values of its data
-  /// (ResetPropertyValuesBeforeCompile) and reports each compile property whose value is
-  /// invalid as a compile error.
+  /// Compiles a technology object's block: the block compiler of its target does the work, and
+  /// before it the compile properties of the object's domain class are checked; every property in
+  /// error is written to the block's feedback under the part's error message id.
   /// </summary>
-  public abstract class AbstractIECPLBlockCompiler : IIECPLBlockCompiler, IDlc, IServiceProvider
+  public abstract class AbstractIECPLBlockCompiler : IDlc, IIECPLBlockCompiler
   {
-    /// <summary>The properties that failed the last compile.</summary>
-    public IList<ITfpProperty> LastErrors { get; private set; } = new List<ITfpProperty>();
+    private IBlock m_Block;
+    private IIECPLBlockCompiler m_StandardCompiler;
 
-    protected virtual string FeedbackServiceId => "TfpFrameworkFeedbackService";
+    protected virtual string FeedbackServiceId => "TechModulesFeedbackService";
 
     protected virtual string ErrorMessageId => "FEEDBACK_ID_TFP_COMPILE_ERROR";
 
     protected virtual string WarningMessageId => "FEEDBACK_ID_TFP_COMPILE_WARNING";
 
-    /// <summary>Sets the start values the compiled data begins with.</summary>
+    protected IBlock Block => m_Block;
+
+    /// <summary>
+    /// Resets what must not be compiled as it stands; nothing by default.
+    /// </summary>
     protected virtual void ResetPropertyValuesBeforeCompile(DomainClass dc)
     {
     }
 
-    private IBlock m_Block;
-
-    #region IIECPLBlockCompiler
-
-    public virtual bool CheckTarget(IBlock block)
+    private IIECPLBlockCompiler StandardCompiler
     {
-      return true;
+      get
+      {
+        return m_StandardCompiler ?? (m_StandardCompiler = WorkingContext?.DlcManager.Load(m_Block?.TargetContext is "PlusCode" ? "IECPL.Plus.DataBlockCompiler" : "IECPL.Classic.DataBlockCompiler") as IIECPLBlockCompiler);
+      }
     }
 
-    public virtual bool UpdateCompilerSettings(IBlock block)
-    {
-      return true;
-    }
+    public virtual bool CheckTarget(IBlock block) => true;
 
-    /// <summary>Takes the block the next Compile works on.</summary>
+    public virtual bool UpdateCompilerSettings(IBlock block) => true;
+
     public virtual bool Attach(IBlock block)
     {
       m_Block = block;
-      return block != null;
+      return StandardCompiler?.Attach(block) ?? true;
     }
 
-    public virtual bool PreCompile()
+    public virtual void Detach()
     {
-      return true;
+      StandardCompiler?.Detach();
+      m_StandardCompiler = null;
+      m_Block = null;
     }
 
-    /// <summary>Compiles the attached block's object; false when there is none or it holds errors.</summary>
+    public virtual bool PreCompile() => StandardCompiler?.PreCompile() ?? true;
+
     public virtual bool Compile()
     {
-      ICoreObject coreObject = (m_Block as IIECPLObject)?.CoreObject;
-      return coreObject != null && Compile(coreObject);
+      bool success = true;
+      var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass
+        ?? DomainClassOf((m_Block as IIECPLObject)?.CoreObject);
+      if (domainClass != null)
+      {
+        ResetPropertyValuesBeforeCompile(domainClass);
+        success = Check(domainClass);
+      }
+      return (StandardCompiler?.Compile() ?? true) && success;
     }
 
-    public virtual bool PostCompile()
-    {
-      return true;
-    }
-
-    public virtual bool UpdateDependencies(bool updateCalls)
-    {
-      return true;
-    }
-
-    #endregion
+    /// <summary>The properties that failed the last check.</summary>
+    public IList<ITfpProperty> LastErrors { get; private set; } = new List<ITfpProperty>();
 
     /// <summary>Compiles the parameter model of the object; true when it holds no error.</summary>
     public bool Compile(ICoreObject coreObject)
     {
-      var manager = WorkingContext?.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId) as TOBusinessLogicManager;
-      var domainClass = manager?.GetTOBusinessLogic(coreObject, true) as DomainClass;
-      if (domainClass == null)
-      {
-        return false;
-      }
-      return Compile(domainClass);
+      DomainClass domainClass = DomainClassOf(coreObject);
+      return domainClass != null && Compile(domainClass);
     }
 
-    /// <summary>Compiles a parameter model; true when it holds no error.</summary>
+    /// <summary>Compiles a parameter model: prepares its start values and checks it; true when it holds no error.</summary>
     public bool Compile(DomainClass domainClass)
     {
       ResetPropertyValuesBeforeCompile(domainClass);
+      return Check(domainClass);
+    }
+
+    /// <summary>The parameter model of the object, as the host's business-logic manager keeps it.</summary>
+    private DomainClass DomainClassOf(ICoreObject coreObject)
+    {
+      var manager = WorkingContext?.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId) as TOBusinessLogicManager;
+      return coreObject == null ? null : manager?.GetTOBusinessLogic(coreObject, true) as DomainClass;
+    }
+
+    public virtual bool PostCompile() => StandardCompiler?.PostCompile() ?? true;
+
+    public virtual bool UpdateDependencies(bool updateCalls) => StandardCompiler?.UpdateDependencies(updateCalls) ?? true;
+
+    /// <summary>
+    /// Checks the compile properties; false when one is in error.
+    /// </summary>
+    protected bool Check(DomainClass domainClass)
+    {
+      bool success = true;
       var errors = new List<ITfpProperty>();
+      LastErrors = errors;
       foreach (string name in domainClass.CompileProperties.ToList())
       {
-        ITfpProperty property = domainClass.GetPublicProperty(name) ?? domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix);
-        if (property == null)
+        var property = (domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)) as TfpProperty;
+        if (property == null || !property.IsErroneous)
         {
           continue;
         }
-        // Configuration values are written to the data as they are set, so only their validity
-        // is left to check here.
-        if (property.HasError)
-        {
-          errors.Add(property);
-        }
+        success = false;
+        errors.Add(property);
+        IErrorInfo errorInfo = property.ErrorInfoCalculator?.Invoke() ?? property.StdLimitErrorInfoCalculator() ?? property.StdNoCalculationPossibleErrorInfoCalculator();
+        Log(ErrorMessageId, property, errorInfo?.ErrorDescription);
       }
-      LastErrors = errors;
-      var feedback = WorkingContext?.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService;
-      foreach (ITfpProperty error in errors)
-      {
-        feedback?.DefaultContext.Log(FeedbackServiceId, ErrorMessageId, DisplayStrategy.LogAndShowNow, new MessageCellParameters(null, new object[] { error.BaseName }));
-      }
-      return errors.Count == 0;
+      return success;
     }
 
-    public virtual object GetService(Type serviceType)
+    private void Log(string messageId, ITfpProperty property, string errorDescription)
     {
-      return serviceType.IsInstanceOfType(this) ? this : null;
+      IFeedbackContext context = m_Block?.FeedbackContext ?? (WorkingContext?.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService)?.DefaultContext;
+      context?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
+        new MessageCellParameters(property, property.DisplayName?.ToString() ?? property.PropertyName, errorDescription));
     }
 
     #region IDlc
@@ -132,40 +145,20 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return true;
     }
 
-    public void PostAttach()
-    {
-    }
+    public void PostAttach() { }
 
-    public void PreDetach()
-    {
-    }
+    public void PreDetach() { }
 
-    public void Detach()
-    {
-      m_Block = null;
-      WorkingContext = null;
-    }
+    void IDlc.Detach() { }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext)
-    {
-      return null;
-    }
+    public IDlc Clone(IWorkingContext workingContext) => null;
 
     public string ClassName => GetType().FullName;
 
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
-
-    /// <summary>The block attached for the next compile.</summary>
-    protected IBlock Block => m_Block;
-
-    /// <summary>True when no compile property of the domain class holds an invalid value.</summary>
-    protected bool Check(DomainClass domainClass)
-    {
-      return domainClass.CompileProperties.Select(domainClass.GetPublicProperty).All(p => p == null || !p.HasError);
-    }
   }
 }

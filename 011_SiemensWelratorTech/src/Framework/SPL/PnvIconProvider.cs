@@ -56,5 +56,8 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The icon shown for objects of the type; null until Init.</summary>
+    public Icon Icon => m_Icon;
   }
 }

@@ -25,8 +25,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public object GetDataValue(string dataName)
     {
-      object value = (CoreObject as CoreObject)?.GetAttribute(dataName);
-      return value is string text && text.StartsWith("T#", StringComparison.OrdinalIgnoreCase) ? (object)ParseTime(text.Substring(2)) : value;
+      return ParseDataValue((CoreObject as CoreObject)?.GetAttribute(dataName));
     }
 
     public void SetDataValue(string dataName, object value)
@@ -42,19 +41,29 @@ namespace Siemens.Welrator.Tech.Framework.SPL
         dbName.ReadOnlyCalculator = () => true;
         return dbName;
       }
-      if (name.EndsWith(StartValueSuffix) || name.EndsWith(InitialSuffix))
+      if (name.EndsWith(InitialSuffix))
+      {
+        // The initial value of a member: the stand-in host keeps one value per member, so it
+        // reads the start value; it cannot be set.
+        string dataName = name.Substring(0, name.LastIndexOf('?'));
+        var initial = new VolatileProperty<object>(name, owner);
+        initial.ValueCalculator = () => GetDataValue(dataName);
+        initial.ReadOnlyCalculator = () => true;
+        initial.StoreValue(GetDataValue(dataName));
+        return initial;
+      }
+      if (name.EndsWith(StartValueSuffix))
       {
         // The start value of a data member, typed like the configuration property of that
-        // member, else by its text (a number with a point is a real, else an integer). The
-        // stand-in host keeps one value per member, so its initial value reads the same.
-        string dataName = name.Substring(0, name.LastIndexOf('?'));
+        // member, else by its text (a number with a point is a real, else an integer).
+        string dataName = name.Substring(0, name.Length - StartValueSuffix.Length);
         ITfpProperty configured = owner.GetPublicProperty(dataName + ToConfigurationProperty<object>.AspectSuffix);
         object data = GetDataValue(dataName);
         if (data == null && configured == null)
         {
           return null;
         }
-        Type type = configured != null ? configured.ValueType : TypeOfText(data as string);
+        Type type = configured != null ? configured.ValueType : TypeOfData(data);
         return new StartValueProperty(name, dataName, owner, type);
       }
       if (name.EndsWith(OnlineSuffix))
@@ -75,25 +84,14 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return null;
     }
 
-    private static Type TypeOfText(string text)
+    /// <summary>The type of a start value without a configuration property: as the data reads, an integer as Int32.</summary>
+    private static Type TypeOfData(object data)
     {
-      if (text == null)
+      if (data == null)
       {
         return typeof(string);
       }
-      if (bool.TryParse(text, out bool flag))
-      {
-        return typeof(bool);
-      }
-      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int number))
-      {
-        return typeof(int);
-      }
-      if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float real))
-      {
-        return typeof(float);
-      }
-      return typeof(string);
+      return data is short ? typeof(int) : data.GetType();
     }
 
     /// <summary>The start value of a data member, read from and written to the data.</summary>
@@ -130,6 +128,23 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return GetDataValue(memberName);
     }
 
+    /// <summary>
+    /// The member's value; false when the data block has no such member.
+    /// </summary>
+    public bool TryGetValue(string memberName, out object value)
+    {
+      try
+      {
+        value = GetValue(memberName);
+        return true;
+      }
+      catch (System.Exception ex) when (ex is System.ArgumentException || ex is System.Collections.Generic.KeyNotFoundException || ex is System.InvalidOperationException || ex is System.NullReferenceException)
+      {
+        value = null;
+        return false;
+      }
+    }
+
     public void SetValue(string memberName, object value)
     {
       SetDataValue(memberName, value);
@@ -137,7 +152,39 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     public const string InitialSuffix = "?Initial";
 
-    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s", "2.5s" or "100ms").</summary>
+    /// <summary>A data value as typed: a text is read as a time ("T#2s", in seconds as a Double), a bool, a Single (with a point) or an integer.</summary>
+    public static object ParseDataValue(object value)
+    {
+      var text = value as string;
+      if (text == null)
+      {
+        return value;
+      }
+      if (text.StartsWith("T#", System.StringComparison.OrdinalIgnoreCase))
+      {
+        return ParseTime(text.Substring(2));
+      }
+      if (bool.TryParse(text, out bool flag))
+      {
+        return flag;
+      }
+      var invariant = System.Globalization.CultureInfo.InvariantCulture;
+      if ((text.Contains(".") || text.Contains("E") || text.Contains("e")) && float.TryParse(text, System.Globalization.NumberStyles.Float, invariant, out float real))
+      {
+        return real;
+      }
+      if (short.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out short integer))
+      {
+        return integer;
+      }
+      if (int.TryParse(text, System.Globalization.NumberStyles.Integer, invariant, out int doubleInteger))
+      {
+        return doubleInteger;
+      }
+      return text;
+    }
+
+    /// <summary>The seconds of a time literal without its "T#" (for example "1m30s" or "2.5s" or "100ms").</summary>
     private static double ParseTime(string text)
     {
       double seconds = 0;
