@@ -122,7 +122,7 @@ namespace HostRunner.Jobs
             CoreObject instance = host.Object(args[0]);
             string block = Block(instance);
             var support = (ILanguageEditorSupport)Starter(host, block).GetService(typeof(ILanguageEditorSupport));
-            support.SetPropertyPageSupport(new PropertyPageSupport(instance));
+            support.SetPropertyPageSupport(new PropertyPageSupport(instance, host.WorkingContext));
             List<IEditorOpenCmdInfo> infos = support.GetEditorOpenCmdInfos(instance) ?? new List<IEditorOpenCmdInfo>();
             var lines = infos.Select(i => i.GetButtonPosition() + " " + i.GetButtonLabelText() + " (" + i.GetButtonTooltipText() + ")").ToList();
             if (args.Length > 1)
@@ -278,10 +278,13 @@ namespace HostRunner.Jobs
         /// <summary>The property page of a call whose instance DB is the given instance.</summary>
         private class PropertyPageSupport : IPropertyPageSupport
         {
-            public PropertyPageSupport(ICoreObject instanceDb)
+            public PropertyPageSupport(ICoreObject instanceDb, IWorkingContext workingContext)
             {
                 EnvironmentInstDB = instanceDb;
+                EnvironmentWorkingContext = workingContext;
             }
+
+            public IWorkingContext EnvironmentWorkingContext { get; }
 
             public ICoreObject EnvironmentInstDB { get; }
 
@@ -290,8 +293,6 @@ namespace HostRunner.Jobs
             public IIdent GetIdent(string paramName) => null;
 
             public IMessageCell GetMessageCell(string paramName) => null;
-
-            public Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext => null;
         }
     }
 }

@@ -4,6 +4,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.TContCP
 	using Siemens.Welrator.Tech.Framework.Domain;
 	using Siemens.Welrator.Tech.Framework.ExpertList.Interfaces;
 	using Siemens.Welrator.Tech.Framework.Property;
+	using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 	using Siemens.Welrator.Tech.Framework.Unit;
 	using Siemens.Welrator.Tech.PIDClassic.Resources;
 	using System;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -134,7 +134,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     {
       IFeedbackContext context = m_Block?.FeedbackContext ?? (WorkingContext?.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService)?.DefaultContext;
       context?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
-        new MessageCellParameters(property, property.DisplayName?.ToString() ?? property.PropertyName, errorDescription));
+        new MessageCellParameters(property, property.BaseName));
     }
 
     #region IDlc
