@@ -2,9 +2,6 @@ using System.Xml.Linq;
 using HostRunner;
 using Siemens.Automation.ObjectFrame;
 
-// The jobs show windows: WinForms and GDI+ under Mono are not safe for test classes that run at the same time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Welrator.Tests
 {
     /// <summary>Starts the host as the runner does, on a project given as XML text.</summary>
