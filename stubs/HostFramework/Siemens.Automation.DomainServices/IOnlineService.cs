@@ -11,5 +11,6 @@ namespace Siemens.Automation.DomainServices
         bool IsOnlineDisconnected { get; }
         event EventHandler<OnlineStateChangedEventArgs> OnlineStateChanged;
         TargetOnlineState GetOnlineState(ICoreObject coreObject);
+        ICoreObject FindOfflineObject(ICoreObject coreObject);
     }
 }

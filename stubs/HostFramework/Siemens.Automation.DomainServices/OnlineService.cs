@@ -62,5 +62,11 @@ namespace Siemens.Automation.DomainServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+    
+        /// <summary>
+        /// The offline object of an object: the in-memory project holds only offline objects, so
+        /// an object of the project is its own offline object; null for none.
+        /// </summary>
+        public ICoreObject FindOfflineObject(ICoreObject coreObject) => coreObject;
     }
 }

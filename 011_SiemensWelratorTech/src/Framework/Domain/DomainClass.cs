@@ -161,6 +161,24 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     }
 
     /// <summary>
+    /// Ends the setup: every property calculates what its calculators give, once, so that the
+    /// model starts consistent. Subclasses call it after adding their properties.
+    /// </summary>
+    protected void Start()
+    {
+      foreach (var property in m_Properties.OfType<TfpProperty>().ToList())
+      {
+        property.RecalculateAll();
+      }
+      IsStarted = true;
+    }
+
+    /// <summary>
+    /// True once <see cref="Start"/> ran.
+    /// </summary>
+    public bool IsStarted { get; private set; }
+
+    /// <summary>
     /// The editor starts showing online values.
     /// </summary>
     public virtual void StartMonitoring()

@@ -1,5 +1,6 @@
 using System;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property
@@ -21,11 +22,21 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// </summary>
     string PropertyName { get; }
 
+    /// <summary>
+    /// The name without its "?view" suffixes.
+    /// </summary>
+    string BaseName { get; }
+
     Type Type { get; }
 
     DomainClass Owner { get; }
 
     object Value { get; set; }
+
+    /// <summary>
+    /// The value, as the other property kits of the host name it.
+    /// </summary>
+    object PropertyValue { get; set; }
 
     /// <summary>
     /// The value as the editor shows it: the GUI value calculator's result, else the value.
@@ -96,6 +107,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
     ITfpCalcDependency CreateCalcDepTo(ITfpProperty source);
 
     /// <summary>
+    /// An adapter that binds a control to the given aspect of the property.
+    /// </summary>
+    IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect);
+
+    /// <summary>
     /// Recalculates the given parts and tells the dependents.
     /// </summary>
     void Recalculate(TFPPs parts);
@@ -153,6 +169,17 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     public TFPPs Parts { get; }
+  }
+
+  /// <summary>
+  /// The aspect of a property an adapter shows: its value as designed (offline), as public
+  /// (what the editor shows, online while monitoring), or its plain value.
+  /// </summary>
+  public enum TfpPropertyAspect
+  {
+    Value,
+    Design,
+    Public
   }
 
   /// <summary>

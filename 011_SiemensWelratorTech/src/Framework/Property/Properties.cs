@@ -4,9 +4,36 @@ using Siemens.Welrator.Tech.Framework.Domain;
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
+  /// A property whose value can come from several places (the offline configuration, the online
+  /// value, a start value), chosen by the view suffixes of its name. Its <see cref="HasValue"/>
+  /// is whether the place the property reads holds a value.
+  /// </summary>
+  public abstract class MultiValueProperty : TfpProperty
+  {
+    protected MultiValueProperty(string name, DomainClass owner, string propertyName = null)
+      : base(name, owner, propertyName)
+    {
+    }
+
+    /// <summary>
+    /// The view suffixes of the name ("Online", "Configuration", "StartValue", ...), in order.
+    /// </summary>
+    public string[] Views
+    {
+      get
+      {
+        var parts = Name.Split('?');
+        var views = new string[parts.Length - 1];
+        System.Array.Copy(parts, 1, views, 0, views.Length);
+        return views;
+      }
+    }
+  }
+
+  /// <summary>
   /// A property of values of type <typeparamref name="T"/>.
   /// </summary>
-  public abstract class TfpPropertyBase<T> : TfpProperty
+  public abstract class TfpPropertyBase<T> : MultiValueProperty
   {
     protected TfpPropertyBase(string name, DomainClass owner, string propertyName = null)
       : base(name, owner, propertyName)
@@ -38,9 +65,28 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// </summary>
   public class ToConfigurationProperty<T> : TfpPropertyBase<T>
   {
+    private readonly bool m_Volatile;
+    private object m_VolatileValue;
+
     public ToConfigurationProperty(string name, DomainClass owner)
       : base(name, owner)
     {
+    }
+
+    private ToConfigurationProperty(string name, DomainClass owner, bool isVolatile)
+      : base(name, owner)
+    {
+      m_Volatile = isVolatile;
+    }
+
+    /// <summary>
+    /// A configuration property that keeps its value in memory instead of a data-block member
+    /// (a value the editor composes, such as one byte of an IP address); no value until one is
+    /// set.
+    /// </summary>
+    public static ToConfigurationProperty<T> CreateVolatile(string name, DomainClass owner)
+    {
+      return new ToConfigurationProperty<T>(name, owner, true);
     }
 
     public ToConfigurationProperty(string name, string propertyName, DomainClass owner)
@@ -52,6 +98,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       get
       {
+        if (m_Volatile)
+        {
+          return m_VolatileValue != null;
+        }
         object value;
         return Owner?.PropertyProvider != null && Owner.PropertyProvider.TryGetValue(PropertyName, out value) && value != null;
       }
@@ -59,10 +109,14 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     protected override object ReadValue()
     {
+      if (m_Volatile)
+      {
+        return m_VolatileValue;
+      }
       object value;
       if (Owner?.PropertyProvider == null || !Owner.PropertyProvider.TryGetValue(PropertyName, out value) || value == null)
       {
-        return null;
+        return DefaultValue == null ? null : ConvertToType(DefaultValue);
       }
       return ConvertToType(value);
     }
@@ -72,6 +126,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
       if (Equals(value, ReadValue()))
       {
         return false;
+      }
+      if (m_Volatile)
+      {
+        m_VolatileValue = value;
+        return true;
       }
       if (Owner?.PropertyProvider == null)
       {
@@ -170,7 +229,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public override bool HasValue => m_HasValue;
 
-    protected override object ReadValue() => m_Value;
+    protected override object ReadValue() => m_HasValue || DefaultValue == null ? m_Value : ConvertToType(DefaultValue);
 
     protected override bool WriteValue(object value)
     {

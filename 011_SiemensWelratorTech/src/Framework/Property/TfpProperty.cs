@@ -46,6 +46,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public string PropertyName { get; }
 
+    public string BaseName => MemberOf(Name);
+
     public DomainClass Owner { get; }
 
     public abstract Type Type { get; }
@@ -77,6 +79,23 @@ namespace Siemens.Welrator.Tech.Framework.Property
     {
       get { return Value; }
       set { Value = value; }
+    }
+
+    /// <summary>
+    /// The value the property shows while its store holds none; also what
+    /// <see cref="ResetToDefault"/> sets.
+    /// </summary>
+    public object DefaultValue { get; set; }
+
+    /// <summary>
+    /// Sets the default value (when there is one).
+    /// </summary>
+    public void ResetToDefault()
+    {
+      if (DefaultValue != null)
+      {
+        SetValue(DefaultValue);
+      }
     }
 
     /// <summary>
@@ -307,6 +326,104 @@ namespace Siemens.Welrator.Tech.Framework.Property
       catch (Exception ex) when (ex is InvalidCastException || ex is FormatException || ex is OverflowException)
       {
         return false;
+      }
+    }
+
+    #endregion
+
+    #region Adapters
+
+    /// <summary>
+    /// An adapter that binds a control to the property: it shows the value (the GUI value for the
+    /// public aspect), writes an edited value back, and follows the property's changes.
+    /// </summary>
+    public IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect)
+    {
+      return new TfpPropertyAdapter(this, aspect);
+    }
+
+    private sealed class TfpPropertyAdapter : IPropertyAdapter
+    {
+      private readonly TfpProperty m_Property;
+      private readonly TfpPropertyAspect m_Aspect;
+      private EventHandler<PropertyAdapterUpdateEventArgs> m_PropertyChanged;
+
+      public TfpPropertyAdapter(TfpProperty property, TfpPropertyAspect aspect)
+      {
+        m_Property = property;
+        m_Aspect = aspect;
+      }
+
+      public object PropertyValue
+      {
+        get { return m_Aspect == TfpPropertyAspect.Public ? m_Property.GuiValue : m_Property.Value; }
+        set { SetValueWithoutCommand(value); }
+      }
+
+      public System.ComponentModel.TypeConverter TypeConverter => System.ComponentModel.TypeDescriptor.GetConverter(m_Property.Type);
+
+      public object TypeEditor => null;
+
+      public bool ReadOnly => m_Property.ReadOnly;
+
+      public bool Browsable => m_Property.Browsable;
+
+      public bool Enable => m_Property.Enable;
+
+      public string PropertyName => m_Property.Name;
+
+      public object PropertyOwner => m_Property.Owner;
+
+      public Type PropertyType => m_Property.Type;
+
+      public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged
+      {
+        add
+        {
+          if (m_PropertyChanged == null)
+          {
+            m_Property.Changed += OnPropertyChanged;
+          }
+          m_PropertyChanged += value;
+        }
+        remove
+        {
+          m_PropertyChanged -= value;
+          if (m_PropertyChanged == null)
+          {
+            m_Property.Changed -= OnPropertyChanged;
+          }
+        }
+      }
+
+      private void OnPropertyChanged(object sender, TfpPropertyChangedEventArgs e)
+      {
+        bool valueChanged = (e.Parts & (TFPPs.Value | TFPPs.Text | TFPPs.ValueStatus)) != 0;
+        m_PropertyChanged?.Invoke(this, new PropertyAdapterUpdateEventArgs(true, valueChanged));
+      }
+
+      public void SetValueWithoutCommand(object value)
+      {
+        if (ReadOnly)
+        {
+          throw new InvalidOperationException("The property is read-only: " + m_Property.Name);
+        }
+        m_Property.Value = value is string && m_Property.Type != typeof(string) && m_Property.Type != typeof(object)
+          ? TypeConverter.ConvertFromString(null, CultureInfo.CurrentCulture, (string)value)
+          : value;
+      }
+
+      public object GetService(Type serviceType)
+      {
+        if (serviceType == typeof(ITfpProperty) || serviceType == typeof(TfpProperty))
+        {
+          return m_Property;
+        }
+        if (serviceType == typeof(IErrorInfo))
+        {
+          return m_Property.ErrorInfo;
+        }
+        return null;
       }
     }
 

@@ -7,7 +7,7 @@ namespace Siemens.Welrator.Tech.Framework.UI
   /// </summary>
   public class ToolTip
   {
-    public ToolTip(MultiLanguageString text, MultiLanguageString helpId)
+    public ToolTip(MultiLanguageString text, MultiLanguageString helpId = null)
     {
       Text = text;
       HelpId = helpId;
