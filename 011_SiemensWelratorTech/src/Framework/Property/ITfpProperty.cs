@@ -112,6 +112,12 @@ namespace Siemens.Welrator.Tech.Framework.Property
     IPropertyAdapter GetPropertyAdapter(TfpPropertyAspect aspect);
 
     /// <summary>
+    /// A service the property's adapters serve (a custom facade factory that shows it as a push
+    /// button, ...).
+    /// </summary>
+    void AddService(Type serviceType, object service);
+
+    /// <summary>
     /// Recalculates the given parts and tells the dependents.
     /// </summary>
     void Recalculate(TFPPs parts);
@@ -142,6 +148,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
     ITfpCalcDependency AddReason(TfpPropertyRole reason, RttPropertyRole consequence);
 
     /// <summary>
+    /// The reason as the change kit names it (<see cref="Change"/>).
+    /// </summary>
+    ITfpCalcDependency AddReason(Change reason, Change consequence);
+
+    /// <summary>
     /// The last added reason applies only while the condition holds.
     /// </summary>
     ITfpCalcDependency AddCondition(Func<bool> condition);
@@ -156,6 +167,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// A change that started at one of these properties does not go on through this dependency.
     /// </summary>
     ITfpCalcDependency AddTriggerExclude(params ITfpProperty[] properties);
+
+    /// <summary>
+    /// A change caused by one of these triggers does not go on through this dependency.
+    /// </summary>
+    ITfpCalcDependency AddTriggerExclude(params ChangeTrigger[] triggers);
   }
 
   /// <summary>
@@ -180,6 +196,35 @@ namespace Siemens.Welrator.Tech.Framework.Property
     Value,
     Design,
     Public
+  }
+
+  /// <summary>
+  /// The kinds of change of the change kit: of a value (OnValueChange, OnValue, Goal,
+  /// OneSidedLoad, ReloadResult), of the error (OnErrorChange, Error), of browsability
+  /// (BrowseOffline, Browsable).
+  /// </summary>
+  public enum Change
+  {
+    OnValueChange,
+    OnValue,
+    OnErrorChange,
+    Goal,
+    OneSidedLoad,
+    ReloadResult,
+    Error,
+    BrowseOffline,
+    Browsable
+  }
+
+  /// <summary>
+  /// What caused a change: the user or a calculation (None), going online, or browsing the
+  /// offline values.
+  /// </summary>
+  public enum ChangeTrigger
+  {
+    None,
+    Online,
+    BrowseOffline
   }
 
   /// <summary>

@@ -113,6 +113,15 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// </summary>
     public void SetValue(object value)
     {
+      SetValue(value, ChangeTrigger.None);
+    }
+
+    /// <summary>
+    /// Sets the value; the change carries its trigger, so that dependencies that exclude the
+    /// trigger let it not pass.
+    /// </summary>
+    public void SetValue(object value, ChangeTrigger trigger)
+    {
       if (value is KeepCurrentValue)
       {
         return;
@@ -124,7 +133,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       }
       ValueBeforeUpdate = old;
       OnValueWritten();
-      Notify(TFPPs.Value);
+      Notify(TFPPs.Value, trigger);
     }
 
     /// <summary>
@@ -333,6 +342,26 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     #region Adapters
 
+    private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
+
+    public void AddService(Type serviceType, object service)
+    {
+      if (serviceType == null)
+      {
+        throw new ArgumentNullException(nameof(serviceType));
+      }
+      m_Services[serviceType] = service;
+    }
+
+    /// <summary>
+    /// The service added for the type; null when none was.
+    /// </summary>
+    public object GetPropertyService(Type serviceType)
+    {
+      object service;
+      return serviceType != null && m_Services.TryGetValue(serviceType, out service) ? service : null;
+    }
+
     /// <summary>
     /// An adapter that binds a control to the property: it shows the value (the GUI value for the
     /// public aspect), writes an edited value back, and follows the property's changes.
@@ -423,7 +452,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
         {
           return m_Property.ErrorInfo;
         }
-        return null;
+        return m_Property.GetPropertyService(serviceType);
       }
     }
 
@@ -478,10 +507,15 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// </summary>
     protected void Notify(TFPPs parts)
     {
+      Notify(parts, ChangeTrigger.None);
+    }
+
+    private void Notify(TFPPs parts, ChangeTrigger trigger)
+    {
       var outer = s_Current;
       if (outer == null)
       {
-        s_Current = new Propagation(this);
+        s_Current = new Propagation(this) { Trigger = trigger };
         s_Current.Visit(this, parts);
       }
       s_Current.Path.Push(this);
@@ -530,6 +564,11 @@ namespace Siemens.Welrator.Tech.Framework.Property
       public TfpProperty Initiator { get; }
 
       /// <summary>
+      /// What caused the change.
+      /// </summary>
+      public ChangeTrigger Trigger { get; set; }
+
+      /// <summary>
       /// The properties the change is passing through now, innermost on top.
       /// </summary>
       public Stack<TfpProperty> Path { get; } = new Stack<TfpProperty>();
@@ -560,6 +599,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       private readonly List<Reason> m_Reasons = new List<Reason>();
       private readonly HashSet<ITfpProperty> m_PathExcludes = new HashSet<ITfpProperty>();
       private readonly HashSet<ITfpProperty> m_TriggerExcludes = new HashSet<ITfpProperty>();
+      private readonly HashSet<ChangeTrigger> m_ExcludedTriggers = new HashSet<ChangeTrigger>();
 
       public CalcDependency(TfpProperty source, TfpProperty target)
       {
@@ -584,6 +624,32 @@ namespace Siemens.Welrator.Tech.Framework.Property
       public ITfpCalcDependency AddReason(TfpPropertyRole reason, RttPropertyRole consequence)
       {
         return AddReason(TFPPs.Value, consequence == RttPropertyRole.INIT_ONLY ? TFPPs.None : TFPPs.Value);
+      }
+
+      public ITfpCalcDependency AddReason(Change reason, Change consequence)
+      {
+        return AddReason(PartsOf(reason), PartsOf(consequence));
+      }
+
+      private static TFPPs PartsOf(Change change)
+      {
+        switch (change)
+        {
+          case Change.OnErrorChange:
+          case Change.Error:
+            return TFPPs.ErrorInfo;
+          case Change.BrowseOffline:
+          case Change.Browsable:
+            return TFPPs.Browsable;
+          default:
+            return TFPPs.Value;
+        }
+      }
+
+      public ITfpCalcDependency AddTriggerExclude(params ChangeTrigger[] triggers)
+      {
+        m_ExcludedTriggers.UnionWith(triggers);
+        return this;
       }
 
       public ITfpCalcDependency AddCondition(Func<bool> condition)
@@ -611,6 +677,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       public TFPPs ConsequencesOf(TFPPs changed, Propagation propagation)
       {
         if (m_TriggerExcludes.Contains(propagation.Initiator)
+            || m_ExcludedTriggers.Contains(propagation.Trigger)
             || (m_PathExcludes.Count > 0 && propagation.Path.Any(p => m_PathExcludes.Contains(p))))
         {
           return TFPPs.None;

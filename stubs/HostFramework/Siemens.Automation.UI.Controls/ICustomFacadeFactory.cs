@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System.Windows.Forms;
+using Siemens.Automation.Basics.DataBinding;
+
+namespace Siemens.Automation.UI.Controls
+{
+    /// <summary>Makes the facade that binds a control to an adapter, in place of the standard one.</summary>
+    public interface ICustomFacadeFactory
+    {
+        IControlFacade ControlFacade(Control control, IPropertyAdapter propertyAdapter);
+    }
+}
