@@ -29,6 +29,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       PropertyProvider = propertyProvider;
       ReadOnly = readOnly;
       IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
+      IsOnline = new VolatileProperty<bool>("IsOnline", this, false);
     }
 
     public string Name { get; }
@@ -46,6 +47,11 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// properties that depend on it.
     /// </summary>
     public VolatileProperty<bool> IsMonitoring { get; }
+
+    /// <summary>
+    /// True while the object's controller is online (as found when monitoring starts).
+    /// </summary>
+    public VolatileProperty<bool> IsOnline { get; }
 
     /// <summary>
     /// The data-block members (property names) checked when the object is compiled.
@@ -153,14 +159,6 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     }
 
     /// <summary>
-    /// The public property of the name, typed; null when there is none or it is of another type.
-    /// </summary>
-    public TfpPropertyBase<T> GetPublicProperty<T>(string name)
-    {
-      return GetPublicProperty(name) as TfpPropertyBase<T>;
-    }
-
-    /// <summary>
     /// Ends the setup: every property calculates what its calculators give, once, so that the
     /// model starts consistent. Subclasses call it after adding their properties.
     /// </summary>
@@ -183,6 +181,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// </summary>
     public virtual void StartMonitoring()
     {
+      IsOnline.Value = CoreObject != null && WorkingContext != null && CoreObject.IsControllerTargetOnline(WorkingContext);
       IsMonitoring.Value = true;
     }
 

@@ -1,9 +1,16 @@
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.ViewManager;
+
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
-  /// A domain class that wants to hear when its views are shown and closed.
+  /// Served by a domain class that wants to adjust its editor's views: called for each view
+  /// created on it, and once when all views of the editor exist.
   /// </summary>
   public interface ITfpViewHook
   {
+    void OnViewCreate(IView view);
+
+    void OnAllViewCreationFinished(IEditorFrameGroup editorFrameGroup);
   }
 }

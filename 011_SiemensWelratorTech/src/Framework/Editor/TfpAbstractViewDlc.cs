@@ -48,6 +48,9 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       m_Payload = payload;
       PropertyContainer = payload as IPropertyContainer ?? (payload as System.IServiceProvider)?.GetService(typeof(IPropertyContainer)) as IPropertyContainer;
       SetViewContext();
+      var domainClass = DomainClass;
+      var hook = domainClass?.GetService(typeof(ITfpViewHook)) as ITfpViewHook ?? domainClass as ITfpViewHook;
+      hook?.OnViewCreate(this);
       OnVisibleChanged();
     }
 

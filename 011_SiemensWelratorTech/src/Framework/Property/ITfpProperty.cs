@@ -12,15 +12,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
   /// the properties that depend on it (<see cref="CreateCalcDepTo"/>) recalculate the parts the
   /// dependency names.
   /// </summary>
-  public interface ITfpProperty
+  public interface ITfpProperty : IPropertyAdapter
   {
     string Name { get; }
 
-    /// <summary>
-    /// The data-block member the property stands for (the name without a "?view" suffix, unless
-    /// the property names another member).
-    /// </summary>
-    string PropertyName { get; }
 
     /// <summary>
     /// The name without its "?view" suffixes.
@@ -33,10 +28,6 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     object Value { get; set; }
 
-    /// <summary>
-    /// The value, as the other property kits of the host name it.
-    /// </summary>
-    object PropertyValue { get; set; }
 
     /// <summary>
     /// The value as the editor shows it: the GUI value calculator's result, else the value.
@@ -56,11 +47,6 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// </summary>
     bool IsChangeInitiator { get; }
 
-    bool Enable { get; }
-
-    bool ReadOnly { get; }
-
-    bool Browsable { get; }
 
     /// <summary>
     /// True while the property shows the online value of its member (its owner monitors).
@@ -69,11 +55,76 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     MultiLanguageString DisplayName { get; set; }
 
+    MultiLanguageString ShortDisplayName { get; set; }
+
+    /// <summary>
+    /// The value before its last change; whether there was one.
+    /// </summary>
+    object ValueBeforeUpdate { get; }
+
+    bool HasValueBeforeUpdate { get; }
+
+    /// <summary>
+    /// The value as text (through the property's type converter).
+    /// </summary>
+    string ValueString();
+
+    /// <summary>
+    /// The data-block member the property persists to.
+    /// </summary>
+    string PersistentName { get; }
+
+    /// <summary>
+    /// The name scripting (openness) knows the property by; null hides it from scripting.
+    /// </summary>
+    string NameInOpenness { get; set; }
+
+    /// <summary>
+    /// The property is used even where nothing refers to it (kept in lists and checks).
+    /// </summary>
+    bool ForceUsage { get; set; }
+
+    /// <summary>
+    /// Setting an equal value still counts as a change.
+    /// </summary>
+    bool ForceUpdateValue { get; set; }
+
+    /// <summary>
+    /// Whether the expert list shows the property.
+    /// </summary>
+    bool IsExlListRelevant { get; set; }
+
+    /// <summary>
+    /// The editor shows one value, not the several (offline, online, start) it could.
+    /// </summary>
+    bool SuppressMultiValueControl { get; set; }
+
+    /// <summary>
+    /// The limit the value exceeds; null when it exceeds none.
+    /// </summary>
+    Limit ExceededLimit { get; }
+
+    void SetLowerLimit(ITfpProperty bound, bool useLessEqual = true);
+
+    void SetUpperLimit(ITfpProperty bound, bool useLessEqual = true);
+
+    void SetLimits(ITfpProperty lower, ITfpProperty upper, bool useLessEqualForLowerValue = true, bool useLessEqualForUpperValue = true);
+
+    /// <summary>
+    /// The converter between the value and its text in the editor.
+    /// </summary>
+    void SetClientTypeConverter(System.ComponentModel.TypeConverter typeConverter);
+
+    /// <summary>
+    /// This property is calculated after <paramref name="predecessor"/> when both recalculate.
+    /// </summary>
+    ITfpCalcDependency CreateOrderDepTo(ITfpProperty predecessor);
+
     Unit.PhysicalUnit DisplayUnit { get; set; }
 
     MultiLanguageString DisplayUnitText { get; }
 
-    UI.ToolTip ToolTip { get; set; }
+    IToolTipServiceProvider ToolTip { get; set; }
 
     IEnumPropertyData EnumerationData { get; set; }
 
@@ -242,6 +293,39 @@ namespace Siemens.Welrator.Tech.Framework.Property
   {
     None = 0,
     TraceChange = 1
+  }
+
+  /// <summary>
+  /// Typed reads of a property's value.
+  /// </summary>
+  public static class TfpPropertyExtensions
+  {
+    /// <summary>
+    /// The value; <paramref name="defaultValue"/> when there is none or it is of another type.
+    /// </summary>
+    public static T ValueOrDefault<T>(this ITfpProperty property, T defaultValue = default(T))
+    {
+      if (property == null || !property.HasValue)
+      {
+        return defaultValue;
+      }
+      var value = property.Value;
+      return value is T ? (T)value : defaultValue;
+    }
+
+    /// <summary>
+    /// The value before the last change; <paramref name="defaultValue"/> when there was none or
+    /// it is of another type.
+    /// </summary>
+    public static T ValueBeforeUpdateOrDefault<T>(this ITfpProperty property, T defaultValue = default(T))
+    {
+      if (property == null || !property.HasValueBeforeUpdate)
+      {
+        return defaultValue;
+      }
+      var value = property.ValueBeforeUpdate;
+      return value is T ? (T)value : defaultValue;
+    }
   }
 
   /// <summary>

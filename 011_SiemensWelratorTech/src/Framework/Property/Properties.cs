@@ -4,11 +4,35 @@ using Siemens.Welrator.Tech.Framework.Domain;
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
+  /// The base of the properties that stand for several single values of one member.
+  /// </summary>
+  public abstract class MultiValueBase : TfpProperty
+  {
+    protected MultiValueBase(string name, DomainClass owner, string propertyName = null)
+      : base(name, owner, propertyName)
+    {
+    }
+
+    /// <summary>
+    /// The single-value property of the member for the derivation: the configured (offline)
+    /// value for <see cref="Derivation.Walkthrough"/>, else this property.
+    /// </summary>
+    public ITfpProperty GetSingleValueProperty(Derivation derivation)
+    {
+      if (derivation == Derivation.Walkthrough && Owner != null && BaseName != Name)
+      {
+        return Owner.GetPublicProperty(BaseName) ?? this;
+      }
+      return this;
+    }
+  }
+
+  /// <summary>
   /// A property whose value can come from several places (the offline configuration, the online
   /// value, a start value), chosen by the view suffixes of its name. Its <see cref="HasValue"/>
   /// is whether the place the property reads holds a value.
   /// </summary>
-  public abstract class MultiValueProperty : TfpProperty
+  public abstract class MultiValueProperty : MultiValueBase
   {
     protected MultiValueProperty(string name, DomainClass owner, string propertyName = null)
       : base(name, owner, propertyName)
@@ -93,6 +117,22 @@ namespace Siemens.Welrator.Tech.Framework.Property
       : base(name, owner, propertyName)
     {
     }
+
+    /// <summary>
+    /// A configuration property with the data-block type of its member and the value it shows
+    /// while the member has none.
+    /// </summary>
+    public ToConfigurationProperty(string name, DomainClass owner, object dataType, T defaultValue)
+      : base(name, owner)
+    {
+      DataType = dataType;
+      DefaultValue = defaultValue;
+    }
+
+    /// <summary>
+    /// The data-block type of the member, as the caller gave it; null when none was given.
+    /// </summary>
+    public object DataType { get; }
 
     public override bool HasValue
     {
@@ -184,50 +224,43 @@ namespace Siemens.Welrator.Tech.Framework.Property
   }
 
   /// <summary>
-  /// A property that lives only in memory, while the editor is open.
+  /// A property that lives only in memory, while the editor is open; the base of the typed
+  /// in-memory properties, so that fields of any of them can be held as one type.
   /// </summary>
-  public class VolatileProperty<T> : TfpPropertyBase<T>
+  public class VolatileProperty : MultiValueProperty
   {
     private object m_Value;
     private bool m_HasValue;
 
-    /// <summary>
-    /// A property without a value until one is set.
-    /// </summary>
-    public VolatileProperty(string name, DomainClass owner)
+    protected VolatileProperty(string name, DomainClass owner)
       : base(name, owner)
     {
     }
 
-    public VolatileProperty(string name, DomainClass owner, T value)
+    public VolatileProperty(string name, DomainClass owner, object value)
       : base(name, owner)
     {
       m_Value = value;
       m_HasValue = true;
     }
 
-    /// <summary>
-    /// A property whose value makes the properties derived from <paramref name="derivation"/>
-    /// read-only while monitoring.
-    /// </summary>
-    public VolatileProperty(string name, DomainClass owner, T value, Derivation derivation)
-      : this(name, owner, value)
-    {
-      Derivation = derivation;
-    }
-
-    public VolatileProperty(string name, DomainClass owner, T value, TfpPropertyInformation information)
-      : this(name, owner, value)
-    {
-      Information = information;
-    }
+    public override Type Type => typeof(object);
 
     /// <summary>
     /// What the property's value is derived from.
     /// </summary>
-    public Derivation Derivation { get; }
+    public Derivation Derivation { get; protected set; }
 
     public override bool HasValue => m_HasValue;
+
+    /// <summary>
+    /// Stores the initial value without telling anyone (construction).
+    /// </summary>
+    protected void InitValue(object value)
+    {
+      m_Value = value;
+      m_HasValue = true;
+    }
 
     protected override object ReadValue() => m_HasValue || DefaultValue == null ? m_Value : ConvertToType(DefaultValue);
 
@@ -253,14 +286,56 @@ namespace Siemens.Welrator.Tech.Framework.Property
   }
 
   /// <summary>
-  /// An in-memory property of any value.
+  /// An in-memory property of values of type <typeparamref name="T"/>.
   /// </summary>
-  public class VolatileProperty : VolatileProperty<object>
+  public class VolatileProperty<T> : VolatileProperty
   {
-    public VolatileProperty(string name, DomainClass owner, object value)
-      : base(name, owner, value)
+    /// <summary>
+    /// A property without a value until one is set.
+    /// </summary>
+    public VolatileProperty(string name, DomainClass owner)
+      : base(name, owner)
     {
     }
+
+    public VolatileProperty(string name, DomainClass owner, T value)
+      : base(name, owner)
+    {
+      InitValue(value);
+    }
+
+    /// <summary>
+    /// A property whose value makes the properties derived from <paramref name="derivation"/>
+    /// read-only while monitoring.
+    /// </summary>
+    public VolatileProperty(string name, DomainClass owner, T value, Derivation derivation)
+      : this(name, owner, value)
+    {
+      Derivation = derivation;
+    }
+
+    public VolatileProperty(string name, DomainClass owner, T value, TfpPropertyInformation information)
+      : this(name, owner, value)
+    {
+      Information = information;
+    }
+
+    public override Type Type => typeof(T);
+
+    /// <summary>
+    /// The value, typed.
+    /// </summary>
+    public new T Value
+    {
+      get
+      {
+        var value = base.Value;
+        return value == null ? default(T) : (T)ConvertToType(value);
+      }
+      set { base.Value = value; }
+    }
+
+    public static implicit operator T(VolatileProperty<T> property) => property == null ? default(T) : property.Value;
   }
 
   /// <summary>

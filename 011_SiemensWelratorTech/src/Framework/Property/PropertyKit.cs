@@ -63,6 +63,18 @@ namespace Siemens.Welrator.Tech.Framework.Property
       Items = items ?? throw new ArgumentNullException(nameof(items));
     }
 
+    /// <summary>
+    /// Choices whose validity may change while the editor is open (<paramref name="isDynamic"/>),
+    /// so that a list shows them anew each time.
+    /// </summary>
+    public EnumPropertyData(IEnumerable<IEnumItem> items, bool isDynamic)
+      : this(items)
+    {
+      IsDynamic = isDynamic;
+    }
+
+    public bool IsDynamic { get; }
+
     public EnumPropertyData(Dictionary<IConvertible, string> itemInfos, Type resourceType)
       : this(itemInfos.Select(pair => (IEnumItem)new EnumItem(pair.Key, new MultiLanguageString(pair.Value, resourceType))).ToList())
     {

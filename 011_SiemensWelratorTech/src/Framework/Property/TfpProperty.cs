@@ -101,7 +101,55 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// <summary>
     /// The value before its last change.
     /// </summary>
-    public object ValueBeforeUpdate { get; private set; }
+    public object ValueBeforeUpdate
+    {
+      get { return m_ValueBeforeUpdate; }
+      private set
+      {
+        m_ValueBeforeUpdate = value;
+        HasValueBeforeUpdate = true;
+      }
+    }
+
+    private object m_ValueBeforeUpdate;
+
+    public bool HasValueBeforeUpdate { get; private set; }
+
+    public bool ForceUsage { get; set; }
+
+    public bool ForceUpdateValue { get; set; }
+
+    public bool IsExlListRelevant { get; set; } = true;
+
+    public bool SuppressMultiValueControl { get; set; }
+
+    public string PersistentName => PropertyName;
+
+    private string m_NameInOpenness;
+    private bool m_NameInOpennessSet;
+
+    public string NameInOpenness
+    {
+      get { return m_NameInOpennessSet ? m_NameInOpenness : Name; }
+      set
+      {
+        m_NameInOpenness = value;
+        m_NameInOpennessSet = true;
+      }
+    }
+
+    public string ValueString()
+    {
+      var value = Value;
+      if (value == null)
+      {
+        return string.Empty;
+      }
+      var converter = TypeConverter;
+      return converter != null && converter.CanConvertTo(typeof(string))
+        ? converter.ConvertToString(null, CultureInfo.CurrentCulture, value)
+        : Convert.ToString(value, CultureInfo.CurrentCulture);
+    }
 
     public virtual bool HasValue => ReadValue() != null;
 
@@ -127,7 +175,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
         return;
       }
       var old = ReadValue();
-      if (!WriteValue(ConvertToType(value)))
+      if (!WriteValue(ConvertToType(value)) && !ForceUpdateValue)
       {
         return;
       }
@@ -176,6 +224,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public MultiLanguageString DisplayName { get; set; }
 
+    public MultiLanguageString ShortDisplayName { get; set; }
+
     public Unit.PhysicalUnit DisplayUnit { get; set; }
 
     public MultiLanguageString DisplayUnitText
@@ -190,7 +240,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
       }
     }
 
-    public UI.ToolTip ToolTip { get; set; }
+    public IToolTipServiceProvider ToolTip { get; set; }
 
     public IEnumPropertyData EnumerationData { get; set; }
 
@@ -199,6 +249,57 @@ namespace Siemens.Welrator.Tech.Framework.Property
     public Limit LowerLimit { get; set; }
 
     public Limit UpperLimit { get; set; }
+
+    public void SetLowerLimit(ITfpProperty bound, bool useLessEqual = true)
+    {
+      LowerLimit = new Limit(bound, !useLessEqual);
+      CreateCalcDepTo(bound).AddReason(TFPPs.Value, TFPPs.ErrorInfo);
+    }
+
+    public void SetUpperLimit(ITfpProperty bound, bool useLessEqual = true)
+    {
+      UpperLimit = new Limit(bound, !useLessEqual);
+      CreateCalcDepTo(bound).AddReason(TFPPs.Value, TFPPs.ErrorInfo);
+    }
+
+    /// <summary>
+    /// Sets both limits; a null bound leaves that side without a limit.
+    /// </summary>
+    public void SetLimits(ITfpProperty lower, ITfpProperty upper, bool useLessEqualForLowerValue = true, bool useLessEqualForUpperValue = true)
+    {
+      if (lower != null)
+      {
+        SetLowerLimit(lower, useLessEqualForLowerValue);
+      }
+      if (upper != null)
+      {
+        SetUpperLimit(upper, useLessEqualForUpperValue);
+      }
+    }
+
+    public Limit ExceededLimit
+    {
+      get
+      {
+        double value;
+        if (!TryGetNumber(Value, out value))
+        {
+          return null;
+        }
+        double bound;
+        if (LowerLimit != null && TryGetNumber(LowerLimit.Bound.Value, out bound)
+            && (value < bound || (LowerLimit.Exclusive && value == bound)))
+        {
+          return LowerLimit;
+        }
+        if (UpperLimit != null && TryGetNumber(UpperLimit.Bound.Value, out bound)
+            && (value > bound || (UpperLimit.Exclusive && value == bound)))
+        {
+          return UpperLimit;
+        }
+        return null;
+      }
+    }
 
     public TfpPropertyInformation Information { get; set; }
 
@@ -268,23 +369,16 @@ namespace Siemens.Welrator.Tech.Framework.Property
     /// </summary>
     public TfRolloutInfo StdLimitErrorInfoCalculator()
     {
-      double value;
-      if (!TryGetNumber(Value, out value))
+      var exceeded = ExceededLimit;
+      if (exceeded == null)
       {
         return null;
       }
-      double bound;
-      if (LowerLimit != null && TryGetNumber(LowerLimit.Bound.Value, out bound)
-          && (value < bound || (LowerLimit.Exclusive && value == bound)))
-      {
-        return new RolloutInfo(new MultiLanguageString("The value must be " + (LowerLimit.Exclusive ? "greater than " : "at least ") + bound.ToString(CultureInfo.InvariantCulture) + "."), ErrorState.Error);
-      }
-      if (UpperLimit != null && TryGetNumber(UpperLimit.Bound.Value, out bound)
-          && (value > bound || (UpperLimit.Exclusive && value == bound)))
-      {
-        return new RolloutInfo(new MultiLanguageString("The value must be " + (UpperLimit.Exclusive ? "less than " : "at most ") + bound.ToString(CultureInfo.InvariantCulture) + "."), ErrorState.Error);
-      }
-      return null;
+      var bound = Convert.ToDouble(exceeded.Bound.Value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+      var text = ReferenceEquals(exceeded, LowerLimit)
+        ? "The value must be " + (exceeded.Exclusive ? "greater than " : "at least ") + bound + "."
+        : "The value must be " + (exceeded.Exclusive ? "less than " : "at most ") + bound + ".";
+      return new RolloutInfo(new MultiLanguageString(text), ErrorState.Error);
     }
 
     /// <summary>
@@ -336,6 +430,90 @@ namespace Siemens.Welrator.Tech.Framework.Property
       {
         return false;
       }
+    }
+
+    #endregion
+
+    #region IPropertyAdapter
+
+    private System.ComponentModel.TypeConverter m_TypeConverter;
+    private EventHandler<PropertyAdapterUpdateEventArgs> m_PropertyChanged;
+
+    public void SetClientTypeConverter(System.ComponentModel.TypeConverter typeConverter)
+    {
+      m_TypeConverter = typeConverter;
+    }
+
+    public System.ComponentModel.TypeConverter TypeConverter => m_TypeConverter ?? System.ComponentModel.TypeDescriptor.GetConverter(Type);
+
+    public object TypeEditor => null;
+
+    public object PropertyOwner => Owner;
+
+    public Type PropertyType => Type;
+
+    /// <summary>
+    /// Raised, as for an adapter, when a part of the property changed.
+    /// </summary>
+    public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged
+    {
+      add
+      {
+        if (m_PropertyChanged == null)
+        {
+          Changed += RaisePropertyChanged;
+        }
+        m_PropertyChanged += value;
+      }
+      remove
+      {
+        m_PropertyChanged -= value;
+        if (m_PropertyChanged == null)
+        {
+          Changed -= RaisePropertyChanged;
+        }
+      }
+    }
+
+    private void RaisePropertyChanged(object sender, TfpPropertyChangedEventArgs e)
+    {
+      bool valueChanged = (e.Parts & (TFPPs.Value | TFPPs.Text | TFPPs.ValueStatus)) != 0;
+      m_PropertyChanged?.Invoke(this, new PropertyAdapterUpdateEventArgs(true, valueChanged));
+    }
+
+    /// <summary>
+    /// Sets the value as the editor does: text goes through the type converter.
+    /// </summary>
+    public void SetValueWithoutCommand(object value)
+    {
+      if (ReadOnly)
+      {
+        throw new InvalidOperationException("The property is read-only: " + Name);
+      }
+      Value = value is string && Type != typeof(string) && Type != typeof(object)
+        ? TypeConverter.ConvertFromString(null, CultureInfo.CurrentCulture, (string)value)
+        : value;
+    }
+
+    public virtual object GetService(Type serviceType)
+    {
+      if (serviceType == null)
+      {
+        return null;
+      }
+      if (serviceType.IsInstanceOfType(this))
+      {
+        return this;
+      }
+      if (serviceType == typeof(IErrorInfo))
+      {
+        return ErrorInfo;
+      }
+      if (serviceType == typeof(IToolTipServiceProvider) && ToolTip != null)
+      {
+        return ToolTip;
+      }
+      return GetPropertyService(serviceType);
     }
 
     #endregion
@@ -471,6 +649,24 @@ namespace Siemens.Welrator.Tech.Framework.Property
       tfpSource.m_Dependents.Add(dependency);
       return dependency;
     }
+
+    /// <summary>
+    /// An order dependency: it names no reason, so it carries no change; it only records that
+    /// this property comes after <paramref name="predecessor"/>.
+    /// </summary>
+    public ITfpCalcDependency CreateOrderDepTo(ITfpProperty predecessor)
+    {
+      var dependency = CreateCalcDepTo(predecessor);
+      m_Predecessors.Add(predecessor);
+      return dependency;
+    }
+
+    private readonly List<ITfpProperty> m_Predecessors = new List<ITfpProperty>();
+
+    /// <summary>
+    /// The properties this one is calculated after.
+    /// </summary>
+    public IEnumerable<ITfpProperty> Predecessors => m_Predecessors;
 
     /// <summary>
     /// True while the change that is being propagated started at this property.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Siemens.Welrator.Tech.Framework.Domain
+namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
   /// What a derived property value of a technology object is derived from. The flags combine, so
