@@ -42,6 +42,27 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
     public ICoreObject CoreObject { get; set; }
 
+    private SplDataBlock m_DB;
+
+    /// <summary>
+    /// The object's data block, member by member; null while there is no object.
+    /// </summary>
+    public SplDataBlock DB
+    {
+      get
+      {
+        if (CoreObject == null)
+        {
+          return null;
+        }
+        if (m_DB == null || m_DB.CoreObject != CoreObject)
+        {
+          m_DB = new SplDataBlock(CoreObject);
+        }
+        return m_DB;
+      }
+    }
+
     /// <summary>
     /// True while the editor shows the object's online values; its changes recalculate the
     /// properties that depend on it.

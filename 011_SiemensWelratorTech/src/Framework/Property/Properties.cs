@@ -119,6 +119,15 @@ namespace Siemens.Welrator.Tech.Framework.Property
     }
 
     /// <summary>
+    /// A configuration property with the data-block type of its member.
+    /// </summary>
+    public ToConfigurationProperty(string name, DomainClass owner, object dataType)
+      : base(name, owner)
+    {
+      DataType = dataType;
+    }
+
+    /// <summary>
     /// A configuration property with the data-block type of its member and the value it shows
     /// while the member has none.
     /// </summary>
