@@ -30,6 +30,9 @@ namespace Siemens.Welrator.Tech.Framework.Domain
       ReadOnly = readOnly;
       IsMonitoring = new VolatileProperty<bool>("IsMonitoring", this, false);
       IsOnline = new VolatileProperty<bool>("IsOnline", this, false);
+      IsMonitoringButtonEnabled = new VolatileProperty<bool>("IsMonitoringButtonEnabled", this, true);
+      PLCActionExternallyTerminated = new VolatileProperty<bool>("PLCActionExternallyTerminated", this, false);
+      CpuOnlineOperatingMode = new VolatileProperty<OnlineOperatingMode>("CpuOnlineOperatingMode", this);
     }
 
     public string Name { get; }
@@ -73,6 +76,21 @@ namespace Siemens.Welrator.Tech.Framework.Domain
     /// True while the object's controller is online (as found when monitoring starts).
     /// </summary>
     public VolatileProperty<bool> IsOnline { get; }
+
+    /// <summary>
+    /// Whether the editor's monitoring button may be used now.
+    /// </summary>
+    public VolatileProperty<bool> IsMonitoringButtonEnabled { get; }
+
+    /// <summary>
+    /// Set when an action the editor started on the PLC (tuning, a trace) was ended from outside.
+    /// </summary>
+    public VolatileProperty<bool> PLCActionExternallyTerminated { get; }
+
+    /// <summary>
+    /// The CPU's operating mode as read online; no value while not monitoring.
+    /// </summary>
+    public VolatileProperty<OnlineOperatingMode> CpuOnlineOperatingMode { get; }
 
     /// <summary>
     /// The data-block members (property names) checked when the object is compiled.

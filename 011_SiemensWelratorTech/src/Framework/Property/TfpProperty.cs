@@ -23,6 +23,46 @@ namespace Siemens.Welrator.Tech.Framework.Property
     [ThreadStatic]
     private static Propagation s_Current;
 
+    [ThreadStatic]
+    private static List<Action> s_AfterPass;
+
+    /// <summary>
+    /// The running update pass; outside of one, a pass that is not running.
+    /// </summary>
+    internal static PropertyUpdate.UpdatePass CurrentUpdatePass
+    {
+      get
+      {
+        var current = s_Current;
+        return current == null
+          ? new PropertyUpdate.UpdatePass(false, null, ChangeTrigger.None)
+          : new PropertyUpdate.UpdatePass(true, current.Initiator, current.Trigger);
+      }
+    }
+
+    /// <summary>
+    /// Runs the action when the running pass is over; at once outside of a pass.
+    /// </summary>
+    internal static void ExecuteAfterCurrentUpdatePass(Action action)
+    {
+      if (s_Current == null)
+      {
+        action();
+        return;
+      }
+      (s_AfterPass ?? (s_AfterPass = new List<Action>())).Add(action);
+    }
+
+    private static void RunAfterPassActions()
+    {
+      while (s_Current == null && s_AfterPass != null && s_AfterPass.Count > 0)
+      {
+        var action = s_AfterPass[0];
+        s_AfterPass.RemoveAt(0);
+        action();
+      }
+    }
+
     private readonly List<CalcDependency> m_Dependents = new List<CalcDependency>();
 
     protected TfpProperty(string name, DomainClass owner, string propertyName = null)
@@ -734,6 +774,10 @@ namespace Siemens.Welrator.Tech.Framework.Property
         {
           s_Current = null;
         }
+      }
+      if (outer == null)
+      {
+        RunAfterPassActions();
       }
     }
 
