@@ -62,8 +62,11 @@ namespace Siemens.Automation.DomainServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
-
-        /// <summary>The offline object an online object stands for: the objects read online are the project's own here.</summary>
-        public ICoreObject FindOfflineObject(ICoreObject onlineObject) => onlineObject;
+    
+        /// <summary>
+        /// The offline object of an object: the in-memory project holds only offline objects, so
+        /// an object of the project is its own offline object; null for none.
+        /// </summary>
+        public ICoreObject FindOfflineObject(ICoreObject coreObject) => coreObject;
     }
 }

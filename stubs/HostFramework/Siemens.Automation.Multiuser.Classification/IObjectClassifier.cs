@@ -3,7 +3,7 @@ using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.Multiuser.Classification
 {
-    /// <summary>Tells the multiuser server how an object of a type is classified.</summary>
+    /// <summary>Classifies the objects a business-logic factory makes, for multiuser engineering.</summary>
     public interface IObjectClassifier
     {
         IObjectClassification Classify(ICoreObject coreObject, ICorePersistence persistence);

@@ -4,7 +4,7 @@ using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.UI.Controls
 {
-    /// <summary>Makes the facade that binds a control of a custom kind to a property adapter.</summary>
+    /// <summary>Makes the facade that binds a control to an adapter, in place of the standard one.</summary>
     public interface ICustomFacadeFactory
     {
         IControlFacade ControlFacade(Control control, IPropertyAdapter propertyAdapter);
