@@ -14,7 +14,6 @@ using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Automation.Basics;
-using Siemens.Welrator.Common.Toolbox;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

@@ -9,7 +9,6 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

@@ -20,7 +20,6 @@ using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Model;

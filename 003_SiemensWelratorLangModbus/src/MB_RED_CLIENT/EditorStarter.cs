@@ -1,3 +1,4 @@
+using Siemens.Automation.DomainModel;
 using System;
 using System.Linq;
 using Siemens.Automation.Basics;

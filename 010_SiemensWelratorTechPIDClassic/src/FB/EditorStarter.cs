@@ -1,3 +1,4 @@
+using Siemens.Welrator.Lang.Model.Blocks;
 using System;
 using Siemens.Welrator.Tech.Framework.Editor;
 using Siemens.Automation.Basics;
@@ -7,8 +8,8 @@ using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.PlcLanguages;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.Tech.Framework;
@@ -23,7 +24,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
     /// </summary>
     internal class EditorStarter : Siemens.Welrator.Tech.Framework.Editor.EditorStarter, IServiceProvider
     {
-        protected override EditorBackgroundLogic GetEditorBackgroundLogic(DomainClass domainClass)
+        protected override EditorBackgroundLogic GetEditorBackgroundLogic(Framework.Domain.DomainClass domainClass)
         {
             return new EditorBackgroundLogic(domainClass);
         }
@@ -101,7 +102,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
                                         // which format-table columns the command switches.
                                         var columnsToShowInEditor = new String[] { "Comment", "Address", "Label", "Formula", "FormulaSymbol" };
                                         var cmd = commandProcessor.CreateCommand("Editor.FormatTable.ToggleColumnVisibility");
-                                        cmd.Arguments = new NameObjectCollection { { "ColumnArray", columnsToShowInEditor } };
+                                        cmd.Arguments.Add("ColumnArray", columnsToShowInEditor);
                                         cmd.CommandTarget = commandTarget;
                                         commandProcessor.Execute(cmd);
                                     }
@@ -295,7 +296,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
         /// </summary>
         private static bool TargetSupportsBlockType(ICoreObject block)
         {
-            var plclibService = block.Context.WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
+            var plclibService = ((IDlc)block.Context).WorkingContext.DlcManager.Load("BlockLogic.PLCLibraryService") as IPLCLibraryService;
             var coreAtt = block.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
             var typeAtt = block.GetAttributeSet(typeof(ICoreTypeObjectAttributes)) as ICoreTypeObjectAttributes;
             if (coreAtt != null && typeAtt != null)
@@ -319,7 +320,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
                 return false;
             }
             var controllerTarget = coreObject.GetControllerTarget();
-            var facade = WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+            var facade = WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
             var config = facade?.GetLeanConfigObject(controllerTarget);
             if (config == null || (config.OperationalMode &  OperationalMode.IsV5 ) != OperationalMode.IsV5)
             {

@@ -32,7 +32,6 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -88,6 +87,12 @@ namespace Siemens.Automation.Basics.DataBinding
         public static class UpdateReason
         {
             public const PropertyChangedReason Unspecified = PropertyChangedReason.None;
+        }
+
+        /// <summary>A change of value and state.</summary>
+        public PropertyAdapterUpdateEventArgs()
+            : this(true, true)
+        {
         }
     }
 }

@@ -21,7 +21,6 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Automation.UI.Theming;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls.Grid;
@@ -67,5 +66,21 @@ namespace Siemens.Automation.Basics
         public object Image { get; }
 
         public virtual dynamic Bitmap(object p0) { return null; }
+
+        /// <summary>The image as a bitmap; null when there is none.</summary>
+        public System.Drawing.Bitmap Bitmap()
+        {
+            switch (Image)
+            {
+                case System.Drawing.Bitmap bitmap:
+                    return bitmap;
+                case System.Drawing.Icon icon:
+                    return icon.ToBitmap();
+                case System.Drawing.Image image:
+                    return new System.Drawing.Bitmap(image);
+                default:
+                    return null;
+            }
+        }
     }
 }

@@ -107,5 +107,19 @@ namespace Siemens.Automation.Basics
 
         /// <summary>Joins two texts, each read in the current language, as a string joins a text and a string.</summary>
         public static string operator +(MultiLanguageString left, MultiLanguageString right) => left?.Text + right?.Text;
+
+        /// <summary>A text followed by the text of a multi-language string.</summary>
+        public static string operator +(string first, MultiLanguageString second)
+        {
+            return first + second?.Text;
+        }
+
+        /// <summary>The text of a multi-language string followed by a text.</summary>
+        public static string operator +(MultiLanguageString first, string second)
+        {
+            return first?.Text + second;
+        }
+
+        public static explicit operator string(MultiLanguageString text) => text?.Text;
     }
 }

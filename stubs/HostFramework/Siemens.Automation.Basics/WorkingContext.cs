@@ -8,6 +8,10 @@ namespace Siemens.Automation.Basics
         {
             Parent = parent;
             DlcManager = new DlcManager(this);
+            if (ApplicationWorkingContextInBusinessLogic == null)
+            {
+                ApplicationWorkingContextInBusinessLogic = this;
+            }
         }
 
         public IDlcManager DlcManager { get; }

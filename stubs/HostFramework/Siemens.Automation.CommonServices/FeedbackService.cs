@@ -25,7 +25,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -110,14 +109,14 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        /// <summary>A logged message; a dialog is answered with Ok.</summary>
+        /// <summary>A logged message; a dialog is answered with Answer (Ok unless a run sets another).</summary>
         private class MessageCell : IMessageCell
         {
-            public ConfirmationResult ConfirmationResult => ConfirmationResult.Ok;
-
-        public dynamic FeedbackMessageClass { get; set; }
+            public ConfirmationResult ConfirmationResult => Answer;
 
         public dynamic TextString { get; set; }
+
+        public dynamic FeedbackMessageClass { get; set; }
 
         public bool ErrorCount { get; set; }
         }
@@ -160,5 +159,8 @@ namespace Siemens.Automation.CommonServices
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
         }
+
+        /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>
+        public static ConfirmationResult Answer { get; set; } = ConfirmationResult.Ok;
     }
 }

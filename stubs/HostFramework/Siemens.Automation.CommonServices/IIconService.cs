@@ -21,7 +21,6 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Automation.UI.Theming;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls.Grid;

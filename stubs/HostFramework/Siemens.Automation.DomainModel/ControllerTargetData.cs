@@ -11,5 +11,7 @@ namespace Siemens.Automation.DomainModel
         public static readonly string FullName = typeof(ControllerTargetData).FullName;
 
         public const RelationId Target = (RelationId)1;
+
+        /// <summary>The type of the controllers (the objects of type Plc).</summary>
     }
 }

@@ -21,7 +21,6 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Automation.UI.Theming;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls.Grid;
@@ -96,5 +95,8 @@ namespace Siemens.Automation.FrameApplication.WindowManager
     public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
 
     public void SetFrameStatusIconPropertyAdapter(string frameId, Siemens.Automation.Basics.DataBinding.IPropertyAdapter statusIconPropertyAdapter) => StatusIcons[frameId] = statusIconPropertyAdapter;
+
+        /// <summary>The id of the view shown in the frame: the frame's own id.</summary>
+        public string ViewId => Id;
     }
 }

@@ -32,7 +32,6 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -66,5 +65,8 @@ namespace Siemens.Automation.FrameApplication
         bool Visible { get; }
 
         void Activate(bool activate);
+
+        /// <summary>The id of the view shown in the frame.</summary>
+        string ViewId { get; }
     }
 }

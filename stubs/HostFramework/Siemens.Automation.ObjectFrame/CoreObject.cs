@@ -24,7 +24,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -180,9 +179,13 @@ namespace Siemens.Automation.ObjectFrame
 
         private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
 
-        /// <summary>The object itself, else a service of its business logic (made by the persistence).</summary>
+        /// <summary>A service given to the object, the object itself, else a service of its business logic (made by the persistence).</summary>
         public object GetService(Type serviceType)
         {
+            if (m_Services.TryGetValue(serviceType, out object service))
+            {
+                return service;
+            }
             if (serviceType.IsInstanceOfType(this))
             {
                 return this;
@@ -268,5 +271,13 @@ namespace Siemens.Automation.ObjectFrame
         public dynamic Comment { get; set; }
 
         public dynamic IsUndeletable { get; set; }
+
+        private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
+
+        /// <summary>Gives the object a service (as the host does, for example its package-container support).</summary>
+        public void AddService(Type serviceType, object service)
+        {
+            m_Services[serviceType] = service;
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace Siemens.Automation.UI.Controls
         public short iState { get; set; }
 
         public bool State { get; set; }
+
+        public object ScrollBarCustomizer { get; set; }
+
+        public bool ToolTipRequired { get; set; }
+        public System.Windows.Forms.AutoScaleMode AutoScaleMode { get; set; }
     }
 }

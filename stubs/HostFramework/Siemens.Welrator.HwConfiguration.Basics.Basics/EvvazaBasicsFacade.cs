@@ -23,7 +23,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -114,93 +113,38 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public IWorkingContext WorkingContext { get; set; }
 
-        /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
-        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents, ILeanConfigObject
+        private class LeanConfigObject : ILeanConfigObject
         {
-            private readonly CoreObject m_Core;
-            private readonly EvvazaBasicsFacade m_Facade;
-
-            public HardwareObject(CoreObject core, EvvazaBasicsFacade facade)
+            public LeanConfigObject(OperationalMode operationalMode)
             {
-                m_Core = core;
-                m_Facade = facade;
+                OperationalMode = operationalMode;
             }
 
-            public ICoreObject CoreObject => m_Core;
+            public OperationalMode OperationalMode { get; }
 
-            /// <summary>The attribute of the hardware object, converted; the default where it has none.</summary>
-            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue)
-            {
-                object value = m_Core.GetAttribute(attributeName);
-                if (value == null)
-                {
-                    return defaultValue;
-                }
-                return value is T typed ? typed : (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, value);
-            }
+            /// <summary>The lean object holds no attributes but its mode: every read gives the default.</summary>
+            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => defaultValue;
 
-            public IConfigBase ConfigObject => this;
+        public IEvvazaEvents Events { get; set; }
 
-            public IAttributeAccess AttributeAccess => this;
-
-            public IBaseActions BaseActions => this;
-
-            public ITypeAttributes ConfigObjectType => this;
-
-            public IEvvazaEvents Events => this;
-
-            public IEvvazaBasicsFacade EvvazaBasicsFacade => m_Facade;
-
-            public ILinkAccess LinkAccess => this;
-
-            public OperationalMode OperationalMode => OperationalMode.None;
-
-            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
-
-            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode) => GetAnyAttribute(name, accessCode, default(T));
-
-            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
-            {
-                object value = m_Core.GetAttribute(name);
-                accessCode.IsOkay = value != null;
-                if (value == null)
-                {
-                    return defaultValue;
-                }
-                return value is T typed ? typed : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
-            }
-
-            public object GetGenericAttribute(string attributePath, AttributeAccessCode accessCode)
-            {
-                object value = m_Core.GetAttribute(attributePath);
-                accessCode.IsOkay = value != null;
-                return value;
-            }
-
-            public IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode)
-            {
-                accessCode.IsOkay = false;
-                return null;
-            }
-
-            public ITypeAttributeInfo GetTypeAttribute(string name) => new TypeAttribute(m_Core.GetAttribute(name) as string);
-
-            public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
-
-            public bool CallMethod(IMethodData method) => false;
-
-            public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
-
-            public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
-
-            public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
-
-            public void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
-
-            public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
+        public ITypeAttributes ConfigObjectType { get; set; }
 
         public dynamic AcfManager { get; set; }
-        }
+
+        public new IAttributeAccess AttributeAccess { get; set; }
+
+        public IEvvazaBasicsFacade EvvazaBasicsFacade { get; set; }
+
+        public ICoreObject CoreObject { get; set; }
+
+        public IConfigBase ConfigObject { get; set; }
+
+        public IBaseActions BaseActions { get; set; }
+
+        public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
+
+        public ILinkAccess LinkAccess { get; set; }
+    }
 
         private class TypeAttribute : ITypeAttributeInfo
         {
@@ -272,5 +216,82 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
 
         public bool EvvazaMetaService { get; set; }
+
+        /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
+        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        {
+            private readonly CoreObject m_Core;
+            private readonly EvvazaBasicsFacade m_Facade;
+
+            public HardwareObject(CoreObject core, EvvazaBasicsFacade facade)
+            {
+                m_Core = core;
+                m_Facade = facade;
+            }
+
+            public ICoreObject CoreObject => m_Core;
+
+            public IConfigBase ConfigObject => this;
+
+            public IAttributeAccess AttributeAccess => this;
+
+            public IBaseActions BaseActions => this;
+
+            public ITypeAttributes ConfigObjectType => this;
+
+            public IEvvazaEvents Events => this;
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade => m_Facade;
+
+            public ILinkAccess LinkAccess => this;
+
+            public OperationalMode OperationalMode => OperationalMode.None;
+
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
+
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode) => GetAnyAttribute(name, accessCode, default(T));
+
+            public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
+            {
+                object value = m_Core.GetAttribute(name);
+                accessCode.IsOkay = value != null;
+                if (value == null)
+                {
+                    return defaultValue;
+                }
+                return value is T typed ? typed : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
+
+            public object GetGenericAttribute(string attributePath, AttributeAccessCode accessCode)
+            {
+                object value = m_Core.GetAttribute(attributePath);
+                accessCode.IsOkay = value != null;
+                return value;
+            }
+
+            public IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode)
+            {
+                accessCode.IsOkay = false;
+                return null;
+            }
+
+            public ITypeAttributeInfo GetTypeAttribute(string name) => new TypeAttribute(m_Core.GetAttribute(name) as string);
+
+            public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
+
+            public bool CallMethod(IMethodData method) => false;
+
+            public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
+
+            public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public void UnregisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
+
+            public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
+
+        public dynamic AcfManager { get; set; }
+        }
     }
 }

@@ -1,13 +1,14 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
-    /// <summary>The core-object type of a technology object's data block read from an online controller.</summary>
+    /// <summary>The type of a technology object as read from the controller.</summary>
     public static class OnlineTechnologicalDataBlockData
     {
-        public const string FullName = "OnlineTechnologicalDataBlockData";
+        public const string FullName = "OnlineTechnologicalDataBlock";
 
-        public static TypeId TypeId => TypeId.Of(FullName);
+        public static Siemens.Automation.ObjectFrame.Meta.TypeId TypeId => Siemens.Automation.ObjectFrame.Meta.TypeId.Of(FullName);
     }
 }

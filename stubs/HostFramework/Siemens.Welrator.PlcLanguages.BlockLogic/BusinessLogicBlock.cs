@@ -24,7 +24,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -86,5 +85,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;
 
         public bool ControllerTarget { get; set; }
+
+        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
     }
 }

@@ -1,35 +1,41 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
 using Siemens.Automation.Basics;
+using System.Collections.Generic;
+using System;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    /// <summary>The data-block compiler of the block logic: compiles the block's data (nothing to generate here) and reports success.</summary>
+    /// <summary>
+    /// The host's data-block compiler for S7-1200/1500 (plus) code, under its DLC id
+    /// "IECPL.Plus.DataBlockCompiler" (and "IECPL.Classic.DataBlockCompiler"): the stand-in generates no code, so a block it is attached to compiles.
+    /// </summary>
     public class DataBlockCompiler : IIECPLBlockCompiler, IDlc
     {
-        public IBlock AttachedBlock { get; private set; }
+        private IBlock m_Block;
 
-        public bool CheckTarget(IBlock block) => true;
+        public bool CheckTarget(IBlock block) => block != null;
 
-        public bool UpdateCompilerSettings(IBlock block) => true;
+        public bool UpdateCompilerSettings(IBlock block) => block != null;
 
         public bool Attach(IBlock block)
         {
-            AttachedBlock = block;
+            m_Block = block;
             return block != null;
         }
 
-        public void Detach() => AttachedBlock = null;
+        public void Detach() => m_Block = null;
 
-        public bool Compile() => AttachedBlock != null;
+        public bool PreCompile() => m_Block != null;
 
-        public bool PostCompile() => true;
+        public bool Compile() => m_Block != null;
 
-        public bool PreCompile() => true;
+        public bool PostCompile() => m_Block != null;
 
-        public bool UpdateDependencies(bool updateCalls) => true;
+        public bool UpdateDependencies(bool updateCalls) => m_Block != null;
+
+        public IBlock AttachedBlock { get; private set; }
 
         public bool Attach(IWorkingContext workingContext)
         {

@@ -32,7 +32,6 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -72,5 +71,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         IFeedbackContext FeedbackContext { get; }
 
         object TargetContext { get; }
+
+        bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute);
     }
 }

@@ -32,7 +32,6 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -65,5 +64,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         /// <summary>The library type of the given id on the given controller; null where the controller has none.</summary>
         object FindPlcType(Guid typeObjectId, ICoreObject target);
+
+        /// <summary>The library type of that id on the controller; null when the controller does not offer it.</summary>
+        object FindPlcType(object typeObjectId, ICoreObject target);
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
@@ -59,9 +60,14 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;
 
-
         public dynamic GetExpandoBlockAttribute(object p0) => default;
 
         public bool ControllerTarget { get; set; }
+
+        /// <summary>A yes/no attribute of the block: the core object's attribute of that name.</summary>
+        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute)
+        {
+            return string.Equals((CoreObject as CoreObject)?.GetAttribute(attribute.ToString()) as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

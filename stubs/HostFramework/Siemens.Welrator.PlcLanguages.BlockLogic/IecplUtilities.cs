@@ -20,7 +20,6 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Automation.UI.Theming;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls.Grid;
@@ -85,13 +84,13 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public static bool Is1500PLC(ICoreObject coreObject) => Family(coreObject) == "S7-1500";
 
         /// <summary>An S7-300 or S7-400 controller.</summary>
-        public static bool IsClassicPLC(ICoreObject coreObject) => Family(coreObject) == "S7-300" || Family(coreObject) == "S7-400";
+        public static bool IsClassicPLC(this ICoreObject coreObject) => Family(coreObject) == "S7-300" || Family(coreObject) == "S7-400";
 
         /// <summary>The object lies below the accessible devices (life list) of an online scan.</summary>
-        public static bool IsScopeLifeList(ICoreObject coreObject) => HasAncestorOfType(coreObject, "LifeList");
+        public static bool IsScopeLifeList(this ICoreObject coreObject) => HasAncestorOfType(coreObject, "LifeList");
 
         /// <summary>The object lies on a memory card in a card reader.</summary>
-        public static bool IsScopeCardReader(ICoreObject coreObject) => HasAncestorOfType(coreObject, "CardReader");
+        public static bool IsScopeCardReader(this ICoreObject coreObject) => HasAncestorOfType(coreObject, "CardReader");
 
         /// <summary>The block behind a block object (a data block or a technology object's data block); null for other objects.</summary>
         public static object GetBusinessLogicBlock(ICoreObject coreObject)
@@ -105,5 +104,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
                 ? new BusinessLogicBlock(coreObject)
                 : null;
         }
+
+        /// <summary>True when the object lies in the project's card reader (a memory card), not under a controller.</summary>
+        public static bool IsWelratorMemoryCardContext(ICoreObject coreObject) => IsScopeCardReader(coreObject);
     }
 }

@@ -25,7 +25,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -56,6 +55,7 @@ using System.Globalization;
 using System;
 using System.Linq;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.PLInternal;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -63,7 +63,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// The PLC library, loaded by the host id "BlockLogic.PLCLibraryService" (the host registers it): a
     /// controller offers the types its attribute PlcTypes lists (ids separated by commas).
     /// </summary>
-    public class PLCLibraryService : IPLCLibraryService
+    public class PLCLibraryService : IPLCLibraryService, IDlc, IPLCLibraryServiceInternal
     {
         public object FindPlcType(Guid typeObject, ICoreObject target)
         {
@@ -79,5 +79,37 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public dynamic FindPlcLibraryElement(object p0, object p1, object p2) => default;
 
         public dynamic CopyPlcLibraryObjectToProject(object p0, object p1, object p2) => default;
+
+        public const string DlcId = "BlockLogic.PLCLibraryService";
+
+        public object FindPlcType(object typeObjectId, ICoreObject target)
+        {
+            return GetDisplayVersion(typeObjectId, target);
+        }
+
+        public string GetDisplayVersion(object typeObjectId, ICoreObject target)
+        {
+            return typeObjectId == null ? null : (target as CoreObject)?.GetAttribute("Library." + typeObjectId) as string;
+        }
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
     }
 }

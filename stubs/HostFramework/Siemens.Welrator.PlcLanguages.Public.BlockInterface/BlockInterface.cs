@@ -23,7 +23,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
@@ -241,40 +240,38 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
             public override string ToString() => Path + "=" + DisplayValue;
 
-        public dynamic FirstLevelMember { get; set; }
-
-        public dynamic Id { get; set; }
-
-        public dynamic Section { get; set; }
-
-        public dynamic IsSection { get; set; }
-
-        public dynamic MemberView { get; set; }
-
-        public dynamic IsHmiAccessible { get; set; }
+        public dynamic InsideExternal { get; set; }
 
         public dynamic Parent { get; set; }
 
-        public dynamic AccessPath { get; set; }
-
-        public dynamic LidPath { get; set; }
-
-        public dynamic Comment { get; set; }
-
-        public dynamic IsHmiVisible { get; set; }
-
-        public dynamic Children { get; set; }
-
-        public dynamic LocalId { get; set; }
-
         public dynamic Name { get; set; }
-
-        public dynamic InsideExternal { get; set; }
 
         public dynamic ChildrenCount { get; set; }
 
-        IMemberRoot IMemberBase.MemberView { get { return MemberView; } set { MemberView = value; } }
-        }
+        public dynamic Section { get; set; }
+
+        public dynamic AccessPath { get; set; }
+
+        public dynamic Id { get; set; }
+
+        public IMemberRoot MemberView { get; set; }
+
+        public dynamic Children { get; set; }
+
+        public dynamic IsHmiVisible { get; set; }
+
+        public dynamic LidPath { get; set; }
+
+        public dynamic IsHmiAccessible { get; set; }
+
+        public dynamic IsSection { get; set; }
+
+        public dynamic Comment { get; set; }
+
+        public dynamic FirstLevelMember { get; set; }
+
+        public dynamic LocalId { get; set; }
+    }
 
         private class MonitorContainer : IPropertyContainer
         {
@@ -313,5 +310,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public dynamic FindBlockByName(params object[] args) => default;
 
         public dynamic UseBulkMode() => default;
+
+        /// <summary>The member of that name; null when the block has none.</summary>
+        public IMember GetIMember(string name, bool create)
+        {
+            Member member;
+            return name != null && m_Members.TryGetValue(name, out member) ? member : null;
+        }
     }
 }

@@ -10,10 +10,11 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Lang.Model;
-using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources;
 using Siemens.Welrator.Tech.Framework;
+using Siemens.Welrator.Tech.TmBase.Utilities;
+using ImageResource = Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.ImageResource;
 
 namespace Siemens.Welrator.Tech.EasyMotionControl.Tfp.LanguageEditorSupport
 {

@@ -6,38 +6,21 @@ using Siemens.Automation.ObjectFrame.BusinessLogic;
 namespace Siemens.Welrator.Tech.Framework.BusinessLogic
 {
   /// <summary>
-  /// Creates the business logic (the parameter model) of a technology object; a subclass says
-  /// which objects it makes and whether they may be created and exported.
+  /// The DLC that makes the business logic (the parameter model) of a technology object type;
+  /// a subclass makes the object in OnCreateBusinessLogicObject.
   /// </summary>
-  public abstract class BusinessLogicObjectFactory : IDlc, IBusinessLogicObjectFactory
+  public abstract class BusinessLogicObjectFactory : IBusinessLogicObjectFactory, IDlc
   {
     public IBusinessLogicObject CreateBusinessLogicObject(ICoreObject coreObject, int serviceCookie)
     {
+      if (coreObject == null)
+      {
+        throw new ArgumentNullException(nameof(coreObject));
+      }
       return OnCreateBusinessLogicObject(coreObject, serviceCookie);
     }
 
     public abstract IBusinessLogicObject OnCreateBusinessLogicObject(ICoreObject coreObject, int serviceCookie);
-
-    /// <summary>
-    /// Whether an object of the type may be created in the folder.
-    /// </summary>
-    public virtual bool CreateIsSupported(ICoreObject folderData, string name, string typename, Version version)
-    {
-      return true;
-    }
-
-    /// <summary>
-    /// Whether the object's texts may be exported and imported.
-    /// </summary>
-    public virtual bool MLImExportIsSupported(ICoreObject folderData, string name, string typename, Version version)
-    {
-      return false;
-    }
-
-    public virtual object GetService(Type serviceType)
-    {
-      return serviceType.IsInstanceOfType(this) ? this : null;
-    }
 
     #region IDlc
 
@@ -47,20 +30,42 @@ namespace Siemens.Welrator.Tech.Framework.BusinessLogic
       return true;
     }
 
-    public void PostAttach() { }
+    public void PostAttach()
+    {
+    }
 
-    public void PreDetach() { }
+    public void PreDetach()
+    {
+    }
 
-    public void Detach() { }
+    public void Detach()
+    {
+      WorkingContext = null;
+    }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext) => null;
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
 
     public string ClassName => GetType().FullName;
 
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>Whether an object of the type may be made in the folder; yes unless a subclass says no.</summary>
+    public virtual bool CreateIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
+
+    /// <summary>Whether the type takes part in multi-language import and export; yes unless a subclass says no.</summary>
+    public virtual bool MLImExportIsSupported(ICoreObject folderData, string name, string typename, Version version)
+    {
+      return true;
+    }
   }
 }

@@ -3,100 +3,68 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
-  /// Opens the editors (configuration, commissioning, compare) of a technology object: answers the
-  /// editor-open commands on the object the command carries, when <see cref="CanOpen"/> allows it.
+  /// Opens the editor of a technology object: the command target of the open-editor commands
+  /// (ids holding "OpenEditor"). It is responsible for such a command whose object it can open,
+  /// and opens the editor only when OnCanOpenEditor agrees.
   /// </summary>
-  public class EditorStarter : IDlc, ICommandTarget
+  public class EditorStarter : IDlc, ICommandTarget, System.IServiceProvider
   {
-    /// <summary>
-    /// The technology object the command is about: its first command object.
-    /// </summary>
-    protected ICoreObject GetCoreObjectFromCmd(ICommand command)
-    {
-      return command?.CommandObjects?.OfType<ICoreObject>().FirstOrDefault();
-    }
-
-    /// <summary>
-    /// True when the editor may open: the command names a technology object.
-    /// </summary>
+    /// <summary>True when the command carries a core object.</summary>
     protected virtual bool CanOpen(ICommand command)
     {
-      return GetCoreObjectFromCmd(command) != null && OnCanOpenEditor(command);
+      return Util.GetCoreObjectFromCmd(command) != null;
     }
 
-    /// <summary>
-    /// A further check of a subclass; true by default.
-    /// </summary>
+    /// <summary>The last check before the editor opens; may tell the user why it does not.</summary>
     protected virtual bool OnCanOpenEditor(ICommand command)
     {
-      return true;
+      return CanOpen(command);
     }
 
     /// <summary>
-    /// Opens the editor; the result carries the object it is opened on.
+    /// Opens the editor of the command's object: Ok with the object as return value, or Cancel
+    /// when the editor may not open.
     /// </summary>
     public virtual CommandResult OnExecute(ICommand command)
     {
-      var coreObject = GetCoreObjectFromCmd(command);
-      OnEditorCreated(null, coreObject);
-      return new CommandResult(CommandReturnCodes.Ok, coreObject);
+      if (!OnCanOpenEditor(command))
+      {
+        return new CommandResult(CommandReturnCodes.Cancel);
+      }
+      return new CommandResult(CommandReturnCodes.Ok, Util.GetCoreObjectFromCmd(command));
     }
 
-    /// <summary>
-    /// Called when the editor's frame was created for the object.
-    /// </summary>
-    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
+    public virtual object GetService(System.Type serviceType)
     {
-    }
-
-    /// <summary>
-    /// The logic that runs in the background while the editor of the domain class is open.
-    /// </summary>
-    protected virtual EditorBackgroundLogic GetEditorBackgroundLogic(DomainClass domainClass)
-    {
-      return new EditorBackgroundLogic(domainClass);
+      return serviceType.IsInstanceOfType(this) ? this : null;
     }
 
     #region ICommandTarget
 
     public virtual bool IsResponsible(ICommand command)
     {
-      return command != null && command.CommandID != null && (command.CommandID.StartsWith("Tech.Editor.") || IsOwnOpenCommand(command.CommandID));
-    }
-
-    /// <summary>
-    /// The open commands a starter is named by: "editor.OpenEditor..." where the editor is the last
-    /// part of the starter's namespace (e.g. MB_RED_CLIENT.OpenEditorFromPNV.Configuration).
-    /// </summary>
-    protected bool IsOwnOpenCommand(string commandId)
-    {
-      string ns = GetType().Namespace ?? string.Empty;
-      string editor = ns.Substring(ns.LastIndexOf('.') + 1);
-      return commandId.StartsWith(editor + ".OpenEditor", System.StringComparison.Ordinal);
+      return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
     }
 
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)
     {
-      if (updateUi != null)
-      {
-        updateUi.Enabled = CanOpen(command);
-      }
-      return true;
+      return CanOpen(command);
     }
 
     public CommandResult Execute(ICommand command)
     {
-      return CanOpen(command) ? OnExecute(command) : new CommandResult(CommandReturnCodes.Cancel);
+      CommandResult result = OnExecute(command);
+      command.CommandResult = result;
+      return result;
     }
 
     public TargetUndoBehavior GetUndoBehavior(ICommand command)
     {
-      return TargetUndoBehavior.None;
+      return default(TargetUndoBehavior);
     }
 
     public string CreateMacro(ICommand command)
@@ -106,7 +74,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText)
     {
-      simpleDescription = detailedDescription = tooltipText = new MultiLanguageString(command?.CommandID ?? string.Empty);
+      simpleDescription = detailedDescription = tooltipText = null;
     }
 
     #endregion
@@ -119,20 +87,47 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       return true;
     }
 
-    public void PostAttach() { }
+    public void PostAttach()
+    {
+    }
 
-    public void PreDetach() { }
+    public void PreDetach()
+    {
+    }
 
-    public void Detach() { }
+    public void Detach()
+    {
+      WorkingContext = null;
+    }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext) => null;
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
 
     public string ClassName => GetType().FullName;
 
     public IWorkingContext WorkingContext { get; private set; }
 
     #endregion
+
+    /// <summary>The core object the command works on; null when it carries none.</summary>
+    protected ICoreObject GetCoreObjectFromCmd(ICommand command)
+    {
+      return Util.GetCoreObjectFromCmd(command);
+    }
+
+    /// <summary>Called when the editor's frame was created for the object.</summary>
+    protected virtual void OnEditorCreated(IEditorFrame editorFrame, ICoreObject coreObject)
+    {
+    }
+
+    /// <summary>The logic that runs in the background while the editor of the domain class is open.</summary>
+    protected virtual EditorBackgroundLogic GetEditorBackgroundLogic(Domain.DomainClass domainClass)
+    {
+      return new EditorBackgroundLogic(domainClass);
+    }
   }
 }

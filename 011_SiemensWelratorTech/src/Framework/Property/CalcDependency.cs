@@ -1,81 +1,98 @@
 using System;
+using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// Makes parts of a target property follow changes of a source property: each reason names the
-  /// changed parts of the source and the parts of the target they bring up to date. A change is not
-  /// carried back into a property it came from, nor along a path that passes an excluded property.
+  /// A dependency of a target property on a source property: which parts of the source it
+  /// reacts to, which parts of the target it refreshes, and the conditions under which it holds.
   /// </summary>
   public class CalcDependency
   {
-    private readonly List<Tuple<TFPPs, TFPPs>> m_Reasons = new List<Tuple<TFPPs, TFPPs>>();
-    private readonly List<ITfpProperty> m_PathExcludes = new List<ITfpProperty>();
-    private readonly ITfpProperty m_Target;
+    private readonly List<Func<bool>> m_Conditions = new List<Func<bool>>();
 
-    [ThreadStatic]
-    private static List<ITfpProperty> s_Path;
-
-    /// <summary>
-    /// The properties whose change is being carried on, the first one first.
-    /// </summary>
-    internal static List<ITfpProperty> Path => s_Path ?? (s_Path = new List<ITfpProperty>());
-
-    public CalcDependency(ITfpProperty source, ITfpProperty target)
+    public CalcDependency(ITfpProperty source, ITfpProperty target, bool recalculates)
     {
-      Source = source ?? throw new ArgumentNullException(nameof(source));
-      m_Target = target ?? throw new ArgumentNullException(nameof(target));
-      source.Changed += OnSourceChanged;
+      Source = source;
+      Target = target;
+      Recalculates = recalculates;
     }
 
     public ITfpProperty Source { get; }
 
+    public ITfpProperty Target { get; }
+
+    /// <summary>False for an order dependency, which only orders the calculation.</summary>
+    public bool Recalculates { get; }
+
+    public TFPPs SourceParts { get; private set; }
+
+    public TFPPs TargetParts { get; private set; }
+
+    /// <summary>True when the dependency only applies when it is set up.</summary>
+    public bool InitOnly { get; private set; }
+
     public CalcDependency AddReason(TFPPs sourceParts, TFPPs targetParts)
     {
-      m_Reasons.Add(Tuple.Create(sourceParts, targetParts));
+      SourceParts |= sourceParts;
+      TargetParts |= targetParts;
       return this;
     }
 
-    /// <summary>
-    /// A change that came by way of the given property is not carried on.
-    /// </summary>
-    public CalcDependency AddPathExclude(ITfpProperty property)
+    public CalcDependency AddReason(TfpPropertyRole sourceRole, RttPropertyRole targetRole)
     {
-      m_PathExcludes.Add(property);
+      SourceParts |= TFPPs.Value;
+      TargetParts |= TFPPs.Value;
+      InitOnly = targetRole == RttPropertyRole.INIT_ONLY;
       return this;
     }
 
-    private void OnSourceChanged(object sender, TfpPropertyChangedEventArgs e)
+    public CalcDependency AddCondition(Func<bool> condition)
     {
-      if (Path.Contains(m_Target) || m_PathExcludes.Any(Path.Contains))
-      {
-        return;
-      }
-      TFPPs parts = m_Reasons.Where(r => (r.Item1 & e.Parts) != 0).Aggregate(TFPPs.None, (all, r) => all | r.Item2);
-      if (parts == TFPPs.None)
-      {
-        return;
-      }
-      (m_Target as ICalculatedProperty)?.Recalculate(parts);
+      m_Conditions.Add(condition);
+      return this;
     }
-  }
 
-  /// <summary>
-  /// A property whose parts can be brought up to date after a property it depends on changed.
-  /// </summary>
-  public interface ICalculatedProperty
-  {
-    void Recalculate(TFPPs parts);
+    /// <summary>True when every condition holds.</summary>
+    public bool Holds()
+    {
+      return m_Conditions.All(c => c());
+    }
+
+    /// <summary>Any change of the source recalculates the target.</summary>
+    public CalcDependency AddReason(Change sourceChange, Change targetChange)
+    {
+      SourceParts |= TFPPs.Value;
+      TargetParts |= TFPPs.Value;
+      return this;
+    }
+
+    /// <summary>The properties through which a change does not come back along this dependency.</summary>
+    public IList<ITfpProperty> PathExcludes { get; } = new List<ITfpProperty>();
+
+    /// <summary>The triggers on which this dependency is not followed.</summary>
+    public IList<ChangeTrigger> TriggerExcludes { get; } = new List<ChangeTrigger>();
 
     /// <summary>
-    /// Sets the value from the calculator when the property holds none yet.
+    /// The dependency is not followed in an update pass that one of these properties started, so
+    /// that a change does not bounce back to where it came from.
     /// </summary>
-    void Initialize();
+    public CalcDependency AddPathExclude(params ITfpProperty[] properties)
+    {
+      foreach (ITfpProperty property in properties)
+      {
+        PathExcludes.Add(property);
+      }
+      m_Conditions.Add(() => !PathExcludes.Any(p => p != null && p.IsChangeInitiator));
+      return this;
+    }
 
-    bool Enable { get; }
-
-    RolloutInfo ErrorInfo { get; }
+    public CalcDependency AddTriggerExclude(ChangeTrigger trigger)
+    {
+      TriggerExcludes.Add(trigger);
+      return this;
+    }
   }
 }

@@ -1,10 +1,16 @@
+using Siemens.Welrator.Tech.Framework.Domain;
+
 namespace Siemens.Welrator.Tech.Framework.Property
 {
   /// <summary>
-  /// A property whose value may be missing (not yet written, or not held in the current mode).
+  /// A property whose value may be missing (not yet written, or not held in the current mode); the
+  /// base of the properties that hold one value per derivation.
   /// </summary>
-  public abstract class MultiValueProperty
+  public abstract class MultiValueProperty : TfpProperty
   {
-    public abstract bool HasValue { get; }
+    protected MultiValueProperty(string propertyName, string baseName, DomainClass owner, System.Type valueType)
+      : base(propertyName, baseName, owner, valueType)
+    {
+    }
   }
 }

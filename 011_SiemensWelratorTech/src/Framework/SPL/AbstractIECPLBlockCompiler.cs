@@ -7,13 +7,17 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
+using Siemens.Welrator.Tech.Framework.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Common;
+using Siemens.Automation.ObjectFrame;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
   /// Compiles a technology object's block: the block compiler of its target does the work, and
   /// before it the compile properties of the object's domain class are checked; every property in
-  /// error or with a warning is written to the block's feedback under the part's message ids.
+  /// error is written to the block's feedback under the part's error message id.
   /// </summary>
   public abstract class AbstractIECPLBlockCompiler : IDlc, IIECPLBlockCompiler
   {
@@ -65,13 +69,38 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     public virtual bool Compile()
     {
       bool success = true;
-      var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass;
+      var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass
+        ?? DomainClassOf((m_Block as IIECPLObject)?.CoreObject);
       if (domainClass != null)
       {
         ResetPropertyValuesBeforeCompile(domainClass);
         success = Check(domainClass);
       }
       return (StandardCompiler?.Compile() ?? true) && success;
+    }
+
+    /// <summary>The properties that failed the last check.</summary>
+    public IList<ITfpProperty> LastErrors { get; private set; } = new List<ITfpProperty>();
+
+    /// <summary>Compiles the parameter model of the object; true when it holds no error.</summary>
+    public bool Compile(ICoreObject coreObject)
+    {
+      DomainClass domainClass = DomainClassOf(coreObject);
+      return domainClass != null && Compile(domainClass);
+    }
+
+    /// <summary>Compiles a parameter model: prepares its start values and checks it; true when it holds no error.</summary>
+    public bool Compile(DomainClass domainClass)
+    {
+      ResetPropertyValuesBeforeCompile(domainClass);
+      return Check(domainClass);
+    }
+
+    /// <summary>The parameter model of the object, as the host's business-logic manager keeps it.</summary>
+    private DomainClass DomainClassOf(ICoreObject coreObject)
+    {
+      var manager = WorkingContext?.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId) as TOBusinessLogicManager;
+      return coreObject == null ? null : manager?.GetTOBusinessLogic(coreObject, true) as DomainClass;
     }
 
     public virtual bool PostCompile() => StandardCompiler?.PostCompile() ?? true;
@@ -84,30 +113,28 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     protected bool Check(DomainClass domainClass)
     {
       bool success = true;
-      foreach (var property in domainClass.CompileProperties.Distinct().Select(domainClass.GetPublicProperty).Where(p => p != null))
+      var errors = new List<ITfpProperty>();
+      LastErrors = errors;
+      foreach (string name in domainClass.CompileProperties.ToList())
       {
-        var info = (property as System.IServiceProvider)?.GetService(typeof(IErrorInfo)) as IErrorInfo;
-        if (info == null)
+        var property = (domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)) as TfpProperty;
+        if (property == null || !property.IsErroneous)
         {
           continue;
         }
-        if (info.ErrorState == ErrorState.Error)
-        {
-          success = false;
-          Log(ErrorMessageId, property, info);
-        }
-        else if (info.ErrorState == ErrorState.Warning)
-        {
-          Log(WarningMessageId, property, info);
-        }
+        success = false;
+        errors.Add(property);
+        IErrorInfo errorInfo = property.ErrorInfoCalculator?.Invoke() ?? property.StdLimitErrorInfoCalculator() ?? property.StdNoCalculationPossibleErrorInfoCalculator();
+        Log(ErrorMessageId, property, errorInfo?.ErrorDescription);
       }
       return success;
     }
 
-    private void Log(string messageId, ITfpProperty property, IErrorInfo info)
+    private void Log(string messageId, ITfpProperty property, string errorDescription)
     {
-      m_Block?.FeedbackContext?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
-        new MessageCellParameters(property, property.DisplayName?.ToString() ?? property.Name, info.ErrorDescription));
+      IFeedbackContext context = m_Block?.FeedbackContext ?? (WorkingContext?.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService)?.DefaultContext;
+      context?.Log(FeedbackServiceId, messageId, DisplayStrategy.Output,
+        new MessageCellParameters(property, property.BaseName));
     }
 
     #region IDlc

@@ -1,14 +1,26 @@
+using System.Drawing;
 using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework.SPL
 {
   /// <summary>
-  /// Gives the project navigation the icons of a technology object's type; a subclass names them.
+  /// Gives the icon a technology object shows in the project navigation; a subclass hands it
+  /// over once with Init.
   /// </summary>
   public class PnvIconProvider : IDlc
   {
-    public PnvIconProvider()
+    private Icon m_Icon;
+
+    protected void Init(Icon icon)
     {
+      m_Icon = icon;
+    }
+
+    /// <summary>The icon of the object; the same for every object of the type.</summary>
+    public virtual Icon GetIcon(ICoreObject coreObject)
+    {
+      return m_Icon;
     }
 
     #region IDlc
@@ -19,15 +31,25 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       return true;
     }
 
-    public void PostAttach() { }
+    public void PostAttach()
+    {
+    }
 
-    public void PreDetach() { }
+    public void PreDetach()
+    {
+    }
 
-    public void Detach() { }
+    public void Detach()
+    {
+      WorkingContext = null;
+    }
 
     public PreDetachResults CanUnload => PreDetachResults.CanUnload;
 
-    public IDlc Clone(IWorkingContext workingContext) => null;
+    public IDlc Clone(IWorkingContext workingContext)
+    {
+      return null;
+    }
 
     public string ClassName => GetType().FullName;
 
@@ -35,17 +57,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
 
     #endregion
 
-    /// <summary>
-    /// The icon of the type in the project navigation; null until a subclass gives it.
-    /// </summary>
-    public System.Drawing.Icon Icon { get; private set; }
-
-    /// <summary>
-    /// Gives the icon of the type.
-    /// </summary>
-    protected void Init(System.Drawing.Icon icon)
-    {
-      Icon = icon;
-    }
+    /// <summary>The icon shown for objects of the type; null until Init.</summary>
+    public Icon Icon => m_Icon;
   }
 }

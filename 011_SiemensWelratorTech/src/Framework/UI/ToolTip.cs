@@ -1,22 +1,41 @@
+using System.Collections.Generic;
+using System.IO;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.Tech.Framework.UI
 {
   /// <summary>
-  /// The tool tip of a property: its text and, where given, the text of the cascaded (longer) tip.
+  /// The tooltip of a property: its text and the help id behind it.
   /// </summary>
-  public class ToolTip
+  public class ToolTip : IToolTipServiceProvider
   {
-    public ToolTip(MultiLanguageString text, MultiLanguageString cascadedText = null)
+    public ToolTip(MultiLanguageString text)
+      : this(text, null)
+    {
+    }
+
+    public ToolTip(MultiLanguageString text, MultiLanguageString helpId)
     {
       Text = text;
-      CascadedText = cascadedText;
+      HelpId = helpId;
     }
 
     public MultiLanguageString Text { get; }
 
-    public MultiLanguageString CascadedText { get; }
+    public MultiLanguageString HelpId { get; }
 
-    public override string ToString() => Text?.ToString();
+    public MultiLanguageString MultiLanguageToolTipText => Text;
+
+    public MultiLanguageString MultiLanguageCascadedInfo => HelpId;
+
+    public Dictionary<string, Stream> ImageStreams { get; } = new Dictionary<string, Stream>();
+
+    public int ToolTipWidth => 0;
+
+    public override string ToString()
+    {
+      return Text != null ? Text.ToString() : string.Empty;
+    }
   }
 }

@@ -1,33 +1,40 @@
-using System;
+using Siemens.Automation.Basics;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property.Factories
 {
   /// <summary>
-  /// The label of a property, asked for as "name?Label" or "name?PlainLabel" (after any mode, as in
-  /// "name?Configuration?PlainLabel"): a read-only text, the property's display name.
+  /// Creates the label property "name?PlainLabel" of a published property: its display name,
+  /// enabled like the property itself.
   /// </summary>
-  public class LabelPropertyFactory : IPropertyFactory
+  public class LabelPropertyFactory : IPropertyProvider
   {
-    private static readonly string[] s_Suffixes = { "?PlainLabel", "?Label" };
+    public const string LabelSuffix = "?PlainLabel";
+
     private readonly DomainClass m_Owner;
 
     public LabelPropertyFactory(DomainClass owner)
     {
-      m_Owner = owner ?? throw new ArgumentNullException(nameof(owner));
+      m_Owner = owner;
     }
 
-    public ITfpProperty Find(string name)
+    public ITfpProperty CreateProperty(string name, DomainClass owner)
     {
-      foreach (string suffix in s_Suffixes)
+      if (!name.EndsWith(LabelSuffix))
       {
-        if (name != null && name.EndsWith(suffix, StringComparison.Ordinal))
-        {
-          ITfpProperty labelled = m_Owner.ResolveProperty(name.Substring(0, name.Length - suffix.Length));
-          return labelled == null ? null : new ToConstantProperty<string>(name, labelled.DisplayName?.ToString() ?? labelled.Name);
-        }
+        return null;
       }
-      return null;
+      ITfpProperty labelled = m_Owner.GetPublicProperty(name.Substring(0, name.Length - LabelSuffix.Length));
+      if (labelled == null)
+      {
+        return null;
+      }
+      var label = new VolatileProperty<MultiLanguageString>(name, m_Owner);
+      label.ValueCalculator = () => labelled.DisplayName;
+      label.EnableCalculator = () => labelled.Enable;
+      label.ReadOnlyCalculator = () => true;
+      label.CreateCalcDepTo(labelled).AddReason(TFPPs.Value, TFPPs.Enable);
+      return label;
     }
   }
 }

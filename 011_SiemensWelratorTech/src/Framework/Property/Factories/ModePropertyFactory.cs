@@ -1,30 +1,46 @@
-using System;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property.Factories
 {
   /// <summary>
-  /// A property in an editor mode, asked for as "name?Configuration" (or ?Commissioning,
-  /// ?Diagnostics, ?Offline, ?Online): the configuration modes show the stored property itself.
+  /// Creates the mode-dependent view "name?OnOffline" of a parameter: the online value while the
+  /// object is monitored, the configured value otherwise.
   /// </summary>
-  public class ModePropertyFactory : IPropertyFactory
+  public class ModePropertyFactory : IPropertyProvider
   {
-    private static readonly string[] s_Modes = { "Configuration", "Commissioning", "Diagnostics", "Offline", "Online" };
     private readonly DomainClass m_Owner;
 
     public ModePropertyFactory(DomainClass owner)
     {
-      m_Owner = owner ?? throw new ArgumentNullException(nameof(owner));
+      m_Owner = owner;
     }
 
-    public ITfpProperty Find(string name)
+    public ITfpProperty CreateProperty(string name, DomainClass owner)
     {
-      int separator = name?.LastIndexOf('?') ?? -1;
-      if (separator <= 0 || Array.IndexOf(s_Modes, name.Substring(separator + 1)) < 0)
+      if (!name.EndsWith(ConstHelper.BindingOnOffline))
       {
         return null;
       }
-      return m_Owner.ResolveProperty(name.Substring(0, separator));
+      string baseName = name.Substring(0, name.Length - ConstHelper.BindingOnOffline.Length);
+      ITfpProperty online = m_Owner.GetPublicProperty(baseName + ConstHelper.BindingOnline);
+      ITfpProperty offline = m_Owner.GetPublicProperty(baseName + ConstHelper.BindingConfiguration);
+      if (online == null && offline == null)
+      {
+        return null;
+      }
+      var onOffline = new VolatileProperty<object>(name, m_Owner);
+      onOffline.ValueCalculator = () => m_Owner.IsMonitoring.Value ? online?.Value : offline?.Value;
+      onOffline.ReadOnlyCalculator = () => true;
+      onOffline.CreateCalcDepTo(m_Owner.IsMonitoring).AddReason(TFPPs.Value, TFPPs.Value);
+      if (online != null)
+      {
+        onOffline.CreateCalcDepTo(online).AddReason(TFPPs.Value, TFPPs.Value);
+      }
+      if (offline != null)
+      {
+        onOffline.CreateCalcDepTo(offline).AddReason(TFPPs.Value, TFPPs.Value);
+      }
+      return onOffline;
     }
   }
 }

@@ -1,0 +1,174 @@
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+
+namespace Siemens.Welrator.Tech.Framework.Domain
+{
+  /// <summary>
+  /// The data block of a technology object as its members: each member's value is the start
+  /// value the domain class keeps in the object's data.
+  /// </summary>
+  public class DataBlockInterface : IBLBlockInterface
+  {
+    private readonly DomainClass m_Owner;
+
+    public DataBlockInterface(DomainClass owner)
+    {
+      m_Owner = owner;
+    }
+
+    public IFeedbackContext EditorFeedbackContext { get; set; }
+
+    /// <summary>The member of that name; its display value is null while the data holds none.</summary>
+    public IMember GetIMember(string name, bool create)
+    {
+      return new DataMember(m_Owner, name);
+    }
+
+    /// <summary>A member of the data; its display value is null while the data holds no value.</summary>
+    private class DataMember : IMember
+    {
+      private readonly DomainClass m_Owner;
+      private readonly string m_Name;
+
+      public DataMember(DomainClass owner, string name)
+      {
+        m_Owner = owner;
+        m_Name = name;
+      }
+
+      public ICoreObject Block => null;
+
+      public MemberID MemberID => new MemberID(m_Name.GetHashCode());
+
+      public string TypeName => null;
+
+      public IMemberTypeData TypeData => null;
+
+      public string DefaultValue => null;
+
+      public string DisplayValue
+      {
+        get { return m_Owner.GetDataValue(m_Name)?.ToString(); }
+        set { m_Owner.SetDataValue(m_Name, value); }
+      }
+
+      public bool HasErrors => false;
+
+      public string GetFullName()
+      {
+        return m_Name;
+      }
+
+      public string GetValue(ValueSource valueSource)
+      {
+        return DisplayValue;
+      }
+
+      public void SetValue(string value, bool displayValue)
+      {
+        DisplayValue = value;
+      }
+
+      public bool IsChangeable(MemberProperty memberProperty)
+      {
+        return true;
+      }
+
+      public IEnumerable<ICompileMessage> GetErrors(MemberProperty memberProperty, bool recursive)
+      {
+        return Enumerable.Empty<ICompileMessage>();
+      }
+
+      public IPropertyContainer GetPropertyContainer()
+      {
+        return null;
+      }
+
+        public dynamic Name { get; set; }
+
+        public dynamic Children { get; set; }
+
+        public dynamic IsSection { get; set; }
+
+        public dynamic AccessPath { get; set; }
+
+        public dynamic LidPath { get; set; }
+
+        public dynamic Parent { get; set; }
+
+        public dynamic IsHmiVisible { get; set; }
+
+        public IMemberRoot MemberView { get; set; }
+
+        public dynamic ChildrenCount { get; set; }
+
+        public dynamic Section { get; set; }
+
+        public dynamic Id { get; set; }
+
+        public dynamic InsideExternal { get; set; }
+
+        public dynamic IsHmiAccessible { get; set; }
+
+        public dynamic FirstLevelMember { get; set; }
+
+        public dynamic LocalId { get; set; }
+
+        public dynamic Comment { get; set; }
+    }
+  }
+}

@@ -1,0 +1,147 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Ident = Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System;
+using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Extensions;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal;
+
+namespace Siemens.Welrator.PlcLanguages.TechnologicalService
+{
+    /// <summary>
+    /// The property page of an instruction call: the call's instance data and its parameters.
+    /// A parameter's operand is the call object's attribute of that name; it is available when
+    /// the project holds an object of that name.
+    /// </summary>
+    public class PropertyPageSupport : IPropertyPageSupport
+    {
+        private readonly CoreObject m_Call;
+        private readonly Func<string, ICoreObject> m_FindObject;
+
+        public PropertyPageSupport(CoreObject call, ICoreObject instanceDb, Func<string, ICoreObject> findObject, IWorkingContext workingContext)
+        {
+            m_Call = call;
+            EnvironmentInstDB = instanceDb;
+            m_FindObject = findObject;
+            EnvironmentWorkingContext = workingContext;
+        }
+
+        public ICoreObject EnvironmentInstDB { get; }
+
+        public IWorkingContext EnvironmentWorkingContext { get; }
+
+        /// <summary>The controller the instance data lies on.</summary>
+        public object EnvironmentTarget => EnvironmentInstDB?.GetTarget();
+
+        public IIdent GetIdent(string paramName)
+        {
+            var operand = m_Call?.GetAttribute(paramName) as string;
+            return operand == null ? null : new Operand(operand, m_FindObject(operand) != null);
+        }
+
+        /// <summary>No parameter carries an error message in the stand-in.</summary>
+        public IMessageCell GetMessageCell(string paramName)
+        {
+            return null;
+        }
+
+        private class Operand : IIdent
+        {
+            private readonly string m_Text;
+
+            public Operand(string text, bool available)
+            {
+                m_Text = text;
+                IdentState = available ? Ident.IdentStates.Availability : Ident.IdentStates.NOT_EXIST;
+            }
+
+            public Ident.IdentStates IdentState { get; }
+
+            public OperandScope Scope => OperandScope.Instance;
+
+            public string Display() => m_Text;
+
+        IdentStates IIdent.IdentState { get { return IdentState; } }
+
+        public dynamic Name { get; set; }
+
+        public IDBBlock IdentManager { get; set; }
+        }
+
+        public dynamic IsEnvironmentReadOnly { get; set; }
+
+        public dynamic GetIntellisenseSupport(params object[] args) => default;
+
+        IIdent IPropertyPageSupport.GetIdent(string paramName) => GetIdent(paramName);
+
+        public dynamic GetValue(object p0) => default;
+
+        public dynamic EnvironmentCaller { get; set; }
+
+        public dynamic IsCollapsed { get; set; }
+
+        public dynamic Activate() => default;
+
+        public void SetValue(object p0, object p1) { }
+
+        public dynamic IsCollapsedChanged { get; set; }
+
+        public dynamic GetRequired(params object[] args) => default;
+
+        public dynamic GetInstanceIdent() => default;
+
+        public dynamic ParameterChanged { get; set; }
+    }
+}
