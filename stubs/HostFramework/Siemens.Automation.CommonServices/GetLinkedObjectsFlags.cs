@@ -3,13 +3,15 @@ using System;
 
 namespace Siemens.Automation.CommonServices
 {
-    public class GetLinkedObjectsFlags
+    [Flags]
+    public enum GetLinkedObjectsFlags
     {
-        public static dynamic AllowCrossLinks { get; set; }
-        public static dynamic AllowParentLinks { get; set; }
-        public static dynamic ExcludeUnmanagedObjects { get; set; }
-        public static dynamic HonorPredicateForLinks { get; set; }
-        public static dynamic IncludeDeletedObjects { get; set; }
-        public static dynamic IncludeTeamReferences { get; set; }
+        None = 0,
+        AllowCrossLinks = 1,
+        AllowParentLinks = 2,
+        ExcludeUnmanagedObjects = 4,
+        HonorPredicateForLinks = 8,
+        IncludeDeletedObjects = 16,
+        IncludeTeamReferences = 32
     }
 }

@@ -13,5 +13,6 @@ namespace Siemens.Automation.DomainServices
         dynamic Name { get; set; }
         dynamic Parent { get; set; }
         dynamic Value { get; set; }
+        dynamic LogicalAddress { get; set; }
     }
 }

@@ -1,11 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreContext
     {
-        dynamic LookupInstance(params object[] args);
-        dynamic LookupInstanceByGuid(params object[] args);
+        ICoreObject LookupInstance(object id);
+        ICoreObject LookupInstanceByGuid(object guid);
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Automation.XRef.Data
     public class Binary
     {
         public static dynamic Empty { get; set; }
+        public dynamic Bytes { get; set; }
     }
 }
