@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
                     result = CreateInterfaceListHandler(s_Interface, coreObjectId, name);
                     break;
 
-                case ServerInterfaceListTypes.Types.WelratorNodeList:
+                case ServerInterfaceListTypes.Types.SimaticNodeList:
                     result = CreateInterfaceListHandler(s_WelratorNodeList, coreObjectId, name);
                     break;
 

@@ -358,7 +358,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 SetLocalDataMapping(value as string);
 
                 IServerInterfaceListNodeService service = m_ServiceFactory.GetService<IServerInterfaceListNodeService>();
-                IInterfaceListHandler IListHandler = service.TryFindWelratorList(m_ConfigurationObjectId);
+                IInterfaceListHandler IListHandler = service.TryFindSimaticList(m_ConfigurationObjectId);
                 if (IListHandler == null)
                     return;
 

@@ -128,7 +128,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (itemsList == null)
                 return;
 
-            var welratorInterfaceRow = browsableRow.GetWelratorInterfaceElementRow();
+            var welratorInterfaceRow = browsableRow.GetSimaticInterfaceElementRow();
             List<IBrowsableRow> currentRows = welratorInterfaceRow.CurrentExpandedRows();
             // Only the first unmatched row is removed per call, so several deleted members need
             // several calls.
@@ -163,7 +163,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (itemsList == null)
                 return;
 
-            var welratorInterfaceRow = browsableRow.GetWelratorInterfaceElementRow();
+            var welratorInterfaceRow = browsableRow.GetSimaticInterfaceElementRow();
             List<IBrowsableRow> currentExpanded = welratorInterfaceRow.CurrentExpandedRows();
             var rowToDelete = FindBrowsableRowToDelete(currentExpanded, itemsList);
             if (rowToDelete == null)
@@ -242,7 +242,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return;
 
             var factory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-            UaDataWelratorElementNode newNode = factory.CreateWelratorElementNode(structureItem, parentNode, dataBlocksRoot);
+            UaDataWelratorElementNode newNode = factory.CreateSimaticElementNode(structureItem, parentNode, dataBlocksRoot);
 
             // The inserted node is attached together with the block row's data node as second
             // argument.
@@ -278,7 +278,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             UaDataWelratorElementNode currentNode = null;
             // Search starts at the block's data node; currentNode stays null when the member has
             // no element node, and then nothing is updated.
-            SimaticElementsNodeService.FindWelratorElementNode(datablockNode, member, ref currentNode);
+            SimaticElementsNodeService.FindSimaticElementNode(datablockNode, member, ref currentNode);
 
             if (currentNode == null)
                 return;

@@ -554,7 +554,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
             // Only an Interface or WelratorNodeList entry counts as an interface list; any other
             // key set means there is none.
-            if (handler.GetServerInterfaceHandlers.All(entry => entry.Key != ServerInterfaceListTypes.Types.Interface.ToString() && entry.Key != ServerInterfaceListTypes.Types.WelratorNodeList.ToString()))
+            if (handler.GetServerInterfaceHandlers.All(entry => entry.Key != ServerInterfaceListTypes.Types.Interface.ToString() && entry.Key != ServerInterfaceListTypes.Types.SimaticNodeList.ToString()))
             {
                 return false;
             }
