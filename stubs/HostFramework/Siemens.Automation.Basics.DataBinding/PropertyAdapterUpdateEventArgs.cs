@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public class PropertyAdapterUpdateEventArgs
+    public class PropertyAdapterUpdateEventArgs : EventArgs
     {
     }
 }

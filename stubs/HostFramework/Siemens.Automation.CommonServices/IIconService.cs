@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.OpcUa.Bl.Online.Subscription
+namespace Siemens.Automation.CommonServices
 {
     public interface IIconService
     {

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+namespace Siemens.Automation.ObjectFrame
 {
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class CoreTextAttribute : Attribute

@@ -1,6 +1,6 @@
 using System;
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.Utilities
+namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
     public interface IWriteListCreationNode
     {

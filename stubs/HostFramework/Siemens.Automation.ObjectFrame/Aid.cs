@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Automation.Basics.MetaDataBasics.Impl
+namespace Siemens.Automation.ObjectFrame
 {
     public class Aid
     {

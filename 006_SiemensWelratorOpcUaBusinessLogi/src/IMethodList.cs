@@ -1,8 +1,8 @@
 using System;
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
+namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IReadList
+    public interface IMethodList
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

@@ -1,8 +1,8 @@
 using System;
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
+namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IMethodList
+    public interface IWriteList
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.Lang.API.TypeSystem
+namespace Siemens.Automation.DomainServices.FolderService
 {
     public interface IFolderService
     {

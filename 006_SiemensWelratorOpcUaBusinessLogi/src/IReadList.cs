@@ -1,8 +1,8 @@
 using System;
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
+namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IWriteList
+    public interface IReadList
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

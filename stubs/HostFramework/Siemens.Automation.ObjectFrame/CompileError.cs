@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.PlcLanguages.BlockLogic
+namespace Siemens.Automation.ObjectFrame
 {
     public class CompileError
     {

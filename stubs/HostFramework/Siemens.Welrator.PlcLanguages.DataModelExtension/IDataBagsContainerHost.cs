@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.Lang.Model
+namespace Siemens.Welrator.PlcLanguages.DataModelExtension
 {
     public interface IDataBagsContainerHost
     {
