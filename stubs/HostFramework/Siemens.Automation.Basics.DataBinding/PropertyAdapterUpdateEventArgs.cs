@@ -5,5 +5,12 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class PropertyAdapterUpdateEventArgs : EventArgs
     {
+        public PropertyAdapterUpdateEventArgs()
+        {
+        }
+
+        public PropertyAdapterUpdateEventArgs(params object[] args)
+        {
+        }
     }
 }

@@ -6,8 +6,8 @@ namespace Siemens.Automation.Basics.Goto
     public class StandardLocationNavigatorData
     {
         public dynamic CommandArguments { get; set; }
-        public static dynamic CommandId { get; set; }
-        public static dynamic CommandObjects { get; set; }
-        public static dynamic LocationText { get; set; }
+        public dynamic CommandId { get; set; }
+        public dynamic CommandObjects { get; set; }
+        public dynamic LocationText { get; set; }
     }
 }

@@ -5,8 +5,8 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public class StarterFileInfoParam
     {
-        public static dynamic DirectoryPath { get; set; }
-        public static dynamic IsLibrary { get; set; }
-        public static dynamic ThrowException { get; set; }
+        public dynamic DirectoryPath { get; set; }
+        public dynamic IsLibrary { get; set; }
+        public dynamic ThrowException { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class ObjectPlacement
     {
-        public static dynamic NewPosition { get; set; }
+        public dynamic NewPosition { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class Aid
     {
+        public Aid()
+        {
+        }
+
+        public Aid(params object[] args)
+        {
+        }
     }
 }

@@ -5,8 +5,8 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class CompileError
     {
-        public static dynamic FeedbackId { get; set; }
-        public static dynamic Message { get; set; }
-        public static dynamic NavInfo { get; set; }
+        public dynamic FeedbackId { get; set; }
+        public dynamic Message { get; set; }
+        public dynamic NavInfo { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace Siemens.Automation.ObjectFrame
     public class CoreTextAttribute : Attribute
     {
         public static dynamic CreateInstance(params object[] args) => null;
-        public static dynamic DefaultText { get; set; }
+        public dynamic DefaultText { get; set; }
         public dynamic GetCategory(params object[] args) => null;
         public dynamic UseCategory(params object[] args) => null;
     }

@@ -5,6 +5,13 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class Error
     {
+        public Error()
+        {
+        }
+
+        public Error(params object[] args)
+        {
+        }
         public dynamic Code { get; set; }
         public dynamic Failed { get; set; }
         public dynamic Succeeded { get; set; }

@@ -5,6 +5,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class NodeId
     {
+        public NodeId()
+        {
+        }
+
+        public NodeId(params object[] args)
+        {
+        }
         public enum IdentifierType
         {
             Guid,
