@@ -132,6 +132,29 @@ namespace Siemens.Automation.ObjectFrame
             return new CoreObjectCollection(targets);
         }
 
+        public string GetName() => Name;
+
+        public void SetName(string name) => Name = name;
+
+        /// <summary>The object a reference stands for; the in-memory project holds no references, so the object itself.</summary>
+        public ICoreObject GetTarget() => this;
+
+        /// <summary>Whether the type name is the given full name or its last part.</summary>
+        public bool IsTypeOf(string typeName)
+        {
+            if (TypeName == null || typeName == null)
+            {
+                return false;
+            }
+            return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
+        }
+
+        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+
+        public CoreObjectType GetObjectType() => new CoreObjectType(TypeName);
+
+        public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
+
         /// <summary>Takes the object out of its parent and marks it deleted.</summary>
         public void Delete()
         {

@@ -17,5 +17,13 @@ namespace Siemens.Automation.ObjectFrame
         bool IsTRef { get; }
         bool IsReadOnly { get; }
         object Persistence { get; }
+        string GetName();
+        void SetName(string name);
+        ICoreObject GetTarget();
+        bool IsTypeOf(string typeName);
+        bool IsTypeOf(Type type);
+        CoreObjectType GetObjectType();
+        void Delete();
+        ICoreObject GetLinkedObject(string relationName, object flags = null);
     }
 }
