@@ -36,7 +36,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
                     result = CreateInterfaceListHandler(s_WelratorNodeList, coreObjectId, name);
                     break;
 
-                case ServerInterfaceListTypes.Types.WelratorElementList:
+                case ServerInterfaceListTypes.Types.SimaticElementList:
                     result = CreateInterfaceListHandler(s_WelratorElementList, coreObjectId, name);
                     break;
             }

@@ -17,6 +17,14 @@ namespace Siemens.Automation.CommonServices
         NoError,
         Suppressed,
         Successful,
-        SUCCESS
+        SUCCESS,
+        Exception,
+        Succeeded,
+        NotExecuted,
+        Failed,
+        Success,
+        Rejected,
+        Modified,
+        FileActionRead
     }
 }

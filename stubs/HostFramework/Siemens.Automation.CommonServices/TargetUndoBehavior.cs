@@ -8,6 +8,14 @@ namespace Siemens.Automation.CommonServices
         None,
         ExecuteTargetUndo,
         CmdAsUndoStep,
-        Undoable
+        Undoable,
+        NotUndoable,
+        RequiresMacro,
+        Allowed,
+        Normal,
+        DontRecord,
+        Default,
+        ContainingObject,
+        CommitAsNamedGroup
     }
 }

@@ -142,7 +142,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 case ServerInterfaceListTypes.Types.SimaticNodeList:
                     return m_CoreObjectCreatorService.CreateCoreSimaticNodeList(m_ConfigurationObjectId);
-                case ServerInterfaceListTypes.Types.WelratorElementList:
+                case ServerInterfaceListTypes.Types.SimaticElementList:
                     return m_CoreObjectCreatorService.CreateCoreSimaticElementNodeList(m_ConfigurationObjectId);
                 default:
                     return null;
