@@ -1,17 +1,14 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics
 {
-    public class NameObjectCollection
+    /// <summary>Named values, e.g. the arguments of a command.</summary>
+    public class NameObjectCollection : Dictionary<string, object>
     {
-        public NameObjectCollection()
+        public NameObjectCollection() : base(StringComparer.Ordinal)
         {
         }
-
-        public NameObjectCollection(params object[] args)
-        {
-        }
-        public dynamic Add(params object[] args) => null;
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
-    public interface IStructureItem
+    public interface IStructureItem : IServiceProvider
     {
         dynamic AbsoluteAddress { get; set; }
         dynamic Access { get; set; }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember : IMemberBase,IMemberContainer
+    public interface IMember : IMemberBase,IMemberContainer, IServiceProvider
     {
         dynamic AccessPath { get; set; }
         dynamic Children { get; set; }
