@@ -63,6 +63,17 @@ namespace Siemens.Automation.CommonServices
             }
 
             public void Dispose() { }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext, IMessageCell parentCell = null)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, parameters, parentCell);
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
+            {
+                Log(resourceBaseName, messageId, displayStrategy, parameters);
+                return new MessageCell(messageId, parentMessageCell);
+            }
         }
     }
 }

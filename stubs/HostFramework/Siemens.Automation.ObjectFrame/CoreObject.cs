@@ -67,6 +67,10 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject GetParent() => Parent;
 
+        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+
+        public T GetAttributeSet<T>() where T : class => GetAttributeSet(typeof(T)) as T;
+
         public ICoreObjectCollection GetLinkedObjects(RelationId relationId)
         {
             return new CoreObjectCollection(m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) ? targets : Enumerable.Empty<ICoreObject>());

@@ -25,5 +25,7 @@ namespace Siemens.Automation.ObjectFrame
         CoreObjectType GetObjectType();
         void Delete();
         ICoreObject GetLinkedObject(string relationName, object flags = null);
+        object GetAttributeSet(Type attributeSetType, bool create);
+        T GetAttributeSet<T>() where T : class;
     }
 }
