@@ -222,7 +222,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                     {
                         // A node whose reference is missing shows a localized placeholder instead
                         // of its own name.
-                        return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Feedback)).ToString();
+                        return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Resources.Feedback)).ToString();
                     }
                     break;
 

@@ -64,7 +64,7 @@ namespace Siemens.Automation.CommonServices
 
             public void Dispose() { }
 
-            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext, IMessageCell parentCell = null)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext = null, IMessageCell parentCell = null)
             {
                 return Log(resourceBaseName, messageId, displayStrategy, parameters, parentCell);
             }
