@@ -4,5 +4,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
     public interface IReadListCreationNode
     {
+        dynamic Parent { get; set; }
     }
 }

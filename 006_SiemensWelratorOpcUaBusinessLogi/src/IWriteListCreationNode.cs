@@ -4,5 +4,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
     public interface IWriteListCreationNode
     {
+        dynamic Parent { get; set; }
     }
 }

@@ -27,5 +27,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic Section { get; set; }
         dynamic TypeData { get; set; }
         dynamic TypeName { get; set; }
+        dynamic IsHmiReadonly { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberStructuralView
     {
+        dynamic BlockBL { get; set; }
+        dynamic Children { get; set; }
     }
 }
