@@ -5,5 +5,8 @@ namespace Siemens.Automation.Basics
     {
         IDlcManager DlcManager { get; }
         IWorkingContext Parent { get; }
+        IDlcResolver DlcResolver { get; }
+        bool IsViewContext { get; }
+        IWorkingContext SiblingInBusinessLogicContext { get; }
     }
 }

@@ -69,6 +69,10 @@ namespace Siemens.Automation.CommonServices
                 return Log(resourceBaseName, messageId, displayStrategy, parameters, parentCell);
             }
 
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+
+            public void SetTitle(string titleId, Type resourceType) => TitleMultiLanguageString = new MultiLanguageString(titleId, resourceType);
+
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
             {
                 Log(resourceBaseName, messageId, displayStrategy, parameters);

@@ -71,6 +71,15 @@ namespace Siemens.Automation.ObjectFrame
 
         public T GetAttributeSet<T>() where T : class => GetAttributeSet(typeof(T)) as T;
 
+        public T GetAttributeSet<T>(bool create) where T : class => GetAttributeSet(typeof(T)) as T;
+
+        /// <summary>A service of the object: the object itself, else an attribute set of the interface.</summary>
+        public bool TryGetService<T>(out T service) where T : class
+        {
+            service = this as T ?? (typeof(T).IsInterface ? GetAttributeSet(typeof(T)) as T : null);
+            return service != null;
+        }
+
         public ICoreObjectCollection GetLinkedObjects(RelationId relationId)
         {
             return new CoreObjectCollection(m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) ? targets : Enumerable.Empty<ICoreObject>());

@@ -27,5 +27,7 @@ namespace Siemens.Automation.ObjectFrame
         ICoreObject GetLinkedObject(string relationName, object flags = null);
         object GetAttributeSet(Type attributeSetType, bool create);
         T GetAttributeSet<T>() where T : class;
+        T GetAttributeSet<T>(bool create) where T : class;
+        bool TryGetService<T>(out T service) where T : class;
     }
 }
