@@ -82,7 +82,33 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObjectCollection GetLinkedObjects(RelationId relationId)
         {
-            return new CoreObjectCollection(m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) ? targets : Enumerable.Empty<ICoreObject>());
+            if (!m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) && s_RelationKinds.TryGetValue(relationId.ToString(), out Tuple<RelationKind, string> kind))
+            {
+                return new CoreObjectCollection(ByKind(kind));
+            }
+            return new CoreObjectCollection(targets ?? Enumerable.Empty<ICoreObject>());
+        }
+
+        private static readonly Dictionary<string, Tuple<RelationKind, string>> s_RelationKinds = new Dictionary<string, Tuple<RelationKind, string>>();
+
+        /// <summary>Makes a relation lead to the children (of a type) or the parent of an object where no link of it is set.</summary>
+        public static void RegisterRelation(RelationId relationId, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationId.ToString()] = Tuple.Create(kind, targetTypeName);
+        }
+
+        public static void RegisterRelation(string relationName, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationName] = Tuple.Create(kind, targetTypeName);
+        }
+
+        private IEnumerable<ICoreObject> ByKind(Tuple<RelationKind, string> kind)
+        {
+            if (kind.Item1 == RelationKind.Parent)
+            {
+                return Parent != null ? new ICoreObject[] { Parent } : new ICoreObject[0];
+            }
+            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.TypeName == kind.Item2));
         }
 
         /// <summary>This object and all objects below it.</summary>
@@ -140,7 +166,7 @@ namespace Siemens.Automation.ObjectFrame
             List<ICoreObject> targets;
             if (relationName == null || !(m_NamedRelations.TryGetValue(relationName, out targets) || m_NamedRelations.TryGetValue(shortName, out targets)))
             {
-                targets = new List<ICoreObject>();
+                return new CoreObjectCollection(relationName != null && s_RelationKinds.TryGetValue(relationName, out Tuple<RelationKind, string> kind) ? ByKind(kind) : Enumerable.Empty<ICoreObject>());
             }
             return new CoreObjectCollection(targets);
         }
