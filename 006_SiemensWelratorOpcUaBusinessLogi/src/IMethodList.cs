@@ -2,7 +2,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IMethodList
+    internal interface IMethodList : Nodes.IDataNode
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

@@ -2,7 +2,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IReadList
+    internal interface IReadList : Nodes.IDataNode
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

@@ -2,7 +2,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IWriteList
+    internal interface IWriteList : Nodes.IDataNode
     {
         string CoreObjectId { get; }
         string CorrespondingConfigurationObjectId { get; }

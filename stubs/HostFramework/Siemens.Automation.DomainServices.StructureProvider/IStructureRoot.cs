@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
-    public interface IStructureRoot
+    public interface IStructureRoot : IStructureItem
     {
         List<dynamic> Children { get; set; }
         dynamic Name { get; set; }

@@ -7,7 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMember : IMemberBase,IMemberContainer, IServiceProvider
     {
         dynamic AccessPath { get; set; }
-        List<dynamic> Children { get; set; }
+        IMemberList Children { get; }
         dynamic ChildrenCount { get; set; }
         dynamic Comment { get; set; }
         dynamic DisplayValue { get; set; }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberList : System.Collections.Generic.IEnumerable<IMember>
     {
+        IMember this[string name] { get; }
+        int Count { get; }
     }
 }
