@@ -200,11 +200,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             // The program-units folder is tried first; the program-blocks folder is searched only
             // when that finds nothing, so a block under both resolves to the units folder.
-            var foundCoreObject = NodeServices.WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolderImpl);
+            var foundCoreObject = NodeServices.SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolderImpl);
             if (foundCoreObject != null)
                 return foundCoreObject;
 
-            return NodeServices.WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramBlocksFolder, IsValidFolderImpl);
+            return NodeServices.SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramBlocksFolder, IsValidFolderImpl);
         }
         #endregion
 

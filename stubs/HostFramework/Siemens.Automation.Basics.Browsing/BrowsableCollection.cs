@@ -1,17 +1,16 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public class BrowsableCollection
+    public class BrowsableCollection : List<IBrowsable>, IBrowsableCollection
     {
         public BrowsableCollection()
         {
         }
 
-        public BrowsableCollection(params object[] args)
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables) : base(browsables)
         {
         }
-        public dynamic Add(params object[] args) => null;
     }
 }

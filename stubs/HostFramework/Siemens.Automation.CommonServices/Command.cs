@@ -17,7 +17,7 @@ namespace Siemens.Automation.CommonServices
 
         public string CommandID { get; }
 
-        public IList CommandObjects { get; }
+        public IList CommandObjects { get; set; }
 
         public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
 

@@ -57,9 +57,15 @@ namespace Siemens.Automation.CommonServices
 
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell(messageId, null);
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, (MessageCellParameters)null);
             }
 
             public void Dispose() { }
@@ -75,7 +81,7 @@ namespace Siemens.Automation.CommonServices
 
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
             {
-                Log(resourceBaseName, messageId, displayStrategy, parameters);
+                Add(messageId, displayStrategy, parameters?.Parameters);
                 return new MessageCell(messageId, parentMessageCell);
             }
         }

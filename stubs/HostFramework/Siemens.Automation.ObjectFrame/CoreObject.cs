@@ -143,6 +143,18 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsDeleted { get; set; }
 
+        public bool IsDeleting => false;
+
+        /// <summary>The object itself, or the attribute set of an interface.</summary>
+        public object GetService(Type serviceType)
+        {
+            if (serviceType == null)
+            {
+                return null;
+            }
+            return serviceType.IsInstanceOfType(this) ? this : serviceType.IsInterface ? GetAttributeSet(serviceType) : null;
+        }
+
         public bool IsTRef => false;
 
         public bool IsReadOnly { get; set; }

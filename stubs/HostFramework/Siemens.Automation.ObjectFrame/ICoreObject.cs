@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public interface ICoreObject
+    public interface ICoreObject : IServiceProvider
     {
         string TypeName { get; }
         string Name { get; set; }
@@ -14,6 +14,7 @@ namespace Siemens.Automation.ObjectFrame
         Guid Guid { get; }
         ICoreContext Context { get; }
         bool IsDeleted { get; }
+        bool IsDeleting { get; }
         bool IsTRef { get; }
         bool IsReadOnly { get; }
         object Persistence { get; }

@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.OMSPlus.Managed
+{
+    /// <summary>Walks the values of an object of the controller's object model.</summary>
+    public class Iterator
+    {
+    }
+}

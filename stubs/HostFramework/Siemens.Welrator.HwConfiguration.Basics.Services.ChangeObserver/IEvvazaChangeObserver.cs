@@ -1,0 +1,7 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Welrator.HwConfiguration.Basics.Services.ChangeObserver
+{
+    public interface IEvvazaChangeObserver
+    {
+    }
+}
