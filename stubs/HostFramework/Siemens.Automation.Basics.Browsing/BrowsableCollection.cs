@@ -5,6 +5,9 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class BrowsableCollection : List<IBrowsable>, IBrowsableCollection
     {
+        public BrowsableCollection(params object[] args)
+        {
+        }
         public BrowsableCollection()
         {
         }

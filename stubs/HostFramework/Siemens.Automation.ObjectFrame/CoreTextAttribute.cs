@@ -17,5 +17,8 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public override string ToString() => DefaultText;
+        public static dynamic CreateInstance(params object[] args) => null;
+        public dynamic GetCategory(params object[] args) => null;
+        public dynamic UseCategory(params object[] args) => null;
     }
 }

@@ -3,5 +3,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Services.ChangeObserver
 {
     public interface IEvvazaChangeObserver
     {
+        dynamic SetDirty(params object[] args);
     }
 }

@@ -6,6 +6,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaVariable : UaInstance, ISimaticExtensionInformationSource
     {
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
         [Flags]
         public enum AccessLevelT
         {
@@ -29,10 +33,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic AccessLevel { get; set; }
         public List<dynamic> Arguments { get; set; }
         public dynamic ArrayDimensions { get; set; }
-        public dynamic BrowseName { get; set; }
         public dynamic DataType { get; set; }
         public dynamic DataTypeId { get; set; }
-        public dynamic FilterId { get; set; }
         public dynamic FirstChild { get; set; }
         public static dynamic GetEnumAccessLevelT(params object[] args) => null;
         public dynamic GetExtensions(params object[] args) => null;
@@ -42,9 +44,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic IsArray { get; set; }
         public dynamic IsStructure { get; set; }
         public dynamic MinimumSamplingInterval { get; set; }
-        public dynamic NodeId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
-        public dynamic SimaticExtensionInformation { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
         public dynamic ValueRank { get; set; }
         public List<dynamic> Values { get; set; }

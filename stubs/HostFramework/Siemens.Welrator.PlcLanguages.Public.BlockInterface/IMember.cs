@@ -29,5 +29,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic TypeData { get; set; }
         dynamic TypeName { get; set; }
         dynamic IsHmiReadonly { get; set; }
+        dynamic Delete(params object[] args);
     }
 }

@@ -7,5 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         IMember this[string name] { get; }
         int Count { get; }
+        dynamic ForEach(params object[] args);
+        dynamic Remove(params object[] args);
     }
 }
