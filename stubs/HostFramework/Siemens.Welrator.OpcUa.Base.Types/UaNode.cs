@@ -15,7 +15,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public NodeId NodeId { get; set; }
 
-        public string BrowseName { get; set; }
+        public UaQualifiedName BrowseName { get; set; }
 
         public string DisplayName { get; set; }
 
@@ -32,7 +32,23 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public List<UaReference> References { get; } = new List<UaReference>();
 
-        public override string ToString() => BrowseName ?? NodeId?.ToString();
+        public override string ToString() => BrowseName?.Name ?? NodeId?.ToString();
+    }
+
+    /// <summary>A browse name: a name in a namespace.</summary>
+    public class UaQualifiedName
+    {
+        public UaQualifiedName(ushort namespaceIndex, string name)
+        {
+            NamespaceIndex = namespaceIndex;
+            Name = name;
+        }
+
+        public ushort NamespaceIndex { get; }
+
+        public string Name { get; }
+
+        public override string ToString() => NamespaceIndex == 0 ? Name : NamespaceIndex + ":" + Name;
     }
 
     /// <summary>A reference from a node to another node.</summary>

@@ -54,5 +54,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic SetActiveParse(params object[] args) => null;
         public dynamic SetFilter(params object[] args) => null;
         public dynamic UaNodes { get; set; }
+        public dynamic DatatypeMapper { get; set; }
+        public dynamic GetSimaticTypeStr(params object[] args) => null;
+        public dynamic UnregisterWelratorExtension(params object[] args) => null;
     }
 }

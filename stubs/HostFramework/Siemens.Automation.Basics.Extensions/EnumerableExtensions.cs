@@ -1,0 +1,20 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Siemens.Automation.Basics.Extensions
+{
+    public static class EnumerableExtensions
+    {
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (T item in items.ToList())
+            {
+                action(item);
+            }
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
+    }
+}
