@@ -1,13 +1,12 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface ILinkChange
     {
-        dynamic IsAdded { get; set; }
-        dynamic IsRemoved { get; set; }
-        dynamic LinkDestination { get; set; }
-        dynamic Relation { get; set; }
+        ICoreObject LinkDestination { get; }
+        RelationId Relation { get; }
+        bool IsRemoved { get; }
     }
 }

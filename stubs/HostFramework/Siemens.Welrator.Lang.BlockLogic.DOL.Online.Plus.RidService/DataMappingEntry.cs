@@ -1,16 +1,17 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
-    public class DataMappingEntry
+    /// <summary>One entry of the data mapping: the index of a node and its local data.</summary>
+    public class DataMappingEntry : IDataMappingEntry
     {
-        public DataMappingEntry()
+        public DataMappingEntry(int index, string localData)
         {
+            Index = index;
+            LocalData = localData;
         }
 
-        public DataMappingEntry(params object[] args)
-        {
-        }
+        public int Index { get; }
+
+        public string LocalData { get; }
     }
 }

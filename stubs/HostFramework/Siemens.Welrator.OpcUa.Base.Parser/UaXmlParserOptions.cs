@@ -5,6 +5,10 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 {
     public class UaXmlParserOptions
     {
-        public static dynamic ParseFlags { get; set; }
+        [Flags]
+        public enum ParseFlags
+        {
+            None = 0
+        }
     }
 }

@@ -3,11 +3,15 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class ChangedEventArgs
+    /// <summary>A change of a member of a block interface: the property and its old and new value.</summary>
+    public class ChangedEventArgs : EventArgs
     {
-        public dynamic ChangedProperty { get; set; }
-        public dynamic Member { get; set; }
-        public dynamic NewValue { get; set; }
-        public dynamic OldValue { get; set; }
+        public string ChangedProperty { get; set; }
+
+        public IMember Member { get; set; }
+
+        public object NewValue { get; set; }
+
+        public object OldValue { get; set; }
     }
 }
