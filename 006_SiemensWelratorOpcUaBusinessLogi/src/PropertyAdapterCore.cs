@@ -30,6 +30,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
         public event EventHandler PropertyValueChanged;
 
+        public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+
+        /// <summary>
+        /// whether the value may only be read
+        /// </summary>
+        public bool ReadOnly { get; set; }
+
         public string PropertyName => GetPropertyName();
 
         public Type PropertyType => GetPropertyType();
@@ -45,7 +52,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             set
             {
                 m_Node?.SetPropertyValue(PropertyName, value);
-                PropertyValueChanged?.Invoke(this, EventArgs.Empty);
+                FirePropertyChanged(this, new PropertyAdapterUpdateEventArgs(true, false));
             }
         }
 
@@ -65,6 +72,15 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 return this;
             }
             return m_Node?.GetService(serviceType);
+        }
+
+        /// <summary>
+        /// tells the subscribers that the value (or its validation) changed
+        /// </summary>
+        protected void FirePropertyChanged(object sender, PropertyAdapterUpdateEventArgs e)
+        {
+            PropertyChanged?.Invoke(sender, e);
+            PropertyValueChanged?.Invoke(sender, EventArgs.Empty);
         }
 
         public void Subscribe()

@@ -8,5 +8,6 @@ namespace Siemens.Automation.Basics.DataBinding
         string PropertyName { get; }
         object PropertyValue { get; set; }
         void SetValueWithoutCommand(object value);
+        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
     }
 }

@@ -8,5 +8,6 @@ namespace Siemens.Automation.ObjectFrame.Notification
         ICoreObject LinkDestination { get; }
         RelationId Relation { get; }
         bool IsRemoved { get; }
+        dynamic IsAdded { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
         string Name { get; set; }
         IDictionary<string, object> Arguments { get; }
         object Result { get; }
+        dynamic ReturnValue { get; set; }
     }
 }

@@ -13,5 +13,17 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
         public int Index { get; }
 
         public string LocalData { get; }
+
+        public dynamic Aid { get; set; }
+
+        public dynamic Crc { get; set; }
+
+        public dynamic IsArrayElement { get; set; }
+
+        public dynamic Lids { get; set; }
+
+        public dynamic ParentTypeDataRid { get; set; }
+
+        public dynamic Rid { get; set; }
     }
 }

@@ -15,6 +15,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public string PropertyName => "FinalIcon";
 
+        public event System.EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+
         public object PropertyValue { get; set; }
 
         public void SetValueWithoutCommand(object value) => PropertyValue = value;

@@ -12,5 +12,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic IsEnumeration { get; set; }
         public dynamic IsStructure { get; set; }
         public dynamic SimaticDisplayStr { get; set; }
+        public dynamic IsArgument { get; set; }
+        public dynamic WelratorDisplayStr { get; set; }
     }
 }

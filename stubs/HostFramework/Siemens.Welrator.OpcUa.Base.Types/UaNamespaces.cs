@@ -41,5 +41,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             }
             return (ushort)index;
         }
+        public dynamic Name { get; set; }
     }
 }

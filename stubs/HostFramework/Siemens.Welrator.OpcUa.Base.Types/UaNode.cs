@@ -59,5 +59,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public NodeId RefNodeId { get; set; }
 
         public bool IsForward { get; set; } = true;
+        public dynamic Value { get; set; }
     }
 }

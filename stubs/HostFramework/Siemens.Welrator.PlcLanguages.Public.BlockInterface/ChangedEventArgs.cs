@@ -13,5 +13,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public object NewValue { get; set; }
 
         public object OldValue { get; set; }
+        public dynamic NewName { get; set; }
+        public dynamic OldName { get; set; }
     }
 }

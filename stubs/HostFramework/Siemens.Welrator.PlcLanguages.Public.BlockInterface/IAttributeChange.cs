@@ -4,5 +4,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IAttributeChange
     {
         string AttributeName { get; }
+        dynamic GetOldValue(params object[] args);
     }
 }
