@@ -48,6 +48,11 @@ namespace Siemens.Automation.Basics
 
         public override string ToString() => Text;
 
+        public string ToString(System.Globalization.CultureInfo culture) => Text;
+
+        /// <summary>Whether the text can be read (a resource text exists for its key).</summary>
+        public bool ForceValidation() => Text != null;
+
         /// <summary>A plain text stands for a string given directly.</summary>
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
     }

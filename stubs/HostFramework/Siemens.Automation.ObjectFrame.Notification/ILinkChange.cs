@@ -6,7 +6,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
     public interface ILinkChange
     {
         ICoreObject LinkDestination { get; }
-        RelationId Relation { get; }
+        LinkRelation Relation { get; }
         bool IsRemoved { get; }
         dynamic IsAdded { get; set; }
     }

@@ -16,6 +16,12 @@ namespace Siemens.Automation.ObjectFrame
             set { m_Texts[language] = value; }
         }
 
+        public string this[System.Globalization.CultureInfo culture]
+        {
+            get { return this[culture?.Name]; }
+            set { this[culture?.Name] = value; }
+        }
+
         public override string ToString() => DefaultText;
         public static dynamic CreateInstance(params object[] args) => null;
         public dynamic GetCategory(params object[] args) => null;

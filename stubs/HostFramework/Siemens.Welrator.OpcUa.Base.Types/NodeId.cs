@@ -27,6 +27,16 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             IdType = value is uint || value is int ? IdentifierType.Numeric : value is Guid ? IdentifierType.Guid : value is byte[] ? IdentifierType.Opaque : IdentifierType.String;
         }
 
+        public NodeId(IdentifierType idType, int globalNamespaceIndex, int localNamespaceIndex, object value)
+        {
+            IdType = idType;
+            GlobalNSIndex = (ushort)globalNamespaceIndex;
+            LocalNSIndex = (ushort)(localNamespaceIndex < 0 ? globalNamespaceIndex : localNamespaceIndex);
+            Value = value;
+        }
+
+        public static NodeId Parse(string text, UaNodeSet nodeSet) => Parse(text);
+
         public ushort GlobalNSIndex { get; set; }
 
         public ushort LocalNSIndex { get; set; }

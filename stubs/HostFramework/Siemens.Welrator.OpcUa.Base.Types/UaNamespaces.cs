@@ -19,7 +19,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
             public ushort Index { get; }
 
-            public string Uri { get; }
+            public string Uri { get; set; }
+
+            public string Name
+            {
+                get { return Uri; }
+                set { Uri = value; }
+            }
         }
 
         public List<string> Namespaces { get; } = new List<string> { OpcUaNamespace };

@@ -46,7 +46,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public ushort NamespaceIndex { get; }
 
-        public string Name { get; }
+        public string Name { get; set; }
 
         public override string ToString() => NamespaceIndex == 0 ? Name : NamespaceIndex + ":" + Name;
     }

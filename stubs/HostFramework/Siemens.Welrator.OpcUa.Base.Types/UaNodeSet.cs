@@ -88,7 +88,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             return dataType?.BrowseName?.Name ?? dataTypeId?.ToString();
         }
 
-        public string GetSimaticTypeStr(object variable, string fieldPath, ref ILocalizedDescription carrier, bool includeArray, bool isArray)
+        public string GetSimaticTypeStr(object variable, object fieldPath, ref ILocalizedDescription carrier, bool includeArray, bool isArray)
         {
             var dataType = (variable as UaInstance)?.DataType ?? (variable as UaField)?.DataType as UaDataType;
             string name = dataType?.BrowseName?.Name ?? string.Empty;
@@ -98,6 +98,15 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public void SetFilter(string filterId) => Filter = filterId;
 
         public void SetActiveParse(bool active) => ActiveParse = active;
+
+        /// <summary>Makes the parse of the given object the active one; false when the nodeset holds none.</summary>
+        public bool SetActiveParse(string coreObjectId)
+        {
+            Filter = coreObjectId;
+            return Roots.Count > 0;
+        }
+
+        public string LookupBaseDataTypeStr(UaNode node) => LookupBaseDataTypeStr((node as UaInstance)?.UaDataTypeId ?? node?.NodeId, false, false, false);
 
         public void SetErrorInfo(ErrorInformation.ErrorType type, string additionalInfo)
         {
