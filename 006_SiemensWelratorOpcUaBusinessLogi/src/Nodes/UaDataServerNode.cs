@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         public UaDataServerNode(UaNodeSet uaNodeSet, UaInstance uaInstance,
             [NotNull] IServiceFactory serviceFactory,
-            [NotNull] string configurationObjectId, IDataNode parent) : base(uaNodeSet, uaInstance)
+            [NotNull] string configurationObjectId, IDataNode parent = null) : base(uaNodeSet, uaInstance)
         {
             if (serviceFactory == null)
             {

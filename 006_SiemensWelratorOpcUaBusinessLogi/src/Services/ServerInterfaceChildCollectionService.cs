@@ -43,7 +43,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
             var navigationObjectData = node as IUaDataNode;
             var uaNodeSet = navigationObjectData?.UaNodeSet as OpcUa.Base.Types.UaNodeSet;
-            var uaInstance = navigationObjectData?.UaInstance as Simatic.OpcUa.Base.Types.UaInstance;
+            var uaInstance = navigationObjectData?.UaInstance as OpcUa.Base.Types.UaInstance;
 
             return new UaDataServerNode(uaNodeSet, uaInstance, m_ServiceFactory, m_ConfigurationObjectId, parent)
             {
