@@ -6,7 +6,6 @@ namespace Siemens.Automation.DomainServices.StructureProvider
 {
     public interface IStructureRoot : IStructureItem
     {
-        List<dynamic> Children { get; set; }
         dynamic Name { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -28,22 +29,24 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             }
         }
 
-        public List<string> Namespaces { get; } = new List<string> { OpcUaNamespace };
+        private readonly List<string> m_Uris = new List<string> { OpcUaNamespace };
 
-        public int NumberOfUserDefinedNamespaces => Namespaces.Count - 1;
+        public IEnumerable<UaNamespaceUsage> Namespaces => m_Uris.Select((uri, i) => new UaNamespaceUsage((ushort)i, uri)).ToList();
 
-        public int FindGlobalNamespaceIndex(string uri) => Namespaces.IndexOf(uri);
+        public int NumberOfUserDefinedNamespaces => m_Uris.Count - 1;
 
-        public UaNamespaceUsage FindGlobalNamespace(int index) => index >= 0 && index < Namespaces.Count ? new UaNamespaceUsage((ushort)index, Namespaces[index]) : null;
+        public int FindGlobalNamespaceIndex(string uri) => m_Uris.IndexOf(uri);
+
+        public UaNamespaceUsage FindGlobalNamespace(int index) => index >= 0 && index < m_Uris.Count ? new UaNamespaceUsage((ushort)index, m_Uris[index]) : null;
 
         /// <summary>The index of the uri, added to the table when it is new.</summary>
         public ushort AddNamespace(string uri)
         {
-            int index = Namespaces.IndexOf(uri);
+            int index = m_Uris.IndexOf(uri);
             if (index < 0)
             {
-                Namespaces.Add(uri);
-                index = Namespaces.Count - 1;
+                m_Uris.Add(uri);
+                index = m_Uris.Count - 1;
             }
             return (ushort)index;
         }

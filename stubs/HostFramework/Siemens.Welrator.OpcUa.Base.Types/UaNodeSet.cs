@@ -64,6 +64,16 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public ErrorInformation ErrorInfo { get; private set; }
 
+        public bool HasErrorInfo => ErrorInfo != null && ErrorInfo.Type != ErrorInformation.ErrorType.NoError;
+
+        /// <summary>The nodes of the user namespaces (not of the OPC UA namespace).</summary>
+        public long NumberOfUserDefinedNodes => m_Nodes.Values.Count(n => n.NodeId != null && n.NodeId.GlobalNSIndex != 0);
+
+        /// <summary>The nodes that carry PLC-data (server interface) extensions.</summary>
+        public IEnumerable<UaNode> NodesWithSeverInterfaceExtension => m_Nodes.Values.Where(n => (n as ISimaticExtensionInformationSource)?.SimaticExtensionInformation.Count > 0).ToList();
+
+        public IReadOnlyList<IWelratorExtensionInformation> FindSimaticExtensionList(string filterId) => FindWelratorExtensionList(filterId);
+
         /// <summary>Adds a node (as a root when it has no parent in the nodeset).</summary>
         public void AddNode(UaNode node, bool isRoot = false)
         {
