@@ -36,7 +36,7 @@ namespace Siemens.Automation.CommonServices
         public IList<string> Messages => s_Messages;
 
         /// <summary>A message to show (its id under the title), kept like a logged one.</summary>
-        public IMessageCell CreateMessageCell(string serviceId, string messageId, string title, MessageCellParameters parameters)
+        public IMessageCell CreateMessageCell(string serviceId, string messageId, object title, MessageCellParameters parameters)
         {
             Add(messageId, DisplayStrategy.Dialog, parameters?.Parameters);
             return new MessageCell(messageId, null);

@@ -17,7 +17,7 @@ namespace Siemens.Automation.ObjectFrame
         bool IsDeleting { get; }
         bool IsTRef { get; }
         bool IsReadOnly { get; }
-        object Persistence { get; }
+        CorePersistence Persistence { get; }
         string GetName();
         void SetName(string name);
         ICoreObject GetTarget();
@@ -30,5 +30,10 @@ namespace Siemens.Automation.ObjectFrame
         T GetAttributeSet<T>() where T : class;
         T GetAttributeSet<T>(bool create) where T : class;
         bool TryGetService<T>(out T service) where T : class;
+        ICoreObject GetLinkedObject(RelationId relationId, object flags = null);
+        ICoreObjectCollection GetLinkedObjects(RelationId relationId, object typeFilter, object flags);
+        object GetCoreService(Type serviceType);
+        Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface();
+        Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView();
     }
 }
