@@ -62,6 +62,15 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>What the user answered to a message.</summary>
+        public enum ConfirmationResult
+        {
+            Respond,
+            Yes,
+            No,
+            Cancel
+        }
+
         private class Context : IFeedbackContext
         {
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)

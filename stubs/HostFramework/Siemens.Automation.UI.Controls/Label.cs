@@ -1,0 +1,7 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.UI.Controls
+{
+    public class Label : System.Windows.Forms.Label
+    {
+    }
+}
