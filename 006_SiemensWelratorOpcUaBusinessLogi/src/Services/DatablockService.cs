@@ -246,7 +246,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
             // The inserted node is attached together with the block row's data node as second
             // argument.
-            welratorElementRow.GetWelratorInterfaceElementRow()?.InsertChild(index,
+            welratorElementRow.GetSimaticInterfaceElementRow()?.InsertChild(index,
                 dataBlockRow.GetDataNode<IDataNode>(), newNode);
         }
 

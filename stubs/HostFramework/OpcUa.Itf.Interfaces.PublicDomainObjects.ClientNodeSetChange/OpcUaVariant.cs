@@ -5,9 +5,12 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
     public class OpcUaVariant
     {
-        public static dynamic From(params object[] args) => null;
-        public dynamic IsArray { get; set; }
-        public dynamic Type { get; set; }
-        public dynamic Value { get; set; }
+        public OpcUaValueType Type { get; set; }
+
+        public bool IsArray { get; set; }
+
+        public object Value { get; set; }
+
+        public static OpcUaVariant From(OpcUaValueType type, bool isArray, object value) => new OpcUaVariant { Type = type, IsArray = isArray, Value = value };
     }
 }

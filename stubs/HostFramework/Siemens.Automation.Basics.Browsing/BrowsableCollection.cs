@@ -15,5 +15,12 @@ namespace Siemens.Automation.Basics.Browsing
         public BrowsableCollection(IEnumerable<IBrowsable> browsables) : base(browsables)
         {
         }
+
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables, BrowsableCollectionBehavior behavior) : base(browsables)
+        {
+            Behavior = behavior;
+        }
+
+        public BrowsableCollectionBehavior Behavior { get; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Automation.Basics.Browsing
     public interface IBrowsableCollection : System.Collections.IEnumerable
     {
         int Count { get; }
+        IBrowsable this[int index] { get; }
     }
 }

@@ -12,8 +12,8 @@ namespace Siemens.Automation.DomainServices.StructureProvider
         dynamic Comment { get; set; }
         dynamic DataType { get; set; }
         dynamic GetQuotedNamePath(params object[] args);
-        dynamic Name { get; set; }
-        dynamic Parent { get; set; }
-        dynamic Root { get; set; }
+        string Name { get; }
+        IStructureItem Parent { get; }
+        IStructureRoot Root { get; }
     }
 }

@@ -3,7 +3,12 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public class DeviceItemType
+    public class DeviceItemType : IDeviceItemType
     {
+        /// <summary>The device item type of a device (of its attributes).</summary>
+        public static DeviceItemType Get(object device) => device == null ? null : new DeviceItemType();
+
+        public bool InterfaceSubmodule { get; set; }
+
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface IConfigBase
+    public interface IConfigBase : System.IServiceProvider
     {
         dynamic AttributeAccess { get; set; }
     }

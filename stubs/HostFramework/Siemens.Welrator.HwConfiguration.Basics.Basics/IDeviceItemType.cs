@@ -5,6 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IDeviceItemType
     {
-        dynamic InterfaceSubmodule { get; set; }
+        bool InterfaceSubmodule { get; }
     }
 }

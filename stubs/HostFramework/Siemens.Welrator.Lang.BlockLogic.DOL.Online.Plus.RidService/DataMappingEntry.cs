@@ -4,10 +4,10 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
     /// <summary>One entry of the data mapping: the index of a node and its local data.</summary>
     public class DataMappingEntry : IDataMappingEntry
     {
-        public DataMappingEntry(int index, string localData)
+        public DataMappingEntry(int index, object localData)
         {
             Index = index;
-            LocalData = localData;
+            LocalData = (localData as Siemens.Welrator.OpcUa.Base.Types.IWelratorExtensionInformation)?.ExtensionData ?? localData?.ToString();
         }
 
         public int Index { get; }

@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                 }
                 UaNodeSet.AddNode(node);
             }
-            foreach (UaInstance instance in UaNodeSet.UaNodes.OfType<UaInstance>().ToList())
+            foreach (UaInstance instance in UaNodeSet.UaNodes.Values.OfType<UaInstance>().ToList())
             {
                 instance.DataType = UaNodeSet.Lookup(instance.UaDataTypeId) as UaDataType ?? StandardType(instance.UaDataTypeId);
                 var parent = instance.UaParentId == null ? null : UaNodeSet.Lookup(instance.UaParentId) as UaInstance;
@@ -143,7 +143,7 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
         }
 
         /// <summary>The nodeset follows the guidelines when every instance has a browse name.</summary>
-        public bool VerifyUaGuidelines() => UaNodeSet.UaNodes.All(n => n.BrowseName != null && !string.IsNullOrEmpty(n.BrowseName.Name));
+        public bool VerifyUaGuidelines() => UaNodeSet.UaNodes.Values.All(n => n.BrowseName != null && !string.IsNullOrEmpty(n.BrowseName.Name));
 
         private static UaNode Create(string elementName)
         {

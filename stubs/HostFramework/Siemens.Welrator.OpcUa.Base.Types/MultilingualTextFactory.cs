@@ -5,6 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class MultilingualTextFactory
     {
-        public static dynamic CreateStringBased(params object[] args) => null;
+        public static Siemens.Automation.Basics.MultilingualText CreateStringBased(string text) => new Siemens.Automation.Basics.MultilingualText(text);
     }
 }

@@ -6,13 +6,23 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaDataType : UaType
     {
-        public dynamic Definition { get; set; }
+        public UaDataTypeDefinition Definition { get; set; }
         public dynamic HasEncodingRef { get; set; }
         public dynamic Id { get; set; }
         public dynamic IsEnumeration { get; set; }
-        public dynamic IsStructure { get; set; }
+        public bool IsStructure => Definition != null;
         public dynamic SimaticDisplayStr { get; set; }
         public dynamic IsArgument { get; set; }
         public dynamic WelratorDisplayStr { get; set; }
+    }
+
+    /// <summary>The fields of a structured data type.</summary>
+    public class UaDataTypeDefinition
+    {
+        public string Name { get; set; }
+
+        public bool IsUnion { get; set; }
+
+        public List<UaField> Fields { get; } = new List<UaField>();
     }
 }

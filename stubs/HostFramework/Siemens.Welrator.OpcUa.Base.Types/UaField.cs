@@ -6,7 +6,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
     public class UaField
     {
         public dynamic DataType { get; set; }
-        public dynamic DataTypeId { get; set; }
+        public NodeId DataTypeId { get; set; }
         public dynamic DataTypeSimaticString { get; set; }
         public dynamic Description { get; set; }
         public dynamic IsArray { get; set; }

@@ -12,8 +12,12 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public dynamic Executable { get; set; }
         public dynamic Extension { get; set; }
-        public dynamic GetInputArguments(params object[] args) => null;
+        public UaVariable InputArguments { get; set; }
+
+        public UaVariable GetInputArguments() => InputArguments;
         public dynamic GetLocalDataExtension(params object[] args) => null;
-        public dynamic GetOutputArguments(params object[] args) => null;
+        public UaVariable OutputArguments { get; set; }
+
+        public UaVariable GetOutputArguments() => OutputArguments;
     }
 }

@@ -54,7 +54,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public List<UaNode> Roots { get; } = new List<UaNode>();
 
-        public IEnumerable<UaNode> UaNodes => m_Nodes.Values;
+        public IDictionary<string, UaNode> UaNodes => m_Nodes;
 
         public UaDataTypeMapper DatatypeMapper { get; set; }
 

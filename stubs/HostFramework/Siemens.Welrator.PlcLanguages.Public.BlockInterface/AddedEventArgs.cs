@@ -5,6 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AddedEventArgs : EventArgs
     {
-        public dynamic Member { get; set; }
+        public IMember Member { get; set; }
     }
 }

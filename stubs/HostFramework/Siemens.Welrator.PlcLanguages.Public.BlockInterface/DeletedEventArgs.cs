@@ -5,6 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class DeletedEventArgs : EventArgs
     {
-        public dynamic ParentContainer { get; set; }
+        public IMember ParentContainer { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic ChildrenCount { get; set; }
         dynamic Comment { get; set; }
         dynamic DisplayValue { get; set; }
-        dynamic FirstLevelMember { get; set; }
+        IMember FirstLevelMember { get; }
         List<dynamic> GetErrors(params object[] args);
         dynamic HasErrors { get; set; }
         dynamic Id { get; set; }
@@ -23,12 +23,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic LocalId { get; set; }
         dynamic MemberID { get; set; }
         dynamic MemberView { get; set; }
-        dynamic Name { get; set; }
-        dynamic Parent { get; set; }
+        string Name { get; set; }
+        IMember Parent { get; }
         dynamic Section { get; set; }
         dynamic TypeData { get; set; }
         dynamic TypeName { get; set; }
         dynamic IsHmiReadonly { get; set; }
-        dynamic Delete(params object[] args);
+        void Delete();
     }
 }

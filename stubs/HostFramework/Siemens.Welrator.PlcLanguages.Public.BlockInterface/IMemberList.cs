@@ -8,6 +8,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         IMember this[string name] { get; }
         IMember this[int index] { get; }
         int Count { get; }
+        int IndexOf(IMember member);
+        void ForEach(System.Action<IMember> action);
         dynamic ForEach(params object[] args);
         dynamic Remove(params object[] args);
     }
