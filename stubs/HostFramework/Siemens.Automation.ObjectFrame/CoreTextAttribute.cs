@@ -23,8 +23,15 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public override string ToString() => DefaultText;
-        public static dynamic CreateInstance(params object[] args) => null;
-        public dynamic GetCategory(params object[] args) => null;
-        public dynamic UseCategory(params object[] args) => null;
+        /// <summary>The text category the texts belong to (full name).</summary>
+        public string Category { get; private set; }
+
+        /// <summary>A new empty text attribute of the given category.</summary>
+        public static CoreTextAttribute CreateInstance(ICoreContext context, string category) => new CoreTextAttribute { Category = category };
+
+        /// <summary>The category used for texts of the given object: the attribute's own.</summary>
+        public string GetCategory(ICoreObject coreObject) => Category;
+
+        public void UseCategory(string category) => Category = category;
     }
 }
