@@ -1,5 +1,6 @@
 using System;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
@@ -47,6 +48,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return m_ClientInterfaceNotificationService ?? (m_ClientInterfaceNotificationService = new ClientInterfaceNotificationService(this));
             if(serviceType == typeof(IOpcUaClientInterfaceValidationService))
                 return m_ClientValidationService ?? (m_ClientValidationService = new ClientInterfaceValidationService(this));
+            if(serviceType == typeof(ICorePersistence))
+                return m_DlcManager.Load("Siemens.Automation.ObjectFrame.CorePersistence") as ICorePersistence;
             if(serviceType == typeof(MultiUserHelper))
                 return new MultiUserHelper(GetService<IObjectFrameNavigationService>(), null);
             if(serviceType == typeof(IEvvazaBasicsFacade))

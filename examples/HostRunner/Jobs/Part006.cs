@@ -20,6 +20,8 @@ namespace HostRunner.Jobs
         /// <summary>Runs an OPC UA command on a project object through the part's common command target.</summary>
         internal static CommandResult Execute(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
         {
+            // the part is loaded by name, as the host's DLC registry does (the start's folder scan misses it under a shadow-copying test runner)
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommonCommandTarget);
             ICommand cmd = host.CommandProcessor.CreateCommand(CommandPrefix + command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
             return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
@@ -48,6 +50,60 @@ namespace HostRunner.Jobs
             if (args.Length > 2) arguments["ServerInterfaceName"] = args[2];
             arguments["Author"] = "Welrator";
             return Describe(Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments));
+        }
+    
+        [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, then delete the last list")]
+        private static object CreateClientInterface(Host host, string[] args)
+        {
+            CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
+            var lines = new System.Collections.Generic.List<string> { "client interface " + Describe(created) };
+            var client = created.ReturnValue as CoreObject;
+            CoreObject lastList = null;
+            foreach (string kind in args.Skip(1))
+            {
+                CommandResult list = Execute(host, "AddNewClient" + kind + "List", client);
+                lines.Add(kind + " list " + Describe(list));
+                lastList = list.ReturnValue as CoreObject ?? lastList;
+            }
+            if (lastList != null)
+            {
+                var arguments = new NameObjectCollection { ["CoreObjectId"] = lastList.Id.ToString() };
+                lines.Add("delete " + lastList.Name + ": " + Execute(host, "DeleteClientList", client, arguments).ReturnCode);
+            }
+            if (client != null)
+            {
+                lines.Add("lists left: " + string.Join(", ", client.Children.SelectMany(c => c.Children).Select(l => l.Name)));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("O2", "<server folder> <nodeset.xml> [name]   add a server interface from a nodeset XML file")]
+        private static object AddServerInterfaceFile(Host host, string[] args)
+        {
+            var folder = host.Object(args[0]);
+            var before = folder.Children.ToList();
+            var arguments = new NameObjectCollection
+            {
+                ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]),
+                ["XMLFileName"] = args.Length > 2 ? args[2] : System.IO.Path.GetFileNameWithoutExtension(args[1]),
+            };
+            CommandResult result = Execute(host, "AddServerInterfaceFile", folder, arguments);
+            CoreObject created = folder.Children.Except(before).FirstOrDefault();
+            return Describe(result) + (created == null ? string.Empty : ": " + CoreProject.PathOf(created) + " holds " + ((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length ?? 0) + " bytes of nodeset");
+        }
+
+        [Job("O3", "<server folder> <nodeset.xml> <export.xml>   add a server interface from a nodeset file and export it again")]
+        private static object ExportServerInterfaceFile(Host host, string[] args)
+        {
+            var folder = host.Object(args[0]);
+            var before = folder.Children.ToList();
+            var arguments = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]), ["XMLFileName"] = "Imported" };
+            Execute(host, "AddServerInterfaceFile", folder, arguments);
+            CoreObject created = folder.Children.Except(before).FirstOrDefault() ?? throw new InvalidOperationException("no server interface was added");
+            var export = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
+            CommandResult result = Execute(host, "ExportServerInterfaceFile", created, export);
+            var written = System.Xml.Linq.XDocument.Load(args[2]);
+            return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
     }
 }

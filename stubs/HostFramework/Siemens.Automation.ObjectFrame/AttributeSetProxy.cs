@@ -12,8 +12,13 @@ namespace Siemens.Automation.ObjectFrame
     /// attribute of its name, GetAttribute / SetAttribute take the name as argument, other methods
     /// return the default of their type.
     /// </summary>
-    public class AttributeSetProxy : RealProxy
+    public class AttributeSetProxy : RealProxy, System.Runtime.Remoting.IRemotingTypeInfo
     {
+        /// <summary>A set is also the generic access to its attributes (IGenericAttributeSet) and any other attribute-set interface.</summary>
+        public bool CanCastTo(Type fromType, object o) => fromType != null && fromType.IsInterface;
+
+        public string TypeName { get; set; }
+
         private readonly CoreObject m_Owner;
 
         public AttributeSetProxy(Type attributeSetType, CoreObject owner) : base(attributeSetType)
@@ -26,6 +31,12 @@ namespace Siemens.Automation.ObjectFrame
             var call = (IMethodCallMessage)msg;
             var method = (MethodInfo)call.MethodBase;
             object result = null;
+            object[] args = call.Args;
+            if (args.Length == 1 && args[0] is object[] packed && method.GetParameters().Length == 1
+                && method.GetParameters()[0].IsDefined(typeof(ParamArrayAttribute), false))
+            {
+                args = packed;
+            }
             if (method.Name.StartsWith("get_", StringComparison.Ordinal) && call.ArgCount == 0)
             {
                 result = Convert(m_Owner.GetAttribute(method.Name.Substring(4)), method.ReturnType);
@@ -34,13 +45,13 @@ namespace Siemens.Automation.ObjectFrame
             {
                 m_Owner.SetAttribute(method.Name.Substring(4), call.GetArg(0));
             }
-            else if (method.Name == "GetAttribute" && call.ArgCount >= 1)
+            else if (method.Name == "GetAttribute" && args.Length >= 1)
             {
-                result = Convert(m_Owner.GetAttribute(call.GetArg(0)?.ToString()), method.ReturnType);
+                result = Convert(m_Owner.GetAttribute(args[0]?.ToString()), method.ReturnType);
             }
-            else if (method.Name == "SetAttribute" && call.ArgCount >= 2)
+            else if (method.Name == "SetAttribute" && args.Length >= 2)
             {
-                m_Owner.SetAttribute(call.GetArg(0)?.ToString(), call.GetArg(1));
+                m_Owner.SetAttribute(args[0]?.ToString(), args[1]);
             }
             else if (method.ReturnType.IsValueType && method.ReturnType != typeof(void))
             {

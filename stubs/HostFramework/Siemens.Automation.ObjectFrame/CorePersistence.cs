@@ -4,8 +4,16 @@ using Siemens.Automation.Basics;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The persistence DLC: hands out the context of the project that is open (the last one read).</summary>
-    public class CorePersistence : IDlc, ICorePersistence
+    public class CorePersistence : IDlc, ICorePersistence, System.IServiceProvider
     {
+        private static readonly Notification.NotificationService s_NotificationService = new Notification.NotificationService();
+
+        /// <summary>The notification service of the project (one for all persistence DLCs of the process).</summary>
+        public object GetService(System.Type serviceType)
+        {
+            return serviceType != null && serviceType.IsInstanceOfType(s_NotificationService) ? s_NotificationService : null;
+        }
+
         public bool IsReadOnly => false;
 
         public ICoreContext ProjectContext => CoreProject.Current?.Context;
