@@ -92,5 +92,26 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), export);
             Assert.Equal("Ok: " + export + " holds 2 nodes", result);
         }
+    
+        [Fact]
+        public void O17_TheCrossReferenceListShowsTheServerInterfaceInItsFolder()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O17", Folder, "Machine");
+            Assert.EndsWith("Machine in Server interfaces: OK", result);
+        }
+
+        [Fact]
+        public void O20_ConvertsANodesetIntoTheBinaryRecord()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O20", File("machine.xml", NodeSet), "FixNodeIdWarning");
+            Assert.Matches("^converted: [1-9][0-9]* bytes, starting UAES$", result);
+        }
+
+        [Fact]
+        public void O20_CombinedConverterFlagsAreRefusedBeforeParsing()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O20", File("machine.xml", NodeSet), "FixNodeIdWarning, TestRoundTrip");
+            Assert.Equal("not converted: 0 bytes", result);
+        }
     }
 }

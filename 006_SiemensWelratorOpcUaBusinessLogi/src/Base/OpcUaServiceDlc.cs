@@ -10,7 +10,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
   /// working context: it creates the service factory and the service on attach and hands out the
   /// service, the factory, the data handler for the download data records and the factory's services.
   /// </summary>
-  internal class OpcUaServiceDlc : DlcBase, IServiceProvider
+  internal class OpcUaServiceDlc : DlcBase, IServiceProvider, IOpcUaService
   {
     private ServiceFactory m_ServiceFactory;
     private OpcUaService m_OpcUaService;
@@ -38,6 +38,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
       m_ServiceFactory = null;
       base.PreDetach();
     }
+
+    #region IOpcUaService (some callers take the DLC itself for the service)
+
+    public IServiceFactory ServiceFactory => m_ServiceFactory;
+
+    public DataHandler.IDataHandler Subscribe(ISubscriber subscriber, string configurationCoreObjectId) => m_OpcUaService?.Subscribe(subscriber, configurationCoreObjectId);
+
+    public DataHandler.IDataHandler FindDataHandler(string configurationCoreObjectId) => m_OpcUaService?.FindDataHandler(configurationCoreObjectId);
+
+    public DataHandler.IDataHandler GetDataHandler(string configurationCoreObjectId) => m_OpcUaService?.GetDataHandler(configurationCoreObjectId);
+
+    public void Unsubscribe(ISubscriber subscriber, string configurationCoreObjectId) => m_OpcUaService?.Unsubscribe(subscriber, configurationCoreObjectId);
+
+    #endregion
 
     /// <summary>
     /// IOpcUaService: the service; IServiceFactory: the factory; the host's data handler: the

@@ -105,5 +105,39 @@ namespace HostRunner.Jobs
             var written = System.Xml.Linq.XDocument.Load(args[2]);
             return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
+    
+        [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip]   convert a nodeset to the controller's binary record, as other products ask 006 to")]
+        private static object ConvertNodeSet(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.XmlToBinaryConverter");
+            var converter = (Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter)provider.GetService(typeof(Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter));
+            var flags = args.Length > 1 ? (Siemens.Welrator.OpcUa.Base.Types.ConverterFlags)Enum.Parse(typeof(Siemens.Welrator.OpcUa.Base.Types.ConverterFlags), args[1]) : Siemens.Welrator.OpcUa.Base.Types.ConverterFlags.None;
+            using (var input = System.IO.File.OpenRead(args[0]))
+            using (var output = new System.IO.MemoryStream())
+            {
+                bool converted = converter.ParseAndConvertOpcUaDataset(input, output, flags);
+                byte[] record = output.ToArray();
+                return (converted ? "converted" : "not converted") + ": " + record.Length + " bytes" +
+                    (record.Length >= 4 ? ", starting " + System.Text.Encoding.ASCII.GetString(record, 0, 4) : string.Empty);
+            }
+        }
+    
+        [Job("O17", "<server folder> [name]   create a server interface and show it as the cross-reference list does")]
+        private static object CrossReferences(Host host, string[] args)
+        {
+            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
+            if (args.Length > 1) arguments["ServerInterfaceName"] = args[1];
+            var serverInterface = (CoreObject)Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments).ReturnValue;
+            var factory = (Siemens.Automation.XRef.ExtensionContract.XRefSupport.IXRefSupportFactory)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.XRef.XRefFactoryDlc");
+            var supports = factory.CreateXRefSupports().ToList();
+            var lines = new System.Collections.Generic.List<string> { "supports: " + string.Join(", ", supports.Select(x => x.GetType().Name)) };
+            // the list asks the support of the object's kind: the first one is that of server interfaces
+            var support = supports[0];
+            var hierarchy = support.GetXRefHierarchyObject(serverInterface);
+            var display = support.GetDisplayInformation(hierarchy);
+            lines.Add(hierarchy.GetXRefObjectType() + " " + display.GetName() + " in " + hierarchy.GetScopeObject()?.GetName() + ": " + display.GetState());
+            return string.Join(Environment.NewLine, lines);
+        }
     }
 }

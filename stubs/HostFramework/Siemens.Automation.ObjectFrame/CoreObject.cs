@@ -10,8 +10,23 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable
     {
+        #region IBrowsable (in the host every core object is browsable)
+
+        public bool IsLink => false;
+
+        public bool SupportsMultiRelationQuery => false;
+
+        /// <summary>The stand-in keeps no browsing type information.</summary>
+        public Siemens.Automation.Basics.Browsing.IBrowsableTypeInfo GetBrowsableType() => null;
+
+        /// <summary>The stand-in's browsing returns no related objects; relations are read through GetLinkedObjects.</summary>
+        public Siemens.Automation.Basics.Browsing.IBrowsableCollection GetRelatedObjects(string[] relationNames, Siemens.Automation.Basics.Browsing.IBrowsingFilter filter,
+            Siemens.Automation.Basics.Browsing.IBrowsingSorter sorter, string[] preLoadAttributes, Siemens.Automation.Basics.Browsing.BrowsableCollectionBehavior collectionBehavior) => null;
+
+        #endregion
+
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
         public CoreObject(string typeName, string name)

@@ -1,9 +1,17 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.XRef.Data
 {
+    /// <summary>How the cross-reference list shows an element.</summary>
     public interface IDisplayInformation
     {
+        string GetName();
+
+        string GetDeviceName();
+
+        string GetAddress();
+
+        Siemens.Welrator.OpcUa.Bl.Online.Subscription.XRefObjectState GetState();
+
+        bool CanBeDeleted();
     }
 }

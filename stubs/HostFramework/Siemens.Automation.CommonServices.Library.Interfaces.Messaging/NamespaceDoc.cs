@@ -1,9 +1,8 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.CommonServices.Library.Interfaces.Messaging
 {
-    public interface IXRefSupportFactory
+    /// <summary>The namespace exists in the host; the part uses none of its types.</summary>
+    internal static class NamespaceDoc
     {
     }
 }
