@@ -113,5 +113,14 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O20", File("machine.xml", NodeSet), "FixNodeIdWarning, TestRoundTrip");
             Assert.Equal("not converted: 0 bytes", result);
         }
+    
+        [Fact]
+        public void O18_ConvertingAnOlderClientMovesItsServerAddressAndConnectsItsBusinessLogic()
+        {
+            const string project = "<project><object type='Plc' name='PLC_1'><object type='OpcUaClientConfigurationData' name='C'>" +
+                                   "<attribute name='ServerAddress' value='opc.tcp://10.0.0.1:4840'/></object></object></project>";
+            string result = (string)HostFixture.Start(project).Run("O18", "PLC_1/C");
+            Assert.StartsWith("C: converted True, DNSServerAddress opc.tcp://10.0.0.1:4840, ServerAddress '', business logic ClientInterfaceBusinessLogicObject", result);
+        }
     }
 }

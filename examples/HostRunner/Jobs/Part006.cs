@@ -139,5 +139,26 @@ namespace HostRunner.Jobs
             lines.Add(hierarchy.GetXRefObjectType() + " " + display.GetName() + " in " + hierarchy.GetScopeObject()?.GetName() + ": " + display.GetState());
             return string.Join(Environment.NewLine, lines);
         }
+    
+        [Job("O18", "<object> ...   the project hooks on objects: convert an older project's object, connect its business logic, clean check of its controller")]
+        private static object ProjectHooks(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            object factory = host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.BusinessLogicFactory");
+            var cleanChecker = (Siemens.Welrator.HwConfiguration.Basics.Services.ChangeObserver.ICleanChecker)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.CleanChecker.ServerInterfaceCleanChecker");
+            var lines = new System.Collections.Generic.List<string>();
+            foreach (string path in args)
+            {
+                CoreObject coreObject = host.Object(path);
+                bool converted = ((Siemens.Automation.ObjectFrame.BusinessLogic.IConvertInstanceHook)factory).OnConvert(coreObject, null);
+                var logic = ((Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObjectFactory)factory).CreateBusinessLogicObject(coreObject, 1);
+                string address = coreObject.GetAttribute("DNSServerAddress") as string;
+                lines.Add(coreObject.Name + ": converted " + converted +
+                          (address == null ? string.Empty : ", DNSServerAddress " + address + ", ServerAddress '" + coreObject.GetAttribute("ServerAddress") + "'") +
+                          ", business logic " + (logic?.GetType().Name ?? "none"));
+            }
+            lines.Add("clean: " + cleanChecker.IsClean(host.Object(args[0]).GetTarget(), new ObjectId[0], DateTime.Now));
+            return string.Join(Environment.NewLine, lines);
+        }
     }
 }

@@ -10,8 +10,26 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable
+    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector
     {
+        private readonly Dictionary<int, object> m_BusinessLogic = new Dictionary<int, object>();
+
+        /// <summary>The business logic object connected under the service id (cookie), or null.</summary>
+        dynamic Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector.GetBusinessLogic(params object[] args)
+        {
+            return args.Length > 0 && args[0] is int id && m_BusinessLogic.TryGetValue(id, out object logic) ? logic : null;
+        }
+
+        /// <summary>Connects a business logic object under a service id (cookie).</summary>
+        dynamic Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector.SetBusinessLogic(params object[] args)
+        {
+            if (args.Length > 1 && args[0] is int id)
+            {
+                m_BusinessLogic[id] = args[1];
+            }
+            return null;
+        }
+
         #region IBrowsable (in the host every core object is browsable)
 
         public bool IsLink => false;
