@@ -122,5 +122,22 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(project).Run("O18", "PLC_1/C");
             Assert.StartsWith("C: converted True, DNSServerAddress opc.tcp://10.0.0.1:4840, ServerAddress '', business logic ClientInterfaceBusinessLogicObject", result);
         }
+    
+        private const string ModelProject =
+            "<project><object type='Plc' name='PLC_1'>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C'/></object></project>";
+
+        [Fact]
+        public void O19_AMasterCopyOfAServerInterfaceTakesItsNameAndTheIconOfItsSubtype()
+        {
+            Assert.Equal("master copy S with image ICO_PE_OPC_UA_ServerInterface2", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S"));
+        }
+
+        [Fact]
+        public void O19_ASelectionMixingClientAndServerInterfacesGetsNoInitializerData()
+        {
+            Assert.Equal("no initializer data", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S", "PLC_1/C"));
+        }
     }
 }

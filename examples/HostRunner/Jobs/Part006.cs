@@ -160,5 +160,33 @@ namespace HostRunner.Jobs
             lines.Add("clean: " + cleanChecker.IsClean(host.Object(args[0]).GetTarget(), new ObjectId[0], DateTime.Now));
             return string.Join(Environment.NewLine, lines);
         }
+    
+        [Job("O19", "<object> ...   the name and image the library gives a master copy of the objects")]
+        private static object MasterCopy(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var support = (Siemens.Automation.CommonServices.ReleaseManagement.IMasterCopyInitSupport)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport");
+            var objects = args.Select(a => (object)host.Object(a)).ToList();
+            // the library names an object's type by its full type name, a server interface's with its subtype appended
+            var types = objects.Cast<CoreObject>().Select(o => o.TypeName +
+                (o.GetAttribute("Subtype") is string subtype ? "." + subtype : string.Empty)).Distinct().ToList();
+            var initializer = new LibraryInitializer();
+            bool provided = support.ProvideInitializerData(initializer, objects, types);
+            return provided ? "master copy " + initializer.Name + " with image " + initializer.Image : "no initializer data";
+        }
+
+        /// <summary>The library's initializer of a new master copy: keeps what it is told.</summary>
+        private sealed class LibraryInitializer : Siemens.Automation.CommonServices.ReleaseManagement.IMasterCopyInitializer
+        {
+            public string Name { get; private set; }
+
+            public string Image { get; private set; }
+
+            public void SetBitmapImage(System.Drawing.Bitmap bitmap) => Image = bitmap == null ? "(none)" : bitmap.Width + "x" + bitmap.Height;
+
+            public void SetName(string name) => Name = name;
+
+            public void SetResourceImage(string assemblyName, string resourceType, string imageId) => Image = imageId;
+        }
     }
 }
