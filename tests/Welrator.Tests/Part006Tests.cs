@@ -139,5 +139,20 @@ namespace Welrator.Tests
         {
             Assert.Equal("no initializer data", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S", "PLC_1/C"));
         }
+    
+        [Fact]
+        public void O16_AScriptCreatesAServerInterfaceAndImportsItsNodeset()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O16", Folder, "Machine", "OpcUa.WelratorInterface", File("machine.xml", NodeSet));
+            Assert.Equal("Ok: " + Folder + "/Machine (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData, subtype OpcUa.WelratorInterface); nodeset of " + NodeSet.Length + " bytes", result);
+        }
+
+        [Fact]
+        public void O16_AScriptGivingABlankNameCreatesNothing()
+        {
+            Host host = HostFixture.Start(Project);
+            Assert.StartsWith("Exception", (string)host.Run("O16", Folder, " ", "OpcUa.WelratorInterface"));
+            Assert.Empty(host.Object(Folder).Children);
+        }
     }
 }

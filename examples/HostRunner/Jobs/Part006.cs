@@ -30,7 +30,8 @@ namespace HostRunner.Jobs
         private static string Describe(CommandResult result)
         {
             var created = result.ReturnValue as CoreObject;
-            string text = result.ReturnCode.ToString();
+            // Ok has a second name (Succeeded) in the host; it is always shown as Ok
+            string text = result.ReturnCode == CommandReturnCodes.Ok ? "Ok" : result.ReturnCode.ToString();
             if (created != null)
             {
                 text += ": " + CoreProject.PathOf(created) + " (" + created.TypeName + ", subtype " + created.GetAttribute("Subtype") + ")";
@@ -187,6 +188,23 @@ namespace HostRunner.Jobs
             public void SetName(string name) => Name = name;
 
             public void SetResourceImage(string assemblyName, string resourceType, string imageId) => Image = imageId;
+        }
+    
+        [Job("O16", "<server folder> <name> [Subtype] [nodeset.xml]   create a server interface as a script does (Openness Common.Create), importing a nodeset file")]
+        private static object ScriptCreate(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            // the host routes the part's commands to the command targets the part registers
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
+            var handler = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Openness.CommandHandler");
+            var folder = host.Object(args[0]);
+            var initializer = new System.Collections.Generic.Dictionary<string, object> { ["Siemens.Automation.ObjectFrame.ICoreAttributes.Name"] = args[1] };
+            if (args.Length > 3) initializer["XMLFilePath"] = System.IO.Path.GetFullPath(args[3]);
+            var arguments = new NameObjectCollection { ["Subtype"] = args.Length > 2 ? args[2] : "OpcUa.ServerConfiguration", ["Initializer"] = initializer };
+            ICommand create = host.CommandProcessor.CreateCommand("Common.Create", new ArrayList { folder }, arguments, handler);
+            CommandResult result = host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult;
+            var created = folder.Children.FirstOrDefault(c => c.Name == args[1]);
+            return Describe(result) + (created == null ? "; no interface " + args[1] : "; nodeset of " + (((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes");
         }
     }
 }

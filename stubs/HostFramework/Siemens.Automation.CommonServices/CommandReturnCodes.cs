@@ -19,12 +19,14 @@ namespace Siemens.Automation.CommonServices
         Successful,
         SUCCESS,
         Exception,
-        Succeeded,
         NotExecuted,
         Failed,
         Success,
         Rejected,
         Modified,
-        FileActionRead
+        FileActionRead,
+
+        /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
+        Succeeded = Ok
     }
 }

@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector
+    public class CoreObject : ICoreObject, Siemens.Automation.Basics.IWorkingContextProvider, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector
     {
         private readonly Dictionary<int, object> m_BusinessLogic = new Dictionary<int, object>();
 
@@ -29,6 +29,9 @@ namespace Siemens.Automation.ObjectFrame
             }
             return null;
         }
+
+        /// <summary>The working context the object is used in: the host's.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext => Siemens.Automation.Basics.WorkingContext.Current;
 
         #region IBrowsable (in the host every core object is browsable)
 
