@@ -107,10 +107,16 @@ namespace HostRunner.Jobs
             return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
     
-        [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip]   convert a nodeset to the controller's binary record, as other products ask 006 to")]
+        [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip] | texts   services for other products: convert a nodeset to the controller's binary record, or the feedback texts")]
         private static object ConvertNodeSet(Host host, string[] args)
         {
             System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            if (args[0] == "texts")
+            {
+                var feedback = (OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaFeedbackService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.ExtensionPointService");
+                return string.Join(Environment.NewLine, feedback.GetError_DataDoesNotExistString(), feedback.GetError_DataTypeDoesNotMatchString(),
+                    feedback.GetError_DbAccessibleErrorString(), feedback.GetError_HmiAccessibleErrorString());
+            }
             var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.XmlToBinaryConverter");
             var converter = (Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter)provider.GetService(typeof(Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter));
             var flags = args.Length > 1 ? (Siemens.Welrator.OpcUa.Base.Types.ConverterFlags)Enum.Parse(typeof(Siemens.Welrator.OpcUa.Base.Types.ConverterFlags), args[1]) : Siemens.Welrator.OpcUa.Base.Types.ConverterFlags.None;
