@@ -154,5 +154,28 @@ namespace Welrator.Tests
             Assert.StartsWith("Exception", (string)host.Run("O16", Folder, " ", "OpcUa.WelratorInterface"));
             Assert.Empty(host.Object(Folder).Children);
         }
+    
+        private const string TwoControllers =
+            "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "</object></object></object>" +
+            "<object type='Plc' name='B'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></project>";
+
+        [Fact]
+        public void O15_AServerInterfacePastedIntoAnotherControllerKeepsItsNodeset()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O15", "A/UA/Servers/S", "B/UA/Servers", File("machine.xml", NodeSet));
+            Assert.Equal("ServerInterfacePaste Ok: S (OpcUa.WelratorInterface, nodeset of " + NodeSet.Length + " bytes)", result);
+        }
+
+        [Fact]
+        public void O15_APastedServerInterfaceWithoutANodesetIsRemovedAgain()
+        {
+            Host host = HostFixture.Start(TwoControllers);
+            Assert.Equal("ServerInterfacePaste Ok: ", host.Run("O15", "A/UA/Servers/S", "B/UA/Servers"));
+            Assert.Empty(host.Object("B/UA/Servers").Children);
+        }
     }
 }

@@ -22,6 +22,8 @@ namespace HostRunner.Jobs
         {
             // the part is loaded by name, as the host's DLC registry does (the start's folder scan misses it under a shadow-copying test runner)
             System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            // the host routes the commands the part issues itself (saving a nodeset, ...) to the part's registered target
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
             var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommonCommandTarget);
             ICommand cmd = host.CommandProcessor.CreateCommand(CommandPrefix + command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
             return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
@@ -211,6 +213,30 @@ namespace HostRunner.Jobs
             CommandResult result = host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult;
             var created = folder.Children.FirstOrDefault(c => c.Name == args[1]);
             return Describe(result) + (created == null ? "; no interface " + args[1] : "; nodeset of " + (((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes");
+        }
+    
+        [Job("O15", "<object> <destination folder> [nodeset.xml]   copy an object (server interface, reference namespace, client interface) and paste it into a folder; a nodeset file is imported into the object first")]
+        private static object CopyPaste(Host host, string[] args)
+        {
+            CoreObject source = host.Object(args[0]);
+            CoreObject destination = host.Object(args[1]);
+            if (args.Length > 2)
+            {
+                var import = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
+                CommandResult imported = Execute(host, "ImportServerInterfaceFile", source, import);
+                if (imported.ReturnCode != CommandReturnCodes.Ok)
+                {
+                    return "import " + Describe(imported);
+                }
+            }
+            string subtype = source.GetAttribute("Subtype") as string;
+            string command = source.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData") ? "ClientInterfacePaste"
+                : subtype == "OpcUa.ReferenceNamespace" ? "ReferenceNamespacePaste" : "ServerInterfacePaste";
+            // the host's copy puts the selection on the clipboard; the paste command reads it from there
+            Siemens.Welrator.OpcUa.Base.Transformation.ClipboardUtility.Copy(new object[] { source });
+            CommandResult result = Execute(host, command, destination);
+            return command + " " + Describe(result) + ": " + string.Join(", ", destination.Children.Select(c => c.Name +
+                " (" + (c.GetAttribute("Subtype") ?? c.TypeName) + ", nodeset of " + (((c.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
         }
     }
 }

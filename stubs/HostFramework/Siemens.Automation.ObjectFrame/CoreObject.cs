@@ -144,7 +144,7 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return Parent != null ? new ICoreObject[] { Parent } : new ICoreObject[0];
             }
-            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.TypeName == kind.Item2));
+            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.IsTypeOf(kind.Item2)));
         }
 
         /// <summary>This object and all objects below it.</summary>
@@ -223,8 +223,21 @@ namespace Siemens.Automation.ObjectFrame
 
         public void SetName(string name) => Name = name;
 
-        /// <summary>The object a reference stands for; the in-memory project holds no references, so the object itself.</summary>
-        public ICoreObject GetTarget() => this;
+        /// <summary>
+        /// The target (device) the object belongs to: the nearest of the object and its ancestors that is a
+        /// controller ("Plc"); an object in no controller is its own target.
+        /// </summary>
+        public ICoreObject GetTarget()
+        {
+            for (CoreObject current = this; current != null; current = current.Parent)
+            {
+                if (current.IsTypeOf("Plc"))
+                {
+                    return current;
+                }
+            }
+            return this;
+        }
 
         /// <summary>Whether the type name is the given full name or its last part.</summary>
         public bool IsTypeOf(string typeName)

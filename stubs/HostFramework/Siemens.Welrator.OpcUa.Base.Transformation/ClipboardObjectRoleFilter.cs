@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
-    public class ClipboardObjectRoleFilter
+    /// <summary>Which clipboard objects are read: the selected ones or all.</summary>
+    public enum ClipboardObjectRoleFilter
     {
-        public static dynamic MatchSelected { get; set; }
+        MatchSelected,
+        MatchAll,
     }
 }
