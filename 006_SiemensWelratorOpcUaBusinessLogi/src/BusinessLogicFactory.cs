@@ -24,7 +24,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
             if(businessLogicObject != null) {
                 // The core object must be assigned before Connect so the business logic object is
                 // already bound when the connection is made.
-                businessLogicObject.CoreObject = coreObject;
+                ((dynamic)businessLogicObject).CoreObject = coreObject;
                 return coreObject.Connect(serviceCookie, businessLogicObject);
             }
             return null;

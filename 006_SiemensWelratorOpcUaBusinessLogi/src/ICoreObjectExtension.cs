@@ -1,3 +1,4 @@
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
 using Siemens.Welrator.PLInterface;

@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
                     {
                         // An unrecognised subtype falls back to the method list type.
                         var clientInterfaceListType = GetNodeListType(nodeListAggre.GetSubType());
-                        handler.AddList(clientInterfaceListType, nodeListAggre.Id.ToString(), nodeListAggre.GetName());
+                        ((IClientInterfaceListsHandler)handler).AddList(clientInterfaceListType, nodeListAggre.Id.ToString(), nodeListAggre.GetName());
                     }
                 }
             }
@@ -503,7 +503,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
                 configObj = linkedObjects[0];
             }
 
-            var cultureManager = configObj?.GetService(typeof(ICultureManager)) as ICultureManager;
+            var cultureManager = (configObj as IServiceProvider)?.GetService(typeof(ICultureManager)) as ICultureManager;
             return cultureManager?.EditingCulture?.IetfLanguageTag ?? string.Empty;
         }
         #endregion

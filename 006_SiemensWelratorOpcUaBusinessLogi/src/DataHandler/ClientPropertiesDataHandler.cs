@@ -1,3 +1,4 @@
+using Siemens.Automation.Basics.DataBinding;
 using System;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.XRef.BL;

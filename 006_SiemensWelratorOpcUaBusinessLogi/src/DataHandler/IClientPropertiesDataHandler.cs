@@ -1,3 +1,4 @@
+using Siemens.Automation.Basics.DataBinding;
 using System;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.Model;

@@ -180,7 +180,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Openness
     /// Browsing extension that adds the OpcUaProvider node under a parent when the parent has an
     /// OpcUa folder.
     /// </summary>
-    class OpcUaProviderDlc : IDlc, IGenericBrowserBrowsingExtension
+    class OpcUaProviderDlc : IDlc, IGenericBrowserBrowsingExtension, IServiceProvider
     {
         private IWorkingContext m_WorkingContext = null;
 

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -62,7 +64,6 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
         public static dynamic LeadingRedundantPartner { get; set; }
 
         public static ICoreObjectCollection Children { get; set; }
-
-        public static dynamic Controller { get; set; }
+        public static readonly RelationId Controller = (RelationId)122;
     }
 }

@@ -13,6 +13,6 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
         GenerateDataStructureDataTypes = 8,
         GenerateDataStructureDataTypesForRestResource = 16,
         GenerateDataStructureForRestResource = 32,
-        GenerateDatamapping = 64,
+        GenerateDatamapping = 64
     }
 }

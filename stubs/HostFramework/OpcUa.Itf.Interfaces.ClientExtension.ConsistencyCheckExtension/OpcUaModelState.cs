@@ -6,6 +6,6 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
     public enum OpcUaModelState
     {
         Invalid,
-        Offline,
+        Offline
     }
 }

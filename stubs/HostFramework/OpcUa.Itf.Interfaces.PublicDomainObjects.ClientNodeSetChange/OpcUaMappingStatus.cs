@@ -7,6 +7,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
     {
         Ambiguous,
         NoMapping,
-        Success,
+        Success
     }
 }

@@ -8,6 +8,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
         Byte,
         Guid,
         UInt16,
-        UInt32,
+        UInt32
     }
 }

@@ -8,6 +8,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
         Empty,
         Ok,
         TooMany,
-        TypeMissmatch,
+        TypeMissmatch
     }
 }

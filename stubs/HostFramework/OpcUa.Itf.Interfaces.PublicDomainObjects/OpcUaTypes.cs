@@ -8,6 +8,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects
         DataType,
         ObjectType,
         ReferenceType,
-        VariableType,
+        VariableType
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,6 +71,34 @@ namespace Siemens.Automation.Basics.Browsing
                 {
                     Add(browsable);
                 }
+            }
+        }
+
+        public BrowsableCollection()
+        {
+        }
+
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables) : base(browsables)
+        {
+        }
+
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables, BrowsableCollectionBehavior behavior) : base(browsables)
+        {
+            Behavior = behavior;
+        }
+
+        public BrowsableCollection(BrowsableCollectionBehavior behavior)
+        {
+            Behavior = behavior;
+        }
+
+        public BrowsableCollectionBehavior Behavior { get; }
+
+        public virtual void Add(object p0)
+        {
+            if (p0 is IBrowsable browsable)
+            {
+                base.Add(browsable);
             }
         }
     }

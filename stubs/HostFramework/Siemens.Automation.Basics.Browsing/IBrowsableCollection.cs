@@ -4,9 +4,11 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public interface IBrowsableCollection : IEnumerable<IBrowsable>
+    public interface IBrowsableCollection : System.Collections.IEnumerable
     {
 
         int Count { get; }
+
+        IBrowsable this[int index] { get; }
     }
 }

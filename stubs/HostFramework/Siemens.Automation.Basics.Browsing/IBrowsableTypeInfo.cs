@@ -18,10 +18,11 @@ namespace Siemens.Automation.Basics.Browsing
 
         string GetNameOfNameAttribute();
 
-        MultiLanguageString GetLocalizedTypeName(bool plural);
 
         MultiLanguageString GetLocalizedAttributeName(string attributeName);
 
         ImageResource GetIcon();
+
+        MultiLanguageString GetLocalizedTypeName(bool plural = false);
     }
 }

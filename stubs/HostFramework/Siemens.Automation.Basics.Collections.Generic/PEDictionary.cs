@@ -4,7 +4,7 @@ using System;
 
 namespace Siemens.Automation.Basics.Collections.Generic
 {
-    public class PEDictionary<T1, T2>
+    public class PEDictionary<T1, T2> : Dictionary<T1, T2>
     {
     }
 }

@@ -3,7 +3,14 @@ using System;
 
 namespace Siemens.Automation.Basics.Collections.Generic
 {
-    public class TypeConversionException
+    public class TypeConversionException : Exception
     {
+        public TypeConversionException()
+        {
+        }
+
+        public TypeConversionException(params object[] args)
+        {
+        }
     }
 }

@@ -5,7 +5,7 @@ using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainerExtender : IPropertyContainer, IServiceProvider
+    public interface IPropertyContainerExtender : IPropertyContainer
     {
 
         event EventHandler ObjectChanged;

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,5 +64,9 @@ namespace Siemens.Automation.Basics.DataBinding
         public dynamic DependendControls { get; set; }
         public dynamic EventMethods { get; set; }
         public dynamic PropertyAdapter { get; set; }
+
+        public PropertyAdapterDescription(object p0, object p1) { }
+
+        public PropertyAdapterDescription() { }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -94,5 +96,13 @@ namespace Siemens.Automation.Basics.DataBinding
             : this(true, true)
         {
         }
+
+        public PropertyAdapterUpdateEventArgs(params object[] args)
+        {
+        }
+
+        public PropertyAdapterUpdateEventArgs(object p0, object p1) { }
+
+        public PropertyAdapterUpdateEventArgs(object p0, object p1, object p2) { }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,5 +63,9 @@ namespace Siemens.Automation.Basics.FileService
     {
         bool ExistsFile(object p0);
         dynamic OpenFile(object p0);
+
+        bool ExistsFile(FilePath path);
+
+        PlatformStream OpenFile(string path);
     }
 }

@@ -32,6 +32,9 @@ namespace Siemens.Automation.Basics
             m_Loaded[id] = instance;
         }
 
+        /// <summary>The objects loaded so far.</summary>
+        public IEnumerable<object> LoadedObjects => m_Loaded.Values;
+
         public object Load(string id)
         {
             if (m_Loaded.TryGetValue(id, out object loaded))
@@ -51,6 +54,20 @@ namespace Siemens.Automation.Basics
             }
             return instance;
         }
+
+        /// <summary>Unloads a loaded DLC given by itself.</summary>
+        public void Unload(object dlc)
+        {
+            foreach (KeyValuePair<string, object> loaded in new List<KeyValuePair<string, object>>(m_Loaded))
+            {
+                if (ReferenceEquals(loaded.Value, dlc))
+                {
+                    Unload(loaded.Key);
+                }
+            }
+        }
+
+        public object Load(string id, bool isPersistent) => Load(id);
 
         public void Unload(string id)
         {
@@ -75,12 +92,6 @@ namespace Siemens.Automation.Basics
                 .Where(a => !a.IsDynamic)
                 .Select(a => a.GetType(id, false))
                 .FirstOrDefault(t => t != null);
-        }
-
-        /// <summary>Loads as <see cref="Load(string)"/>; the stand-in has no use for the host's flag.</summary>
-        public object Load(string id, bool flag)
-        {
-            return Load(id);
         }
     }
 }

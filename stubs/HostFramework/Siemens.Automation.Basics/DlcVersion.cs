@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,5 +78,9 @@ namespace Siemens.Automation.Basics
         public int Revision { get; }
 
         public override string ToString() => Major + "." + Minor + "." + Build + "." + Revision;
+
+        public DlcVersion(object p0, object p1, object p2, object p3) { }
+
+        public DlcVersion() { }
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Automation.Basics
         object Load(string id);
         void Unload(string id);
         object Load(string id, bool flag);
+
+        void Unload(object dlc);
     }
 }

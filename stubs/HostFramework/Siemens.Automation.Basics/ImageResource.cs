@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.Basics;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -82,5 +85,15 @@ namespace Siemens.Automation.Basics
                     return null;
             }
         }
+
+        public ImageResource()
+        {
+        }
+
+        public ImageResource(params object[] args)
+        {
+        }
+
+        public ImageResource(object p0, object p1, object p2) { }
     }
 }

@@ -14,10 +14,14 @@ namespace Siemens.Automation.Basics
 
         public string Text { get; }
 
-        public static explicit operator MultilingualText(string text) => new MultilingualText(text);
+        public static implicit operator MultilingualText(string text) => text == null ? null : new MultilingualText(text);
 
         public static explicit operator MultilingualText(MultiLanguageString text) => new MultilingualText(text?.ToString());
 
         public override string ToString() => Text;
+
+        public MultilingualText()
+        {
+        }
     }
 }

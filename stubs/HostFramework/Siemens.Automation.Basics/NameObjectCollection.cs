@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.Basics;
 using System.Collections.Specialized;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
@@ -58,17 +61,22 @@ using System.Linq;
 
 namespace Siemens.Automation.Basics
 {
-    /// <summary>Values kept by unique name, in the order they were added.</summary>
-    public class NameObjectCollection
+    /// <summary>Values kept by unique name, in the order they were added (e.g. the arguments of a command).</summary>
+    public class NameObjectCollection : Dictionary<string, object>
     {
-        private readonly List<string> m_Keys = new List<string>();
-        private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-
-        public NameObjectCollection()
+        public NameObjectCollection() : base(StringComparer.Ordinal)
         {
         }
 
-        public NameObjectCollection(System.Collections.IDictionary values, bool isReadOnly)
+        public NameObjectCollection(int capacity) : base(capacity, StringComparer.Ordinal)
+        {
+        }
+
+        public NameObjectCollection(IDictionary<string, object> values) : base(values, StringComparer.Ordinal)
+        {
+        }
+
+        public NameObjectCollection(System.Collections.IDictionary values, bool isReadOnly) : this()
         {
             foreach (System.Collections.DictionaryEntry entry in values)
             {
@@ -79,32 +87,36 @@ namespace Siemens.Automation.Basics
 
         public bool IsReadOnly { get; }
 
-        public IList<string> AllKeys => m_Keys.AsReadOnly();
+        public IList<string> AllKeys => Keys.ToList().AsReadOnly();
 
-        public IList<object> AllValues => m_Keys.Select(k => m_Values[k]).ToList();
+        public IList<object> AllValues => Values.ToList();
 
-        public object this[string name] => name != null && m_Values.TryGetValue(name, out object value) ? value : null;
+        public new object this[string name]
+        {
+            get { return name != null && base.TryGetValue(name, out object value) ? value : null; }
+            set { base[name] = value; }
+        }
 
-        public void Add(string name, object value)
+        public new void Add(string name, object value)
         {
             if (IsReadOnly)
             {
                 throw new NotSupportedException("The collection is read-only.");
             }
-            m_Keys.Add(name);
-            m_Values.Add(name, value);
+            base.Add(name, value);
         }
 
-        public void Clear()
+        /// <summary>The value of the given name as T; false when there is none or it is no T.</summary>
+        public bool TryGetValue<T>(string name, out T value)
         {
-            m_Keys.Clear();
-            m_Values.Clear();
+            object found;
+            if (name != null && base.TryGetValue(name, out found) && found is T)
+            {
+                value = (T)found;
+                return true;
+            }
+            value = default(T);
+            return false;
         }
-
-        public dynamic Add(params object[] args) => null;
-
-        public bool Count { get; set; }
-
-        public virtual bool TryGetValue(object p0, out dynamic p1) { p1 = default; return default(bool); }
     }
 }

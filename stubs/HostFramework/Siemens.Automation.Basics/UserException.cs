@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
 using System.Collections.Generic;
 using System;
+using System.Runtime.Serialization;
 
 namespace Siemens.Automation.Basics
 {
-    public class UserException : Exception
+    public class UserException : RecoverableException
     {
 
         public UserException(string feedbackServiceId, string messageId, params object[] parameters) : base(messageId)
@@ -19,5 +20,18 @@ namespace Siemens.Automation.Basics
         public string MessageId { get; }
 
         public object[] Parameters { get; }
+
+        public UserException()
+        {
+        }
+
+        public UserException(string serviceId, string messageId, object[] messageParameters, Exception innerException)
+            : base(serviceId, messageId, messageParameters, innerException)
+        {
+        }
+
+        protected UserException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
     }
 }

@@ -20,5 +20,44 @@ namespace Siemens.Automation.Basics
 
         /// <summary>The application's working context as the business logic sees it; set by the host.</summary>
         public static IWorkingContext ApplicationWorkingContextInBusinessLogic { get; set; }
+
+        [System.ThreadStatic]
+        private static WorkingContext s_Current;
+
+        /// <summary>The root working context created last on this thread: the one the host (or a test) runs in.</summary>
+        public static WorkingContext Current => s_Current;
+
+        public IDlcResolver DlcResolver => new LoadedDlcResolver(DlcManager as DlcManager);
+
+        public bool IsViewContext => false;
+
+        public IWorkingContext SiblingInBusinessLogicContext => null;
+
+        /// <summary>Finds a loaded DLC by the service it offers.</summary>
+        private sealed class LoadedDlcResolver : IDlcResolver
+        {
+            private readonly DlcManager m_Manager;
+
+            public LoadedDlcResolver(DlcManager manager)
+            {
+                m_Manager = manager;
+            }
+
+            public T Get<T>() where T : class
+            {
+                foreach (object loaded in m_Manager?.LoadedObjects ?? new object[0])
+                {
+                    if (loaded is T service)
+                    {
+                        return service;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public bool IsDetached { get; set; }
+
+        public string Scope { get; set; }
     }
 }

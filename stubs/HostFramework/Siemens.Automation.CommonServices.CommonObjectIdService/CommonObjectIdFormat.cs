@@ -5,6 +5,5 @@ namespace Siemens.Automation.CommonServices.CommonObjectIdService
 {
     public enum CommonObjectIdFormat
     {
-
     }
 }

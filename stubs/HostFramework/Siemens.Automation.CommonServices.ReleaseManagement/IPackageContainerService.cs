@@ -6,5 +6,6 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         bool PackageContainerExists(string package);
         IPackageContainer GetPackageContainer(string package, PackageVersion version);
 
+        bool PackageContainerExists(string package, PackageVersion version);
     }
 }

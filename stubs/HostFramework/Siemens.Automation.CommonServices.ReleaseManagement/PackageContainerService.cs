@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ReleaseManagement;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
@@ -23,6 +25,8 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         }
 
         public bool PackageContainerExists(string name) => s_Installed.Any(c => c.Name == name);
+
+        public bool PackageContainerExists(string name, PackageVersion version) => GetPackageContainer(name, version) != null;
 
         public IPackageContainer GetPackageContainer(string name, PackageVersion version)
         {

@@ -1,3 +1,4 @@
+using System;
 // Part of the stand-in for the host framework.
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
@@ -15,5 +16,13 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         public override int GetHashCode() => Text?.GetHashCode() ?? 0;
 
         public override string ToString() => Text;
+
+        public PackageVersion()
+        {
+        }
+
+        public PackageVersion(params object[] args)
+        {
+        }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -40,6 +41,8 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         public void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects) { }
 
         public bool PackageContainerExists(string package) => s_Installed.Contains(package) || new PackageContainerService().PackageContainerExists(package);
+
+        public bool PackageContainerExists(string package, PackageVersion version) => new PackageContainerService().PackageContainerExists(package, version);
 
         public IPackageContainer GetPackageContainer(string package, PackageVersion version) => new PackageContainerService().GetPackageContainer(package, version);
 

@@ -59,6 +59,6 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public interface ISettingInfo
     {
-        dynamic GetDefaultValue<T0>();
+        T GetDefaultValue<T>();
     }
 }

@@ -61,12 +61,12 @@ namespace Siemens.Automation.CommonServices.SettingsService
     {
         dynamic AddSettingChangedEventHandler(params object[] args);
         dynamic CreateSetting(params object[] args);
-        dynamic GetValue<T>(params object[] args);
+        T GetValue<T>(string settingPath);
         dynamic SetValue(params object[] args);
         dynamic SettingExists(params object[] args);
         dynamic SettingNodeExists(params object[] args);
         dynamic TemplateExists(params object[] args);
 
-        dynamic GetSettingInfo(object p0);
+        ISettingInfo GetSettingInfo(string settingPath);
     }
 }

@@ -59,10 +59,20 @@ namespace Siemens.Automation.CommonServices.Undo
 {
     public interface IUndoManager
     {
-        dynamic Executed { get; set; }
-        dynamic Executing { get; set; }
-        dynamic ModelChangesAllowed { get; set; }
+        event UndoEventHandler Executed;
+        event UndoEventHandler Executing;
+        bool ModelChangesAllowed { get; }
 
         dynamic UndoActionPhase { get; set; }
+
+        bool CanUndo { get; }
+
+        bool CanRedo { get; }
+
+        IList<string> UndoDescriptions { get; }
+
+        void Undo();
+
+        void Redo();
     }
 }

@@ -59,5 +59,15 @@ namespace Siemens.Automation.CommonServices.Undo
 {
     public class UndoEventArgs : EventArgs
     {
+
+        public UndoEventArgs(string description, bool isRedo)
+        {
+            Description = description;
+            IsRedo = isRedo;
+        }
+
+        public string Description { get; }
+
+        public bool IsRedo { get; }
     }
 }

@@ -19,12 +19,17 @@ namespace Siemens.Automation.CommonServices
 
         public IList CommandObjects { get; set; }
 
-        public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
+        public IDictionary<string, object> Arguments { get; } = new CommandArguments();
 
         public CommandResult CommandResult { get; set; }
 
         public ICommandTarget CommandTarget { get; set; }
 
         public IWorkingContext WorkingContext { get; }
+
+        /// <summary>The objects the command marks as changed.</summary>
+        public List<Siemens.Automation.ObjectFrame.ICoreObject> AutomarkObjects { get; } = new List<Siemens.Automation.ObjectFrame.ICoreObject>();
+
+        public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) => AutomarkObjects.AddRange(objects);
     }
 }

@@ -1,6 +1,8 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using System.Collections;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.CommonServices
@@ -46,6 +48,33 @@ namespace Siemens.Automation.CommonServices
             return command.CommandResult;
         }
 
+        /// <summary>A command with named arguments.</summary>
+        public ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments)
+        {
+            return CreateCommand(commandId, commandObjects, arguments, null);
+        }
+
+        /// <summary>A command with named arguments, handed to the given target alone.</summary>
+        public ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments, ICommandTarget commandTarget)
+        {
+            var command = new Command(commandId, commandObjects, WorkingContext) { CommandTarget = commandTarget };
+            if (arguments != null)
+            {
+                foreach (KeyValuePair<string, object> argument in arguments)
+                {
+                    command.Arguments[argument.Key] = argument.Value;
+                }
+            }
+            return command;
+        }
+
+        /// <summary>Executes the command (the stand-in runs every strategy at once) and returns it with its result.</summary>
+        public Command Execute(ICommand command, CommandProcessingStrategy strategy)
+        {
+            Execute(command);
+            return command as Command;
+        }
+
         public bool Attach(IWorkingContext workingContext)
         {
             WorkingContext = workingContext;
@@ -65,5 +94,50 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>True while a command runs.</summary>
+        public bool IsCommandBeingExecuted => m_Depth > 0;
+
+        private int m_Depth;
+
+        private CommandExecutionResult ExecuteCore(ICommand command)
+        {
+            ICommandTarget target = command.CommandTarget != null && command.CommandTarget.IsResponsible(command) ? command.CommandTarget : FindTarget(command);
+            if (target == null)
+            {
+                command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
+                return new CommandExecutionResult(command, command.CommandResult);
+            }
+            command.CommandTarget = target;
+            UndoManager undoManager = m_Depth == 1 && target.GetUndoBehavior(command) == TargetUndoBehavior.StartNew
+                ? WorkingContext.DlcManager.Load(typeof(UndoManager).FullName) as UndoManager
+                : null;
+            if (undoManager != null)
+            {
+                target.GetDescription(command, out MultiLanguageString description, out MultiLanguageString detailed, out MultiLanguageString tooltip);
+                undoManager.BeginStep(description?.ToString() ?? command.CommandID);
+            }
+            try
+            {
+                command.CommandResult = target.Execute(command);
+            }
+            finally
+            {
+                undoManager?.EndStep();
+            }
+            return new CommandExecutionResult(command, command.CommandResult);
+        }
+
+        private ICommandTarget FindTarget(ICommand command)
+        {
+            foreach (string id in s_TargetIds)
+            {
+                if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
+                {
+                    return target;
+                }
+            }
+            return null;
+        }
     }
 }

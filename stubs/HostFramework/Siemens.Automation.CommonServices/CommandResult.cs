@@ -22,5 +22,10 @@ namespace Siemens.Automation.CommonServices
         {
             return ReturnCode + (ReturnValue != null ? " " + ReturnValue : string.Empty);
         }
+
+        public CommandResult()
+            : this(CommandReturnCodes.Ok)
+        {
+        }
     }
 }

@@ -89,6 +89,13 @@ namespace Siemens.Automation.CommonServices
 
         public IList<string> Messages => s_Messages;
 
+        /// <summary>A message to show (its id under the title), kept like a logged one.</summary>
+        public IMessageCell CreateMessageCell(string serviceId, string messageId, object title, MessageCellParameters parameters)
+        {
+            Add(messageId, DisplayStrategy.Dialog, parameters?.Parameters);
+            return new MessageCell(messageId, null);
+        }
+
         public bool Attach(IWorkingContext workingContext)
         {
             WorkingContext = workingContext;
@@ -112,26 +119,47 @@ namespace Siemens.Automation.CommonServices
         /// <summary>A logged message; a dialog is answered with Answer (Ok unless a run sets another).</summary>
         private class MessageCell : IMessageCell
         {
-            public ConfirmationResult ConfirmationResult => Answer;
+            public MessageCell(string messageId, IMessageCell parent)
+            {
+                TextString = messageId;
+                Parent = parent;
+            }
 
-        public dynamic TextString { get; set; }
+            public IMessageCell Parent { get; }
 
-        public dynamic FeedbackMessageClass { get; set; }
+            public Siemens.Automation.CommonServices.ConfirmationResult ConfirmationResult => Answer;
 
-        public bool ErrorCount { get; set; }
+            public dynamic TextString { get; set; }
+
+            public dynamic FeedbackMessageClass { get; set; }
+
+            public bool ErrorCount { get; set; }
         }
 
         private class Context : IFeedbackContext
         {
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
-                Add(messageId, displayStrategy, parameters?.Parameters);
-                return new MessageCell();
+                return Log(resourceBaseName, messageId, displayStrategy, parameters, (IMessageCell)null);
             }
 
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy)
             {
-                return Log(resourceBaseName, messageId, displayStrategy, null);
+                return Log(resourceBaseName, messageId, displayStrategy, (MessageCellParameters)null);
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext = null, IMessageCell parentCell = null)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, parameters, parentCell);
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
+            {
+                if (ShallAddToMessageList)
+                {
+                    Add(messageId, displayStrategy, parameters?.Parameters);
+                }
+                return new MessageCell(messageId, parentMessageCell);
             }
 
             public void Dispose() { }
@@ -151,6 +179,8 @@ namespace Siemens.Automation.CommonServices
                 TitleMultiLanguageString = titleId == null ? null : new MultiLanguageString(titleId, resourceType, parameters ?? new object[0]);
             }
 
+            public void SetTitle(string titleId, Type resourceType) => SetTitle(titleId, resourceType, null);
+
             public void InitActiveMessageList() { }
 
             public void SetShallAddToMessageList(bool shallAdd) => ShallAddToMessageList = shallAdd;
@@ -161,6 +191,15 @@ namespace Siemens.Automation.CommonServices
         }
 
         /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>
-        public static ConfirmationResult Answer { get; set; } = ConfirmationResult.Ok;
+        public static Siemens.Automation.CommonServices.ConfirmationResult Answer { get; set; } = Siemens.Automation.CommonServices.ConfirmationResult.Ok;
+
+        /// <summary>The answers under the names the parts read them by, as values of the host's ConfirmationResult.</summary>
+        public static class ConfirmationResult
+        {
+            public const Siemens.Automation.CommonServices.ConfirmationResult Respond = Siemens.Automation.CommonServices.ConfirmationResult.Respond;
+            public const Siemens.Automation.CommonServices.ConfirmationResult Yes = Siemens.Automation.CommonServices.ConfirmationResult.Yes;
+            public const Siemens.Automation.CommonServices.ConfirmationResult No = Siemens.Automation.CommonServices.ConfirmationResult.No;
+            public const Siemens.Automation.CommonServices.ConfirmationResult Cancel = Siemens.Automation.CommonServices.ConfirmationResult.Cancel;
+        }
     }
 }

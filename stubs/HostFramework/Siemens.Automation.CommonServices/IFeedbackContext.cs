@@ -17,5 +17,11 @@ namespace Siemens.Automation.CommonServices
         void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay);
 
         IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy);
+
+        IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext = null, IMessageCell parentCell = null);
+
+        IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell);
+
+        void SetTitle(string titleId, System.Type resourceType);
     }
 }

@@ -9,5 +9,6 @@ namespace Siemens.Automation.CommonServices
         IFeedbackContext CreateFeedbackContext();
         IFeedbackContext CreateFeedbackContext(string name);
         IList<string> Messages { get; }
+        IMessageCell CreateMessageCell(string serviceId, string messageId, object title, MessageCellParameters parameters);
     }
 }

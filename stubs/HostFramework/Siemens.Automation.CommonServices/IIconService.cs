@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.CommonServices;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -59,5 +62,9 @@ namespace Siemens.Automation.CommonServices
     public interface IIconService
     {
         ImageResourceBitmap Inactive(Siemens.Automation.Basics.ImageResource image);
+
+        dynamic Merge(params object[] args);
+
+        dynamic Inactive(object p0);
     }
 }

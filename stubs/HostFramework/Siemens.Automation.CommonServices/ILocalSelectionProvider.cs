@@ -59,10 +59,11 @@ namespace Siemens.Automation.CommonServices
 {
     public interface ILocalSelectionProvider
     {
-        dynamic SelectionChanged { get; set; }
+        event EventHandler SelectionChanged;
         ICollection GetSelectedComponents();
-        dynamic PrimarySelection { get; set; }
+        object PrimarySelection { get; }
         void SetSelection(object anchor, object primary, object[] selection);
 
+        void SetSelection(object source, object primarySelection, ICollection selectedComponents);
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,5 +106,9 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        public dynamic Merge(params object[] args) => default;
+
+        public virtual dynamic Inactive(object p0) { return default(dynamic); }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,7 +61,7 @@ namespace Siemens.Automation.DomainModel
 {
     public static class BaseDeviceItemData
     {
-        public static dynamic LogicalContainer { get; set; }
-        public static dynamic Elements { get; set; }
+        public static readonly RelationId LogicalContainer = (RelationId)111;
+        public static readonly RelationId Elements = (RelationId)112;
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,9 +60,11 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 namespace Siemens.Automation.DomainModel
 {
     public static class DeviceData
-    {
-        public static dynamic LogicalElements { get; set; }
-        public static dynamic Elements { get; set; }
-        public static dynamic DeviceItems { get; set; }
+    {        public static readonly RelationId LogicalElements = (RelationId)153;
+        public static readonly RelationId Elements = (RelationId)152;
+
+        public static readonly RelationId DeviceItems = GeneratedCodeHelper.CreateRelationId(105, RelationKind.Children);
+
+        public static readonly string FullName = "Siemens.Welrator.HwConfiguration.Model.DeviceData";
     }
 }

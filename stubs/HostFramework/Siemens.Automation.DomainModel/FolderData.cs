@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -57,11 +60,12 @@ using System;
 namespace Siemens.Automation.DomainModel
 {
     public class FolderData
-    {
-        public static dynamic AggregatedElements { get; set; }
-        public static dynamic Children { get; set; }
-        public static dynamic FullName { get; set; }
+    {        public static readonly RelationId AggregatedElements = GeneratedCodeHelper.CreateRelationId(102, RelationKind.Children);
 
-        public static dynamic TypeId { get; set; }
+        public static readonly RelationId Children = GeneratedCodeHelper.CreateRelationId(101, RelationKind.Children);
+
+        public static readonly string FullName = "Siemens.Automation.DomainModel.FolderData";
+
+        public static readonly TypeId TypeId = new TypeId("Folder");
     }
 }

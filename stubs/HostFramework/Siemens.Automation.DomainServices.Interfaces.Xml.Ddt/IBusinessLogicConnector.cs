@@ -59,8 +59,9 @@ namespace Siemens.Automation.DomainServices.Interfaces.Xml.Ddt
 {
     public interface IBusinessLogicConnector
     {
-        IDataBlock GetBusinessLogic(object p0);
 
         dynamic SetBusinessLogic(params object[] args);
+
+        dynamic GetBusinessLogic(params object[] args);
     }
 }

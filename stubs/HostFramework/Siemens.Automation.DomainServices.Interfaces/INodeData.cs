@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,6 +61,20 @@ namespace Siemens.Automation.DomainServices.Interfaces
 {
     public interface INodeData
     {
-        dynamic NodeType { get; set; }
+        int NodeType { get; }
+
+        dynamic NodeFeatures { get; set; }
+
+        string Address { get; }
+
+        string ClusterIpAddress { get; }
+
+        bool IpAddressFromUserProgram { get; }
+
+        bool IpSuiteViaOtherPath { get; }
+
+        bool IsDeactivated { get; }
+
+        bool IpAddressFromConfiguration { get; }
     }
 }

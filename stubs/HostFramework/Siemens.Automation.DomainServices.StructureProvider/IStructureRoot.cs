@@ -1,11 +1,11 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
-    public interface IStructureRoot
+    public interface IStructureRoot : IStructureItem
     {
-        dynamic Children { get; set; }
         dynamic Name { get; set; }
     }
 }

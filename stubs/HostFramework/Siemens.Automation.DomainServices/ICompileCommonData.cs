@@ -6,5 +6,7 @@ namespace Siemens.Automation.DomainServices
 {
     public interface ICompileCommonData
     {
+
+        bool RebuildAll { get; }
     }
 }

@@ -8,5 +8,7 @@ namespace Siemens.Automation.DomainServices
     public interface ICompileData
     {
         IList<ICoreObject> ObjectsToCompile { get; }
+
+        ICoreObject CompileBase { get; }
     }
 }

@@ -67,5 +67,7 @@ namespace Siemens.Automation.DomainServices
         dynamic FindOfflineTarget(object p0);
 
         ICoreObject FindOfflineObject(ICoreObject onlineObject);
+
+        ICoreObject FindOfflineTarget(ICoreObject onlineTarget);
     }
 }

@@ -16,5 +16,15 @@ namespace Siemens.Automation.DomainServices
         public ICoreObject ObjectToCompile { get; }
 
         public string CompileType { get; }
+
+        public NeedCompile()
+        {
+        }
+
+        public NeedCompile(params object[] args)
+        {
+        }
+
+        public string CompileId { get; set; }
     }
 }

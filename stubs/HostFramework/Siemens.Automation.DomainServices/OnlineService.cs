@@ -100,5 +100,14 @@ namespace Siemens.Automation.DomainServices
             }
             return false;
         }
+
+        public ICoreObject FindOfflineTarget(ICoreObject onlineTarget) => onlineTarget;
+
+        /// <summary>Sets the online state of a controller and tells the subscribers.</summary>
+        public void SetOnlineState(CoreObject target, TargetOnlineState state, OnlineStateTransition transition)
+        {
+            target.SetAttribute("OnlineState", state.ToString());
+            OnlineStateChanged?.Invoke(this, new OnlineStateChangedEventArgs { OnlineTarget = target, StateTransition = transition });
+        }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -60,7 +62,6 @@ namespace Siemens.Automation.DomainServices
     public class OnlineStateChangedEventArgs : EventArgs
     {
         public OnlineStateTransition StateTransition { get; set; }
-
-        public dynamic OnlineTarget { get; set; }
+        public ICoreObject OnlineTarget { get; set; }
     }
 }

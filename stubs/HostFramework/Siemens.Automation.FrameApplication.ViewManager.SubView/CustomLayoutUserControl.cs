@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.FrameApplication.ViewManager.SubView
 {
-    public class CustomLayoutUserControl
+    public class CustomLayoutUserControl : System.Windows.Forms.UserControl
     {
         public dynamic Controls { get; set; }
     }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,5 +62,8 @@ namespace Siemens.Automation.FrameApplication.ViewManager.SubView
     public static class EditorUtilitiesFactory
     {
         public static dynamic IsLocalSessionPersistenceContext(object p0) { return null; }
+
+        /// <summary>True in the local session of a multiuser project (working context scope "LocalSession").</summary>
+        public static bool IsLocalSessionPersistenceContext(Siemens.Automation.Basics.IWorkingContext workingContext) { return workingContext?.Scope == "LocalSession"; }
     }
 }

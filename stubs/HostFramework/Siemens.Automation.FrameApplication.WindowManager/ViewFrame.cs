@@ -1,4 +1,8 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.FrameApplication.ViewManager;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -88,9 +92,6 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         return serviceType == typeof(IFrameStatusIcon) ? this : null;
     }
 
-
-        public dynamic Closed { get; set; }
-
     /// <summary>The status icons shown on the frames, by frame id.</summary>
     public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
 
@@ -98,5 +99,9 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
         /// <summary>The id of the view shown in the frame: the frame's own id.</summary>
         public string ViewId => Id;
+
+        public bool IsClosed { get; set; }
+
+        public event EventHandler Closed;
     }
 }

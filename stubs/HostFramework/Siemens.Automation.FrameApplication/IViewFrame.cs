@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,7 +62,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IViewFrame : IFrame
     {        IView View { get; }
-        dynamic Closed { get; set; }
+        event EventHandler Closed;
 
         bool Visible { get; }
 

@@ -73,10 +73,22 @@ namespace Siemens.Automation.FrameApplication
             Selection = selection ?? new object[0];
         }
 
-        public ICollection GetSelectedComponents() => default;
+        public ICollection GetSelectedComponents() => m_Selected;
 
-        public dynamic PrimarySelection { get; set; }
+        public object PrimarySelection { get; private set; }
 
-        public dynamic SelectionChanged { get; set; }
+        public event EventHandler SelectionChanged;
+
+        private ICollection m_Selected = new ArrayList();
+
+        public object Source { get; private set; }
+
+        public void SetSelection(object source, object primarySelection, ICollection selectedComponents)
+        {
+            Source = source;
+            PrimarySelection = primarySelection;
+            m_Selected = selectedComponents ?? new ArrayList();
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

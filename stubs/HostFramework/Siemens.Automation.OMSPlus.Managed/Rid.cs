@@ -1,10 +1,16 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.OMSPlus.Managed
 {
+    /// <summary>The id of an object or class in the controller's object model.</summary>
     public class Rid
     {
-        public dynamic RID { get; set; }
+        public Rid(uint rid)
+        {
+            RID = rid;
+        }
+
+        public uint RID { get; set; }
+
+        public override string ToString() => RID.ToString();
     }
 }

@@ -59,5 +59,7 @@ namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IBusinessLogicObject : IDomainObject
     {
+
+        ICoreObject CoreObject { get; }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -60,5 +62,11 @@ namespace Siemens.Automation.ObjectFrame.Extensions
     public interface ITagService
     {
         dynamic FindControllerTargetTags(params object[] args);
+
+        bool IsDefaultTagTable(ICoreObject tagTable);
+
+        System.Collections.IList FindControllerTargetTags(ICoreObject controllerTarget, object tagType);
+
+        IList FindControllerTargetTagsByName(object p0, object p1);
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;
@@ -84,5 +85,13 @@ namespace Siemens.Automation.ObjectFrame.Filter
         }
 
         public IDictionary<string, QueryParameter> Parameters { get; set; }
+
+        public QueryExpression(string text, CoreContext context)
+        {
+            Text = text;
+            m_Context = context;
+        }
+
+        public string Text { get; }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,7 +61,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
 {
     public static class DeviceItemData
     {
-        public static dynamic Container { get; set; }
+        public static readonly RelationId Container = (RelationId)141;
 
         public static dynamic Elements { get; set; }
     }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -59,10 +60,14 @@ namespace Siemens.Automation.ObjectFrame.Meta
     public interface IObjectTypeInfo
     {
         string FullName { get; }
+
+        string Name { get; }
         AttributeSetInfoCollection AttributeSets { get; }
 
         TypeId Id { get; }
 
-        bool IsTypeOf(object p0);
+        bool IsTypeOf(string typeFullName);
+
+        bool IsTypeOf(System.Type type);
     }
 }

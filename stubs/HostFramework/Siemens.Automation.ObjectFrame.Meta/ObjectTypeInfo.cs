@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Automation.ObjectFrame.Meta;
 using System;
 using System.Linq;
 
@@ -21,6 +23,8 @@ namespace Siemens.Automation.ObjectFrame.Meta
 
         public string FullName { get; }
 
+        public string Name => FullName?.Substring(FullName.LastIndexOf('.') + 1);
+
         public AttributeSetInfoCollection AttributeSets { get; } = new AttributeSetInfoCollection();
 
         /// <summary>True if the object type is the given type or derives from it.</summary>
@@ -42,5 +46,19 @@ namespace Siemens.Automation.ObjectFrame.Meta
 
         /// <summary>The id of the object type, one per type name.</summary>
         public TypeId Id => TypeId.Of(FullName);
+
+        public bool IsTypeOf(string typeFullName) => SameType(FullName, typeFullName);
+
+        public bool IsTypeOf(Type type) => SameType(FullName, type.FullName);
+
+        public static bool SameType(string typeName, string typeFullName)
+        {
+            if (typeName == null || typeFullName == null)
+            {
+                return false;
+            }
+            return string.Equals(typeName, typeFullName, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(typeName.Substring(typeName.LastIndexOf('.') + 1), typeFullName.Substring(typeFullName.LastIndexOf('.') + 1), StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -7,6 +7,6 @@ namespace Siemens.Automation.ObjectFrame.Meta
     {
         Clipboard,
         File,
-        Project,
+        Project
     }
 }

@@ -57,10 +57,9 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.ObjectFrame.Meta
 {
-    public class TypeId
+    public class TypeId : IEquatable<TypeId>
     {
-
-        public static dynamic InvalidId { get; set; }
+        public static readonly TypeId InvalidId = default(TypeId);
 
         private static readonly Dictionary<string, TypeId> s_Ids = new Dictionary<string, TypeId>();
 
@@ -88,5 +87,30 @@ namespace Siemens.Automation.ObjectFrame.Meta
         }
 
         public override string ToString() => Name;
+
+        public TypeId(int id, string fullName)
+        {
+            Id = id;
+            FullName = fullName;
+        }
+
+        public string FullName { get; }
+
+        public static implicit operator TypeId(string name) => name == null ? null : new TypeId(name);
+
+        public TypeId(string name)
+        {
+            Name = name;
+        }
+
+        public bool Equals(TypeId other) => string.Equals(Name, other.Name, StringComparison.Ordinal);
+
+        public override bool Equals(object obj) => obj is TypeId other && Equals(other);
+
+        public override int GetHashCode() => Name == null ? 0 : Name.GetHashCode();
+
+        public static bool operator ==(TypeId a, TypeId b) => a.Equals(b);
+
+        public static bool operator !=(TypeId a, TypeId b) => !a.Equals(b);
     }
 }

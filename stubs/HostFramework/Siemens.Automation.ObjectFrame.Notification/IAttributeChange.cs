@@ -60,6 +60,8 @@ namespace Siemens.Automation.ObjectFrame.Notification
     public interface IAttributeChange
     {
 
-        bool AttributeName { get; set; }
+        string AttributeName { get; }
+
+        dynamic GetOldValue(params object[] args);
     }
 }

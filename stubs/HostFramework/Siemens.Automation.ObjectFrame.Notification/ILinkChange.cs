@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -58,13 +61,10 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface ILinkChange
     {
+        bool IsAdded { get; set; }
+        bool IsRemoved { get; }
 
-        dynamic IsAdded { get; set; }
-
-        dynamic IsRemoved { get; set; }
-
-        dynamic LinkDestination { get; set; }
-
-        dynamic Relation { get; set; }
+        ICoreObject LinkDestination { get; }
+        LinkRelation Relation { get; }
     }
 }

@@ -61,8 +61,12 @@ namespace Siemens.Automation.ObjectFrame.Notification
     {
         ICoreObject CoreObject { get; }
 
-        dynamic GetChangedObjects(params object[] args);
+        IEnumerable<ILinkChange> GetChangedObjects(object notificationId);
 
-        dynamic GetObjectChanges(params object[] args);
+        IObjectChanges GetObjectChanges(object objectId);
+
+        IEnumerable<ObjectId> GetChangedObjects(NotificationId notificationId);
+
+        IObjectChanges GetObjectChanges(ObjectId objectId);
     }
 }

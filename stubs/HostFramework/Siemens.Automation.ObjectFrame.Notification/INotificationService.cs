@@ -63,5 +63,11 @@ namespace Siemens.Automation.ObjectFrame.Notification
         void UnsubscribeNotification(NotificationId notificationId);
 
         dynamic SubscribeNotification(params object[] args);
+
+        dynamic UnsubscribeNotification(params object[] args);
+
+        NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ICoreObject coreObject, NotificationHandler handler);
+
+        NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, TypeId typeId, NotificationHandler handler);
     }
 }

@@ -61,11 +61,12 @@ namespace Siemens.Automation.ObjectFrame.Notification
     {
         dynamic GetChangedAttributes(params object[] args);
         dynamic GetChangedLinks(params object[] args);
-        dynamic IsAttributesChanged { get; set; }
+
+        bool IsAttributesChanged { get; }
 
         IEnumerable<IAttributeChange> GetChangedAttributes();
 
-        bool IsLinksChanged { get; set; }
+        bool IsLinksChanged { get; }
 
         IEnumerable<ILinkChange> GetChangedLinks();
     }

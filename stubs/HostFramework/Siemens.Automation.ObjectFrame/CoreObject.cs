@@ -63,8 +63,9 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Automation.FrameApplication.ViewManager.IWorkingContextProvider, Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents
     {
+
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
         public CoreObject(string typeName, string name)
@@ -131,7 +132,11 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObjectCollection GetLinkedObjects(RelationId relationId)
         {
-            return new CoreObjectCollection(m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) ? targets : Enumerable.Empty<ICoreObject>());
+            if (!m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) && s_RelationKinds.TryGetValue(relationId.ToString(), out Tuple<RelationKind, string> kind))
+            {
+                return new CoreObjectCollection(ByKind(kind));
+            }
+            return new CoreObjectCollection(targets ?? Enumerable.Empty<ICoreObject>());
         }
 
         /// <summary>This object and all objects below it.</summary>
@@ -144,7 +149,7 @@ namespace Siemens.Automation.ObjectFrame
             }
         }
 
-        public IServiceProvider Persistence => Context as IServiceProvider;
+        public ICorePersistence Persistence => Context as ICorePersistence;
 
         public bool IsDeleted { get; set; }
 
@@ -240,8 +245,6 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsLink { get; set; }
 
-        public IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior) => default;
-
         private CoreObjectPropertyContainer m_Properties;
 
         /// <summary>The services the host attached to this object, by service type.</summary>
@@ -279,5 +282,181 @@ namespace Siemens.Automation.ObjectFrame
         {
             m_Services[serviceType] = service;
         }
+
+        private readonly Dictionary<int, object> m_BusinessLogic = new Dictionary<int, object>();
+
+        /// <summary>The business logic object connected under the service id (cookie), or null.</summary>
+        dynamic Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector.GetBusinessLogic(params object[] args)
+        {
+            return args.Length > 0 && args[0] is int id && m_BusinessLogic.TryGetValue(id, out object logic) ? logic : null;
+        }
+
+        /// <summary>Connects a business logic object under a service id (cookie).</summary>
+        dynamic Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector.SetBusinessLogic(params object[] args)
+        {
+            if (args.Length > 1 && args[0] is int id)
+            {
+                m_BusinessLogic[id] = args[1];
+            }
+            return null;
+        }
+
+        /// <summary>The working context the object is used in: the host's.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext => Siemens.Automation.Basics.WorkingContext.Current;
+
+        /// <summary>The stand-in's browsing returns no related objects; relations are read through GetLinkedObjects.</summary>
+        public Siemens.Automation.Basics.Browsing.IBrowsableCollection GetRelatedObjects(string[] relationNames, Siemens.Automation.Basics.Browsing.IBrowsingFilter filter,
+            Siemens.Automation.Basics.Browsing.IBrowsingSorter sorter, string[] preLoadAttributes, Siemens.Automation.Basics.Browsing.BrowsableCollectionBehavior collectionBehavior) => null;
+
+        public T GetAttributeSet<T>() where T : class => GetAttributeSet(typeof(T)) as T;
+
+        public T GetAttributeSet<T>(bool create) where T : class => GetAttributeSet(typeof(T)) as T;
+
+        /// <summary>A service of the object: the object itself, else an attribute set of the interface.</summary>
+        public bool TryGetService<T>(out T service) where T : class
+        {
+            service = this as T ?? (typeof(T).IsInterface ? GetAttributeSet(typeof(T)) as T : null);
+            return service != null;
+        }
+
+        private static readonly Dictionary<string, Tuple<RelationKind, string>> s_RelationKinds = new Dictionary<string, Tuple<RelationKind, string>>();
+
+        /// <summary>Makes a relation lead to the children (of a type) or the parent of an object where no link of it is set.</summary>
+        public static void RegisterRelation(RelationId relationId, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationId.ToString()] = Tuple.Create(kind, targetTypeName);
+        }
+
+        public static void RegisterRelation(string relationName, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationName] = Tuple.Create(kind, targetTypeName);
+        }
+
+        private IEnumerable<ICoreObject> ByKind(Tuple<RelationKind, string> kind)
+        {
+            if (kind.Item1 == RelationKind.Parent)
+            {
+                return Parent != null ? new ICoreObject[] { Parent } : new ICoreObject[0];
+            }
+            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.IsTypeOf(kind.Item2)));
+        }
+
+        private static int s_NextId;
+
+        private readonly Dictionary<string, List<ICoreObject>> m_NamedRelations = new Dictionary<string, List<ICoreObject>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Links the target under a relation given by name.</summary>
+        public void Link(string relationName, ICoreObject target)
+        {
+            if (!m_NamedRelations.TryGetValue(relationName, out List<ICoreObject> targets))
+            {
+                m_NamedRelations[relationName] = targets = new List<ICoreObject>();
+            }
+            targets.Add(target);
+        }
+
+        /// <summary>The objects linked under a relation given by name (the last part of a dotted name also matches).</summary>
+        public ICoreObjectCollection GetLinkedObjects(string relationName)
+        {
+            string shortName = relationName?.Substring(relationName.LastIndexOf('.') + 1);
+            List<ICoreObject> targets;
+            if (relationName == null || !(m_NamedRelations.TryGetValue(relationName, out targets) || m_NamedRelations.TryGetValue(shortName, out targets)))
+            {
+                return new CoreObjectCollection(relationName != null && s_RelationKinds.TryGetValue(relationName, out Tuple<RelationKind, string> kind) ? ByKind(kind) : Enumerable.Empty<ICoreObject>());
+            }
+            return new CoreObjectCollection(targets);
+        }
+
+        public string GetName() => Name;
+
+        public void SetName(string name) => Name = name;
+
+        /// <summary>
+        /// The target (device) the object belongs to: the nearest of the object and its ancestors that is a
+        /// controller ("Plc"); an object in no controller is its own target.
+        /// </summary>
+        public ICoreObject GetTarget()
+        {
+            for (CoreObject current = this; current != null; current = current.Parent)
+            {
+                if (current.IsTypeOf("Plc"))
+                {
+                    return current;
+                }
+            }
+            return this;
+        }
+
+        /// <summary>Whether the type name is the given full name or its last part.</summary>
+        public bool IsTypeOf(string typeName)
+        {
+            if (TypeName == null || typeName == null)
+            {
+                return false;
+            }
+            return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
+        }
+
+        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+
+        public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
+
+        public ICoreObject GetLinkedObject(RelationId relationId, object flags = null) => GetLinkedObjects(relationId).FirstOrDefault();
+
+        /// <summary>The linked objects of the relation whose type is one of the given types (all when none is given).</summary>
+        public ICoreObjectCollection GetLinkedObjects(RelationId relationId, object typeFilter, object flags)
+        {
+            var types = (typeFilter as System.Collections.IEnumerable)?.Cast<object>().Select(t => t?.ToString()).ToList();
+            return new CoreObjectCollection(GetLinkedObjects(relationId).Where(o => types == null || types.Count == 0 || types.Any(o.IsTypeOf)));
+        }
+
+        /// <summary>The interface of a block: an attribute set over the block's attributes.</summary>
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface>();
+
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>();
+
+        /// <summary>Takes the object out of its parent and marks it deleted.</summary>
+        public void Delete()
+        {
+            Parent?.Children.Remove(this);
+            Parent = null;
+            IsDeleted = true;
+        }
+
+
+        private readonly ObjectId m_Id = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId));
+
+        private readonly Guid m_Guid = Guid.NewGuid();
+
+        /// <summary>The project that holds this object (set on the roots when the project file is read).</summary>
+        public CoreProject Project
+        {
+            get { return Parent != null ? Parent.Project : m_Project; }
+            set { m_Project = value; }
+        }
+
+        private CoreProject m_Project;
+
+        public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
+
+        /// <summary>A relation by name: the first linked object whose type name is the relation's name.</summary>
+        public ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags)
+        {
+            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);
+
+        public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext;
+
+        public T GetService<T>() where T : class => GetCoreService(typeof(T)) as T;
+
+        public IGenericAttributeSet GetGenericAttributeSet<T>(bool create)
+        {
+            return (IGenericAttributeSet)GetAttributeSet(typeof(IGenericAttributeSet));
+        }
+
+        /// <summary>Raised when the object is deleted.</summary>
+        public event EventHandler<Events.CoreObjectEventArgs> ObjectDeletedEvent;
     }
 }

@@ -77,5 +77,7 @@ namespace Siemens.Automation.ObjectFrame
                 OnPropertyChanged(new PropertyAdapterUpdateEventArgs(PropertyChangedReason.Value, false, true));
             }
         }
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
     }
 }

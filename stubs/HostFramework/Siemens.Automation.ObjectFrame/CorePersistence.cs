@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Filter;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
@@ -10,7 +11,7 @@ using Siemens.Automation.ObjectFrame.Notification;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The persistence of the in-memory project: the context of its objects, serving the notification service.</summary>
-    public class CorePersistence : IDlc, IServiceProvider
+    public class CorePersistence : IDlc, IServiceProvider, ICorePersistence
     {
         public NotificationService NotificationService { get; } = new NotificationService();
 
@@ -64,10 +65,17 @@ namespace Siemens.Automation.ObjectFrame
         return businessLogic;
     }
 
-        public dynamic IsReadOnly { get; set; }
+        public bool IsReadOnly => false;
 
-        public IServiceProvider ProjectContext { get; set; }
+        public ICoreContext ProjectContext { get; set; }
 
-        public IQueryExpression CreateQuery(string queryText) => default;
+        public IQueryExpression CreateQuery(string queryText) => m_Project?.Context.CreateQuery(queryText);
+
+        private static readonly Notification.NotificationService s_NotificationService = new Notification.NotificationService();
+
+        /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
+        public CoreTransaction BeginTransaction() => new CoreTransaction();
+
+        private CoreProject m_Project;
     }
 }

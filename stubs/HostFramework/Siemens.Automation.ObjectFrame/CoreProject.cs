@@ -38,6 +38,7 @@ namespace Siemens.Automation.ObjectFrame
         {
             var project = new CoreProject();
             var links = new List<Tuple<CoreObject, RelationId, string>>();
+            namedLinks = new List<Tuple<CoreObject, string, string>>();
             foreach (XElement element in document.Root.Elements("object"))
             {
                 project.Roots.Add(Read(element, links));
@@ -52,6 +53,17 @@ namespace Siemens.Automation.ObjectFrame
                 CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
                 link.Item1.Link(link.Item2, target);
             }
+            foreach (var link in namedLinks)
+            {
+                CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
+                link.Item1.Link(link.Item2, target);
+            }
+            project.Context = new CoreContext(project);
+            Current = project;
+            foreach (CoreObject root in project.Roots)
+            {
+                root.Context = project.Context;
+            }
             return project;
         }
 
@@ -60,6 +72,18 @@ namespace Siemens.Automation.ObjectFrame
         {
             return AllObjects.FirstOrDefault(o => o.Name == nameOrPath || PathOf(o) == nameOrPath);
         }
+
+        [ThreadStatic]
+        private static List<Tuple<CoreObject, string, string>> namedLinks;
+
+        [ThreadStatic]
+        private static CoreProject s_Current;
+
+        /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
+        public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
+
+        /// <summary>Finds the project's objects by id or guid.</summary>
+        public CoreContext Context { get; private set; }
 
         public static string PathOf(CoreObject coreObject)
         {
@@ -79,7 +103,14 @@ namespace Siemens.Automation.ObjectFrame
             }
             foreach (XElement link in element.Elements("link"))
             {
-                links.Add(Tuple.Create(coreObject, (RelationId)(int)link.Attribute("relation"), (string)link.Attribute("to")));
+                if (int.TryParse((string)link.Attribute("relation"), out int relation))
+                {
+                    links.Add(Tuple.Create(coreObject, (RelationId)relation, (string)link.Attribute("to")));
+                }
+                else
+                {
+                    namedLinks.Add(Tuple.Create(coreObject, (string)link.Attribute("relation"), (string)link.Attribute("to")));
+                }
             }
             foreach (XElement child in element.Elements("object"))
             {
@@ -87,9 +118,6 @@ namespace Siemens.Automation.ObjectFrame
             }
             return coreObject;
         }
-
-        /// <summary>The core context of the project's objects.</summary>
-        public CoreContext Context { get; }
 
         /// <summary>Gives each object without an id the next free one.</summary>
         public void AssignIds()
@@ -100,5 +128,41 @@ namespace Siemens.Automation.ObjectFrame
                 coreObject.Id = new ObjectId(1, ++next);
             }
         }
+
+        private static readonly Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject> s_ByContext = new Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject>();
+
+        private Siemens.Automation.Basics.IWorkingContext m_WorkingContext;
+
+        /// <summary>The working context of the host that opened the project.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext
+        {
+            get { return m_WorkingContext; }
+            set
+            {
+                m_WorkingContext = value;
+                if (value != null)
+                {
+                    s_ByContext[value] = this;
+                }
+            }
+        }
+
+        /// <summary>The project opened in the working context (or in one of its parents).</summary>
+        public static CoreProject Of(Siemens.Automation.Basics.IWorkingContext workingContext)
+        {
+            for (var context = workingContext; context != null; context = context.Parent)
+            {
+                if (s_ByContext.TryGetValue(context, out CoreProject project))
+                {
+                    return project;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The subscriptions to changes of the project's objects.</summary>
+        public Notification.NotificationService Notifications { get; } = new Notification.NotificationService();
+
+        private ICoreContext m_Context;
     }
 }

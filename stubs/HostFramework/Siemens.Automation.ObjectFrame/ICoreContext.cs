@@ -59,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The objects loaded so far, by id, and the queries over them.</summary>
-    public interface ICoreContext
+    public interface ICoreContext : IServiceProvider
     {
         ICoreObject LookupInstance(ObjectId objectId);
         ICorePersistence Persistence { get; }
@@ -68,5 +68,25 @@ namespace Siemens.Automation.ObjectFrame
         dynamic LookupInstanceByGuid(params object[] args);
 
         IEnumerable<ICoreObject> RootObjects { get; }
+
+        ICoreObject LookupInstance(object id);
+
+        ICoreObjectCollection LookupInstanceByGuid(object guid);
+
+        ICoreObject[] CopyObjects(ICoreObject[] objects, ICoreObject target);
+
+        void DeleteObjects(ICoreObject[] objects);
+
+        string DefaultLanguage { get; }
+
+        CoreMeta Meta { get; }
+
+        IWorkingContext WorkingContext { get; }
+
+        ICoreObject EnvironmentRootObject { get; }
+
+        ICoreObject[] LookupInstanceByGuid(Guid guid);
+
+        ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false);
     }
 }

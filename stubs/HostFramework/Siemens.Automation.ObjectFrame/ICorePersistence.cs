@@ -7,12 +7,14 @@ using System.Collections.Generic;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The stored project behind a core context.</summary>
-    public interface ICorePersistence
+    public interface ICorePersistence : IServiceProvider
     {
         IQueryExpression CreateQuery(string queryText);
 
-        dynamic IsReadOnly { get; set; }
+        bool IsReadOnly { get; }
 
-        IServiceProvider ProjectContext { get; }
+        ICoreContext ProjectContext { get; }
+
+        CoreTransaction BeginTransaction();
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -62,5 +65,11 @@ namespace Siemens.Automation.ObjectFrame
         void SetAttribute(string name, object value);
 
         dynamic SetAttribute(params object[] args);
+
+        dynamic GetAttribute(params object[] args);
+
+        dynamic GetAttribute(object p0);
+
+        void SetAttribute(object p0, object p1);
     }
 }

@@ -102,6 +102,24 @@ namespace Siemens.Automation.ObjectFrame
 
         public override string ToString() => "{" + Table.ToString("D7", CultureInfo.InvariantCulture) + "-" + Number.ToString("D4", CultureInfo.InvariantCulture) + "}";
 
-        public static dynamic Null { get; set; }
+        public static readonly ObjectId Null = default(ObjectId);
+
+        private readonly string m_Value;
+
+        public ObjectId(string value)
+        {
+            m_Value = value;
+        }
+
+        public ObjectId(long value)
+        {
+            Value = value;
+        }
+
+        public long Value { get; }
+
+        public static bool operator ==(ObjectId a, ObjectId b) => a.Equals(b);
+
+        public static bool operator !=(ObjectId a, ObjectId b) => !a.Equals(b);
     }
 }

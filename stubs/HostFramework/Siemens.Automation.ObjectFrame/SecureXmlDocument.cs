@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Xml;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,8 +58,13 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public class SecureXmlDocument
+    public class SecureXmlDocument : XmlDocument
     {
         public virtual void Load(object p0) { }
+
+        public SecureXmlDocument()
+        {
+            XmlResolver = null;
+        }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -60,5 +62,7 @@ namespace Siemens.Automation.Security.AccessControl
     public interface IAccessCheck
     {
         dynamic CheckFunctionRight(params object[] args);
+
+        dynamic CheckFunctionRight(object p0);
     }
 }

@@ -61,5 +61,7 @@ namespace Siemens.Automation.Security.AccessControl
     {
 
         ICorePersistence GetService(object p0);
+
+        object GetService(string serviceId);
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class Grid : System.Windows.Forms.Control
+    public class Grid : System.Windows.Forms.Control, IGrid
     {
         public bool Body { get; set; }
         public virtual void AddService(object p0, object p1) { }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.IO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +58,12 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PlatformStream
+    public class PlatformStream : MemoryStream
     {
+
+        public PlatformStream(byte[] content)
+            : base(content)
+        {
+        }
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using System.Xml.Linq;
+using System.Windows.Forms;
+using System.Linq;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,21 +60,77 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PropertyView : System.Windows.Forms.UserControl
+    public class PropertyView : System.Windows.Forms.UserControl, IToolTipNotifications<ToolTipInfoEventArgs>
     {
-        public dynamic PVCChildControlRemoved { get; set; }
+        public event EventHandler<ControlEventArgs> PVCChildControlRemoved;
         public virtual void SetVisible(object p0, object p1) { }
-        public virtual dynamic GetTreeNodeId(object p0) { return null; }
+
+        public string GetTreeNodeId(object node) => (node as TreeNode)?.Name;
         public virtual void RemoveNode(object p0) { }
         public bool NodesCount { get; set; }
-        public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
+
+        public bool AllowTreeViewRunTimeDatabinding { get; set; }
         public virtual void InitializePropertyContainer(object p0) { }
-        public dynamic RetrievePropertyAdapters { get; set; }
+
+        public event EventHandler<TreeViewDataBindingEventArgs> RetrievePropertyAdapters;
         public virtual void BeginInit() { }
         public virtual void AddXml(object p0, object p1) { }
-        public dynamic ShowTree { get; set; }
+
+        public bool ShowTree
+        {
+            get { return m_Tree.Visible; }
+            set { m_Tree.Visible = value; }
+        }
         public virtual void EndInit() { }
 
         public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
+
+        private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Left, Width = 220, Name = "PropertyTree" };
+
+        private readonly ListView m_Properties = new ListView { Dock = DockStyle.Fill, View = View.Details, Name = "PropertyList" };
+
+        private IPropertyContainer m_Container;
+
+        public PropertyView()
+        {
+            m_Properties.Columns.Add("Property", 260);
+            m_Properties.Columns.Add("Value", 300);
+            Controls.Add(m_Properties);
+            Controls.Add(m_Tree);
+            ControlRemoved += (sender, e) => PVCChildControlRemoved?.Invoke(this, e);
+        }
+
+        public void InitializePropertyContainer(IPropertyContainer container)
+        {
+            m_Container = container;
+        }
+
+        /// <summary>Adds the nodes of a layout (its TreeNode elements with a nodeID attribute).</summary>
+        public void AddXml(System.Xml.XmlDocument layout, object callbacks)
+        {
+            if (layout?.DocumentElement == null)
+            {
+                return;
+            }
+            foreach (XElement node in XDocument.Parse(layout.OuterXml).Descendants().Where(e => e.Name.LocalName == "TreeNode"))
+            {
+                string id = (string)node.Attribute("nodeID") ?? string.Empty;
+                m_Tree.Nodes.Add(id, id);
+            }
+        }
+
+        public void RemoveNode(string nodeId)
+        {
+            m_Tree.Nodes.RemoveByKey(nodeId);
+        }
+
+        /// <summary>Shows or hides a node of the tree.</summary>
+        public void SetVisible(bool visible, string nodeId)
+        {
+            if (!visible)
+            {
+                RemoveNode(nodeId);
+            }
+        }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,5 +61,8 @@ namespace Siemens.Automation.UI.Controls
 {
     public class DialogWindow : System.Windows.Forms.Form
     {
+
+        /// <summary>The theme of the user interface.</summary>
+        public Siemens.Automation.UI.Theming.Theme Theme => ThemeManager.Instance.GetTheme();
     }
 }

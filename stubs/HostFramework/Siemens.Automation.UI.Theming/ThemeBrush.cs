@@ -8,5 +8,7 @@ namespace Siemens.Automation.UI.Theming
     public class ThemeBrush
     {
         public Brush GridCellOnlineReadonly => Brushes.LightYellow;
+
+        public Brush Font => SystemBrushes.ControlText;
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.UI.Theming;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -61,5 +62,9 @@ namespace Siemens.Automation.UI.Theming
         public static ThemeManager Instance { get; } = new ThemeManager();
 
         public Theme DefaultTheme { get; } = new Theme();
+
+        private readonly Theme m_Theme = new Theme();
+
+        public Theme GetTheme() => m_Theme;
     }
 }

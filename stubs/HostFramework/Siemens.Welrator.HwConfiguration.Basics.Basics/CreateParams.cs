@@ -4,7 +4,9 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public class CreateParams
+    public class CreateParams : ICreateParams
     {
+
+        public object Initializer { get; set; }
     }
 }

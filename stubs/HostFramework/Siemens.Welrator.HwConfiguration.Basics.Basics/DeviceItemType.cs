@@ -4,9 +4,11 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public class DeviceItemType
+    public class DeviceItemType : IDeviceItemType
     {
+        public bool InterfaceSubmodule { get; set; }
 
-        public dynamic InterfaceSubmodule { get; set; }
+        /// <summary>The device item type of a device (of its attributes).</summary>
+        public static DeviceItemType Get(object device) => device == null ? null : new DeviceItemType();
     }
 }

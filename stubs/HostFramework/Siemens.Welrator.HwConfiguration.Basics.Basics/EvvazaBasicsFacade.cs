@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
@@ -144,6 +146,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
 
         public ILinkAccess LinkAccess { get; set; }
+
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
     }
 
         private class TypeAttribute : ITypeAttributeInfo
@@ -194,6 +200,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
 
             public object ReturnValue => null;
+
+        public object Result { get; set; }
+
+        public IMethodData CreateMethodData() => default;
         }
 
         private class Navigator : ILinkNavigator
@@ -211,6 +221,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection
         {
             public Collection(IEnumerable<ICoreObject> items) : base(items) { }
+
+        public IEvvazaCoreObjectCollection GetObjects(object start, object navigator, object query) => default;
         }
 
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
@@ -279,11 +291,35 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
 
+            public void SetAnyAttribute<T>(string attributeName, T value) => m_Core.SetAttribute(attributeName, value);
+
+            public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode) => m_Core.SetAttribute(attributeName, value);
+
             public bool CallMethod(IMethodData method) => false;
 
             public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
 
             public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            public System.Collections.IEnumerable GetLinkedObjects(int relationId) => m_Core.GetLinkedObjects((RelationId)relationId).Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            /// <summary>The project navigator gives the configuration object of the project root; other navigators find nothing.</summary>
+            public List<IConfigBase> GetObjects(string navigatorName, string methodName)
+            {
+                CoreObject root = m_Core;
+                while (root.Parent != null)
+                {
+                    root = root.Parent;
+                }
+                var found = new List<IConfigBase>();
+                if (navigatorName == "LinkNavigator" && methodName == "GetProjectStatic" && m_Facade.GetConfigObject(root) is IConfigBase project)
+                {
+                    found.Add(project);
+                }
+                return found;
+            }
+
+            public ConfigAttributeProperties GetAttributeProperties(string name) => new ConfigAttributeProperties(name);
 
             public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
 
@@ -292,6 +328,24 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
 
         public dynamic AcfManager { get; set; }
+
+
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
+
+
+        }
+
+        /// <summary>The configuration object of the given project object, or null when it lies in no controller.</summary>
+        public dynamic GetConfigObject(params object[] args)
+        {
+            CoreObject current = args != null && args.Length > 0 ? args[0] as CoreObject : null;
+            while (current != null && !current.IsTypeOf("Plc"))
+            {
+                current = current.Parent;
+            }
+            return current == null ? null : new ControllerConfigObject(current);
         }
     }
 }

@@ -12,5 +12,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode);
         ITypeAttributeInfo GetTypeAttribute(string name);
         void SetAnyAttribute(string name, object value);
+
+        void SetAnyAttribute<T>(string attributeName, T value);
+
+        void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode);
+
+        ConfigAttributeProperties GetAttributeProperties(string name);
     }
 }

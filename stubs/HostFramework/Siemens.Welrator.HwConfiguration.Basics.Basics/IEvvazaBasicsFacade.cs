@@ -73,5 +73,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IWorkingContext WorkingContext { get; set; }
 
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
+
+        dynamic GetConfigObject(params object[] args);
     }
 }

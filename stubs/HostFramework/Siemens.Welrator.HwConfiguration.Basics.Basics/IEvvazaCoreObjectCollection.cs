@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,5 +65,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         int Count { get; }
 
         ICoreObject this[int index] { get; }
+
+        IEvvazaCoreObjectCollection GetObjects(object start, object navigator, object query);
     }
 }

@@ -9,5 +9,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         IConfigBase ParentObject { get; }
         IEnumerable GetLinkedObjects(string relationName);
+
+        IEnumerable GetLinkedObjects(int relationId);
+
+        List<IConfigBase> GetObjects(string navigatorName, string methodName);
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -61,5 +64,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         string Name { get; set; }
         IDictionary<string, object> Arguments { get; }
         object ReturnValue { get; }
+
+        object Result { get; }
+
+        IMethodData CreateMethodData();
     }
 }

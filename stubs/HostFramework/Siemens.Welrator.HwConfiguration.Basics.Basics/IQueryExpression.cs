@@ -15,5 +15,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IDictionary<string, QueryParameter> Parameters { get; }
 
         IList<ObjectId> GetIds();
+
+        string Text { get; }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,5 +61,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Meta
 {
     public interface IConfigObjectTypeInfo
     {
+
+        IConfigObjectTypeInfo ConfigObjectType { get; set; }
     }
 }

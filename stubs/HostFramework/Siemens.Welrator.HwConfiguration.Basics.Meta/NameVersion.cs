@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.Basics;
 using System;
 using System.Collections;
@@ -71,5 +73,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Meta
         public DlcVersion Version { get; }
 
         public static DlcVersion CreateVersionFromString(object p0) { return default(DlcVersion); }
+
+        public NameVersion(object p0, object p1) { }
+
+        public NameVersion(object p0, object p1, object p2, object p3, object p4) { }
+
+        public NameVersion() { }
     }
 }

@@ -57,10 +57,8 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
-    public class CommandExecutionResult : ICommand
+    public class CommandExecutionResult : CommandResult, ICommand, Siemens.Welrator.HwConfiguration.Basics.Basics.ICommandResult
     {
-        public dynamic CommandResult { get; set; }
-
         public ICommandTarget CommandTarget { get; set; }
 
         public string CommandID { get; set; }
@@ -72,5 +70,17 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         CommandResult ICommand.CommandResult { get { return CommandResult; } set { CommandResult = value; } }
 
         public IDictionary<string, object> Arguments { get; set; }
+
+        public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) { }
+
+        private readonly ICommand m_Command;
+
+        public CommandExecutionResult(ICommand command, CommandResult result)
+            : base(result?.ReturnCode ?? CommandReturnCodes.NotHandled, result?.ReturnValue, result?.Exception)
+        {
+            m_Command = command;
+        }
+
+        public CommandResult CommandResult { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
@@ -61,6 +62,14 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             public OperationalMode OperationalMode => default;
 
             public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
+
+
+
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
+
+
         }
 
         public dynamic LocalNode { get; set; }

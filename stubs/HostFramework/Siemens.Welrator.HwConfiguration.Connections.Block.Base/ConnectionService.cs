@@ -1,12 +1,69 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Automation.Basics;
+using System.Linq;
+using System.Collections;
+using System;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     /// <summary>The connection service; its link model records links as relations of the project objects.</summary>
-    public class ConnectionService : IConnService, IConnLinkModel
+    public class ConnectionService : ServiceDlc, IConnService
     {
-        public IConnLinkModel ConnLinkModel => this;
+        public IConnLinkModel ConnLinkModel { get; } = new LinkModel();
 
         public void AddConnLink(ICoreObject connPoint, int relation, ICoreObject target)
         {
@@ -15,11 +72,13 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public void AddConnCharacteristics(object p0, object p1) { }
 
-        public void ChangeLocalNode(object p0, object p1, object p2) { }
+        public void ChangeLocalNode(object connPoint, object node, object value)
+        {
+        }
 
         public IConnInfo CreateConnInfo(object p0) => default;
 
-        public IConnInfo GetConnInfoForConnPoint(object p0) => default;
+        public IConnInfo GetConnInfoForConnPoint(object connPoint) => null;
 
         public dynamic ConnNavigation { get; set; }
 
@@ -27,22 +86,142 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public bool ConnWay { get; set; }
 
-        public void ChangeRemoteTarget(object p0, object p1, object p2) { }
+        public void ChangeRemoteTarget(object connPoint, object target, object value)
+        {
+        }
 
         public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => default;
 
-        public void ChangeConnection(object p0, object p1, object p2) { }
+        public void ChangeConnection(object connPoint, object flags, object value)
+        {
+        }
 
-        public bool CreateConnection(object p0, object p1) => default;
+        public bool CreateConnection(object connInfo, object checkOnly) => false;
 
         public dynamic ConnUtilities { get; set; }
 
         public dynamic EvvazaBasicsFacade { get; set; }
 
-        public void ChangeRemoteNode(object p0, object p1, object p2) { }
+        public void ChangeRemoteNode(object connPoint, object node, object value)
+        {
+        }
 
         public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => default;
 
         public void RemoveConnLinkForConnectionPoint(object p0, object p1) { }
+
+        public override void PostAttach()
+        {
+            EvvazaBasicsFacade = WorkingContext.DlcManager.Load(typeof(EvvazaBasicsFacade).FullName);
+        }
+
+        private static bool Flag(object configOrCoreObject, string name)
+        {
+            var core = (configOrCoreObject as IConfigBase)?.CoreObject as CoreObject ?? configOrCoreObject as CoreObject;
+            return string.Equals(core?.GetAttribute(name) as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Links of connection points.</summary>
+        public class LinkModel : IConnLinkModel
+        {
+            public void AddConnLink(object localConnPoint, object relation, object remoteConnPoint)
+            {
+                (localConnPoint as CoreObject)?.Link((RelationId)Convert.ToInt32(relation), (ICoreObject)remoteConnPoint);
+            }
+
+            public void RemoveConnLinkForConnectionPoint(object connPoint, object relation)
+            {
+            }
+
+            public ICoreObject GetRemoteConnPoint(object connPoint) => (connPoint as ICoreObject)?.GetLinkedObject(BlockConnectionPointData.Conn2Conn);
+
+            public ICoreObject GetRemoteTarget(object connPoint) => GetRemoteConnPoint(connPoint)?.GetTarget();
+
+            public IEnumerable GetConnsFromCpu(object cpu, object partner) => new ArrayList();
+
+            public dynamic GetConnsFromTarget(object target, object flags) => new ArrayList();
+
+            public dynamic GetRemoteNode(object connPoint) => null;
+
+            public dynamic GetLocalNode(object connPoint) => null;
+
+            public IConfigBase GetDevice(object deviceItem) => null;
+
+            public IConfigObjectCollection GetPossibleNodes(object target, object connPoint) => null;
+
+            public IConfigBase GetCarrierForNode(object node) => null;
+
+            public dynamic GetRackForDeviceItem(object deviceItem) => null;
+
+            public dynamic GetSlotNumber(object deviceItem) => 0;
+
+            public void AddConnLink(ICoreObject connPoint, int relation, ICoreObject target) => AddConnLink((object)connPoint, relation, target);
+        }
+
+        /// <summary>Facts about configuration objects, from their attributes.</summary>
+        public class ObjectUtilities
+        {
+            public bool IsHCpu(object config) => Flag(config, "IsHCpu");
+
+            public bool IsCp(object config) => Flag(config, "IsCp");
+
+            public bool IsHmiApp(object config) => Flag(config, "IsHmiApp");
+
+            public bool IsCapableFdl(object config) => Flag(config, "IsCapableFdl");
+
+            public object GetLaddrInterfaceModulNode(params object[] arguments) => null;
+
+            public string BuildInterfaceAccName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
+
+            public void SetOneWayAdapter(params object[] arguments)
+            {
+            }
+        }
+
+        /// <summary>Display names of interfaces.</summary>
+        public class Utilities
+        {
+            public string GetInterfaceDisplayName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
+
+            public object GetRemoteUdpBroadcastAddress(params object[] arguments) => null;
+        }
+
+        /// <summary>The kind of a connection, from the attributes of its connection point.</summary>
+        public class Way
+        {
+            public bool IsUnknownConn(object connPoint) => Flag(connPoint, "IsUnknownConn");
+
+            public bool IsUnspecifiedConn(object connPoint) => Flag(connPoint, "IsUnspecifiedConn");
+        }
+
+        /// <summary>Navigation between nodes and the modules that carry them.</summary>
+        public class Navigation
+        {
+            public ICoreObject GetNodeCarrier(object node) => (node as ICoreObject)?.GetParent();
+
+            public bool IsKindOf(object coreObject, object kind) => (coreObject as ICoreObject)?.IsTypeOf(kind?.ToString() ?? string.Empty) ?? false;
+        }
+
+        public dynamic GetRackForDeviceItem(object p0) => default;
+
+        public Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase GetDevice(object p0) => default;
+
+        public ICoreObject GetRemoteTarget(object p0) => default;
+
+        public dynamic GetRemoteNode(object p0) => default;
+
+        public dynamic GetConnsFromTarget(object p0, object p1) => default;
+
+        public IConfigObjectCollection GetPossibleNodes(object p0, object p1) => default;
+
+        public IConfigBase GetCarrierForNode(object p0) => default;
+
+        public IEnumerable GetConnsFromCpu(object p0, object p1) => default;
+
+        public dynamic GetSlotNumber(object p0) => default;
+
+        public dynamic GetLocalNode(object p0) => default;
+
+        public ICoreObject GetRemoteConnPoint(object p0) => default;
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -62,5 +65,29 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         void AddConnLink(ICoreObject connPoint, int relation, ICoreObject target);
 
         void RemoveConnLinkForConnectionPoint(object p0, object p1);
+
+        void AddConnLink(object p0, object p1, object p2);
+
+        IEnumerable GetConnsFromCpu(object p0, object p1);
+
+        ICoreObject GetRemoteTarget(object p0);
+
+        dynamic GetConnsFromTarget(object p0, object p1);
+
+        dynamic GetRemoteNode(object p0);
+
+        dynamic GetLocalNode(object p0);
+
+        Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase GetDevice(object p0);
+
+        IConfigObjectCollection GetPossibleNodes(object p0, object p1);
+
+        ICoreObject GetRemoteConnPoint(object p0);
+
+        IConfigBase GetCarrierForNode(object p0);
+
+        dynamic GetRackForDeviceItem(object p0);
+
+        dynamic GetSlotNumber(object p0);
     }
 }

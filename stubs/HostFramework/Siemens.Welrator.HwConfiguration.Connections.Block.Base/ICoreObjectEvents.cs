@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,6 +61,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface ICoreObjectEvents
     {
-        dynamic ObjectDeletedEvent { get; set; }
+        event EventHandler<CoreObjectEventArgs> ObjectDeletedEvent;
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,7 +61,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
 {
     public interface IDialogFrame
     {
-        dynamic ButtonPressed { get; set; }
+        event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
         void Show();
     }
 }

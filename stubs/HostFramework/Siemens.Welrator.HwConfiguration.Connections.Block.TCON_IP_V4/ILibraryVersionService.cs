@@ -60,5 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
     public interface ILibraryVersionService
     {
         dynamic GetVisualizationLibDisplayVersionByLibGuid(object p0, object p1);
+
+        string GetVisualizationLibDisplayVersionByLibGuid(ICoreObject target, Guid libraryGuid);
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.ObjectFrame;
 using System;
 using System.Collections;
@@ -64,13 +66,13 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Model
 
         public const RelationId Conn2RemoteTargets = (RelationId)301;
 
-        public static dynamic TypeId { get; set; }
+        public static readonly TypeId TypeId = new TypeId("Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData");
 
-        public static bool Conn2Conn { get; set; }
-
-
-        public static dynamic Target { get; set; }
+        public static readonly RelationId Conn2Conn = (RelationId)136;
+        public static readonly RelationId Target = (RelationId)135;
 
         public static bool Conn2Nodes { get; set; }
+
+        public static readonly RelationId Conn1Nodes = (RelationId)131;
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -62,5 +64,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections
     {
         IConnInfo CreateConnectionInformation(NameVersion connPointType, ICoreObject localTarget, ICoreObject remoteTarget);
         bool CreateConnection(IConnInfo connInfo, bool withUndo);
+
+
     }
 }

@@ -57,10 +57,11 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
 {
-    public class NamedValueMamber
+    public class NamedValueMamber : IConfigBase
     {
-        public dynamic Value { get; set; }
-        public dynamic Name { get; set; }
+        public object Value { get; set; }
+
+        public string Name { get; set; }
 
         public ILinkAccess LinkAccess { get; set; }
 
@@ -83,5 +84,30 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
         public dynamic AcfManager { get; set; }
 
         public IEvvazaEvents Events { get; set; }
+
+        public NamedValueMamber()
+        {
+        }
+
+        public NamedValueMamber(string name, object value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public object ExtendedValue1 { get; set; }
+
+        public object ExtendedValue2 { get; set; }
+
+        private IConfigBase Config => Value as IConfigBase;
+
+        public override string ToString() => Name ?? string.Empty;
+
+
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
+
+
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,7 +62,10 @@ namespace Siemens.Welrator.HwConfiguration.Model
     public static class NodeData
     {
         public static ICoreObject Subnet { get; set; }
-        public static dynamic InRelations { get; set; }
+        public static class InRelations
+        {
+            public static readonly RelationId DeviceItemNodes = (RelationId)104;
+        }
         public static ICoreObject DeviceItem { get; set; }
         public static ICoreObject Parent { get; set; }
     }

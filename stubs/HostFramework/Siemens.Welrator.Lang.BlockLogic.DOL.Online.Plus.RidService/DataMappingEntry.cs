@@ -4,7 +4,7 @@ using System;
 
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
-    public class DataMappingEntry
+    public class DataMappingEntry : IDataMappingEntry
     {
 
         public dynamic ParentTypeDataRid { get; set; }
@@ -18,5 +18,15 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
         public dynamic Aid { get; set; }
 
         public dynamic IsArrayElement { get; set; }
+
+        public DataMappingEntry(int index, object localData)
+        {
+            Index = index;
+            LocalData = (localData as Siemens.Welrator.OpcUa.Base.Types.IWelratorExtensionInformation)?.ExtensionData ?? localData?.ToString();
+        }
+
+        public int Index { get; }
+
+        public string LocalData { get; }
     }
 }

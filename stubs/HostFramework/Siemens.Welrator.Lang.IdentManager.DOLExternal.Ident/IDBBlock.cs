@@ -59,6 +59,8 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
     public interface IDBBlock : IIdent
     {
-        dynamic GetBlock();
+        ICoreObject GetBlock();
+
+        IDBBlock Get(object nameOrNumber);
     }
 }

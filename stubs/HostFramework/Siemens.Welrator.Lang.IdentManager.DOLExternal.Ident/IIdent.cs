@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -64,7 +65,7 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 
         IDBBlock IdentManager { get; set; }
 
-        dynamic Name { get; set; }
+        string Name { get; }
 
         Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope Scope { get; }
 

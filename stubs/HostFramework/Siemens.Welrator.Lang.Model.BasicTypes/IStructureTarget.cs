@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.BasicTypes
 {
     public interface IStructureTarget
     {
+        Siemens.Automation.DomainServices.StructureProvider.IStructureItem TryFindStructureItem(string path);
     }
 }

@@ -62,5 +62,7 @@ namespace Siemens.Welrator.Lang.Model.Blocks
         dynamic BlockLanguage { get; set; }
 
         dynamic Number { get; set; }
+
+        dynamic BlockType { get; set; }
     }
 }

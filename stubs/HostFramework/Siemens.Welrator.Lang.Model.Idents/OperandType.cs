@@ -8,6 +8,6 @@ namespace Siemens.Welrator.Lang.Model.Idents
         ComplexElem,
         DB_Block,
         DB_Variable,
-        Db,
+        Db
     }
 }

@@ -3,7 +3,14 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
-    public class EnvironmentException
+    public class EnvironmentException : Exception
     {
+        public EnvironmentException()
+        {
+        }
+
+        public EnvironmentException(params object[] args)
+        {
+        }
     }
 }

@@ -5,11 +5,19 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
-    public class TargetTypeFilter
+    public class TargetTypeFilter : Siemens.Automation.Basics.Browsing.IBrowsingFilter
     {
 
         public bool MatchesFilter(IBrowsable browsable) => default;
 
         public IBrowsingFilter Clone() => default;
+
+        public TargetTypeFilter()
+        {
+        }
+
+        public TargetTypeFilter(params object[] args)
+        {
+        }
     }
 }

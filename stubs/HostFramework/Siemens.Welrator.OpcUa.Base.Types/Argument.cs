@@ -1,25 +1,34 @@
 // Part of the stand-in for the host framework.
 using Siemens.Welrator.OpcUa.Base.Types;
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public class Argument
+    public class Argument : IUaData
     {
-        public dynamic ArrayDimensions { get; set; }
-        public dynamic DataType { get; set; }
-        public dynamic DataTypeId { get; set; }
-        public dynamic Description { get; set; }
-        public dynamic Descriptions { get; set; }
-        public dynamic IsArray { get; set; }
-        public dynamic Name { get; set; }
-        public dynamic SimaticTypeDisplayStr { get; set; }
-        public dynamic ValueRank { get; set; }
+        public List<uint> ArrayDimensions { get; } = new List<uint>();
 
-        public dynamic WelratorTypeDisplayStr { get; set; }
+        public UaDataType DataType { get; set; }
 
-        public dynamic IsWelratorArray { get; set; }
+        public NodeId DataTypeId { get; set; }
 
-        public dynamic HasValueRank { get; set; }
+        public string Description { get; set; }
+
+        public List<LocalizedText> Descriptions { get; } = new List<LocalizedText>();
+
+        public bool IsArray => ValueRank >= 0;
+
+        public string Name { get; set; }
+
+        public string SimaticTypeDisplayStr => DataType?.BrowseName?.Name;
+
+        public int ValueRank { get; set; } = -1;
+
+        public string WelratorTypeDisplayStr => SimaticTypeDisplayStr;
+
+        public bool IsWelratorArray => IsArray;
+
+        public bool HasValueRank => ValueRank != -1;
     }
 }

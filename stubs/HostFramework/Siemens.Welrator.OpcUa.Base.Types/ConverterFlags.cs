@@ -8,6 +8,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
     {
         None = 0,
         FixNodeIdWarning = 1,
-        TestRoundTrip = 2,
+        TestRoundTrip = 2
     }
 }

@@ -6,9 +6,11 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class ExtensionInformation : IWelratorExtensionInformation
     {
-        public dynamic DisplayNodeId { get; set; }
-        public dynamic ExtensionData { get; set; }
-        public dynamic ExtensionId { get; set; }
+        public string DisplayNodeId { get; set; }
+
+        public string ExtensionData { get; set; }
+
+        public int ExtensionId { get; set; }
 
         string IWelratorExtensionInformation.ExtensionData { get { return ExtensionData; } }
 

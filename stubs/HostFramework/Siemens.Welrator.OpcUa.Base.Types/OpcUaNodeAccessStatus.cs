@@ -10,6 +10,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         NoNodeFoundForPredicate,
         NodeFound,
         NodeIdInvalid,
-        ReferenceTypeNodeIdInvalid,
+        ReferenceTypeNodeIdInvalid
     }
 }

@@ -1,18 +1,28 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaDataType : UaType
     {
-        public dynamic BrowseName { get; set; }
-        public dynamic Definition { get; set; }
+        public UaDataTypeDefinition Definition { get; set; }
         public dynamic HasEncodingRef { get; set; }
         public dynamic Id { get; set; }
-        public dynamic IsAbstract { get; set; }
         public dynamic IsEnumeration { get; set; }
-        public dynamic IsStructure { get; set; }
-        public dynamic NodeId { get; set; }
+        public bool IsStructure => Definition != null;
         public dynamic SimaticDisplayStr { get; set; }
+        public dynamic IsArgument { get; set; }
+        public dynamic WelratorDisplayStr { get; set; }
+    }
+
+    /// <summary>The fields of a structured data type.</summary>
+    public class UaDataTypeDefinition
+    {
+        public string Name { get; set; }
+
+        public bool IsUnion { get; set; }
+
+        public List<UaField> Fields { get; } = new List<UaField>();
     }
 }

@@ -1,16 +1,23 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaMethod : UaInstance, ISimaticExtensionInformationSource
     {
-        public dynamic Executable { get; set; }
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
+        public bool Executable { get; set; } = true;
         public dynamic Extension { get; set; }
-        public dynamic FilterId { get; set; }
-        public dynamic GetInputArguments(params object[] args) => null;
+        public UaVariable InputArguments { get; set; }
+
+        public UaVariable GetInputArguments() => InputArguments;
         public dynamic GetLocalDataExtension(params object[] args) => null;
-        public dynamic GetOutputArguments(params object[] args) => null;
-        public dynamic ParentNodeSet { get; set; }
+        public UaVariable OutputArguments { get; set; }
+
+        public UaVariable GetOutputArguments() => OutputArguments;
     }
 }

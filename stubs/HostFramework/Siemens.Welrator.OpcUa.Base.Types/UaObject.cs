@@ -1,18 +1,20 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaObject : UaInstance, ISimaticExtensionInformationSource
     {
-        public dynamic BrowseName { get; set; }
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
         public dynamic DisplayNames { get; set; }
-        public dynamic EventNotifier { get; set; }
+        public byte EventNotifier { get; set; }
         public dynamic Extension { get; set; }
-        public dynamic FilterId { get; set; }
-        public dynamic FindReferences(params object[] args) => null;
-        public dynamic IsFolder { get; set; }
-        public dynamic ParentNodeSet { get; set; }
-        public dynamic TypeDefinitionRef { get; set; }
+        public List<UaReference> FindReferences(NodeId referenceType) => References.Where(r => referenceType == null || referenceType.Equals(r.ReferenceType)).ToList();
+        public bool IsFolder { get; set; }
     }
 }

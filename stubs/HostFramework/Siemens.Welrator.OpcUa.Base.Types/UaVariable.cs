@@ -1,10 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaVariable : UaInstance, ISimaticExtensionInformationSource
     {
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
         [Flags]
         public enum AccessLevelT
         {
@@ -25,28 +30,22 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             ReadWrite = 8192,
             Readable = 16384,
         }
-        public dynamic AccessLevel { get; set; }
-        public dynamic Arguments { get; set; }
+        public uint AccessLevel { get; set; } = 1;
+        public List<Argument> Arguments { get; } = new List<Argument>();
         public dynamic ArrayDimensions { get; set; }
-        public dynamic BrowseName { get; set; }
-        public dynamic DataType { get; set; }
         public dynamic DataTypeId { get; set; }
-        public dynamic FilterId { get; set; }
         public dynamic FirstChild { get; set; }
         public static dynamic GetEnumAccessLevelT(params object[] args) => null;
         public dynamic GetExtensions(params object[] args) => null;
         public dynamic GetLocalDataExtension(params object[] args) => null;
-        public dynamic HasArrayDimensions { get; set; }
-        public dynamic IsArgument { get; set; }
-        public dynamic IsArray { get; set; }
-        public dynamic IsStructure { get; set; }
-        public dynamic MinimumSamplingInterval { get; set; }
-        public dynamic NodeId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
-        public dynamic SimaticExtensionInformation { get; set; }
+        public bool HasArrayDimensions { get; set; }
+        public bool IsArgument { get; set; }
+        public bool IsArray { get; set; }
+        public bool IsStructure { get; set; }
+        public double MinimumSamplingInterval { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
-        public dynamic ValueRank { get; set; }
-        public dynamic Values { get; set; }
+        public int ValueRank { get; set; } = -1;
+        public List<Variant> Values { get; } = new List<Variant>();
         public dynamic WelratorExtensionInformation { get; set; }
         public dynamic WelratorTypeDisplayStr { get; set; }
     }

@@ -6,6 +6,6 @@ namespace Siemens.Welrator.OpcUa.Bl.Online.Subscription
     public enum XRefObjectState
     {
         Missing,
-        OK,
+        OK
     }
 }

@@ -84,8 +84,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;
 
-        public bool ControllerTarget { get; set; }
+        public dynamic ControllerTarget { get; set; }
 
         public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
+
     }
 }

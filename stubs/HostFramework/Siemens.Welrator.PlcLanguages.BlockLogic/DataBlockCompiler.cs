@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.Basics;
 using System.Collections.Generic;
 using System;
@@ -56,5 +57,10 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>The steps of all data-block compilers of the process, e.g. "Compile PLC_1_Connection_DB".</summary>
+        public static List<string> Steps { get; } = new List<string>();
+
+        private string Name => (m_Block?.CoreObject as CoreObject)?.Name;
     }
 }

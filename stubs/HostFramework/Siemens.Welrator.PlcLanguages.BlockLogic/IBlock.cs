@@ -66,7 +66,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         ICoreObject CoreObject { get; }
 
-        bool ControllerTarget { get; set; }
+        dynamic ControllerTarget { get; set; }
 
         IFeedbackContext FeedbackContext { get; }
 

@@ -64,8 +64,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         dynamic GetBlocksByTypeAndLanguage(params object[] args);
         dynamic GetUniqueName(params object[] args);
 
-        ICoreObject[] FindBlockByAddress(object p0, object p1, object p2);
 
         IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype);
+
+        ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number);
     }
 }

@@ -68,5 +68,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         IBlockHeader Header { get; }
 
         IPLCInfo PLC { get; }
+
+        dynamic IsReadOnly { get; set; }
     }
 }

@@ -59,5 +59,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IPLCLibraryElement
     {
+
+        string Name { get; }
+
+        LibraryElementNamespace Namespace { get; }
     }
 }

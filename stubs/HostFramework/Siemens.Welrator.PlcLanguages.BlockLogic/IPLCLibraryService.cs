@@ -67,5 +67,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         /// <summary>The library type of that id on the controller; null when the controller does not offer it.</summary>
         object FindPlcType(object typeObjectId, ICoreObject target);
+
+        IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace);
+
+        ICoreObject CopyPlcLibraryObjectToProject(IPLCLibraryElement element, ICoreObject target, bool overwrite);
     }
 }

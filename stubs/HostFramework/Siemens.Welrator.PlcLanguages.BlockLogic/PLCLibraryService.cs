@@ -111,5 +111,34 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        public IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace)
+        {
+            return string.IsNullOrEmpty(name) ? null : new Element(name, libraryNamespace);
+        }
+
+        public ICoreObject CopyPlcLibraryObjectToProject(IPLCLibraryElement element, ICoreObject target, bool overwrite)
+        {
+            var owner = target as CoreObject;
+            if (owner == null || element == null)
+            {
+                return null;
+            }
+            CoreObject existing = owner.Children.FirstOrDefault(c => c.IsTypeOf("DataType") && c.Name == element.Name);
+            return existing ?? owner.AddChild(new CoreObject("DataType", element.Name));
+        }
+
+        private class Element : IPLCLibraryElement
+        {
+            public Element(string name, LibraryElementNamespace libraryNamespace)
+            {
+                Name = name;
+                Namespace = libraryNamespace;
+            }
+
+            public string Name { get; }
+
+            public LibraryElementNamespace Namespace { get; }
+        }
     }
 }

@@ -3,8 +3,8 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class AddedEventArgs
+    public class AddedEventArgs : EventArgs
     {
-        public dynamic Member { get; set; }
+        public IMember Member { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.FileService;
 using Siemens.Automation.Basics;
@@ -193,7 +195,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
             public string TypeName { get; }
 
-            public IMemberTypeData TypeData => this;
+            public dynamic TypeData => this;
 
             public string DisplayName => TypeName;
 
@@ -271,6 +273,28 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public dynamic FirstLevelMember { get; set; }
 
         public dynamic LocalId { get; set; }
+
+        IMemberList IMember.Children { get { return Children; } }
+
+        IMember IMember.FirstLevelMember { get { return FirstLevelMember; } }
+
+        IMemberList IMemberContainer.Children { get { return Children; } }
+
+        string IMember.Name { get { return Name; } set { Name = value; } }
+
+        IMember IMember.Parent { get { return Parent; } }
+
+        public List<dynamic> GetErrors(params object[] args) => new List<dynamic>();
+
+        public void Delete() { }
+
+        public dynamic IsHmiReadonly { get; set; }
+
+        public IEnumerator<IMember> GetEnumerator() => Enumerable.Empty<IMember>().GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
     }
 
         private class MonitorContainer : IPropertyContainer
@@ -287,6 +311,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
             public IList<string> Properties => new[] { m_MonitorValue.PropertyName };
 
             public IPropertyAdapter this[string name] => name == m_MonitorValue.PropertyName ? m_MonitorValue : null;
+
+        public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
         }
 
         public dynamic GetUniqueName(params object[] args) => default;
@@ -295,7 +321,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public dynamic ChildrenCount { get; set; }
 
-        public ICoreObject[] FindBlockByAddress(object p0, object p1, object p2) => default;
+        public ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number) => new ICoreObject[0];
 
         public dynamic Children { get; set; }
 
@@ -317,5 +343,13 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
             Member member;
             return name != null && m_Members.TryGetValue(name, out member) ? member : null;
         }
+
+        IMemberList IMemberDataView.Children { get { return Children; } }
+
+
+
+
+
+
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.PLInterface;
@@ -78,5 +79,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         }
 
         public static dynamic GetBlockInterface<T>(params object[] args) => null;
+
+        /// <summary>The member view of a block's interface, as the block's core object serves it.</summary>
+        public static IMemberStructuralView GetBlockInterfaceService<T0>(object block)
+        {
+            return (block as ICoreObject)?.GetService<IMemberStructuralView>();
+        }
     }
 }

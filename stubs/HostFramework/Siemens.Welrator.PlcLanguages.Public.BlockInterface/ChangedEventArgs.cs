@@ -70,10 +70,14 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public MemberProperty ChangedProperty { get; }
 
-        public dynamic NewValue { get; set; }
+        public string NewValue { get; set; }
 
-        public dynamic OldValue { get; set; }
+        public string OldValue { get; set; }
 
         public bool IsFromUndoAction { get; set; }
+
+        public dynamic NewName { get; set; }
+
+        public dynamic OldName { get; set; }
     }
 }

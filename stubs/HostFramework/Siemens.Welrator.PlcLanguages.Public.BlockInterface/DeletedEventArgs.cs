@@ -3,8 +3,8 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class DeletedEventArgs
+    public class DeletedEventArgs : EventArgs
     {
-        public dynamic ParentContainer { get; set; }
+        public IMember ParentContainer { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
@@ -57,12 +59,12 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember : IMemberBase
+    public interface IMember : IMemberBase, IMemberContainer, IServiceProvider
     {
         ICoreObject Block { get; }
         MemberID MemberID { get; }
         string TypeName { get; }
-        IMemberTypeData TypeData { get; }
+        dynamic TypeData { get; }
         string DefaultValue { get; }
         string DisplayValue { get; set; }
         bool HasErrors { get; }
@@ -74,15 +76,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         IPropertyContainer GetPropertyContainer();
 
         dynamic AccessPath { get; set; }
-
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
 
         dynamic ChildrenCount { get; set; }
 
         dynamic Comment { get; set; }
-
-        dynamic FirstLevelMember { get; set; }
-
+        IMember FirstLevelMember { get; }
 
         dynamic Id { get; set; }
 
@@ -99,11 +98,17 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic LocalId { get; set; }
 
         IMemberRoot MemberView { get; }
-
-        dynamic Name { get; set; }
-
-        dynamic Parent { get; set; }
+        string Name { get; set; }
+        IMember Parent { get; }
 
         dynamic Section { get; set; }
+
+        List<dynamic> GetErrors(params object[] args);
+
+        dynamic IsHmiReadonly { get; set; }
+
+        void Delete();
+
+
     }
 }

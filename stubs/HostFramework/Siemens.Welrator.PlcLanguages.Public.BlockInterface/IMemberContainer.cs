@@ -57,9 +57,9 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMemberContainer
+    public interface IMemberContainer : System.Collections.Generic.IEnumerable<IMember>
     {
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
 
         dynamic Parent { get; set; }
 

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -63,8 +65,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         IMemberLookupResult Lookup(AccessPath path);
 
         dynamic AddChild(params object[] args);
-
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
 
         dynamic ChildrenCount { get; set; }
 
@@ -75,5 +76,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         event EventHandler<ChangedEventArgs> Changed;
 
         dynamic UseBulkMode();
+
+
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,8 +62,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberRoot
     {
         dynamic Base { get; set; }
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
+
+        ICoreObject Block { get; }
 
         IMember Find(object p0);
+
+        IMemberRoot CreateDataView(object p0);
     }
 }

@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Automation.CommonServices.ClipboardService;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,12 +59,18 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMemberStructuralView
+    public interface IMemberStructuralView : IMemberRoot, IEnumerable<IMember>
     {
         void SwitchViewElements(object p0, object p1);
         IMemberDataView CreateDataView(object p0);
         bool ChildrenCount { get; set; }
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
         dynamic UseBulkMode();
+
+        dynamic BlockBL { get; set; }
+
+        IMemberView MemberView { get; }
+
+        dynamic RecursiveAll(object p0);
     }
 }

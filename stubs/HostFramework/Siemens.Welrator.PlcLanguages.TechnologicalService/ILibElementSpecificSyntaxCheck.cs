@@ -59,5 +59,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface ILibElementSpecificSyntaxCheck
     {
+
+        /// <summary>Checks one call, given the actual parameters of its pins in pin order.</summary>
+        bool CheckCall(IInstruction instruction, IList<IIdent> actualParameters);
     }
 }

@@ -118,6 +118,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         public dynamic Name { get; set; }
 
         public IDBBlock IdentManager { get; set; }
+
+        string IIdent.Name { get { return Name; } }
         }
 
         public dynamic IsEnvironmentReadOnly { get; set; }

@@ -96,7 +96,7 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
       public string TypeName => null;
 
-      public IMemberTypeData TypeData => null;
+      public dynamic TypeData => null;
 
       public string DefaultValue => null;
 
@@ -169,6 +169,28 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         public dynamic LocalId { get; set; }
 
         public dynamic Comment { get; set; }
+
+        IMemberList IMember.Children { get { return Children; } }
+
+        IMember IMember.FirstLevelMember { get { return FirstLevelMember; } }
+
+        IMemberList IMemberContainer.Children { get { return Children; } }
+
+        string IMember.Name { get { return Name; } set { Name = value; } }
+
+        IMember IMember.Parent { get { return Parent; } }
+
+        public List<dynamic> GetErrors(params object[] args) => new List<dynamic>();
+
+        public void Delete() { }
+
+        public dynamic IsHmiReadonly { get; set; }
+
+        public IEnumerator<IMember> GetEnumerator() => Enumerable.Empty<IMember>().GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
     }
   }
 }

@@ -16,6 +16,7 @@ using Siemens.Welrator.Tech.TmBase.Common;
 using Siemens.Welrator.Tech.TmBase.Spl;
 using Siemens.Welrator.Tech.TmBase.Step7.LangEditorSupport;
 using Action = Siemens.Automation.ObjectFrame.Meta.Action;
+using PropertyContainer = Siemens.Welrator.Tech.TechModules.DataBinding.PropertyContainer;
 
 namespace Siemens.Welrator.Tech.TechModules.HSC1500
 {

@@ -6,6 +6,7 @@ using Siemens.Welrator.Lang;
 using Siemens.Welrator.Tech.TechModules.DataBinding;
 using Siemens.Welrator.Tech.TechModules.Resources;
 using Siemens.Welrator.Tech.TmBase.SPL;
+using PropertyContainer = Siemens.Welrator.Tech.TechModules.DataBinding.PropertyContainer;
 
 namespace Siemens.Welrator.Tech.TechModules.SSIENC
 {

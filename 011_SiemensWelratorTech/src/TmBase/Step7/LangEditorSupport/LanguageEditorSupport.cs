@@ -8,6 +8,7 @@ using Siemens.Welrator.Tech.TechModules.Resources;
 using Siemens.Welrator.Tech.TmBase.Utilities;
 using IPropertyContainer = Siemens.Automation.Basics.DataBinding.IPropertyContainer;
 using Siemens.Automation.ObjectFrame;
+using PropertyContainer = Siemens.Welrator.Tech.TechModules.DataBinding.PropertyContainer;
 
 namespace Siemens.Welrator.Tech.TmBase.Step7.LangEditorSupport
 {

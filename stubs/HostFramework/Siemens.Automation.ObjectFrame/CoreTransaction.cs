@@ -1,0 +1,15 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.ObjectFrame
+{
+    /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
+    public sealed class CoreTransaction : System.IDisposable
+    {
+        public bool Committed { get; private set; }
+
+        public void Commit() => Committed = true;
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+using Siemens.Automation.ObjectFrame;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public class ConfigAttributeInfo
+    {
+        public string Name { get; set; }
+
+        public ConfigTextCategory TextCategory { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// Part of the stand-in for the host framework.
+
+namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
+{
+    /// <summary>The type a data block is made of, by name (e.g. TCON_IP_v4).</summary>
+    public class DatablockOfType
+    {
+        public DatablockOfType(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public override string ToString() => Name;
+    }
+}

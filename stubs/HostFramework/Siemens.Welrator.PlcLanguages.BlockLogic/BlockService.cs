@@ -1,0 +1,183 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System;
+using System.Globalization;
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    /// <summary>
+    /// The blocks of a controller of the in-memory project: a data block has the block class DB and
+    /// its number in the Number attribute.
+    /// </summary>
+    public class BlockService : IDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy
+    {
+        /// <summary>The block of the controller (or folder) with this name; a data block for the class DB, any block for Unspecific.</summary>
+        public ICoreObject FindBlockByName(object parent, object blockClass, object name)
+        {
+            var owner = parent as CoreObject;
+            string text = name as string;
+            if (owner == null || string.IsNullOrEmpty(text))
+            {
+                return null;
+            }
+            bool dataBlocksOnly = blockClass is BlockClass kind && kind == BlockClass.DB;
+            return owner.Descendants().FirstOrDefault(o => (o.IsTypeOf("DataBlock") || (!dataBlocksOnly && o.IsTypeOf("Block")))
+                && string.Equals(o.Name, text, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number)
+        {
+            var owner = target as CoreObject;
+            if (owner == null || blockClass != BlockClass.DB)
+            {
+                return new ICoreObject[0];
+            }
+            string text = number.ToString(CultureInfo.InvariantCulture);
+            return owner.Descendants().Where(o => o.IsTypeOf("DataBlock") && string.Equals(o.GetAttribute("Number") as string, text, StringComparison.Ordinal)).ToArray<ICoreObject>();
+        }
+
+        private readonly Dictionary<ICoreObject, BlockDeletedEventHandler> m_Deleted = new Dictionary<ICoreObject, BlockDeletedEventHandler>();
+        private readonly Dictionary<ICoreObject, BlockModifiedEventHandler> m_Modified = new Dictionary<ICoreObject, BlockModifiedEventHandler>();
+
+        /// <summary>Calls the handler when a block of the controller is deleted.</summary>
+        public void AddBlockDeletedHandler(ICoreObject target, BlockClass blockClass, BlockDeletedEventHandler handler)
+        {
+            m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers);
+            m_Deleted[target] = handlers + handler;
+            foreach (CoreObject block in (target as CoreObject)?.Descendants().Where(o => o.IsTypeOf("DataBlock")) ?? Enumerable.Empty<CoreObject>())
+            {
+                block.ObjectDeletedEvent -= OnObjectDeleted;
+                block.ObjectDeletedEvent += OnObjectDeleted;
+            }
+        }
+
+        public void AddBlockModifiedHandler(ICoreObject target, BlockClass blockClass, BlockModifiedEventHandler handler, string[] attributeFilter)
+        {
+            m_Modified.TryGetValue(target, out BlockModifiedEventHandler handlers);
+            m_Modified[target] = handlers + handler;
+        }
+
+        public void RemoveBlockDeletedHandler(ICoreObject target, BlockClass blockClass, BlockDeletedEventHandler handler)
+        {
+            if (m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers))
+            {
+                m_Deleted[target] = handlers - handler;
+            }
+        }
+
+        public void RemoveBlockModifiedHandler(ICoreObject target, BlockClass blockClass, BlockModifiedEventHandler handler)
+        {
+            if (m_Modified.TryGetValue(target, out BlockModifiedEventHandler handlers))
+            {
+                m_Modified[target] = handlers - handler;
+            }
+        }
+
+        private void OnObjectDeleted(object sender, CoreObjectEventArgs e)
+        {
+            ICoreObject target = e.CoreObject?.GetTarget();
+            if (target != null && m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers))
+            {
+                handlers?.Invoke(this, new CoreObjectCollectionEventArgs());
+            }
+        }
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach()
+        {
+        }
+
+        public void PreDetach()
+        {
+        }
+
+        public void Detach()
+        {
+        }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+
+        public dynamic CreateUserDataType(params object[] args) => default;
+
+        public dynamic FindBlockByName(params object[] args) => default;
+
+        public dynamic AddBlockModifiedHandler(object p0, object p1, object p2, object p3) => default;
+
+        public dynamic GetBlocksByTypeAndLanguage(params object[] args) => default;
+
+
+        public dynamic AddBlockDeletedHandler(object p0, object p1, object p2) => default;
+
+        public dynamic GetUniqueName(params object[] args) => default;
+
+        public dynamic RemoveBlockDeletedHandler(object p0, object p1, object p2) => default;
+
+        public dynamic RemoveBlockModifiedHandler(object p0, object p1, object p2) => default;
+
+        public IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype) => default;
+    }
+}
