@@ -5,7 +5,7 @@ using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainerExtender : IPropertyContainer
+    public interface IPropertyContainerExtender : IPropertyContainer, IServiceProvider
     {
 
         event EventHandler ObjectChanged;

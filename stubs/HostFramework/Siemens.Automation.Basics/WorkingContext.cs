@@ -8,6 +8,10 @@ namespace Siemens.Automation.Basics
         {
             Parent = parent;
             DlcManager = new DlcManager(this);
+            if (parent == null)
+            {
+                s_Current = this;
+            }
             if (ApplicationWorkingContextInBusinessLogic == null)
             {
                 ApplicationWorkingContextInBusinessLogic = this;

@@ -109,8 +109,8 @@ namespace Siemens.Automation.ObjectFrame.Meta
 
         public override int GetHashCode() => Name == null ? 0 : Name.GetHashCode();
 
-        public static bool operator ==(TypeId a, TypeId b) => a.Equals(b);
+        public static bool operator ==(TypeId a, TypeId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
 
-        public static bool operator !=(TypeId a, TypeId b) => !a.Equals(b);
+        public static bool operator !=(TypeId a, TypeId b) => !(a == b);
     }
 }

@@ -57,8 +57,6 @@ namespace Siemens.Automation.ObjectFrame
 
         public CoreMeta Meta { get; } = new CoreMeta();
 
-        public IWorkingContext WorkingContext => null;
-
         public ICoreObject EnvironmentRootObject => m_Project.Roots.FirstOrDefault();
 
         /// <summary>Copies the objects with their attributes and children under the target; returns the copies.</summary>
@@ -101,26 +99,6 @@ namespace Siemens.Automation.ObjectFrame
             string text = guid?.ToString();
             return new CoreObjectCollection(m_Project.AllObjects.Where(o => o.Guid.ToString() == text && !o.IsDeleted));
         }
-
-        public string ClassName => GetType().FullName;
-
-        public Siemens.Automation.Basics.PreDetachResults CanUnload => Siemens.Automation.Basics.PreDetachResults.CanUnload;
-
-        public bool Attach(Siemens.Automation.Basics.IWorkingContext workingContext) => true;
-
-        public void PostAttach()
-        {
-        }
-
-        public void PreDetach()
-        {
-        }
-
-        public void Detach()
-        {
-        }
-
-        public Siemens.Automation.Basics.IDlc Clone(Siemens.Automation.Basics.IWorkingContext workingContext) => this;
 
         public ICoreObject[] LookupInstanceByGuid(Guid guid) => m_Project.AllObjects.Where(o => o.Guid == guid).ToArray<ICoreObject>();
 

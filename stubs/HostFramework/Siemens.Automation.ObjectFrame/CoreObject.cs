@@ -302,7 +302,7 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         /// <summary>The working context the object is used in: the host's.</summary>
-        public Siemens.Automation.Basics.IWorkingContext WorkingContext => Siemens.Automation.Basics.WorkingContext.Current;
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext => GetWorkingContext() ?? Siemens.Automation.Basics.WorkingContext.Current;
 
         /// <summary>The stand-in's browsing returns no related objects; relations are read through GetLinkedObjects.</summary>
         public Siemens.Automation.Basics.Browsing.IBrowsableCollection GetRelatedObjects(string[] relationNames, Siemens.Automation.Basics.Browsing.IBrowsingFilter filter,
@@ -447,7 +447,7 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);
 
-        public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext;
+        public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext ?? (Context as Siemens.Automation.Basics.IDlc)?.WorkingContext;
 
         public T GetService<T>() where T : class => GetCoreService(typeof(T)) as T;
 

@@ -118,8 +118,8 @@ namespace Siemens.Automation.ObjectFrame
 
         public long Value { get; }
 
-        public static bool operator ==(ObjectId a, ObjectId b) => a.Equals(b);
+        public static bool operator ==(ObjectId a, ObjectId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
 
-        public static bool operator !=(ObjectId a, ObjectId b) => !a.Equals(b);
+        public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
     }
 }
