@@ -30,7 +30,11 @@ namespace Siemens.Automation.Basics
         public void Provide(string id, object instance)
         {
             m_Loaded[id] = instance;
+            m_Provided.Add(id);
         }
+
+        /// <summary>The ids whose objects the host provided: they stay loaded when a part unloads them.</summary>
+        private readonly HashSet<string> m_Provided = new HashSet<string>();
 
         /// <summary>The objects loaded so far.</summary>
         public IEnumerable<object> LoadedObjects => m_Loaded.Values;
@@ -71,7 +75,7 @@ namespace Siemens.Automation.Basics
 
         public void Unload(string id)
         {
-            if (m_Loaded.TryGetValue(id, out object loaded))
+            if (!m_Provided.Contains(id) && m_Loaded.TryGetValue(id, out object loaded))
             {
                 m_Loaded.Remove(id);
                 if (loaded is IDlc dlc)

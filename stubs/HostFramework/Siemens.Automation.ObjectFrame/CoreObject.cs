@@ -173,7 +173,32 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         /// <summary>Given by the project file or by <see cref="CoreProject.AssignIds"/>.</summary>
-        public ObjectId Id { get; set; }
+        /// <summary>The object's id; an object added to the project gets the next free one when it is first asked for.</summary>
+        public ObjectId Id
+        {
+            get
+            {
+                if (m_ObjectId == null && !s_AssigningIds && Project != null)
+                {
+                    s_AssigningIds = true;
+                    try
+                    {
+                        Project.AssignIds();
+                    }
+                    finally
+                    {
+                        s_AssigningIds = false;
+                    }
+                }
+                return m_ObjectId;
+            }
+            set { m_ObjectId = value; }
+        }
+
+        private ObjectId m_ObjectId;
+
+        [ThreadStatic]
+        private static bool s_AssigningIds;
 
         public Guid Guid { get; } = Guid.NewGuid();
 
@@ -449,7 +474,7 @@ namespace Siemens.Automation.ObjectFrame
 
         public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext ?? (Context as Siemens.Automation.Basics.IDlc)?.WorkingContext;
 
-        public T GetService<T>() where T : class => GetCoreService(typeof(T)) as T;
+        public T GetService<T>() where T : class => (GetCoreService(typeof(T)) ?? GetService(typeof(T))) as T;
 
         public IGenericAttributeSet GetGenericAttributeSet<T>(bool create)
         {

@@ -67,7 +67,14 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsReadOnly => false;
 
-        public ICoreContext ProjectContext { get; set; }
+        private ICoreContext m_ProjectContext;
+
+        /// <summary>The context of the project opened in the working context, unless one was set.</summary>
+        public ICoreContext ProjectContext
+        {
+            get { return m_ProjectContext ?? CoreProject.Of(WorkingContext)?.Context ?? CoreProject.Current?.Context; }
+            set { m_ProjectContext = value; }
+        }
 
         public IQueryExpression CreateQuery(string queryText) => m_Project?.Context.CreateQuery(queryText);
 
