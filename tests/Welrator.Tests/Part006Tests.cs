@@ -177,5 +177,13 @@ namespace Welrator.Tests
             Assert.Equal("ServerInterfacePaste Ok: ", host.Run("O15", "A/UA/Servers/S", "B/UA/Servers"));
             Assert.Empty(host.Object("B/UA/Servers").Children);
         }
+    
+        [Fact]
+        public void O8_ACompleteDownloadCompilesTheInterfacesAndAsksForTheServerRestart()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "COMPLETE");
+            Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
+                         "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
+        }
     }
 }

@@ -238,5 +238,24 @@ namespace HostRunner.Jobs
             return command + " " + Describe(result) + ": " + string.Join(", ", destination.Children.Select(c => c.Name +
                 " (" + (c.GetAttribute("Subtype") ?? c.TypeName) + ", nodeset of " + (((c.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
         }
+    
+        [Job("O8", "<controller> [COMPLETE|<load type>]   the pre-download check: the interfaces the download compiles first and the load conditions set")]
+        private static object PreDownloadCheck(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.LoadServiceDlc");
+            var check = (Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload)provider.GetService(typeof(Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload));
+            var arguments = new NameObjectCollection();
+            if (args.Length > 1) arguments["AdditionalLoadInfo"] = args[1];
+            ICommand download = host.CommandProcessor.CreateCommand("Download", new ArrayList { host.Object(args[0]) }, arguments);
+            check.Init(1, download, null, null, null, null, null);
+            var toCompile = new System.Collections.Generic.List<Siemens.Automation.OMSPlus.Managed.NeedCompile>();
+            bool compile = check.CheckForNeedCompile(1, toCompile);
+            check.CheckBeforeDownload(1);
+            check.Dispose();
+            var conditions = (Siemens.Automation.DomainServices.LoadConditionService)host.WorkingContext.DlcManager.Load("Siemens.Automation.DomainServices.LoadConditionService");
+            return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
+                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
+        }
     }
 }
