@@ -21,8 +21,11 @@ namespace Siemens.Automation.DomainServices
         {
         }
 
+        /// <summary>(object to compile[, compile id])</summary>
         public NeedCompile(params object[] args)
         {
+            ObjectToCompile = args != null && args.Length > 0 ? args[0] as ICoreObject : null;
+            CompileId = args != null && args.Length > 1 ? args[1] as string : null;
         }
 
         public string CompileId { get; set; }
