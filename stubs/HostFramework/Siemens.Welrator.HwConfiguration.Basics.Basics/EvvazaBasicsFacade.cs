@@ -113,39 +113,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public IWorkingContext WorkingContext { get; set; }
 
-        private class LeanConfigObject : ILeanConfigObject
-        {
-            public LeanConfigObject(OperationalMode operationalMode)
-            {
-                OperationalMode = operationalMode;
-            }
-
-            public OperationalMode OperationalMode { get; }
-
-            /// <summary>The lean object holds no attributes but its mode: every read gives the default.</summary>
-            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => defaultValue;
-
-        public IEvvazaEvents Events { get; set; }
-
-        public ITypeAttributes ConfigObjectType { get; set; }
-
-        public dynamic AcfManager { get; set; }
-
-        public new IAttributeAccess AttributeAccess { get; set; }
-
-        public IEvvazaBasicsFacade EvvazaBasicsFacade { get; set; }
-
-        public ICoreObject CoreObject { get; set; }
-
-        public IConfigBase ConfigObject { get; set; }
-
-        public IBaseActions BaseActions { get; set; }
-
-        public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
-
-        public ILinkAccess LinkAccess { get; set; }
-    }
-
         private class TypeAttribute : ITypeAttributeInfo
         {
             public TypeAttribute(string value)
@@ -218,7 +185,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         public bool EvvazaMetaService { get; set; }
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
-        public class HardwareObject : IConfigBase, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
+        public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
         {
             private readonly CoreObject m_Core;
             private readonly EvvazaBasicsFacade m_Facade;
@@ -245,7 +212,18 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public ILinkAccess LinkAccess => this;
 
-            public OperationalMode OperationalMode => OperationalMode.None;
+            /// <summary>The object's attribute OperationalMode (a number of mode flags); None without it.</summary>
+            public OperationalMode OperationalMode
+            {
+                get
+                {
+                    object value = m_Core.GetAttribute("OperationalMode");
+                    return value == null ? OperationalMode.None : (OperationalMode)System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+
+            /// <summary>An attribute read in the light-weight view: the same attribute of the core object.</summary>
+            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => GetAnyAttribute(attributeName, accessCode, defaultValue);
 
             public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
 

@@ -120,7 +120,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
 
     /// <summary>
     /// The published property of that name, else the one a property provider creates for it
-    /// (which is then published); null when nobody knows the name.
+    /// (which is then published), else, for a plain name without an aspect, the configuration
+    /// property of that base name ("name?Configuration"); null when nobody knows the name.
     /// </summary>
     public ITfpProperty GetPublicProperty(string name)
     {
@@ -144,6 +145,10 @@ namespace Siemens.Welrator.Tech.Framework.Domain
           }
           return property;
         }
+      }
+      if (name.IndexOf('?') < 0 && m_PublicProperties.TryGetValue(name + ConstHelper.BindingConfiguration, out property))
+      {
+        return property;
       }
       return null;
     }

@@ -50,9 +50,15 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
     }
 
+    /// <summary>Enables the command's button or menu item when the editor may open.</summary>
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)
     {
-      return CanOpen(command);
+      bool canOpen = CanOpen(command);
+      if (updateUi != null)
+      {
+        updateUi.Enabled = canOpen;
+      }
+      return canOpen;
     }
 
     public CommandResult Execute(ICommand command)

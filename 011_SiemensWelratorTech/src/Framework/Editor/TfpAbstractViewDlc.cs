@@ -11,7 +11,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
   /// An editor view of a technology object: creates its control of type T, binds the control's
   /// tagged children to the properties of the domain class, and follows the frame's visibility.
   /// </summary>
-  public abstract class TfpAbstractViewDlc<T> : IDlc, ITfpViewDlc where T : Control, new()
+  public abstract class TfpAbstractViewDlc<T> : IDlc, ITfpViewDlc, Siemens.Automation.FrameApplication.IView where T : Control, new()
   {
     private T m_ViewControl;
     private Control m_Shown;
@@ -192,6 +192,30 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     protected virtual void OnVisibleChanging()
     {
     }
+
+    #region IView
+
+    private Siemens.Automation.FrameApplication.IViewFrame m_HostViewFrame;
+
+    /// <summary>The host's frame the view is shown in; null until the host shows it.</summary>
+    Siemens.Automation.FrameApplication.IViewFrame Siemens.Automation.FrameApplication.IView.ViewFrame => m_HostViewFrame;
+
+    /// <summary>The control the host shows: created (and bound) on first use.</summary>
+    Control Siemens.Automation.FrameApplication.IView.Control => CreateViewControl();
+
+    /// <summary>Shows the view in the host's frame.</summary>
+    void Siemens.Automation.FrameApplication.IView.ShowIn(Siemens.Automation.FrameApplication.IViewFrame viewFrame)
+    {
+      m_HostViewFrame = viewFrame;
+      SetVisible(true);
+    }
+
+    TService Siemens.Automation.FrameApplication.IView.AccessService<TService>()
+    {
+      return GetService(typeof(TService)) as TService;
+    }
+
+    #endregion
 
     /// <summary>The domain class's properties by name; a property is its own adapter.</summary>
     private class ViewPropertyContainer : IPropertyContainer

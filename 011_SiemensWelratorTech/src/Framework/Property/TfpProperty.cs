@@ -237,9 +237,13 @@ namespace Siemens.Welrator.Tech.Framework.Property
       m_Services[serviceType] = service;
     }
 
+    /// <summary>An added service of the type; as IErrorInfo, else the error of the current value (null when it has none).</summary>
     public virtual object GetService(Type serviceType)
     {
-      m_Services.TryGetValue(serviceType, out object service);
+      if (!m_Services.TryGetValue(serviceType, out object service) && serviceType == typeof(IErrorInfo))
+      {
+        return ErrorInfo;
+      }
       return service;
     }
 
