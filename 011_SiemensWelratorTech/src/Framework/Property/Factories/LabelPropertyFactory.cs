@@ -4,12 +4,15 @@ using Siemens.Welrator.Tech.Framework.Domain;
 namespace Siemens.Welrator.Tech.Framework.Property.Factories
 {
   /// <summary>
-  /// Creates the label property "name?PlainLabel" of a published property: its display name,
-  /// enabled like the property itself.
+  /// Creates the label property "name?PlainLabel" (or "name?Label") of a published property: its
+  /// display name, enabled like the property itself.
   /// </summary>
   public class LabelPropertyFactory : IPropertyProvider
   {
     public const string LabelSuffix = "?PlainLabel";
+
+    /// <summary>The other suffix the pages give a label; the same display name.</summary>
+    public const string ShortLabelSuffix = "?Label";
 
     private readonly DomainClass m_Owner;
 
@@ -20,11 +23,12 @@ namespace Siemens.Welrator.Tech.Framework.Property.Factories
 
     public ITfpProperty CreateProperty(string name, DomainClass owner)
     {
-      if (!name.EndsWith(LabelSuffix))
+      string suffix = name.EndsWith(LabelSuffix) ? LabelSuffix : name.EndsWith(ShortLabelSuffix) ? ShortLabelSuffix : null;
+      if (suffix == null)
       {
         return null;
       }
-      ITfpProperty labelled = m_Owner.GetPublicProperty(name.Substring(0, name.Length - LabelSuffix.Length));
+      ITfpProperty labelled = m_Owner.GetPublicProperty(name.Substring(0, name.Length - suffix.Length));
       if (labelled == null)
       {
         return null;
