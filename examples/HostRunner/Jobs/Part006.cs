@@ -244,12 +244,12 @@ namespace HostRunner.Jobs
         {
             System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.LoadServiceDlc");
-            var check = (Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload)provider.GetService(typeof(Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload));
+            var check = (Siemens.Automation.DomainServices.ICheckBeforeDownload)provider.GetService(typeof(Siemens.Automation.DomainServices.ICheckBeforeDownload));
             var arguments = new NameObjectCollection();
             if (args.Length > 1) arguments["AdditionalLoadInfo"] = args[1];
             ICommand download = host.CommandProcessor.CreateCommand("Download", new ArrayList { host.Object(args[0]) }, arguments);
             check.Init(1, download, null, null, null, null, null);
-            var toCompile = new System.Collections.Generic.List<Siemens.Automation.OMSPlus.Managed.NeedCompile>();
+            var toCompile = new System.Collections.Generic.List<Siemens.Automation.DomainServices.NeedCompile>();
             bool compile = check.CheckForNeedCompile(1, toCompile);
             check.CheckBeforeDownload(1);
             check.Dispose();
