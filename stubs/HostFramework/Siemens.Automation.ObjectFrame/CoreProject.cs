@@ -63,6 +63,7 @@ namespace Siemens.Automation.ObjectFrame
             foreach (CoreObject root in project.Roots)
             {
                 root.Context = project.Context;
+                root.Project = project;
             }
             return project;
         }
