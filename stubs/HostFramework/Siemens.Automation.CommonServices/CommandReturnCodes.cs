@@ -31,10 +31,12 @@ namespace Siemens.Automation.CommonServices
         Unknown,
         CommandExecuted,
         Exception,
-        Succeeded,
         NotExecuted,
         Rejected,
         Modified,
-        FileActionRead
+        FileActionRead,
+
+        /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
+        Succeeded = Ok
     }
 }

@@ -11,6 +11,7 @@ namespace Siemens.Automation.DomainServices
         {
             ObjectToCompile = objectToCompile;
             CompileType = compileType;
+            CompileId = compileType;
         }
 
         public ICoreObject ObjectToCompile { get; }
