@@ -1,5 +1,5 @@
-using System;
 // Part of the stand-in for the host framework.
+using System;
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public class PackageVersion
