@@ -139,7 +139,7 @@ namespace Welrator.Tests
         public void P6_ClosingTheMonitoredViewInManualModeWarns()
         {
             Assert.EndsWith("; may close: True", (string)Start().Run("P6", "PID_C", "Header", "monitor"));
-            Assert.Equal(new[] { "FEEDBACK_COMMISSIONING_IN_MANUAL_MODE" }, FeedbackService.AllMessages);
+            Assert.Equal(new[] { "FEEDBACK_COMMISSIONING_IN_MANUAL_MODE (PID_C)" }, FeedbackService.AllMessages);
         }
 
         [Fact]

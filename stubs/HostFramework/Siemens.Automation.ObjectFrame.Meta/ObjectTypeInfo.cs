@@ -38,7 +38,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
         }
 
         /// <summary>True if the object type is the given type (a Type or a type name) or derives from it.</summary>
-        public bool IsTypeOf(object p0) => p0 is Type type ? IsDerivedFrom(type) : p0 is string name && (FullName == name || FullName.EndsWith("." + name, StringComparison.Ordinal));
+        public bool IsTypeOf(object p0) => p0 is Type type ? IsDerivedFrom(type) : p0 is string name && (FullName == name || FullName.EndsWith("." + name, StringComparison.Ordinal) || (Type != null && FindHostType(name) is Type named && IsDerivedFrom(named)));
 
         /// <summary>The id of the object type, one per type name.</summary>
         public TypeId Id => TypeId.Of(FullName);

@@ -4,7 +4,7 @@ using Siemens.Automation.ObjectFrame.Meta;
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
     /// <summary>The core-object type of a technology object's data block (type name "TechnologicalFeatureData").</summary>
-    public static class TechnologicalFeatureData
+    public class TechnologicalFeatureData
     {
         public const string FullName = "TechnologicalFeatureData";
 

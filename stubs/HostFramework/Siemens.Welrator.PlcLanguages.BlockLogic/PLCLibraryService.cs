@@ -61,7 +61,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     /// <summary>
     /// The PLC library, loaded by the host id "BlockLogic.PLCLibraryService" (the host registers it): a
-    /// controller offers the types its attribute PlcTypes lists (ids separated by commas).
+    /// controller offers the types its attribute PlcTypes lists (ids separated by commas), and each type for
+    /// which it holds the attribute "Library.&lt;type id&gt;", whose value is the version shown for it (for example "V1.0").
     /// </summary>
     public class PLCLibraryService : IPLCLibraryService, IDlc, IPLCLibraryServiceInternal
     {
@@ -71,9 +72,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             string types = (target as CoreObject)?.GetAttribute("PlcTypes") as string;
             if (typeObjectId == null || types == null)
             {
-                return null;
+                return GetDisplayVersion(typeObjectId, target);
             }
-            return types.Split(',').Select(t => t.Trim()).FirstOrDefault(t => string.Equals(t, typeObjectId, StringComparison.OrdinalIgnoreCase));
+            return types.Split(',').Select(t => t.Trim()).FirstOrDefault(t => string.Equals(t, typeObjectId, StringComparison.OrdinalIgnoreCase)) ?? GetDisplayVersion(typeObjectId, target);
         }
 
         public dynamic FindPlcLibraryElement(object p0, object p1, object p2) => default;

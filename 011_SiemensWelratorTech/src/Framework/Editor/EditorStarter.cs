@@ -3,13 +3,14 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
 {
   /// <summary>
   /// Opens the editor of a technology object: the command target of the open-editor commands
-  /// (ids holding "OpenEditor"). It is responsible for such a command whose object it can open,
-  /// and opens the editor only when OnCanOpenEditor agrees.
+  /// (ids holding "OpenEditor"). It is responsible for such a command whose object is one of its
+  /// add-in's and that it can open, and opens the editor only when OnCanOpenEditor agrees.
   /// </summary>
   public class EditorStarter : IDlc, ICommandTarget, System.IServiceProvider
   {
@@ -47,7 +48,19 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     public virtual bool IsResponsible(ICommand command)
     {
-      return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && CanOpen(command);
+      return command?.CommandID != null && command.CommandID.Contains("OpenEditor") && ServesObjectOf(command) && CanOpen(command);
+    }
+
+    /// <summary>
+    /// False when the command's object belongs to another add-in: the service the technological
+    /// service names for it is no type of this starter's assembly.
+    /// </summary>
+    private bool ServesObjectOf(ICommand command)
+    {
+      ICoreObject coreObject = Util.GetCoreObjectFromCmd(command);
+      var technologicalService = WorkingContext?.DlcManager.Load("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", false) as ITechnologicalService;
+      string serviceId = coreObject == null ? null : technologicalService?.GetServiceId(coreObject);
+      return serviceId == null || GetType().Assembly.GetType(serviceId, false) != null;
     }
 
     public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi)
