@@ -10,7 +10,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         None = 0,
         Disarmed = 1,
         S7_300_400 = 0x4000,
-        IsV5,
+        IsV5 = 2,
         Off = None
     }
 }
