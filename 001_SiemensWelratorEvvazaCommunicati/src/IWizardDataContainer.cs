@@ -22,10 +22,10 @@ namespace Siemens.Welrator.Evvaza.Communications
         dynamic DataObjectRemote { get; set; }
         dynamic DataObjectLocal { get; set; }
         dynamic ConnectionType { get; set; }
-        bool RemoteTarget { get; set; }
-        bool LocalUdt { get; set; }
+        dynamic RemoteTarget { get; set; }
+        dynamic LocalUdt { get; set; }
         dynamic RemoteInterface { get; set; }
-        bool RemoteUdt { get; set; }
+        dynamic RemoteUdt { get; set; }
         dynamic ConfigurationMode { get; set; }
         dynamic LocalInterface { get; set; }
         dynamic RemoteCallee { get; set; }

@@ -19,7 +19,7 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
         public static bool ItemName { get; set; }
         public virtual dynamic GetValue() { return null; }
         public virtual void SetValue(object p0) { }
-        public bool ItemSetValue { get; set; }
+        public dynamic ItemSetValue { get; set; }
         public static bool ItemType { get; set; }
         public virtual void SetGetValueMethod(object p0) { }
         public virtual void SetSetValueMethod(object p0) { }

@@ -63,7 +63,7 @@ namespace Siemens.Automation.Basics.DataBinding
         public bool ChangedProperty { get; set; }
         public IMember Member { get; set; }
         public bool OldValue { get; set; }
-        public bool NewValue { get; set; }
+        public dynamic NewValue { get; set; }
         public bool IsFromUndoAction { get; set; }
     }
 }

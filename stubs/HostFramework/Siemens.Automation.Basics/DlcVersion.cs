@@ -60,6 +60,6 @@ namespace Siemens.Automation.Basics
 {
     public class DlcVersion
     {
-        public bool Major { get; set; }
+        public dynamic Major { get; set; }
     }
 }

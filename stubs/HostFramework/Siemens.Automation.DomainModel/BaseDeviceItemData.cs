@@ -60,7 +60,7 @@ namespace Siemens.Automation.DomainModel
 {
     public static class BaseDeviceItemData
     {
-        public static dynamic LogicalContainer { get; set; }
-        public static dynamic Elements { get; set; }
+        public static readonly RelationId LogicalContainer = (RelationId)111;
+        public static readonly RelationId Elements = (RelationId)112;
     }
 }

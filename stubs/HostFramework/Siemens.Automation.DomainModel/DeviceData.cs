@@ -60,8 +60,8 @@ namespace Siemens.Automation.DomainModel
 {
     public static class DeviceData
     {
-        public static dynamic LogicalElements { get; set; }
-        public static dynamic Elements { get; set; }
-        public static dynamic DeviceItems { get; set; }
+        public static readonly RelationId DeviceItems = (RelationId)151;
+        public static readonly RelationId Elements = (RelationId)152;
+        public static readonly RelationId LogicalElements = (RelationId)153;
     }
 }

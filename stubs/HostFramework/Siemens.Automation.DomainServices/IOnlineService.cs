@@ -61,7 +61,7 @@ namespace Siemens.Automation.DomainServices
     public interface IOnlineService
     {
         dynamic OnlineStateChanged { get; set; }
-        bool GetOnlineState(object p0);
+        dynamic GetOnlineState(object p0);
         dynamic FindOfflineTarget(object p0);
     }
 }

@@ -60,7 +60,7 @@ namespace Siemens.Automation.DomainServices
 {
     public class OnlineStateChangedEventArgs : EventArgs
     {
-        public bool StateTransition { get; set; }
+        public dynamic StateTransition { get; set; }
         public dynamic OnlineTarget { get; set; }
     }
 }

@@ -60,5 +60,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager.SubView
 {
     public interface IFrame
     {
+        bool IsClosed { get; set; }
     }
 }

@@ -60,6 +60,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public class DialogFrameButtonEventArgs : EventArgs
     {
-        public bool DialogFrameButton { get; set; }
+        public dynamic DialogFrameButton { get; set; }
     }
 }

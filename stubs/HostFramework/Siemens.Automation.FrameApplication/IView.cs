@@ -60,6 +60,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IView
     {
-        bool ViewFrame { get; set; }
+        dynamic ViewFrame { get; set; }
     }
 }

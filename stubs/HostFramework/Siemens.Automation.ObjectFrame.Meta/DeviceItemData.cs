@@ -60,6 +60,6 @@ namespace Siemens.Automation.ObjectFrame.Meta
 {
     public static class DeviceItemData
     {
-        public static dynamic Container { get; set; }
+        public static readonly RelationId Container = (RelationId)141;
     }
 }

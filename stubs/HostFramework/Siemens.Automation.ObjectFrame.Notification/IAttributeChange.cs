@@ -60,6 +60,6 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IAttributeChange
     {
-        bool AttributeName { get; set; }
+        dynamic AttributeName { get; set; }
     }
 }

@@ -82,6 +82,79 @@ namespace Siemens.Automation.ObjectFrame
             }
         }
 
+                private static long s_NextId;
+        private readonly ObjectId m_Id = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId));
+        private readonly Guid m_Guid = Guid.NewGuid();
+        private readonly Dictionary<Type, object> m_Services = new Dictionary<Type, object>();
+
+        /// <summary>The project that holds this object (set on the roots when the project file is read).</summary>
+        public CoreProject Project
+        {
+            get { return Parent != null ? Parent.Project : m_Project; }
+            set { m_Project = value; }
+        }
+
+        private CoreProject m_Project;
+
+        public ICoreContext Context => Project?.Context;
+
+        public ObjectId Id => m_Id;
+
+        public Guid Guid => m_Guid;
+
+        public bool IsDeleted { get; private set; }
+
+        public bool IsDeleting { get; set; }
+
+        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+
+        public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
+
+        /// <summary>A relation by name: the first linked object whose type name is the relation's name.</summary>
+        public ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags)
+        {
+            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);
+
+        public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext;
+
+        public Siemens.Welrator.HwConfiguration.Basics.Basics.IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
+
+        /// <summary>True when the type name is the given type's full name or its last part.</summary>
+        public bool IsTypeOf(string typeFullName) => ObjectTypeInfo.SameType(TypeName, typeFullName);
+
+        /// <summary>Registers a service this object hands out through <see cref="GetService{T}"/>.</summary>
+        public void AddService(Type serviceType, object service)
+        {
+            m_Services[serviceType] = service;
+        }
+
+        public T GetService<T>() where T : class => GetCoreService(typeof(T)) as T;
+
+        public bool TryGetService<T>(out T service) where T : class
+        {
+            service = GetService<T>();
+            return service != null;
+        }
+
+        public object GetCoreService(Type serviceType)
+        {
+            return m_Services.TryGetValue(serviceType, out object service) ? service : null;
+        }
+
+        public Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet GetGenericAttributeSet<T>(bool create)
+        {
+            return (Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet)GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet));
+        }
+
+        public void Delete()
+        {
+            IsDeleted = true;
+            Parent?.Children.Remove(this);
+        }
+
         public override string ToString() => TypeName + " " + Name;
     }
 }

@@ -24,6 +24,13 @@ namespace Siemens.Automation.ObjectFrame
 
         public IEnumerable<CoreObject> AllObjects => Roots.SelectMany(r => r.Descendants());
 
+        /// <summary>The working context of the host that opened the project.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext { get; set; }
+
+        public ICoreContext Context => m_Context ?? (m_Context = new CoreContext(this));
+
+        private ICoreContext m_Context;
+
         public static CoreProject Load(string path)
         {
             return Parse(XDocument.Load(path));
@@ -35,7 +42,9 @@ namespace Siemens.Automation.ObjectFrame
             var links = new List<Tuple<CoreObject, RelationId, string>>();
             foreach (XElement element in document.Root.Elements("object"))
             {
-                project.Roots.Add(Read(element, links));
+                CoreObject root = Read(element, links);
+                root.Project = project;
+                project.Roots.Add(root);
             }
             foreach (var link in links)
             {

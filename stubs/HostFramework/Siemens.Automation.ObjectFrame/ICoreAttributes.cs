@@ -60,7 +60,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreAttributes
     {
-        bool Subtype { get; set; }
+        dynamic Subtype { get; set; }
         dynamic Name { get; set; }
     }
 }

@@ -60,7 +60,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Grid : System.Windows.Forms.Control
     {
-        public bool Body { get; set; }
+        public dynamic Body { get; set; }
         public virtual void AddService(object p0, object p1) { }
     }
 }

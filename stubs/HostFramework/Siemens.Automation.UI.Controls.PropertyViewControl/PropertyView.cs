@@ -64,7 +64,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         public virtual void SetVisible(object p0, object p1) { }
         public virtual dynamic GetTreeNodeId(object p0) { return null; }
         public virtual void RemoveNode(object p0) { }
-        public bool NodesCount { get; set; }
+        public dynamic NodesCount { get; set; }
         public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
         public virtual void InitializePropertyContainer(object p0) { }
         public dynamic RetrievePropertyAdapters { get; set; }

@@ -61,6 +61,7 @@ namespace Siemens.Automation.UI.Theming
     public enum Theme
     {
         Font,
-        Color
+        Color,
+        Default
     }
 }

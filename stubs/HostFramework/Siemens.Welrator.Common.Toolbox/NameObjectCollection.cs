@@ -60,7 +60,7 @@ namespace Siemens.Welrator.Common.Toolbox
 {
     public class NameObjectCollection
     {
-        public bool Count { get; set; }
+        public dynamic Count { get; set; }
         public virtual bool TryGetValue(object p0, out dynamic p1) { p1 = default; return default(bool); }
     }
 }

@@ -63,6 +63,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         Reset,
         Code,
         AccessCode,
-        IsOkay
+        IsOkay,
+        AttributeAccessOk,
+        AttributeAccessNotAvailable,
+        ACCESS_CODE_NONE,
+        Success
     }
 }

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface ICommandResult
     {
-        bool CommandResult { get; set; }
+        dynamic CommandResult { get; set; }
     }
 }

@@ -63,8 +63,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         dynamic CoreObject { get; set; }
         dynamic LinkAccess { get; set; }
         NamedValueMamber ConfigObject { get; set; }
-        bool AcfManager { get; set; }
-        bool AttributeAccess { get; set; }
+        dynamic AcfManager { get; set; }
+        dynamic AttributeAccess { get; set; }
         IMethodData EvvazaBasicsFacade { get; set; }
         dynamic ConfigObjectType { get; set; }
     }

@@ -60,7 +60,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigObject
     {
-        bool AttributeAccess { get; set; }
+        dynamic AttributeAccess { get; set; }
         IConfigObjectTypeInfo ConfigObject { get; set; }
+        dynamic AcfManager { get; set; }
+        dynamic BaseActions { get; set; }
     }
 }

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigObjectCollection
     {
-        bool Count { get; set; }
+        dynamic Count { get; set; }
     }
 }

@@ -62,7 +62,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         dynamic GetConfigObject(object p0);
         IMethodData CreateMethodData();
-        bool EvvazaMetaService { get; set; }
+        dynamic EvvazaMetaService { get; set; }
         dynamic GetLeanConfigObject(object p0);
         IWorkingContext WorkingContext { get; set; }
         IFeedbackContext FeedbackService { get; set; }

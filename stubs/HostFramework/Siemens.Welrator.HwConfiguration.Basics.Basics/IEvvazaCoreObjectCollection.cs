@@ -60,5 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaCoreObjectCollection
     {
+        IEvvazaCoreObjectCollection GetObjects(object p0, object p1, object p2);
     }
 }

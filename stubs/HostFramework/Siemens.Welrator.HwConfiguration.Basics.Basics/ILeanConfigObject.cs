@@ -61,7 +61,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface ILeanConfigObject
     {
         bool GetAttributeLean<T0>(object p0, object p1, object p2);
-        bool ConfigObject { get; set; }
+        dynamic ConfigObject { get; set; }
         dynamic AttributeAccess { get; set; }
         dynamic AcfManager { get; set; }
     }

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public static class ProjectData
     {
-        public static bool FullName { get; set; }
+        public const string FullName = "Siemens.Welrator.HwConfiguration.Basics.Basics.ProjectData";
     }
 }

@@ -60,8 +60,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class TreeNodeStatusPropertyAdapter
     {
-        public bool SingleIconCache { get; set; }
-        public bool State { get; set; }
+        public dynamic SingleIconCache { get; set; }
+        public dynamic State { get; set; }
         public dynamic PropertyValue { get; set; }
     }
 }

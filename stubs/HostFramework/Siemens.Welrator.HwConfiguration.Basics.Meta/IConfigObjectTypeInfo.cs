@@ -60,5 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Meta
 {
     public interface IConfigObjectTypeInfo
     {
+        IConfigObjectTypeInfo ConfigObjectType { get; set; }
     }
 }

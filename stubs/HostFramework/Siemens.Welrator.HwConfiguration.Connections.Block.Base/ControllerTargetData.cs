@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public static class ControllerTargetData
     {
-        public static bool FullName { get; set; }
+        public const string FullName = "Siemens.Welrator.HwConfiguration.Connections.Block.Base.ControllerTargetData";
     }
 }

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public static class FolderData
     {
-        public static dynamic TypeId { get; set; }
+        public static readonly TypeId TypeId = new TypeId("Folder");
     }
 }

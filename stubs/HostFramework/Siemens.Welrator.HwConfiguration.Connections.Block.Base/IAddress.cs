@@ -60,7 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IAddress
     {
-        bool Type { get; set; }
+        dynamic Type { get; set; }
         dynamic WelratorStorageRefID { get; set; }
     }
 }

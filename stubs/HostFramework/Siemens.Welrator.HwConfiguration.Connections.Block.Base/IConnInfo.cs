@@ -61,13 +61,13 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
     public interface IConnInfo
     {
         dynamic LocalConnPoint { get; set; }
-        bool RemoteConnPoint { get; set; }
+        dynamic RemoteConnPoint { get; set; }
         dynamic RemoteTarget { get; set; }
         dynamic LocalNode { get; set; }
         dynamic RemoteNode { get; set; }
         dynamic LocalConnPointCoreObject { get; set; }
-        bool ConnNameVersion { get; set; }
-        bool ConnFlags { get; set; }
+        dynamic ConnNameVersion { get; set; }
+        dynamic ConnFlags { get; set; }
         bool RemoteDevice { get; set; }
         dynamic LocalTarget { get; set; }
         dynamic CustomArguments { get; set; }

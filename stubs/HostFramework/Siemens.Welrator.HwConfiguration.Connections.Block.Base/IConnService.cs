@@ -67,9 +67,9 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         void ChangeLocalNode(object p0, object p1, object p2);
         void ChangeRemoteTarget(object p0, object p1, object p2);
         void ChangeRemoteNode(object p0, object p1, object p2);
-        bool ConnObjectUtilities { get; set; }
+        dynamic ConnObjectUtilities { get; set; }
         dynamic EvvazaBasicsFacade { get; set; }
-        bool ConnWay { get; set; }
+        dynamic ConnWay { get; set; }
         dynamic ConnNavigation { get; set; }
         IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4);
         IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5);

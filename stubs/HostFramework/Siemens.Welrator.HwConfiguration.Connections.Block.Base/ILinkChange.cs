@@ -61,6 +61,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
     public interface ILinkChange
     {
         bool IsAdded { get; set; }
-        bool Relation { get; set; }
+        dynamic Relation { get; set; }
     }
 }

@@ -60,7 +60,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IMethodData
     {
-        bool Arguments { get; set; }
+        dynamic Arguments { get; set; }
         dynamic Name { get; set; }
+        IMethodData CreateMethodData();
     }
 }

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
 {
     public static class DeviceItemBaseData
     {
-        public static ICoreObjectCollection Children { get; set; }
-        public static dynamic Controller { get; set; }
+        public static readonly RelationId Children = (RelationId)121;
+        public static readonly RelationId Controller = (RelationId)122;
     }
 }

@@ -60,5 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
 {
     public interface IBusinessLogicObject
     {
+        dynamic CoreObject { get; set; }
     }
 }

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
 {
     public interface IReleaseManagementService
     {
-        bool ProjectCompatibilityVersion { get; set; }
+        dynamic ProjectCompatibilityVersion { get; set; }
     }
 }

@@ -60,11 +60,12 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Model
 {
     public static class BlockConnectionPointData
     {
-        public static dynamic TypeId { get; set; }
-        public static bool Conn2Conn { get; set; }
-        public static dynamic Conn2RemoteTargets { get; set; }
-        public static bool FullName { get; set; }
-        public static dynamic Target { get; set; }
-        public static bool Conn2Nodes { get; set; }
+        public static readonly TypeId TypeId = new TypeId("Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData");
+        public const string FullName = "Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData";
+        public static readonly RelationId Conn1Nodes = (RelationId)131;
+        public static readonly RelationId Conn2Nodes = (RelationId)132;
+        public static readonly RelationId Conn2Conn = (RelationId)133;
+        public static readonly RelationId Conn2RemoteTargets = (RelationId)134;
+        public static readonly RelationId Target = (RelationId)135;
     }
 }

@@ -60,8 +60,8 @@ namespace Siemens.Welrator.HwConfiguration.Model
 {
     public interface IDeviceItemData
     {
-        bool InvariantTypeName { get; set; }
-        bool DeviceItemType { get; set; }
+        dynamic InvariantTypeName { get; set; }
+        dynamic DeviceItemType { get; set; }
         dynamic FwVersion { get; set; }
     }
 }

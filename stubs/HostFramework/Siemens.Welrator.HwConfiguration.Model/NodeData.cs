@@ -60,9 +60,12 @@ namespace Siemens.Welrator.HwConfiguration.Model
 {
     public static class NodeData
     {
-        public static ICoreObject Subnet { get; set; }
-        public static dynamic InRelations { get; set; }
-        public static ICoreObject DeviceItem { get; set; }
-        public static ICoreObject Parent { get; set; }
+        public static readonly RelationId Subnet = (RelationId)101;
+        public static readonly RelationId DeviceItem = (RelationId)102;
+        public static readonly RelationId Parent = (RelationId)103;
+        public static class InRelations
+        {
+            public static readonly RelationId DeviceItemNodes = (RelationId)104;
+        }
     }
 }

@@ -61,5 +61,6 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
     public interface IDBBlock : IIdent
     {
         dynamic GetBlock();
+        IDBBlock Get(object p0);
     }
 }

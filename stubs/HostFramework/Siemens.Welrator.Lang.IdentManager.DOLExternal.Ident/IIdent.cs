@@ -60,7 +60,7 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
     public interface IIdent
     {
-        bool IdentState { get; set; }
+        dynamic IdentState { get; set; }
         IDBBlock IdentManager { get; set; }
         dynamic Name { get; set; }
         bool Scope { get; set; }

@@ -63,6 +63,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         dynamic SetExpandoBlockAttribute(object p0, object p1);
         dynamic GetExpandoBlockAttribute(object p0);
         dynamic CoreObject { get; set; }
-        bool ControllerTarget { get; set; }
+        dynamic ControllerTarget { get; set; }
     }
 }

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
 {
     public interface IMessageCell
     {
-        bool ErrorCount { get; set; }
+        dynamic ErrorCount { get; set; }
         dynamic FeedbackMessageClass { get; set; }
         dynamic TextString { get; set; }
     }

@@ -60,12 +60,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMember
     {
-        bool Name { get; set; }
-        bool ChildrenCount { get; set; }
-        bool Children { get; set; }
-        bool TypeName { get; set; }
+        dynamic Name { get; set; }
+        dynamic ChildrenCount { get; set; }
+        dynamic Children { get; set; }
+        dynamic TypeName { get; set; }
         IEnumerable<IMember> Parent { get; set; }
-        bool GetValue(object p0);
+        dynamic GetValue(object p0);
         dynamic DisplayValue { get; set; }
         dynamic MemberView { get; set; }
         dynamic MemberID { get; set; }

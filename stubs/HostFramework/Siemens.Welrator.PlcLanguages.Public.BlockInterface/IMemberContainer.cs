@@ -61,7 +61,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberContainer
     {
         dynamic Parent { get; set; }
-        bool ChildrenCount { get; set; }
+        dynamic ChildrenCount { get; set; }
         dynamic Name { get; set; }
         dynamic Children { get; set; }
     }

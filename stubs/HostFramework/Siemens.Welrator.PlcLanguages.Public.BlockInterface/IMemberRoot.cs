@@ -61,5 +61,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberRoot
     {
         IMember Find(object p0);
+        IMemberRoot CreateDataView(object p0);
     }
 }

@@ -62,7 +62,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         void SwitchViewElements(object p0, object p1);
         IMemberDataView CreateDataView(object p0);
-        bool ChildrenCount { get; set; }
+        dynamic ChildrenCount { get; set; }
         dynamic Children { get; set; }
         dynamic UseBulkMode();
     }

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IPropertyPageSupport
     {
-        bool EnvironmentTarget { get; set; }
+        dynamic EnvironmentTarget { get; set; }
         dynamic EnvironmentWorkingContext { get; set; }
         dynamic Activate();
         dynamic GetIntellisenseSupport(object p0);

@@ -60,6 +60,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public class ParameterChangedArgs : EventArgs
     {
-        public bool ParameterName { get; set; }
+        public dynamic ParameterName { get; set; }
     }
 }
