@@ -1,4 +1,5 @@
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.Utilities;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.Lang.Model.Blocks;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.Globalization;

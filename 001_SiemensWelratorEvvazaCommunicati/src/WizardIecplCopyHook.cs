@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.Lang.Model.Blocks;
 using System.Linq;
 using JetBrains.Annotations;

@@ -1,22 +1,58 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal enum WizardTypeConverterConnectionType
+    /// <summary>
+    /// The connection-type numbering of the DBs of the older instructions (TCON_Par, TCON_Param): the DB
+    /// holds the wizard's own codes.
+    /// </summary>
+    internal class WizardTypeConverterConnectionType : IWizardTypeConverterConnectionType
     {
-        ConvertToWizardConnectionType
+        /// <summary>The connection type a configured connection's name and version name stands for.</summary>
+        public static WizardConnectionType ConvertToWizardConnectionType(string connectionName)
+        {
+            if (string.IsNullOrEmpty(connectionName))
+            {
+                return WizardConnectionType.Unknown;
+            }
+            string name = connectionName.Replace("-", string.Empty).Replace("_", string.Empty).Replace(" ", string.Empty);
+            if (name.IndexOf("ISOonTCP", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return WizardConnectionType.ISOonTCP;
+            }
+            if (name.IndexOf("TCP", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return WizardConnectionType.TCP;
+            }
+            if (name.IndexOf("UDP", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return WizardConnectionType.UDP;
+            }
+            if (name.IndexOf("ISO", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return WizardConnectionType.ISO;
+            }
+            if (name.IndexOf("FDL", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return WizardConnectionType.FDL;
+            }
+            return WizardConnectionType.Unknown;
+        }
+
+        public virtual WizardConnectionType ConvertToBlType(byte dbConnectionType)
+        {
+            return Enum.IsDefined(typeof(WizardConnectionType), dbConnectionType) ? (WizardConnectionType)dbConnectionType : WizardConnectionType.Unknown;
+        }
+
+        public WizardConnectionType ConvertToBlType(string connectionName)
+        {
+            return ConvertToWizardConnectionType(connectionName);
+        }
+
+        public virtual WizardConnectionType ConvertToDbType(WizardConnectionType connectionType)
+        {
+            return connectionType;
+        }
     }
 }

@@ -1,21 +1,37 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal class WizardTypeConverterConnectionTypeTypeSafe
+    /// <summary>
+    /// The connection-type numbering of the type-safe DBs (TCON_IP_v4, TCON_IP_RFC): TCP and ISO on TCP
+    /// carry their lower codes there.
+    /// </summary>
+    internal class WizardTypeConverterConnectionTypeTypeSafe : WizardTypeConverterConnectionType
     {
+        public override WizardConnectionType ConvertToBlType(byte dbConnectionType)
+        {
+            switch ((WizardConnectionType)dbConnectionType)
+            {
+                case WizardConnectionType.TCP1500:
+                    return WizardConnectionType.TCP;
+                case WizardConnectionType.ISOonTCP1500:
+                    return WizardConnectionType.ISOonTCP;
+                default:
+                    return base.ConvertToBlType(dbConnectionType);
+            }
+        }
+
+        public override WizardConnectionType ConvertToDbType(WizardConnectionType connectionType)
+        {
+            switch (connectionType)
+            {
+                case WizardConnectionType.TCP:
+                    return WizardConnectionType.TCP1500;
+                case WizardConnectionType.ISOonTCP:
+                    return WizardConnectionType.ISOonTCP1500;
+                default:
+                    return connectionType;
+            }
+        }
     }
 }

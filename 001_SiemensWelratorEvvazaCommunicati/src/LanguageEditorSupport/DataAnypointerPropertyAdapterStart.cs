@@ -1,4 +1,5 @@
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Lang.API;
 using Siemens.Welrator.Lang.API.TypeSystem;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using System.Windows.Forms;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.PlcLanguages.PLInterface;

@@ -1,5 +1,6 @@
 namespace Siemens.Welrator.Evvaza.Communications.UCWizard {
     using Siemens.Welrator.Evvaza.Communications._Interfaces;
+    using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
     using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
     using Siemens.Welrator.Evvaza.Communications.WizardBase;
     using Siemens.Automation.Basics;

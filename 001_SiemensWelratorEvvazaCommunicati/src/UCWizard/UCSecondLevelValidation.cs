@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

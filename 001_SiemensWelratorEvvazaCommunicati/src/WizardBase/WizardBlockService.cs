@@ -1,6 +1,7 @@
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {
     using System;
+    using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
     using Siemens.Welrator.Lang.Model.Blocks;
     using System.Collections.Generic;
     using System.Globalization;

@@ -1,4 +1,5 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,4 +1,6 @@
 using System;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,5 @@
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;

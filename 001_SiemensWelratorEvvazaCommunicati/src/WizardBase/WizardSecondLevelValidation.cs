@@ -1,6 +1,7 @@
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {
   using Siemens.Automation.Basics;
+  using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
   using Siemens.Welrator.HwConfiguration.Connections.Model;
   using Siemens.Automation.Basics.DataBinding;
   using Siemens.Automation.ObjectFrame;

@@ -1,4 +1,7 @@
 using System;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using System.Collections;
 using System.Collections.Generic;

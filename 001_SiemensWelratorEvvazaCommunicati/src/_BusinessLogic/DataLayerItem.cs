@@ -1,27 +1,47 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Evvaza.Communications._Delegates;
 
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
+    /// <summary>
+    /// One value of a connection DB, read and written through the getter and setter the
+    /// <see cref="WizardDbDataManager"/> binds to it.
+    /// </summary>
     internal class DataLayerItem
     {
-        public static bool ItemName { get; set; }
-        public virtual dynamic GetValue() { return null; }
-        public virtual void SetValue(object p0) { }
-        public dynamic ItemSetValue { get; set; }
-        public static bool ItemType { get; set; }
-        public virtual void SetGetValueMethod(object p0) { }
-        public virtual void SetSetValueMethod(object p0) { }
+        private DataItemValueGet m_GetValueMethod;
+        private DataItemValueSet m_SetValueMethod;
+
+        /// <summary>Name of the value in the DB layout (e.g. "id", "remoteport").</summary>
+        public string ItemName { get; set; }
+
+        /// <summary>Type of the value as the DB holds it.</summary>
+        public Type ItemType { get; set; }
+
+        /// <summary>The value handed to the setter while <see cref="SetValue"/> runs.</summary>
+        public object ItemSetValue { get; private set; }
+
+        public void SetGetValueMethod(DataItemValueGet getValueMethod)
+        {
+            m_GetValueMethod = getValueMethod;
+        }
+
+        public void SetSetValueMethod(DataItemValueSet setValueMethod)
+        {
+            m_SetValueMethod = setValueMethod;
+        }
+
+        /// <summary>Reads the value through the bound getter; null while none is bound.</summary>
+        public object GetValue()
+        {
+            return m_GetValueMethod?.Invoke(this);
+        }
+
+        /// <summary>Writes the value through the bound setter.</summary>
+        public void SetValue(object value)
+        {
+            ItemSetValue = value;
+            m_SetValueMethod?.Invoke(this);
+        }
     }
 }

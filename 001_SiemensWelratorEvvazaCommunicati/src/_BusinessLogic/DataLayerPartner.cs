@@ -1,24 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
-    internal class DataLayerPartner
+    /// <summary>Which end of the connection a DB describes.</summary>
+    internal enum DataLayerPartner
     {
-        public static dynamic Remote { get; set; }
-        public static dynamic Local { get; set; }
-        public static DataLayerPartner Partner { get; set; }
-        public static dynamic None { get; set; }
+        None,
+        Local,
+        Remote,
+        Partner
     }
 }

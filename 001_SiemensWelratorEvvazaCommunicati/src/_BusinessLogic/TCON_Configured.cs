@@ -1,21 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
-    internal class TCON_Configured
+    /// <summary>The layout of TCON_Configured: a connection configured in the hardware.</summary>
+    internal class TCON_Configured : DbDataItems
     {
+        public TCON_Configured(WizardDbType dbType)
+            : base(dbType, true, "id", "connectiontype", "interfaceID")
+        {
+        }
     }
 }

@@ -1,21 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
-    internal class TCON_IP_RCV
+    /// <summary>The layout of TCON_IP_RFC: ISO on TCP with transport selectors.</summary>
+    internal class TCON_IP_RCV : DbDataItems
     {
+        public TCON_IP_RCV(WizardDbType dbType)
+            : base(dbType, true, "id", "connectiontype", "activeestablished", "interfaceID", "remoteaddress", "remotetselector", "localtselector", "TechFunc.ConfigurationMode")
+        {
+        }
     }
 }

@@ -1,21 +1,11 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
-    internal class TCON_Param
+    /// <summary>The layout of TCON_Param.</summary>
+    internal class TCON_Param : DbDataItems
     {
+        public TCON_Param(WizardDbType dbType)
+            : base(dbType, false, "id", "connectiontype", "active_est", "block_length", "local_device_id", "local_tsap_id_len", "local_tsap_id", "rem_subnet_id_len", "rem_subnet_id", "rem_staddr_len", "rem_staddr", "rem_tsap_id_len", "rem_tsap_id", "next_staddr_len", "next_staddr")
+        {
+        }
     }
 }

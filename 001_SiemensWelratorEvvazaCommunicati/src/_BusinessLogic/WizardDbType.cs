@@ -1,28 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-
 namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
 {
+    /// <summary>The data layout of a connection DB.</summary>
     internal enum WizardDbType
     {
-        TCON_IP_RCV,
+        Undefined,
         TCON_IP_v4,
+        TCON_IP_RCV,
         TCON_Configured,
         TCON_ISOnative,
         TCON_FDL,
         TCON_Par,
-        TCON_Param,
-        Undefined
+        TCON_Param
     }
 }
