@@ -17,5 +17,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal class DeviceSpecificStrategyFactory
     {
+        public DeviceSpecificStrategyFactory(object p0) { }
+        public DeviceSpecificStrategyFactory() { }
     }
 }

@@ -17,5 +17,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal class DummyEditorOpenCmdInfo
     {
+        public DummyEditorOpenCmdInfo(object p0, object p1, object p2, object p3, object p4) { }
+        public DummyEditorOpenCmdInfo() { }
     }
 }

@@ -8,7 +8,7 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    public interface IWizardPropertyAdapterBase
+    public interface IWizardPropertyAdapterBase : IPropertyAdapter, Siemens.Welrator.Evvaza.Communications._Interfaces.IValidationPropertyAdapter
     {
         object Value { get; set; }
         void SetOnlineService(IWizardOnlineService onlineService);

@@ -26,7 +26,7 @@ using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal interface IWizardService
+    internal interface IWizardService : Siemens.Welrator.Evvaza.Communications._Interfaces.ITService
     {
         IEvvazaBasicsFacade EvvazaBasicsFacade { get; }
         WizardUtilities Utilities { get; }

@@ -17,5 +17,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 {
     internal class WizardDataContainer
     {
+        public WizardDataContainer(object p0) { }
+        public WizardDataContainer() { }
     }
 }

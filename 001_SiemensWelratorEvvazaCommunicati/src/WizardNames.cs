@@ -1,28 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using Siemens.Welrator.Evvaza.Communications._Constants;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
+    /// <summary>
+    /// Names the language-editor supports use for the property page: the layout folder, the attributes
+    /// of the validation managers, the wizard callbacks and the CONNECT parameter.
+    /// </summary>
     internal static class WizardNames
     {
-        public static dynamic FRAMEAPPLICATIONPROPERTYEDITOR { get; set; }
-        public static ITreeNodeValidationManager ATTRIBUTECONNTIONSTATUS { get; set; }
-        public static dynamic ATTRIBUTEVALIDATION { get; set; }
-        public static dynamic CALLBACKSHOWMINICONNTABLE { get; set; }
-        public static dynamic CALLBACKCOMMOVERVIEW { get; set; }
-        public static dynamic CALLBACKCHANGELABEL { get; set; }
-        public static dynamic PARAMETERCONNECT { get; set; }
+        /// <summary>The folder below Meta that holds the property-page layouts (as the other supports spell it).</summary>
+        internal const string FRAMEAPPLICATIONPROPERTYEDITOR = "FrameApplicationPropertyEditor";
+
+        internal const string ATTRIBUTECONNTIONSTATUS = "ATTRIBUTECONNTIONSTATUS";
+
+        internal const string ATTRIBUTEVALIDATION = "ATTRIBUTEVALIDATION";
+
+        internal const string CALLBACKSHOWMINICONNTABLE = "CALLBACKSHOWMINICONNTABLE";
+
+        internal const string CALLBACKCOMMOVERVIEW = "CALLBACKCOMMOVERVIEW";
+
+        internal const string CALLBACKCHANGELABEL = "CALLBACKCHANGELABEL";
+
+        /// <summary>The CONNECT parameter of the instruction.</summary>
+        internal const string PARAMETERCONNECT = WizardStringConstants.TCON_CONNECT;
     }
 }

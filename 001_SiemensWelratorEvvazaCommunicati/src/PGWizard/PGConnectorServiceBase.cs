@@ -18,5 +18,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
     public abstract class PGConnectorServiceBase : Siemens.Welrator.Evvaza.Communications.WizardBase.WizardConnectorServiceBase
     {
         protected virtual void Dispose(bool disposing) { }
+        public PGConnectorServiceBase(object p0, object p1) { }
+        public PGConnectorServiceBase() { }
     }
 }

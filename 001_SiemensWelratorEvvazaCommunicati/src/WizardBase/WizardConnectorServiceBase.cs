@@ -31,5 +31,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         public dynamic EditorSupport { get; set; }
         public static ICoreObject FindBlock(object p0, object p1, object p2, object p3) { return default(ICoreObject); }
         public virtual System.Windows.Forms.Control GetControl(object p0) { return default(Control); }
+        public WizardConnectorServiceBase(object p0, object p1) { }
+        public WizardConnectorServiceBase() { }
     }
 }

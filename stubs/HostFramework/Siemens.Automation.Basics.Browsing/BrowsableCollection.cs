@@ -61,5 +61,7 @@ namespace Siemens.Automation.Basics.Browsing
     public class BrowsableCollection
     {
         public virtual void Add(object p0) { }
+        public BrowsableCollection(object p0) { }
+        public BrowsableCollection() { }
     }
 }

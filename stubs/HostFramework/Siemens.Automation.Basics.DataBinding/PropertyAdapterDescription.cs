@@ -63,5 +63,7 @@ namespace Siemens.Automation.Basics.DataBinding
         public dynamic DependendControls { get; set; }
         public dynamic EventMethods { get; set; }
         public dynamic PropertyAdapter { get; set; }
+        public PropertyAdapterDescription(object p0, object p1) { }
+        public PropertyAdapterDescription() { }
     }
 }

@@ -60,8 +60,11 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class PropertyAdapterUpdateEventArgs : EventArgs
     {
-        public static dynamic UpdateControlState { get; set; }
-        public static dynamic PropertyChangedReason { get; set; }
+        public dynamic UpdateControlState { get; set; }
+        public dynamic PropertyChangedReason { get; set; }
         public dynamic ErrorInfo { get; set; }
+        public PropertyAdapterUpdateEventArgs(object p0, object p1) { }
+        public PropertyAdapterUpdateEventArgs(object p0, object p1, object p2) { }
+        public PropertyAdapterUpdateEventArgs() { }
     }
 }

@@ -65,6 +65,23 @@ namespace Siemens.Automation.Basics
             }
         }
 
+        /// <summary>Unloads a loaded DLC given by its instance; false if it is not loaded here.</summary>
+        public bool Unload(object dlc)
+        {
+            if (dlc is string id)
+            {
+                Unload(id);
+                return true;
+            }
+            string key = m_Loaded.FirstOrDefault(e => ReferenceEquals(e.Value, dlc)).Key;
+            if (key == null)
+            {
+                return false;
+            }
+            Unload(key);
+            return true;
+        }
+
         private static Type FindType(string id)
         {
             if (s_Registered.TryGetValue(id, out Type registered))

@@ -61,5 +61,7 @@ namespace Siemens.Automation.Basics
     public class DlcVersion
     {
         public dynamic Major { get; set; }
+        public DlcVersion(object p0, object p1, object p2, object p3) { }
+        public DlcVersion() { }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics
     {
         object Load(string id);
         void Unload(string id);
+        bool Unload(object dlc);
     }
 }

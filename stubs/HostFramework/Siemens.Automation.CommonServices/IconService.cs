@@ -58,7 +58,8 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.CommonServices
 {
-    public class IconService
+    public class IconService : IIconService
     {
+        public virtual dynamic Inactive(object p0) { return default(dynamic); }
     }
 }

@@ -61,5 +61,6 @@ namespace Siemens.Automation.DomainServices.Interfaces
     public interface INodeData
     {
         dynamic NodeType { get; set; }
+        dynamic NodeFeatures { get; set; }
     }
 }

@@ -60,5 +60,7 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
 {
     public class CheckedChangedEventArgs : EventArgs
     {
+        public CheckedChangedEventArgs(object p0) { }
+        public CheckedChangedEventArgs() { }
     }
 }

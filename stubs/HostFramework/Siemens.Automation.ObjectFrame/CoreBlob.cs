@@ -61,5 +61,7 @@ namespace Siemens.Automation.ObjectFrame
     public class CoreBlob
     {
         public virtual IList<byte> ReadToArray() { return default(IList<byte>); }
+        public CoreBlob(object p0) { }
+        public CoreBlob() { }
     }
 }

@@ -125,6 +125,8 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>True when the type name is the given type's full name or its last part.</summary>
         public bool IsTypeOf(string typeFullName) => ObjectTypeInfo.SameType(TypeName, typeFullName);
 
+        public bool IsTypeOf(Type type) => ObjectTypeInfo.SameType(TypeName, type.FullName);
+
         /// <summary>Registers a service this object hands out through <see cref="GetService{T}"/>.</summary>
         public void AddService(Type serviceType, object service)
         {

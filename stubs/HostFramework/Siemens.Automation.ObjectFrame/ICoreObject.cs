@@ -22,6 +22,7 @@ namespace Siemens.Automation.ObjectFrame
         Siemens.Automation.Basics.IWorkingContext GetWorkingContext();
         Siemens.Welrator.HwConfiguration.Basics.Basics.IObjectTypeInfo GetObjectType();
         bool IsTypeOf(string typeFullName);
+        bool IsTypeOf(Type type);
         T GetService<T>() where T : class;
         bool TryGetService<T>(out T service) where T : class;
         object GetCoreService(Type serviceType);

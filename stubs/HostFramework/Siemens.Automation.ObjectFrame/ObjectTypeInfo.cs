@@ -19,6 +19,8 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsTypeOf(string typeFullName) => SameType(FullName, typeFullName);
 
+        public bool IsTypeOf(Type type) => SameType(FullName, type.FullName);
+
         public static bool SameType(string typeName, string typeFullName)
         {
             if (typeName == null || typeFullName == null)

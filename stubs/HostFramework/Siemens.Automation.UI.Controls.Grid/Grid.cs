@@ -58,7 +58,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class Grid : System.Windows.Forms.Control
+    public class Grid : System.Windows.Forms.Control, IGrid
     {
         public dynamic Body { get; set; }
         public virtual void AddService(object p0, object p1) { }

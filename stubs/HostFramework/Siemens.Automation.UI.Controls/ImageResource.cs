@@ -61,5 +61,7 @@ namespace Siemens.Automation.UI.Controls
     public class ImageResource
     {
         public virtual dynamic Bitmap(object p0) { return null; }
+        public ImageResource(object p0, object p1, object p2) { }
+        public ImageResource() { }
     }
 }

@@ -61,7 +61,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     public interface IConfigObject
     {
         dynamic AttributeAccess { get; set; }
-        IConfigObjectTypeInfo ConfigObject { get; set; }
+        IConfigBase ConfigObject { get; set; }
         dynamic AcfManager { get; set; }
         dynamic BaseActions { get; set; }
     }

@@ -8,5 +8,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         string FullName { get; }
         TypeId Id { get; }
         bool IsTypeOf(string typeFullName);
+        bool IsTypeOf(System.Type type);
     }
 }

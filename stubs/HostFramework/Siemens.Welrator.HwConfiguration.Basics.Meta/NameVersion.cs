@@ -61,5 +61,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Meta
     public class NameVersion
     {
         public static DlcVersion CreateVersionFromString(object p0) { return default(DlcVersion); }
+        public NameVersion(object p0, object p1) { }
+        public NameVersion(object p0, object p1, object p2, object p3, object p4) { }
+        public NameVersion() { }
     }
 }

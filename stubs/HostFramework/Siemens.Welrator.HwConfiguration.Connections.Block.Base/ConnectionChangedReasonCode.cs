@@ -58,10 +58,14 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
-    public enum ConnectionChangedReasonCode
+    public static class ConnectionChangedReasonCode
     {
-        RemoteTarget,
-        LocalNodeConnPoint,
-        RemoteNodeConnPoint
+        public const byte RemoteTarget = 1;
+        public const byte LocalNodeConnPoint = 2;
+        public const byte RemoteNodeConnPoint = 3;
+        public const byte ActiveConnection = 4;
+        public const byte ConnectionName = 5;
+        public const byte RemoteAddress = 6;
+        public const byte UepMode = 7;
     }
 }

@@ -58,9 +58,20 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
 {
-    public class NamedValueMamber
+    public class NamedValueMamber : IConfigBase
     {
         public dynamic Value { get; set; }
         public dynamic Name { get; set; }
+        public static dynamic ExtendedValue1 { get; set; }
+        public static dynamic ExtendedValue2 { get; set; }
+        public NamedValueMamber(object p0, object p1) { }
+        public NamedValueMamber() { }
+        public virtual dynamic AcfManager { get; set; }
+        public virtual dynamic AttributeAccess { get; set; }
+        public virtual NamedValueMamber ConfigObject { get; set; }
+        public virtual dynamic ConfigObjectType { get; set; }
+        public virtual dynamic CoreObject { get; set; }
+        public virtual IMethodData EvvazaBasicsFacade { get; set; }
+        public virtual dynamic LinkAccess { get; set; }
     }
 }

@@ -61,6 +61,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public enum DatablockType
     {
         Global,
-        Instance
+        Instance,
+        GlobalTOObject
     }
 }

@@ -62,5 +62,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         public virtual void Add(object p0, object p1) { }
         public virtual void Add(object p0) { }
+        public AccessPath(object p0, object p1) { }
+        public AccessPath() { }
     }
 }

@@ -60,5 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class CreationParameters
     {
+        public CreationParameters(object p0, object p1) { }
+        public CreationParameters() { }
     }
 }

@@ -58,7 +58,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember
+    public interface IMember : IMemberContainer
     {
         dynamic Name { get; set; }
         dynamic ChildrenCount { get; set; }

@@ -65,5 +65,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic ChildrenCount { get; set; }
         dynamic Children { get; set; }
         dynamic UseBulkMode();
+        dynamic RecursiveAll(object p0);
     }
 }

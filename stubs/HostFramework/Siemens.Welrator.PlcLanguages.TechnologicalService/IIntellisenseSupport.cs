@@ -60,5 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IIntellisenseSupport
     {
+        dynamic SolutionProvider { get; set; }
+        dynamic Keywords { get; set; }
     }
 }
