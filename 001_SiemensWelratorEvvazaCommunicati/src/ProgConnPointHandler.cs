@@ -302,7 +302,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         {
             // Returns null when the connection facade cannot be loaded, and the callers pass that
             // null on.
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 
@@ -319,7 +319,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal static IConnInfo CreateProgConnInfoWithGuid(ICoreObject localTargetCoreObject, Guid localGuid, ICoreObject remoteTargetCoreObject, IWorkingContext workingContext)
         {
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 

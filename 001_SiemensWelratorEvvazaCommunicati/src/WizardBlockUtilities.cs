@@ -391,7 +391,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // "DB" stays the id when the type object attributes are missing, so such a block falls
             // to the default case.
             string dbTypeObjectId = "DB";
-            var dbSubtype = dbCoreObject.GetSubTypeAsString();
+            var dbSubtype = WizardUtilities.GetSubTypeAsString(dbCoreObject);
 
             // Removing Namespace, if any
             if (dbSubtype.Length != 0 && dbSubtype.Contains("."))

@@ -52,7 +52,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // The connection service is loaded only after attach, once the working context is
             // known; PreDetach unloads it again.
             if (m_WorkingContext != null)
-                m_ConnService = m_WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.Block.Base.ConnectionService", false) as IConnService;
+                m_ConnService = m_WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.Block.Base.ConnectionService", false) as IConnService;
         }
 
         void IDlc.PreDetach()
@@ -296,7 +296,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
             // The cast throws if the loaded DLC is of another type, so the null check in the
             // caller only covers a null result.
-            Communications.LanguageEditorSupport.EditorSupportBase editorSupport = (Communications.LanguageEditorSupport.EditorSupportBase)workingContext.DlcManager.Load("Siemens.Simatic.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase");
+            Communications.LanguageEditorSupport.EditorSupportBase editorSupport = (Communications.LanguageEditorSupport.EditorSupportBase)workingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase");
             editorSupport.Load();
 
             Communications.OUCWizard.OUCConnectorService conService = new Communications.OUCWizard.OUCConnectorService(workingContext, editorSupport);

@@ -16,6 +16,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
     {
         protected readonly IWizardPropertyPageSupport m_PropertyPageSupport;
         protected readonly DataAnypointerPropertyContainer m_PropertyContainer;
+        /// <summary>The property id the adapter was created for (with its prefix, e.g. "TechFunc|Start.DATA").</summary>
+        protected readonly string m_PropID;
         private string m_PropertyName;
         private Type m_PropertyType = typeof(string);
         private Regex m_Regex;
@@ -23,6 +25,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         protected AbstractDataAnypointerPropertyAdapter(IWizardPropertyPageSupport propertyPageSupport, string propId, DataAnypointerPropertyContainer container)
         {
             m_PropertyPageSupport = propertyPageSupport;
+            m_PropID = propId;
             m_PropertyName = propId;
             m_PropertyContainer = container;
         }
@@ -40,6 +43,9 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         public AnyPointerAdapterType AnyPointerAdapterType { get; set; }
 
         public bool Mandatory { get; set; }
+
+        /// <summary>While true the part is only shown: read-only and hidden from the grid.</summary>
+        public bool ShowingMode { get; set; }
 
         /// <summary>The text of the part.</summary>
         public virtual string Value { get; set; }

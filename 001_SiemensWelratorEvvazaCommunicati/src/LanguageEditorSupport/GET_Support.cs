@@ -134,7 +134,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         protected override string GetXmlFileNameInternal()
         {
             string xmlFilePath = Path.Combine(@".\Meta\", "FrameApplicationPropertyEditor");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-GET-PropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-GET-PropertiesWindows.xml");
         }
 
         /// <summary>

@@ -14,6 +14,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
         bool Mandatory { get; set; }
 
+        string Value { get; set; }
+
         bool Valid { get; }
 
         event RequestAnyPointerPropertyAdapterDataDelegate RequestData;

@@ -104,7 +104,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             // A missing connector service always gives the normal layout.
             if (this.ConnectorService == null)
             {
-                return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-PropertiesWindows.xml");
+                return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-PropertiesWindows.xml");
             }
             if (this.ConnectorService.WizardService != null)
             {
@@ -113,12 +113,12 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
             if (isConnectorValid && WizardUtilities.IsPropertyPageSupportSupported(this.PropertyPageSupportFacade))
             {
-                return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-PropertiesWindows.xml");
+                return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-PropertiesWindows.xml");
             }
             // Choosing the unsupported layout also removes the Connection_Status manager as a side
             // effect.
             this.RemoveTreeNodeValidatationManager("Connection_Status");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-UnsupportedPropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-UnsupportedPropertiesWindows.xml");
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         {
             // The relative path resolves against the process's current directory.
             string xmlFilePath = Path.Combine(@".\Meta\", "FrameApplicationPropertyEditor");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TRCV-PropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TRCV-PropertiesWindows.xml");
         }
     }
 }

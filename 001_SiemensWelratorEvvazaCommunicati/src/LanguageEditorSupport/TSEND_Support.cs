@@ -78,7 +78,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         {
             // The relative path resolves against the process's current directory.
             string xmlFilePath = Path.Combine(@".\Meta\", "FrameApplicationPropertyEditor");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TSEND-PropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TSEND-PropertiesWindows.xml");
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
         private WizardUndoManager()
         {
-            m_ClassName = "Siemens.Simatic.Evvaza.Communications.LanguageEditorSupport.WizardUndoManager";
+            m_ClassName = "Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.WizardUndoManager";
         }
 
         bool Siemens.Automation.Basics.IDlc.Attach(Siemens.Automation.Basics.IWorkingContext workingContext)

@@ -100,7 +100,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
             if (o == null)
             {
                 o = m_Service.ResourceManager.GetImageFromResourceStream(
-                    "Siemens.Simatic.Evvaza.Communications.Resources.UnknownDevice.png");
+                    "Siemens.Welrator.Evvaza.Communications.Resources.UnknownDevice.png");
             }
             m_LocalTargetImage = o;
         }
@@ -348,7 +348,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
             if (m_RemoteTargetImage == null)
                 m_RemoteTargetImage =
                     m_Service.ResourceManager.GetImageFromResourceStream(
-                        "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
+                        "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
 
             // find node on local and remote end
             m_LocalInterfaceNode = null;
@@ -364,17 +364,17 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                 case NetType.Mpi:
                     m_LocalSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnoteMPI.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnoteMPI.ico");
                     break;
                 case NetType.Profibus:
                     m_LocalSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnotePB.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnotePB.ico");
                     break;
                 case NetType.Ethernet:
                     m_LocalSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnoteIE.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnoteIE.ico");
                     break;
             }
 
@@ -402,17 +402,17 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                 case NetType.Mpi:
                     m_RemoteSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnoteMPI.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnoteMPI.ico");
                     break;
                 case NetType.Profibus:
                     m_RemoteSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnotePB.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnotePB.ico");
                     break;
                 case NetType.Ethernet:
                     m_RemoteSubnetImage =
                         m_Service.ResourceManager.GetImageFromResourceStream(
-                            "Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_NetnoteIE.ico");
+                            "Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_NetnoteIE.ico");
                     break;
                 // Unlike the local side, a remote end without a subnet clears its image; other
                 // unlisted types keep the previous image.

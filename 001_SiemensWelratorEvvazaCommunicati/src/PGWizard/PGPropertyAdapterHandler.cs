@@ -643,7 +643,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
       /// <returns></returns>
       public object GetMuNoteWarningIcon(IWizardPropertyAdapterBase adapter)
       {
-         string resStream = "Siemens.Simatic.Evvaza.Communications.Resources.";
+         string resStream = "Siemens.Welrator.Evvaza.Communications.Resources.";
          return m_Service.ResourceManager.GetImageFromResourceStream(resStream + "ICO_PE_InfoWarning2.ico");
       }
 

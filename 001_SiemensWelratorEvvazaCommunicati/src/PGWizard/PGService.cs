@@ -414,7 +414,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                     // The facade is loaded once through the dlc manager and cached. This needs a
                     // non-null WorkingContext.
                     m_EvvazaBasicsFacade =
-                        WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+                        WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
                 }
 
                 return m_EvvazaBasicsFacade;
@@ -437,7 +437,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                 // the loaded dlc is not an IImageProvider.
                 return m_ImageProvider ??
                        (m_ImageProvider =
-                        (IImageProvider)WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider.ImageProvider"));
+                        (IImageProvider)WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider.ImageProvider"));
             }
         }
 
@@ -452,7 +452,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                 // Resources are read from this assembly under the given base name, and the manager
                 // is created on first access.
                 return m_ResourceManager ?? 
-                    (m_ResourceManager = new WizardResourceManager("Siemens.Simatic.Evvaza.Communications.Resources.Communications",
+                    (m_ResourceManager = new WizardResourceManager("Siemens.Welrator.Evvaza.Communications.Resources.Communications",
                                                                     Assembly.GetExecutingAssembly()));
             }
         }

@@ -82,7 +82,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
 
                         switch (AdapterSelectedConnType)
                         {
-                            case WizardConnectionType.IsoTcp:
+                            case WizardConnectionType.ISOonTCP:
                             case WizardConnectionType.Unknown:
                             case WizardConnectionType.TCP:
                             {
@@ -2251,7 +2251,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                 && WizardUtilities.IsCpuTypeBase1500(localTarget)
                 && this.Service.Utilities.ConnectionService.ConnObjectUtilities.IsCapableFdl(Service.Utilities.ConnectionService.EvvazaBasicsFacade.GetConfigObject(localTarget)))
             {
-                elements.Add(new WizardListElementProtocol(WizardConnectionType.FdlSpecific, this.Service));
+                elements.Add(new WizardListElementProtocol(WizardConnectionType.FDL, this.Service));
             }
             return new StandardValuesCollection(elements);
         }

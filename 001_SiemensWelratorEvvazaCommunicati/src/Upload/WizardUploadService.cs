@@ -239,7 +239,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
 
             // Only device data of this exact runtime type is handled; any other destination leaves
             // the upload device unset, and Upload then does nothing.
-            if ((deviceData == null) || (deviceData.GetType().FullName != "PE.Siemens.Simatic.HwConfiguration.Model.DeviceDataImplementation"))
+            if ((deviceData == null) || (deviceData.GetType().FullName != "PE.Siemens.Welrator.HwConfiguration.Model.DeviceDataImplementation"))
             {
                 return;
             }
@@ -403,7 +403,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
 
             // The partner connection service is loaded without forcing; if it is not available the
             // local connection point stays created but unlinked.
-            if (!(workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.Block.Base.ConnectionService", false) is IConnService connectionService))
+            if (!(workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.Block.Base.ConnectionService", false) is IConnService connectionService))
                 return;
 
             // Only link when the local point has no Conn2Conn partner yet, so an existing link
@@ -655,7 +655,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
                 return null;
 
             string queryString =
-                "USING Siemens.Automation.ObjectFrame USING Siemens.Automation.DomainModel USING Siemens.Simatic.Lang.Model.Blocks " +
+                "USING Siemens.Automation.ObjectFrame USING Siemens.Automation.DomainModel USING Siemens.Welrator.Lang.Model.Blocks " +
                 "SELECT block.OBJECTS FROM OBJECTS (DERIVED(" + ControllerTargetData.FullName + ")) target, " +
                 "target->SWObjectsBelongingToMe<DataBlockData> block WHERE block.ICoreAttributes.Name = '" + objectName + "'";
 
@@ -939,7 +939,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
                         ICoreObject[] foundObjects = importedSdtDb.Context.Persistence.ProjectContext.LookupInstanceByGuid(remoteUdtGuid);
                         if (foundObjects != null && foundObjects.Length>0)
                         {
-                            IConnService connService = importedSdtDb.GetWorkingContext().DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.Block.Base.ConnectionService") as IConnService;
+                            IConnService connService = importedSdtDb.GetWorkingContext().DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.Block.Base.ConnectionService") as IConnService;
                             if (connService == null)
                             {
                                 // Without the connection service the remaining imported blocks are

@@ -908,7 +908,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return m_LibraryService.FindPlcLibraryElement("TCON_IP_RFC", target, libraryNamespace);
 
             case WizardConnectionType.Unknown:
-            case WizardConnectionType.ISOnative:
+            case WizardConnectionType.ISO:
             default:
                 return null;
             }//switch
@@ -2107,7 +2107,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         return;
                     case WizardConnectionType.Unknown:
                     case WizardConnectionType.ISOonTCP:
-                    case WizardConnectionType.ISOnative:
+                    case WizardConnectionType.ISO:
                     default:
                         break;
                 }

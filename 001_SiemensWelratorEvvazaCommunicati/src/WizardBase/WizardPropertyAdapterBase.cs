@@ -93,11 +93,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         internal WizardPropertyAdapterBase(IService service,
                                            string propertyName,
                                            Type type,
-                                           bool readOnly,
-                                           AdapterWizardGetHandler<T> getHandler,
-                                           AdapterWizardSetHandler<T> setHandler,
-                                           SecondLevelValidation validation,
-                                           TypeConverter typeConverter)
+                                           bool readOnly = false,
+                                           AdapterWizardGetHandler<T> getHandler = null,
+                                           AdapterWizardSetHandler<T> setHandler = null,
+                                           SecondLevelValidation validation = null,
+                                           TypeConverter typeConverter = null)
         {
             m_Service = service;
             PropertyName = propertyName;

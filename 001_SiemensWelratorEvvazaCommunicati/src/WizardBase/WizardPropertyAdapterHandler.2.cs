@@ -393,7 +393,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // A missing target, or one without type info, shows the unknown-device icon.
             if (target == null)
             {
-                return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
+                return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
             }
 
             Siemens.Welrator.HwConfiguration.Basics.Meta.IConfigObjectTypeInfo typeInfo = this.Service.Utilities.GetConfigObjectTypeInfo(target);
@@ -403,7 +403,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return this.Service.ImageProvider.GetConfigObjectImage(typeInfo, "Simplified");
             }
 
-            return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
+            return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
         }
 
         #region Local and Remote Subnet Image Getter
@@ -458,7 +458,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 }
             }
 
-            return this.Service.ResourceManager.GetImageFromResourceStream(@"Siemens.Simatic.Evvaza.Communications.Resources." + imageName);
+            return this.Service.ResourceManager.GetImageFromResourceStream(@"Siemens.Welrator.Evvaza.Communications.Resources." + imageName);
         }
 
         public object GetRemoteSubnetImage(IWizardPropertyAdapterBase adapter)
@@ -493,7 +493,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // default value -1: unknown subnet
             long localPartialnet = -1L;
             long remotePartialnet = -1L;
-            string imageName = "Siemens.Simatic.Evvaza.Communications.Resources.";
+            string imageName = "Siemens.Welrator.Evvaza.Communications.Resources.";
 
             ICoreObject node = this.LocalInterface?.Node;
             int nodeType = 0;
@@ -939,7 +939,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
         public object GetMuNoteWarningIcon(IWizardPropertyAdapterBase adapter)
         {
-            string resourcePath = "Siemens.Simatic.Evvaza.Communications.Resources.";
+            string resourcePath = "Siemens.Welrator.Evvaza.Communications.Resources.";
             string iconName = "ICO_PE_InfoWarning2.ico";
 
             return this.Service.ResourceManager.GetImageFromResourceStream(resourcePath + iconName);

@@ -36,7 +36,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             {
                 // Without a data block an already chosen mode is kept; only an undefined mode
                 // falls back to programmable data blocks.
-                if(WizardConfigurationMode == WizardConfigurationModeType.Undefined)
+                if(WizardConfigurationMode == WizardConfigurationModeType.Unknown)
                 {
                     WizardConfigurationMode = WizardConfigurationModeType.UseProgrammableDataBlocks;
                 }

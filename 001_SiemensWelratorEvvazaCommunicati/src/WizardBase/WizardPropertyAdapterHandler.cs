@@ -295,7 +295,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     {
       // For the Partner type the displayed entry is the planned callee, or null if there is none.
       // For other types it is the target itself; an H-CPU is shown under its parent's name.
-      WizardListElementTarget elementTarget = this.Service.RemoteTarget.TargetType != WizardControllerTargetType.Partner ? new WizardListElementTarget(this.Service.RemoteTarget.Target, this.Service.RemoteTarget.TargetType, this.Service.Navigation.GetDisplayNameFromTarget(this.Service.RemoteTarget.Target.IsHCpu() ? this.Service.RemoteTarget.Target.GetParent() : this.Service.RemoteTarget.Target)) : (this.Service.EditorSupport.DataContainer.RemoteCallee == null ? (WizardListElementTarget) null : new WizardListElementTarget(this.Service.EditorSupport.DataContainer.RemoteCallee, WizardControllerTargetType.PlannedDevice));
+      WizardListElementTarget elementTarget = this.Service.RemoteTarget.TargetType != WizardControllerTargetType.Partner ? new WizardListElementTarget(this.Service.RemoteTarget.Target, this.Service.RemoteTarget.TargetType, this.Service.Navigation.GetDisplayNameFromTarget(WizardUtilities.IsHCpu(this.Service.RemoteTarget.Target) ? this.Service.RemoteTarget.Target.GetParent() : this.Service.RemoteTarget.Target)) : (this.Service.EditorSupport.DataContainer.RemoteCallee == null ? (WizardListElementTarget) null : new WizardListElementTarget(this.Service.EditorSupport.DataContainer.RemoteCallee, WizardControllerTargetType.PlannedDevice));
       // Validation runs only when an adapter is passed; the target is returned either way.
       adapter?.ValidateValue((object) elementTarget, null);
       return elementTarget;
@@ -316,11 +316,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         // A partner is listed if it is editable, or if it is the currently chosen target even
         // though it is read-only. 1200 and H-CPU partners are left out when the mode is
         // UseConfiguredConnection.
-        if ((leanConfigObject == null || !leanConfigObject.GetAttributeLean<bool>("LeanBL_IsEvvazaReadOnly", new AttributeAccessCode(), false) || partnerCoreObject.Equals(wizardDataContainer.RemoteTarget.Target)) && (!partnerCoreObject.IsCpuTypeBase1200() && !partnerCoreObject.IsHCpu() || this.WizardConfigurationMode != WizardConfigurationModeType.UseConfiguredConnection))
-          elementTargetList.Add(new WizardListElementTarget(partnerCoreObject, this.Service.Navigation.GetDisplayNameFromTarget(partnerCoreObject.IsHCpu() ? partnerCoreObject.GetParent() : partnerCoreObject)));
+        if ((leanConfigObject == null || !leanConfigObject.GetAttributeLean<bool>("LeanBL_IsEvvazaReadOnly", new AttributeAccessCode(), false) || partnerCoreObject.Equals(wizardDataContainer.RemoteTarget.Target)) && (!WizardUtilities.IsCpuTypeBase1200(partnerCoreObject) && !WizardUtilities.IsHCpu(partnerCoreObject) || this.WizardConfigurationMode != WizardConfigurationModeType.UseConfiguredConnection))
+          elementTargetList.Add(new WizardListElementTarget(partnerCoreObject, this.Service.Navigation.GetDisplayNameFromTarget(WizardUtilities.IsHCpu(partnerCoreObject) ? partnerCoreObject.GetParent() : partnerCoreObject)));
       }
       ICoreObject localTarget = wizardDataContainer.LocalTarget;
-      if (localTarget != null && localTarget.CpuSupportsTypeSafeDBs())
+      if (localTarget != null && WizardUtilities.CpuSupportsTypeSafeDBs(localTarget))
       {
         // For TCON support, Dynamic is always offered. For other support types, Dynamic and
         // Multicast are never offered to a 1200 CPU, and Dynamic is also not offered to an H-CPU.
@@ -329,14 +329,14 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
           elementTargetList.Add(new WizardListElementTarget((ICoreObject) null, WizardControllerTargetType.DynamicDevice));
           // ET200SP and WinAC 1500 CPUs are offered Multicast only if their native interface
           // supports programmed multicast.
-          if (!localTarget.IsCpuTypeBaseEt200Sp() && !localTarget.IsCpuTypeBaseWinAc1500() || localTarget.CpuNativeInterfaceSupportsProgrammedMulticast())
+          if (!WizardUtilities.IsCpuTypeBaseEt200Sp(localTarget) && !WizardUtilities.IsCpuTypeBaseWinAc1500(localTarget) || WizardUtilities.CpuNativeInterfaceSupportsProgrammedMulticast(localTarget))
             elementTargetList.Add(new WizardListElementTarget((ICoreObject) null, WizardControllerTargetType.Multicast));
         }
-        else if (!localTarget.IsCpuTypeBase1200())
+        else if (!WizardUtilities.IsCpuTypeBase1200(localTarget))
         {
-          if (!localTarget.IsHCpu())
+          if (!WizardUtilities.IsHCpu(localTarget))
             elementTargetList.Add(new WizardListElementTarget((ICoreObject) null, WizardControllerTargetType.DynamicDevice));
-          if (!localTarget.IsCpuTypeBaseEt200Sp() && !localTarget.IsCpuTypeBaseWinAc1500() || localTarget.CpuNativeInterfaceSupportsProgrammedMulticast())
+          if (!WizardUtilities.IsCpuTypeBaseEt200Sp(localTarget) && !WizardUtilities.IsCpuTypeBaseWinAc1500(localTarget) || WizardUtilities.CpuNativeInterfaceSupportsProgrammedMulticast(localTarget))
             elementTargetList.Add(new WizardListElementTarget((ICoreObject) null, WizardControllerTargetType.Multicast));
         }
       }
@@ -383,14 +383,14 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
       List<ICoreObject> nodes;
       // WinAC 1500 gets nodes of type 7 as well as the protocol's node type, taken from the target
       // itself rather than its logical container.
-      if (target.IsCpuTypeBaseWinAc1500())
+      if (WizardUtilities.IsCpuTypeBaseWinAc1500(target))
       {
         nodes = new List<ICoreObject>();
-        nodes.AddRange(((IEnumerable<ICoreObject>) target.GetNodes(7)));
-        nodes.AddRange(((IEnumerable<ICoreObject>) target.GetNodes(nodeType)));
+        nodes.AddRange(((IEnumerable<ICoreObject>) WizardUtilities.GetNodes(target, 7)));
+        nodes.AddRange(((IEnumerable<ICoreObject>) WizardUtilities.GetNodes(target, nodeType)));
       }
       else
-        nodes = target.IsCpuTypeBase300() || target.IsCpuTypeBase1200() && !target.CpuSupportsTypeSafeDBs() ? target.GetNodes(nodeType) as List<ICoreObject> : target.GetLinkedObject(BaseDeviceItemData.LogicalContainer).GetNodes(nodeType) as List<ICoreObject>;
+        nodes = WizardUtilities.IsCpuTypeBase300(target) || WizardUtilities.IsCpuTypeBase1200(target) && !WizardUtilities.CpuSupportsTypeSafeDBs(target) ? WizardUtilities.GetNodes(target, nodeType) as List<ICoreObject> : WizardUtilities.GetNodes(target.GetLinkedObject(BaseDeviceItemData.LogicalContainer), nodeType) as List<ICoreObject>;
       this.GetInterfaceListFromNodes(nodes, ref interfaceList, needIsoSupport);
       // The InvalidId placeholder keeps the current invalid selection in the list, so it can still
       // be shown.
@@ -415,10 +415,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
       List<ICoreObject> nodes;
       // Unlike the local list, WinAC 1500 here uses only the protocol's node type and reads nodes
       // from the target directly.
-      if (target.IsCpuTypeBase300() || target.IsCpuTypeBaseWinAc1500() || target.IsCpuTypeBase1200() && !target.CpuSupportsTypeSafeDBs())
-        nodes = target.GetNodes(nodeType) as List<ICoreObject>;
+      if (WizardUtilities.IsCpuTypeBase300(target) || WizardUtilities.IsCpuTypeBaseWinAc1500(target) || WizardUtilities.IsCpuTypeBase1200(target) && !WizardUtilities.CpuSupportsTypeSafeDBs(target))
+        nodes = WizardUtilities.GetNodes(target, nodeType) as List<ICoreObject>;
       else
-        nodes = target.GetLinkedObject(BaseDeviceItemData.LogicalContainer).GetNodes(nodeType) as List<ICoreObject>;
+        nodes = WizardUtilities.GetNodes(target.GetLinkedObject(BaseDeviceItemData.LogicalContainer), nodeType) as List<ICoreObject>;
       this.GetInterfaceListFromNodes(nodes, ref interfaceList, needIsoSupport);
       if (this.RemoteInterface != null && this.RemoteInterface.Status == WizardInterfaceStatusType.InvalidId)
         interfaceList.Add(new WizardListElementInterface(WizardInterfaceStatusType.InvalidId));
@@ -508,7 +508,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
           ICoreObject contextObject = iconfig.CoreObject;
           string nameWithProtocol = this.Service.Utilities.InterfaceStringBuilder(contextObject);
           NamedValueMamber interfaceInfo = new NamedValueMamber(this.m_Service.Utilities.GetMiscAccName(contextObject), nameWithProtocol);
-          interfaceList.Add(new WizardListElementInterface(contextObject, interfaceInfo, contextObject.IsClusterIpActive()));
+          interfaceList.Add(new WizardListElementInterface(contextObject, interfaceInfo, WizardUtilities.IsClusterIpActive(contextObject)));
         }
       }
     }
@@ -522,7 +522,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         return;
       foreach (ICoreObject node in nodes)
       {
-        int nodeType = (int) node.GetNodeType();
+        int nodeType = (int) WizardUtilities.GetNodeType(node);
         // Nodes of type 0 are skipped.
         if (nodeType != 0)
         {
@@ -547,7 +547,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             {
               string nameWithProtocol = this.Service.Utilities.InterfaceStringBuilder(node);
               NamedValueMamber interfaceInfo = new NamedValueMamber(this.m_Service.Utilities.GetMiscAccName(node), nameWithProtocol);
-              interfaceList.Add(new WizardListElementInterface(node, interfaceInfo, node.IsClusterIpActive()));
+              interfaceList.Add(new WizardListElementInterface(node, interfaceInfo, WizardUtilities.IsClusterIpActive(node)));
             }
           }
         }

@@ -522,7 +522,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 		/// <summary>
 		/// Example: 502 gives "W#16#1F6".
 		/// </summary>
-		internal static string NumberToIecplHexString(ushort word)
+		internal static string NumberToIecplHexString(this ushort word)
 		{
 			return "W#16#" + WizardStringUtilities.ConvertToHexStringSmall(word);
 		}

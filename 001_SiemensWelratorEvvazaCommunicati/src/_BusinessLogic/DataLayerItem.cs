@@ -21,6 +21,9 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
         /// <summary>The value handed to the setter while <see cref="SetValue"/> runs.</summary>
         public object ItemSetValue { get; private set; }
 
+        /// <summary>The current value, read through the bound getter.</summary>
+        public object ItemValue => GetValue();
+
         public void SetGetValueMethod(DataItemValueGet getValueMethod)
         {
             m_GetValueMethod = getValueMethod;

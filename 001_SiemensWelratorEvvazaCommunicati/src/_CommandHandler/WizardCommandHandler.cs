@@ -217,29 +217,29 @@ namespace Siemens.Welrator.Evvaza.Communications._CommandHandler
             // ...and execute. Just as a reminder: The command name ("Id") is case-sensitive
             switch (command.CommandID)
             {
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemotePartner":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalInterface":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteInterface":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteAddress":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetProtocolType":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetConfigurationMode":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalConnectionId":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteConnectionId":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteStorge":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetActiveEstablishment":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalPort":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemotePort":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalTsapAscii":						// TSL
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalTsapId":							// TSL
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteTsapAscii":					// TSR
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteTsapId":							// TSR
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalLsap":                // PGWizard PNIO
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteLsap":               // PGWizard PNIO
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SelectConnection":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetConnectionName":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetOneWay":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetUseClusterIp":
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetUseClusterIpRemote":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemotePartner":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalInterface":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteInterface":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteAddress":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetProtocolType":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetConfigurationMode":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalConnectionId":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteConnectionId":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteStorge":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetActiveEstablishment":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalPort":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemotePort":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalTsapAscii":						// TSL
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalTsapId":							// TSL
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteTsapAscii":					// TSR
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteTsapId":							// TSR
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalLsap":                // PGWizard PNIO
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetRemoteLsap":               // PGWizard PNIO
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SelectConnection":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetConnectionName":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetOneWay":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetUseClusterIp":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetUseClusterIpRemote":
                     // The handler does no editing itself. It calls the setter passed in "Action"
                     // with "PropertyAdapter" and "Value", so the change runs inside the command
                     // and its undo step. A missing or differently typed Action gives NotHandled.
@@ -255,7 +255,7 @@ namespace Siemens.Welrator.Evvaza.Communications._CommandHandler
 
                     return new CommandResult(CommandReturnCodes.OK_Handled);
 
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalStorage":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalStorage":
                     // This command needs an Action typed for WizardListElementStorage. An Action
                     // with an object parameter fails the cast and gives NotHandled.
                     Action<IWizardPropertyAdapterBase, WizardListElementStorage> localStorageAction = command.Arguments["Action"] as Action<IWizardPropertyAdapterBase, WizardListElementStorage>;
@@ -271,7 +271,7 @@ namespace Siemens.Welrator.Evvaza.Communications._CommandHandler
 
                     return new CommandResult(CommandReturnCodes.OK_Handled);
 
-                case "Siemens.Simatic.Evvaza.Communications.WizardCommandHandler.Wizard_SelectConnectionViaDialog":
+                case "Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SelectConnectionViaDialog":
                     // Only a parameterless Action is used; "Value" and "PropertyAdapter" are
                     // ignored.
                     Action selectConnectionViaDialogAction = command.Arguments["Action"] as Action;
@@ -333,7 +333,7 @@ namespace Siemens.Welrator.Evvaza.Communications._CommandHandler
         {
             // Prefix match on the full ID. Any ID beginning with this prefix is claimed, including
             // IDs not listed in Execute.
-            return command.CommandID.StartsWith("Siemens.Simatic.Evvaza.Communications.WizardCommandHandler");
+            return command.CommandID.StartsWith("Siemens.Welrator.Evvaza.Communications.WizardCommandHandler");
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace Siemens.Welrator.Evvaza.Communications._CommandHandler
         private bool GetIsEnabled(ICommand command)
         {
             // Same rule as GetIsResponsible; there is no further enable condition.
-            return command.CommandID.StartsWith("Siemens.Simatic.Evvaza.Communications.WizardCommandHandler");
+            return command.CommandID.StartsWith("Siemens.Welrator.Evvaza.Communications.WizardCommandHandler");
         }
     }
 

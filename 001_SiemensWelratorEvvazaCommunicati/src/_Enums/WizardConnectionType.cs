@@ -25,5 +25,6 @@ namespace Siemens.Welrator.Evvaza.Communications._Enums
         ISO = 0xF0,
         FDL = 0xF1,
         CONFIGURED_CONNECTION = 0xFE,
+        Unspecific = 0xFD,
     }
 }

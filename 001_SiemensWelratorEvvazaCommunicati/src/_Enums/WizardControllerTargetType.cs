@@ -32,7 +32,12 @@ namespace Siemens.Welrator.Evvaza.Communications._Enums
         /// <summary>
         /// Multi Cast connection
         /// </summary>
-        Multicast
+        Multicast,
+        Partner,
+        DynamicDevice,
+        AnyComputingStation,
+        PlannedDevice,
+        None = Nullable
     }
 
 }

@@ -194,7 +194,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
                 return;
             }
 
-            HwConfiguration.Basics.Basics.IEvvazaBasicsFacade basicsFacade = ctx.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")
+            HwConfiguration.Basics.Basics.IEvvazaBasicsFacade basicsFacade = ctx.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")
                 as HwConfiguration.Basics.Basics.IEvvazaBasicsFacade;
 
             if (basicsFacade == null)

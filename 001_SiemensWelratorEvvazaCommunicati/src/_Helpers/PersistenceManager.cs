@@ -117,7 +117,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
             // The command processor is loaded only when the connector service loads. Either one
             // missing ends with false.
             ICommandProcessor cmdProc = null;
-            ICommandTarget unSubstitudeLoadListCmdTarget = workingContext.DlcManager.Load("Siemens.Simatic.Evvaza.Communications.OUCWizard.OUCConnectorServiceTCON") as ICommandTarget;
+            ICommandTarget unSubstitudeLoadListCmdTarget = workingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.OUCWizard.OUCConnectorServiceTCON") as ICommandTarget;
             if (unSubstitudeLoadListCmdTarget != null)
             {
                 cmdProc = workingContext.DlcManager.Load("Siemens.Automation.CommonServices.CommandProcessor") as ICommandProcessor;
@@ -169,7 +169,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
                 return false;
             }
             ICommandProcessor cmdProc = null;
-            ICommandTarget partlyUnSubstitudeLoadListCmdTarget = workingContext.DlcManager.Load("Siemens.Simatic.Evvaza.Communications.OUCWizard.OUCConnectorServiceTCON") as ICommandTarget;
+            ICommandTarget partlyUnSubstitudeLoadListCmdTarget = workingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.OUCWizard.OUCConnectorServiceTCON") as ICommandTarget;
             if (partlyUnSubstitudeLoadListCmdTarget != null)
             {
                 cmdProc = workingContext.DlcManager.Load("Siemens.Automation.CommonServices.CommandProcessor") as ICommandProcessor;

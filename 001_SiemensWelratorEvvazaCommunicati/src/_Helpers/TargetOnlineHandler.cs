@@ -64,7 +64,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
             // cast throws.
             m_WorkingContext = ((IDlc)target.Context).WorkingContext;
             m_CoreContext = target.Context;
-            m_EvvazaBasicsFacade = m_WorkingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Basics.Basics.EvvazaBasicsFacade", false) as IEvvazaBasicsFacade;
+            m_EvvazaBasicsFacade = m_WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade", false) as IEvvazaBasicsFacade;
             IDeviceSpecificStrategyFactory strategyFactory = new DeviceSpecificStrategyFactory(m_EvvazaBasicsFacade);
 
             // The strategy maps online and offline objects to the wizard target for this kind of

@@ -62,8 +62,8 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
     {
         public dynamic Value { get; set; }
         public dynamic Name { get; set; }
-        public static dynamic ExtendedValue1 { get; set; }
-        public static dynamic ExtendedValue2 { get; set; }
+        public dynamic ExtendedValue1 { get; set; }
+        public dynamic ExtendedValue2 { get; set; }
         public NamedValueMamber(object p0, object p1) { }
         public NamedValueMamber() { }
         public virtual dynamic AcfManager { get; set; }

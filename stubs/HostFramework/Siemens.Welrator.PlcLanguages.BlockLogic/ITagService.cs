@@ -60,5 +60,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface ITagService
     {
+        IList FindControllerTargetTagsByName(object p0, object p1);
     }
 }

@@ -242,7 +242,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
                 // The context list holds contextObj even when it is null.
                 m_DomainGrid.SetContextObject(contextObject);
 
-                m_DomainGrid.RefreshData("Siemens.Simatic.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
+                m_DomainGrid.RefreshData("Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
 
                 IConnInfo currentConnInfo;
 
@@ -295,7 +295,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
                 m_BaseGrid.Body.DeleteRequested += new DeleteRequestedEventHandler(Body_DeleteRequested);
 
                 // The data is refreshed again once the selection and delete handlers are attached.
-                m_DomainGrid.RefreshData("Siemens.Simatic.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
+                m_DomainGrid.RefreshData("Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
             }
         }
         void Body_DeleteRequested(object sender, SelectEventArgs e)
@@ -540,7 +540,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
             cmdProcessor.Execute(command);
 
             // The grid is reloaded so a connection created by the command shows up in the list.
-            this.m_DomainGrid.RefreshData("Siemens.Simatic.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
+            this.m_DomainGrid.RefreshData("Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.Service.ConnectionViewService");
         }
 
         /// <summary>
