@@ -5,5 +5,8 @@ namespace Siemens.Automation.Basics
     {
         IDlcManager DlcManager { get; }
         IWorkingContext Parent { get; }
+        bool IsViewContext { get; }
+        bool IsDetached { get; }
+        string Scope { get; }
     }
 }

@@ -5,6 +5,11 @@ namespace Siemens.Automation.Basics
     {
         CanUnload,
         NoObjection,
-        Objection
+        Objection,
+        Ok,
+        Success,
+        ReadyForQuickDetachment,
+        Unloadable,
+        UnSupported
     }
 }

@@ -13,5 +13,11 @@ namespace Siemens.Automation.Basics
         public IDlcManager DlcManager { get; }
 
         public IWorkingContext Parent { get; }
+
+        public bool IsViewContext { get; set; }
+
+        public bool IsDetached { get; set; }
+
+        public string Scope { get; set; }
     }
 }

@@ -26,19 +26,42 @@ namespace Siemens.Automation.CommonServices
             return new Command(commandId, commandObjects, WorkingContext);
         }
 
-        public CommandResult Execute(ICommand command)
+        /// <summary>True while a command runs.</summary>
+        public bool IsCommandBeingExecuted => m_Depth > 0;
+
+        private int m_Depth;
+
+        public CommandExecutionResult Execute(ICommand command)
         {
+            m_Depth++;
+            try
+            {
+                return ExecuteCore(command);
+            }
+            finally
+            {
+                m_Depth--;
+            }
+        }
+
+        private CommandExecutionResult ExecuteCore(ICommand command)
+        {
+            if (command.CommandTarget != null && command.CommandTarget.IsResponsible(command))
+            {
+                command.CommandResult = command.CommandTarget.Execute(command);
+                return new CommandExecutionResult(command.CommandResult);
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
                 {
                     command.CommandTarget = target;
                     command.CommandResult = target.Execute(command);
-                    return command.CommandResult;
+                    return new CommandExecutionResult(command.CommandResult);
                 }
             }
             command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
-            return command.CommandResult;
+            return new CommandExecutionResult(command.CommandResult);
         }
 
         public bool Attach(IWorkingContext workingContext)

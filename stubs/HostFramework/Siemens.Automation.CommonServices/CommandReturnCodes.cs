@@ -17,6 +17,10 @@ namespace Siemens.Automation.CommonServices
         NoError,
         Suppressed,
         Successful,
-        SUCCESS
+        SUCCESS,
+        OK,
+        Unknown,
+        CommandExecuted,
+        Success
     }
 }

@@ -63,6 +63,23 @@ namespace Siemens.Automation.CommonServices
             }
 
             public void Dispose() { }
+
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+
+            /// <summary>The message classes shown in a message box as well.</summary>
+            public HashSet<MessageClass> MessageBoxClasses { get; } = new HashSet<MessageClass>();
+
+            public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay)
+            {
+                if (shallDisplay)
+                {
+                    MessageBoxClasses.Add(messageClass);
+                }
+                else
+                {
+                    MessageBoxClasses.Remove(messageClass);
+                }
+            }
         }
     }
 }

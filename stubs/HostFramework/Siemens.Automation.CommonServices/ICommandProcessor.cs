@@ -6,6 +6,7 @@ namespace Siemens.Automation.CommonServices
     public interface ICommandProcessor
     {
         ICommand CreateCommand(string commandId, IList commandObjects = null);
-        CommandResult Execute(ICommand command);
+        CommandExecutionResult Execute(ICommand command);
+        bool IsCommandBeingExecuted { get; }
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Automation.CommonServices
     public interface IFeedbackContext : IDisposable
     {
         void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters);
+        Siemens.Automation.Basics.MultiLanguageString TitleMultiLanguageString { get; set; }
+        void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay);
     }
 }

@@ -5,6 +5,8 @@ namespace Siemens.Automation.CommonServices
     {
         StartNew,
         HandleManually,
-        None
+        None,
+        IgnoreBefore,
+        UndoNotSupported
     }
 }

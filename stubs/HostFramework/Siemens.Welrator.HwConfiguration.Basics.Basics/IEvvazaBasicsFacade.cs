@@ -65,7 +65,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         dynamic EvvazaMetaService { get; set; }
         dynamic GetLeanConfigObject(object p0);
         IWorkingContext WorkingContext { get; set; }
-        IFeedbackContext FeedbackService { get; set; }
+        IFeedbackService FeedbackService { get; set; }
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
         IEvvazaCoreObjectCollection LinkNavigator { get; set; }
     }
