@@ -212,6 +212,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
             iCommand.Arguments.Add(nameof(PGConnInfoUtilities), this);
             // Input validation is turned off for this command.
             iCommand.Arguments.Add("RequiresInputValidation", false);
+            iCommand.CommandTarget = ((LanguageEditorSupport.PgBaseSupport)m_Service.EditorSupport).PgtConService;
             iCommandProcessor.Execute(iCommand);
             return default(TargetOnlineState);
         }

@@ -60,7 +60,7 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IOnlineService
     {
-        dynamic OnlineStateChanged { get; set; }
+        event EventHandler<OnlineStateChangedEventArgs> OnlineStateChanged;
         dynamic GetOnlineState(object p0);
         dynamic FindOfflineTarget(object p0);
     }

@@ -61,6 +61,6 @@ namespace Siemens.Automation.FrameApplication
     public interface IViewFrame
     {
         dynamic View { get; set; }
-        dynamic Closed { get; set; }
+        event EventHandler Closed;
     }
 }

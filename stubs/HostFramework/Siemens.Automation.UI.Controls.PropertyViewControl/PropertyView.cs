@@ -60,14 +60,14 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class PropertyView : System.Windows.Forms.UserControl
     {
-        public dynamic PVCChildControlRemoved { get; set; }
+        public event EventHandler<System.Windows.Forms.ControlEventArgs> PVCChildControlRemoved;
         public virtual void SetVisible(object p0, object p1) { }
         public virtual dynamic GetTreeNodeId(object p0) { return null; }
         public virtual void RemoveNode(object p0) { }
         public dynamic NodesCount { get; set; }
         public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
         public virtual void InitializePropertyContainer(object p0) { }
-        public dynamic RetrievePropertyAdapters { get; set; }
+        public event EventHandler<TreeViewDataBindingEventArgs> RetrievePropertyAdapters;
         public virtual void BeginInit() { }
         public virtual void AddXml(object p0, object p1) { }
         public dynamic ShowTree { get; set; }

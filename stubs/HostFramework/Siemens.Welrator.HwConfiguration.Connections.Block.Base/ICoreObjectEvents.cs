@@ -60,6 +60,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface ICoreObjectEvents
     {
-        dynamic ObjectDeletedEvent { get; set; }
+        event EventHandler<CoreObjectEventArgs> ObjectDeletedEvent;
     }
 }

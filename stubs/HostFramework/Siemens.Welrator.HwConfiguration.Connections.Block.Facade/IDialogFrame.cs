@@ -60,7 +60,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
 {
     public interface IDialogFrame
     {
-        dynamic ButtonPressed { get; set; }
+        event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
         void Show();
     }
 }

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberDataView
     {
-        dynamic Changed { get; set; }
+        event EventHandler<ChangedEventArgs> Changed;
         dynamic Children { get; set; }
         dynamic UseBulkMode();
         dynamic Lookup(object p0);

@@ -73,7 +73,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         dynamic IsCollapsed { get; set; }
         dynamic EnvironmentCaller { get; set; }
         dynamic EnvironmentInstDB { get; set; }
-        dynamic IsCollapsedChanged { get; set; }
-        dynamic ParameterChanged { get; set; }
+        event EventHandler IsCollapsedChanged;
+        event ParameterChangedHandler ParameterChanged;
     }
 }
