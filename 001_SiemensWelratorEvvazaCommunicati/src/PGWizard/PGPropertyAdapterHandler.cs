@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using System.Collections;
 using System.Collections.Generic;

@@ -223,7 +223,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                     // reversing this order would unhook the new target instead.
                     if (EditorSupport.DataContainer.RemoteTarget?.Target != null)
                     {
-						m_BlockService.RemovePlcEventHandler   (target: EditorSupport.DataContainer.RemoteTarget.Target);
+						m_BlockService.RemovePlcEventHandler   (EditorSupport.DataContainer.RemoteTarget.Target);
 						m_BlockService.RemoveBlockEventHandler (target: EditorSupport.DataContainer.RemoteTarget.Target);
 					}
 				}
@@ -237,7 +237,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				#region tcp
 				if (m_BlockService != null && EditorSupport.DataContainer.RemoteTarget?.Target != null)
 				{
-					m_BlockService.InstallPlcEventHandler   (target: EditorSupport.DataContainer.RemoteTarget.Target);
+					m_BlockService.InstallPlcEventHandler   (EditorSupport.DataContainer.RemoteTarget.Target);
 					m_BlockService.InstallBlockEventHandler (target: EditorSupport.DataContainer.RemoteTarget.Target);
 					EditorSupport.WizardOnlineService.RemoteTargetOnlineHandler = new TargetOnlineHandler(target: EditorSupport.DataContainer.RemoteTarget.Target);
 				}
@@ -330,8 +330,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 			// This subscription is removed again in Dispose; both must use the same handler
 			// method.
-			editorSupportBase.NotificationServiceClient.Add(notificationType: BlockConnectionPointData.TypeId,
-															onNotification: this.OnBlockConnectionPointDataChanged);
+			editorSupportBase.NotificationServiceClient.Add(BlockConnectionPointData.TypeId,
+															this.OnBlockConnectionPointDataChanged);
 		}
 
 		#region global objects methods
@@ -351,8 +351,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			}
 
 			this.SetLocalDataObject(dataObject: WizardDataObject.CreateDataObject(service:     this,
-																				  coreObject:  dataBlock,
-																				  localObject: true));
+																				  dataBlock,
+																				  true));
 		}
 
 		public void SetLocalDataObject(IWizardDataObject dataObject)
@@ -369,7 +369,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			// A reset is passed on with ObjectId.Null because it is not tied to a particular
 			// connection point.
 			if (e.NotificationType == NotificationType.Reset) {
-				this.EditorSupport.PropertyAdapterHandlerDecorator.OnLocalBlockConnectionPointDataChanged(sender: this, e: e, id: ObjectId.Null);
+				this.EditorSupport.PropertyAdapterHandlerDecorator.OnLocalBlockConnectionPointDataChanged(this, e, ObjectId.Null);
 				return;
 			}
 
@@ -382,7 +382,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			ObjectId id = this.EditorSupport.DataContainer.DataObjectLocal.ConnPoint.Id;
 
 			if (e.ContainsIdOfInterest(id: id)) {
-				this.EditorSupport.PropertyAdapterHandlerDecorator.OnLocalBlockConnectionPointDataChanged(sender: this, e: e, id: id);
+				this.EditorSupport.PropertyAdapterHandlerDecorator.OnLocalBlockConnectionPointDataChanged(this, e, id);
 			}
 
 			// The remote connection point is reached through the local one's connection info, so
@@ -395,7 +395,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 			id = remoteConnCore.Id;
 			if (e.ContainsIdOfInterest(id: id)) {
-				this.EditorSupport.PropertyAdapterHandlerDecorator.OnRemoteBlockConnectionPointDataChanged(sender: this, e: e, id: id);
+				this.EditorSupport.PropertyAdapterHandlerDecorator.OnRemoteBlockConnectionPointDataChanged(this, e, id);
 			}
 		}
 
@@ -423,8 +423,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			}
 
 			this.SetRemoteDataObject(dataObject: WizardDataObject.CreateDataObject(service:     this,
-																				   coreObject:  dataBlock,
-																				   localObject: false));
+																				   dataBlock,
+																				   false));
 		}
 
 		public void SetRemoteDataObject(IWizardDataObject dataObject)
@@ -554,7 +554,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				// stored ID was out of range or default.
 				if (Object.Equals(objA: id.GetHashCode(), objB: prevVal.GetHashCode()) == false)
 				{
-					PropertyPageSupport.SetValue(propertyName: "ID", value: id);
+					PropertyPageSupport.SetValue("ID", id);
 				}
 			}
 
@@ -598,7 +598,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				return WizardGetParamIdResult.NumberDefault;
 			}
 
-			object paramId = PropertyPageSupport.GetValue(propertyName: "ID");
+			object paramId = PropertyPageSupport.GetValue("ID");
 
 			if (paramId == null)
 			{
@@ -665,7 +665,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			// Without an environment target the address is computed but not stored.
 			if (PropertyPageSupport.EnvironmentTarget != null)
 			{
-				PropertyPageSupport.SetValue(propertyName: "ADDR", value: value);
+				PropertyPageSupport.SetValue("ADDR", value);
 			}
 		}
 
@@ -697,7 +697,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				}
 			}
 
-			PropertyPageSupport.SetValue(propertyName: "CONNECT", value: value);
+			PropertyPageSupport.SetValue("CONNECT", value);
 		}
 
 		public WizardConnectorServiceBase ConnectorService {
@@ -707,9 +707,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 		public String GetParam_CONNECT()
 		{
-			object obj = PropertyPageSupport.GetValue(propertyName: "CONNECT");
+			object obj = PropertyPageSupport.GetValue("CONNECT");
 
-			String value = (obj != null) ? (WizardStringUtilities.StripConnectParameterFormatting(stringToStrip: obj.ToString())) : null;
+			String value = (obj != null) ? (WizardStringUtilities.StripConnectParameterFormatting(obj.ToString())) : null;
 
 			return value;
 		}
@@ -731,21 +731,21 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			{
 				if (String.IsNullOrEmpty(value: prevVal))
 				{
-					PropertyPageSupport.SetValue(propertyName: "CONT", value: "TRUE");
+					PropertyPageSupport.SetValue("CONT", "TRUE");
 				}
 			}
 			else if (value == "SHOW_CONT")
 			{
 				if (prevVal.Length == 0)
 				{
-					PropertyPageSupport.SetValue(propertyName: "CONT", value: "FALSE");
+					PropertyPageSupport.SetValue("CONT", "FALSE");
 				}
 			}
 		}
 
 		public String GetParam_CONT()
 		{
-			object obj = PropertyPageSupport?.GetValue(propertyName: "CONT");
+			object obj = PropertyPageSupport?.GetValue("CONT");
 
 			return (obj != null) ? (Convert.ToString(value: obj)) : (String.Empty);
 		}
@@ -828,32 +828,32 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 				// If the found interface is not accepted, the interfaces are taken from the wizard
 				// configuration for both sides; the partner side is skipped when it has none.
-				if (!helper.CheckValidInterfaces(type: WizardConnectionType.Unknown, interfaces: iface))
+				if (!helper.CheckValidInterfaces(WizardConnectionType.Unknown, iface))
 				{
 					if (localPropertyAdapter == null)
 						localPropertyAdapter = GetDictionaryPropertyAdapter(adapterName: "TechFunc.InterfaceListLocal");
 
-					object localInterface = helper.DetermineInterfaceFromWizardConfig(local: true);
-					object partnerInterface = helper.DetermineInterfaceFromWizardConfig(local: false);
+					object localInterface = helper.DetermineInterfaceFromWizardConfig(true);
+					object partnerInterface = helper.DetermineInterfaceFromWizardConfig(false);
 
                     if (localInterface != null)
-						helper.SetLocalInterface(localPropertyAdapter: localPropertyAdapter, interfaceObject: localInterface);
+						helper.SetLocalInterface(localPropertyAdapter, localInterface);
 
 					if (partnerInterface == null)
 						return; // <= EXIT
 
 					IWizardPropertyAdapterBase partnerPropertyAdapter = GetDictionaryPropertyAdapter(adapterName: "TechFunc.InterfaceListPartner");
 					if (partnerPropertyAdapter != null)
-						helper.SetRemoteInterface(remotePropertyAdapter: partnerPropertyAdapter, interfaceObject: partnerInterface);
+						helper.SetRemoteInterface(partnerPropertyAdapter, partnerInterface);
 				}
 				else
 				{
 					if (localPropertyAdapter == null)
 						localPropertyAdapter = GetDictionaryPropertyAdapter(adapterName: "TechFunc.InterfaceListLocal");
                     if (dataObject.DbDataLayerPartner == DataLayerPartner.Local)
-						helper.SetLocalInterface(localPropertyAdapter: localPropertyAdapter, interfaceObject: iface);
+						helper.SetLocalInterface(localPropertyAdapter, iface);
 					else
-					    helper.SetRemoteInterface(remotePropertyAdapter: localPropertyAdapter, interfaceObject: iface);
+					    helper.SetRemoteInterface(localPropertyAdapter, iface);
 				}
 			}
 			else
@@ -864,11 +864,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				// matching side.
 				var WizardListWL= new WizardListElementInterface(interfaceStatus: WizardInterfaceStatusType.WL);
 				if (dataObject.DbDataLayerPartner == DataLayerPartner.Local)
-					helper.SetLocalInterface(localPropertyAdapter: localPropertyAdapter, interfaceObject: WizardListWL);
+					helper.SetLocalInterface(localPropertyAdapter, WizardListWL);
 				else
 				{
 					localPropertyAdapter = GetDictionaryPropertyAdapter(adapterName: "TechFunc.InterfaceListPartner");
-					helper.SetRemoteInterface(remotePropertyAdapter: localPropertyAdapter, interfaceObject: WizardListWL);
+					helper.SetRemoteInterface(localPropertyAdapter, WizardListWL);
 				}
 			}
 		}
@@ -963,8 +963,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 			m_Disposed = true;
 
-			EditorSupport.NotificationServiceClient.Remove(notificationType: BlockConnectionPointData.TypeId,
-															onNotification: this.OnBlockConnectionPointDataChanged);
+			EditorSupport.NotificationServiceClient.Remove(BlockConnectionPointData.TypeId,
+															this.OnBlockConnectionPointDataChanged);
 
 			#region  ==== derived ====
 			// The block and wizard utility services are disposed here; the others are only

@@ -38,6 +38,7 @@ using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.I
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;

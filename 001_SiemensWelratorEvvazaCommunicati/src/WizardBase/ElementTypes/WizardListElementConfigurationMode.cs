@@ -25,9 +25,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
             switch (ConfigurationMode)
             {
                 case WizardConfigurationModeType.UseProgrammableDataBlocks:
-                    return new MultiLanguageString("UseProgrammableMode", typeof(Communications)).ToString();
+                    return new MultiLanguageString("UseProgrammableMode", typeof(Resources.Communications)).ToString();
                 case WizardConfigurationModeType.UseConfiguredConnection:
-                    return new MultiLanguageString("UseConfiguredMode", typeof(Communications)).ToString();
+                    return new MultiLanguageString("UseConfiguredMode", typeof(Resources.Communications)).ToString();
                 default:
                     return string.Empty;
             }

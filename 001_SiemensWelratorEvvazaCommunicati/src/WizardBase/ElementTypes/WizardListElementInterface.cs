@@ -33,10 +33,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
         private readonly WizardInterfaceStatusType m_InterfaceStatus;
 
         private static readonly MultiLanguageString InterfaceDisplayNone =
-            new MultiLanguageString("PP_Interface_NoInterface", typeof(Communications));
+            new MultiLanguageString("PP_Interface_NoInterface", typeof(Resources.Communications));
 
         private static readonly MultiLanguageString InterfaceDisplayInvalidId =
-            new MultiLanguageString("PP_Interface_InvalidInterfaceId", typeof(Communications));
+            new MultiLanguageString("PP_Interface_InvalidInterfaceId", typeof(Resources.Communications));
 
         /// <summary>
         /// Only placeholder statuses are allowed here. Valid requires the node constructor, and any

@@ -33,15 +33,15 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
             switch (WizardConnectionType)
             {
                 case WizardConnectionType.TCP:
-                    return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Communications)).ToString();
+                    return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Resources.Communications)).ToString();
                 case WizardConnectionType.ISOonTCP:
-                    return new MultiLanguageString("PROTOCOLTYPE_ISOONTCP", typeof(Communications)).ToString();
+                    return new MultiLanguageString("PROTOCOLTYPE_ISOONTCP", typeof(Resources.Communications)).ToString();
                 case WizardConnectionType.ISO:
-                    return new MultiLanguageString("PROTOCOLTYPE_ISO", typeof(Communications)).ToString();
+                    return new MultiLanguageString("PROTOCOLTYPE_ISO", typeof(Resources.Communications)).ToString();
                 case WizardConnectionType.FDL:
-                    return new MultiLanguageString("PROTOCOLTYPE_FDL", typeof(Communications)).ToString();
+                    return new MultiLanguageString("PROTOCOLTYPE_FDL", typeof(Resources.Communications)).ToString();
                 case WizardConnectionType.UDP:
-                    return new MultiLanguageString("PROTOCOLTYPE_UDP", typeof(Communications)).ToString();
+                    return new MultiLanguageString("PROTOCOLTYPE_UDP", typeof(Resources.Communications)).ToString();
                 case WizardConnectionType.CONFIGURED_CONNECTION:
                     // Without a service, for example when built with the single-argument
                     // constructor, a configured connection shows as empty text.
@@ -69,23 +69,23 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                     // loosened.
                     if (configuredConnectionObjectType.Contains("TcpConnectionPoint"))
                     {
-                        return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Communications)).ToString();
+                        return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Resources.Communications)).ToString();
                     }
                     if (configuredConnectionObjectType.Contains("IsoOnTcpConnectionPoint"))
                     {
-                        return new MultiLanguageString("PROTOCOLTYPE_ISOONTCP", typeof(Communications)).ToString();
+                        return new MultiLanguageString("PROTOCOLTYPE_ISOONTCP", typeof(Resources.Communications)).ToString();
                     }
                     if (configuredConnectionObjectType.Contains("FdlConnectionPoint"))
                     {
-                        return new MultiLanguageString("PROTOCOLTYPE_FDL", typeof(Communications)).ToString();
+                        return new MultiLanguageString("PROTOCOLTYPE_FDL", typeof(Resources.Communications)).ToString();
                     }
                     if (configuredConnectionObjectType.Contains("IsoConnectionPoint"))
                     {
-                        return new MultiLanguageString("PROTOCOLTYPE_ISO", typeof(Communications)).ToString();
+                        return new MultiLanguageString("PROTOCOLTYPE_ISO", typeof(Resources.Communications)).ToString();
                     }
                     if (configuredConnectionObjectType.Contains("UdpConnectionPoint"))
                     {
-                        return new MultiLanguageString("PROTOCOLTYPE_UDP", typeof(Communications)).ToString();
+                        return new MultiLanguageString("PROTOCOLTYPE_UDP", typeof(Resources.Communications)).ToString();
                     }
                     return string.Empty;
                 default:

@@ -33,7 +33,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
         private readonly string m_Name;
 
         private readonly MultiLanguageString m_MlNewString =
-            new MultiLanguageString("STORAGE_NEW_DB", typeof(Communications)).ToString();
+            new MultiLanguageString("STORAGE_NEW_DB", typeof(Resources.Communications)).ToString();
 
         public WizardListElementStorage(ICoreObject coreObject)
         {
