@@ -1,23 +1,23 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal class DeviceSpecificStrategyFactory
+    /// <summary>Hands out the strategy that knows how a device is addressed by the wizard.</summary>
+    internal class DeviceSpecificStrategyFactory : IDeviceSpecificStrategyFactory
     {
-        public DeviceSpecificStrategyFactory(object p0) { }
-        public DeviceSpecificStrategyFactory() { }
+        private readonly IEvvazaBasicsFacade m_EvvazaBasicsFacade;
+
+        public DeviceSpecificStrategyFactory(IEvvazaBasicsFacade evvazaBasicsFacade)
+        {
+            m_EvvazaBasicsFacade = evvazaBasicsFacade;
+        }
+
+        /// <summary>Every device is handled by the default strategy; none is returned for no device.</summary>
+        public IDeviceSpecificStrategy GetStrategy(ICoreObject device)
+        {
+            return device == null ? null : new DefaultDeviceSpecificStrategy(m_EvvazaBasicsFacade);
+        }
     }
 }

@@ -1,23 +1,40 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal class DummyEditorOpenCmdInfo
+    /// <summary>
+    /// An editor-open entry of the property page that opens no editor: the communication instructions
+    /// have no configuration or diagnostic editor of their own, so the entry only names the page.
+    /// </summary>
+    internal class DummyEditorOpenCmdInfo : IEditorOpenCmdInfo
     {
-        public DummyEditorOpenCmdInfo(object p0, object p1, object p2, object p3, object p4) { }
-        public DummyEditorOpenCmdInfo() { }
+        public DummyEditorOpenCmdInfo(int priority, string name, IWorkingContext workingContext, ICoreObject target, EditorSupportBase editorSupport)
+        {
+            Priority = priority;
+            Name = name;
+            WorkingContext = workingContext;
+            Target = target;
+            EditorSupport = editorSupport;
+        }
+
+        public int Priority { get; }
+
+        public string Name { get; }
+
+        public IWorkingContext WorkingContext { get; }
+
+        public ICoreObject Target { get; }
+
+        public EditorSupportBase EditorSupport { get; }
+
+        /// <summary>Never enabled: there is no editor to open.</summary>
+        public bool IsEnabled => false;
+
+        public void Execute()
+        {
+        }
     }
 }

@@ -1,24 +1,76 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Linq;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    internal class WizardLibElementSpecificSyntaxCheck
+    /// <summary>
+    /// The syntax check of the CONNECT and ID pins (or the pins a support names) of a communication
+    /// call: hands the actual parameters of these pins to every registered editor support, which passes
+    /// them on to its wizard.
+    /// </summary>
+    internal class WizardLibElementSpecificSyntaxCheck : ILibElementSpecificSyntaxCheck
     {
-        public static void RegisterEditorSupport(object p0) { }
-        public static void UnregisterEditorSupport(object p0) { }
-        public virtual void SetListOfPinsToBeChecked(object p0) { }
+        private static readonly List<IWizardLibElementSpecificSyntaxCheckCallBack> s_EditorSupports = new List<IWizardLibElementSpecificSyntaxCheckCallBack>();
+
+        private IDictionary<string, int> m_PinsToBeChecked = new Dictionary<string, int>();
+
+        internal static void RegisterEditorSupport(IWizardLibElementSpecificSyntaxCheckCallBack editorSupport)
+        {
+            lock (s_EditorSupports)
+            {
+                if (editorSupport != null && !s_EditorSupports.Contains(editorSupport))
+                {
+                    s_EditorSupports.Add(editorSupport);
+                }
+            }
+        }
+
+        internal static void UnregisterEditorSupport(IWizardLibElementSpecificSyntaxCheckCallBack editorSupport)
+        {
+            lock (s_EditorSupports)
+            {
+                s_EditorSupports.Remove(editorSupport);
+            }
+        }
+
+        /// <summary>The pins to check by name, with their one-based position in the call.</summary>
+        internal void SetListOfPinsToBeChecked(IDictionary<string, int> pinsToBeChecked)
+        {
+            m_PinsToBeChecked = pinsToBeChecked ?? new Dictionary<string, int>();
+        }
+
+        /// <summary>
+        /// Collects the actual parameters of the pins to check and calls back the registered editor
+        /// supports with them. False when a pin to check has no actual parameter.
+        /// </summary>
+        public bool CheckCall(IInstruction instruction, IList<IIdent> actualParameters)
+        {
+            var idents = new Dictionary<string, IIdent>();
+            bool complete = true;
+            foreach (KeyValuePair<string, int> pin in m_PinsToBeChecked)
+            {
+                if (actualParameters != null && pin.Value >= 1 && pin.Value <= actualParameters.Count && actualParameters[pin.Value - 1] != null)
+                {
+                    idents[pin.Key] = actualParameters[pin.Value - 1];
+                }
+                else
+                {
+                    complete = false;
+                }
+            }
+
+            IWizardLibElementSpecificSyntaxCheckCallBack[] editorSupports;
+            lock (s_EditorSupports)
+            {
+                editorSupports = s_EditorSupports.ToArray();
+            }
+            foreach (IWizardLibElementSpecificSyntaxCheckCallBack editorSupport in editorSupports)
+            {
+                editorSupport.WizardLibElementSpecificSyntaxCheckCallBack(idents);
+            }
+            return complete;
+        }
     }
 }

@@ -61,6 +61,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public enum PropertyAdapterTreeNodeState
     {
+        Default,
         Valid,
         Error
     }
