@@ -41,6 +41,6 @@ namespace Siemens.Welrator.Evvaza.Communications
         CommGridOverviewController GridOverviewController { get; set; }
         IDictionary<string, object> GetWizardCallbackSupport();
         BlockKind GetBlockKind(ICoreObject workingObject);
-        CommPropertyView CommPropertyView { get; }
+        CommPropertyView CommPropertyView { get; set; }
     }
 }

@@ -24,11 +24,11 @@ namespace Siemens.Welrator.Evvaza.Communications
         TypeConverter TypeConverter { get; }
         object TypeEditor { get; }
         event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
-        bool ValidateValue(object inputValue, IErrorInfo errorInfo);
+        bool ValidateValue(object inputValue, IErrorInfo errorInfo = null);
         bool Changed { get; }
         bool IsValid { get; }
         bool IgnoreValidation { get; set; }
         bool AdapterChanged { get; set; }
-        void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties = false, IErrorInfo errorInfo = null);
+        void Refresh(PropertyChangedReason changeReason = PropertyChangedReason.AllChanges, bool updateVisualProperties = false, IErrorInfo errorInfo = null);
     }
 }

@@ -1,24 +1,13 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-
 namespace Siemens.Welrator.Evvaza.Communications
 {
+    /// <summary>
+    /// Node types the wizard asks for, as the NodeType attribute of a node gives them; Any selects
+    /// nodes of every type.
+    /// </summary>
     internal enum WizardNodeType
     {
-        Local,
-        Any,
-        Broadcast
+        Any = 0,
+        Local = 1,
+        Broadcast = 2
     }
 }

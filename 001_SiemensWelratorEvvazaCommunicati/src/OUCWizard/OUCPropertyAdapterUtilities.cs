@@ -383,7 +383,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
         {
             // With no partner chosen or no local data object, the port fields stay disabled.
             if (Service.RemoteTarget == null ||
-                Service.RemoteTarget.TargetType == WizardTargetType.NotSelected ||
+                Service.RemoteTarget.TargetType == WizardControllerTargetType.NotSelected ||
                 Service.EditorSupport.DataContainer.DataObjectLocal == null)
             {
                 return false;
@@ -398,7 +398,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
         internal override bool ShouldRemotePortAdapterBeEnabled()
         {
             if (Service.RemoteTarget == null ||
-                Service.RemoteTarget.TargetType == WizardTargetType.NotSelected ||
+                Service.RemoteTarget.TargetType == WizardControllerTargetType.NotSelected ||
                 Service.EditorSupport.DataContainer.DataObjectLocal == null)
             {
                 return false;

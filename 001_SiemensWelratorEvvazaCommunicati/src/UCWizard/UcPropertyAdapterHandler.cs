@@ -640,7 +640,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                                 tempConInfo);
                             if (dbRemote != null)
                             {
-                                WizardDataObject dataObjectRemote = WizardDataObject.CreateDataObject(Service, dbRemote, DataLayerPartner.Remote, false);
+                                WizardDataObject dataObjectRemote = (WizardDataObject)WizardDataObject.CreateDataObject(Service, dbRemote, DataLayerPartner.Remote, false);
 
                                 dataObjectRemote.SetValue("REM_PORT_NR", strValue);
                             }

@@ -122,7 +122,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// <summary>
         /// <see cref="M:IPropertyAdapter.Refresh"/>
         /// </summary> 
-        public void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties = false, IErrorInfo errorInfo = null)
+        public void Refresh(PropertyChangedReason changeReason = PropertyChangedReason.AllChanges, bool updateVisualProperties = false, IErrorInfo errorInfo = null)
         {
             var eventArgs = new PropertyAdapterUpdateEventArgs();
             // Nothing is raised while the property page has no environment caller.
@@ -376,7 +376,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// <summary>
         /// As soon as one adapter instance is validated we hand over this validation result to wizard
         /// </summary>
-        public bool ValidateValue(object inputValue, IErrorInfo errorInfo)
+        public bool ValidateValue(object inputValue, IErrorInfo errorInfo = null)
         {
             // The result is cached in m_Valid, so IsValid reports this call's outcome without
             // validating again.

@@ -517,8 +517,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
 
 
-            // Unknown, Broadcast and the raw target types 4 and 5 have no remote subnet, so they
-            // keep -1.
+            // Unknown, Broadcast and the raw target type 5 have no remote subnet, so they keep -1.
             switch (this.Service.RemoteTarget.TargetType)
             {
                 case WizardControllerTargetType.Unknown:
@@ -528,7 +527,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         break;
                     }
 
-                case (WizardControllerTargetType)4:
                 case (WizardControllerTargetType)5:
                     {
                         remotePartialnet = -1;

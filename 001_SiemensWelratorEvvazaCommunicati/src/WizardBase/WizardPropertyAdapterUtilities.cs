@@ -307,7 +307,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             WizardListElementInterface localInterface = Service.ConnectorService.PropertyAdapterHandler.LocalInterface;
             // On this local interface type configured connections are never possible, and
             // programmed ones only with an unspecified partner.
-            if (localInterface != null && WizardUtilities.GetNodeType(localInterface.Node) == WizardListElementType.InterfaceRTF)
+            if (localInterface != null && WizardUtilities.GetNodeType(localInterface.Node) == (int)WizardListElementType.InterfaceRTF)
             {
                 supportsConfiguredConnections = false;
                 if (Service.RemoteTarget.TargetType != WizardControllerTargetType.Unspecific)

@@ -19,7 +19,7 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
         public Type ItemType { get; set; }
 
         /// <summary>The value handed to the setter while <see cref="SetValue"/> runs.</summary>
-        public object ItemSetValue { get; private set; }
+        public object ItemSetValue { get; set; }
 
         /// <summary>The current value, read through the bound getter.</summary>
         public object ItemValue => GetValue();

@@ -37,7 +37,8 @@ namespace Siemens.Welrator.Evvaza.Communications._Enums
         DynamicDevice,
         AnyComputingStation,
         PlannedDevice,
-        None = Nullable
+        None = Nullable,
+        NotSelected
     }
 
 }

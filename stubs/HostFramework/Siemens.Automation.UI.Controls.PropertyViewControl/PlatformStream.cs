@@ -10,6 +10,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
@@ -51,6 +52,7 @@ using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -59,7 +61,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PlatformStream
+    public class PlatformStream : System.IO.MemoryStream
     {
     }
 }

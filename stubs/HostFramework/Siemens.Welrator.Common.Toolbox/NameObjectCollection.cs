@@ -10,6 +10,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
@@ -51,6 +52,7 @@ using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -59,9 +61,21 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.Common.Toolbox
 {
-    public class NameObjectCollection
+    public class NameObjectCollection : Dictionary<string, object>
     {
-        public dynamic Count { get; set; }
-        public virtual bool TryGetValue(object p0, out dynamic p1) { p1 = default; return default(bool); }
+        public NameObjectCollection() { }
+        public NameObjectCollection(IDictionary<string, object> values) : base(values) { }
+        /// <summary>The value of the given name as T; false when there is none or it is no T.</summary>
+        public bool TryGetValue<T>(string name, out T value)
+        {
+            object found;
+            if (base.TryGetValue(name, out found) && found is T)
+            {
+                value = (T)found;
+                return true;
+            }
+            value = default(T);
+            return false;
+        }
     }
 }

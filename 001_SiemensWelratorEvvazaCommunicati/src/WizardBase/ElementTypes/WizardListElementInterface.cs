@@ -65,7 +65,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
             m_InterfaceStatus = interfaceStatus;
         }
 
-        internal WizardListElementInterface(ICoreObject node, object description, bool useClusterIp)
+        internal WizardListElementInterface(ICoreObject node, object description, bool useClusterIp = false)
         {
             if (node == null)
             {
