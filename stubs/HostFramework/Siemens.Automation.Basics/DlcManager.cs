@@ -52,6 +52,16 @@ namespace Siemens.Automation.Basics
             return instance;
         }
 
+        /// <summary>Loads the DLC of the id; null instead of an error for an unknown id when throwIfMissing is false.</summary>
+        public object Load(string id, bool throwIfMissing)
+        {
+            if (!throwIfMissing && !m_Loaded.ContainsKey(id) && FindType(id) == null)
+            {
+                return null;
+            }
+            return Load(id);
+        }
+
         public void Unload(string id)
         {
             if (m_Loaded.TryGetValue(id, out object loaded))

@@ -4,6 +4,7 @@ namespace Siemens.Automation.Basics
     public interface IDlcManager
     {
         object Load(string id);
+        object Load(string id, bool throwIfMissing);
         void Unload(string id);
         bool Unload(object dlc);
     }

@@ -45,7 +45,7 @@ namespace Siemens.Automation.Basics
         /// <summary>The resource key (or the text when there is none).</summary>
         public string ResourceId => m_Key ?? m_Text;
 
-        public static explicit operator MultiLanguageString(string text) => new MultiLanguageString(text);
+        public static implicit operator MultiLanguageString(string text) => new MultiLanguageString(text);
 
         public string Text
         {

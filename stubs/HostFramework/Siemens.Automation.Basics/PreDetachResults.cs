@@ -10,6 +10,7 @@ namespace Siemens.Automation.Basics
         Success,
         ReadyForQuickDetachment,
         Unloadable,
-        UnSupported
+        UnSupported,
+        CanDetach
     }
 }

@@ -49,7 +49,7 @@ namespace Siemens.Automation.CommonServices
             if (command.CommandTarget != null && command.CommandTarget.IsResponsible(command))
             {
                 command.CommandResult = command.CommandTarget.Execute(command);
-                return new CommandExecutionResult(command.CommandResult);
+                return new CommandExecutionResult(command, command.CommandResult);
             }
             foreach (string id in s_TargetIds)
             {
@@ -57,11 +57,11 @@ namespace Siemens.Automation.CommonServices
                 {
                     command.CommandTarget = target;
                     command.CommandResult = target.Execute(command);
-                    return new CommandExecutionResult(command.CommandResult);
+                    return new CommandExecutionResult(command, command.CommandResult);
                 }
             }
             command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
-            return new CommandExecutionResult(command.CommandResult);
+            return new CommandExecutionResult(command, command.CommandResult);
         }
 
         public bool Attach(IWorkingContext workingContext)

@@ -5,6 +5,11 @@ namespace Siemens.Automation.CommonServices
 {
     public class CommandResult
     {
+        public CommandResult()
+            : this(CommandReturnCodes.Ok)
+        {
+        }
+
         public CommandResult(CommandReturnCodes returnCode, object returnValue = null, Exception exception = null)
         {
             ReturnCode = returnCode;

@@ -8,7 +8,7 @@ namespace Siemens.Automation.CommonServices
     public interface ICommand
     {
         string CommandID { get; }
-        IList CommandObjects { get; }
+        IList CommandObjects { get; set; }
         IDictionary<string, object> Arguments { get; }
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }

@@ -13,7 +13,7 @@ namespace Siemens.Automation.ObjectFrame
     /// The context of the in-memory project: looks objects up by id or guid and answers queries. A query
     /// selects the objects of the types named in its DERIVED(...) clauses.
     /// </summary>
-    public class CoreContext : ICoreContext, ICorePersistence
+    public class CoreContext : ICoreContext, ICorePersistence, Siemens.Automation.Basics.IDlc
     {
         private readonly CoreProject m_Project;
 
@@ -23,6 +23,29 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public IEnumerable<ICoreObject> RootObjects => m_Project.Roots;
+
+        /// <summary>The working context of the host that opened the project.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext => m_Project.WorkingContext;
+
+        public string ClassName => GetType().FullName;
+
+        public Siemens.Automation.Basics.PreDetachResults CanUnload => Siemens.Automation.Basics.PreDetachResults.CanUnload;
+
+        public bool Attach(Siemens.Automation.Basics.IWorkingContext workingContext) => true;
+
+        public void PostAttach()
+        {
+        }
+
+        public void PreDetach()
+        {
+        }
+
+        public void Detach()
+        {
+        }
+
+        public Siemens.Automation.Basics.IDlc Clone(Siemens.Automation.Basics.IWorkingContext workingContext) => this;
 
         public ICorePersistence Persistence => this;
 

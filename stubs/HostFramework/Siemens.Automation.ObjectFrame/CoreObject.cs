@@ -106,7 +106,10 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsDeleting { get; set; }
 
-        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+        public dynamic GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+
+        /// <summary>True when the IsTRef attribute is "true".</summary>
+        public bool IsTRef => string.Equals(GetAttribute("IsTRef")?.ToString(), "true", StringComparison.OrdinalIgnoreCase);
 
         public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
 

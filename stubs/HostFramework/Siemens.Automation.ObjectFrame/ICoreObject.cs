@@ -15,7 +15,8 @@ namespace Siemens.Automation.ObjectFrame
         Guid Guid { get; }
         bool IsDeleted { get; }
         bool IsDeleting { get; }
-        object GetAttributeSet(Type attributeSetType, bool create);
+        dynamic GetAttributeSet(Type attributeSetType, bool create);
+        bool IsTRef { get; }
         ICoreObject GetLinkedObject(RelationId relationId);
         ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags);
         ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags);

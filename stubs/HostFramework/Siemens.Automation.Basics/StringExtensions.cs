@@ -1,0 +1,9 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.Basics
+{
+    /// <summary>Helpers on strings.</summary>
+    public static class StringExtensions
+    {
+        public static bool IsNullOrEmpty(this string text) => string.IsNullOrEmpty(text);
+    }
+}
