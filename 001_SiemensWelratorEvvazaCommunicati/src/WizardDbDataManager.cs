@@ -1930,7 +1930,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // ReadyToSetTaddrValues already checks the handler.
             if (remIpAddr != taddrValue)
             {
-                _ = DataObject.SetValue<string>("REM_IP_ADDR", taddrValue);
+                DataObject.SetValue<string>("REM_IP_ADDR", taddrValue);
             }
         }
 
@@ -1953,7 +1953,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
             if (remPort != taddrValue)
             {
-                _ = DataObject.SetValue<string>("REM_PORT_NR", taddrValue);
+                DataObject.SetValue<string>("REM_PORT_NR", taddrValue);
             }
         }
 

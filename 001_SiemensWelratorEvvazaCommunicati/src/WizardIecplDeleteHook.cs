@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;

@@ -10,9 +10,10 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 {
     /// <summary>
     /// Base of the adapters of the ANY-pointer parts: holds the name, type and value of the part, the
-    /// pattern its text must match, and raises <see cref="PropertyChanged"/>.
+    /// pattern its text must match, and raises <see cref="PropertyChanged"/>. It is the type converter of
+    /// its own value, so a part can offer standard values.
     /// </summary>
-    internal abstract class AbstractDataAnypointerPropertyAdapter : IDataAnyPointerPropertyAdapter, IPropertyValidateValue, IServiceProvider
+    internal abstract class AbstractDataAnypointerPropertyAdapter : TypeConverter, IDataAnyPointerPropertyAdapter, IPropertyValidateValue, IServiceProvider
     {
         protected readonly IWizardPropertyPageSupport m_PropertyPageSupport;
         protected readonly DataAnypointerPropertyContainer m_PropertyContainer;
@@ -75,6 +76,16 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         /// <summary>True while the text matches the pattern (or no pattern is set).</summary>
         public virtual bool Valid => ValidateValue(Value);
 
+        /// <summary>Sets the text of the part; tells the view when asked to.</summary>
+        public void SetValue(string value, bool raisePropertyChanged)
+        {
+            Value = value;
+            if (raisePropertyChanged)
+            {
+                OnPropertyChanged(new PropertyAdapterUpdateEventArgs { PropertyChangedReason = PropertyChangedReason.ValueChanged, UpdateControlState = true });
+            }
+        }
+
         public void SetPropertyName(string propertyName)
         {
             m_PropertyName = propertyName;
@@ -109,21 +120,6 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         public virtual void OnPropertyChanged(PropertyAdapterUpdateEventArgs e)
         {
             PropertyChanged?.Invoke(this, e);
-        }
-
-        public virtual bool GetStandardValuesSupported(ITypeDescriptorContext context)
-        {
-            return false;
-        }
-
-        public virtual TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
-        {
-            return new TypeConverter.StandardValuesCollection(new object[0]);
-        }
-
-        public virtual bool GetStandardValuesExclusive(ITypeDescriptorContext context)
-        {
-            return false;
         }
 
         /// <summary>Fills the error information of a value the part does not accept.</summary>

@@ -26,6 +26,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
         event IsAnyPointerPropertyAdapterValidValueDelegate AnyPointerPropertyAdapterValidValue;
 
+        void SetValue(string value, bool raisePropertyChanged);
+
         void SetPropertyName(string propertyName);
 
         void SetPropertyType(Type propertyType);

@@ -237,7 +237,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
 
 			// compare StandardAddress of local with the saved Address from remote udt
 			// in the case of multicast/broadcast, addresses can be different
-			if (!WizardBlockService.CompareRemStaddr(localStandardAddress, remStaddr))
+			if (!this.CompareRemStaddr(localStandardAddress, remStaddr))
 			{
 				// rem_staddr is only rewritten when the comparison reports a difference, so
 				// multicast and broadcast entries that legitimately differ are not touched by a

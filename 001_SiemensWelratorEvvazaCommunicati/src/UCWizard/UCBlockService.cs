@@ -197,7 +197,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                 return null;
             }
             var container = this.Service.EditorSupport.DataContainer;
-            string remoteUdtName = UCBlockService.CreateUdtDbName(remoteTarget);
+            string remoteUdtName = this.CreateUdtDbName(remoteTarget);
             int newId = WizardUtilities.GetNextFreeId(this.Service.SettingsService.DefaultConnectionId, remoteTarget, this);
             WizardConnectionType ct = DetermineProtocolTypeForConfiguration();
             ICoreObject libTargetGroup = this.Service.Utilities.FolderForDBbyTarget(remoteTarget);

@@ -781,7 +781,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
             switch (commandId)
             {
                 case "OUCWiz.UnSubstituteLoadList":
-                    commandResult = Command_UnSubstituteLoadList(command.Arguments);
+                    commandResult = Command_UnSubstituteLoadList((NameObjectCollection)command.Arguments);
                     break;
 
                 default:

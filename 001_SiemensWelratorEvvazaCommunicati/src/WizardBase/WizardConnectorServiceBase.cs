@@ -308,9 +308,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         }
 
         /// <summary>The DB of the given number (or name) of a controller.</summary>
-        internal static ICoreObject FindBlock(ICoreObject target, IBlockService blockService, string blockName, int blockNumber)
+        internal static ICoreObject FindBlock(ICoreObject target, IBlockService blockService, string blockName, string blockNumberText)
         {
-            if (target == null || blockService == null)
+            int blockNumber;
+            if (target == null || blockService == null || !int.TryParse(blockNumberText, out blockNumber))
             {
                 return null;
             }

@@ -760,8 +760,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             switch (nodeType)
             {
                 case 1:
-                    Siemens.Automation.ObjectFrame.IGenericAttributeSet netInterfaceExpandoData =
-                        node.GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IPersistentExpandoData), false) as Siemens.Automation.ObjectFrame.IGenericAttributeSet;
+                    Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet netInterfaceExpandoData =
+                        node.GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IPersistentExpandoData), false) as Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet;
 
                     if (netInterfaceExpandoData == null)
                     {

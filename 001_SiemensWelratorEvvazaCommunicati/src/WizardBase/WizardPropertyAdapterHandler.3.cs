@@ -608,7 +608,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             bool needToSetId = false;
             bool needToResetInterface = false;
 
-            string connectvalue = new WizardListElementStorage(null).Name;
+            string connectvalue = new WizardListElementStorage((string)null).Name;
             ushort idOldValue;
             // When the ID parameter is not visible, the old id comes from the local data object.
             // This needs DataObjectLocal to be set.

@@ -65,5 +65,6 @@ namespace Siemens.Automation.Basics.DataBinding
     {
         event EventHandler ObjectChanged;
         IList<string> Properties { get; }
+        IPropertyAdapter this[string propertyName] { get; }
     }
 }

@@ -63,5 +63,6 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface IObjectScopeProvider
     {
+        dynamic ScopePath { get; }
     }
 }

@@ -61,5 +61,5 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.CommonServices.Undo
 {
-    public delegate void UndoEventHandler(object sender, EventArgs e);
+    public delegate void UndoEventHandler(object sender, UndoEventArgs e);
 }

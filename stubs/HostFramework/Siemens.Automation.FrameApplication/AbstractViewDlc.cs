@@ -70,5 +70,7 @@ namespace Siemens.Automation.FrameApplication
         protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl) { return default(IToolTipNotifications<ToolTipInfoEventArgs>); }
         protected virtual T CreateViewControl() { return default(T); }
         protected virtual void Dispose(bool disposing) { }
+        /// <summary>The frame that shows the view.</summary>
+        protected IViewFrame ViewFrame { get; set; }
     }
 }

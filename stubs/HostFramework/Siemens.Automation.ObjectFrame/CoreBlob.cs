@@ -63,8 +63,10 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class CoreBlob
     {
-        public virtual IList<byte> ReadToArray() { return default(IList<byte>); }
+        public virtual byte[] ReadToArray() { return Data; }
         public CoreBlob(object p0) { }
         public CoreBlob() { }
+        /// <summary>The bytes of the blob.</summary>
+        public byte[] Data { get; set; } = new byte[0];
     }
 }

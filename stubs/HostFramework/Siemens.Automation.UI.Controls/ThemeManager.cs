@@ -11,5 +11,7 @@ namespace Siemens.Automation.UI.Controls
         public static ThemeManager Instance { get; } = new ThemeManager();
 
         public Theme GetTheme() => m_Theme;
+
+        public Theme DefaultTheme => m_Theme;
     }
 }

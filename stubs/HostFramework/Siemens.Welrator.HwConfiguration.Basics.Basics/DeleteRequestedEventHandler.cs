@@ -61,5 +61,5 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public delegate void DeleteRequestedEventHandler(object sender, EventArgs e);
+    public delegate void DeleteRequestedEventHandler(object sender, SelectEventArgs e);
 }

@@ -67,7 +67,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         dynamic LinkAccess { get; set; }
         NamedValueMamber ConfigObject { get; set; }
         dynamic AcfManager { get; set; }
-        dynamic AttributeAccess { get; set; }
+        IAttributeAccess AttributeAccess { get; set; }
         IMethodData EvvazaBasicsFacade { get; set; }
         dynamic ConfigObjectType { get; set; }
     }

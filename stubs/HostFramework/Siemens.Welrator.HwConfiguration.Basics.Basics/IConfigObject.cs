@@ -63,7 +63,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigObject
     {
-        dynamic AttributeAccess { get; set; }
+        IAttributeAccess AttributeAccess { get; set; }
         IConfigBase ConfigObject { get; set; }
         dynamic AcfManager { get; set; }
         dynamic BaseActions { get; set; }

@@ -65,7 +65,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         bool GetAttributeLean<T0>(object p0, object p1, object p2);
         dynamic ConfigObject { get; set; }
-        dynamic AttributeAccess { get; set; }
+        IAttributeAccess AttributeAccess { get; set; }
         dynamic AcfManager { get; set; }
     }
 }

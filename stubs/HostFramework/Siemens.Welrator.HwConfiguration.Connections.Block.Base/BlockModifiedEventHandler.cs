@@ -61,5 +61,5 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
-    public delegate void BlockModifiedEventHandler(object sender, EventArgs e);
+    public delegate void BlockModifiedEventHandler(object sender, string attributeSet, string attributeName);
 }

@@ -63,7 +63,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IConnService
     {
-        dynamic ConnLinkModel { get; set; }
+        IConnLinkModel ConnLinkModel { get; set; }
         dynamic ConnUtilities { get; set; }
         IConnInfo GetConnInfoForConnPoint(object p0);
         void ChangeConnection(object p0, object p1, object p2);

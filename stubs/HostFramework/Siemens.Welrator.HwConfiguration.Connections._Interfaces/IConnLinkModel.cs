@@ -65,5 +65,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections._Interfaces
     {
         void RemoveConnLinkForConnectionPoint(object p0, object p1);
         void AddConnLink(object p0, object p1, object p2);
+        IEnumerable GetConnsFromCpu(object p0, object p1);
     }
 }

@@ -70,7 +70,7 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
         public NamedValueMamber(object p0, object p1) { }
         public NamedValueMamber() { }
         public virtual dynamic AcfManager { get; set; }
-        public virtual dynamic AttributeAccess { get; set; }
+        public virtual IAttributeAccess AttributeAccess { get; set; }
         public virtual NamedValueMamber ConfigObject { get; set; }
         public virtual dynamic ConfigObjectType { get; set; }
         public virtual dynamic CoreObject { get; set; }

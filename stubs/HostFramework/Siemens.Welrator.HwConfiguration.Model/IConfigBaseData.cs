@@ -64,6 +64,6 @@ namespace Siemens.Welrator.HwConfiguration.Model
     public interface IConfigBaseData
     {
         DlcVersion ConfigObjectTypeVersion { get; set; }
-        bool ConfigObjectTypeName { get; set; }
+        string ConfigObjectTypeName { get; }
     }
 }

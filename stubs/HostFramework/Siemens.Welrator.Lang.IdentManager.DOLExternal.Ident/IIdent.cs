@@ -66,6 +66,6 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
         dynamic IdentState { get; set; }
         IDBBlock IdentManager { get; set; }
         dynamic Name { get; set; }
-        bool Scope { get; set; }
+        Siemens.Welrator.Lang.Model.Idents.OperandScope Scope { get; }
     }
 }

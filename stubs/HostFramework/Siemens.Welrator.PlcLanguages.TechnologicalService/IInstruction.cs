@@ -63,6 +63,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IInstruction
     {
-        dynamic LibraryParameterInfo { get; set; }
+        ILibraryParameterInfo[] LibraryParameterInfo { get; }
     }
 }

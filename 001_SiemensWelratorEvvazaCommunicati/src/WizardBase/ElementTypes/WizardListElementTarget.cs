@@ -81,23 +81,23 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                     {
                         case WizardControllerTargetType.Unspecific:
                             mlDescription =
-                                new MultiLanguageString("Unspecified", typeof (Communications)).ToString();
+                                new MultiLanguageString("Unspecified", typeof (Resources.Communications)).ToString();
                             break;
 
                         case WizardControllerTargetType.Broadcast:
                             mlDescription =
-                                new MultiLanguageString("Broadcast", typeof (Communications)).ToString();
+                                new MultiLanguageString("Broadcast", typeof (Resources.Communications)).ToString();
                             break;
 
                         case WizardControllerTargetType.Multicast:
                             mlDescription =
-                                new MultiLanguageString("Multicast", typeof (Communications)).ToString();
+                                new MultiLanguageString("Multicast", typeof (Resources.Communications)).ToString();
                             break;
                     }
                     if (mlDescription == null)
                     {
                         mlDescription =
-                            new MultiLanguageString("Unspecified", typeof (Communications)).ToString();
+                            new MultiLanguageString("Unspecified", typeof (Resources.Communications)).ToString();
                     }
                 }
                 else
@@ -108,7 +108,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                     if (IsUnspecified)
                     {
                         return
-                            new MultiLanguageString("Unspecified", typeof (Communications)).ToString();
+                            new MultiLanguageString("Unspecified", typeof (Resources.Communications)).ToString();
                     }
                     if (IsUnknown)
                     {
@@ -117,7 +117,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                         if (m_Description.Length == 0)
                         {
                             return
-                                new MultiLanguageString("Unspecified", typeof (Communications)).ToString();
+                                new MultiLanguageString("Unspecified", typeof (Resources.Communications)).ToString();
                         }
                         return m_Description;
                     }
