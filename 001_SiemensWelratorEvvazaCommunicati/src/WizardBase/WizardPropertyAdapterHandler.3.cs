@@ -798,7 +798,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return;
             }
 
-            SetLocalStorage(moreSettingsButton, new WizardListElementStorage(null));
+            SetLocalStorage(moreSettingsButton, new WizardListElementStorage((string)null));
         }
 
         

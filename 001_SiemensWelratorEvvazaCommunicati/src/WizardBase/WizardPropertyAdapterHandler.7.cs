@@ -62,7 +62,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // the mode is not UseConfiguredConnection.
             if (addNew)
             {
-                tempUdtList.Insert(0, new WizardListElementStorage(null));
+                tempUdtList.Insert(0, new WizardListElementStorage((string)null));
             }
 
             // CPUs with type-safe DBs are searched by UDT type name. Other CPUs are searched by a

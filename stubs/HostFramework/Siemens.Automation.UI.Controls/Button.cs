@@ -22,6 +22,6 @@ namespace Siemens.Automation.UI.Controls
         /// <summary>The icon shown while the button is enabled.</summary>
         public Image IconNormal { get; set; }
 
-        public bool ShowIcon { get; set; }
+        public ShowIcon ShowIcon { get; set; }
     }
 }

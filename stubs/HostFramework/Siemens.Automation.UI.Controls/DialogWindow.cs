@@ -63,5 +63,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public class DialogWindow : System.Windows.Forms.Form
     {
+        /// <summary>The theme of the user interface.</summary>
+        public Siemens.Automation.UI.Theming.Theme Theme => ThemeManager.Instance.GetTheme();
     }
 }

@@ -6,7 +6,7 @@ namespace Siemens.Automation.UI.Theming
     /// <summary>The fonts and colors of the user interface.</summary>
     public class Theme
     {
-        public static ThemeFonts Font { get; } = new ThemeFonts();
+        public ThemeFonts Font { get; } = new ThemeFonts();
 
         public ThemeColors Color { get; } = new ThemeColors();
 

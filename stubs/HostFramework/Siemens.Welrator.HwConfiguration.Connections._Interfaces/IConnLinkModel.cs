@@ -66,5 +66,15 @@ namespace Siemens.Welrator.HwConfiguration.Connections._Interfaces
         void RemoveConnLinkForConnectionPoint(object p0, object p1);
         void AddConnLink(object p0, object p1, object p2);
         IEnumerable GetConnsFromCpu(object p0, object p1);
+        ICoreObject GetRemoteTarget(object p0);
+        dynamic GetConnsFromTarget(object p0, object p1);
+        dynamic GetRemoteNode(object p0);
+        dynamic GetLocalNode(object p0);
+        Siemens.Welrator.HwConfiguration.Basics.Basics.IConfigBase GetDevice(object p0);
+        IConfigObjectCollection GetPossibleNodes(object p0, object p1);
+        ICoreObject GetRemoteConnPoint(object p0);
+        IConfigBase GetCarrierForNode(object p0);
+        dynamic GetRackForDeviceItem(object p0);
+        dynamic GetSlotNumber(object p0);
     }
 }

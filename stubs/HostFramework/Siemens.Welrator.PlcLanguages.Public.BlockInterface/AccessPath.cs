@@ -26,6 +26,12 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
             m_Parts.Add(new AccessPathPart(name));
         }
 
+        /// <summary>Adds a part with an array index (e.g. name[3]); a negative index adds the name alone.</summary>
+        public void Add(string name, int arrayIndex)
+        {
+            m_Parts.Add(new AccessPathPart(arrayIndex < 0 ? name : name + "[" + arrayIndex + "]"));
+        }
+
         public IEnumerator<AccessPathPart> GetEnumerator() => m_Parts.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
