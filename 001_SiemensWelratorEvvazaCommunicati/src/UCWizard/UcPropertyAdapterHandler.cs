@@ -967,7 +967,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
         /// <returns>The object selected from interfaces.</returns>
         public override WizardListElementInterface GetRemoteInterface(IWizardPropertyAdapterBase adapter)
         {
-            var interfaces = adapter?.TypeConverter.GetStandardValues();
+            var interfaces = adapter?.TypeConverter.GetStandardValues(null);
 
             // With no list entries, or with an unspecific, broadcast or multicast target, there is
             // no remote interface.

@@ -82,7 +82,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // Target reference is null.
             this.Service.RemoteTarget = remoteTarget;
 
-            object remoteUdt = null;
+            ICoreObject remoteUdt = null;
             // #09160208 fix: TargetType of the remote partner may be equal to TargetType.Specific but no reference to a remote partner.
             // On that case, we cannot use dataObject.GetRemoteUdt().
             if (remoteTarget.Target != null)

@@ -63,7 +63,7 @@ namespace Siemens.Automation.Basics.FileService
 {
     public interface IFileService
     {
-        bool ExistsFile(object p0);
-        dynamic OpenFile(object p0);
+        bool ExistsFile(FilePath path);
+        PlatformStream OpenFile(string path);
     }
 }

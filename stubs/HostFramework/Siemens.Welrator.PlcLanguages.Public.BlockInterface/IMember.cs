@@ -65,12 +65,13 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         dynamic Name { get; set; }
         dynamic ChildrenCount { get; set; }
-        dynamic Children { get; set; }
+        IList<IMember> Children { get; }
         dynamic TypeName { get; set; }
-        IEnumerable<IMember> Parent { get; set; }
+        IMember Parent { get; }
         dynamic GetValue(object p0);
         dynamic DisplayValue { get; set; }
         dynamic MemberView { get; set; }
         dynamic MemberID { get; set; }
+        dynamic GetService(object p0);
     }
 }
