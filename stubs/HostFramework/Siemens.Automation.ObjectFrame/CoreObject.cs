@@ -51,9 +51,11 @@ namespace Siemens.Automation.ObjectFrame
             return Attributes.TryGetValue(name, out object value) ? value : null;
         }
 
+        /// <summary>Sets an attribute and tells the subscribers of the change.</summary>
         public void SetAttribute(string name, object value)
         {
             Attributes[name] = value;
+            Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
 
         public object GetAttributeSet(Type attributeSetType)

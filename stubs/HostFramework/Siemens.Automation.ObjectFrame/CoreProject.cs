@@ -24,8 +24,38 @@ namespace Siemens.Automation.ObjectFrame
 
         public IEnumerable<CoreObject> AllObjects => Roots.SelectMany(r => r.Descendants());
 
+        private static readonly Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject> s_ByContext = new Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject>();
+        private Siemens.Automation.Basics.IWorkingContext m_WorkingContext;
+
         /// <summary>The working context of the host that opened the project.</summary>
-        public Siemens.Automation.Basics.IWorkingContext WorkingContext { get; set; }
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext
+        {
+            get { return m_WorkingContext; }
+            set
+            {
+                m_WorkingContext = value;
+                if (value != null)
+                {
+                    s_ByContext[value] = this;
+                }
+            }
+        }
+
+        /// <summary>The project opened in the working context (or in one of its parents).</summary>
+        public static CoreProject Of(Siemens.Automation.Basics.IWorkingContext workingContext)
+        {
+            for (var context = workingContext; context != null; context = context.Parent)
+            {
+                if (s_ByContext.TryGetValue(context, out CoreProject project))
+                {
+                    return project;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The subscriptions to changes of the project's objects.</summary>
+        public Notification.NotificationService Notifications { get; } = new Notification.NotificationService();
 
         public ICoreContext Context => m_Context ?? (m_Context = new CoreContext(this));
 
