@@ -46,22 +46,42 @@ namespace Siemens.Automation.CommonServices
 
         private CommandExecutionResult ExecuteCore(ICommand command)
         {
-            if (command.CommandTarget != null && command.CommandTarget.IsResponsible(command))
+            ICommandTarget target = command.CommandTarget != null && command.CommandTarget.IsResponsible(command) ? command.CommandTarget : FindTarget(command);
+            if (target == null)
             {
-                command.CommandResult = command.CommandTarget.Execute(command);
+                command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
                 return new CommandExecutionResult(command, command.CommandResult);
             }
+            command.CommandTarget = target;
+            UndoManager undoManager = m_Depth == 1 && target.GetUndoBehavior(command) == TargetUndoBehavior.StartNew
+                ? WorkingContext.DlcManager.Load(typeof(UndoManager).FullName) as UndoManager
+                : null;
+            if (undoManager != null)
+            {
+                target.GetDescription(command, out MultiLanguageString description, out MultiLanguageString detailed, out MultiLanguageString tooltip);
+                undoManager.BeginStep(description?.ToString() ?? command.CommandID);
+            }
+            try
+            {
+                command.CommandResult = target.Execute(command);
+            }
+            finally
+            {
+                undoManager?.EndStep();
+            }
+            return new CommandExecutionResult(command, command.CommandResult);
+        }
+
+        private ICommandTarget FindTarget(ICommand command)
+        {
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
                 {
-                    command.CommandTarget = target;
-                    command.CommandResult = target.Execute(command);
-                    return new CommandExecutionResult(command, command.CommandResult);
+                    return target;
                 }
             }
-            command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
-            return new CommandExecutionResult(command, command.CommandResult);
+            return null;
         }
 
         public bool Attach(IWorkingContext workingContext)

@@ -54,7 +54,9 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>Sets an attribute and tells the subscribers of the change.</summary>
         public void SetAttribute(string name, object value)
         {
+            object previous = GetAttribute(name);
             Attributes[name] = value;
+            Siemens.Automation.CommonServices.UndoManager.Record(() => SetAttribute(name, previous), () => SetAttribute(name, value));
             Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
 
