@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Welrator.Evvaza.Communications;
+using Siemens.Welrator.Evvaza.Communications.NotificationService;
+using Siemens.Welrator.Evvaza.Communications._Interfaces;
+using Siemens.Welrator.Evvaza.Communications.WizardBase;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+
+namespace HostRunner.Jobs
+{
+    /// <summary>C1-C11: the communication instructions of part 001 (Siemens.Welrator.Evvaza.Communications).</summary>
+    internal static class Part001
+    {
+        private const string Ns = "Siemens.Welrator.Evvaza.Communications.";
+
+        /// <summary>What the host does for the part: the project belongs to the host's working context, the part's command targets are known.</summary>
+        private static Host Prepare(Host host)
+        {
+            host.Project.WorkingContext = host.WorkingContext;
+            CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
+            CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
+            return host;
+        }
+
+        [Job("C11", "<object>   subscribe to changes of an object, change it, unsubscribe")]
+        private static object ModelChangeSubscriptions(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject target = host.Object(args.Length > 0 ? args[0] : "PLC_1_Connection_DB");
+            var client = (INotificationServiceClient)host.WorkingContext.DlcManager.Load(Ns + "NotificationService.NotificationServiceClient");
+            int calls = 0;
+            EventHandler<NotificationEventArgs> handler = (sender, e) => calls++;
+            client.Add(target, handler);
+            target.SetAttribute("remoteport", "2001");
+            int afterChange = calls;
+            bool removed = client.Remove(target, handler);
+            target.SetAttribute("remoteport", "2002");
+            return "notified " + afterChange + ", removed " + removed + ", notified after remove " + (calls - afterChange)
+                + ", subscriptions left " + host.Project.Notifications.SubscriptionCount;
+        }
+
+        [Job("C10", "<controller> <library guid> <version> <previous version>   library version warning")]
+        private static object LibraryVersionWarning(Host host, string[] args)
+        {
+            Prepare(host);
+            var client = (ILibraryVersionServiceNotification)host.WorkingContext.DlcManager.Load(Ns + "LibraryVersionServiceNotification.LibraryVersionServiceNotificationClient");
+            int before = FeedbackService.AllMessages.Count;
+            client.NotifyLibraryVersionChange(host.Object(args[0]), new Guid(args[1]), args[2], args[3]);
+            return (FeedbackService.AllMessages.Count - before) + " message(s): " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
+        }
+
+        [Job("C6", "<db> <value>   an undoable wizard edit of the local port, then undo and redo")]
+        private static object UndoableWizardEdit(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject db = host.Object(args[0]);
+            var processor = host.CommandProcessor;
+            ICommand command = processor.CreateCommand(Ns + "WizardCommandHandler.Wizard_SetLocalPort");
+            command.Arguments["Action"] = (Action<IWizardPropertyAdapterBase, object>)((adapter, value) => db.SetAttribute("localport", value));
+            command.Arguments["Value"] = args[1];
+            command.Arguments["PropertyAdapter"] = null;
+            var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
+            var wizardUndo = (IWizardUndoManager)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport.WizardUndoManager");
+            bool undoRedoSeen = false;
+            wizardUndo.Executed += (sender, e) => undoRedoSeen = true;
+            CommandReturnCodes code = processor.Execute(command).CommandResult.ReturnCode;
+            string edited = (string)db.GetAttribute("localport");
+            string step = undoManager.UndoDescriptions.FirstOrDefault();
+            undoManager.Undo();
+            string undone = (string)db.GetAttribute("localport");
+            undoManager.Redo();
+            return code + ": localport " + edited + " (step \"" + step + "\"), after undo " + undone + ", after redo " + db.GetAttribute("localport")
+                + (undoRedoSeen ? ", the wizard saw the undo" : string.Empty);
+        }
+    }
+}
