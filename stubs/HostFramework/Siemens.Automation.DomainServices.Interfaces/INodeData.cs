@@ -63,7 +63,13 @@ namespace Siemens.Automation.DomainServices.Interfaces
 {
     public interface INodeData
     {
-        dynamic NodeType { get; set; }
+        int NodeType { get; }
         dynamic NodeFeatures { get; set; }
+        string Address { get; }
+        string ClusterIpAddress { get; }
+        bool IpAddressFromUserProgram { get; }
+        bool IpSuiteViaOtherPath { get; }
+        bool IsDeactivated { get; }
+        bool IpAddressFromConfiguration { get; }
     }
 }

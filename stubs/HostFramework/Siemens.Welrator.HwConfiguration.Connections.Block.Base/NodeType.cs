@@ -61,8 +61,9 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
-    public enum NodeType
+    public static class NodeType
     {
-        DpmMasterNode
+        /// <summary>Node types of interfaces, as the NodeType attribute of a node gives them.</summary>
+        public const int DpmMasterNode = 4;
     }
 }

@@ -64,6 +64,7 @@ namespace Siemens.Welrator.Lang.Model.Idents
     public enum OperandScope
     {
         Invalid,
-        Constant
+        Constant,
+        Global
     }
 }
