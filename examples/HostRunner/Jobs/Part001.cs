@@ -77,5 +77,20 @@ namespace HostRunner.Jobs
             return code + ": localport " + edited + " (step \"" + step + "\"), after undo " + undone + ", after redo " + db.GetAttribute("localport")
                 + (undoRedoSeen ? ", the wizard saw the undo" : string.Empty);
         }
+
+        [Job("C1", "<call> [<support class>]   property-page support of a call: adapters, validation, layout file")]
+        private static object PropertyPageSupport(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            string supportClass = args.Length > 1 ? args[1] : call.GetAttribute("Instruction") + "_Support";
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + supportClass);
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            Siemens.Automation.Basics.DataBinding.IPropertyContainer container = support.GetPropertyContainer();
+            var names = container.Properties.OrderBy(n => n, StringComparer.Ordinal).ToList();
+            var states = names.Select(n => container[n]).OfType<IValidationPropertyAdapter>().Count(a => !a.IsValid);
+            return supportClass + ": " + names.Count + " adapters (" + string.Join(", ", names.Take(12)) + (names.Count > 12 ? ", ..." : string.Empty) + "), "
+                + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons";
+        }
     }
 }

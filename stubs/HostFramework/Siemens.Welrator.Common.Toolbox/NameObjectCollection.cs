@@ -61,7 +61,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.Common.Toolbox
 {
-    public class NameObjectCollection : Dictionary<string, object>
+    public class NameObjectCollection : Dictionary<string, object>, IDictionary<string, object>
     {
         public NameObjectCollection() { }
         public NameObjectCollection(IDictionary<string, object> values) : base(values) { }
@@ -76,6 +76,17 @@ namespace Siemens.Welrator.Common.Toolbox
             }
             value = default(T);
             return false;
+        }
+        /// <summary>The value of the given name; null when there is none.</summary>
+        public new object this[string name]
+        {
+            get { object value; return base.TryGetValue(name, out value) ? value : null; }
+            set { base[name] = value; }
+        }
+        object IDictionary<string, object>.this[string name]
+        {
+            get { return this[name]; }
+            set { this[name] = value; }
         }
     }
 }

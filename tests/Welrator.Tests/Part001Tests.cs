@@ -1,0 +1,62 @@
+using System.IO;
+using HostRunner;
+using Siemens.Automation.CommonServices;
+using Xunit;
+
+namespace Welrator.Tests
+{
+    /// <summary>Jobs C1-C11 of part 001 (communication instructions) through the start, on the example project of two controllers.</summary>
+    public class Part001Tests
+    {
+        private static Host Start()
+        {
+            return HostFixture.Start(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "part001.project.xml")));
+        }
+
+        [Fact]
+        public void C1_PropertyPageOfADisconnectCallHoldsThePinAdaptersAndItsLayout()
+        {
+            string result = (string)Start().Run("C1", "TCON_1", "TDISCON_Support");
+            Assert.Contains("TechFunc|REQ", result);
+            Assert.Contains("TDISCON-PropertiesWindows.xml", result);
+            Assert.Contains("2 editor buttons", result);
+        }
+
+        [Fact]
+        public void C6_AWizardEditIsOneUndoStepThatUndoAndRedoReplay()
+        {
+            string result = (string)Start().Run("C6", "PLC_1_Connection_DB", "2005");
+            Assert.Equal("OK_Handled: localport 2005 (step \"Undo_Wizard_SetLocalPort\"), after undo 2000, after redo 2005, the wizard saw the undo", result);
+        }
+
+        [Fact]
+        public void C6_TheCommandHandlerLeavesACommandWithoutItsActionUnhandled()
+        {
+            Host host = Start();
+            host.Run("C11");
+            ICommand command = host.CommandProcessor.CreateCommand("Siemens.Welrator.Evvaza.Communications.WizardCommandHandler.Wizard_SetLocalPort");
+            Assert.Equal(CommandReturnCodes.OK_NotHandled, host.CommandProcessor.Execute(command).ReturnCode);
+        }
+
+        [Fact]
+        public void C10_AnOucLibraryChangeAcrossVersion4WarnsOnAnS71200()
+        {
+            string result = (string)Start().Run("C10", "PLC_1", "7F9AC48B-FE0F-4F09-A48F-B98017BE6FB3", "V4.0", "V3.2");
+            Assert.StartsWith("2 message(s): OucLibChangedMsg", result);
+        }
+
+        [Theory]
+        [InlineData("PLC_1", "V4.0", "V4.1")]
+        [InlineData("PLC_2", "V4.0", "V3.2")]
+        public void C10_NoWarningWithinAMajorVersionOrOnAnotherController(string controller, string version, string previous)
+        {
+            Assert.StartsWith("0 message(s)", (string)Start().Run("C10", controller, "7F9AC48B-FE0F-4F09-A48F-B98017BE6FB3", version, previous));
+        }
+
+        [Fact]
+        public void C11_ASubscriberIsToldOfAChangeUntilItUnsubscribes()
+        {
+            Assert.Equal("notified 1, removed True, notified after remove 0, subscriptions left 0", Start().Run("C11"));
+        }
+    }
+}
