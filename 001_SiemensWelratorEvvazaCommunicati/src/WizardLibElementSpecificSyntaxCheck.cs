@@ -16,6 +16,9 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         private IDictionary<string, int> m_PinsToBeChecked = new Dictionary<string, int>();
 
+        /// <summary>The pins to check by name, with their one-based position in the call.</summary>
+        internal IDictionary<string, int> PinsToBeChecked => m_PinsToBeChecked;
+
         internal static void RegisterEditorSupport(IWizardLibElementSpecificSyntaxCheckCallBack editorSupport)
         {
             lock (s_EditorSupports)

@@ -58,5 +58,29 @@ namespace Welrator.Tests
         {
             Assert.Equal("notified 1, removed True, notified after remove 0, subscriptions left 0", Start().Run("C11"));
         }
+
+        [Fact]
+        public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADb()
+        {
+            Assert.Equal("pins ID=2, CONNECT=3, all given, CONNECT is a DB", Start().Run("C2", "TCON_1"));
+        }
+
+        [Fact]
+        public void C2_ACallWithoutConnectPinChecksOnlyItsId()
+        {
+            Assert.Equal("pins ID=1, all given, CONNECT is no DB", Start().Run("C2", "PUT_1"));
+        }
+
+        [Fact]
+        public void C8_UnSubstituteLoadListRunsTheUploadOfTheController()
+        {
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted, upload True, post-upload True", Start().Run("C8", "PLC_1"));
+        }
+
+        [Fact]
+        public void C9_ACopiedConnectionDbRefersToTheCopyOfItsConnectionPoint()
+        {
+            Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1", Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1"));
+        }
     }
 }

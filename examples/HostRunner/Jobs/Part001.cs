@@ -92,5 +92,49 @@ namespace HostRunner.Jobs
             return supportClass + ": " + names.Count + " adapters (" + string.Join(", ", names.Take(12)) + (names.Count > 12 ? ", ..." : string.Empty) + "), "
                 + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons";
         }
+
+        [Job("C2", "<call>   syntax check of the CONNECT and ID pins of a call")]
+        private static object SyntaxCheck(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport.EditorSupportBase");
+            var instruction = new Siemens.Welrator.PlcLanguages.TechnologicalService.Instruction(call);
+            var check = (WizardLibElementSpecificSyntaxCheck)support.CreateSyntaxCheck(instruction);
+            var pageSupport = new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext);
+            var actual = instruction.LibraryParameterInfo.Select(p => pageSupport.GetIdent(p.Name)).ToList();
+            bool complete = check.CheckCall(instruction, actual);
+            return "pins " + string.Join(", ", check.PinsToBeChecked.OrderBy(p => p.Value).Select(p => p.Key + "=" + p.Value))
+                + (complete ? ", all given" : ", not all given")
+                + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
+        }
+
+        [Job("C8", "<controller>   repair connections after an upload: the UnSubstituteLoadList command")]
+        private static object RepairAfterUpload(Host host, string[] args)
+        {
+            Prepare(host);
+            ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
+            command.Arguments["Plc"] = host.Object(args[0]);
+            CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
+            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
+            upload.Init(1, command, null, null, null, null, null);
+            return "UnSubstituteLoadList: " + code + ", upload " + upload.Upload(1) + ", post-upload " + upload.PostUploadAction(1);
+        }
+
+        [Job("C9", "<db> <connection point>   copy a connection DB with its connection point: the copy hook links the copies")]
+        private static object CopyHook(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject db = host.Object(args[0]);
+            CoreObject connPoint = host.Object(args[1]);
+            db.SetAttribute("ConnPointGuid", connPoint.Guid.ToString());
+            var copyContext = new CopyContext();
+            CoreObject dbCopy = copyContext.Copy(db, db.Name + "_1");
+            CoreObject connPointCopy = copyContext.Copy(connPoint, connPoint.Name + "_1");
+            var hook = (IIECPLCopyHook)host.WorkingContext.DlcManager.Load(Ns + "WizardIecplCopyHook");
+            hook.OnCopy(null, db, dbCopy, copyContext);
+            bool linked = (string)dbCopy.GetAttribute("ConnPointGuid") == connPointCopy.Guid.ToString();
+            return dbCopy.Name + (linked ? " refers to " + connPointCopy.Name : " keeps " + dbCopy.GetAttribute("ConnPointGuid"));
+        }
     }
 }
