@@ -22,6 +22,8 @@ namespace HostRunner.Jobs
         private static Host Prepare(Host host)
         {
             host.Project.WorkingContext = host.WorkingContext;
+            // The part's assembly is loaded as the host loads an add-in before it runs its DLCs.
+            System.Reflection.Assembly.Load(typeof(WizardLibElementSpecificSyntaxCheck).Assembly.FullName);
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;
