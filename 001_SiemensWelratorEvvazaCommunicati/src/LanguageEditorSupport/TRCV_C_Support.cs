@@ -1,21 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 
 namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 {
-    internal class TRCV_C_Support : EditorSupportBase
+    /// <summary>Property-page support of TRCV_C: receives DATA over the connection its CONNECT DB describes.</summary>
+    [Serializable]
+    public class TRCV_C_Support : UcSupportBase
     {
+        protected override string InstructionName => "TRCV_C";
+
+        protected override IEnumerable<string> Pins => new[] { "EN_R", "CONT", "LEN", "CONNECT", "COM_RST", "DONE", "BUSY", "ERROR", "STATUS", "RCVD_LEN" };
     }
 }
