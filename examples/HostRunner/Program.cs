@@ -28,7 +28,7 @@ namespace HostRunner
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + e.Message);
+                Console.WriteLine("error: " + (Environment.GetEnvironmentVariable("HOSTRUNNER_TRACE") != null ? e.ToString() : e.Message));
                 return 1;
             }
             finally

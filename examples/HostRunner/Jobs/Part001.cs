@@ -24,6 +24,8 @@ namespace HostRunner.Jobs
             host.Project.WorkingContext = host.WorkingContext;
             // The part's assembly is loaded as the host loads an add-in before it runs its DLCs.
             System.Reflection.Assembly.Load(typeof(WizardLibElementSpecificSyntaxCheck).Assembly.FullName);
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(BlockService));
+            DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;

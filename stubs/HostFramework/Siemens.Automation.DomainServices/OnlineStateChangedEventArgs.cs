@@ -63,7 +63,7 @@ namespace Siemens.Automation.DomainServices
 {
     public class OnlineStateChangedEventArgs : EventArgs
     {
-        public dynamic StateTransition { get; set; }
-        public dynamic OnlineTarget { get; set; }
+        public OnlineStateTransition StateTransition { get; set; }
+        public ICoreObject OnlineTarget { get; set; }
     }
 }

@@ -63,6 +63,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaCoreObjectCollection : IEnumerable<ICoreObject>
     {
-        IEvvazaCoreObjectCollection GetObjects(object p0, object p1, object p2);
+        IEvvazaCoreObjectCollection GetObjects(object start, object navigator, object query);
     }
 }

@@ -1,0 +1,152 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections;
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+
+namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
+{
+    /// <summary>
+    /// The configured connections of the in-memory project: connection points are linked to their
+    /// partners by the relation BlockConnectionPointData.Conn2Conn; facts about devices and nodes come
+    /// from their attributes (IsHCpu, IsCp, IsCapableFdl).
+    /// </summary>
+    public class ConnectionService : ServiceDlc, IConnService
+    {
+        public IConnLinkModel ConnLinkModel { get; set; } = new LinkModel();
+
+        public dynamic ConnUtilities { get; set; } = new Utilities();
+
+        public dynamic ConnObjectUtilities { get; set; } = new ObjectUtilities();
+
+        public dynamic EvvazaBasicsFacade { get; set; }
+
+        public dynamic ConnWay { get; set; } = new Way();
+
+        public dynamic ConnNavigation { get; set; } = new Navigation();
+
+        public override void PostAttach()
+        {
+            EvvazaBasicsFacade = WorkingContext.DlcManager.Load(typeof(EvvazaBasicsFacade).FullName);
+        }
+
+        public IConnInfo GetConnInfoForConnPoint(object connPoint) => null;
+
+        public void ChangeConnection(object connPoint, object flags, object value)
+        {
+        }
+
+        public void ChangeLocalNode(object connPoint, object node, object value)
+        {
+        }
+
+        public void ChangeRemoteTarget(object connPoint, object target, object value)
+        {
+        }
+
+        public void ChangeRemoteNode(object connPoint, object node, object value)
+        {
+        }
+
+        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => null;
+
+        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => null;
+
+        public IConnInfo CreateConnInfo(object p0) => null;
+
+        public bool CreateConnection(object connInfo, object checkOnly) => false;
+
+        public void AddConnCharacteristics(object p0, object p1)
+        {
+        }
+
+        private static bool Flag(object configOrCoreObject, string name)
+        {
+            var core = (configOrCoreObject as IConfigBase)?.CoreObject as CoreObject ?? configOrCoreObject as CoreObject;
+            return string.Equals(core?.GetAttribute(name) as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Links of connection points.</summary>
+        public class LinkModel : IConnLinkModel
+        {
+            public void AddConnLink(object localConnPoint, object relation, object remoteConnPoint)
+            {
+                (localConnPoint as CoreObject)?.Link((RelationId)Convert.ToInt32(relation), (ICoreObject)remoteConnPoint);
+            }
+
+            public void RemoveConnLinkForConnectionPoint(object connPoint, object relation)
+            {
+            }
+
+            public ICoreObject GetRemoteConnPoint(object connPoint) => (connPoint as ICoreObject)?.GetLinkedObject(BlockConnectionPointData.Conn2Conn);
+
+            public ICoreObject GetRemoteTarget(object connPoint) => GetRemoteConnPoint(connPoint)?.GetTarget();
+
+            public IEnumerable GetConnsFromCpu(object cpu, object partner) => new ArrayList();
+
+            public dynamic GetConnsFromTarget(object target, object flags) => new ArrayList();
+
+            public dynamic GetRemoteNode(object connPoint) => null;
+
+            public dynamic GetLocalNode(object connPoint) => null;
+
+            public IConfigBase GetDevice(object deviceItem) => null;
+
+            public IConfigObjectCollection GetPossibleNodes(object target, object connPoint) => null;
+
+            public IConfigBase GetCarrierForNode(object node) => null;
+
+            public dynamic GetRackForDeviceItem(object deviceItem) => null;
+
+            public dynamic GetSlotNumber(object deviceItem) => 0;
+        }
+
+        /// <summary>Facts about configuration objects, from their attributes.</summary>
+        public class ObjectUtilities
+        {
+            public bool IsHCpu(object config) => Flag(config, "IsHCpu");
+
+            public bool IsCp(object config) => Flag(config, "IsCp");
+
+            public bool IsHmiApp(object config) => Flag(config, "IsHmiApp");
+
+            public bool IsCapableFdl(object config) => Flag(config, "IsCapableFdl");
+
+            public object GetLaddrInterfaceModulNode(params object[] arguments) => null;
+
+            public string BuildInterfaceAccName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
+
+            public void SetOneWayAdapter(params object[] arguments)
+            {
+            }
+        }
+
+        /// <summary>Display names of interfaces.</summary>
+        public class Utilities
+        {
+            public string GetInterfaceDisplayName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
+
+            public object GetRemoteUdpBroadcastAddress(params object[] arguments) => null;
+        }
+
+        /// <summary>The kind of a connection, from the attributes of its connection point.</summary>
+        public class Way
+        {
+            public bool IsUnknownConn(object connPoint) => Flag(connPoint, "IsUnknownConn");
+
+            public bool IsUnspecifiedConn(object connPoint) => Flag(connPoint, "IsUnspecifiedConn");
+        }
+
+        /// <summary>Navigation between nodes and the modules that carry them.</summary>
+        public class Navigation
+        {
+            public ICoreObject GetNodeCarrier(object node) => (node as ICoreObject)?.GetParent();
+
+            public bool IsKindOf(object coreObject, object kind) => (coreObject as ICoreObject)?.IsTypeOf(kind?.ToString() ?? string.Empty) ?? false;
+        }
+    }
+}
