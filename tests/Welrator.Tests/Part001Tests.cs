@@ -82,5 +82,15 @@ namespace Welrator.Tests
         {
             Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1", Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1"));
         }
+
+        [Fact]
+        public void C1_TconPropertyPageSetsUpTheConnectionWizardAdapters()
+        {
+            string result = (string)Start().Run("C1", "TCON_1");
+            Assert.StartsWith("TCON_Support: 43 adapters", result);
+            Assert.Contains("TechFunc.CONNECT", result);
+            // CONNECT names no communication DB of the controller: the page offers the unsupported layout.
+            Assert.Contains("TCON-UnsupportedPropertiesWindows.xml", result);
+        }
     }
 }

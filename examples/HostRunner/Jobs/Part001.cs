@@ -140,5 +140,21 @@ namespace HostRunner.Jobs
             bool linked = (string)dbCopy.GetAttribute("ConnPointGuid") == connPointCopy.Guid.ToString();
             return dbCopy.Name + (linked ? " refers to " + connPointCopy.Name : " keeps " + dbCopy.GetAttribute("ConnPointGuid"));
         }
+
+        [Job("C3", "<call> <adapter> [<value>]   connection wizard of a TCON call: read (and set) a wizard value")]
+        private static object ConnectionWizard(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport.TCON_Support");
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            var adapter = support.GetPropertyContainer()[args[1]];
+            string before = Convert.ToString(adapter.PropertyValue);
+            if (args.Length > 2)
+            {
+                adapter.PropertyValue = args[2];
+            }
+            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) : string.Empty);
+        }
     }
 }
