@@ -92,5 +92,21 @@ namespace Welrator.Tests
             // CONNECT names no communication DB of the controller: the page offers the unsupported layout.
             Assert.Contains("TCON-UnsupportedPropertiesWindows.xml", result);
         }
+
+        [Fact]
+        public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
+        {
+            Assert.EndsWith("20 wizard adapters, ID W#16#100 -> 7", (string)Start().Run("C5", "PUT_1", "7"));
+        }
+
+        [Theory]
+        [InlineData("TSEND_C_1")]
+        [InlineData("TRCV_C_1")]
+        public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData(string call)
+        {
+            string result = (string)Start().Run("C4", call);
+            Assert.StartsWith("UCConnectorService with ", result);
+            Assert.EndsWith("handler UcPropertyAdapterHandler, DATA parts TechFunc|Datatype.DATA, TechFunc|Length.DATA, TechFunc|Start.DATA", result);
+        }
     }
 }

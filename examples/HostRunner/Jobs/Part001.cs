@@ -26,6 +26,7 @@ namespace HostRunner.Jobs
             System.Reflection.Assembly.Load(typeof(WizardLibElementSpecificSyntaxCheck).Assembly.FullName);
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(BlockService));
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
+            DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;
@@ -155,6 +156,33 @@ namespace HostRunner.Jobs
                 adapter.PropertyValue = args[2];
             }
             return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) : string.Empty);
+        }
+
+        [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
+        private static object PutGetWizard(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            var connector = support.PgtConService;
+            string before = (string)call.GetAttribute("ID");
+            connector.Service.SetParam_ID(args[1]);
+            return "local end point " + Convert.ToString(connector.Service.Adapter_EndPointNameLocal?.PropertyValue)
+                + ", " + connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID");
+        }
+
+        [Job("C4", "<TSEND_C or TRCV_C call>   connection wizard for type-safe DBs created by the compact instructions")]
+        private static object TypeSafeConnectionWizard(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            var connector = support.ConnectorService;
+            var dataParts = support.GetPropertyContainer().Properties.Where(n => n.EndsWith(".DATA", StringComparison.Ordinal)).OrderBy(n => n, StringComparer.Ordinal);
+            return connector.GetType().Name + " with " + connector.PropertyAdapterContainer.Count + " wizard adapters, handler "
+                + connector.PropertyAdapterHandler?.GetType().Name + ", DATA parts " + string.Join(", ", dataParts);
         }
     }
 }

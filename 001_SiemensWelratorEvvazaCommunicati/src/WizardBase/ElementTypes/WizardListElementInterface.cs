@@ -50,6 +50,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                 case WizardInterfaceStatusType.Valid:
                     throw new InvalidOperationException("Valid interface must also have a node.");
                 case WizardInterfaceStatusType.None:
+                case WizardInterfaceStatusType.CreationIgnored:
                     accName = InterfaceDisplayNone.ToString();
                     break;
                 case WizardInterfaceStatusType.InvalidId:
