@@ -184,5 +184,22 @@ namespace HostRunner.Jobs
             return connector.GetType().Name + " with " + connector.PropertyAdapterContainer.Count + " wizard adapters, handler "
                 + connector.PropertyAdapterHandler?.GetType().Name + ", DATA parts " + string.Join(", ", dataParts);
         }
+
+        [Job("C7", "<call>   communication tab of a call in a window")]
+        private static object CommunicationTab(Host host, string[] args)
+        {
+            Prepare(host);
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            var view = new Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView();
+            view.UpdatePropertyPage(new Siemens.Automation.FrameApplication.SelectionProvider(support, call), host.WorkingContext);
+            var control = view.CommPropertyViewControl;
+            if (view.PropertyView != null && !control.Controls.Contains(view.PropertyView))
+            {
+                control.Controls.Add(view.PropertyView);
+            }
+            return host.Show(control, "Communication: " + call.Name);
+        }
     }
 }

@@ -63,5 +63,7 @@ namespace Siemens.Automation.ObjectFrame.Events
 {
     public class CoreObjectEventArgs : EventArgs
     {
+        /// <summary>The object the event is about.</summary>
+        public ICoreObject CoreObject { get; set; }
     }
 }

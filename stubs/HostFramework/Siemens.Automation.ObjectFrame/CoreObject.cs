@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject
+    public class CoreObject : ICoreObject, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -158,10 +158,14 @@ namespace Siemens.Automation.ObjectFrame
             return (Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet)GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IGenericAttributeSet));
         }
 
+        /// <summary>Raised when the object is deleted.</summary>
+        public event EventHandler<Events.CoreObjectEventArgs> ObjectDeletedEvent;
+
         public void Delete()
         {
             IsDeleted = true;
             Parent?.Children.Remove(this);
+            ObjectDeletedEvent?.Invoke(this, new Events.CoreObjectEventArgs { CoreObject = this });
         }
 
         public override string ToString() => TypeName + " " + Name;

@@ -1,79 +1,104 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Globalization;
-using System.Drawing;
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.ClipboardService;
-using Siemens.Automation.CommonServices.SettingsService;
-using Siemens.Automation.CommonServices.Undo;
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
-using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.ControlCommandRouting;
-using Siemens.Automation.FrameApplication.ObjectPicker;
-using Siemens.Automation.FrameApplication.PropertyEditor;
-using Siemens.Automation.FrameApplication.SessionMemory;
-using Siemens.Automation.FrameApplication.ViewManager.SubView;
-using Siemens.Automation.FrameApplication.WindowManager;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Events;
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls;
-using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls.PropertyViewControl;
-using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Welrator.HwConfiguration.Basics.Acf;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Meta;
-using Siemens.Welrator.HwConfiguration.Common.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
-using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
-using Siemens.Welrator.HwConfiguration.Meta.Attributes;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.API.TypeSystem;
-using Siemens.Welrator.Lang.Common.Interfaces;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.Idents;
-using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.PlcLanguages.PLInterface;
-using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.TagService;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PropertyView : System.Windows.Forms.UserControl, IToolTipNotifications<ToolTipInfoEventArgs>
+    /// <summary>
+    /// A property page: a tree of nodes (from the layout XML) and a list of the properties of its
+    /// property container with their values.
+    /// </summary>
+    public class PropertyView : UserControl, IToolTipNotifications<ToolTipInfoEventArgs>
     {
-        public event EventHandler<System.Windows.Forms.ControlEventArgs> PVCChildControlRemoved;
-        public virtual void SetVisible(object p0, object p1) { }
-        public virtual dynamic GetTreeNodeId(object p0) { return null; }
-        public virtual void RemoveNode(object p0) { }
-        public dynamic NodesCount { get; set; }
-        public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
-        public virtual void InitializePropertyContainer(object p0) { }
+        private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Left, Width = 220, Name = "PropertyTree" };
+        private readonly ListView m_Properties = new ListView { Dock = DockStyle.Fill, View = View.Details, Name = "PropertyList" };
+        private IPropertyContainer m_Container;
+
+        public PropertyView()
+        {
+            m_Properties.Columns.Add("Property", 260);
+            m_Properties.Columns.Add("Value", 300);
+            Controls.Add(m_Properties);
+            Controls.Add(m_Tree);
+            ControlRemoved += (sender, e) => PVCChildControlRemoved?.Invoke(this, e);
+        }
+
+        public event EventHandler<ControlEventArgs> PVCChildControlRemoved;
+
         public event EventHandler<TreeViewDataBindingEventArgs> RetrievePropertyAdapters;
-        public virtual void BeginInit() { }
-        public virtual void AddXml(object p0, object p1) { }
-        public dynamic ShowTree { get; set; }
-        public virtual void EndInit() { }
+
+        public bool AllowTreeViewRunTimeDatabinding { get; set; }
+
+        public bool ShowTree
+        {
+            get { return m_Tree.Visible; }
+            set { m_Tree.Visible = value; }
+        }
+
+        public int NodesCount => m_Tree.GetNodeCount(true);
+
+        public void InitializePropertyContainer(IPropertyContainer container)
+        {
+            m_Container = container;
+        }
+
+        /// <summary>Adds the nodes of a layout (its TreeNode elements with a nodeID attribute).</summary>
+        public void AddXml(System.Xml.XmlDocument layout, object callbacks)
+        {
+            if (layout?.DocumentElement == null)
+            {
+                return;
+            }
+            foreach (XElement node in XDocument.Parse(layout.OuterXml).Descendants().Where(e => e.Name.LocalName == "TreeNode"))
+            {
+                string id = (string)node.Attribute("nodeID") ?? string.Empty;
+                m_Tree.Nodes.Add(id, id);
+            }
+        }
+
+        public void BeginInit()
+        {
+            m_Properties.BeginUpdate();
+        }
+
+        /// <summary>Shows the properties of the container with their current values.</summary>
+        public void EndInit()
+        {
+            m_Properties.Items.Clear();
+            foreach (string name in m_Container?.Properties ?? new List<string>())
+            {
+                object value;
+                try
+                {
+                    value = m_Container[name]?.PropertyValue;
+                }
+                catch (Exception e)
+                {
+                    value = e.GetType().Name;
+                }
+                m_Properties.Items.Add(new ListViewItem(new[] { name, Convert.ToString(value) }) { Name = name });
+            }
+            m_Properties.EndUpdate();
+        }
+
+        public string GetTreeNodeId(object node) => (node as TreeNode)?.Name;
+
+        public void RemoveNode(string nodeId)
+        {
+            m_Tree.Nodes.RemoveByKey(nodeId);
+        }
+
+        /// <summary>Shows or hides a node of the tree.</summary>
+        public void SetVisible(bool visible, string nodeId)
+        {
+            if (!visible)
+            {
+                RemoveNode(nodeId);
+            }
+        }
     }
 }

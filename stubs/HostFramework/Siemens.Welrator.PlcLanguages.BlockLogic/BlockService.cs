@@ -5,6 +5,9 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.Lang.API.TypeSystem;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -12,7 +15,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// The blocks of a controller of the in-memory project: a data block has the block class DB and
     /// its number in the Number attribute.
     /// </summary>
-    public class BlockService : IDlc, IBlockService
+    public class BlockService : IDlc, IBlockService, IBlockEventsLegacy
     {
         public ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number)
         {
@@ -23,6 +26,52 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             }
             string text = number.ToString(CultureInfo.InvariantCulture);
             return owner.Descendants().Where(o => o.IsTypeOf("DataBlock") && string.Equals(o.GetAttribute("Number") as string, text, StringComparison.Ordinal)).ToArray<ICoreObject>();
+        }
+
+        private readonly Dictionary<ICoreObject, BlockDeletedEventHandler> m_Deleted = new Dictionary<ICoreObject, BlockDeletedEventHandler>();
+        private readonly Dictionary<ICoreObject, BlockModifiedEventHandler> m_Modified = new Dictionary<ICoreObject, BlockModifiedEventHandler>();
+
+        /// <summary>Calls the handler when a block of the controller is deleted.</summary>
+        public void AddBlockDeletedHandler(ICoreObject target, BlockClass blockClass, BlockDeletedEventHandler handler)
+        {
+            m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers);
+            m_Deleted[target] = handlers + handler;
+            foreach (CoreObject block in (target as CoreObject)?.Descendants().Where(o => o.IsTypeOf("DataBlock")) ?? Enumerable.Empty<CoreObject>())
+            {
+                block.ObjectDeletedEvent -= OnObjectDeleted;
+                block.ObjectDeletedEvent += OnObjectDeleted;
+            }
+        }
+
+        public void AddBlockModifiedHandler(ICoreObject target, BlockClass blockClass, BlockModifiedEventHandler handler, string[] attributeFilter)
+        {
+            m_Modified.TryGetValue(target, out BlockModifiedEventHandler handlers);
+            m_Modified[target] = handlers + handler;
+        }
+
+        public void RemoveBlockDeletedHandler(ICoreObject target, BlockClass blockClass, BlockDeletedEventHandler handler)
+        {
+            if (m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers))
+            {
+                m_Deleted[target] = handlers - handler;
+            }
+        }
+
+        public void RemoveBlockModifiedHandler(ICoreObject target, BlockClass blockClass, BlockModifiedEventHandler handler)
+        {
+            if (m_Modified.TryGetValue(target, out BlockModifiedEventHandler handlers))
+            {
+                m_Modified[target] = handlers - handler;
+            }
+        }
+
+        private void OnObjectDeleted(object sender, CoreObjectEventArgs e)
+        {
+            ICoreObject target = e.CoreObject?.GetTarget();
+            if (target != null && m_Deleted.TryGetValue(target, out BlockDeletedEventHandler handlers))
+            {
+                handlers?.Invoke(this, new CoreObjectCollectionEventArgs());
+            }
         }
 
         public bool Attach(IWorkingContext workingContext)
