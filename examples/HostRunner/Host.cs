@@ -60,17 +60,21 @@ namespace HostRunner
             {
                 control.Dock = DockStyle.Fill;
                 form.Controls.Add(control);
+                string shown;
                 if (Interactive)
                 {
+                    shown = title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
                     Application.Run(form);
                 }
                 else
                 {
                     form.Show();
                     Application.DoEvents();
+                    // Counted before Close: closing disposes the form and empties the controls' collections.
+                    shown = title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
                     form.Close();
                 }
-                return title + ": " + control.GetType().Name + " with " + CountControls(control) + " controls";
+                return shown;
             }
         }
 

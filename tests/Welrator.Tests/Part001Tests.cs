@@ -39,6 +39,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
+        {
+            Assert.StartsWith("Communication: TCON_1: CommPropertyViewControl with 3 controls", (string)Start().Run("C7", "TCON_1"));
+        }
+
+        [Fact]
         public void C10_AnOucLibraryChangeAcrossVersion4WarnsOnAnS71200()
         {
             string result = (string)Start().Run("C10", "PLC_1", "7F9AC48B-FE0F-4F09-A48F-B98017BE6FB3", "V4.0", "V3.2");

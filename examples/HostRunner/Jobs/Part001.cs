@@ -199,7 +199,8 @@ namespace HostRunner.Jobs
             {
                 control.Controls.Add(view.PropertyView);
             }
-            return host.Show(control, "Communication: " + call.Name);
+            string shown = host.Show(control, "Communication: " + call.Name);
+            return view.PropertyView == null ? shown : shown + ", page of " + view.PropertyView.NodesCount + " nodes";
         }
     }
 }
