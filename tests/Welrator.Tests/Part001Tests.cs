@@ -39,6 +39,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_TheTconSupportCreatesTheOpenCommunicationWizard()
+        {
+            Assert.StartsWith("OUCConnectorService, service OUCService, handler OUCPropertyAdapterHandler, 30 wizard adapters", (string)Start().Run("C3", "TCON_1"));
+        }
+
+        [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
             Assert.StartsWith("Communication: TCON_1: CommPropertyViewControl with 3 controls", (string)Start().Run("C7", "TCON_1"));

@@ -142,13 +142,19 @@ namespace HostRunner.Jobs
             return dbCopy.Name + (linked ? " refers to " + connPointCopy.Name : " keeps " + dbCopy.GetAttribute("ConnPointGuid"));
         }
 
-        [Job("C3", "<call> <adapter> [<value>]   connection wizard of a TCON call: read (and set) a wizard value")]
+        [Job("C3", "<call> [<adapter> [<value>]]   connection wizard of a TCON call: its connector service, or read (and set) a wizard value")]
         private static object ConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
             CoreObject call = host.Object(args[0]);
             var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport.TCON_Support");
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            var connector = support.ConnectorService;
+            if (args.Length == 1)
+            {
+                return connector?.GetType().Name + ", service " + connector?.WizardService?.GetType().Name + ", handler " + connector?.PropertyAdapterHandler?.GetType().Name
+                    + ", " + connector?.PropertyAdapterContainer.Count + " wizard adapters (" + string.Join(", ", connector.PropertyAdapterContainer.Keys.OrderBy(k => k, StringComparer.Ordinal).Take(6)) + ", ...)";
+            }
             var adapter = support.GetPropertyContainer()[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length > 2)
