@@ -27,6 +27,7 @@ namespace HostRunner.Jobs
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(BlockService));
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;
@@ -155,6 +156,8 @@ namespace HostRunner.Jobs
                 return connector?.GetType().Name + ", service " + connector?.WizardService?.GetType().Name + ", handler " + connector?.PropertyAdapterHandler?.GetType().Name
                     + ", " + connector?.PropertyAdapterContainer.Count + " wizard adapters (" + string.Join(", ", connector.PropertyAdapterContainer.Keys.OrderBy(k => k, StringComparer.Ordinal).Take(6)) + ", ...)";
             }
+            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)connector.PropertyAdapterHandler;
+            handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
             var adapter = support.GetPropertyContainer()[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length > 2)

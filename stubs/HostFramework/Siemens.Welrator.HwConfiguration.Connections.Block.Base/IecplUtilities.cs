@@ -1,68 +1,44 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Globalization;
-using System.Drawing;
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.ClipboardService;
-using Siemens.Automation.CommonServices.SettingsService;
-using Siemens.Automation.CommonServices.Undo;
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
-using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.ControlCommandRouting;
-using Siemens.Automation.FrameApplication.ObjectPicker;
-using Siemens.Automation.FrameApplication.PropertyEditor;
-using Siemens.Automation.FrameApplication.SessionMemory;
-using Siemens.Automation.FrameApplication.ViewManager.SubView;
-using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Events;
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls;
-using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls.PropertyViewControl;
-using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Welrator.HwConfiguration.Basics.Acf;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Meta;
-using Siemens.Welrator.HwConfiguration.Common.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
-using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
-using Siemens.Welrator.HwConfiguration.Meta.Attributes;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.API.TypeSystem;
-using Siemens.Welrator.Lang.Common.Interfaces;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.PlcLanguages.PLInterface;
-using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.TagService;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public static class IecplUtilities
     {
-        public static IDataBlock GetBusinessLogicBlock(object p0) { return default(IDataBlock); }
+        /// <summary>
+        /// The business logic of a data block of the in-memory project: a global DB unless its
+        /// DatablockType attribute says Instance or GlobalTOObject; null for other objects.
+        /// </summary>
+        public static IDataBlock GetBusinessLogicBlock(object block)
+        {
+            var coreObject = block as CoreObject;
+            return coreObject != null && coreObject.IsTypeOf("DataBlock") ? new DataBlockLogic(coreObject) : null;
+        }
+
+        private sealed class DataBlockLogic : IDataBlock
+        {
+            public DataBlockLogic(CoreObject coreObject)
+            {
+                CoreObject = coreObject;
+                DatablockType type;
+                if (!System.Enum.TryParse(coreObject.GetAttribute("DatablockType") as string, out type))
+                {
+                    type = Siemens.Welrator.Lang.Model.Blocks.DatablockType.Global;
+                }
+                DatablockType = new DatablockTypeStructure { Type = type };
+            }
+
+            public dynamic CoreObject { get; set; }
+
+            public dynamic DatablockType { get; set; }
+
+            /// <summary>A Boolean block attribute (e.g. an optimized access flag) given as "true" on the object.</summary>
+            public bool GetBlockAttribute(object name)
+            {
+                return string.Equals((CoreObject as CoreObject)?.GetAttribute(System.Convert.ToString(name)) as string, "true", System.StringComparison.OrdinalIgnoreCase);
+            }
+        }
     }
 }

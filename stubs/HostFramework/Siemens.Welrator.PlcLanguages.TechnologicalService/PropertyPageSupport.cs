@@ -59,7 +59,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
             ParameterChanged?.Invoke(this, new ParameterChangedArgs(parameterName));
         }
 
-        /// <summary>The ident of a pin's actual parameter: a DB ident when it names a data block of the project.</summary>
+        /// <summary>The ident of a pin's actual parameter: a DB ident (a reference to constant data) when it names a data block of the project.</summary>
         public IIdent GetIdent(string parameterName)
         {
             string text = m_Call.GetAttribute(parameterName) as string;
@@ -68,7 +68,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
                 return null;
             }
             ICoreObject block = FindBlock(text);
-            return block != null ? new Ident(text, IdentStates.IdentFree, block) : new Ident(text, IdentStates.Undefined, null);
+            return block != null ? new Ident(text, IdentStates.ReferenceToConstantData, block) : new Ident(text, IdentStates.Undefined, null);
         }
 
         public IIdent GetInstanceIdent() => null;

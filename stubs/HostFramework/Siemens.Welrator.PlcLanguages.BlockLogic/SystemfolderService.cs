@@ -1,0 +1,20 @@
+// Part of the stand-in for the host framework.
+using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
+{
+    /// <summary>
+    /// The system folders of a controller: its first folder (the program blocks) stands for every
+    /// system folder. The host registers it under the DLC id PlcLanguages.Blocklogic.SystemfolderService.
+    /// </summary>
+    public class SystemfolderService : ServiceDlc, IIECPLSystemfolderService
+    {
+        public dynamic GetSystemfolder(object target, object folderKind)
+        {
+            return (target as CoreObject)?.Children.FirstOrDefault(c => c.IsTypeOf("Folder"));
+        }
+    }
+}
