@@ -51,6 +51,20 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C9_DeletingACopiedConnectionDbDeletesOnlyItsOwnConnectionPoint()
+        {
+            Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1; after deleting PLC_1_Connection_DB_1, PLC_1_ConnPoint_1_1 is deleted, PLC_1_ConnPoint_1 stays",
+                Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1", "delete"));
+        }
+
+        [Fact]
+        public void C9_CompilingAConnectionDbRunsTheStandardCompilerStepByStep()
+        {
+            Assert.EndsWith("compiled True: Attach PLC_1_Connection_DB_1, PreCompile PLC_1_Connection_DB_1, Compile PLC_1_Connection_DB_1, UpdateDependencies PLC_1_Connection_DB_1, PostCompile PLC_1_Connection_DB_1, Detach PLC_1_Connection_DB_1",
+                (string)Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1", "compile"));
+        }
+
+        [Fact]
         public void C10_AnOucLibraryChangeAcrossVersion4WarnsOnAnS71200()
         {
             string result = (string)Start().Run("C10", "PLC_1", "7F9AC48B-FE0F-4F09-A48F-B98017BE6FB3", "V4.0", "V3.2");

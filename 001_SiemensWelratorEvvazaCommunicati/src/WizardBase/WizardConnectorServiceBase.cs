@@ -42,6 +42,12 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         {
             m_WorkingContext = workingContext;
             EditorSupport = localEditor;
+            // An editor support without a connector reaches its wizard through this one
+            // (OUCCompileBL creates the connector and then reads it back from the support).
+            if (localEditor != null && localEditor.ConnectorService == null)
+            {
+                localEditor.ConnectorService = this;
+            }
         }
 
         #region Properties

@@ -28,6 +28,8 @@ namespace HostRunner.Jobs
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;
@@ -127,7 +129,7 @@ namespace HostRunner.Jobs
             return "UnSubstituteLoadList: " + code + ", upload " + upload.Upload(1) + ", post-upload " + upload.PostUploadAction(1);
         }
 
-        [Job("C9", "<db> <connection point>   copy a connection DB with its connection point: the copy hook links the copies")]
+        [Job("C9", "<db> <connection point> [delete|compile]   copy a connection DB with its connection point (the copy hook links the copies), then delete the copy (the delete hook removes its connection point) or compile it (the OUC compiler runs the standard one)")]
         private static object CopyHook(Host host, string[] args)
         {
             Prepare(host);
@@ -140,7 +142,25 @@ namespace HostRunner.Jobs
             var hook = (IIECPLCopyHook)host.WorkingContext.DlcManager.Load(Ns + "WizardIecplCopyHook");
             hook.OnCopy(null, db, dbCopy, copyContext);
             bool linked = (string)dbCopy.GetAttribute("ConnPointGuid") == connPointCopy.Guid.ToString();
-            return dbCopy.Name + (linked ? " refers to " + connPointCopy.Name : " keeps " + dbCopy.GetAttribute("ConnPointGuid"));
+            string copied = dbCopy.Name + (linked ? " refers to " + connPointCopy.Name : " keeps " + dbCopy.GetAttribute("ConnPointGuid"));
+            if (args.Length > 2 && args[2] == "compile")
+            {
+                // Compiling the copied DB: the OUC compiler hands each step to the standard data-block compiler.
+                var compiler = (IIECPLBlockCompiler)host.WorkingContext.DlcManager.Load(Ns + "OUCCompileBL");
+                DataBlockCompiler.Steps.Clear();
+                bool compiled = compiler.Attach(new Block(dbCopy)) && compiler.PreCompile() && compiler.Compile() && compiler.UpdateDependencies(true) && compiler.PostCompile();
+                compiler.Detach();
+                return copied + "; compiled " + compiled + ": " + string.Join(", ", DataBlockCompiler.Steps);
+            }
+            if (args.Length < 3 || args[2] != "delete")
+            {
+                return copied;
+            }
+            // Deleting the copied DB: the delete hook deletes the connection point it refers to.
+            var deleteHook = (IIECPLDeleteHook)host.WorkingContext.DlcManager.Load(Ns + "WizardIecplDeleteHook");
+            dbCopy.Delete();
+            deleteHook.ObjectDeleted(dbCopy, null);
+            return copied + "; after deleting " + dbCopy.Name + ", " + connPointCopy.Name + (connPointCopy.IsDeleted ? " is deleted" : " stays") + ", " + connPoint.Name + (connPoint.IsDeleted ? " is deleted" : " stays");
         }
 
         [Job("C3", "<call> [<adapter> [<value>]]   connection wizard of a TCON call: its connector service, or read (and set) a wizard value")]
