@@ -45,6 +45,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
+        {
+            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB remoteaddress 192.168.0.3, id 1)",
+                Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+        }
+
+        [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
             Assert.StartsWith("Communication: TCON_1: CommPropertyViewControl with 3 controls", (string)Start().Run("C7", "TCON_1"));
@@ -115,8 +122,8 @@ namespace Welrator.Tests
             string result = (string)Start().Run("C1", "TCON_1");
             Assert.StartsWith("TCON_Support: 43 adapters", result);
             Assert.Contains("TechFunc.CONNECT", result);
-            // CONNECT names no communication DB of the controller: the page offers the unsupported layout.
-            Assert.Contains("TCON-UnsupportedPropertiesWindows.xml", result);
+            // CONNECT names a communication DB (DB.TO.COMM.TCON_IP_v4) of the controller: the page offers the wizard layout.
+            Assert.Contains("TCON-PropertiesWindows.xml", result);
         }
 
         [Fact]

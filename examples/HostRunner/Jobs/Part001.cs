@@ -28,8 +28,11 @@ namespace HostRunner.Jobs
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            Siemens.Welrator.PlcLanguages.Public.BlockInterface.DataBlockInterface.ServeAll(host.Project.AllObjects);
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
+            DlcManager.Register("PlcLanguages.BlockInterface.MemberValueCommandTarget", typeof(Siemens.Welrator.PlcLanguages.Public.BlockInterface.MemberValueCommandTarget));
+            CommandProcessor.RegisterTarget("PlcLanguages.BlockInterface.MemberValueCommandTarget");
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
             return host;
@@ -184,7 +187,8 @@ namespace HostRunner.Jobs
             {
                 adapter.PropertyValue = args[2];
             }
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) : string.Empty);
+            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
+            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (DB remoteaddress " + db?.GetAttribute("remoteaddress") + ", id " + db?.GetAttribute("id") + ")" : string.Empty);
         }
 
         [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]

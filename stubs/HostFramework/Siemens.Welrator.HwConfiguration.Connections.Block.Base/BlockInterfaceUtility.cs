@@ -1,68 +1,15 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Globalization;
-using System.Drawing;
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.ClipboardService;
-using Siemens.Automation.CommonServices.SettingsService;
-using Siemens.Automation.CommonServices.Undo;
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
-using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.ControlCommandRouting;
-using Siemens.Automation.FrameApplication.ObjectPicker;
-using Siemens.Automation.FrameApplication.PropertyEditor;
-using Siemens.Automation.FrameApplication.SessionMemory;
-using Siemens.Automation.FrameApplication.ViewManager.SubView;
-using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Events;
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls;
-using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls.PropertyViewControl;
-using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Common.Toolbox;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Welrator.HwConfiguration.Basics.Acf;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Meta;
-using Siemens.Welrator.HwConfiguration.Common.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
-using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
-using Siemens.Welrator.HwConfiguration.Meta.Attributes;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.API.TypeSystem;
-using Siemens.Welrator.Lang.Common.Interfaces;
-using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.Idents;
-using Siemens.Welrator.PlcLanguages.BlockLogic;
-using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.TagService;
-using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public static class BlockInterfaceUtility
     {
-        public static IMemberStructuralView GetBlockInterfaceService<T0>(object p0) { return default(IMemberStructuralView); }
+        /// <summary>The member view of a block's interface, as the block's core object serves it.</summary>
+        public static IMemberStructuralView GetBlockInterfaceService<T0>(object block)
+        {
+            return (block as ICoreObject)?.GetService<IMemberStructuralView>();
+        }
     }
 }

@@ -27,7 +27,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
                 {
                     type = Siemens.Welrator.Lang.Model.Blocks.DatablockType.Global;
                 }
-                DatablockType = new DatablockTypeStructure { Type = type };
+                string subtype = coreObject.GetAttribute("Subtype") as string ?? string.Empty;
+                DatablockType = new DatablockTypeStructure { Type = type, OfType = new DatablockOfType(subtype.Substring(subtype.LastIndexOf('.') + 1)) };
             }
 
             public dynamic CoreObject { get; set; }

@@ -66,6 +66,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         Found,
         Failed,
         Valid,
-        Ok
+        Ok = Valid
     }
 }
