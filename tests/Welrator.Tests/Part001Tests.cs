@@ -129,7 +129,7 @@ namespace Welrator.Tests
         [Fact]
         public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
         {
-            Assert.EndsWith("20 wizard adapters, ID W#16#100 -> 7", (string)Start().Run("C5", "PUT_1", "7"));
+            Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
         }
 
         [Theory]

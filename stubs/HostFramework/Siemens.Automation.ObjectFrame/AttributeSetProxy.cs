@@ -28,7 +28,9 @@ namespace Siemens.Automation.ObjectFrame
             object result = null;
             if (method.Name.StartsWith("get_", StringComparison.Ordinal) && call.ArgCount == 0)
             {
-                result = Convert(m_Owner.GetAttribute(method.Name.Substring(4)), method.ReturnType);
+                string attribute = method.Name.Substring(4);
+                // An object's name is its attribute Name when it has none of that name.
+                result = Convert(m_Owner.GetAttribute(attribute) ?? (attribute == "Name" ? m_Owner.Name : null), method.ReturnType);
             }
             else if (method.Name.StartsWith("set_", StringComparison.Ordinal) && call.ArgCount == 1)
             {

@@ -28,7 +28,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 
         public event ParameterChangedHandler ParameterChanged;
 
-        public ICoreObject EnvironmentTarget => m_Call;
+        /// <summary>The controller the call runs on.</summary>
+        public ICoreObject EnvironmentTarget => m_Call.GetTarget() ?? m_Call;
 
         public IWorkingContext EnvironmentWorkingContext { get; }
 
