@@ -30,6 +30,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C6_AnEditInTheTconWizardIsOneUndoStepOnTheConnectionDb()
+        {
+            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (step \"Undo_Wizard_SetRemoteAddress\"), after undo 192.168.0.2, after redo 192.168.0.3",
+                Start().Run("C6", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+        }
+
+        [Fact]
         public void C6_TheCommandHandlerLeavesACommandWithoutItsActionUnhandled()
         {
             Host host = Start();

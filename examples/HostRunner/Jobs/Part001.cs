@@ -65,10 +65,14 @@ namespace HostRunner.Jobs
             return (FeedbackService.AllMessages.Count - before) + " message(s): " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
         }
 
-        [Job("C6", "<db> <value>   an undoable wizard edit of the local port, then undo and redo")]
+        [Job("C6", "<db> <value> | <TCON call> <wizard adapter> <value>   an undoable wizard edit (of the DB's local port, or through the TCON wizard's adapter), then undo and redo")]
         private static object UndoableWizardEdit(Host host, string[] args)
         {
             Prepare(host);
+            if (args.Length > 2)
+            {
+                return UndoableEditThroughTheWizard(host, args);
+            }
             CoreObject db = host.Object(args[0]);
             var processor = host.CommandProcessor;
             ICommand command = processor.CreateCommand(Ns + "WizardCommandHandler.Wizard_SetLocalPort");
@@ -87,6 +91,27 @@ namespace HostRunner.Jobs
             undoManager.Redo();
             return code + ": localport " + edited + " (step \"" + step + "\"), after undo " + undone + ", after redo " + db.GetAttribute("localport")
                 + (undoRedoSeen ? ", the wizard saw the undo" : string.Empty);
+        }
+
+        /// <summary>C6 through the TCON wizard: the adapter's setter sends the wizard command (decorator, command handler) and the DB edit is one undo step.</summary>
+        private static object UndoableEditThroughTheWizard(Host host, string[] args)
+        {
+            CoreObject call = host.Object(args[0]);
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport.TCON_Support");
+            var pageSupport = new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext);
+            support.SetPropertyPageSupport(pageSupport);
+            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
+            handler.OnPropertyPageSupportPropertyChanged("CONNECT", pageSupport.GetIdent("CONNECT"));
+            var adapter = support.GetPropertyContainer()[args[1]];
+            var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
+            string before = Convert.ToString(adapter.PropertyValue);
+            adapter.PropertyValue = args[2];
+            string edited = Convert.ToString(adapter.PropertyValue);
+            string step = undoManager.UndoDescriptions.FirstOrDefault();
+            undoManager.Undo();
+            string undone = Convert.ToString(adapter.PropertyValue);
+            undoManager.Redo();
+            return args[1] + " " + before + " -> " + edited + " (step \"" + step + "\"), after undo " + undone + ", after redo " + Convert.ToString(adapter.PropertyValue);
         }
 
         [Job("C1", "<call> [<support class>]   property-page support of a call: adapters, validation, layout file")]
