@@ -17,20 +17,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// </summary>
     public class BlockService : IDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy
     {
-        /// <summary>The block of the controller (or folder) with this name; a data block for the class DB, any block for Unspecific.</summary>
-        public ICoreObject FindBlockByName(object parent, object blockClass, object name)
-        {
-            var owner = parent as CoreObject;
-            string text = name as string;
-            if (owner == null || string.IsNullOrEmpty(text))
-            {
-                return null;
-            }
-            bool dataBlocksOnly = blockClass is BlockClass kind && kind == BlockClass.DB;
-            return owner.Descendants().FirstOrDefault(o => (o.IsTypeOf("DataBlock") || (!dataBlocksOnly && o.IsTypeOf("Block")))
-                && string.Equals(o.Name, text, StringComparison.OrdinalIgnoreCase));
-        }
-
         public ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number)
         {
             var owner = target as CoreObject;
@@ -113,5 +99,19 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>The block of the controller (or folder) with this name; a data block for the class DB, any block for Unspecific.</summary>
+        public ICoreObject FindBlockByName(object parent, object blockClass, object name)
+        {
+            var owner = parent as CoreObject;
+            string text = name as string;
+            if (owner == null || string.IsNullOrEmpty(text))
+            {
+                return null;
+            }
+            bool dataBlocksOnly = blockClass is BlockClass kind && kind == BlockClass.DB;
+            return owner.Descendants().FirstOrDefault(o => (o.IsTypeOf("DataBlock") || (!dataBlocksOnly && o.IsTypeOf("Block")))
+                && string.Equals(o.Name, text, StringComparison.OrdinalIgnoreCase));
+        }
     }
 }
