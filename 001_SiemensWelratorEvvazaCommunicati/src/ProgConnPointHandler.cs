@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.Lang.Model.Blocks;
@@ -300,7 +301,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         {
             // Returns null when the connection facade cannot be loaded, and the callers pass that
             // null on.
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 
@@ -317,7 +318,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal static IConnInfo CreateProgConnInfoWithGuid(ICoreObject localTargetCoreObject, Guid localGuid, ICoreObject remoteTargetCoreObject, IWorkingContext workingContext)
         {
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 

@@ -1,10 +1,12 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.Lang.Model.Blocks;
 using System.Linq;
 using JetBrains.Annotations;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
+using Action = Siemens.Automation.ObjectFrame.Meta.Action;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 

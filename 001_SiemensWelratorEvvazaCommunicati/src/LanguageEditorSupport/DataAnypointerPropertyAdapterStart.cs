@@ -1,4 +1,5 @@
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Lang.API;
 using Siemens.Welrator.Lang.API.TypeSystem;
@@ -15,6 +16,7 @@ using Siemens.Automation.DomainServices;
 using Siemens.Automation.DomainServices.Interfaces;
 using System.Globalization;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PLInterface;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 
 namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport

@@ -99,7 +99,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             this.ValidationManager.AddIValidionPropertyAdapter(adapter);
             this.EditorSupportBaseProperties.Add(adapter.PropertyName, adapter);
             // The local callee is set before the wizard adapter is added.
-            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget;
+            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget as Siemens.Automation.ObjectFrame.ICoreObject;
             this.AddOucWizardPropertyAdapter(theeditor.EnvironmentWorkingContext);
             // Validation is enabled only after all adapters are in place, so the first update
             // covers them all.
@@ -130,7 +130,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         {
             // The relative path resolves against the process's current directory.
             string xmlFilePath = Path.Combine(@".\Meta\", "FrameApplicationPropertyEditor");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-PUT-PropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-PUT-PropertiesWindows.xml");
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
 
                         switch (AdapterSelectedConnType)
                         {
-                            case WizardConnectionType.IsoTcp:
+                            case WizardConnectionType.ISOonTCP:
                             case WizardConnectionType.Unknown:
                             case WizardConnectionType.TCP:
                             {
@@ -640,7 +640,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                                 tempConInfo);
                             if (dbRemote != null)
                             {
-                                WizardDataObject dataObjectRemote = WizardDataObject.CreateDataObject(Service, dbRemote, DataLayerPartner.Remote, false);
+                                WizardDataObject dataObjectRemote = (WizardDataObject)WizardDataObject.CreateDataObject(Service, dbRemote, DataLayerPartner.Remote, false);
 
                                 dataObjectRemote.SetValue("REM_PORT_NR", strValue);
                             }
@@ -967,7 +967,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
         /// <returns>The object selected from interfaces.</returns>
         public override WizardListElementInterface GetRemoteInterface(IWizardPropertyAdapterBase adapter)
         {
-            var interfaces = adapter?.TypeConverter.GetStandardValues();
+            var interfaces = adapter?.TypeConverter.GetStandardValues(null);
 
             // With no list entries, or with an unspecific, broadcast or multicast target, there is
             // no remote interface.
@@ -2251,7 +2251,7 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                 && WizardUtilities.IsCpuTypeBase1500(localTarget)
                 && this.Service.Utilities.ConnectionService.ConnObjectUtilities.IsCapableFdl(Service.Utilities.ConnectionService.EvvazaBasicsFacade.GetConfigObject(localTarget)))
             {
-                elements.Add(new WizardListElementProtocol(WizardConnectionType.FdlSpecific, this.Service));
+                elements.Add(new WizardListElementProtocol(WizardConnectionType.FDL, this.Service));
             }
             return new StandardValuesCollection(elements);
         }

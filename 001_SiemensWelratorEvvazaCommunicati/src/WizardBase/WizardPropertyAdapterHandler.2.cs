@@ -1,4 +1,5 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;
 using System.Collections.Generic;
@@ -81,7 +82,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // Target reference is null.
             this.Service.RemoteTarget = remoteTarget;
 
-            object remoteUdt = null;
+            ICoreObject remoteUdt = null;
             // #09160208 fix: TargetType of the remote partner may be equal to TargetType.Specific but no reference to a remote partner.
             // On that case, we cannot use dataObject.GetRemoteUdt().
             if (remoteTarget.Target != null)
@@ -127,7 +128,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
             // An ident with compile errors (scope Invalid) is dropped, so the last valid value
             // stays in effect.
-            if (newIdent != null && newIdent.Scope == Lang.Model.Idents.OperandScope.Invalid)
+            if (newIdent != null && newIdent.Scope == Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope.Invalid)
             {
                 return;
             }
@@ -141,7 +142,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 case "ID":
                     // Since the ID parameter scope is an ident.Constant, for consistency we will handle it here as every other ident change,
                     // as long as it is strict. OnEditorValueChanged() is not used (and it sets it to undefined).
-                    if (newIdent != null && newIdent.Scope == Lang.Model.Idents.OperandScope.Constant)
+                    if (newIdent != null && newIdent.Scope == Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope.Constant)
                     {
                         // Only a Constant ident is taken; its ValueString goes to
                         // SetConnectionIdLocal, which parses it as a ushort.
@@ -392,7 +393,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // A missing target, or one without type info, shows the unknown-device icon.
             if (target == null)
             {
-                return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
+                return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
             }
 
             Siemens.Welrator.HwConfiguration.Basics.Meta.IConfigObjectTypeInfo typeInfo = this.Service.Utilities.GetConfigObjectTypeInfo(target);
@@ -402,7 +403,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return this.Service.ImageProvider.GetConfigObjectImage(typeInfo, "Simplified");
             }
 
-            return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Simatic.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
+            return this.Service.ResourceManager.GetImageFromResourceStream("Siemens.Welrator.Evvaza.Communications.Resources.ICO_PE_Device_Unknown.ico");
         }
 
         #region Local and Remote Subnet Image Getter
@@ -457,7 +458,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 }
             }
 
-            return this.Service.ResourceManager.GetImageFromResourceStream(@"Siemens.Simatic.Evvaza.Communications.Resources." + imageName);
+            return this.Service.ResourceManager.GetImageFromResourceStream(@"Siemens.Welrator.Evvaza.Communications.Resources." + imageName);
         }
 
         public object GetRemoteSubnetImage(IWizardPropertyAdapterBase adapter)
@@ -492,7 +493,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // default value -1: unknown subnet
             long localPartialnet = -1L;
             long remotePartialnet = -1L;
-            string imageName = "Siemens.Simatic.Evvaza.Communications.Resources.";
+            string imageName = "Siemens.Welrator.Evvaza.Communications.Resources.";
 
             ICoreObject node = this.LocalInterface?.Node;
             int nodeType = 0;
@@ -516,8 +517,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
 
 
-            // Unknown, Broadcast and the raw target types 4 and 5 have no remote subnet, so they
-            // keep -1.
+            // Unknown, Broadcast and the raw target type 5 have no remote subnet, so they keep -1.
             switch (this.Service.RemoteTarget.TargetType)
             {
                 case WizardControllerTargetType.Unknown:
@@ -527,7 +527,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         break;
                     }
 
-                case (WizardControllerTargetType)4:
                 case (WizardControllerTargetType)5:
                     {
                         remotePartialnet = -1;
@@ -678,7 +677,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
 
             IGenericAttributeSet netInterfaceExpandoData =
-                node.GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IPersistentExpandoData), false) as IGenericAttributeSet;
+                node.GetAttributeSet(typeof(Siemens.Automation.ObjectFrame.IPersistentExpandoData), false) as IGenericAttributeSet;
 
             if (netInterfaceExpandoData == null)
             {
@@ -762,7 +761,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             {
                 case 1:
                     Siemens.Automation.ObjectFrame.IGenericAttributeSet netInterfaceExpandoData =
-                        node.GetAttributeSet(typeof(Siemens.Welrator.HwConfiguration.Model.IPersistentExpandoData), false) as Siemens.Automation.ObjectFrame.IGenericAttributeSet;
+                        node.GetAttributeSet(typeof(Siemens.Automation.ObjectFrame.IPersistentExpandoData), false) as Siemens.Automation.ObjectFrame.IGenericAttributeSet;
 
                     if (netInterfaceExpandoData == null)
                     {
@@ -938,7 +937,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
         public object GetMuNoteWarningIcon(IWizardPropertyAdapterBase adapter)
         {
-            string resourcePath = "Siemens.Simatic.Evvaza.Communications.Resources.";
+            string resourcePath = "Siemens.Welrator.Evvaza.Communications.Resources.";
             string iconName = "ICO_PE_InfoWarning2.ico";
 
             return this.Service.ResourceManager.GetImageFromResourceStream(resourcePath + iconName);

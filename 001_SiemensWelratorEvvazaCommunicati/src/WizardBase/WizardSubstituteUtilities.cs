@@ -53,7 +53,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // OperationalMode is a flag set, so the Substitute bit is tested by itself and any
             // other flags set alongside it are ignored. An object with no lean config counts as
             // not a substitute.
-            return leanObject != null && ((leanObject.ConfigObject.OperationalMode & ConfigOperationalMode.Substitute) == ConfigOperationalMode.Substitute);
+            return leanObject != null && ((leanObject.ConfigObject.OperationalMode & OperationalMode.Substitute) == OperationalMode.Substitute);
         }
 
         /// <summary>

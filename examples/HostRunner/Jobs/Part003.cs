@@ -287,27 +287,27 @@ namespace HostRunner.Jobs
                 throw new NotSupportedException("The Modbus jobs show no call parameters.");
             }
 
-        public dynamic EnvironmentCaller { get; set; }
+        public ICoreObject EnvironmentCaller { get; set; }
 
-        public dynamic GetInstanceIdent() => default;
+        public IIdent GetInstanceIdent() => default;
 
         public dynamic GetRequired(params object[] args) => default;
 
-        public void SetValue(object p0, object p1) { }
+        public void SetValue(string parameterName, object value) { }
 
-        public dynamic IsEnvironmentReadOnly { get; set; }
+        public bool IsEnvironmentReadOnly { get; set; }
 
-        public dynamic ParameterChanged { get; set; }
+        public event ParameterChangedHandler ParameterChanged;
 
-        public dynamic GetIntellisenseSupport(params object[] args) => default;
+        public IIntellisenseSupport GetIntellisenseSupport(string parameterName) => default;
 
-        public dynamic IsCollapsedChanged { get; set; }
+        public event EventHandler IsCollapsedChanged;
 
-        public dynamic Activate() => default;
+        public bool Activate() => default;
 
-        public dynamic IsCollapsed { get; set; }
+        public bool IsCollapsed { get; set; }
 
-        public dynamic GetValue(object p0) => default;
+        public object GetValue(string parameterName) => default;
         }
     }
 }

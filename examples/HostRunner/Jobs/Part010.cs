@@ -333,29 +333,29 @@ namespace HostRunner.Jobs
 
             public IMessageCell GetMessageCell(string paramName) => null;
 
-        public dynamic Activate() => default;
+        public bool Activate() => default;
 
-        public void SetValue(object p0, object p1) { }
+        public void SetValue(string parameterName, object value) { }
 
-        public dynamic GetValue(object p0) => default;
+        public object GetValue(string parameterName) => default;
 
-        public dynamic IsEnvironmentReadOnly { get; set; }
+        public bool IsEnvironmentReadOnly { get; set; }
 
-        public dynamic IsCollapsed { get; set; }
+        public bool IsCollapsed { get; set; }
 
         public dynamic GetRequired(params object[] args) => default;
 
-        public dynamic EnvironmentCaller { get; set; }
+        public ICoreObject EnvironmentCaller { get; set; }
 
         IIdent IPropertyPageSupport.GetIdent(string paramName) => GetIdent(paramName);
 
-        public dynamic GetIntellisenseSupport(params object[] args) => default;
+        public IIntellisenseSupport GetIntellisenseSupport(string parameterName) => default;
 
-        public dynamic IsCollapsedChanged { get; set; }
+        public event EventHandler IsCollapsedChanged;
 
-        public dynamic GetInstanceIdent() => default;
+        public IIdent GetInstanceIdent() => default;
 
-        public dynamic ParameterChanged { get; set; }
+        public event ParameterChangedHandler ParameterChanged;
         }
     }
 }

@@ -54,6 +54,9 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
 {
@@ -61,8 +64,7 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
     {
         public static dynamic LeadingRedundantPartner { get; set; }
 
-        public static ICoreObjectCollection Children { get; set; }
-
-        public static dynamic Controller { get; set; }
+        public static readonly RelationId Children = (RelationId)121;
+        public static readonly RelationId Controller = (RelationId)122;
     }
 }

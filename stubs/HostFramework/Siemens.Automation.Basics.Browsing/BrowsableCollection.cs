@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Basics.Browsing
 {
@@ -71,5 +74,18 @@ namespace Siemens.Automation.Basics.Browsing
                 }
             }
         }
+
+        /// <summary>Adds a browsable object; other objects are not browsable and stay out.</summary>
+        public virtual void Add(object item)
+        {
+            if (item is IBrowsable browsable)
+            {
+                base.Add(browsable);
+            }
+        }
+
+        public BrowsableCollection(BrowsableCollectionBehavior behavior) { }
+
+        public BrowsableCollection() { }
     }
 }

@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
@@ -72,9 +75,9 @@ namespace Siemens.Automation.Basics.DataBinding
             UpdateValue = updateValue;
         }
 
-        public PropertyChangedReason PropertyChangedReason { get; }
+        public PropertyChangedReason PropertyChangedReason { get; set; }
 
-        public bool UpdateControlState { get; }
+        public bool UpdateControlState { get; set; }
 
         public bool UpdateValue { get; }
 
@@ -94,5 +97,9 @@ namespace Siemens.Automation.Basics.DataBinding
             : this(true, true)
         {
         }
+
+        public PropertyAdapterUpdateEventArgs(object p0, object p1) { }
+
+        public PropertyAdapterUpdateEventArgs(object p0, object p1, object p2) { }
     }
 }

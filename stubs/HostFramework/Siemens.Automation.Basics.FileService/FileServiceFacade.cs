@@ -59,6 +59,6 @@ namespace Siemens.Automation.Basics.FileService
 {
     public static class FileServiceFacade
     {
-        public static dynamic FileService { get; set; }
+        public static IFileService FileService { get; set; } = new LocalFileService();
     }
 }

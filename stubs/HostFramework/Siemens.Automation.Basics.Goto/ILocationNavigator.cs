@@ -54,6 +54,9 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Basics.Goto
 {

@@ -52,6 +52,16 @@ namespace Siemens.Automation.Basics
             return instance;
         }
 
+        /// <summary>Loads the DLC of the id; null instead of an error for an unknown id when throwIfMissing is false.</summary>
+        public object Load(string id, bool throwIfMissing)
+        {
+            if (!throwIfMissing && !m_Loaded.ContainsKey(id) && FindType(id) == null)
+            {
+                return null;
+            }
+            return Load(id);
+        }
+
         public void Unload(string id)
         {
             if (m_Loaded.TryGetValue(id, out object loaded))
@@ -65,6 +75,23 @@ namespace Siemens.Automation.Basics
             }
         }
 
+        /// <summary>Unloads a loaded DLC given by its instance; false if it is not loaded here.</summary>
+        public bool Unload(object dlc)
+        {
+            if (dlc is string id)
+            {
+                Unload(id);
+                return true;
+            }
+            string key = m_Loaded.FirstOrDefault(e => ReferenceEquals(e.Value, dlc)).Key;
+            if (key == null)
+            {
+                return false;
+            }
+            Unload(key);
+            return true;
+        }
+
         private static Type FindType(string id)
         {
             if (s_Registered.TryGetValue(id, out Type registered))
@@ -75,12 +102,6 @@ namespace Siemens.Automation.Basics
                 .Where(a => !a.IsDynamic)
                 .Select(a => a.GetType(id, false))
                 .FirstOrDefault(t => t != null);
-        }
-
-        /// <summary>Loads as <see cref="Load(string)"/>; the stand-in has no use for the host's flag.</summary>
-        public object Load(string id, bool flag)
-        {
-            return Load(id);
         }
     }
 }

@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 namespace Siemens.Automation.Basics
 {
     /// <summary>The four-part version of a component or type.</summary>
@@ -76,5 +79,9 @@ namespace Siemens.Automation.Basics
         public int Revision { get; }
 
         public override string ToString() => Major + "." + Minor + "." + Build + "." + Revision;
+
+        public DlcVersion(object p0, object p1, object p2, object p3) { }
+
+        public DlcVersion() { }
     }
 }

@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Basics
 {
@@ -82,5 +86,9 @@ namespace Siemens.Automation.Basics
                     return null;
             }
         }
+
+        public ImageResource(object p0, object p1, object p2) { }
+
+        public ImageResource() { }
     }
 }

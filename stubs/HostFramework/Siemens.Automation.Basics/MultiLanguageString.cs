@@ -121,5 +121,18 @@ namespace Siemens.Automation.Basics
         }
 
         public static explicit operator string(MultiLanguageString text) => text?.Text;
+
+        /// <summary>A resource string of another assembly, named by its file and resource type.</summary>
+        public MultiLanguageString(string key, string assemblyFileName, string resourceTypeName)
+        {
+            m_Key = key;
+            m_Text = key;
+            m_AssemblyFileName = assemblyFileName;
+            m_ResourceTypeName = resourceTypeName;
+        }
+
+        private readonly string m_AssemblyFileName;
+
+        private readonly string m_ResourceTypeName;
     }
 }

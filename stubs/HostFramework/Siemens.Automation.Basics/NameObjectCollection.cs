@@ -55,15 +55,16 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Basics
 {
     /// <summary>Values kept by unique name, in the order they were added.</summary>
-    public class NameObjectCollection
+    public class NameObjectCollection : Dictionary<string, object>, IDictionary<string, object>
     {
-        private readonly List<string> m_Keys = new List<string>();
-        private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-
         public NameObjectCollection()
         {
         }
@@ -79,32 +80,52 @@ namespace Siemens.Automation.Basics
 
         public bool IsReadOnly { get; }
 
-        public IList<string> AllKeys => m_Keys.AsReadOnly();
+        public IList<string> AllKeys => Keys.ToList().AsReadOnly();
 
-        public IList<object> AllValues => m_Keys.Select(k => m_Values[k]).ToList();
+        public IList<object> AllValues => Values.ToList();
 
-        public object this[string name] => name != null && m_Values.TryGetValue(name, out object value) ? value : null;
+        /// <summary>The value of the given name; null when there is none.</summary>
+        public new object this[string name]
+        {
+            get { object value; return name != null && base.TryGetValue(name, out value) ? value : null; }
+            set
+            {
+                if (IsReadOnly)
+                {
+                    throw new NotSupportedException("The collection is read-only.");
+                }
+                base[name] = value;
+            }
+        }
 
-        public void Add(string name, object value)
+        object IDictionary<string, object>.this[string name]
+        {
+            get { return this[name]; }
+            set { this[name] = value; }
+        }
+
+        public new void Add(string name, object value)
         {
             if (IsReadOnly)
             {
                 throw new NotSupportedException("The collection is read-only.");
             }
-            m_Keys.Add(name);
-            m_Values.Add(name, value);
+            base.Add(name, value);
         }
 
-        public void Clear()
+        public NameObjectCollection(IDictionary<string, object> values) : base(values) { }
+
+        /// <summary>The value of the given name as T; false when there is none or it is no T.</summary>
+        public bool TryGetValue<T>(string name, out T value)
         {
-            m_Keys.Clear();
-            m_Values.Clear();
+            object found;
+            if (base.TryGetValue(name, out found) && found is T)
+            {
+                value = (T)found;
+                return true;
+            }
+            value = default(T);
+            return false;
         }
-
-        public dynamic Add(params object[] args) => null;
-
-        public bool Count { get; set; }
-
-        public virtual bool TryGetValue(object p0, out dynamic p1) { p1 = default; return default(bool); }
     }
 }

@@ -20,5 +20,11 @@ namespace Siemens.Automation.Basics
 
         /// <summary>The application's working context as the business logic sees it; set by the host.</summary>
         public static IWorkingContext ApplicationWorkingContextInBusinessLogic { get; set; }
+
+        public bool IsViewContext { get; set; }
+
+        public bool IsDetached { get; set; }
+
+        public string Scope { get; set; }
     }
 }

@@ -63,7 +63,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public bool ProjectCompatibilityVersion { get; set; }
+        public dynamic ProjectCompatibilityVersion { get; set; }
 
     }
 }

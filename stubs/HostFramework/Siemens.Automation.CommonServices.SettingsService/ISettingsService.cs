@@ -67,6 +67,6 @@ namespace Siemens.Automation.CommonServices.SettingsService
         dynamic SettingNodeExists(params object[] args);
         dynamic TemplateExists(params object[] args);
 
-        dynamic GetSettingInfo(object p0);
+        ISettingInfo GetSettingInfo(string settingPath);
     }
 }

@@ -118,7 +118,7 @@ namespace Siemens.Automation.CommonServices
 
         public dynamic FeedbackMessageClass { get; set; }
 
-        public bool ErrorCount { get; set; }
+        public dynamic ErrorCount { get; set; }
         }
 
         private class Context : IFeedbackContext

@@ -53,11 +53,17 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.CommonServices
 {
     public interface IIconService
     {
         ImageResourceBitmap Inactive(Siemens.Automation.Basics.ImageResource image);
+
+        dynamic Inactive(object p0);
     }
 }

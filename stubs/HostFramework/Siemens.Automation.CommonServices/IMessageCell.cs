@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.CommonServices
 {
@@ -60,7 +64,7 @@ namespace Siemens.Automation.CommonServices
     {
         ConfirmationResult ConfirmationResult { get; }
 
-        bool ErrorCount { get; set; }
+        dynamic ErrorCount { get; set; }
 
         dynamic FeedbackMessageClass { get; set; }
 

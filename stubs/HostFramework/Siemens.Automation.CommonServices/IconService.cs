@@ -55,6 +55,9 @@ using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using System.Drawing.Imaging;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.CommonServices
 {
@@ -104,5 +107,7 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        public virtual dynamic Inactive(object p0) { return default(dynamic); }
     }
 }

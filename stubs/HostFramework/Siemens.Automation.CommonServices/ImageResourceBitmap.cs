@@ -15,5 +15,7 @@ namespace Siemens.Automation.CommonServices
         }
 
         public Bitmap Bitmap() => m_Image as Bitmap ?? (m_Image == null ? null : new Bitmap(m_Image));
+
+        public Bitmap Bitmap(Size size) => m_Image == null ? null : new Bitmap(m_Image, size);
     }
 }

@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.DomainModel;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.DomainModel
 {
@@ -62,6 +66,6 @@ namespace Siemens.Automation.DomainModel
         public static dynamic Children { get; set; }
         public static dynamic FullName { get; set; }
 
-        public static dynamic TypeId { get; set; }
+        public static readonly TypeId TypeId = new TypeId("Folder");
     }
 }

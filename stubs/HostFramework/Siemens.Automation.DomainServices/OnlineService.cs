@@ -64,8 +64,6 @@ namespace Siemens.Automation.DomainServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public dynamic FindOfflineTarget(object p0) => default;
-
         TargetOnlineState IOnlineService.GetOnlineState(ICoreObject coreObject) => GetOnlineState(coreObject);
 
         /// <summary>
@@ -99,6 +97,15 @@ namespace Siemens.Automation.DomainServices
                 }
             }
             return false;
+        }
+
+        public ICoreObject FindOfflineTarget(ICoreObject onlineTarget) => onlineTarget;
+
+        /// <summary>Sets the online state of a controller and tells the subscribers.</summary>
+        public void SetOnlineState(CoreObject target, TargetOnlineState state, OnlineStateTransition transition)
+        {
+            target.SetAttribute("OnlineState", state.ToString());
+            OnlineStateChanged?.Invoke(this, new OnlineStateChangedEventArgs { OnlineTarget = target, StateTransition = transition });
         }
     }
 }

@@ -54,13 +54,15 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.DomainServices
 {
     public class OnlineStateChangedEventArgs : EventArgs
     {
         public OnlineStateTransition StateTransition { get; set; }
-
-        public dynamic OnlineTarget { get; set; }
+        public ICoreObject OnlineTarget { get; set; }
     }
 }

@@ -54,22 +54,35 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Windows.Forms;
 
 namespace Siemens.Automation.FrameApplication.ControlCommandRouting
 {
-    public class ControlCommandMediator
+    public class ControlCommandMediator : ICommandTarget
     {
+        public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi) => m_Target != null && m_Target.UpdateCommandUI(command, updateUi);
 
-        public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi) => default;
+        public CommandResult Execute(ICommand command) => m_Target?.Execute(command);
 
-        public CommandResult Execute(ICommand command) => default;
-
-        public string CreateMacro(ICommand command) => default;
+        public string CreateMacro(ICommand command) => m_Target?.CreateMacro(command);
 
         public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText) { simpleDescription = default; detailedDescription = default; tooltipText = default; }
 
-        public bool IsResponsible(ICommand command) => default;
+        public bool IsResponsible(ICommand command) => m_Target != null && m_Target.IsResponsible(command);
 
-        public TargetUndoBehavior GetUndoBehavior(ICommand command) => default;
+        public TargetUndoBehavior GetUndoBehavior(ICommand command) => m_Target != null ? m_Target.GetUndoBehavior(command) : default(TargetUndoBehavior);
+
+        private readonly ICommandTarget m_Target;
+
+        public ControlCommandMediator(Control control, IWorkingContext workingContext, ICommandTarget target)
+        {
+            Control = control;
+            WorkingContext = workingContext;
+            m_Target = target;
+        }
+
+        public Control Control { get; }
+
+        public IWorkingContext WorkingContext { get; }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -53,6 +54,10 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.FrameApplication;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.FrameApplication.WindowManager
 {
@@ -77,6 +82,9 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
     public Siemens.Automation.FrameApplication.IView View { get; set; }
 
+    /// <summary>The sub-views registered with the frame.</summary>
+    public Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry SubViews { get; } = new Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry();
+
         public void AddService(Type serviceType, object service) => m_Services[serviceType] = service;
 
         public object GetService(Type serviceType)
@@ -85,11 +93,12 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         {
             return service;
         }
+        if (serviceType == typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry))
+        {
+            return SubViews;
+        }
         return serviceType == typeof(IFrameStatusIcon) ? this : null;
     }
-
-
-        public dynamic Closed { get; set; }
 
     /// <summary>The status icons shown on the frames, by frame id.</summary>
     public Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter> StatusIcons { get; } = new Dictionary<string, Siemens.Automation.Basics.DataBinding.IPropertyAdapter>();
@@ -98,5 +107,9 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
         /// <summary>The id of the view shown in the frame: the frame's own id.</summary>
         public string ViewId => Id;
+
+        public event EventHandler Closed;
+
+        public bool IsClosed { get; set; }
     }
 }

@@ -55,6 +55,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.FrameApplication
 {
@@ -100,7 +103,6 @@ namespace Siemens.Automation.FrameApplication
         }
 
         System.Windows.Forms.Control IView.Control => Control;
-
 
         /// <summary>Shows the view in a frame: the frame is set and the view told that it became visible.</summary>
         public void ShowIn(IViewFrame viewFrame)

@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.FrameApplication;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.FrameApplication
 {
@@ -60,5 +64,7 @@ namespace Siemens.Automation.FrameApplication
     {
         string Id { get; }
         IFrame ParentFrame { get; }
+
+        bool IsClosed { get; set; }
     }
 }

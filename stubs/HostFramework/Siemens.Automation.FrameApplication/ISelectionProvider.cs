@@ -59,8 +59,8 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface ISelectionProvider
     {
-        dynamic PrimarySelection { get; set; }
-        dynamic DomainSelection { get; set; }
-        dynamic WorkedOnObject { get; set; }
+        object PrimarySelection { get; }
+        object DomainSelection { get; }
+        object WorkedOnObject { get; }
     }
 }

@@ -55,12 +55,15 @@ using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Automation.FrameApplication.ViewManager;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.FrameApplication
 {
     public interface IViewFrame : IFrame
     {        IView View { get; }
-        dynamic Closed { get; set; }
+        event EventHandler Closed;
 
         bool Visible { get; }
 

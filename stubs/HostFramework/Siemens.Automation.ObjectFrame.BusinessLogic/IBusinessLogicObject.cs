@@ -54,10 +54,15 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IBusinessLogicObject : IDomainObject
     {
+
+        ICoreObject CoreObject { get; }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
         {
             m_Context = context;
             m_QueryText = queryText;
+            Text = queryText;
         }
 
         public IList<ICoreObject> StartObjects { get; set; }
@@ -40,6 +42,13 @@ namespace Siemens.Automation.ObjectFrame.Filter
         public IList<ObjectId> GetIds()
         {
             Match match = s_Grammar.Match(m_QueryText);
+            if (!match.Success && Regex.IsMatch(m_QueryText ?? string.Empty, @"DERIVED\((\w+)\)"))
+            {
+                // Another form: the objects of the types its DERIVED(...) clauses name.
+                string[] typeNames = Regex.Matches(m_QueryText, @"DERIVED\((\w+)\)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+                IEnumerable<CoreObject> objects = StartObjects != null ? StartObjects.OfType<CoreObject>().SelectMany(o => o.Descendants()) : m_Context.Project.AllObjects;
+                return objects.Where(o => typeNames.Any(t => o.IsTypeOf(t))).Select(o => o.Id).ToList();
+            }
             if (!match.Success)
             {
                 throw new NotSupportedException("The stand-in cannot run the query " + m_QueryText);
@@ -83,6 +92,25 @@ namespace Siemens.Automation.ObjectFrame.Filter
                 ?? throw new InvalidOperationException("The query names the unknown type " + name);
         }
 
-        public IDictionary<string, QueryParameter> Parameters { get; set; }
+        public IDictionary<string, QueryParameter> Parameters { get; set; } = new QueryParameters();
+
+        /// <summary>Parameters by name; one asked for by a name not set yet is made.</summary>
+        private class QueryParameters : Dictionary<string, QueryParameter>, IDictionary<string, QueryParameter>
+        {
+            QueryParameter IDictionary<string, QueryParameter>.this[string key]
+            {
+                get
+                {
+                    if (!TryGetValue(key, out QueryParameter parameter))
+                    {
+                        this[key] = parameter = new QueryParameter();
+                    }
+                    return parameter;
+                }
+                set { this[key] = value; }
+            }
+        }
+
+        public string Text { get; set; }
     }
 }

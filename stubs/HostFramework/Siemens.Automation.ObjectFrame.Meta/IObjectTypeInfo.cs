@@ -53,6 +53,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.ObjectFrame.Meta;
 namespace Siemens.Automation.ObjectFrame.Meta
 {
     /// <summary>The type of a core object and the attribute sets it has.</summary>
@@ -64,5 +65,9 @@ namespace Siemens.Automation.ObjectFrame.Meta
         TypeId Id { get; }
 
         bool IsTypeOf(object p0);
+
+        bool IsTypeOf(string typeFullName);
+
+        bool IsTypeOf(System.Type type);
     }
 }

@@ -59,7 +59,6 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IAttributeChange
     {
-
-        bool AttributeName { get; set; }
+        string AttributeName { get; }
     }
 }

@@ -53,13 +53,16 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface ILinkChange
     {
-
-        dynamic IsAdded { get; set; }
+        bool IsAdded { get; set; }
 
         dynamic IsRemoved { get; set; }
 

@@ -61,8 +61,8 @@ namespace Siemens.Automation.ObjectFrame.Notification
     {
         ICoreObject CoreObject { get; }
 
-        dynamic GetChangedObjects(params object[] args);
+        IEnumerable<ObjectId> GetChangedObjects(NotificationId notificationId);
 
-        dynamic GetObjectChanges(params object[] args);
+        IObjectChanges GetObjectChanges(ObjectId objectId);
     }
 }

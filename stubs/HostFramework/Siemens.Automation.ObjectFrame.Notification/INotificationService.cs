@@ -63,5 +63,9 @@ namespace Siemens.Automation.ObjectFrame.Notification
         void UnsubscribeNotification(NotificationId notificationId);
 
         dynamic SubscribeNotification(params object[] args);
+
+        NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ICoreObject coreObject, NotificationHandler handler);
+
+        NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, TypeId typeId, NotificationHandler handler);
     }
 }

@@ -59,14 +59,10 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IObjectChanges
     {
-        dynamic GetChangedAttributes(params object[] args);
-        dynamic GetChangedLinks(params object[] args);
-        dynamic IsAttributesChanged { get; set; }
-
         IEnumerable<IAttributeChange> GetChangedAttributes();
-
-        bool IsLinksChanged { get; set; }
-
         IEnumerable<ILinkChange> GetChangedLinks();
+
+        bool IsAttributesChanged { get; }
+        bool IsLinksChanged { get; }
     }
 }

@@ -57,7 +57,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
-    public struct NotificationId
+    public struct NotificationId : IEquatable<NotificationId>
     {
         public NotificationId(int id)
         {
@@ -75,5 +75,9 @@ namespace Siemens.Automation.ObjectFrame.Notification
         public override bool Equals(object obj) => obj is NotificationId other && other.Id == Id;
 
         public override int GetHashCode() => Id;
+
+        public int Value => Id;
+
+        public bool Equals(NotificationId other) => Value == other.Value;
     }
 }

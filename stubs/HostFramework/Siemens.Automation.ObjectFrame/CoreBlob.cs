@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.ObjectFrame
 {
@@ -63,6 +66,13 @@ namespace Siemens.Automation.ObjectFrame
         public dynamic Length { get; set; }
         public dynamic WriteFromStream(params object[] args) => null;
 
-        public virtual IList<byte> ReadToArray() { return default(IList<byte>); }
+        public virtual byte[] ReadToArray() { return Data; }
+
+        public CoreBlob(object p0) { }
+
+        public CoreBlob() { }
+
+        /// <summary>The bytes of the blob.</summary>
+        public byte[] Data { get; set; } = new byte[0];
     }
 }

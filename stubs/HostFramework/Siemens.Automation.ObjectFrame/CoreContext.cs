@@ -5,11 +5,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Filter;
+using System.Text.RegularExpressions;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>
-    /// The core context of the in-memory project: looks objects up by id and runs queries over them.
+    /// The core context of the in-memory project: looks objects up by id or guid and runs queries over them.
     /// It is the persistence of the project, the component the host attaches to its working context.
     /// </summary>
     public class CoreContext : CorePersistence, ICoreContext, ICorePersistence
@@ -30,17 +33,24 @@ namespace Siemens.Automation.ObjectFrame
 
         public dynamic LookupInstanceByGuid(params object[] args) => Project.AllObjects.FirstOrDefault(o => o.Guid.Equals(args[0]));
 
-        public dynamic IsReadOnly { get; set; } = false;
-
-        public dynamic ProjectContext { get; set; }
-
-        public IQueryExpression CreateQuery(string queryText)
+        public override IQueryExpression CreateQuery(string queryText)
         {
             return new QueryExpression(this, queryText);
         }
 
         public IEnumerable<ICoreObject> RootObjects => Project.Roots;
 
-        IServiceProvider ICorePersistence.ProjectContext { get { return ProjectContext; } }
+        /// <summary>The subscriptions to changes of the project's objects.</summary>
+        public override Notification.NotificationService NotificationService => Project.Notifications;
+
+        public override ICoreContext ProjectContext => this;
+
+        public ICoreObject[] LookupInstanceByGuid(Guid guid) => Project.AllObjects.Where(o => o.Guid == guid).ToArray<ICoreObject>();
+
+        /// <summary>The objects the query selects.</summary>
+        public ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false)
+        {
+            return new CoreObjectCollection(query.GetIds().Select(LookupInstance).Where(o => o != null));
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents
     {
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
 
@@ -175,7 +175,7 @@ namespace Siemens.Automation.ObjectFrame
         public IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
 
         /// <summary>Every object serves every attribute set, so <paramref name="create"/> changes nothing.</summary>
-        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+        public dynamic GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
 
         private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
 
@@ -278,6 +278,61 @@ namespace Siemens.Automation.ObjectFrame
         public void AddService(Type serviceType, object service)
         {
             m_Services[serviceType] = service;
+        }
+
+                private static long s_NextId;
+
+        private readonly ObjectId m_Id = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId));
+
+        private readonly Guid m_Guid = Guid.NewGuid();
+
+        /// <summary>The project that holds this object (set on the roots when the project file is read).</summary>
+        public CoreProject Project
+        {
+            get { return Parent != null ? Parent.Project : m_Project; }
+            set { m_Project = value; }
+        }
+
+        private CoreProject m_Project;
+
+        public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
+
+        /// <summary>A relation by name: the first linked object whose type name is the relation's name.</summary>
+        public ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags)
+        {
+            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);
+
+        public Siemens.Automation.Basics.IWorkingContext GetWorkingContext() => Project?.WorkingContext ?? (Context as Siemens.Automation.Basics.IDlc)?.WorkingContext;
+
+        /// <summary>True when the type name is the given type's full name or its last part.</summary>
+        public bool IsTypeOf(string typeFullName) => ObjectTypeInfo.SameType(TypeName, typeFullName) || new ObjectType(TypeName).IsTypeOf(typeFullName);
+
+        public bool IsTypeOf(Type type) => ObjectTypeInfo.SameType(TypeName, type.FullName) || new ObjectType(TypeName).IsTypeOf(type);
+
+        public T GetService<T>() where T : class => (GetCoreService(typeof(T)) ?? GetService(typeof(T))) as T;
+
+        public bool TryGetService<T>(out T service) where T : class
+        {
+            service = GetService<T>();
+            return service != null;
+        }
+
+        public IGenericAttributeSet GetGenericAttributeSet<T>(bool create)
+        {
+            return (IGenericAttributeSet)GetAttributeSet(typeof(IGenericAttributeSet));
+        }
+
+        /// <summary>Raised when the object is deleted.</summary>
+        public event EventHandler<Events.CoreObjectEventArgs> ObjectDeletedEvent;
+
+        public void Delete()
+        {
+            IsDeleted = true;
+            Parent?.Children.Remove(this);
+            ObjectDeletedEvent?.Invoke(this, new Events.CoreObjectEventArgs(this));
         }
     }
 }

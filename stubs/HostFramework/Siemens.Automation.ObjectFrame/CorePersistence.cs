@@ -6,17 +6,18 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The persistence of the in-memory project: the context of its objects, serving the notification service.</summary>
-    public class CorePersistence : IDlc, IServiceProvider
+    public class CorePersistence : IDlc, IServiceProvider, ICorePersistence
     {
-        public NotificationService NotificationService { get; } = new NotificationService();
+        public virtual NotificationService NotificationService { get; } = new NotificationService();
 
         public object GetService(Type serviceType)
         {
-            if (serviceType.IsInstanceOfType(NotificationService))
+            if (serviceType == typeof(INotificationService) || serviceType.IsInstanceOfType(NotificationService))
             {
                 return NotificationService;
             }
@@ -64,10 +65,11 @@ namespace Siemens.Automation.ObjectFrame
         return businessLogic;
     }
 
-        public dynamic IsReadOnly { get; set; }
+        public bool IsReadOnly => false;
 
-        public IServiceProvider ProjectContext { get; set; }
+        /// <summary>The context of the project opened in the working context.</summary>
+        public virtual ICoreContext ProjectContext => CoreProject.Of(WorkingContext)?.Context;
 
-        public IQueryExpression CreateQuery(string queryText) => default;
+        public virtual IQueryExpression CreateQuery(string queryText) => ProjectContext?.CreateQuery(queryText);
     }
 }

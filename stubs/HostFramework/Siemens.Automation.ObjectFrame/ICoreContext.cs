@@ -59,7 +59,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The objects loaded so far, by id, and the queries over them.</summary>
-    public interface ICoreContext
+    public interface ICoreContext : IServiceProvider
     {
         ICoreObject LookupInstance(ObjectId objectId);
         ICorePersistence Persistence { get; }
@@ -68,5 +68,9 @@ namespace Siemens.Automation.ObjectFrame
         dynamic LookupInstanceByGuid(params object[] args);
 
         IEnumerable<ICoreObject> RootObjects { get; }
+
+        ICoreObject[] LookupInstanceByGuid(Guid guid);
+
+        ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false);
     }
 }

@@ -15,7 +15,7 @@ namespace Siemens.Automation.ObjectFrame
         ObjectId Id { get; }
         Guid Guid { get; }
         IObjectTypeInfo GetObjectType();
-        object GetAttributeSet(Type attributeSetType, bool create);
+        dynamic GetAttributeSet(Type attributeSetType, bool create);
         IServiceProvider Persistence { get; }
         bool IsDeleted { get; }
         bool IsDeleting { get; }
@@ -24,5 +24,25 @@ namespace Siemens.Automation.ObjectFrame
         bool IsValid { get; }
 
         object GetCoreService(Type serviceType);
+
+        ICoreObject GetLinkedObject(RelationId relationId);
+
+        ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags);
+
+        ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags);
+
+        Siemens.Automation.Basics.IWorkingContext GetWorkingContext();
+
+        bool IsTypeOf(string typeFullName);
+
+        bool IsTypeOf(Type type);
+
+        T GetService<T>() where T : class;
+
+        bool TryGetService<T>(out T service) where T : class;
+
+        IGenericAttributeSet GetGenericAttributeSet<T>(bool create);
+
+        void Delete();
     }
 }

@@ -10,9 +10,8 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICorePersistence
     {
         IQueryExpression CreateQuery(string queryText);
+        bool IsReadOnly { get; }
 
-        dynamic IsReadOnly { get; set; }
-
-        IServiceProvider ProjectContext { get; }
+        ICoreContext ProjectContext { get; }
     }
 }

@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>An attribute set read and written by attribute name.</summary>
@@ -62,5 +66,9 @@ namespace Siemens.Automation.ObjectFrame
         void SetAttribute(string name, object value);
 
         dynamic SetAttribute(params object[] args);
+
+        dynamic GetAttribute(object p0);
+
+        void SetAttribute(object p0, object p1);
     }
 }

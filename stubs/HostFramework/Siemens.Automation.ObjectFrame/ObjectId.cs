@@ -94,7 +94,7 @@ namespace Siemens.Automation.ObjectFrame
             return objectId;
         }
 
-        public bool Equals(ObjectId other) => other != null && other.Table == Table && other.Number == Number;
+        public bool Equals(ObjectId other) => !ReferenceEquals(other, null) && other.Table == Table && other.Number == Number;
 
         public override bool Equals(object obj) => Equals(obj as ObjectId);
 
@@ -102,6 +102,18 @@ namespace Siemens.Automation.ObjectFrame
 
         public override string ToString() => "{" + Table.ToString("D7", CultureInfo.InvariantCulture) + "-" + Number.ToString("D4", CultureInfo.InvariantCulture) + "}";
 
-        public static dynamic Null { get; set; }
+        public static readonly ObjectId Null = default(ObjectId);
+
+        /// <summary>The id of the given value: its high half is the table, its low half the number.</summary>
+        public ObjectId(long value)
+            : this((int)(value >> 32), (int)value)
+        {
+        }
+
+        public long Value => ((long)Table << 32) | (uint)Number;
+
+        public static bool operator ==(ObjectId a, ObjectId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
+
+        public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
     }
 }

@@ -54,11 +54,17 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Xml;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public class SecureXmlDocument
+    public class SecureXmlDocument : XmlDocument
     {
         public virtual void Load(object p0) { }
+
+        public SecureXmlDocument()
+        {
+            XmlResolver = null;
+        }
     }
 }

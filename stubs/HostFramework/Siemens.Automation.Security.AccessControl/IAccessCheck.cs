@@ -54,11 +54,16 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.Security.AccessControl
 {
     public interface IAccessCheck
     {
         dynamic CheckFunctionRight(params object[] args);
+
+        dynamic CheckFunctionRight(object p0);
     }
 }

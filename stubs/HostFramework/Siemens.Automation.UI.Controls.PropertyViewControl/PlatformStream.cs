@@ -54,10 +54,16 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.IO;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PlatformStream
+    public class PlatformStream : MemoryStream
     {
+
+        public PlatformStream(byte[] content)
+            : base(content)
+        {
+        }
     }
 }

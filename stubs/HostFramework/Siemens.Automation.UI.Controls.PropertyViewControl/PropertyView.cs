@@ -54,24 +54,103 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PropertyView : System.Windows.Forms.UserControl
+    public class PropertyView : System.Windows.Forms.UserControl, IToolTipNotifications<ToolTipInfoEventArgs>
     {
-        public dynamic PVCChildControlRemoved { get; set; }
-        public virtual void SetVisible(object p0, object p1) { }
-        public virtual dynamic GetTreeNodeId(object p0) { return null; }
-        public virtual void RemoveNode(object p0) { }
-        public bool NodesCount { get; set; }
-        public dynamic AllowTreeViewRunTimeDatabinding { get; set; }
-        public virtual void InitializePropertyContainer(object p0) { }
-        public dynamic RetrievePropertyAdapters { get; set; }
-        public virtual void BeginInit() { }
-        public virtual void AddXml(object p0, object p1) { }
-        public dynamic ShowTree { get; set; }
-        public virtual void EndInit() { }
+        public event EventHandler<ControlEventArgs> PVCChildControlRemoved;
+
+        public string GetTreeNodeId(object node) => (node as TreeNode)?.Name;
+
+        public int NodesCount => m_Tree.GetNodeCount(true);
+
+        public bool AllowTreeViewRunTimeDatabinding { get; set; }
+
+        public event EventHandler<TreeViewDataBindingEventArgs> RetrievePropertyAdapters;
+
+        public void BeginInit()
+        {
+            m_Properties.BeginUpdate();
+        }
+
+        public bool ShowTree
+        {
+            get { return m_Tree.Visible; }
+            set { m_Tree.Visible = value; }
+        }
+
+        /// <summary>Shows the properties of the container with their current values.</summary>
+        public void EndInit()
+        {
+            m_Properties.Items.Clear();
+            foreach (string name in m_Container?.Properties ?? new List<string>())
+            {
+                object value;
+                try
+                {
+                    value = m_Container[name]?.PropertyValue;
+                }
+                catch (Exception e)
+                {
+                    value = e.GetType().Name;
+                }
+                m_Properties.Items.Add(new ListViewItem(new[] { name, Convert.ToString(value) }) { Name = name });
+            }
+            m_Properties.EndUpdate();
+        }
 
         public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
+
+        private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Left, Width = 220, Name = "PropertyTree" };
+
+        private readonly ListView m_Properties = new ListView { Dock = DockStyle.Fill, View = View.Details, Name = "PropertyList" };
+
+        private IPropertyContainer m_Container;
+
+        public PropertyView()
+        {
+            m_Properties.Columns.Add("Property", 260);
+            m_Properties.Columns.Add("Value", 300);
+            Controls.Add(m_Properties);
+            Controls.Add(m_Tree);
+            ControlRemoved += (sender, e) => PVCChildControlRemoved?.Invoke(this, e);
+        }
+
+        public void InitializePropertyContainer(IPropertyContainer container)
+        {
+            m_Container = container;
+        }
+
+        /// <summary>Adds the nodes of a layout (its TreeNode elements with a nodeID attribute).</summary>
+        public void AddXml(System.Xml.XmlDocument layout, object callbacks)
+        {
+            if (layout?.DocumentElement == null)
+            {
+                return;
+            }
+            foreach (XElement node in XDocument.Parse(layout.OuterXml).Descendants().Where(e => e.Name.LocalName == "TreeNode"))
+            {
+                string id = (string)node.Attribute("nodeID") ?? string.Empty;
+                m_Tree.Nodes.Add(id, id);
+            }
+        }
+
+        public void RemoveNode(string nodeId)
+        {
+            m_Tree.Nodes.RemoveByKey(nodeId);
+        }
+
+        /// <summary>Shows or hides a node of the tree.</summary>
+        public void SetVisible(bool visible, string nodeId)
+        {
+            if (!visible)
+            {
+                RemoveNode(nodeId);
+            }
+        }
     }
 }

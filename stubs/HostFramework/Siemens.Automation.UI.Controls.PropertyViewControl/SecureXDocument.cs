@@ -54,11 +54,23 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.IO;
+using System.Xml;
+using System.Xml.Linq;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class SecureXDocument
     {
         public static dynamic Load(object p0) { return null; }
+
+        public static XDocument Load(Stream stream)
+        {
+            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+            using (XmlReader reader = XmlReader.Create(stream, settings))
+            {
+                return XDocument.Load(reader);
+            }
+        }
     }
 }

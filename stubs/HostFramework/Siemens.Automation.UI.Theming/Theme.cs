@@ -10,5 +10,21 @@ namespace Siemens.Automation.UI.Theming
         public ThemeFont Font { get; } = new ThemeFont();
 
         public ThemeBrush Brush { get; } = new ThemeBrush();
+
+        public ThemeColors Color { get; } = new ThemeColors();
+
+        public class ThemeFonts
+        {
+            public System.Drawing.Font Default { get; } = SystemFonts.DefaultFont;
+        }
+
+        public class ThemeColors
+        {
+            public System.Drawing.Color Dialog { get; } = SystemColors.Control;
+
+            public System.Drawing.Color DialogDark { get; } = SystemColors.ControlDark;
+
+            public System.Drawing.Color PortalContent { get; } = SystemColors.ControlText;
+        }
     }
 }

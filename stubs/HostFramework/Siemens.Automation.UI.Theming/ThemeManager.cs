@@ -53,6 +53,7 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.UI.Theming;
 
 namespace Siemens.Automation.UI.Theming
 {
@@ -61,5 +62,9 @@ namespace Siemens.Automation.UI.Theming
         public static ThemeManager Instance { get; } = new ThemeManager();
 
         public Theme DefaultTheme { get; } = new Theme();
+
+        private readonly Theme m_Theme = new Theme();
+
+        public Theme GetTheme() => m_Theme;
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
@@ -161,6 +164,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
 
             public object ReturnValue => null;
+
         }
 
         private class Navigator : ILinkNavigator
@@ -178,11 +182,13 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection
         {
             public Collection(IEnumerable<ICoreObject> items) : base(items) { }
+
+        public IEvvazaCoreObjectCollection GetObjects(object start, object navigator, object query) => default;
         }
 
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
 
-        public bool EvvazaMetaService { get; set; }
+        public dynamic EvvazaMetaService { get; set; }
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
         public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
@@ -257,11 +263,31 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
 
+            public AttributeAccessCode SetAnyAttribute<T>(string attributeName, T value)
+            {
+                m_Core.SetAttribute(attributeName, value);
+                return new AttributeAccessCode();
+            }
+
+            public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode) => m_Core.SetAttribute(attributeName, value);
+
             public bool CallMethod(IMethodData method) => false;
 
             public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
 
             public System.Collections.IEnumerable GetLinkedObjects(string relationName) => m_Core.Children.Select(c => m_Facade.GetConfigObject(c)).ToList();
+
+            /// <summary>The nodes below the object (objects of type Node), whatever the navigator and query.</summary>
+            /// <summary>The type name of the object.</summary>
+            public string Name => m_Core.TypeName;
+
+            public IConfigObjectCollection GetObjects(string navigator, string query) => new ConfigObjectCollection(m_Core.Descendants().Where(o => o.IsTypeOf("Node")).Select(o => m_Facade.GetConfigObject(o)));
+
+            public IConfigBase GetLinkedObject(int relation)
+            {
+                ICoreObject linked = m_Core.GetLinkedObject((RelationId)relation);
+                return linked == null ? null : m_Facade.GetConfigObject(linked);
+            }
 
             public void RegisterAttributeChanged(string attributeName, EventHandler<ConfigObjectEventArgs> handler) { }
 
@@ -270,6 +296,73 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
 
         public dynamic AcfManager { get; set; }
+
+        ILinkAccess IConfigBase.LinkAccess { get { return LinkAccess; } }
+
+
+        OperationalMode IConfigBase.OperationalMode { get { return OperationalMode; } }
+
+        ITypeAttributes IConfigBase.ConfigObjectType { get { return ConfigObjectType; } }
+
+        IBaseActions IConfigBase.BaseActions { get { return BaseActions; } }
+        }
+
+        /// <summary>The configuration view of a core object.</summary>
+        public class ConfigView : IConfigBase, ILeanConfigObject
+        {
+            public ConfigView(ICoreObject coreObject, IEvvazaBasicsFacade facade)
+            {
+                CoreObject = coreObject;
+                EvvazaBasicsFacade = facade;
+                AttributeAccess = new CoreObjectAttributeAccess(coreObject);
+            }
+
+            public ICoreObject CoreObject { get; }
+
+            public IConfigObject ConfigObject => this;
+
+            public IAttributeAccess AttributeAccess { get; }
+
+            public dynamic LinkAccess => null;
+
+            public dynamic AcfManager => null;
+
+            public dynamic BaseActions => null;
+
+            /// <summary>The OperationalMode attribute of the object.</summary>
+            public dynamic OperationalMode => (CoreObject as CoreObject)?.GetAttribute("OperationalMode");
+
+            public dynamic ConfigObjectType => null;
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade { get; }
+
+            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => AttributeAccess.GetAnyAttribute(attributeName, accessCode, defaultValue);
+
+        ITypeAttributes IConfigObject.ConfigObjectType { get { return ConfigObjectType; } }
+
+        ILinkAccess IConfigObject.LinkAccess { get { return LinkAccess; } }
+
+        IBaseActions IConfigObject.BaseActions { get { return BaseActions; } }
+
+        public IEvvazaEvents Events { get; set; }
+
+        IConfigBase IConfigObject.ConfigObject { get { return this; } }
+
+        public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
+
+        OperationalMode IConfigObject.OperationalMode { get { return OperationalMode; } }
+
+        IConfigBase ILeanConfigObject.ConfigObject { get { return this; } }
+
+        OperationalMode ILeanConfigObject.OperationalMode { get { return OperationalMode; } }
+
+        ITypeAttributes IConfigBase.ConfigObjectType { get { return ConfigObjectType; } }
+
+        ILinkAccess IConfigBase.LinkAccess { get { return LinkAccess; } }
+
+        IBaseActions IConfigBase.BaseActions { get { return BaseActions; } }
+
+        OperationalMode IConfigBase.OperationalMode { get { return OperationalMode; } }
         }
     }
 }

@@ -59,6 +59,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface ICommandResult
     {
-        dynamic CommandResult { get; set; }
+        CommandResult CommandResult { get; }
     }
 }

@@ -70,6 +70,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         OperationalMode OperationalMode { get; }
         IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation);
 
-        dynamic AcfManager { get; set; }
+        dynamic AcfManager { get; }
     }
 }

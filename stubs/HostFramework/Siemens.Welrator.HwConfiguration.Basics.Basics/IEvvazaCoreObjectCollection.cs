@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
@@ -63,5 +66,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         int Count { get; }
 
         ICoreObject this[int index] { get; }
+
+        IEvvazaCoreObjectCollection GetObjects(object start, object navigator, object query);
     }
 }

@@ -9,5 +9,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
     {
         IConfigBase ParentObject { get; }
         IEnumerable GetLinkedObjects(string relationName);
+
+        /// <summary>The objects a navigator finds from this object by its query.</summary>
+        IConfigObjectCollection GetObjects(string navigator, string query);
+
+        /// <summary>The object linked by the relation; null when there is none.</summary>
+        IConfigBase GetLinkedObject(int relation);
     }
 }

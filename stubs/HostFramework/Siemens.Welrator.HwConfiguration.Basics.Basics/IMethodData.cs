@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
@@ -61,5 +65,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         string Name { get; set; }
         IDictionary<string, object> Arguments { get; }
         object ReturnValue { get; }
+
     }
 }

@@ -11,6 +11,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         Disarmed = 1,
         S7_300_400 = 0x4000,
         IsV5,
+        Substitute = 0x10000,
         Off = None
     }
 }

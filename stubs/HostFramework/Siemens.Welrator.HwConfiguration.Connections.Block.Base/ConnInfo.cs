@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
@@ -61,13 +62,14 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             public OperationalMode OperationalMode => default;
 
             public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
+
         }
 
         public dynamic LocalNode { get; set; }
 
         public bool RemoteDevice { get; set; }
 
-        public bool ConnNameVersion { get; set; }
+        public dynamic ConnNameVersion { get; set; }
 
         public dynamic RemoteTargetCoreObject { get; set; }
 
@@ -81,6 +83,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public dynamic LocalTargetCoreObject { get; set; }
 
-        public bool ConnFlags { get; set; }
+        public dynamic ConnFlags { get; set; }
     }
 }

@@ -53,6 +53,10 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
@@ -61,6 +65,30 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
     {
         void AddConnLink(ICoreObject connPoint, int relation, ICoreObject target);
 
-        void RemoveConnLinkForConnectionPoint(object p0, object p1);
+        void RemoveConnLinkForConnectionPoint(object connPoint, object relation);
+
+        void AddConnLink(object p0, object p1, object p2);
+
+        IEnumerable GetConnsFromCpu(object cpu, object partner);
+
+        ICoreObject GetRemoteTarget(object connPoint);
+
+        dynamic GetConnsFromTarget(object target, object flags);
+
+        dynamic GetRemoteNode(object connPoint);
+
+        dynamic GetLocalNode(object connPoint);
+
+        IConfigBase GetDevice(object deviceItem);
+
+        IConfigObjectCollection GetPossibleNodes(object target, object connPoint);
+
+        ICoreObject GetRemoteConnPoint(object connPoint);
+
+        IConfigBase GetCarrierForNode(object node);
+
+        dynamic GetRackForDeviceItem(object deviceItem);
+
+        dynamic GetSlotNumber(object deviceItem);
     }
 }

@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Model
 {
@@ -64,13 +67,11 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Model
 
         public const RelationId Conn2RemoteTargets = (RelationId)301;
 
-        public static dynamic TypeId { get; set; }
+        public static readonly TypeId TypeId = new TypeId("Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData");
+        public static readonly RelationId Conn2Conn = (RelationId)133;
+        public static readonly RelationId Target = (RelationId)135;
+        public static readonly RelationId Conn2Nodes = (RelationId)132;
 
-        public static bool Conn2Conn { get; set; }
-
-
-        public static dynamic Target { get; set; }
-
-        public static bool Conn2Nodes { get; set; }
+        public static readonly RelationId Conn1Nodes = (RelationId)131;
     }
 }

@@ -54,6 +54,7 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
@@ -61,10 +62,9 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
     {
 
         IdentStates IdentState { get; }
+        IDBBlock IdentManager { get; }
 
-        IDBBlock IdentManager { get; set; }
-
-        dynamic Name { get; set; }
+        string Name { get; }
 
         Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope Scope { get; }
 

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
@@ -84,8 +87,9 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;
 
-        public bool ControllerTarget { get; set; }
+        public dynamic ControllerTarget { get; set; }
 
         public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
+
     }
 }

@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -65,8 +68,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         dynamic GetExpandoBlockAttribute(object p0);
 
         ICoreObject CoreObject { get; }
-
-        bool ControllerTarget { get; set; }
+        dynamic ControllerTarget { get; set; }
 
         IFeedbackContext FeedbackContext { get; }
 

@@ -53,13 +53,15 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IBlockLookupLegacy
     {
-        dynamic FindBlockByName(params object[] args);
-
-        ICoreObject FindBlockByName(object p0, object p1, object p2);
+        ICoreObject FindBlockByName(object parent, object blockClass, object name);
     }
 }

@@ -60,11 +60,11 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public interface IBlockService
     {
         dynamic CreateUserDataType(params object[] args);
-        dynamic FindBlockByName(params object[] args);
+        ICoreObject FindBlockByName(object parent, object blockClass, object name);
         dynamic GetBlocksByTypeAndLanguage(params object[] args);
         dynamic GetUniqueName(params object[] args);
 
-        ICoreObject[] FindBlockByAddress(object p0, object p1, object p2);
+        ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number);
 
         IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype);
     }

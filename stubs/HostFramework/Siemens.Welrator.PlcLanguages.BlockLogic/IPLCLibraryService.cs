@@ -59,8 +59,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IPLCLibraryService
     {
-        dynamic FindPlcLibraryElement(object p0, object p1, object p2);
-        dynamic CopyPlcLibraryObjectToProject(object p0, object p1, object p2);
+        IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace);
+        ICoreObject CopyPlcLibraryObjectToProject(IPLCLibraryElement element, ICoreObject target, bool overwrite);
 
         /// <summary>The library type of the given id on the given controller; null where the controller has none.</summary>
         object FindPlcType(Guid typeObjectId, ICoreObject target);

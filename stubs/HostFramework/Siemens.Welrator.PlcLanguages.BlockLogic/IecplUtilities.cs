@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -53,6 +56,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -60,7 +64,15 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         public static IIECPLObject GetIECPLObject(ICoreObject coreObject) => coreObject as IIECPLObject;
 
-        public static IDataBlock GetBusinessLogicBlock(object p0) { return default(IDataBlock); }
+        /// <summary>
+        /// The business logic of a data block of the in-memory project: a global DB unless its
+        /// DatablockType attribute says Instance or GlobalTOObject; null for other objects.
+        /// </summary>
+        public static IDataBlock GetBusinessLogicBlock(object block)
+        {
+            var coreObject = block as CoreObject;
+            return coreObject != null && coreObject.IsTypeOf("DataBlock") ? new DataBlockLogic(coreObject) : null;
+        }
 
         /// <summary>The controller family, as the controller's attribute Family gives it (e.g. S7-1500).</summary>
         private static string Family(ICoreObject coreObject)
@@ -107,5 +119,32 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         /// <summary>True when the object lies in the project's card reader (a memory card), not under a controller.</summary>
         public static bool IsWelratorMemoryCardContext(ICoreObject coreObject) => IsScopeCardReader(coreObject);
+
+        private sealed class DataBlockLogic : IDataBlock
+        {
+            public DataBlockLogic(CoreObject coreObject)
+            {
+                CoreObject = coreObject;
+                DatablockType type;
+                if (!System.Enum.TryParse(coreObject.GetAttribute("DatablockType") as string, out type))
+                {
+                    type = Siemens.Welrator.Lang.Model.Blocks.DatablockType.Global;
+                }
+                string subtype = coreObject.GetAttribute("Subtype") as string ?? string.Empty;
+                DatablockType = new DatablockTypeStructure { Type = type, OfType = new DatablockOfType(subtype.Substring(subtype.LastIndexOf('.') + 1)) };
+            }
+
+            public dynamic CoreObject { get; set; }
+
+            public dynamic DatablockType { get; set; }
+
+            /// <summary>A Boolean block attribute (e.g. an optimized access flag) given as "true" on the object.</summary>
+            public bool GetBlockAttribute(object name)
+            {
+                return string.Equals((CoreObject as CoreObject)?.GetAttribute(System.Convert.ToString(name)) as string, "true", System.StringComparison.OrdinalIgnoreCase);
+            }
+
+        public dynamic SetExpandoBlockAttribute(params object[] args) => default;
+        }
     }
 }

@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.FileService;
 using Siemens.Automation.Basics;
@@ -94,11 +97,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public event EventHandler<ChangedEventArgs> Changed;
 
-        public IMemberLookupResult Lookup(AccessPath path)
+        public AccessResult Lookup(AccessPath path)
         {
             Member member;
             m_Members.TryGetValue(path.Path, out member);
-            return new LookupResult(member);
+            return new AccessResult(member != null ? AccessLookupResult.Found : AccessLookupResult.Failed, member);
         }
 
         internal void OnChanged(Member member, MemberProperty property)
@@ -167,6 +170,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
             }
 
             public IMember Member { get; }
+
+            public AccessLookupResult State => Member != null ? AccessLookupResult.Found : AccessLookupResult.Failed;
         }
 
         /// <summary>One member: its value is the text after the type in the block's attribute.</summary>
@@ -271,6 +276,9 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public dynamic FirstLevelMember { get; set; }
 
         public dynamic LocalId { get; set; }
+
+        public dynamic GetService(object p0) => default;
+
     }
 
         private class MonitorContainer : IPropertyContainer
@@ -295,7 +303,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public dynamic ChildrenCount { get; set; }
 
-        public ICoreObject[] FindBlockByAddress(object p0, object p1, object p2) => default;
+        public ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number) => default;
 
         public dynamic Children { get; set; }
 
@@ -307,7 +315,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public dynamic CreateUserDataType(params object[] args) => default;
 
-        public dynamic FindBlockByName(params object[] args) => default;
+        public ICoreObject FindBlockByName(object parent, object blockClass, object name) => default;
 
         public dynamic UseBulkMode() => default;
 

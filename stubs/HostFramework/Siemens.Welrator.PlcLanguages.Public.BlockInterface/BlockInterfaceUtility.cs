@@ -54,6 +54,7 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
 using System.Runtime.CompilerServices;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
@@ -78,5 +79,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         }
 
         public static dynamic GetBlockInterface<T>(params object[] args) => null;
+
+        /// <summary>The member view of a block's interface, as the block's core object serves it.</summary>
+        public static IMemberStructuralView GetBlockInterfaceService<T0>(object block)
+        {
+            return (block as ICoreObject)?.GetService<IMemberStructuralView>();
+        }
     }
 }

@@ -53,6 +53,10 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
@@ -71,8 +75,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         public MemberProperty ChangedProperty { get; }
 
         public dynamic NewValue { get; set; }
-
-        public dynamic OldValue { get; set; }
+        public bool OldValue { get; set; }
 
         public bool IsFromUndoAction { get; set; }
     }

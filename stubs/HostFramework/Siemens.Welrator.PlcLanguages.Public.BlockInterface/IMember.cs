@@ -54,10 +54,13 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember : IMemberBase
+    public interface IMember : IMemberBase, IMemberContainer
     {
         ICoreObject Block { get; }
         MemberID MemberID { get; }
@@ -74,7 +77,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         IPropertyContainer GetPropertyContainer();
 
         dynamic AccessPath { get; set; }
-
         dynamic Children { get; set; }
 
         dynamic ChildrenCount { get; set; }
@@ -82,7 +84,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic Comment { get; set; }
 
         dynamic FirstLevelMember { get; set; }
-
 
         dynamic Id { get; set; }
 
@@ -101,9 +102,10 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         IMemberRoot MemberView { get; }
 
         dynamic Name { get; set; }
-
         dynamic Parent { get; set; }
 
         dynamic Section { get; set; }
+
+
     }
 }

@@ -54,13 +54,16 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberDataView : IEventManagement
     {
         string Name { get; }
-        IMemberLookupResult Lookup(AccessPath path);
+        AccessResult Lookup(AccessPath path);
 
         dynamic AddChild(params object[] args);
 
@@ -70,10 +73,9 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         dynamic Compile(params object[] args);
 
-        dynamic UseBulkMode(params object[] args);
+        dynamic UseBulkMode();
 
         event EventHandler<ChangedEventArgs> Changed;
 
-        dynamic UseBulkMode();
     }
 }

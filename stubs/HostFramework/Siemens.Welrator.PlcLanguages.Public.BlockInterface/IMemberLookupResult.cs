@@ -7,5 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberLookupResult
     {
         IMember Member { get; }
+
+        AccessLookupResult State { get; }
     }
 }

@@ -59,6 +59,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IInstruction
     {
-        dynamic LibraryParameterInfo { get; set; }
+        ILibraryParameterInfo[] LibraryParameterInfo { get; }
     }
 }

@@ -60,33 +60,26 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     public interface IPropertyPageSupport
     {
 
-        dynamic GetIntellisenseSupport(params object[] args);
+        IIntellisenseSupport GetIntellisenseSupport(string parameterName);
 
         dynamic GetRequired(params object[] args);
 
         object EnvironmentTarget { get; }
         Siemens.Automation.Basics.IWorkingContext EnvironmentWorkingContext { get; }
-
-        dynamic Activate();
-
-        dynamic GetInstanceIdent();
+        bool Activate();
+        IIdent GetInstanceIdent();
         IIdent GetIdent(string paramName);
         IMessageCell GetMessageCell(string paramName);
 
-        dynamic GetValue(object p0);
+        object GetValue(string parameterName);
 
-        void SetValue(object p0, object p1);
-
-        dynamic IsEnvironmentReadOnly { get; set; }
-
-        dynamic IsCollapsed { get; set; }
-
-        dynamic EnvironmentCaller { get; set; }
+        void SetValue(string parameterName, object value);
+        bool IsEnvironmentReadOnly { get; }
+        bool IsCollapsed { get; }
+        ICoreObject EnvironmentCaller { get; }
 
         ICoreObject EnvironmentInstDB { get; }
-
-        dynamic IsCollapsedChanged { get; set; }
-
-        dynamic ParameterChanged { get; set; }
+        event EventHandler IsCollapsedChanged;
+        event ParameterChangedHandler ParameterChanged;
     }
 }

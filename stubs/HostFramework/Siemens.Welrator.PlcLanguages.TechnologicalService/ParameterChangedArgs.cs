@@ -59,6 +59,11 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public class ParameterChangedArgs : EventArgs
     {
-        public bool ParameterName { get; set; }
+        public string ParameterName { get; }
+
+        public ParameterChangedArgs(string parameterName)
+        {
+            ParameterName = parameterName;
+        }
     }
 }

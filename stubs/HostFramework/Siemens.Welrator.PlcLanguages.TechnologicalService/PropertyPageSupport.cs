@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
@@ -57,6 +58,7 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal;
+using System.Linq;
 
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
@@ -73,21 +75,37 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         public PropertyPageSupport(CoreObject call, ICoreObject instanceDb, Func<string, ICoreObject> findObject, IWorkingContext workingContext)
         {
             m_Call = call;
-            EnvironmentInstDB = instanceDb;
+            m_InstanceDb = instanceDb;
             m_FindObject = findObject;
             EnvironmentWorkingContext = workingContext;
         }
 
-        public ICoreObject EnvironmentInstDB { get; }
+        private readonly ICoreObject m_InstanceDb;
+
+        /// <summary>The instance data given, else the data block the call's InstanceDB attribute names.</summary>
+        public ICoreObject EnvironmentInstDB => m_InstanceDb ?? (m_FindObject == null ? FindBlock(m_Call?.GetAttribute("InstanceDB") as string) : null);
 
         public IWorkingContext EnvironmentWorkingContext { get; }
 
-        /// <summary>The controller the instance data lies on.</summary>
-        public object EnvironmentTarget => EnvironmentInstDB?.GetTarget();
+        /// <summary>The controller the instance data lies on; for a page made for a call alone, the controller the call runs on.</summary>
+        public object EnvironmentTarget => m_FindObject != null ? EnvironmentInstDB?.GetTarget() : m_Call.GetTarget() ?? m_Call;
 
+        /// <summary>
+        /// The operand of a parameter. For a page made for a call alone: a DB ident (a reference to constant data)
+        /// when the actual parameter names a data block of the project.
+        /// </summary>
         public IIdent GetIdent(string paramName)
         {
             var operand = m_Call?.GetAttribute(paramName) as string;
+            if (m_FindObject == null)
+            {
+                if (string.IsNullOrEmpty(operand))
+                {
+                    return null;
+                }
+                ICoreObject block = FindBlock(operand);
+                return block != null ? new Ident.Ident(operand, IdentStates.ReferenceToConstantData, block) : new Ident.Ident(operand, IdentStates.Undefined, null);
+            }
             return operand == null ? null : new Operand(operand, m_FindObject(operand) != null);
         }
 
@@ -118,30 +136,59 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         public dynamic Name { get; set; }
 
         public IDBBlock IdentManager { get; set; }
+
+        string IIdent.Name { get { return Name; } }
         }
 
-        public dynamic IsEnvironmentReadOnly { get; set; }
-
-        public dynamic GetIntellisenseSupport(params object[] args) => default;
+        public bool IsEnvironmentReadOnly { get; set; }
 
         IIdent IPropertyPageSupport.GetIdent(string paramName) => GetIdent(paramName);
 
-        public dynamic GetValue(object p0) => default;
+        public ICoreObject EnvironmentCaller => m_Call.Parent;
 
-        public dynamic EnvironmentCaller { get; set; }
+        public bool IsCollapsed
+        {
+            get { return m_IsCollapsed; }
+            set
+            {
+                m_IsCollapsed = value;
+                IsCollapsedChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
 
-        public dynamic IsCollapsed { get; set; }
+        public bool Activate() => true;
 
-        public dynamic Activate() => default;
-
-        public void SetValue(object p0, object p1) { }
-
-        public dynamic IsCollapsedChanged { get; set; }
+        public event EventHandler IsCollapsedChanged;
 
         public dynamic GetRequired(params object[] args) => default;
 
-        public dynamic GetInstanceIdent() => default;
+        public IIdent GetInstanceIdent() => null;
 
-        public dynamic ParameterChanged { get; set; }
+        public event ParameterChangedHandler ParameterChanged;
+
+        private bool m_IsCollapsed;
+
+        public PropertyPageSupport(CoreObject call, IWorkingContext workingContext)
+        {
+            m_Call = call;
+            EnvironmentWorkingContext = workingContext;
+        }
+
+        public object GetValue(string parameterName) => m_Call.GetAttribute(parameterName);
+
+        /// <summary>Writes the actual parameter of a pin and tells the page.</summary>
+        public void SetValue(string parameterName, object value)
+        {
+            m_Call.SetAttribute(parameterName, value?.ToString());
+            ParameterChanged?.Invoke(this, new ParameterChangedArgs(parameterName));
+        }
+
+        public IIntellisenseSupport GetIntellisenseSupport(string parameterName) => null;
+
+        private ICoreObject FindBlock(string name)
+        {
+            CoreObject target = m_Call.GetTarget() as CoreObject;
+            return string.IsNullOrEmpty(name) || target == null ? null : target.Descendants().FirstOrDefault(o => o.Name == name && o.IsTypeOf("DataBlock"));
+        }
     }
 }

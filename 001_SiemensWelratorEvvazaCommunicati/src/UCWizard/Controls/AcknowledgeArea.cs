@@ -7,6 +7,7 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.Evvaza.Communications.PGWizard.Controls;
 using Siemens.Welrator.Evvaza.Communications.Resources;
 using Panel = Siemens.Automation.UI.Controls.Panel;
+using UserControl = System.Windows.Forms.UserControl;
 
 namespace Siemens.Welrator.Evvaza.Communications.UCWizard.Controls
 {

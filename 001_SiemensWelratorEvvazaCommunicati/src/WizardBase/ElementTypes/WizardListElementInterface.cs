@@ -33,10 +33,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
         private readonly WizardInterfaceStatusType m_InterfaceStatus;
 
         private static readonly MultiLanguageString InterfaceDisplayNone =
-            new MultiLanguageString("PP_Interface_NoInterface", typeof(Communications));
+            new MultiLanguageString("PP_Interface_NoInterface", typeof(Resources.Communications));
 
         private static readonly MultiLanguageString InterfaceDisplayInvalidId =
-            new MultiLanguageString("PP_Interface_InvalidInterfaceId", typeof(Communications));
+            new MultiLanguageString("PP_Interface_InvalidInterfaceId", typeof(Resources.Communications));
 
         /// <summary>
         /// Only placeholder statuses are allowed here. Valid requires the node constructor, and any
@@ -50,9 +50,18 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                 case WizardInterfaceStatusType.Valid:
                     throw new InvalidOperationException("Valid interface must also have a node.");
                 case WizardInterfaceStatusType.None:
+                case WizardInterfaceStatusType.CreationIgnored:
+                case WizardInterfaceStatusType.Keep:
+                case WizardInterfaceStatusType.WL:
                     accName = InterfaceDisplayNone.ToString();
                     break;
+                // The statuses of an interface the DB names but the project does not hold are
+                // shown as an invalid interface id.
                 case WizardInterfaceStatusType.InvalidId:
+                case WizardInterfaceStatusType.NotFound:
+                case WizardInterfaceStatusType.NoNodeFound:
+                case WizardInterfaceStatusType.InterfaceUnavailable:
+                case WizardInterfaceStatusType.KeepInterfaceError:
                     accName = InterfaceDisplayInvalidId.ToString();
                     break;
                 default:
@@ -65,7 +74,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
             m_InterfaceStatus = interfaceStatus;
         }
 
-        internal WizardListElementInterface(ICoreObject node, object description, bool useClusterIp)
+        internal WizardListElementInterface(ICoreObject node, object description, bool useClusterIp = false)
         {
             if (node == null)
             {

@@ -1,36 +1,29 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Globalization;
-using System.Drawing;
-using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices;
+using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
 using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.FrameApplication;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
 using Siemens.Automation.FrameApplication.ControlCommandRouting;
 using Siemens.Automation.FrameApplication.ObjectPicker;
 using Siemens.Automation.FrameApplication.PropertyEditor;
 using Siemens.Automation.FrameApplication.SessionMemory;
 using Siemens.Automation.FrameApplication.ViewManager.SubView;
 using Siemens.Automation.FrameApplication.WindowManager;
-using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame.Events;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
@@ -54,23 +47,45 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections.Generic;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.Lang.Model.Idents;
 
-namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
+namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
-    public class CommandExecutionResult : ICommand
+    /// <summary>An operand of the in-memory project: a data block when one is found under its name, else undefined.</summary>
+    public class Ident : IDBBlock
     {
-        public dynamic CommandResult { get; set; }
+        private readonly ICoreObject m_Block;
 
-        public ICommandTarget CommandTarget { get; set; }
+        public Ident(string name, IdentStates identState, ICoreObject block)
+        {
+            Name = name;
+            IdentState = identState;
+            m_Block = block;
+        }
 
-        public string CommandID { get; set; }
+        public string Name { get; }
 
-        public IWorkingContext WorkingContext { get; set; }
+        public IdentStates IdentState { get; }
 
-        public IList CommandObjects { get; set; }
+        public OperandScope Scope => m_Block != null ? OperandScope.Global : OperandScope.Invalid;
 
-        CommandResult ICommand.CommandResult { get { return CommandResult; } set { CommandResult = value; } }
+        public IDBBlock IdentManager => this;
 
-        public IDictionary<string, object> Arguments { get; set; }
+        public ICoreObject GetBlock() => m_Block;
+
+        public IDBBlock Get(object nameOrNumber) => Equals(nameOrNumber?.ToString(), Name) ? this : null;
+
+        public override string ToString() => Name;
+
+        public string Display() => default;
+
+        Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope IIdent.Scope { get { return Scope; } }
     }
 }

@@ -1,36 +1,28 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Globalization;
-using System.Drawing;
-using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
 using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.FrameApplication;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
 using Siemens.Automation.FrameApplication.ControlCommandRouting;
 using Siemens.Automation.FrameApplication.ObjectPicker;
 using Siemens.Automation.FrameApplication.PropertyEditor;
 using Siemens.Automation.FrameApplication.SessionMemory;
 using Siemens.Automation.FrameApplication.ViewManager.SubView;
 using Siemens.Automation.FrameApplication.WindowManager;
-using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame.Events;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
 using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
@@ -54,12 +46,44 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System;
+using Siemens.Automation.Basics;
+using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
 
-namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
+namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
-    public enum FunctionRight
+    /// <summary>Copies objects of the in-memory project (with their attributes) and remembers the copies.</summary>
+    public class CopyContext : ICopyContext
     {
-        FunctionOperationRightChangeValue,
-        FunctionRightDownloadToTarget
+        private readonly Dictionary<ICoreObject, ICoreObject> m_Copies = new Dictionary<ICoreObject, ICoreObject>();
+
+        /// <summary>Copies an object under the same parent, with the given name and its attributes.</summary>
+        public CoreObject Copy(CoreObject original, string copyName)
+        {
+            var copy = new CoreObject(original.TypeName, copyName);
+            foreach (KeyValuePair<string, object> attribute in original.Attributes)
+            {
+                copy.Attributes[attribute.Key] = attribute.Value;
+            }
+            original.Parent?.AddChild(copy);
+            m_Copies[original] = copy;
+            return copy;
+        }
+
+        public ICoreObject GetCopy(ICoreObject original)
+        {
+            ICoreObject copy;
+            return original != null && m_Copies.TryGetValue(original, out copy) ? copy : null;
+        }
+
+        public dynamic OperationScope { get; set; }
+
+        public Siemens.Automation.ObjectFrame.Meta.Action Action { get; set; }
+
     }
 }

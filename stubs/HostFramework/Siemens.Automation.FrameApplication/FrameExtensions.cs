@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.FrameApplication
+{
+    /// <summary>Typed access to the services of a frame.</summary>
+    public static class FrameExtensions
+    {
+        public static T GetService<T>(this IFrame frame) where T : class => frame?.GetService(typeof(T)) as T;
+    }
+}
