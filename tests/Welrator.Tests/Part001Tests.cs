@@ -13,7 +13,7 @@ namespace Welrator.Tests
             return HostFixture.Start(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "part001.project.xml")));
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C1_PropertyPageOfADisconnectCallHoldsThePinAdaptersAndItsLayout()
         {
             string result = (string)Start().Run("C1", "TCON_1", "TDISCON_Support");
@@ -22,7 +22,7 @@ namespace Welrator.Tests
             Assert.Contains("2 editor buttons", result);
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C6_AWizardEditIsOneUndoStepThatUndoAndRedoReplay()
         {
             string result = (string)Start().Run("C6", "PLC_1_Connection_DB", "2005");
@@ -45,7 +45,7 @@ namespace Welrator.Tests
             Assert.Equal(CommandReturnCodes.OK_NotHandled, host.CommandProcessor.Execute(command).ReturnCode);
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C3_TheTconSupportCreatesTheOpenCommunicationWizard()
         {
             Assert.StartsWith("OUCConnectorService, service OUCService, handler OUCPropertyAdapterHandler, 30 wizard adapters", (string)Start().Run("C3", "TCON_1"));
@@ -93,7 +93,7 @@ namespace Welrator.Tests
             Assert.StartsWith("0 message(s)", (string)Start().Run("C10", controller, "7F9AC48B-FE0F-4F09-A48F-B98017BE6FB3", version, previous));
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C11_ASubscriberIsToldOfAChangeUntilItUnsubscribes()
         {
             Assert.Equal("notified 1, removed True, notified after remove 0, subscriptions left 0", Start().Run("C11"));
@@ -133,13 +133,13 @@ namespace Welrator.Tests
             Assert.Contains("TCON-PropertiesWindows.xml", result);
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
         {
             Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
         }
 
-        [Theory(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Theory]
         [InlineData("TSEND_C_1")]
         [InlineData("TRCV_C_1")]
         public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData(string call)

@@ -55,7 +55,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
             }
             string[] namespaces = Regex.Matches(match.Groups["using"].Value, @"USING\s+([\w.]+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
             IEnumerable<CoreObject> start = StartObjects != null ? StartObjects.OfType<CoreObject>() : m_Context.Project.AllObjects;
-            IEnumerable<CoreObject> result = start.Where(OfType(ResolveType(match.Groups["type"].Value, namespaces)));
+            IEnumerable<CoreObject> result = start.Where(OfType(match.Groups["type"].Value, namespaces));
             string alias = match.Groups["alias"].Value;
             if (match.Groups["alias2"].Success)
             {
@@ -63,7 +63,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
                 {
                     throw new NotSupportedException("The relation does not start from " + alias + ": " + m_QueryText);
                 }
-                result = result.SelectMany(o => o.Descendants().Skip(1)).Where(OfType(ResolveType(match.Groups["type2"].Value, namespaces)));
+                result = result.SelectMany(o => o.Descendants().Skip(1)).Where(OfType(match.Groups["type2"].Value, namespaces));
                 alias = match.Groups["alias2"].Value;
             }
             if (match.Groups["select"].Value != alias || (match.Groups["where"].Success && match.Groups["where"].Value != alias))
@@ -82,6 +82,14 @@ namespace Siemens.Automation.ObjectFrame.Filter
         private static Func<CoreObject, bool> OfType(Type type)
         {
             return o => new ObjectTypeInfo(o.TypeName).IsDerivedFrom(type);
+        }
+
+        /// <summary>The objects of a type the stand-in has a class for; else the objects whose type name is the name.</summary>
+        private static Func<CoreObject, bool> OfType(string name, string[] namespaces)
+        {
+            Type[] types = typeof(QueryExpression).Assembly.GetTypes();
+            bool known = types.Any(t => t.FullName == name || namespaces.Any(n => t.FullName == n + "." + name));
+            return known ? OfType(ResolveType(name, namespaces)) : o => o.IsTypeOf(name);
         }
 
         private static Type ResolveType(string name, string[] namespaces)

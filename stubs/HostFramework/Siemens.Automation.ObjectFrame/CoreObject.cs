@@ -115,7 +115,10 @@ namespace Siemens.Automation.ObjectFrame
                 Name = value?.ToString();
                 return;
             }
+            object previous = GetAttribute(name);
             Attributes[name] = value;
+            Siemens.Automation.CommonServices.UndoManager.Record(() => SetAttribute(name, previous), () => SetAttribute(name, value));
+            Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
 
         public object GetAttributeSet(Type attributeSetType)
