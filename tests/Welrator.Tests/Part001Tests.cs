@@ -123,7 +123,7 @@ namespace Welrator.Tests
             Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1", Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1"));
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C1_TconPropertyPageSetsUpTheConnectionWizardAdapters()
         {
             string result = (string)Start().Run("C1", "TCON_1");

@@ -71,7 +71,7 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         /// <summary>A set read by attribute name (IGenericAttributeSet) may be asked of any attribute set.</summary>
-        public bool CanCastTo(Type fromType, object o) => fromType.IsInterface;
+        public bool CanCastTo(Type fromType, object o) => fromType.IsInterface && fromType != typeof(System.Dynamic.IDynamicMetaObjectProvider);
 
         public string TypeName { get; set; }
     }

@@ -283,6 +283,9 @@ namespace Siemens.Automation.ObjectFrame
             m_Services[serviceType] = service;
         }
 
+        /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
+        public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
                 private static long s_NextId;
 
         private readonly ObjectId m_Id = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId));

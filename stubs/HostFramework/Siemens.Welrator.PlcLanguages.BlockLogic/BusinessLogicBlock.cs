@@ -62,11 +62,12 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     /// <summary>The block-logic view of a block object of the project.</summary>
-    public class BusinessLogicBlock : IBlock, System.IServiceProvider
+    public class BusinessLogicBlock : IBlock, System.IServiceProvider, IDataBlock
     {
         public BusinessLogicBlock(ICoreObject coreObject)
         {
             CoreObject = coreObject;
+            ControllerTarget = new ControllerTargetInfo(coreObject?.GetTarget() as CoreObject);
         }
 
         public ICoreObject CoreObject { get; }
@@ -90,6 +91,39 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public dynamic ControllerTarget { get; set; }
 
         public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
+
+        dynamic IDataBlock.CoreObject { get { return CoreObject; } set { } }
+
+        private dynamic m_DatablockType;
+
+        /// <summary>The type of a data block: global unless its DatablockType attribute says otherwise; of the type its Subtype names last.</summary>
+        public dynamic DatablockType
+        {
+            get
+            {
+                if (m_DatablockType == null)
+                {
+                    var coreObject = CoreObject as CoreObject;
+                    Siemens.Welrator.Lang.Model.Blocks.DatablockType type;
+                    if (!System.Enum.TryParse(coreObject?.GetAttribute("DatablockType") as string, out type))
+                    {
+                        type = Siemens.Welrator.Lang.Model.Blocks.DatablockType.Global;
+                    }
+                    string subtype = coreObject?.GetAttribute("Subtype") as string ?? string.Empty;
+                    m_DatablockType = new Siemens.Welrator.HwConfiguration.Connections.Block.Base.DatablockTypeStructure { Type = type, OfType = new Siemens.Welrator.HwConfiguration.Connections.Block.Base.DatablockOfType(subtype.Substring(subtype.LastIndexOf('.') + 1)) };
+                }
+                return m_DatablockType;
+            }
+            set { m_DatablockType = value; }
+        }
+
+        /// <summary>A Boolean block attribute (e.g. an optimized access flag) given as "true" on the object.</summary>
+        public bool GetBlockAttribute(object name)
+        {
+            return string.Equals((CoreObject as CoreObject)?.GetAttribute(System.Convert.ToString(name)) as string, "true", System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        public dynamic SetExpandoBlockAttribute(params object[] args) => SetExpandoBlockAttribute(args[0], args[1]);
 
     }
 }

@@ -71,9 +71,14 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public static T GetBlockInterfaceService<T>(this ICoreObject coreObject) where T : class
         {
-            if (coreObject == null || Factory == null)
+            if (coreObject == null)
             {
                 return null;
+            }
+            if (Factory == null)
+            {
+                // Without a factory, the services the block was given (e.g. the member views of a data block).
+                return ((coreObject as CoreObject)?.GetAddedService(typeof(T)) ?? coreObject.GetCoreService(typeof(T))) as T;
             }
             return s_Services.GetValue(coreObject, block => Factory(block)) as T;
         }
