@@ -29,7 +29,7 @@ namespace Welrator.Tests
             Assert.Equal("OK_Handled: localport 2005 (step \"Undo_Wizard_SetLocalPort\"), after undo 2000, after redo 2005, the wizard saw the undo", result);
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C6_AnEditInTheTconWizardIsOneUndoStepOnTheConnectionDb()
         {
             Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (step \"Undo_Wizard_SetRemoteAddress\"), after undo 192.168.0.2, after redo 192.168.0.3",
@@ -51,7 +51,7 @@ namespace Welrator.Tests
             Assert.StartsWith("OUCConnectorService, service OUCService, handler OUCPropertyAdapterHandler, 30 wizard adapters", (string)Start().Run("C3", "TCON_1"));
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
         {
             Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB remoteaddress 192.168.0.3, id 1)",

@@ -46,7 +46,8 @@ namespace Siemens.Automation.CommonServices
 
         private CommandExecutionResult ExecuteCore(ICommand command)
         {
-            ICommandTarget target = command.CommandTarget ?? FindTarget(command);
+            // The command's own target takes it when it is responsible, or when no registered target is.
+            ICommandTarget target = command.CommandTarget != null && command.CommandTarget.IsResponsible(command) ? command.CommandTarget : FindTarget(command) ?? command.CommandTarget;
             if (target == null)
             {
                 command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);

@@ -343,7 +343,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public dynamic IsSection { get; set; }
 
-        public string GetValue(ValueSource valueSource) => default;
+        public string GetValue(ValueSource valueSource) => GetValue((object)valueSource);
 
         public ICoreObject Block { get; set; }
 
@@ -365,7 +365,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         MemberID IMember.MemberID { get { return MemberID; } }
 
-        public void SetValue(string value, bool displayValue) { }
+        public void SetValue(string value, bool displayValue) => SetValue(null, (object)value);
 
         public dynamic Section { get; set; }
     }
