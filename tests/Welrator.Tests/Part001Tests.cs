@@ -58,7 +58,7 @@ namespace Welrator.Tests
                 Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
         }
 
-        [Fact(Skip = "Fails after the merge into the integration (the joined stand-in); being mended")]
+        [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
             Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes", Start().Run("C7", "TCON_1"));
