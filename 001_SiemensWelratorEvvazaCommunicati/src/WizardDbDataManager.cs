@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.Lang.Model.Blocks;
@@ -1929,7 +1930,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // ReadyToSetTaddrValues already checks the handler.
             if (remIpAddr != taddrValue)
             {
-                _ = DataObject.SetValue<string>("REM_IP_ADDR", taddrValue);
+                DataObject.SetValue<string>("REM_IP_ADDR", taddrValue);
             }
         }
 
@@ -1952,7 +1953,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
             if (remPort != taddrValue)
             {
-                _ = DataObject.SetValue<string>("REM_PORT_NR", taddrValue);
+                DataObject.SetValue<string>("REM_PORT_NR", taddrValue);
             }
         }
 

@@ -103,7 +103,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             this.ValidationManager.AddIValidionPropertyAdapter(adapter);
             this.EditorSupportBaseProperties.Add(adapter.PropertyName, adapter);
             // The local callee is set from the editor target before the wizard adapter is added.
-            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget;
+            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget as Siemens.Automation.ObjectFrame.ICoreObject;
             this.AddOucWizardPropertyAdapter(theeditor.EnvironmentWorkingContext);
             // Validation is switched on only after every adapter is registered, so the first
             // UpdateValidation sees the full set.
@@ -134,7 +134,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         protected override string GetXmlFileNameInternal()
         {
             string xmlFilePath = Path.Combine(@".\Meta\", "FrameApplicationPropertyEditor");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-GET-PropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-GET-PropertiesWindows.xml");
         }
 
         /// <summary>

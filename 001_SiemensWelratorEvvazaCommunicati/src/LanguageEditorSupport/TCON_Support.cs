@@ -55,7 +55,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             this.EditorSupportBaseProperties.Add(adapter.PropertyName, adapter);
             // The local callee has to be set before the CPU check at the end of this method reads
             // it.
-            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget;
+            this.DataContainer.LocalCallee = theeditor.EnvironmentTarget as Siemens.Automation.ObjectFrame.ICoreObject;
             // The connector service is created before AddWizardPropertyAdapter and before the
             // PropertyAdapterHandler check below.
             this.ConnectorService = new OUCConnectorService(theeditor.EnvironmentWorkingContext, this);
@@ -104,7 +104,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             // A missing connector service always gives the normal layout.
             if (this.ConnectorService == null)
             {
-                return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-PropertiesWindows.xml");
+                return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-PropertiesWindows.xml");
             }
             if (this.ConnectorService.WizardService != null)
             {
@@ -113,12 +113,12 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
             if (isConnectorValid && WizardUtilities.IsPropertyPageSupportSupported(this.PropertyPageSupportFacade))
             {
-                return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-PropertiesWindows.xml");
+                return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-PropertiesWindows.xml");
             }
             // Choosing the unsupported layout also removes the Connection_Status manager as a side
             // effect.
             this.RemoveTreeNodeValidatationManager("Connection_Status");
-            return Path.Combine(xmlFilePath, @"Siemens-Simatic-Evvaza-Communications-TCON-UnsupportedPropertiesWindows.xml");
+            return Path.Combine(xmlFilePath, @"Siemens-Welrator-Evvaza-Communications-TCON-UnsupportedPropertiesWindows.xml");
         }
     }
 }

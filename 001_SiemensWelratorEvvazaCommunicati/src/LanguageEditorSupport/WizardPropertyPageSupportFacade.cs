@@ -269,7 +269,7 @@ using Siemens.Welrator.Evvaza.Communications.PropertyPages;
 					throw new InvalidOperationException("PropertyPageSupport is not available");
 				}
 
-				return m_PropertyPageSupport.EnvironmentTarget;
+				return m_PropertyPageSupport.EnvironmentTarget as ICoreObject;
 			}
 		}
 

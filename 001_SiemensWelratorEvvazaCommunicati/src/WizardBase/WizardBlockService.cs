@@ -3,6 +3,7 @@ using Siemens.Welrator.Lang.IdentManager.DOL.Ident;
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {
     using System;
+    using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
     using Siemens.Welrator.Lang.Model.Blocks;
     using System.Collections.Generic;
     using System.Globalization;
@@ -24,7 +25,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
     
     using TypeClass=Siemens.Welrator.Lang.API.TypeSystem.TypeClass;
-    using BlockClass=Siemens.Welrator.Lang.API.TypeSystem.BlockClass;
+    using BlockClass=Siemens.Welrator.PlcLanguages.BlockLogic.BlockClass;
 
     using Siemens.Automation.CommonServices;
     using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -909,7 +910,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return m_LibraryService.FindPlcLibraryElement("TCON_IP_RFC", target, libraryNamespace);
 
             case WizardConnectionType.Unknown:
-            case WizardConnectionType.ISOnative:
+            case WizardConnectionType.ISO:
             default:
                 return null;
             }//switch
@@ -2108,7 +2109,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         return;
                     case WizardConnectionType.Unknown:
                     case WizardConnectionType.ISOonTCP:
-                    case WizardConnectionType.ISOnative:
+                    case WizardConnectionType.ISO:
                     default:
                         break;
                 }

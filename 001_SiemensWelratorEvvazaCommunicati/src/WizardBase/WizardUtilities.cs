@@ -4,6 +4,9 @@ using Siemens.Automation.Basics.Goto;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using OpcUa.Itf.Interfaces.ClientExtension.CompileExtension;
 using System;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,6 +39,7 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 
 using NameValuePair = Siemens.Welrator.Evvaza.Communications.Utilities.NameValuePair;
 using DomainModel = Siemens.Automation.DomainModel;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase

@@ -329,7 +329,7 @@ namespace HostRunner.Jobs
             public dynamic OperationScope => null;
 
             /// <summary>The copy of an object made by this copy operation; the runner copies single objects only.</summary>
-            public ICoreObject GetCopy(object source) => null;
+            public ICoreObject GetCopy(ICoreObject source) => null;
         }
     }
 }

@@ -56,6 +56,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
 {
@@ -63,7 +64,7 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
     {
         public static dynamic LeadingRedundantPartner { get; set; }
 
-        public static ICoreObjectCollection Children { get; set; }
+        public static readonly RelationId Children = (RelationId)121;
         public static readonly RelationId Controller = (RelationId)122;
     }
 }

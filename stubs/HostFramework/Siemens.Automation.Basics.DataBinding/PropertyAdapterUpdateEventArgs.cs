@@ -56,6 +56,7 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
@@ -74,9 +75,9 @@ namespace Siemens.Automation.Basics.DataBinding
             UpdateValue = updateValue;
         }
 
-        public PropertyChangedReason PropertyChangedReason { get; }
+        public PropertyChangedReason PropertyChangedReason { get; set; }
 
-        public bool UpdateControlState { get; }
+        public bool UpdateControlState { get; set; }
 
         public bool UpdateValue { get; }
 

@@ -60,15 +60,18 @@ namespace Siemens.Automation.Basics
         }
 
         /// <summary>Unloads a loaded DLC given by itself.</summary>
-        public void Unload(object dlc)
+        public bool Unload(object dlc)
         {
+            bool unloaded = false;
             foreach (KeyValuePair<string, object> loaded in new List<KeyValuePair<string, object>>(m_Loaded))
             {
                 if (ReferenceEquals(loaded.Value, dlc))
                 {
                     Unload(loaded.Key);
+                    unloaded = true;
                 }
             }
+            return unloaded;
         }
 
         public object Load(string id, bool isPersistent) => Load(id);

@@ -61,6 +61,6 @@ namespace Siemens.Automation.Basics
         Siemens.Automation.ObjectFrame.Meta.Action Action { get; }
         dynamic OperationScope { get; }
 
-
+        ICoreObject GetCopy(ICoreObject original);
     }
 }

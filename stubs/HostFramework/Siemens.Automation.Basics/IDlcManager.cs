@@ -7,6 +7,6 @@ namespace Siemens.Automation.Basics
         void Unload(string id);
         object Load(string id, bool flag);
 
-        void Unload(object dlc);
+        bool Unload(object dlc);
     }
 }

@@ -58,11 +58,12 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.Basics
 {
     /// <summary>Values kept by unique name, in the order they were added (e.g. the arguments of a command).</summary>
-    public class NameObjectCollection : Dictionary<string, object>
+    public class NameObjectCollection : Dictionary<string, object>, IDictionary<string, object>
     {
         public NameObjectCollection() : base(StringComparer.Ordinal)
         {

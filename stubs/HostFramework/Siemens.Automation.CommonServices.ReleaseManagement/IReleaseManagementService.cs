@@ -54,6 +54,9 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
@@ -63,6 +66,6 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         void ShowMissingProductFeedback(IEnumerable<ICoreObject> coreObjects, IFeedbackContext context, MessageClass messageClass);
         void UpdateProductVersions(IEnumerable<ICoreObject> coreObjects);
 
-        bool ProjectCompatibilityVersion { get; set; }
+        dynamic ProjectCompatibilityVersion { get; set; }
     }
 }

@@ -66,7 +66,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public bool ProjectCompatibilityVersion { get; set; }
+        public dynamic ProjectCompatibilityVersion { get; set; }
 
     }
 }

@@ -108,5 +108,8 @@ namespace Siemens.Automation.CommonServices.SettingsService
         public dynamic SettingExists(params object[] args) => default;
 
         public dynamic SetValue(params object[] args) => default;
+
+        /// <summary>The value of the setting at the path (the first argument); the default of T when the project gives none.</summary>
+        public dynamic GetValue<T>(params object[] args) => GetSettingInfo(Convert.ToString(args[0])).GetDefaultValue<T>();
     }
 }

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 namespace Siemens.Automation.CommonServices
 {
     /// <summary>The arguments of a command by name; as in the host, an argument not given reads as null.</summary>
-    public class CommandArguments : Dictionary<string, object>, IDictionary<string, object>
+    public class CommandArguments : Siemens.Automation.Basics.NameObjectCollection, IDictionary<string, object>
     {
-        public CommandArguments() : base(StringComparer.Ordinal)
+        public CommandArguments()
         {
         }
 

@@ -28,24 +28,63 @@ namespace Siemens.Automation.CommonServices
             return new Command(commandId, commandObjects, WorkingContext);
         }
 
-        public CommandResult Execute(ICommand command)
+        /// <summary>True while a command runs.</summary>
+        public bool IsCommandBeingExecuted => m_Depth > 0;
+
+        private int m_Depth;
+
+        public CommandExecutionResult Execute(ICommand command)
         {
-            if (command.CommandTarget != null)
+            m_Depth++;
+            try
             {
-                command.CommandResult = command.CommandTarget.Execute(command);
-                return command.CommandResult;
+                return ExecuteCore(command);
             }
+            finally
+            {
+                m_Depth--;
+            }
+        }
+
+        private CommandExecutionResult ExecuteCore(ICommand command)
+        {
+            // The command's own target takes it when it is responsible, or when no registered target is.
+            ICommandTarget target = command.CommandTarget != null && command.CommandTarget.IsResponsible(command) ? command.CommandTarget : FindTarget(command) ?? command.CommandTarget;
+            if (target == null)
+            {
+                command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
+                return new CommandExecutionResult(command, command.CommandResult);
+            }
+            command.CommandTarget = target;
+            UndoManager undoManager = m_Depth == 1 && target.GetUndoBehavior(command) == TargetUndoBehavior.StartNew
+                ? WorkingContext.DlcManager.Load(typeof(UndoManager).FullName) as UndoManager
+                : null;
+            if (undoManager != null)
+            {
+                target.GetDescription(command, out MultiLanguageString description, out MultiLanguageString detailed, out MultiLanguageString tooltip);
+                undoManager.BeginStep(description?.ToString() ?? command.CommandID);
+            }
+            try
+            {
+                command.CommandResult = target.Execute(command);
+            }
+            finally
+            {
+                undoManager?.EndStep();
+            }
+            return new CommandExecutionResult(command, command.CommandResult);
+        }
+
+        private ICommandTarget FindTarget(ICommand command)
+        {
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
                 {
-                    command.CommandTarget = target;
-                    command.CommandResult = target.Execute(command);
-                    return command.CommandResult;
+                    return target;
                 }
             }
-            command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
-            return command.CommandResult;
+            return null;
         }
 
         /// <summary>A command with named arguments.</summary>
@@ -94,50 +133,5 @@ namespace Siemens.Automation.CommonServices
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
-
-        /// <summary>True while a command runs.</summary>
-        public bool IsCommandBeingExecuted => m_Depth > 0;
-
-        private int m_Depth;
-
-        private CommandExecutionResult ExecuteCore(ICommand command)
-        {
-            ICommandTarget target = command.CommandTarget != null && command.CommandTarget.IsResponsible(command) ? command.CommandTarget : FindTarget(command);
-            if (target == null)
-            {
-                command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
-                return new CommandExecutionResult(command, command.CommandResult);
-            }
-            command.CommandTarget = target;
-            UndoManager undoManager = m_Depth == 1 && target.GetUndoBehavior(command) == TargetUndoBehavior.StartNew
-                ? WorkingContext.DlcManager.Load(typeof(UndoManager).FullName) as UndoManager
-                : null;
-            if (undoManager != null)
-            {
-                target.GetDescription(command, out MultiLanguageString description, out MultiLanguageString detailed, out MultiLanguageString tooltip);
-                undoManager.BeginStep(description?.ToString() ?? command.CommandID);
-            }
-            try
-            {
-                command.CommandResult = target.Execute(command);
-            }
-            finally
-            {
-                undoManager?.EndStep();
-            }
-            return new CommandExecutionResult(command, command.CommandResult);
-        }
-
-        private ICommandTarget FindTarget(ICommand command)
-        {
-            foreach (string id in s_TargetIds)
-            {
-                if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
-                {
-                    return target;
-                }
-            }
-            return null;
-        }
     }
 }

@@ -5,6 +5,11 @@ namespace Siemens.Automation.CommonServices
 {
     public class CommandResult
     {
+        public CommandResult()
+            : this(CommandReturnCodes.Ok)
+        {
+        }
+
         public CommandResult(CommandReturnCodes returnCode, object returnValue = null, Exception exception = null)
         {
             ReturnCode = returnCode;
@@ -21,11 +26,6 @@ namespace Siemens.Automation.CommonServices
         public override string ToString()
         {
             return ReturnCode + (ReturnValue != null ? " " + ReturnValue : string.Empty);
-        }
-
-        public CommandResult()
-            : this(CommandReturnCodes.Ok)
-        {
         }
     }
 }

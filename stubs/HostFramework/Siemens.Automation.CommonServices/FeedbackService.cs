@@ -1,4 +1,7 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
@@ -133,7 +136,9 @@ namespace Siemens.Automation.CommonServices
 
             public dynamic FeedbackMessageClass { get; set; }
 
-            public bool ErrorCount { get; set; }
+            public int ErrorCount { get; set; }
+
+        int IMessageCell.ErrorCount { get { return ErrorCount; } set { ErrorCount = value; } }
         }
 
         private class Context : IFeedbackContext

@@ -8,7 +8,7 @@ namespace Siemens.Automation.CommonServices
     public interface ICommandProcessor
     {
         ICommand CreateCommand(string commandId, IList commandObjects = null);
-        CommandResult Execute(ICommand command);
+        CommandExecutionResult Execute(ICommand command);
         ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments);
         ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments, ICommandTarget commandTarget);
         Command Execute(ICommand command, CommandProcessingStrategy strategy);

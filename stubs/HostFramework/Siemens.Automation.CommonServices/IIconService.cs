@@ -56,6 +56,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.CommonServices
 {

@@ -71,7 +71,7 @@ namespace Siemens.Automation.CommonServices
 
         public dynamic ConfirmationResult { get; set; }
 
-        public bool ErrorCount { get; set; }
+        public int ErrorCount { get; set; }
 
         ConfirmationResult IMessageCell.ConfirmationResult { get { return ConfirmationResult; } }
 

@@ -56,6 +56,7 @@ using System.Collections;
 using Siemens.Automation.ObjectFrame;
 using System;
 using System.Collections.Generic;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.DomainModel
 {

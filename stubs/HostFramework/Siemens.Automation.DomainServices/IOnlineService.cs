@@ -64,10 +64,8 @@ namespace Siemens.Automation.DomainServices
         event EventHandler<OnlineStateChangedEventArgs> OnlineStateChanged;
         TargetOnlineState GetOnlineState(ICoreObject coreObject);
 
-        dynamic FindOfflineTarget(object p0);
+        ICoreObject FindOfflineTarget(ICoreObject onlineTarget);
 
         ICoreObject FindOfflineObject(ICoreObject onlineObject);
-
-        ICoreObject FindOfflineTarget(ICoreObject onlineTarget);
     }
 }

@@ -64,8 +64,6 @@ namespace Siemens.Automation.DomainServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public dynamic FindOfflineTarget(object p0) => default;
-
         TargetOnlineState IOnlineService.GetOnlineState(ICoreObject coreObject) => GetOnlineState(coreObject);
 
         /// <summary>

@@ -57,6 +57,7 @@ using Siemens.Automation.FrameApplication.WindowManager;
 using System.Linq;
 using System.Collections;
 using Siemens.Automation.Basics.Browsing;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.FrameApplication.ViewManager
 {

@@ -57,6 +57,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.FrameApplication;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.FrameApplication.WindowManager
 {
@@ -89,6 +90,10 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         {
             return service;
         }
+        if (serviceType == typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry))
+        {
+            return SubViews;
+        }
         return serviceType == typeof(IFrameStatusIcon) ? this : null;
     }
 
@@ -103,5 +108,8 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         public bool IsClosed { get; set; }
 
         public event EventHandler Closed;
+
+    /// <summary>The sub-views registered with the frame.</summary>
+    public Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry SubViews { get; } = new Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry();
     }
 }

@@ -54,6 +54,9 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 namespace Siemens.Automation.ObjectFrame.Conversion
 {
     /// <summary>What the project conversion knows of an object while it converts it.</summary>

@@ -34,6 +34,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
         {
             m_Context = context;
             m_QueryText = queryText;
+            Text = queryText;
         }
 
         public IList<ICoreObject> StartObjects { get; set; }
@@ -41,13 +42,20 @@ namespace Siemens.Automation.ObjectFrame.Filter
         public IList<ObjectId> GetIds()
         {
             Match match = s_Grammar.Match(m_QueryText);
+            if (!match.Success && Regex.IsMatch(m_QueryText ?? string.Empty, @"DERIVED\((\w+)\)"))
+            {
+                // Another form: the objects of the types its DERIVED(...) clauses name.
+                string[] typeNames = Regex.Matches(m_QueryText, @"DERIVED\((\w+)\)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+                IEnumerable<CoreObject> objects = StartObjects != null ? StartObjects.OfType<CoreObject>().SelectMany(o => o.Descendants()) : m_Context.Project.AllObjects;
+                return objects.Where(o => typeNames.Any(t => o.IsTypeOf(t))).Select(o => o.Id).ToList();
+            }
             if (!match.Success)
             {
                 throw new NotSupportedException("The stand-in cannot run the query " + m_QueryText);
             }
             string[] namespaces = Regex.Matches(match.Groups["using"].Value, @"USING\s+([\w.]+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
             IEnumerable<CoreObject> start = StartObjects != null ? StartObjects.OfType<CoreObject>() : m_Context.Project.AllObjects;
-            IEnumerable<CoreObject> result = start.Where(OfType(ResolveType(match.Groups["type"].Value, namespaces)));
+            IEnumerable<CoreObject> result = start.Where(OfType(match.Groups["type"].Value, namespaces));
             string alias = match.Groups["alias"].Value;
             if (match.Groups["alias2"].Success)
             {
@@ -55,7 +63,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
                 {
                     throw new NotSupportedException("The relation does not start from " + alias + ": " + m_QueryText);
                 }
-                result = result.SelectMany(o => o.Descendants().Skip(1)).Where(OfType(ResolveType(match.Groups["type2"].Value, namespaces)));
+                result = result.SelectMany(o => o.Descendants().Skip(1)).Where(OfType(match.Groups["type2"].Value, namespaces));
                 alias = match.Groups["alias2"].Value;
             }
             if (match.Groups["select"].Value != alias || (match.Groups["where"].Success && match.Groups["where"].Value != alias))
@@ -84,7 +92,24 @@ namespace Siemens.Automation.ObjectFrame.Filter
                 ?? throw new InvalidOperationException("The query names the unknown type " + name);
         }
 
-        public IDictionary<string, QueryParameter> Parameters { get; set; }
+        public IDictionary<string, QueryParameter> Parameters { get; set; } = new QueryParameters();
+
+        /// <summary>Parameters by name; one asked for by a name not set yet is made.</summary>
+        private class QueryParameters : Dictionary<string, QueryParameter>, IDictionary<string, QueryParameter>
+        {
+            QueryParameter IDictionary<string, QueryParameter>.this[string key]
+            {
+                get
+                {
+                    if (!TryGetValue(key, out QueryParameter parameter))
+                    {
+                        this[key] = parameter = new QueryParameter();
+                    }
+                    return parameter;
+                }
+                set { this[key] = value; }
+            }
+        }
 
         public QueryExpression(string text, CoreContext context)
         {
@@ -93,5 +118,13 @@ namespace Siemens.Automation.ObjectFrame.Filter
         }
 
         public string Text { get; }
+
+        /// <summary>The objects of a type the stand-in has a class for; else the objects whose type name is the name.</summary>
+        private static Func<CoreObject, bool> OfType(string name, string[] namespaces)
+        {
+            Type[] types = typeof(QueryExpression).Assembly.GetTypes();
+            bool known = types.Any(t => t.FullName == name || namespaces.Any(n => t.FullName == n + "." + name));
+            return known ? OfType(ResolveType(name, namespaces)) : o => o.IsTypeOf(name);
+        }
     }
 }

@@ -56,12 +56,15 @@ using System.ComponentModel;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.ObjectFrame.Meta
 {
     public interface IIECPLCopyHook
     {
-
 
         void OnCopy(Siemens.Automation.ObjectFrame.Meta.Action action, ICoreObject sourceObject, ICoreObject targetObject, ICopyContext copyContext);
     }

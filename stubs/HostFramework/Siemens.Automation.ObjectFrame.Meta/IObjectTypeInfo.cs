@@ -69,5 +69,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
         bool IsTypeOf(string typeFullName);
 
         bool IsTypeOf(System.Type type);
+
+        bool IsTypeOf(object p0);
     }
 }

@@ -103,7 +103,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
             Name = name;
         }
 
-        public bool Equals(TypeId other) => string.Equals(Name, other.Name, StringComparison.Ordinal);
+        public bool Equals(TypeId other) => !ReferenceEquals(other, null) && string.Equals(Name, other.Name, StringComparison.Ordinal);
 
         public override bool Equals(object obj) => obj is TypeId other && Equals(other);
 

@@ -64,8 +64,6 @@ namespace Siemens.Automation.ObjectFrame.Notification
 
         dynamic SubscribeNotification(params object[] args);
 
-        dynamic UnsubscribeNotification(params object[] args);
-
         NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ICoreObject coreObject, NotificationHandler handler);
 
         NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, TypeId typeId, NotificationHandler handler);

@@ -88,12 +88,13 @@ namespace Siemens.Automation.ObjectFrame.Notification
         UndoRedoDelete = 4194304,
         UndoRedoFinished = 8388608,
         VARIABLETYPE = 16777216,
-        Attribute,
-        LinkModified,
-        LinkRemoved,
-        ObjectName,
-        ObjectCreated,
-        Compiled,
+
+        Attribute = 1,
+        LinkModified = 2,
+        LinkRemoved = 4,
+        ObjectName = 8,
+        ObjectCreated = 32,
+        Compiled = 64,
         Deletion = Deleted
     }
 }

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     /// <summary>Called for a change a subscription asked for.</summary>

@@ -76,12 +76,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
 
         public override int GetHashCode() => Id;
 
-        public NotificationId(object value)
-        {
-            Value = value;
-        }
-
-        public object Value { get; }
+        public int Value => Id;
 
         public bool Equals(NotificationId other) => Value == other.Value;
     }

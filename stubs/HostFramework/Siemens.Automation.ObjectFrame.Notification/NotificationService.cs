@@ -19,6 +19,7 @@ using Siemens.Automation.FrameApplication.ViewManager.SubView;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
@@ -29,6 +30,7 @@ using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.I
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
@@ -49,135 +51,113 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Automation.ObjectFrame.Meta;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Siemens.Automation.ObjectFrame;
+using System.Linq;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     /// <summary>
-    /// The project's notification service: keeps the subscriptions under a new id each and calls the
-    /// subscribers of an object (or of its type name) when the host reports a change (<see cref="Notify"/>).
+    /// Keeps the subscriptions to changes of the in-memory project and calls them when an object
+    /// (or an object of a subscribed type) changes.
     /// </summary>
     public class NotificationService : INotificationService
     {
-        private readonly Dictionary<NotificationId, object[]> m_Subscriptions = new Dictionary<NotificationId, object[]>();
+        private readonly Dictionary<int, Subscription> m_Subscriptions = new Dictionary<int, Subscription>();
         private int m_NextId;
-
-        /// <summary>The subscriptions that are active, by id: the arguments they were made with.</summary>
-        public IReadOnlyDictionary<NotificationId, object[]> Subscriptions => m_Subscriptions;
-
-        public int Count => m_Subscriptions.Count;
-
-        public NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, object target, NotificationDelegate handler)
-        {
-            return Subscribe(notificationType, modelChangeTypes, target, handler);
-        }
-
-        public dynamic SubscribeNotification(params object[] args)
-        {
-            return Subscribe(args);
-        }
-
-        public void UnsubscribeNotification(NotificationId notificationId)
-        {
-            m_Subscriptions.Remove(notificationId);
-        }
-
-        public dynamic UnsubscribeNotification(params object[] args)
-        {
-            foreach (NotificationId id in (args ?? new object[0]).OfType<NotificationId>())
-            {
-                m_Subscriptions.Remove(id);
-            }
-            return null;
-        }
-
-        /// <summary>Tells the subscribers of the object, or of its type name, about a change.</summary>
-        public void Notify(ICoreObject coreObject, ModelChangeTypes change)
-        {
-            foreach (object[] args in m_Subscriptions.Values.ToList())
-            {
-                ModelChangeTypes types = args.OfType<ModelChangeTypes>().FirstOrDefault();
-                NotificationDelegate handler = args.OfType<NotificationDelegate>().FirstOrDefault();
-                bool concerned = args.Any(a => Equals(a, coreObject) || Equals(a, coreObject.TypeName));
-                if (handler != null && (types & change) != 0 && concerned)
-                {
-                    handler(NotificationType.Object, change, new ModelChanges(coreObject));
-                }
-            }
-        }
-
-        private NotificationId Subscribe(params object[] args)
-        {
-            var id = new NotificationId(++m_NextId);
-            m_Subscriptions[id] = args;
-            return id;
-        }
-
-        private class ModelChanges : IModelChanges
-        {
-            public ModelChanges(ICoreObject coreObject)
-            {
-                CoreObject = coreObject;
-            }
-
-            public ICoreObject CoreObject { get; }
-
-            public IEnumerable<ILinkChange> GetChangedObjects(object notificationId) => Enumerable.Empty<ILinkChange>();
-
-            public IObjectChanges GetObjectChanges(object objectId) => null;
-
-        public dynamic GetChangedLinks(params object[] args) => default;
-
-        public dynamic GetChangedAttributes(params object[] args) => default;
-
-            public IEnumerable<ObjectId> GetChangedObjects(NotificationId notificationId) => new[] { CoreObject.Id };
-
-            public IObjectChanges GetObjectChanges(ObjectId objectId) => null;
-        }
 
         public int SubscriptionCount => m_Subscriptions.Count;
 
         public NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ICoreObject coreObject, NotificationHandler handler)
         {
-            return Subscribe(notificationType, modelChangeTypes, coreObject?.Id, handler);
+            return Add(new Subscription(notificationType, modelChangeTypes, coreObject?.Id, null, handler));
         }
 
         public NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, TypeId typeId, NotificationHandler handler)
         {
-            return Subscribe(notificationType, modelChangeTypes, typeId, handler);
+            return Add(new Subscription(notificationType, modelChangeTypes, null, typeId, handler));
+        }
+
+        /// <summary>A subscription to an object, or to the objects of a type name (a string).</summary>
+        public NotificationId SubscribeNotification(NotificationType notificationType, ModelChangeTypes modelChangeTypes, object target, NotificationDelegate handler)
+        {
+            if (target is ICoreObject coreObject)
+            {
+                return SubscribeNotification(notificationType, modelChangeTypes, coreObject, (a, b, c) => handler(a, b, c));
+            }
+            return Add(new Subscription(notificationType, modelChangeTypes, null, new TypeId(Convert.ToString(target)), (a, b, c) => handler(a, b, c)));
+        }
+
+        public dynamic SubscribeNotification(params object[] args) => SubscribeNotification((NotificationType)args[0], (ModelChangeTypes)args[1], args[2], (NotificationDelegate)args[3]);
+
+        public int Count => m_Subscriptions.Count;
+
+        public void UnsubscribeNotification(NotificationId notificationId)
+        {
+            m_Subscriptions.Remove(notificationId.Value);
         }
 
         /// <summary>Tells the subscribers of the object (or of its type) that attributes changed.</summary>
         public void Notify(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ICoreObject changed, params string[] attributeNames)
         {
-            foreach (KeyValuePair<NotificationId, object[]> entry in m_Subscriptions.ToArray())
+            foreach (KeyValuePair<int, Subscription> entry in m_Subscriptions.ToArray())
             {
-                object[] args = entry.Value;
-                NotificationHandler handler = args.OfType<NotificationHandler>().FirstOrDefault();
-                if (handler == null || args.Length < 2 || !(args[0] is NotificationType) || !(args[1] is ModelChangeTypes))
+                Subscription s = entry.Value;
+                bool ofInterest = s.ObjectId != null ? s.ObjectId.Equals(changed.Id) : s.TypeId != null && changed.IsTypeOf(s.TypeId.Name ?? string.Empty);
+                if (ofInterest && (s.NotificationType & notificationType) != 0 && (s.ModelChangeTypes & modelChangeTypes) != 0)
                 {
-                    continue;
-                }
-                bool ofInterest = args.OfType<ObjectId>().Any(id => id == changed.Id) || args.OfType<TypeId>().Any(t => changed.IsTypeOf(t.Name ?? string.Empty));
-                if (ofInterest && ((NotificationType)args[0] & notificationType) != 0 && ((ModelChangeTypes)args[1] & modelChangeTypes) != 0)
-                {
-                    handler(notificationType, modelChangeTypes, new ObjectModelChanges(entry.Key, changed.Id, attributeNames));
+                    s.Handler(notificationType, modelChangeTypes, new ModelChanges(new NotificationId(entry.Key), changed.Id, attributeNames));
                 }
             }
         }
 
-        private class ObjectModelChanges : IModelChanges, IObjectChanges
+        /// <summary>Tells the subscribers of the object, or of its type name, about a change (whatever kind of notification they asked for).</summary>
+        public void Notify(ICoreObject coreObject, ModelChangeTypes change)
+        {
+            foreach (KeyValuePair<int, Subscription> entry in m_Subscriptions.ToArray())
+            {
+                Subscription s = entry.Value;
+                bool ofInterest = s.ObjectId != null ? s.ObjectId.Equals(coreObject.Id) : s.TypeId != null && (s.TypeId.Name == coreObject.TypeName || coreObject.IsTypeOf(s.TypeId.Name ?? string.Empty));
+                if (ofInterest && (s.ModelChangeTypes & change) != 0)
+                {
+                    s.Handler(NotificationType.Object, change, new ModelChanges(new NotificationId(entry.Key), coreObject.Id, null));
+                }
+            }
+        }
+
+        private NotificationId Add(Subscription subscription)
+        {
+            int id = ++m_NextId;
+            m_Subscriptions[id] = subscription;
+            return new NotificationId(id);
+        }
+
+        private class Subscription
+        {
+            public Subscription(NotificationType notificationType, ModelChangeTypes modelChangeTypes, ObjectId objectId, TypeId typeId, NotificationHandler handler)
+            {
+                NotificationType = notificationType;
+                ModelChangeTypes = modelChangeTypes;
+                ObjectId = objectId;
+                TypeId = typeId;
+                Handler = handler;
+            }
+
+            public NotificationType NotificationType { get; }
+            public ModelChangeTypes ModelChangeTypes { get; }
+            public ObjectId ObjectId { get; }
+            public TypeId TypeId { get; }
+            public NotificationHandler Handler { get; }
+        }
+
+        private class ModelChanges : IModelChanges, IObjectChanges
         {
             private readonly NotificationId m_NotificationId;
             private readonly ObjectId m_ObjectId;
             private readonly string[] m_AttributeNames;
 
-            public ObjectModelChanges(NotificationId notificationId, ObjectId objectId, string[] attributeNames)
+            public ModelChanges(NotificationId notificationId, ObjectId objectId, string[] attributeNames)
             {
                 m_NotificationId = notificationId;
                 m_ObjectId = objectId;
@@ -196,15 +176,15 @@ namespace Siemens.Automation.ObjectFrame.Notification
 
             public IEnumerable<ILinkChange> GetChangedLinks() => Enumerable.Empty<ILinkChange>();
 
-        public dynamic GetChangedLinks(params object[] args) => default;
-
-        public IEnumerable<ILinkChange> GetChangedObjects(object notificationId) => default;
-
-        public IObjectChanges GetObjectChanges(object objectId) => default;
+        public ICoreObject CoreObject { get; set; }
 
         public dynamic GetChangedAttributes(params object[] args) => default;
 
-        public ICoreObject CoreObject { get; set; }
+        public IObjectChanges GetObjectChanges(object objectId) => default;
+
+        public dynamic GetChangedLinks(params object[] args) => default;
+
+        public IEnumerable<ILinkChange> GetChangedObjects(object notificationId) => default;
         }
 
         private class AttributeChange : IAttributeChange

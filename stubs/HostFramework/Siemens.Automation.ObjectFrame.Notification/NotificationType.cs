@@ -69,7 +69,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
 
         ExternalChanges,
 
-        Read,
+        Read = 1,
 
         SomethingChanged,
 
@@ -78,15 +78,10 @@ namespace Siemens.Automation.ObjectFrame.Notification
         SomethingWillChange,
 
         Transaction,
-
-        Write,
-
-        Update,
-
-        Refresh,
-
-        Reset,
-
-        Changed
+        Write = 2,
+        Update = 4,
+        Refresh = 8,
+        Reset = 16,
+        Changed = 32
     }
 }

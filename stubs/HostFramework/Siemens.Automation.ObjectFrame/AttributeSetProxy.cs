@@ -35,7 +35,9 @@ namespace Siemens.Automation.ObjectFrame
             }
             if (method.Name.StartsWith("get_", StringComparison.Ordinal) && call.ArgCount == 0)
             {
-                result = Convert(m_Owner.GetAttribute(method.Name.Substring(4)), method.ReturnType);
+                string attribute = method.Name.Substring(4);
+                // An object's name is its attribute Name when it has none of that name.
+                result = Convert(m_Owner.GetAttribute(attribute) ?? (attribute == "Name" ? m_Owner.Name : null), method.ReturnType);
             }
             else if (method.Name.StartsWith("set_", StringComparison.Ordinal) && call.ArgCount == 1)
             {
@@ -75,7 +77,7 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         /// <summary>A set read by attribute name (IGenericAttributeSet) may be asked of any attribute set.</summary>
-        public bool CanCastTo(Type fromType, object o) => fromType.IsInterface;
+        public bool CanCastTo(Type fromType, object o) => fromType.IsInterface && fromType != typeof(System.Dynamic.IDynamicMetaObjectProvider);
 
         public string TypeName { get; set; }
     }

@@ -57,6 +57,7 @@ using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using System.IO;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Automation.ObjectFrame
 {

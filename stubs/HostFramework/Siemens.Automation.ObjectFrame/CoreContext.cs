@@ -1,21 +1,70 @@
 // Part of the stand-in for the host framework.
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Automation.ObjectFrame.Meta;
-using System.Text.RegularExpressions;
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Filter;
+using System.Text.RegularExpressions;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>
-    /// The core context of the in-memory project: looks objects up by id and runs queries over them.
+    /// The core context of the in-memory project: looks objects up by id or guid and runs queries over them.
     /// It is the persistence of the project, the component the host attaches to its working context.
     /// </summary>
-    public class CoreContext : CorePersistence, ICoreContext, ICorePersistence, Siemens.Automation.Basics.IDlc
+    public class CoreContext : CorePersistence, ICoreContext, ICorePersistence
     {
         public CoreContext(CoreProject project)
         {
@@ -33,31 +82,31 @@ namespace Siemens.Automation.ObjectFrame
 
         public dynamic LookupInstanceByGuid(params object[] args) => Project.AllObjects.FirstOrDefault(o => o.Guid.Equals(args[0]));
 
-        public bool IsReadOnly => false;
-
-        public new ICoreContext ProjectContext => this;
-
-        public IQueryExpression CreateQuery(string queryText)
+        public override IQueryExpression CreateQuery(string queryText)
         {
             return new QueryExpression(this, queryText);
         }
 
         public IEnumerable<ICoreObject> RootObjects => Project.Roots;
 
+        /// <summary>The subscriptions to changes of the project's objects.</summary>
+        public override Notification.NotificationService NotificationService => Project.Notifications;
 
-        private readonly CoreProject m_Project;
+        public override ICoreContext ProjectContext => this;
 
-        public ICoreObject LookupInstance(object id)
+        public ICoreObject[] LookupInstanceByGuid(Guid guid) => Project.AllObjects.Where(o => o.Guid == guid).ToArray<ICoreObject>();
+
+        /// <summary>The objects the query selects.</summary>
+        public ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false)
         {
-            string text = id?.ToString();
-            return m_Project.AllObjects.FirstOrDefault(o => o.Id.ToString() == text && !o.IsDeleted);
+            return new CoreObjectCollection(query.GetIds().Select(LookupInstance).Where(o => o != null));
         }
 
         public string DefaultLanguage => "en-US";
 
         public CoreMeta Meta { get; } = new CoreMeta();
 
-        public ICoreObject EnvironmentRootObject => m_Project.Roots.FirstOrDefault();
+        public ICoreObject EnvironmentRootObject => Project.Roots.FirstOrDefault();
 
         /// <summary>Copies the objects with their attributes and children under the target; returns the copies.</summary>
         public ICoreObject[] CopyObjects(ICoreObject[] objects, ICoreObject target)
@@ -92,21 +141,6 @@ namespace Siemens.Automation.ObjectFrame
                 copy.AddChild(Copy(child));
             }
             return copy;
-        }
-
-        public ICoreObjectCollection LookupInstanceByGuid(object guid)
-        {
-            string text = guid?.ToString();
-            return new CoreObjectCollection(m_Project.AllObjects.Where(o => o.Guid.ToString() == text && !o.IsDeleted));
-        }
-
-        public ICoreObject[] LookupInstanceByGuid(Guid guid) => m_Project.AllObjects.Where(o => o.Guid == guid).ToArray<ICoreObject>();
-
-        public ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false)
-        {
-            string[] types = Regex.Matches(query.Text ?? string.Empty, @"DERIVED\((\w+)\)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-            IEnumerable<ICoreObject> start = query.StartObjects != null ? query.StartObjects.SelectMany(o => o is CoreObject c ? c.Descendants() : Enumerable.Empty<CoreObject>()) : m_Project.AllObjects;
-            return new CoreObjectCollection(start.Where(o => types.Any(t => o.IsTypeOf(t))));
         }
     }
 }

@@ -116,7 +116,10 @@ namespace Siemens.Automation.ObjectFrame
                 Name = value?.ToString();
                 return;
             }
+            object previous = GetAttribute(name);
             Attributes[name] = value;
+            Siemens.Automation.CommonServices.UndoManager.Record(() => SetAttribute(name, previous), () => SetAttribute(name, value));
+            Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
 
         public object GetAttributeSet(Type attributeSetType)
@@ -205,7 +208,7 @@ namespace Siemens.Automation.ObjectFrame
         public IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
 
         /// <summary>Every object serves every attribute set, so <paramref name="create"/> changes nothing.</summary>
-        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+        public dynamic GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
 
         private Siemens.Automation.DomainModel.OfflineOnlineStatus m_OfflineOnlineStatus;
 
@@ -340,7 +343,7 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>A service of the object: the object itself, else an attribute set of the interface.</summary>
         public bool TryGetService<T>(out T service) where T : class
         {
-            service = this as T ?? (typeof(T).IsInterface ? GetAttributeSet(typeof(T)) as T : null);
+            service = GetService<T>() ?? (typeof(T).IsInterface ? GetAttributeSet(typeof(T)) as T : null);
             return service != null;
         }
 
@@ -440,14 +443,14 @@ namespace Siemens.Automation.ObjectFrame
 
         public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>();
 
-        /// <summary>Takes the object out of its parent and marks it deleted.</summary>
+        /// <summary>Takes the object out of its parent and marks it deleted; it keeps the context it lay in.</summary>
         public void Delete()
         {
+            m_Context = Context;
             Parent?.Children.Remove(this);
             Parent = null;
             IsDeleted = true;
         }
-
 
         private readonly ObjectId m_Id = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId));
 
@@ -483,5 +486,8 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>Raised when the object is deleted.</summary>
         public event EventHandler<Events.CoreObjectEventArgs> ObjectDeletedEvent;
+
+        /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
+        public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
     }
 }

@@ -10,12 +10,13 @@ namespace Siemens.Automation.ObjectFrame
     {
         public static string GetName(this ICoreObject coreObject) => coreObject?.Name;
 
-        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
+        /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself), or one whose SubType names a CPU (e.g. "S71200.CPU").</summary>
         public static ICoreObject GetTarget(this ICoreObject coreObject)
         {
             for (ICoreObject current = coreObject; current != null; current = current.GetParent())
             {
-                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase)
+                    || ((current as CoreObject)?.GetAttribute("SubType") as string)?.IndexOf("CPU", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     return current;
                 }
@@ -41,5 +42,8 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>True for a code block (OB, FB, FC) rather than a data block.</summary>
         public static bool IsCoreCodeBlock(this ICoreObject coreObject) => coreObject != null && (coreObject.IsTypeOf("CodeBlock") || coreObject.IsTypeOf("FB") || coreObject.IsTypeOf("FC") || coreObject.IsTypeOf("OB"));
+
+        /// <summary>The block logic registered as a service of the block object (see CoreObject.AddService).</summary>
+        public static object GetBusinessLogicBlock(this ICoreObject block) => block?.GetCoreService(typeof(Siemens.Welrator.PlcLanguages.BlockLogic.IBlock));
     }
 }

@@ -77,5 +77,7 @@ namespace Siemens.Automation.ObjectFrame
         public bool IsTypeOf(string typeFullName) => FullName == typeFullName || Name == typeFullName;
 
         public bool IsTypeOf(System.Type type) => type != null && IsTypeOf(type.FullName);
+
+        public bool IsTypeOf(object p0) => p0 is System.Type type ? IsTypeOf(type) : IsTypeOf(p0 as string);
     }
 }

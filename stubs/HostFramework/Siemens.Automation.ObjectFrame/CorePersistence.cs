@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Filter;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
@@ -7,17 +6,18 @@ using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The persistence of the in-memory project: the context of its objects, serving the notification service.</summary>
     public class CorePersistence : IDlc, IServiceProvider, ICorePersistence
     {
-        public NotificationService NotificationService { get; } = new NotificationService();
+        public virtual NotificationService NotificationService { get; } = new NotificationService();
 
         public object GetService(Type serviceType)
         {
-            if (serviceType.IsInstanceOfType(NotificationService))
+            if (serviceType == typeof(INotificationService) || serviceType.IsInstanceOfType(NotificationService))
             {
                 return NotificationService;
             }
@@ -67,22 +67,11 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsReadOnly => false;
 
-        private ICoreContext m_ProjectContext;
+        /// <summary>The context of the project opened in the working context.</summary>
+        public virtual ICoreContext ProjectContext => CoreProject.Of(WorkingContext)?.Context;
 
-        /// <summary>The context of the project opened in the working context, unless one was set.</summary>
-        public ICoreContext ProjectContext
-        {
-            get { return m_ProjectContext ?? CoreProject.Of(WorkingContext)?.Context ?? CoreProject.Current?.Context; }
-            set { m_ProjectContext = value; }
-        }
+        public virtual IQueryExpression CreateQuery(string queryText) => ProjectContext?.CreateQuery(queryText);
 
-        public IQueryExpression CreateQuery(string queryText) => m_Project?.Context.CreateQuery(queryText);
-
-        private static readonly Notification.NotificationService s_NotificationService = new Notification.NotificationService();
-
-        /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
-        public CoreTransaction BeginTransaction() => new CoreTransaction();
-
-        private CoreProject m_Project;
+        public CoreTransaction BeginTransaction() => default;
     }
 }

@@ -29,109 +29,7 @@ namespace Siemens.Automation.ObjectFrame
 
         public IEnumerable<CoreObject> AllObjects => Roots.SelectMany(r => r.Descendants());
 
-        public static CoreProject Load(string path)
-        {
-            return Parse(XDocument.Load(path));
-        }
-
-        public static CoreProject Parse(XDocument document)
-        {
-            var project = new CoreProject();
-            var links = new List<Tuple<CoreObject, RelationId, string>>();
-            namedLinks = new List<Tuple<CoreObject, string, string>>();
-            foreach (XElement element in document.Root.Elements("object"))
-            {
-                project.Roots.Add(Read(element, links));
-            }
-            foreach (CoreObject root in project.Roots)
-            {
-                root.Context = project.Context;
-            }
-            project.AssignIds();
-            foreach (var link in links)
-            {
-                CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
-                link.Item1.Link(link.Item2, target);
-            }
-            foreach (var link in namedLinks)
-            {
-                CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
-                link.Item1.Link(link.Item2, target);
-            }
-            project.Context = new CoreContext(project);
-            Current = project;
-            foreach (CoreObject root in project.Roots)
-            {
-                root.Context = project.Context;
-                root.Project = project;
-            }
-            return project;
-        }
-
-        /// <summary>The object of the given name, or of the given path of names joined by '/'.</summary>
-        public CoreObject Find(string nameOrPath)
-        {
-            return AllObjects.FirstOrDefault(o => o.Name == nameOrPath || PathOf(o) == nameOrPath);
-        }
-
-        [ThreadStatic]
-        private static List<Tuple<CoreObject, string, string>> namedLinks;
-
-        [ThreadStatic]
-        private static CoreProject s_Current;
-
-        /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
-        public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
-
-        /// <summary>Finds the project's objects by id or guid.</summary>
-        public CoreContext Context { get; private set; }
-
-        public static string PathOf(CoreObject coreObject)
-        {
-            return coreObject.Parent == null ? coreObject.Name : PathOf(coreObject.Parent) + "/" + coreObject.Name;
-        }
-
-        private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
-        {
-            var coreObject = new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
-            if (element.Attribute("id") != null)
-            {
-                coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
-            }
-            foreach (XElement attribute in element.Elements("attribute"))
-            {
-                coreObject.SetAttribute((string)attribute.Attribute("name"), (string)attribute.Attribute("value"));
-            }
-            foreach (XElement link in element.Elements("link"))
-            {
-                if (int.TryParse((string)link.Attribute("relation"), out int relation))
-                {
-                    links.Add(Tuple.Create(coreObject, (RelationId)relation, (string)link.Attribute("to")));
-                }
-                else
-                {
-                    namedLinks.Add(Tuple.Create(coreObject, (string)link.Attribute("relation"), (string)link.Attribute("to")));
-                }
-            }
-            foreach (XElement child in element.Elements("object"))
-            {
-                coreObject.AddChild(Read(child, links));
-            }
-            return coreObject;
-        }
-
-        /// <summary>Gives each object without an id the next free one.</summary>
-        public void AssignIds()
-        {
-            int next = AllObjects.Where(o => o.Id != null).Select(o => o.Id.Number).DefaultIfEmpty(0).Max();
-            foreach (CoreObject coreObject in AllObjects.Where(o => o.Id == null))
-            {
-                coreObject.Id = new ObjectId(1, ++next);
-            }
-        }
-
         private static readonly Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject> s_ByContext = new Dictionary<Siemens.Automation.Basics.IWorkingContext, CoreProject>();
-
         private Siemens.Automation.Basics.IWorkingContext m_WorkingContext;
 
         /// <summary>The working context of the host that opened the project.</summary>
@@ -164,6 +62,79 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>The subscriptions to changes of the project's objects.</summary>
         public Notification.NotificationService Notifications { get; } = new Notification.NotificationService();
 
-        private ICoreContext m_Context;
+
+        public static CoreProject Load(string path)
+        {
+            return Parse(XDocument.Load(path));
+        }
+
+        public static CoreProject Parse(XDocument document)
+        {
+            var project = new CoreProject();
+            var links = new List<Tuple<CoreObject, RelationId, string>>();
+            foreach (XElement element in document.Root.Elements("object"))
+            {
+                CoreObject root = Read(element, links);
+                root.Project = project;
+                project.Roots.Add(root);
+            }
+            foreach (CoreObject root in project.Roots)
+            {
+                root.Context = project.Context;
+            }
+            project.AssignIds();
+            foreach (var link in links)
+            {
+                CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
+                link.Item1.Link(link.Item2, target);
+            }
+            return project;
+        }
+
+        /// <summary>The object of the given name, or of the given path of names joined by '/'.</summary>
+        public CoreObject Find(string nameOrPath)
+        {
+            return AllObjects.FirstOrDefault(o => o.Name == nameOrPath || PathOf(o) == nameOrPath);
+        }
+
+        public static string PathOf(CoreObject coreObject)
+        {
+            return coreObject.Parent == null ? coreObject.Name : PathOf(coreObject.Parent) + "/" + coreObject.Name;
+        }
+
+        private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
+        {
+            var coreObject = new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
+            if (element.Attribute("id") != null)
+            {
+                coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
+            }
+            foreach (XElement attribute in element.Elements("attribute"))
+            {
+                coreObject.SetAttribute((string)attribute.Attribute("name"), (string)attribute.Attribute("value"));
+            }
+            foreach (XElement link in element.Elements("link"))
+            {
+                links.Add(Tuple.Create(coreObject, (RelationId)(int)link.Attribute("relation"), (string)link.Attribute("to")));
+            }
+            foreach (XElement child in element.Elements("object"))
+            {
+                coreObject.AddChild(Read(child, links));
+            }
+            return coreObject;
+        }
+
+        /// <summary>The core context of the project's objects.</summary>
+        public CoreContext Context { get; }
+
+        /// <summary>Gives each object without an id the next free one.</summary>
+        public void AssignIds()
+        {
+            int next = AllObjects.Where(o => o.Id != null).Select(o => o.Id.Number).DefaultIfEmpty(0).Max();
+            foreach (CoreObject coreObject in AllObjects.Where(o => o.Id == null))
+            {
+                coreObject.Id = new ObjectId(1, ++next);
+            }
+        }
     }
 }

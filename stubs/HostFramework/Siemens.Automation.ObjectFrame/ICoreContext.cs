@@ -69,10 +69,6 @@ namespace Siemens.Automation.ObjectFrame
 
         IEnumerable<ICoreObject> RootObjects { get; }
 
-        ICoreObject LookupInstance(object id);
-
-        ICoreObjectCollection LookupInstanceByGuid(object guid);
-
         ICoreObject[] CopyObjects(ICoreObject[] objects, ICoreObject target);
 
         void DeleteObjects(ICoreObject[] objects);

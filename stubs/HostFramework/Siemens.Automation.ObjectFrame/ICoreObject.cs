@@ -15,7 +15,7 @@ namespace Siemens.Automation.ObjectFrame
         ObjectId Id { get; }
         Guid Guid { get; }
         IObjectTypeInfo GetObjectType();
-        object GetAttributeSet(Type attributeSetType, bool create);
+        dynamic GetAttributeSet(Type attributeSetType, bool create);
         ICorePersistence Persistence { get; }
         bool IsDeleted { get; }
         bool IsDeleting { get; }

@@ -56,6 +56,7 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>An attribute set read and written by attribute name.</summary>

@@ -94,7 +94,7 @@ namespace Siemens.Automation.ObjectFrame
             return objectId;
         }
 
-        public bool Equals(ObjectId other) => other != null && other.Table == Table && other.Number == Number;
+        public bool Equals(ObjectId other) => !ReferenceEquals(other, null) && other.Table == Table && other.Number == Number;
 
         public override bool Equals(object obj) => Equals(obj as ObjectId);
 

@@ -3,9 +3,11 @@ using System;
 
 namespace Siemens.Automation.Security.AccessControl
 {
-    public class FunctionRight
+    public enum FunctionRight
     {
-        public static dynamic SubG_ConfigOnline { get; set; }
-        public static dynamic SubG_ConfigOnlineForMonitoringAndModification { get; set; }
+        SubG_ConfigOnline,
+        SubG_ConfigOnlineForMonitoringAndModification,
+        FunctionOperationRightChangeValue,
+        FunctionRightDownloadToTarget
     }
 }

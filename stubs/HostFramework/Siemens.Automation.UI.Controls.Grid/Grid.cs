@@ -12,6 +12,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
@@ -39,6 +40,7 @@ using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.I
 using Siemens.Welrator.HwConfiguration.Basics.Acf;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
@@ -51,6 +53,7 @@ using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.Lang.Model.Idents;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -61,7 +64,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Grid : System.Windows.Forms.Control, IGrid
     {
-        public bool Body { get; set; }
+        public dynamic Body { get; set; }
         public virtual void AddService(object p0, object p1) { }
     }
 }

@@ -67,13 +67,18 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         public string GetTreeNodeId(object node) => (node as TreeNode)?.Name;
         public virtual void RemoveNode(object p0) { }
-        public bool NodesCount { get; set; }
+
+        public int NodesCount => m_Tree.GetNodeCount(true);
 
         public bool AllowTreeViewRunTimeDatabinding { get; set; }
         public virtual void InitializePropertyContainer(object p0) { }
 
         public event EventHandler<TreeViewDataBindingEventArgs> RetrievePropertyAdapters;
-        public virtual void BeginInit() { }
+
+        public void BeginInit()
+        {
+            m_Properties.BeginUpdate();
+        }
         public virtual void AddXml(object p0, object p1) { }
 
         public bool ShowTree
@@ -81,7 +86,26 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             get { return m_Tree.Visible; }
             set { m_Tree.Visible = value; }
         }
-        public virtual void EndInit() { }
+
+        /// <summary>Shows the properties of the container with their current values.</summary>
+        public void EndInit()
+        {
+            m_Properties.Items.Clear();
+            foreach (string name in m_Container?.Properties ?? new List<string>())
+            {
+                object value;
+                try
+                {
+                    value = m_Container[name]?.PropertyValue;
+                }
+                catch (Exception e)
+                {
+                    value = e.GetType().Name;
+                }
+                m_Properties.Items.Add(new ListViewItem(new[] { name, Convert.ToString(value) }) { Name = name });
+            }
+            m_Properties.EndUpdate();
+        }
 
         public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
 

@@ -57,6 +57,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.IO;
+using System.Xml;
+using System.Xml.Linq;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {

@@ -54,6 +54,10 @@ using System.Collections;
 using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.UI.Controls;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.UI.Controls
 {

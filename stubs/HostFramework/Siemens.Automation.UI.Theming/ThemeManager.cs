@@ -54,6 +54,7 @@ using System.ComponentModel;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.UI.Theming;
 
 namespace Siemens.Automation.UI.Theming
 {

@@ -101,10 +101,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         ICoreObject IConfigObject.CoreObject { get { return CoreObject; } }
 
+        IAttributeAccess IConfigBase.AttributeAccess { get { return AttributeAccess; } }
 
+        ICoreObject IConfigBase.CoreObject { get { return CoreObject; } }
 
+        ILinkAccess IConfigBase.LinkAccess { get { return LinkAccess; } }
 
-
-
+        IBaseActions IConfigBase.BaseActions { get { return BaseActions; } }
     }
 }

@@ -50,7 +50,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public T GetAnyAttribute<T>(string attributeName, AttributeAccessCode accessCode) => GetAnyAttribute(attributeName, accessCode, default(T));
 
-        public void SetAnyAttribute<T>(string attributeName, T value) => m_CoreObject?.SetAttribute(attributeName, value);
+        public AttributeAccessCode SetAnyAttribute<T>(string attributeName, T value)
+        {
+            m_CoreObject?.SetAttribute(attributeName, value);
+            return new AttributeAccessCode { IsOkay = m_CoreObject != null };
+        }
 
         public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode)
         {

@@ -57,6 +57,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.CommonServices;
 using System.Linq;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
@@ -190,7 +191,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
 
-        public bool EvvazaMetaService { get; set; }
+        public dynamic EvvazaMetaService { get; set; }
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
         public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
@@ -265,7 +266,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public void SetAnyAttribute(string name, object value) => m_Core.SetAttribute(name, value);
 
-            public void SetAnyAttribute<T>(string attributeName, T value) => m_Core.SetAttribute(attributeName, value);
+            public AttributeAccessCode SetAnyAttribute<T>(string attributeName, T value)
+            {
+                m_Core.SetAttribute(attributeName, value);
+                return new AttributeAccessCode { IsOkay = true };
+            }
 
             public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode) => m_Core.SetAttribute(attributeName, value);
 
@@ -278,7 +283,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public System.Collections.IEnumerable GetLinkedObjects(int relationId) => m_Core.GetLinkedObjects((RelationId)relationId).Select(c => m_Facade.GetConfigObject(c)).ToList();
 
             /// <summary>The project navigator gives the configuration object of the project root; other navigators find nothing.</summary>
-            public List<IConfigBase> GetObjects(string navigatorName, string methodName)
+            public ConfigObjectCollection GetObjects(string navigatorName, string methodName)
             {
                 CoreObject root = m_Core;
                 while (root.Parent != null)
@@ -290,7 +295,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 {
                     found.Add(project);
                 }
-                return found;
+                return new ConfigObjectCollection(found);
             }
 
             public ConfigAttributeProperties GetAttributeProperties(string name) => new ConfigAttributeProperties(name);
@@ -303,12 +308,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public dynamic AcfManager { get; set; }
 
-
-
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
 
+        public IConfigBase GetLinkedObject(int relation) => default;
 
-
+        public string Name { get; set; }
         }
 
         /// <summary>The configuration object of the given project object, or null when it lies in no controller.</summary>
@@ -320,6 +324,64 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 current = current.Parent;
             }
             return current == null ? null : new ControllerConfigObject(current);
+        }
+
+        /// <summary>The configuration view of a core object.</summary>
+        public class ConfigView : IConfigBase, ILeanConfigObject
+        {
+            public ConfigView(ICoreObject coreObject, IEvvazaBasicsFacade facade)
+            {
+                CoreObject = coreObject;
+                EvvazaBasicsFacade = facade;
+                AttributeAccess = new CoreObjectAttributeAccess(coreObject);
+            }
+
+            public ICoreObject CoreObject { get; }
+
+            public IConfigObject ConfigObject => this;
+
+            public IAttributeAccess AttributeAccess { get; }
+
+            public dynamic LinkAccess => null;
+
+            public dynamic AcfManager => null;
+
+            public dynamic BaseActions => null;
+
+            /// <summary>The OperationalMode attribute of the object.</summary>
+            public dynamic OperationalMode => (CoreObject as CoreObject)?.GetAttribute("OperationalMode");
+
+            public dynamic ConfigObjectType => null;
+
+            public IEvvazaBasicsFacade EvvazaBasicsFacade { get; }
+
+            public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => AttributeAccess.GetAnyAttribute(attributeName, accessCode, defaultValue);
+
+        ITypeAttributes IConfigObject.ConfigObjectType { get { return ConfigObjectType; } }
+
+        ILinkAccess IConfigObject.LinkAccess { get { return LinkAccess; } }
+
+        IBaseActions IConfigObject.BaseActions { get { return BaseActions; } }
+
+        public IEvvazaEvents Events { get; set; }
+
+        IConfigBase IConfigObject.ConfigObject { get { return this; } }
+
+        public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
+
+        OperationalMode IConfigObject.OperationalMode { get { return OperationalMode; } }
+
+        IConfigBase ILeanConfigObject.ConfigObject { get { return this; } }
+
+        OperationalMode ILeanConfigObject.OperationalMode { get { return OperationalMode; } }
+
+        ITypeAttributes IConfigBase.ConfigObjectType { get { return ConfigObjectType; } }
+
+        ILinkAccess IConfigBase.LinkAccess { get { return LinkAccess; } }
+
+        IBaseActions IConfigBase.BaseActions { get { return BaseActions; } }
+
+        OperationalMode IConfigBase.OperationalMode { get { return OperationalMode; } }
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         ITypeAttributeInfo GetTypeAttribute(string name);
         void SetAnyAttribute(string name, object value);
 
-        void SetAnyAttribute<T>(string attributeName, T value);
+        AttributeAccessCode SetAnyAttribute<T>(string attributeName, T value);
 
         void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode);
 

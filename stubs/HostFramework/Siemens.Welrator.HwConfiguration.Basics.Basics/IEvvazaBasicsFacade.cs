@@ -65,12 +65,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         IConfigBase GetConfigObject(ICoreObject coreObject);
         IFeedbackService FeedbackService { get; }
         ILinkNavigator LinkNavigator { get; }
-
-        bool EvvazaMetaService { get; set; }
+        dynamic EvvazaMetaService { get; }
 
         ILeanConfigObject GetLeanConfigObject(ICoreObject coreObject);
 
-        IWorkingContext WorkingContext { get; set; }
+        IWorkingContext WorkingContext { get; }
 
         dynamic CreateLocationNavigator(object p0, object p1, object p2);
 

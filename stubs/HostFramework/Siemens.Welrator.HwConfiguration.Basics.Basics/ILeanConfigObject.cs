@@ -62,7 +62,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue);
         new IConfigBase ConfigObject { get; }
         new IAttributeAccess AttributeAccess { get; }
-        dynamic AcfManager { get; set; }
+        dynamic AcfManager { get; }
 
         OperationalMode OperationalMode { get; }
     }

@@ -12,6 +12,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         IEnumerable GetLinkedObjects(int relationId);
 
-        List<IConfigBase> GetObjects(string navigatorName, string methodName);
+        ConfigObjectCollection GetObjects(string navigatorName, string methodName);
+
+        /// <summary>The object linked by the relation; null when there is none.</summary>
+        IConfigBase GetLinkedObject(int relation);
     }
 }

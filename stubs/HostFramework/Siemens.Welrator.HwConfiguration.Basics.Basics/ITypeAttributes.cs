@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface ITypeAttributes
+    public interface ITypeAttributes : Siemens.Welrator.HwConfiguration.Basics.Meta.IConfigObjectTypeInfo
     {
         ITypeAttributeInfo GetTypeAttribute(string name);
     }

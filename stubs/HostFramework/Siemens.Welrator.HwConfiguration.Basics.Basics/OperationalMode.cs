@@ -11,6 +11,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
         Disarmed = 1,
         S7_300_400 = 0x4000,
         IsV5 = 2,
-        Off = None
+        Off = None,
+
+        Substitute = 0x10000
     }
 }

@@ -56,12 +56,14 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Meta
 {
     public interface IConfigObjectTypeInfo
     {
 
-        IConfigObjectTypeInfo ConfigObjectType { get; set; }
+        /// <summary>The name of the type.</summary>
+        string Name { get; }
     }
 }

@@ -63,12 +63,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
 
-
-
-
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
-
-
 
         }
 
@@ -76,7 +71,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public bool RemoteDevice { get; set; }
 
-        public bool ConnNameVersion { get; set; }
+        public dynamic ConnNameVersion { get; set; }
 
         public dynamic RemoteTargetCoreObject { get; set; }
 
@@ -90,6 +85,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public dynamic LocalTargetCoreObject { get; set; }
 
-        public bool ConnFlags { get; set; }
+        public dynamic ConnFlags { get; set; }
     }
 }

@@ -76,21 +76,21 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         {
         }
 
-        public IConnInfo CreateConnInfo(object p0) => default;
+        public IConnInfo CreateConnInfo(object p0) => null;
 
         public IConnInfo GetConnInfoForConnPoint(object connPoint) => null;
 
-        public dynamic ConnNavigation { get; set; }
+        public dynamic ConnNavigation { get; set; } = new Navigation();
 
-        public bool ConnObjectUtilities { get; set; }
+        public dynamic ConnObjectUtilities { get; set; } = new ObjectUtilities();
 
-        public bool ConnWay { get; set; }
+        public dynamic ConnWay { get; set; } = new Way();
 
         public void ChangeRemoteTarget(object connPoint, object target, object value)
         {
         }
 
-        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => default;
+        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => null;
 
         public void ChangeConnection(object connPoint, object flags, object value)
         {
@@ -98,7 +98,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public bool CreateConnection(object connInfo, object checkOnly) => false;
 
-        public dynamic ConnUtilities { get; set; }
+        public dynamic ConnUtilities { get; set; } = new Utilities();
 
         public dynamic EvvazaBasicsFacade { get; set; }
 
@@ -106,7 +106,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         {
         }
 
-        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => default;
+        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => null;
 
         public void RemoveConnLinkForConnectionPoint(object p0, object p1) { }
 

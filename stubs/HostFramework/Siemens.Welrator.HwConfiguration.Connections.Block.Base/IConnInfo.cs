@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
@@ -72,10 +75,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         dynamic LocalNode { get; set; }
 
         dynamic RemoteNode { get; set; }
-
-        bool ConnNameVersion { get; set; }
-
-        bool ConnFlags { get; set; }
+        dynamic ConnNameVersion { get; set; }
+        dynamic ConnFlags { get; set; }
 
         bool RemoteDevice { get; set; }
 

@@ -56,6 +56,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
@@ -64,7 +65,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
     {
         void AddConnLink(ICoreObject connPoint, int relation, ICoreObject target);
 
-        void RemoveConnLinkForConnectionPoint(object p0, object p1);
+        void RemoveConnLinkForConnectionPoint(object connPoint, object relation);
 
         void AddConnLink(object p0, object p1, object p2);
 

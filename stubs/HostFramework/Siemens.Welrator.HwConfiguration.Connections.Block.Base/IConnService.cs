@@ -54,6 +54,9 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 {
     public interface IConnService
@@ -71,12 +74,10 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         void ChangeRemoteTarget(object p0, object p1, object p2);
 
         void ChangeRemoteNode(object p0, object p1, object p2);
-
-        bool ConnObjectUtilities { get; set; }
+        dynamic ConnObjectUtilities { get; set; }
 
         dynamic EvvazaBasicsFacade { get; set; }
-
-        bool ConnWay { get; set; }
+        dynamic ConnWay { get; set; }
 
         dynamic ConnNavigation { get; set; }
 

@@ -56,6 +56,7 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Model
 {
@@ -70,8 +71,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Model
 
         public static readonly RelationId Conn2Conn = (RelationId)136;
         public static readonly RelationId Target = (RelationId)135;
-
-        public static bool Conn2Nodes { get; set; }
+        public static readonly RelationId Conn2Nodes = (RelationId)132;
 
         public static readonly RelationId Conn1Nodes = (RelationId)131;
     }

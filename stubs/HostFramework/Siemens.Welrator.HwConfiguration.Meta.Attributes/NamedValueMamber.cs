@@ -63,21 +63,21 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
 
         public string Name { get; set; }
 
-        public ILinkAccess LinkAccess { get; set; }
+        ILinkAccess IConfigBase.LinkAccess { get { return LinkAccess; } }
 
         public IConfigBase ConfigObject { get; set; }
 
-        public OperationalMode OperationalMode { get; set; }
+        OperationalMode IConfigBase.OperationalMode { get { return OperationalMode; } }
 
         public IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => default;
 
         public ICoreObject CoreObject { get; set; }
 
-        public ITypeAttributes ConfigObjectType { get; set; }
+        ITypeAttributes IConfigBase.ConfigObjectType { get { return ConfigObjectType; } }
 
         public IAttributeAccess AttributeAccess { get; set; }
 
-        public IBaseActions BaseActions { get; set; }
+        IBaseActions IConfigBase.BaseActions { get { return BaseActions; } }
 
         public IEvvazaBasicsFacade EvvazaBasicsFacade { get; set; }
 
@@ -103,11 +103,14 @@ namespace Siemens.Welrator.HwConfiguration.Meta.Attributes
 
         public override string ToString() => Name ?? string.Empty;
 
-
-
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
 
+        public OperationalMode OperationalMode { get; set; }
 
+        public ILinkAccess LinkAccess { get; set; }
 
+        public IBaseActions BaseActions { get; set; }
+
+        public ITypeAttributes ConfigObjectType { get; set; }
     }
 }

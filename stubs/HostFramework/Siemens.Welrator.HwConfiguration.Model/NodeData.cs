@@ -56,17 +56,18 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.HwConfiguration.Model
 {
     public static class NodeData
     {
-        public static ICoreObject Subnet { get; set; }
+        public static readonly RelationId Subnet = (RelationId)101;
         public static class InRelations
         {
             public static readonly RelationId DeviceItemNodes = (RelationId)104;
         }
-        public static ICoreObject DeviceItem { get; set; }
-        public static ICoreObject Parent { get; set; }
+        public static readonly RelationId DeviceItem = (RelationId)102;
+        public static readonly RelationId Parent = (RelationId)103;
     }
 }

@@ -62,8 +62,7 @@ namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
     {
 
         IdentStates IdentState { get; }
-
-        IDBBlock IdentManager { get; set; }
+        IDBBlock IdentManager { get; }
 
         string Name { get; }
 

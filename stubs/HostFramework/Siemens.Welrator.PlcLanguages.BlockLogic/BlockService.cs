@@ -55,6 +55,9 @@ using Siemens.Welrator.Lang.API.TypeSystem;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame.Events;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -168,7 +171,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         public dynamic AddBlockModifiedHandler(object p0, object p1, object p2, object p3) => default;
 
         public dynamic GetBlocksByTypeAndLanguage(params object[] args) => default;
-
 
         public dynamic AddBlockDeletedHandler(object p0, object p1, object p2) => default;
 

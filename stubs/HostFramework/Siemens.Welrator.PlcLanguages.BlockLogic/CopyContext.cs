@@ -83,7 +83,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public Siemens.Automation.ObjectFrame.Meta.Action Action { get; set; }
 
-
         public dynamic OperationScope { get; set; }
     }
 }

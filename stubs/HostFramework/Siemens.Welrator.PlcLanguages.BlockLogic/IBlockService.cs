@@ -64,9 +64,10 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         dynamic GetBlocksByTypeAndLanguage(params object[] args);
         dynamic GetUniqueName(params object[] args);
 
-
         IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype);
 
         ICoreObject[] FindBlockByAddress(ICoreObject target, BlockClass blockClass, int number);
+
+        ICoreObject FindBlockByName(object parent, object blockClass, object name);
     }
 }

@@ -59,17 +59,13 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IPLCLibraryService
     {
-        dynamic FindPlcLibraryElement(object p0, object p1, object p2);
-        dynamic CopyPlcLibraryObjectToProject(object p0, object p1, object p2);
+        IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace);
+        ICoreObject CopyPlcLibraryObjectToProject(IPLCLibraryElement element, ICoreObject target, bool overwrite);
 
         /// <summary>The library type of the given id on the given controller; null where the controller has none.</summary>
         object FindPlcType(Guid typeObjectId, ICoreObject target);
 
         /// <summary>The library type of that id on the controller; null when the controller does not offer it.</summary>
         object FindPlcType(object typeObjectId, ICoreObject target);
-
-        IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace);
-
-        ICoreObject CopyPlcLibraryObjectToProject(IPLCLibraryElement element, ICoreObject target, bool overwrite);
     }
 }

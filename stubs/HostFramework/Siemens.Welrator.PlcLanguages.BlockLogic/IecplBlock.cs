@@ -56,6 +56,9 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.CommonServices;
 using Siemens.Welrator.PlcLanguages.GlobalSearch;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
@@ -121,8 +124,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         }
 
         public dynamic IsReadOnly { get; set; }
-
-
-
     }
 }

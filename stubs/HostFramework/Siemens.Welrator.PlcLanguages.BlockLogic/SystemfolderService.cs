@@ -55,6 +55,9 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {

@@ -56,6 +56,8 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Linq;
+using Siemens.Welrator.Lang.Common.BlockInterface;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {

@@ -58,6 +58,7 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface.PLDebug;
 using System.Linq;
 using System.Collections;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
@@ -96,11 +97,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         public event EventHandler<ChangedEventArgs> Changed;
 
-        public IMemberLookupResult Lookup(AccessPath path)
+        public AccessResult Lookup(AccessPath path)
         {
             Member member;
             m_Members.TryGetValue(path.Path, out member);
-            return new LookupResult(member);
+            return new AccessResult(member != null ? AccessLookupResult.Found : AccessLookupResult.Failed, member);
         }
 
         internal void OnChanged(Member member, MemberProperty property)
@@ -169,6 +170,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
             }
 
             public IMember Member { get; }
+
+            public AccessLookupResult State => Member != null ? AccessLookupResult.Found : AccessLookupResult.Failed;
         }
 
         /// <summary>One member: its value is the text after the type in the block's attribute.</summary>
@@ -295,6 +298,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
+
     }
 
         private class MonitorContainer : IPropertyContainer
@@ -346,10 +350,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         IMemberList IMemberDataView.Children { get { return Children; } }
 
-
-
-
-
-
+        public ICoreObject FindBlockByName(object parent, object blockClass, object name) => default;
     }
 }

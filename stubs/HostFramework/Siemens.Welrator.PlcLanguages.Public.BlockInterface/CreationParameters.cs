@@ -56,6 +56,7 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {

@@ -53,13 +53,15 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IIECPLSystemfolderService
     {
-        dynamic GetSystemfolder(params object[] args);
-
-        dynamic GetSystemfolder(object p0, object p1);
+        dynamic GetSystemfolder(object target, object folderKind);
     }
 }

@@ -56,13 +56,14 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberDataView : IEventManagement
     {
         string Name { get; }
-        IMemberLookupResult Lookup(AccessPath path);
+        AccessResult Lookup(AccessPath path);
 
         dynamic AddChild(params object[] args);
         IMemberList Children { get; }
@@ -76,7 +77,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         event EventHandler<ChangedEventArgs> Changed;
 
         dynamic UseBulkMode();
-
-
     }
 }

@@ -56,6 +56,7 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
@@ -63,7 +64,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         void SwitchViewElements(object p0, object p1);
         IMemberDataView CreateDataView(object p0);
-        bool ChildrenCount { get; set; }
+        dynamic ChildrenCount { get; set; }
         IMemberList Children { get; }
         dynamic UseBulkMode();
 

@@ -2,6 +2,7 @@
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices.SettingsService;
 using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.CommonServices;
@@ -46,46 +47,45 @@ using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TagService;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System;
-using System.Collections.Generic;
-using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.Lang.Model.Idents;
 
-namespace Siemens.Welrator.PlcLanguages.BlockLogic
+namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
-    /// <summary>
-    /// A block of the in-memory project as the compilers see it: its core object and its controller.
-    /// </summary>
-    public class Block : IBlock
+    /// <summary>An operand of the in-memory project: a data block when one is found under its name, else undefined.</summary>
+    public class Ident : IDBBlock
     {
-        public Block(CoreObject coreObject)
+        private readonly ICoreObject m_Block;
+
+        public Ident(string name, IdentStates identState, ICoreObject block)
         {
-            CoreObject = coreObject;
-            ControllerTarget = new ControllerTargetInfo(coreObject?.GetTarget() as CoreObject);
+            Name = name;
+            IdentState = identState;
+            m_Block = block;
         }
 
-        public dynamic CoreObject { get; set; }
+        public string Name { get; }
 
-        public dynamic ControllerTarget { get; set; }
+        public IdentStates IdentState { get; }
 
-        public dynamic SetExpandoBlockAttribute(object name, object value)
-        {
-            ((CoreObject)CoreObject).SetAttribute(Convert.ToString(name), value);
-            return null;
-        }
+        public OperandScope Scope => m_Block != null ? OperandScope.Global : OperandScope.Invalid;
 
-        public dynamic GetExpandoBlockAttribute(object name) => ((CoreObject)CoreObject).GetAttribute(Convert.ToString(name));
+        public IDBBlock IdentManager => this;
 
-        public IFeedbackContext FeedbackContext { get; set; }
+        public ICoreObject GetBlock() => m_Block;
 
-        ICoreObject IBlock.CoreObject { get { return CoreObject; } }
+        public IDBBlock Get(object nameOrNumber) => Equals(nameOrNumber?.ToString(), Name) ? this : null;
 
-        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
+        public override string ToString() => Name;
 
-        public object TargetContext { get; set; }
+        public string Display() => default;
+
+        Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope IIdent.Scope { get { return Scope; } }
     }
 }
