@@ -96,7 +96,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
 
         public bool IsTypeOf(Type type) => IsTypeOf((object)type);
 
-        public bool IsTypeOf(object p0) => p0 is Type type ? IsDerivedFrom(type) : p0 is string name && (FullName == name || FullName.EndsWith("." + name, StringComparison.Ordinal));
+        public bool IsTypeOf(object p0) => p0 is Type type ? IsDerivedFrom(type) : p0 is string name && (FullName == name || FullName.EndsWith("." + name, StringComparison.Ordinal) || (Type != null && FindHostType(name) is Type named && IsDerivedFrom(named)));
 
         /// <summary>True if the type names are the same, or their last parts are (ignoring case).</summary>
         public static bool SameType(string typeName, string typeFullName)
