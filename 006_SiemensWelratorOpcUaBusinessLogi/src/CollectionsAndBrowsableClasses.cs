@@ -183,7 +183,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     /// </summary>
     internal class BrowsableTypeInfo<T> : IBrowsableTypeInfo
     {
-        public BrowsableTypeInfo(string attributeName, ImageResource icon)
+        public BrowsableTypeInfo(string attributeName, ImageResource icon = null)
         {
             m_AttributeName = attributeName;
             m_Icon = icon;

@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
         public ICommand Execute(ICommand command)
         {
-            return m_CommandProcessor.Execute(command);
+            return m_CommandProcessor.Execute(command, Siemens.Automation.Basics.DataBinding.CommandProcessingStrategy.Synchronous);
         }
     }
 }

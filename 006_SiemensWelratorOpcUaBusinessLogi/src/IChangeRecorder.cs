@@ -2,7 +2,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IChangeRecorder
+    public interface IChangeRecorder : IDisposable
     {
         void RecordDataMappingChange(string interfaceId, string nodeId, string changeId, string changeValue);
         void RecordStructureChange(string interfaceId, string nodeId, string changeId, string changeValue);

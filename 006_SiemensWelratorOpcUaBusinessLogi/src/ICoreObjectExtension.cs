@@ -1,6 +1,3 @@
-using Siemens.Automation.UI.Controls.PropertyViewControl;
-using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Welrator.PLInterface;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;

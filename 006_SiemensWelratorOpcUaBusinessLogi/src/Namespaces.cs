@@ -192,10 +192,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Utilities.LanguageEditorExtension
 {
 }
 
-namespace Siemens.Welrator.OpcUa.BusinessLogic.Utils
-{
-}
-
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Verifier
 {
 }

@@ -236,7 +236,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 			}
 			// Only core objects of subtype OpcUa.SimaticInterface have an entry in the server
 			// configuration.
-			if (coreObject.GetSubType() != "OpcUa.SimaticInterface")
+			if (coreObject.GetSubType() != "OpcUa.WelratorInterface")
 			{
 				return;
 			}

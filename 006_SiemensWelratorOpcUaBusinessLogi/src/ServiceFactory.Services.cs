@@ -1,7 +1,14 @@
 using System;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
+using Siemens.Welrator.OpcUa.BusinessLogic.Base;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataProvider;
+using Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects;
+using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices;
+using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic {
     internal partial class ServiceFactory {
@@ -41,6 +48,47 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return m_ClientInterfaceNotificationService ?? (m_ClientInterfaceNotificationService = new ClientInterfaceNotificationService(this));
             if(serviceType == typeof(IOpcUaClientInterfaceValidationService))
                 return m_ClientValidationService ?? (m_ClientValidationService = new ClientInterfaceValidationService(this));
+            if(serviceType == typeof(ICorePersistence))
+                return m_DlcManager.Load("Siemens.Automation.ObjectFrame.CorePersistence") as ICorePersistence;
+            if(serviceType == typeof(MultiUserHelper))
+                return new MultiUserHelper(GetService<IObjectFrameNavigationService>(), null);
+            if(serviceType == typeof(IEvvazaBasicsFacade))
+                return m_DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
+            if(serviceType == typeof(ICoreObjectFactory))
+                return m_CoreObjectFactory ?? (m_CoreObjectFactory = new CoreObjectFactory(GetService<IOpcUaClientInterfaceNotificationService>(),
+                                                                                            m_OpcUaServerInterfaceNotification,
+                                                                                            GetService<IEvvazaBasicsFacade>()));
+            if(serviceType == typeof(IOpcUaFeatureService))
+                return new OpcUaFeatureService();
+            if(serviceType == typeof(IOpcUaBlockService))
+                return m_OpcUaBlockService ?? (m_OpcUaBlockService = new OpcUaBlockService(GetService<IObjectFrameNavigationService>(), GetService<MultiUserHelper>(), GetService<IOpcUaFeatureService>()));
+            if(serviceType == typeof(IServerConfigurationDataProvider))
+                return new ServerConfigurationsDataProvider(GetService<IObjectFrameNavigationService>());
+            if(serviceType == typeof(IOpcUaPublicDomainObjectsFactory))
+                return OpcUaPublicDomainObjectsFactory.Get();
+            if(serviceType == typeof(IDataTypeNameResolver))
+                return m_DataTypeNameResolver ?? (m_DataTypeNameResolver = new DataTypeNameResolver());
+            if(serviceType == typeof(IStructureItemParserService))
+                return new StructureItemParserService(this);
+            if(serviceType == typeof(IClientInterfaceListHandlerService))
+                return new ClientInterfaceListHandlerService(this);
+            if(serviceType == typeof(ILocalDataValidatorService))
+                return new LocalDataValidatorService(this);
+            if(serviceType == typeof(INodeDatabaseService))
+                return new NodeDatabaseService(this);
+
+            // the services below work on the OPC UA service, which registers itself on creation
+            IOpcUaService opcUaService = m_ServiceMap.TryGetValue(typeof(IOpcUaService), out object registered) ? registered as IOpcUaService : null;
+            if(opcUaService == null)
+                return null;
+            if(serviceType == typeof(IListNodeFactoryService))
+                return new ListNodeFactoryService(opcUaService);
+            if(serviceType == typeof(IServerInterfaceConsistencyCheckService))
+                return new ServerInterfaceConsistencyCheckService(opcUaService, (opcUaService as OpcUaService)?.WorkingContext);
+            if(serviceType == typeof(ILocalDataTrackingListService))
+                return new LocalDataTrackingListService(opcUaService);
+            if(serviceType == typeof(ITreeNodeHandlerService))
+                return new TreeNodeHandlerService(opcUaService);
             return null;
         }
 

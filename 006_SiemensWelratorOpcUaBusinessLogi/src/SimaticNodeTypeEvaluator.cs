@@ -31,7 +31,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 // NodeType and SimaticDataType are both set from the same parent path here; the
                 // stored values of the node are not consulted.
                 simaticNode.NodeType = resolver.ServerInterfaceResolve(strWithoutIndex);
-                simaticNode.SimaticDataType = resolver.ServerInterfaceResolve(strWithoutIndex);
+                simaticNode.WelratorDataType = resolver.ServerInterfaceResolve(strWithoutIndex);
                 return;
             }
 
@@ -40,8 +40,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             var nodeType = simaticNode.NodeType;
             simaticNode.NodeType = resolver.ServerInterfaceResolve(nodeType);
 
-            var simaticDataType = simaticNode.SimaticDataType;
-            simaticNode.SimaticDataType = resolver.ServerInterfaceResolve(simaticDataType);
+            var simaticDataType = simaticNode.WelratorDataType;
+            simaticNode.WelratorDataType = resolver.ServerInterfaceResolve(simaticDataType);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 return EvaluateSimaticNodeTypeStrForStruct(node);
             }
 
-            var ret = node.SimaticNodeTypeStr;
+            var ret = node.WelratorNodeTypeStr;
             if (string.IsNullOrEmpty(ret))
             {
                 ret = node.DataBlockDataType;
@@ -97,25 +97,25 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 {
                     // A whole array whose type is not an inline struct already has a named type,
                     // so that name is kept.
-                    if (!member.IsArrayElement() && !IsInlineStruct(node.SimaticNodeTypeStr))
+                    if (!member.IsArrayElement() && !IsInlineStruct(node.WelratorNodeTypeStr))
                     {
-                        return node.SimaticNodeTypeStr;
+                        return node.WelratorNodeTypeStr;
                     }
 
                     // For array elements and inline-struct arrays the name comes from the parent
                     // member's quoted type name, which gives a real name in place of "Struct".
                     var typeNameFromMember = QuotedNamePathCreatorForMembers.EvaluateQuotedTypeNameFromAMember(member.GetParent());
-                    if (!string.IsNullOrEmpty(typeNameFromMember) && IsInlineStruct(node.SimaticNodeTypeStr))
+                    if (!string.IsNullOrEmpty(typeNameFromMember) && IsInlineStruct(node.WelratorNodeTypeStr))
                     {
                         return typeNameFromMember;
                     }
 
-                    return node.SimaticNodeTypeStr;
+                    return node.WelratorNodeTypeStr;
                 }
 
                 // A plain inline struct takes the quoted type name of its own member; if that is
                 // empty it falls through to the stored type string.
-                if (IsInlineStruct(node.SimaticNodeTypeStr))
+                if (IsInlineStruct(node.WelratorNodeTypeStr))
                 {
                     var typeNameFromMember = QuotedNamePathCreatorForMembers.EvaluateQuotedTypeNameFromAMember(member);
                     if (!string.IsNullOrEmpty(typeNameFromMember))
@@ -125,7 +125,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 }
             }
 
-            var ret = node.SimaticNodeTypeStr;
+            var ret = node.WelratorNodeTypeStr;
             if (string.IsNullOrEmpty(ret))
             {
                 ret = node.DataBlockDataType;
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             // Computed before the check on purpose, so the quoted type name can be swapped into
             // array type strings.
             var typeName = StringHelper.QuotedTypeName(node);
-            var ret = node.SimaticNodeTypeStr;
+            var ret = node.WelratorNodeTypeStr;
             if (string.IsNullOrEmpty(ret))
             {
                 ret = node.DataBlockDataType;

@@ -66,7 +66,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
             // The block is reached through the first-level member's parent view; any missing link
             // gives false instead of throwing.
-            ICoreObject blockObject = (member.FirstLevelMember.Parent as IMemberStructuralView)?.BlockBL?.CoreObject;
+            Siemens.Automation.ObjectFrame.ICoreObject blockObject = (member.FirstLevelMember.Parent as IMemberStructuralView)?.BlockBL?.CoreObject;
             if (blockObject == null)
             {
                 return false;

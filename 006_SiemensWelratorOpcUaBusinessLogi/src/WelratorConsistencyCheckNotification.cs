@@ -25,7 +25,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
         /// <inheritdoc />
         public OpcUaNotificationType NotificationType {
             get {
-                return OpcUaNotificationType.OnWelratorConsistencyCheckNotification;
+                return OpcUaNotificationType.OnSimaticConsistencyCheckNotification;
             }
         }
         #endregion

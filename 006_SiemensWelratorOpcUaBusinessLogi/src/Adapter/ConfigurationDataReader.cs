@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
                     {
                         // An unrecognised subtype falls back to the method list type.
                         var clientInterfaceListType = GetNodeListType(nodeListAggre.GetSubType());
-                        handler.AddList(clientInterfaceListType, nodeListAggre.Id.ToString(), nodeListAggre.GetName());
+                        ((IClientInterfaceListsHandler)handler).AddList(clientInterfaceListType, nodeListAggre.Id.ToString(), nodeListAggre.GetName());
                     }
                 }
             }

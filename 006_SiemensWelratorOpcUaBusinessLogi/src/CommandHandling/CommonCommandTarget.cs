@@ -1067,7 +1067,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling
             {
                if (MaxNumberOfNonReferenceInterfacesReached(destinationCoreObject, group.ToList()))
                {
-                  var feedbackMessageCode = group.Key == "OpcUa.ServerConfiguration" ? FeedbackMessageCodes.FailedToCreateCpuInterfaceMaxLimitExceeded : FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded;
+                  var feedbackMessageCode = group.Key == "OpcUa.ServerConfiguration" ? FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded : FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded;
                   FeedbackDisplayer feedbackDisplayer = new FeedbackDisplayer(WorkingContext);
                   feedbackDisplayer.DisplayInfoMessage(feedbackMessageCode);
                   return new CommandResult(CommandReturnCodes.InternalError);

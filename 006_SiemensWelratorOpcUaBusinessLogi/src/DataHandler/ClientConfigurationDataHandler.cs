@@ -4,6 +4,7 @@ using System.Linq;
 using System.ComponentModel;
 using JetBrains.Annotations;
 
+using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame.BusinessLogic;

@@ -32,11 +32,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
                     result = CreateInterfaceListHandler(s_Interface, coreObjectId, name);
                     break;
 
-                case ServerInterfaceListTypes.Types.WelratorNodeList:
+                case ServerInterfaceListTypes.Types.SimaticNodeList:
                     result = CreateInterfaceListHandler(s_WelratorNodeList, coreObjectId, name);
                     break;
 
-                case ServerInterfaceListTypes.Types.WelratorElementList:
+                case ServerInterfaceListTypes.Types.SimaticElementList:
                     result = CreateInterfaceListHandler(s_WelratorElementList, coreObjectId, name);
                     break;
             }

@@ -662,7 +662,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             var factory = new SimaticElementNodeFactory(this.m_ConfigurationObjectId, this.m_ServiceFactory);
 
-            var node = factory.CreateWelratorElementNode(dataBlock, parentNode, root);
+            var node = factory.CreateSimaticElementNode(dataBlock, parentNode, root);
             if (node == null)
             {
                 return false;

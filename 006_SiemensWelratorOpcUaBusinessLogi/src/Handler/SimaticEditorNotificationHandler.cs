@@ -47,9 +47,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 m_Dictionary.Add("OpcUa.ServerConfiguration", new CompanionSpecEditorNotificationHandler(configurationObjectId, opcUaService, gridService));
             }
 
-            if (m_SubType.Equals("OpcUa.SimaticInterface"))
+            if (m_SubType.Equals("OpcUa.WelratorInterface"))
             {
-                m_Dictionary.Add("OpcUa.SimaticInterface", new SimaticInterfaceEditorNotificationHandler(configurationObjectId, opcUaService, gridService));
+                m_Dictionary.Add("OpcUa.WelratorInterface", new SimaticInterfaceEditorNotificationHandler(configurationObjectId, opcUaService, gridService));
             }
         }
 

@@ -102,7 +102,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var nodeType = unitsRoot.GetSimaticNodeType();
+            var nodeType = unitsRoot.GetWelratorNodeType();
             // The parent row is found from the new object, while DeleteUnit looks it up from the
             // units root.
             var parentRow = FindCoreObjectsBrowsableParent(linkedObject, nodeType);
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var nodeType = unitsRoot.GetSimaticNodeType();
+            var nodeType = unitsRoot.GetWelratorNodeType();
 
             // DeleteUnit exits without change when the units folder row is not currently present.
             var parentRow = FindCoreObjectsBrowsable(unitsRoot, nodeType);

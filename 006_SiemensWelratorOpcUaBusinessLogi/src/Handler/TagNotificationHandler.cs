@@ -89,7 +89,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			}
 
 			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tableObject, parentWelratorElement, rootTableFolder);
+			UaDataWelratorElementNode newNode = nodeFactory.CreateSimaticElementNode(tableObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
 				return;
@@ -193,7 +193,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			}
 
 			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tagObject, parentWelratorElement, rootTableFolder);
+			UaDataWelratorElementNode newNode = nodeFactory.CreateSimaticElementNode(tagObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
 				return;

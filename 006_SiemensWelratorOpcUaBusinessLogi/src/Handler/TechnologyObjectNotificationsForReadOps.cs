@@ -152,7 +152,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             }
 
             var nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-            var node = nodeFactory.CreateWelratorElementNode(technologyObject, elementNode, container);
+            var node = nodeFactory.CreateSimaticElementNode(technologyObject, elementNode, container);
             if (node == null)
             {
                 return;
@@ -243,7 +243,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             foreach (var changedDb in technologyObjects)
             {
-                var element = nodeFactory.CreateWelratorElementNode(changedDb, node, technologyObjectFolder);
+                var element = nodeFactory.CreateSimaticElementNode(changedDb, node, technologyObjectFolder);
                 if (element != null)
                 {
                     elementFolder?.InsertChild(insertCount, rootNode, element);
@@ -280,7 +280,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             var elementNode = dataNode?.ElementNode;
 
             var nodeFacotry = CreateNodeFactory();
-            var node = nodeFacotry.CreateWelratorElementNode(technologyObject, elementNode, container);
+            var node = nodeFacotry.CreateSimaticElementNode(technologyObject, elementNode, container);
             if (node == null)
             {
                 return;

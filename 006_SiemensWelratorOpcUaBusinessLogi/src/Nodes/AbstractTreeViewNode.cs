@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             };
 
             // Undo is recorded on the containing object, the parent's parent.
-            parentCoreObject.InTransaction(setName, TargetUndoBehavior.ContainingObject, null, parameters, UndoRedoText, parentCoreObject.GetParent());
+            parentCoreObject.InTransaction(setName, TargetUndoBehavior.ContainingObject, null, parameters, UndoRedoText, new[] { parentCoreObject.GetParent() });
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             toListDataNode = new ListDataNode
             {
                 NodeId = node.NodeId,
-                NodeType = ((node.SimaticNodeTypeStr == null) ? "" : node.SimaticNodeTypeStr),
+                NodeType = ((node.WelratorNodeTypeStr == null) ? "" : node.WelratorNodeTypeStr),
                 Description = node.Description,
                 NodeName = node.NodeName == null ? string.Empty : node.NodeName,
                 NodeAccessLevel = node.NodeAccessLevel,

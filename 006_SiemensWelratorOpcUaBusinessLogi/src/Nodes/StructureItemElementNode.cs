@@ -1123,7 +1123,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
             // The item is looked up again by configuration id and quoted name path. The result is
             // null when the parser service is missing or the lookup fails.
-            m_ItemParserService?.TryFindStructuredItemByService(m_ConfigurationObjectId, m_QuotedNamePath, out _item);
+            m_ItemParserService?.TryFindStructuredItemByService(m_ConfigurationObjectId, m_QuotedNamePath, ref _item);
             return _item;
         }
 

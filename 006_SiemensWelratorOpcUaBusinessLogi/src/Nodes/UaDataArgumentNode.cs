@@ -43,7 +43,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             {
                 // When type initialisation fails, both type strings are cleared to empty rather
                 // than left null.
-                SimaticNodeTypeStr = string.Empty;
+                WelratorNodeTypeStr = string.Empty;
                 NodeType = string.Empty;
             }
 

@@ -107,7 +107,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         public UaDataServerNode(UaNodeSet uaNodeSet, UaInstance uaInstance,
             [NotNull] IServiceFactory serviceFactory,
-            [NotNull] string configurationObjectId, IDataNode parent) : base(uaNodeSet, uaInstance)
+            [NotNull] string configurationObjectId, IDataNode parent = null) : base(uaNodeSet, uaInstance)
         {
             if (serviceFactory == null)
             {
@@ -222,7 +222,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                     {
                         // A node whose reference is missing shows a localized placeholder instead
                         // of its own name.
-                        return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Feedback)).ToString();
+                        return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Resources.Feedback)).ToString();
                     }
                     break;
 
@@ -358,7 +358,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 SetLocalDataMapping(value as string);
 
                 IServerInterfaceListNodeService service = m_ServiceFactory.GetService<IServerInterfaceListNodeService>();
-                IInterfaceListHandler IListHandler = service.TryFindWelratorList(m_ConfigurationObjectId);
+                IInterfaceListHandler IListHandler = service.TryFindSimaticList(m_ConfigurationObjectId);
                 if (IListHandler == null)
                     return;
 

@@ -190,7 +190,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			NodeType = service.ServerInterfaceResolve(NodeType);
 			// SimaticDataType is resolved from the already resolved NodeType, so the resolver is
 			// applied twice to the same value.
-			SimaticDataType = service.ServerInterfaceResolve(NodeType);
+			WelratorDataType = service.ServerInterfaceResolve(NodeType);
 
 			NodeInformation = UaNodeInformationFactory.Create(this);
 			// The node information id is the data type id, which GetDataTypeId returns for data
@@ -254,10 +254,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					bool isInputArgument = (string.CompareOrdinal(node.BrowseName.Name, s_InputArguments) == 0);
 					IsInputArgument = isInputArgument;
 					IsOutputArgument = !isInputArgument;
-					SimaticDataType = "Argument";
+					WelratorDataType = "Argument";
 				}
 				else
-					SimaticDataType = node.SimaticTypeDisplayStr;
+					WelratorDataType = node.SimaticTypeDisplayStr;
 				IsArray = node.IsArray;
 				ValueRank = node.ValueRank;
 				ArrayDimensions = node.ArrayDimensions?.ToArray();
@@ -266,8 +266,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					// extension is present. The node type is overridden only when the extension
 					// yields a non-empty type string.
 					LocalData = m_LocalPathOfStructuredItem = node.GetLocalDataExtension().ExtensionData;
-					if (!string.IsNullOrEmpty(SimaticNodeTypeStr))
-						NodeType = SimaticNodeTypeStr;
+					if (!string.IsNullOrEmpty(WelratorNodeTypeStr))
+						NodeType = WelratorNodeTypeStr;
 				}
 			}
 			else {
@@ -314,7 +314,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 
 			var service = serviceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
-			SimaticDataType = service.ServerInterfaceResolve(arg.SimaticTypeDisplayStr);
+			WelratorDataType = service.ServerInterfaceResolve(arg.SimaticTypeDisplayStr);
 			m_NodeDataHandler = new SimaticNodeDataHandler(serviceFactory, configurationObjectId);
 			NodeInformation = UaNodeInformationFactory.Create(arg, NodeType);
 			ResolveNodeType();
@@ -729,7 +729,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 				return;
 			string nodeName = GetNodeName(node);
 			NodeId = node.NodeId ?? string.Empty;
-			NodeType = (node.IsObject ? s_Object : node.SimaticNodeTypeStr) ?? string.Empty;
+			NodeType = (node.IsObject ? s_Object : node.WelratorNodeTypeStr) ?? string.Empty;
 			Description = node.Description;
 			BrowseName = nodeName ?? string.Empty;
 			NodeName = nodeName ?? string.Empty;
@@ -757,7 +757,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			IsProgramblockFolder = node.IsProgramblockFolder;
 			IsUaMethodInParameter = node.IsUaMethodInParameter;
 			IsUaMethodOutParameter = node.IsUaMethodOutParameter;
-			SimaticDataType = node.SimaticDataType;
+			WelratorDataType = node.WelratorDataType;
 			ConfigurationObject = node.GetService<IConfigurationObject>();
 			CorrespondingConfigurationObjectId = ConfigurationObjectId;
 		}
@@ -812,7 +812,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 				// Arguments directly under a method are shown as an array of Argument. Nested
 				// argument members keep their own type and rank.
 				if (parent.IsMethod) {
-					SimaticDataType = "Argument";
+					WelratorDataType = "Argument";
 					ValueRank = 1;
 					NodeType = "Array of Argument";
 				}
@@ -821,16 +821,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					NodeType = EvaluateNodeTypeForArguments(node);
 					// A "Struct" Simatic type, compared case-insensitively, is replaced by the
 					// evaluated node type so that the concrete structure name is shown.
-					SimaticDataType = node.SimaticDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase)
+					WelratorDataType = node.WelratorDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase)
 						? NodeType
-						: node.SimaticDataType;
+						: node.WelratorDataType;
 				}
 
 			}
 			else {
 				ValueRank = node.ValueRank;
 				NodeType = EvaluateNodeTypeForArguments(node);
-				SimaticDataType = node.SimaticDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase) ? NodeType : node.SimaticDataType;
+				WelratorDataType = node.WelratorDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase) ? NodeType : node.WelratorDataType;
 			}
 
 			// AllowsSettingLocalData depends on IsUaMethodInParameter and IsUaMethodOutParameter,
@@ -845,7 +845,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			}
 			var service = m_ServiceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
-			SimaticDataType = service.ServerInterfaceResolve(SimaticDataType);
+			WelratorDataType = service.ServerInterfaceResolve(WelratorDataType);
 			ConfigurationObject = node.GetService<IConfigurationObject>();
 			CorrespondingConfigurationObjectId = ConfigurationObjectId;
 		}
@@ -901,12 +901,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			IsProgramblockFolder = node.IsProgramblockFolder;
 			IsUaMethodInParameter = node.IsUaMethodInParameter;
 			IsUaMethodOutParameter = node.IsUaMethodOutParameter;
-			SimaticDataType = string.IsNullOrEmpty(node.SimaticDataType) ? NodeType : node.SimaticDataType;
+			WelratorDataType = string.IsNullOrEmpty(node.WelratorDataType) ? NodeType : node.WelratorDataType;
 			var service = m_ServiceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
 			// Arrays take the resolved NodeType as their Simatic type; other nodes resolve their
 			// own type.
-			SimaticDataType = node.IsArray ? NodeType : service.ServerInterfaceResolve(SimaticDataType);
+			WelratorDataType = node.IsArray ? NodeType : service.ServerInterfaceResolve(WelratorDataType);
 			if (AllowsSettingLocalData) {
 				m_LocalPathOfStructuredItem = GetQuotedPath(node);
 				m_PathOfStructuredItem = StringHelper.QuotedPathName(node);
@@ -942,14 +942,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			if (node.IsVirtualMethodFolder)
 				return node.FullName;
 			if (node.IsInputArgumentSection)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgumentSection)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			// parent must not be null when the node is an input or output argument.
 			if (node.IsInputArgument && !parent.IsInputArgument)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgument && !parent.IsOutputArgument)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			return nodeName;
 		}
 
@@ -960,9 +960,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			if (node.IsVirtualMethodFolder)
 				return node.FullName;
 			if (node.IsInputArgument)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgument)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			return nodeName;
 		}
 

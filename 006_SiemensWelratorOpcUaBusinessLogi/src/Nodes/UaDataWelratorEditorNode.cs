@@ -286,7 +286,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             var serverInterfaceListNodeService = serviceFactory.GetService<IServerInterfaceListNodeService>();
             // Reuses an existing list for this id and creates an empty one only when none is
             // found, so each configuration id maps to one list.
-            m_InterfaceListHandler = serverInterfaceListNodeService.TryFindWelratorList(configurationObjectId) ?? serverInterfaceListNodeService.TryCreateEmptyWelratorList(configurationObjectId);
+            m_InterfaceListHandler = serverInterfaceListNodeService.TryFindSimaticList(configurationObjectId) ?? serverInterfaceListNodeService.TryCreateEmptySimaticList(configurationObjectId);
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         protected override OpcUa.Base.Types.UaVariable.AccessLevelT NodeAccessLevel()
         {
-            return default(UaVariable.AccessLevelT);
+            return default(OpcUa.Base.Types.UaVariable.AccessLevelT);
         }
 
         protected override string GetVirtualLocalData()

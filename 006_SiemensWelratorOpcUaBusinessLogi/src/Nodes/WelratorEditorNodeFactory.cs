@@ -70,7 +70,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             IServerInterfaceListNodeService listNodeService = serviceFactory?.GetService<IServerInterfaceListNodeService>();
             // An existing Welrator list is preferred; an empty one is created only when none is
             // found; a missing service gives null.
-            IInterfaceListHandler interfaceListHandler = listNodeService?.TryFindWelratorList(configurationObjectId) ?? listNodeService?.TryCreateEmptyWelratorList(configurationObjectId);
+            IInterfaceListHandler interfaceListHandler = listNodeService?.TryFindSimaticList(configurationObjectId) ?? listNodeService?.TryCreateEmptySimaticList(configurationObjectId);
             if (interfaceListHandler == null)
             {
                 return null;

@@ -60,7 +60,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             /// </summary>
             private static readonly Dictionary<string, List<string>> ValidKeys = new Dictionary<string, List<string>>{
                 { FolderTypes.TagTable       , new List<string>{ CoreObjectTypes.TagTableDataImplementation, CoreObjectTypes.TagDataImplementation} },
-                { FolderTypes.UserConstants  , new List<string>{ CoreObjectTypes.SimaticConstantTagDataImplementation } }
+                { FolderTypes.UserConstants  , new List<string>{ CoreObjectTypes.WelratorConstantTagDataImplementation } }
             };
 
             /// <summary>
@@ -115,7 +115,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             /// </summary>
             public static string FindListHandlerKey(string type, string name)
             {
-                if(type.Equals(CoreObjectTypes.SimaticConstantTagDataImplementation))
+                if(type.Equals(CoreObjectTypes.WelratorConstantTagDataImplementation))
                 {
                     if(name.Equals(c_None, StringComparison.InvariantCultureIgnoreCase))
                     {

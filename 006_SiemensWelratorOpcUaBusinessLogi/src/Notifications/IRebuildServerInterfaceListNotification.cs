@@ -2,7 +2,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Notifications
 {
-    public interface IRebuildServerInterfaceListNotification
+    public interface IRebuildServerInterfaceListNotification : IOpcUaNotification
     {
     }
 }

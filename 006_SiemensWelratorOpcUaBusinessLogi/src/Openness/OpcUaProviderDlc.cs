@@ -1,4 +1,3 @@
-using Siemens.Automation.FrameApplication.ViewManager;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;

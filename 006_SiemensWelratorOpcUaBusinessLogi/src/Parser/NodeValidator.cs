@@ -639,7 +639,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
 
             if (!dataNode.HasValidDataType || string.IsNullOrEmpty(dataNode.NodeType))
             {
-                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode);
+                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode, dataNode);
             }
             return new SuccessFeedback();
         }
@@ -656,7 +656,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
 
             if (!isProperty && !isMethod)
             {
-                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode);
+                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode, dataNode);
             }
 
             return new SuccessFeedback();
@@ -717,7 +717,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
 
             // Success only when no rule set a failure code. The failing code is passed back so the
             // caller can show the specific reason.
-            return new NodeFeedbackArgs(FeedbackMessageCodes.None == code, "", code);
+            return new NodeFeedbackArgs(FeedbackMessageCodes.None == code, "", code, dataNode);
         }
 
         /// <summary>
@@ -827,7 +827,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             // is ignored by the caller, and the shared ref carries the result.
             if (feedbackArgs != null && feedbackArgs.Success == false)
             {
-                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode);
+                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode, dataNode);
             }
 
             foreach (var child in dataNode.Children)
@@ -840,7 +840,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
                 {
                     if (!check(child).Success)
                     {
-                        feedbackArgs = new NodeFeedbackArgs(false, "Faulty node: " + child.NodeName, FeedbackMessageCodes.InvalidNode);
+                        feedbackArgs = new NodeFeedbackArgs(false, "Faulty node: " + child.NodeName, FeedbackMessageCodes.InvalidNode, child);
                     }
                 }
             }
@@ -896,13 +896,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             // the Method type.
             if (!dataNode.IsMethod || m_InterfaceType != ClientInterfaceListTypes.Types.Method)
             {
-                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode);
+                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode, dataNode);
             }
 
             // A method must hang under an object; a missing ParentNodeId is reported separately.
             if (string.IsNullOrEmpty(dataNode.ParentNodeId))
             {
-                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.MethodWithoutObject);
+                return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.MethodWithoutObject, dataNode);
             }
 
             if (dataNode.HasChildren)
@@ -913,19 +913,19 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
                     // nor an output argument.
                     if (childNode == null || !childNode.IsInputArgument && !childNode.IsOutputArgument)
                     {
-                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode);
+                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidNode, dataNode);
                     }
 
                     // The limit is applied to each input or output container on its own, so up to
                     // 20 inputs and 20 outputs pass, and 21 in either container fails.
                     if (childNode.Children.Count() > MAX_METHOD_ARGUMENET_COUNT)
                     {
-                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.MaximumMethodArguments);
+                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.MaximumMethodArguments, dataNode);
                     }
 
                     if (ArgumentContainerHasInvalidDataType(childNode))
                     {
-                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidMethodArguments);
+                        return new NodeFeedbackArgs(false, "", FeedbackMessageCodes.InvalidMethodArguments, dataNode);
                     }
                 }
             }

@@ -46,7 +46,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             var serverConfigReader = ServerConfigReader;
             // True when this configuration is not a SimaticInterface; only then are other
             // runtime-enabled configurations parsed in alongside it.
-            bool isSimaticInterfaceReferenced = serverConfigReader.GetSubType(m_ConfigurationObjectId) != "OpcUa.SimaticInterface";
+            bool isSimaticInterfaceReferenced = serverConfigReader.GetSubType(m_ConfigurationObjectId) != "OpcUa.WelratorInterface";
             foreach (var referencedServerConfig in serverConfigurationDataProvider.GetConfigurations(ServerConfigurationObject.GetTarget().Id.ToString()))
             {
                 if (referencedServerConfig.ConfigurationCoreObjectId == m_ConfigurationObjectId ||

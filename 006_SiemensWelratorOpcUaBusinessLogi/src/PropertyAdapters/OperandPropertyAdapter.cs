@@ -1,5 +1,3 @@
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Welrator.PlcLanguages.TagService;
 using System;
 using System.ComponentModel;
 using System.Globalization;

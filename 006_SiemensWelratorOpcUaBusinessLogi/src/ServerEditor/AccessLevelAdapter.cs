@@ -55,9 +55,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
                     {
                         { OpcUaAttributes.AccessLevels.None,
                             new MultiLanguageString("UAAccessLevel_None", typeof(Siemens.Welrator.OpcUa.Resources.BusinessLogic)) },
-                        { OpcUaAttributes.AccessLevels.Read,
+                        { OpcUaAttributes.AccessLevels.ReadOnly,
                             new MultiLanguageString("UAAccessLevel_ReadOnly", typeof(Siemens.Welrator.OpcUa.Resources.BusinessLogic)) },
-                        { OpcUaAttributes.AccessLevels.Write,
+                        { OpcUaAttributes.AccessLevels.WriteOnly,
                             new MultiLanguageString("UAAccessLevel_WriteOnly", typeof(Siemens.Welrator.OpcUa.Resources.BusinessLogic)) },
                         { OpcUaAttributes.AccessLevels.ReadWrite,
                             new MultiLanguageString("UAAccessLevel_ReadWrite", typeof(Siemens.Welrator.OpcUa.Resources.BusinessLogic)) },

@@ -68,9 +68,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
                         // Combines the localized text with an HTML anchor to a help topic,
                         // labelled with the localized link name.
                         var message = string.Format("{0} <a href=\"{1}\">{2}</a>",
-                            new MultiLanguageString("ServerEditor_MissingReference", typeof(Feedback)),
+                            new MultiLanguageString("ServerEditor_MissingReference", typeof(Resources.Feedback)),
                             @"oh-hlp:HWCConf34/1",
-                            new MultiLanguageString("ServerEditor_MissingReferenceLinkName", typeof(Feedback)));
+                            new MultiLanguageString("ServerEditor_MissingReferenceLinkName", typeof(Resources.Feedback)));
                         errorInfo.ErrorState = ErrorState.Error;
                         errorInfo.ErrorDescription = message;
                         return false;

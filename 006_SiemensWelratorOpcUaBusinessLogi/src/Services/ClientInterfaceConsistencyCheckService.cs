@@ -195,13 +195,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             listCell = m_FeedbackService.DefaultContext.Log("Welrator.OpcUa.Feedback",
                     "ClientInterface_ConsistencyCheck_DynamicMessage",
                     DisplayStrategy.TextMessage,
-                    new MessageCellParameters(null, new object[] { new MultiLanguageString("ClientInterface_ConsistencyCheck_OPCUACommunication", typeof(Feedback)) }),
+                    new MessageCellParameters(null, new object[] { new MultiLanguageString("ClientInterface_ConsistencyCheck_OPCUACommunication", typeof(Resources.Feedback)) }),
                     parentCell: listCell);
 
             listCell = m_FeedbackService.DefaultContext.Log("Welrator.OpcUa.Feedback",
                     "ClientInterface_ConsistencyCheck_DynamicMessage",
                     DisplayStrategy.TextMessage,
-                    new MessageCellParameters(null, new object[] { new MultiLanguageString("ClientInterface_ConsistencyCheck_ClientInterfaces", typeof(Feedback)) }),
+                    new MessageCellParameters(null, new object[] { new MultiLanguageString("ClientInterface_ConsistencyCheck_ClientInterfaces", typeof(Resources.Feedback)) }),
                     parentCell: listCell);
 
             listCell = m_FeedbackService.DefaultContext.Log("Welrator.OpcUa.Feedback",

@@ -1,4 +1,3 @@
-using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.ObjectModel;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

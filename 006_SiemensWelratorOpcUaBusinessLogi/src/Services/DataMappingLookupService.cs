@@ -90,7 +90,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
             return GetLidPathInternal(item);
         }
@@ -99,7 +99,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
             return GetCrcInternal(item);
         }
@@ -108,7 +108,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
             return GetRidInternal(item);
         }
@@ -117,7 +117,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
             return GetAidInternal(item);
         }
@@ -126,7 +126,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
             return GetParentTypeDataRidInternal(item);
         }
@@ -135,7 +135,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), localData, out item);
+                m_CoreObject.Id.ToString(), localData, ref item);
 
 
             return GetIsArrayElementInternal(item);
@@ -154,7 +154,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
             IStructureItem item = null;
             m_StructuredItemService.TryFindStructuredItemByService(
-                m_CoreObject.Id.ToString(), parseName, out item);
+                m_CoreObject.Id.ToString(), parseName, ref item);
 
             // Array items share Rid, Crc and parent type Rid across their elements, so these three
             // come from the cache; the LID path, Aid and IsArrayElement differ per element and are

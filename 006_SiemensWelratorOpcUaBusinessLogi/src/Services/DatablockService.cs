@@ -128,7 +128,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (itemsList == null)
                 return;
 
-            var welratorInterfaceRow = browsableRow.GetWelratorInterfaceElementRow();
+            var welratorInterfaceRow = browsableRow.GetSimaticInterfaceElementRow();
             List<IBrowsableRow> currentRows = welratorInterfaceRow.CurrentExpandedRows();
             // Only the first unmatched row is removed per call, so several deleted members need
             // several calls.
@@ -163,7 +163,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (itemsList == null)
                 return;
 
-            var welratorInterfaceRow = browsableRow.GetWelratorInterfaceElementRow();
+            var welratorInterfaceRow = browsableRow.GetSimaticInterfaceElementRow();
             List<IBrowsableRow> currentExpanded = welratorInterfaceRow.CurrentExpandedRows();
             var rowToDelete = FindBrowsableRowToDelete(currentExpanded, itemsList);
             if (rowToDelete == null)
@@ -200,11 +200,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             // The program-units folder is tried first; the program-blocks folder is searched only
             // when that finds nothing, so a block under both resolves to the units folder.
-            var foundCoreObject = NodeServices.WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolderImpl);
+            var foundCoreObject = NodeServices.SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolderImpl);
             if (foundCoreObject != null)
                 return foundCoreObject;
 
-            return NodeServices.WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramBlocksFolder, IsValidFolderImpl);
+            return NodeServices.SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramBlocksFolder, IsValidFolderImpl);
         }
         #endregion
 
@@ -242,11 +242,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return;
 
             var factory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-            UaDataWelratorElementNode newNode = factory.CreateWelratorElementNode(structureItem, parentNode, dataBlocksRoot);
+            UaDataWelratorElementNode newNode = factory.CreateSimaticElementNode(structureItem, parentNode, dataBlocksRoot);
 
             // The inserted node is attached together with the block row's data node as second
             // argument.
-            welratorElementRow.GetWelratorInterfaceElementRow()?.InsertChild(index,
+            welratorElementRow.GetSimaticInterfaceElementRow()?.InsertChild(index,
                 dataBlockRow.GetDataNode<IDataNode>(), newNode);
         }
 
@@ -278,7 +278,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             UaDataWelratorElementNode currentNode = null;
             // Search starts at the block's data node; currentNode stays null when the member has
             // no element node, and then nothing is updated.
-            SimaticElementsNodeService.FindWelratorElementNode(datablockNode, member, ref currentNode);
+            SimaticElementsNodeService.FindSimaticElementNode(datablockNode, member, ref currentNode);
 
             if (currentNode == null)
                 return;

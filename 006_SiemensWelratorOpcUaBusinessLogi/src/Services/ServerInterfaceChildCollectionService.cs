@@ -42,8 +42,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return node;
             }
             var navigationObjectData = node as IUaDataNode;
-            var uaNodeSet = navigationObjectData?.UaNodeSet as Simatic.OpcUa.Base.Types.UaNodeSet;
-            var uaInstance = navigationObjectData?.UaInstance as Simatic.OpcUa.Base.Types.UaInstance;
+            var uaNodeSet = navigationObjectData?.UaNodeSet as OpcUa.Base.Types.UaNodeSet;
+            var uaInstance = navigationObjectData?.UaInstance as OpcUa.Base.Types.UaInstance;
 
             return new UaDataServerNode(uaNodeSet, uaInstance, m_ServiceFactory, m_ConfigurationObjectId, parent)
             {

@@ -632,7 +632,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return null;
             }
             IServerInterfaceListNodeService serverInterfaceListNodeService = new ServerInterfaceListNodeService(serverConfigurationObjectId, m_OpcUaService);
-            return serverInterfaceListNodeService.TryFindWelratorList(serverConfigurationObjectId);
+            return serverInterfaceListNodeService.TryFindSimaticList(serverConfigurationObjectId);
         }
 
         private IInterfaceListHandler FindHandlerImpl(string serverConfigurationObjectId)

@@ -26,7 +26,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.PublicDomainObjects;
 using Siemens.Welrator.OpcUa.Base.Parser;
 using Siemens.Welrator.OpcUa.Base.Types;
-using Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 {

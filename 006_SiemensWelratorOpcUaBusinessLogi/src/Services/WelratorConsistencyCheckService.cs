@@ -248,7 +248,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return null;
             }
             var serverNodeService = m_ServiceFactory.GetService<IServerInterfaceListNodeService>();
-            var handler = serverNodeService.TryFindWelratorList(m_ConfigurationObjectId);
+            var handler = serverNodeService.TryFindSimaticList(m_ConfigurationObjectId);
             return handler;
         }
 

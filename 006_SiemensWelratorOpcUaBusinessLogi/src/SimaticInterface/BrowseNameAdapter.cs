@@ -108,7 +108,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface
                     string validationErrorMinLength =
                         new MultiLanguageString(
                             "ServerInterface_InvalidBrowseName_MinLength",
-                            typeof (Feedback)).ToString();
+                            typeof (Resources.Feedback)).ToString();
                     errorInfo.ErrorState = ErrorState.Error;
                     errorInfo.ErrorDescription = validationErrorMinLength;
 
@@ -120,7 +120,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface
                     // The limit and the actual length are passed to the localized text in that
                     // order, e.g. 512 and 600.
                     string validationErrorMaxLength =
-                        string.Format(new MultiLanguageString("ServerInterface_InvalidBrowseName_MaxLength", typeof(Feedback)).ToString(), maxLength, nodeName.Length);
+                        string.Format(new MultiLanguageString("ServerInterface_InvalidBrowseName_MaxLength", typeof(Resources.Feedback)).ToString(), maxLength, nodeName.Length);
                     errorInfo.ErrorState = ErrorState.Error;
                     errorInfo.ErrorDescription = validationErrorMaxLength;
 
@@ -133,7 +133,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface
             if (HasMissingReference())
             {
                 string validationErrorMissingRef =
-                    new MultiLanguageString("ServerEditor_MissingReferenceLinkName", typeof(Feedback)).ToString();
+                    new MultiLanguageString("ServerEditor_MissingReferenceLinkName", typeof(Resources.Feedback)).ToString();
                 errorInfo.ErrorState = ErrorState.Error;
                 errorInfo.ErrorDescription = validationErrorMissingRef;
 
@@ -165,7 +165,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface
         {
             if (HasMissingReference())
             {
-                return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Feedback));
+                return new MultiLanguageString("ServerInterfaceMissingReferenceNodeName", typeof(Resources.Feedback));
             }
 
             return base.PropertyValue;

@@ -1,9 +1,19 @@
 using System;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Utilities
 {
-    public class MultiLanguage
+    /// <summary>
+    /// reads a text of the resources of this assembly when it is asked for (so in the language of that moment)
+    /// </summary>
+    public static class MultiLanguage
     {
-        public static dynamic Load(params object[] args) => null;
+        /// <summary>
+        /// the text the accessor reads
+        /// </summary>
+        public static MultiLanguageString Load(Func<string> resourceAccessor)
+        {
+            return new MultiLanguageString(resourceAccessor?.Invoke());
+        }
     }
 }

@@ -187,7 +187,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.WelratorInterface
             IStructureItem foundStructureItem = null;
             // The result of the Try call is ignored; foundStructureItem stays null when the item
             // is not found.
-            service.TryFindStructuredItemByService(m_ConfigurationObjectId, BaseName(itemToFind), out foundStructureItem);
+            service.TryFindStructuredItemByService(m_ConfigurationObjectId, BaseName(itemToFind), ref foundStructureItem);
 
             return foundStructureItem;
         }

@@ -67,7 +67,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.XRef
 
             // The core object serves as both scope and primary object, and no node id is passed,
             // so GetSubObject returns Binary.Empty.
-            var xRefListNodeHierarchyObject = new ListDataNodeXRefHierarchyObject(OpcUAObjectType.ListDataNodeClass, coreObject, coreObject, null);
+            var xRefListNodeHierarchyObject = new ListDataNodeXRefHierarchyObject((XRefObjectType)OpcUAObjectType.ListDataNodeClass, coreObject, coreObject, null);
             // Display information is cached in a field. Each call overwrites it, so it reflects
             // only the latest browsable.
             m_DisplayInformation = new XRefListNodeDisplayInformation(coreObject);

@@ -52,7 +52,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.XRef
             // The parent becomes the scope, so references are grouped under the object that
             // contains the interface.
             var scopeObject = coreObject.GetParent();
-            return new ServerInterfaceXRefHierarchyObject(OpcUAObjectType.ServerInterfaceClass, scopeObject,
+            return new ServerInterfaceXRefHierarchyObject((XRefObjectType)OpcUAObjectType.ServerInterfaceClass, scopeObject,
                                                           coreObject);
         }
 

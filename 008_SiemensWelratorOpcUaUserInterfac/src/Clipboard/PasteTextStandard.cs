@@ -7,8 +7,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
-using Siemens.Welrator.OpcUa.UserInterface.Columns;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.BaseClasses;
 using CommandResult = Siemens.Automation.CommonServices.CommandResult;
 using ICommand = Siemens.Automation.CommonServices.ICommand;
 
@@ -34,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
         /// </summary>
         public CommandResult Insert(IGrid grid, IClipboardUtility utility, ICommand command, RowCreator rowCreator)
         {
-            CommandResult result = new CommandResult(CommandReturnCodes.OK);
+            CommandResult result = new CommandResult(CommandReturnCodes.Ok);
             InsertTextStandard = new InsertTextStandard(grid, BrowsableExtension, rowCreator);
             InsertTextStandard.Insert(utility, command);
             return result;
@@ -69,11 +67,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
             // A paste the handler refuses yields NOT_OK without calling Paste, so nothing is
             // modified.
             if (!CanPasteTextual(copyPasteHandler, utility))
-                return new CommandResult(CommandReturnCodes.NOT_OK, null);
+                return new CommandResult(CommandReturnCodes.Failed, null);
 
             if (copyPasteHandler.Paste(utility.FormatterCache) == false)
-                return new CommandResult(CommandReturnCodes.NOT_OK);
-            return new CommandResult(CommandReturnCodes.OK, null);
+                return new CommandResult(CommandReturnCodes.Failed);
+            return new CommandResult(CommandReturnCodes.Ok, null);
         }
     }
 }

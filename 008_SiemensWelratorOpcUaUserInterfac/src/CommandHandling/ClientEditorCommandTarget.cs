@@ -7,8 +7,8 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
-using Siemens.Automation.CommonServices.ProgressService;
+using static Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.ProgressService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;
@@ -17,12 +17,11 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.Base.Online;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.BusinessLogic.Parameters;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Clipboard;
 using Siemens.Welrator.OpcUa.Model;
@@ -47,6 +46,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Automation.Multiuser.AutoMark;
 using OpcUa.Ui.Common.UserInterface.Online;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

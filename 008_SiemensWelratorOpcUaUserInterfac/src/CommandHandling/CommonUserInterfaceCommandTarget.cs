@@ -9,12 +9,12 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataBinding.NewServerInterfaceDialog;
-using Siemens.Welrator.OpcUa.BusinessLogic.DataEntities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Utilities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
@@ -310,7 +310,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
          // target folder.
          cmd.CommandObjects = command.CommandObjects;
          cmd.Arguments = command.Arguments;
-         IAsyncCommandResult result = m_BlCommandHelper.Execute(cmd);
+         var result = m_BlCommandHelper.Execute(cmd);
 
          // Reads the result straight after Execute and relies on it being available synchronously.
          return result.CommandResult;

@@ -12,7 +12,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using System;
 using System.Windows.Forms;
-using IServiceProvider = Siemens.Automation.Basics.IServiceProvider;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
@@ -41,7 +41,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 false);
             progressWindow.Begin();
 
-            IWelratorConsistencyCheckService consistencyCheckService = view.GetService<IWelratorConsistencyCheckService>();
+            ISimaticConsistencyCheckService consistencyCheckService = view.GetService<ISimaticConsistencyCheckService>();
             // If the view offers no check service, nothing runs and the command still reports
             // Done.
             consistencyCheckService?.RunConsistencyCheck();

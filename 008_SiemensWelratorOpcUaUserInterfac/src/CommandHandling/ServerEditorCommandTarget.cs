@@ -12,7 +12,7 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
@@ -24,6 +24,7 @@ using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
@@ -169,11 +170,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 				{
 					// Cancelling the overwrite question returns CANCEL without opening the file
 					// dialog and without setting the command's result.
-					return new CommandResult(CommandReturnCodes.CANCEL);
+					return new CommandResult(CommandReturnCodes.Cancel);
 				}
 			}
 			string importFileName = GetImportFileName();
-			CommandReturnCodes commandReturnCodes = CommandReturnCodes.FAILED;
+			CommandReturnCodes commandReturnCodes = CommandReturnCodes.Failed;
 			// A cancelled or empty file selection is reported as FAILED and stored on the command,
 			// unlike the overwrite cancel above.
 			if (string.IsNullOrEmpty(importFileName))
@@ -516,7 +517,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 		private IView GetActiveView()
 		{
 			IDlcManager dlcManager = base.WorkingContext?.DlcManager;
-			IDlc dlc = dlcManager?.Load("Siemens.Automation.FrameApplication.ActiveViewService");
+			IDlc dlc = dlcManager?.Load("Siemens.Automation.FrameApplication.ActiveViewService") as IDlc;
 			IActiveView activeView = dlc as IActiveView;
 			// The active view is accepted only when it is the server editor view; any other view
 			// yields null, so every command handler here treats a foreign editor as having no view

@@ -13,14 +13,9 @@ using Siemens.Automation.UI.Controls.UiBehavior.Grid.Row;
 using Siemens.Welrator.OpcUa.Bl;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
-using Siemens.Welrator.OpcUa.BusinessLogic.Exporting.OpcUaExport;
-using Siemens.Welrator.OpcUa.BusinessLogic.Importing;
-using Siemens.Welrator.OpcUa.BusinessLogic.Importing.ImportingService;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Common;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.NewFileWizard;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Support;
 using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;
@@ -35,9 +30,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         /// <summary>
         /// Identifier under which this command target is registered.
         /// </summary>
-        public static string DlcId => "Siemens.Simatic.OpcUa.UserInterface.CommandHandling.SimaticEditorCommandTarget";
+        public static string DlcId => "Siemens.Welrator.OpcUa.UserInterface.CommandHandling.SimaticEditorCommandTarget";
 
-        private const string s_SimaticInterfaceDlc = "Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
+        private const string s_SimaticInterfaceDlc = "Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
 
         #region consistency check
 
@@ -114,7 +109,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
             var newUaDataSimaticNodes = new List<UaDataSimaticNode> { x };
             // ActiveView is read again here; the grid check above confirms it was non-null when
             // the grid was fetched.
-            IOpcUaSimaticEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
+            IOpcUaWelratorEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
 
             // InsertNodes places the node relative to the selected row; AddNewRow builds the same
             // node but calls AddNodes instead.
@@ -155,7 +150,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
             var parent = selectedComponent?.Parent as OpcUaSimaticGridRow;
             var x = new UaDataSimaticNode(null, serviceFactory, GetConfigurationId(), parent?.DataNode);
             var newUaDataSimaticNodes = new List<UaDataSimaticNode> { x };
-            IOpcUaSimaticEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
+            IOpcUaWelratorEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
 
             singleOpcUaDescriptionDragDropDataProvider.AddNodes(newUaDataSimaticNodes, grid, selectedComponent);
 
@@ -186,8 +181,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return ret;
             }
 
-            var selectionEvaluator = new SimaticGridSelectionEvaluator(view.GetService<IGrid>());
-            var domainLogic = view.GetService<ISimaticInterfaceEditorDomainLogic>();
+            var selectionEvaluator = new WelratorGridSelectionEvaluator(view.GetService<IGrid>());
+            var domainLogic = view.GetService<IWelratorInterfaceEditorDomainLogic>();
 
             if (selectionEvaluator.IsLocalDataSelected)
             {
@@ -226,8 +221,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return updateUi.Enabled;
             }
 
-            var selectionEvaluator = new SimaticGridSelectionEvaluator(view.GetService<IGrid>());
-            var domainLogic = view.GetService<ISimaticInterfaceEditorDomainLogic>();
+            var selectionEvaluator = new WelratorGridSelectionEvaluator(view.GetService<IGrid>());
+            var domainLogic = view.GetService<IWelratorInterfaceEditorDomainLogic>();
 
             // Local data can always be replaced, so the button is enabled without asking the
             // domain logic.

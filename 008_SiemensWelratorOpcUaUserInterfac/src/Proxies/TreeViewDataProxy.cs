@@ -8,10 +8,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
   using Siemens.Automation.FrameApplication;
   using Siemens.Automation.ObjectFrame;
   using Siemens.Automation.UI.Controls.Grid;
-  using Siemens.Welrator.OpcUa.BusinessLogic.CommonInterfaces;
   using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
   using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-  using Siemens.Welrator.OpcUa.UserInterface.Datamodel.ClientInterfaceEditor.BrowsableGrid.Nodes;
   using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
   using Siemens.Welrator.OpcUa.UserInterface.Observer;
   using Siemens.Welrator.OpcUa.UserInterface.Services;

@@ -1,5 +1,6 @@
 using System;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
+using Siemens.Welrator.OpcUa.Bl.Online;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {
@@ -22,6 +23,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         /// <summary>
         /// The ID of the <see cref="DataServiceDlc"/>.
         /// </summary>
-        public static string DlcId { get; } = "Siemens.Simatic.OpcUa.UserInterface.Services.DataServiceDlc";
+        public static string DlcId { get; } = "Siemens.Welrator.OpcUa.UserInterface.Services.DataServiceDlc";
     }
 }

@@ -12,17 +12,12 @@ using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Commands;
+using static Siemens.Welrator.OpcUa.UserInterface.Commands;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
-using Siemens.Welrator.OpcUa.UserInterface.Properties;
-using Siemens.Welrator.OpcUa.UserInterface.Renderer.ClientInterface.BrowsableGrid;
-using Siemens.Welrator.OpcUa.UserInterface.Services.ViewLocator;
-using Siemens.Welrator.OpcUa.UserInterface.UndoRedo.Basics;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using DataTypes = Siemens.Welrator.OpcUa.UserInterface.Common.DataTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {
@@ -55,7 +50,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 		public CommandResult RenameAttribute(ICommand command)
 		{
 			// Create the execution result structure we will return to the framework
-			var executionResult = new CommandResult(CommandReturnCodes.CommandFailed);
+			var executionResult = new CommandResult(CommandReturnCodes.Failed);
 			// Dialog UI for renaming is only available for nodes with a parent
 			if (!EvaluateIfNodeHasAParent(command))
 			{

@@ -157,7 +157,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
             if (isa)
             {
                 // Arguments are always read-only, whatever access level the node reports.
-                info.AccessLevel = (uint)UaDataNode.NodeAccessLevelEnum.ReadOnly;
+                info.AccessLevel = (uint)OpcUa.Base.Types.UaVariable.AccessLevelT.ReadOnly;
                 info.IsInputArgument = node.IsInputArgument;
                 info.IsOutputArgument = node.IsOutputArgument;
 

@@ -10,7 +10,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation
         /// <summary>
         /// Defaults to read-only, so a variable built without an access level is never writable.
         /// </summary>
-        public uint AccessLevel { get; set; } = (uint)UaDataNode.NodeAccessLevelEnum.ReadOnly;
+        public uint AccessLevel { get; set; } = (uint)OpcUa.Base.Types.UaVariable.AccessLevelT.ReadOnly;
 
         public List<uint> ArrayDimensions { get; set; } = new List<uint>();
 

@@ -77,18 +77,18 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                         switch (errorTypeIPAddressValidation)
                         {
                             case ErrorTypeIPAddressValidation.InvalidAddress:
-                                m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                                m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                     "ClientError_InvalidServerAddress", m_MessagePathFactory.DisplayStrategy,
                                     new MessageCellParameters(null, string.Empty), null, messageCell);
                                 break;
                             case ErrorTypeIPAddressValidation.UnreachableServerAddress:
-                                m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                                m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                     "ClientError_UnreachableServerAddress",
                                     m_MessagePathFactory.DisplayStrategy, new MessageCellParameters(null, string.Empty), null,
                                     messageCell);
                                 break;
                             case ErrorTypeIPAddressValidation.AddressExceedsMaxLength:
-                                m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                                m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                     "ClientError_ServerAddressExceedsMaxLength",
                                     m_MessagePathFactory.DisplayStrategy, new MessageCellParameters(null, string.Empty), null,
                                     messageCell);
@@ -109,7 +109,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                             clientInterfaceProperties.UserIdentityTokenType))
                         {
                             var locationNavigator = StandardLocationNavigator.Create(navigatorData);
-                            m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                            m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                 "ClientError_EmptyUserName", m_MessagePathFactory.DisplayStrategy,
                                 new MessageCellParameters(locationNavigator), null, messageCell);
                         }
@@ -132,7 +132,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                                 navigatorData.CommandArguments.Add("PropertyId", "ClientCertificate");
                                 var locationNavigator = StandardLocationNavigator.Create(navigatorData);
                                 m_MessagePathFactory.FeedbackContext.Log(
-                                    "Simatic.OpcUa.Feedback",
+                                    "Welrator.OpcUa.Feedback",
                                     "ClientError_CertificateRequired",
                                     m_MessagePathFactory.DisplayStrategy,
                                     new MessageCellParameters(
@@ -208,7 +208,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                                         navigatorData.CommandArguments.Add("PropertyId", "ClientCertificate");
                                         var locationNavigator = StandardLocationNavigator.Create(navigatorData);
 
-                                        m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                                        m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                             "ClientError_EncryptionMismatch",
                                             m_MessagePathFactory.DisplayStrategy, new MessageCellParameters(locationNavigator),
                                             null, messageCell);
@@ -232,7 +232,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                             // info, under the message cell of this client.
                             foreach (var error in compileErrors)
                             {
-                                m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                                m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                                     error.FeedbackId, m_MessagePathFactory.DisplayStrategy,
                                     new MessageCellParameters(error.NavInfo, string.Empty, false, error.Message),
                                     null, messageCell);
@@ -245,7 +245,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                         // loop goes on with the next object, so one failing client does not stop
                         // the others.
                         hasErrorOccurred = true;
-                        m_MessagePathFactory.FeedbackContext.Log("Simatic.OpcUa.Feedback",
+                        m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
                             "ClientError_CompileGeneral", m_MessagePathFactory.DisplayStrategy,
                             new MessageCellParameters(null, string.Empty, false, exception.Message), null,
                             messageCell);

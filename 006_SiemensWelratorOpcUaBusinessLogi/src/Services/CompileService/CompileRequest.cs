@@ -1,65 +1,68 @@
-using System;
-
-using OpcUa.Itf.Interfaces.ClientExtension;
-using OpcUa.Itf.Interfaces.ClientExtension.CompileExtension;
-using OpcUa.Itf.Interfaces.Model;
-using OpcUa.Itf.Interfaces.PublicDomainObjects;
-using OpcUa.Itf.Interfaces.Services;
-using Siemens.Automation.Archiving;
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.Extensions;
-using Siemens.Automation.Basics.Goto;
-using Siemens.Automation.Basics.Resources;
-using Siemens.Automation.Basics.Utilities;
-using Siemens.Automation.Basics.Xml;
-using Siemens.Automation.CommonServices;
-using Siemens.Automation.Compression;
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices;
-using Siemens.Automation.DomainServices.Interface;
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Automation.DomainServices.ProgUnit;
-using Siemens.Automation.ObjectExchange.Interface.Common.Constants;
-using Siemens.Automation.ObjectExchange.Interface.Operands;
-using Siemens.Automation.ObjectExchange.Interface.Operands.Organization;
-using Siemens.Automation.ObjectExchange.Operands.Common;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Interfaces.Resources;
-using Siemens.Automation.ProjectManager;
-using Siemens.Automation.ReleaseManagement.Log;
-using Siemens.Automation.XRef;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Basics.Actions;
-using Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus;
-using Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcUa;
-using Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.Protocol.OpcUa;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.Lang.Model.ProgUnit;
-using Siemens.Welrator.OpcUa.BusinessLogic.Base;
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientNodeSetChange;
-using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
-using Siemens.Welrator.OpcUa.BusinessLogic.OfflineRuntimeFiles;
-using Siemens.Welrator.OpcUa.BusinessLogic.OfflineRuntimeFiles.Model;
-using Siemens.Welrator.OpcUa.BusinessLogic.Services.XrefRuntimeFiles;
-using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl;
-using Siemens.Welrator.OpcUa.Model;
-using Siemens.Welrator.OpcUa.Resources.Icon;
-using Siemens.Welrator.OpcUa.Resources.Texts;
-using System.Collections;
-using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
-using System.Text;
-using System.Xml.Schema;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.Protocol.OpcUa;
+using Siemens.Welrator.OpcUa.BusinessLogic.Base;
+
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
 {
-    public class CompileRequest
+    /// <summary>
+    /// one compile run of the client or server interfaces of a device: the host initializes it with
+    /// the command and the compile data, then calls <see cref="Compile"/>
+    /// </summary>
+    public abstract class CompileRequest
     {
-        protected virtual CompileReturnValue CompileData() { return default(CompileReturnValue); }
-        public virtual void Init(ICommand command, IMessagePathFactory messagePathFactory, IDomainServiceProcessState domainServiceProcessState, ICompileData compileData, ICompileCommonData compileCommonData) { }
+        protected readonly IWorkingContext m_WorkingContext;
+        protected readonly IOpcUaService m_OpcUaService;
+        protected ICommand m_Command;
+        protected IMessagePathFactory m_MessagePathFactory;
+        protected IDomainServiceProcessState m_DomainServiceProcessState;
+        protected ICompileData m_CompileData;
+        protected ICompileCommonData m_CompileCommonData;
+
+        /// <summary>
+        /// the object the compile runs on (the device or controller)
+        /// </summary>
+        protected ICoreObject m_CompileBase;
+
+        protected CompileRequest(IWorkingContext workingContext, IOpcUaService opcUaService)
+        {
+            m_WorkingContext = workingContext;
+            m_OpcUaService = opcUaService;
+        }
+
+        /// <summary>
+        /// takes the command and the compile data of this run
+        /// </summary>
+        public virtual void Init(ICommand command, IMessagePathFactory messagePathFactory, IDomainServiceProcessState domainServiceProcessState, ICompileData compileData, ICompileCommonData compileCommonData)
+        {
+            m_Command = command;
+            m_MessagePathFactory = messagePathFactory;
+            m_DomainServiceProcessState = domainServiceProcessState;
+            m_CompileData = compileData;
+            m_CompileCommonData = compileCommonData;
+            m_CompileBase = compileData?.CompileBase ?? command?.CommandObjects?.OfType<ICoreObject>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// compiles the data of this run
+        /// </summary>
+        public CompileReturnValue Compile()
+        {
+            return CompileData();
+        }
+
+        /// <summary>
+        /// whether the user asked for a complete rebuild
+        /// </summary>
+        protected bool RebuildAllForced()
+        {
+            return m_CompileCommonData != null && m_CompileCommonData.RebuildAll;
+        }
+
+        protected abstract CompileReturnValue CompileData();
     }
 }

@@ -1,12 +1,13 @@
-using System;
-
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
 {
-    public class CompileReturnValue
+    /// <summary>
+    /// result of a compile request
+    /// </summary>
+    public enum CompileReturnValue
     {
-        public static dynamic ERROR { get; set; }
-        public static dynamic ErrorCompiling { get; set; }
-        public static dynamic NoErrors { get; set; }
-        public static dynamic OK { get; set; }
+        OK,
+        NoErrors = OK,
+        ERROR,
+        ErrorCompiling = ERROR
     }
 }

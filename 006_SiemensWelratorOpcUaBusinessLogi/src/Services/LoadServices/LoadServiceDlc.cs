@@ -1,4 +1,3 @@
-using Siemens.Automation.DomainModel;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainServices;

@@ -401,7 +401,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
             // List creation, the tree node and the panel update run as one transaction with undo
             // allowed, so a single undo reverts the whole drop.
-            ClientConfigurationObject?.InTransaction(Action, TargetUndoBehavior.Allowed, undoDescription: guiUpdater.UndoDescription);
+            ClientConfigurationObject?.InTransaction(Action, TargetUndoBehavior.Allowed, undoText: guiUpdater.UndoDescription);
 
             return result;
         }
@@ -423,7 +423,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 guiUpdater?.UpdatePanels(result.ClientInterfaceListHandler, result.DataNode);
             }
 
-            ClientConfigurationObject?.InTransaction(Action, TargetUndoBehavior.Allowed, undoDescription: guiUpdater.UndoDescription);
+            ClientConfigurationObject?.InTransaction(Action, TargetUndoBehavior.Allowed, undoText: guiUpdater.UndoDescription);
 
             return result;
         }

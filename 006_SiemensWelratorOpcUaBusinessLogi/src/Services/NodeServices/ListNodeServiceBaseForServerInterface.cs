@@ -61,7 +61,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                     // missing name ends the attempt.
                     if (string.IsNullOrEmpty(interfaceName)) { return null; }
 
-                    return TryCreateInterfaceListHandler(interfaceName, configurationObjectId, ServerInterfaceListTypes.Types.WelratorNodeList);
+                    return TryCreateInterfaceListHandler(interfaceName, configurationObjectId, ServerInterfaceListTypes.Types.SimaticNodeList);
                 }
 
                 return dataMigrationHandler;
@@ -108,7 +108,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             // service.
             listNodeFactoryService.SetConfigurationId(m_ConfigurationObjectId);
             var welratorListNodeService = listNodeFactoryService.GetService<ISimaticListNodeService>(m_ConfigurationObjectId);
-            var interfaceListHandler = welratorListNodeService.ReadWelratorInterfaceList();
+            var interfaceListHandler = welratorListNodeService.ReadSimaticInterfaceList();
 
             return interfaceListHandler;
         }
@@ -140,10 +140,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
             switch (type)
             {
-                case ServerInterfaceListTypes.Types.WelratorNodeList:
-                    return m_CoreObjectCreatorService.CreateCoreWelratorNodeList(m_ConfigurationObjectId);
-                case ServerInterfaceListTypes.Types.WelratorElementList:
-                    return m_CoreObjectCreatorService.CreateCoreWelratorElementNodeList(m_ConfigurationObjectId);
+                case ServerInterfaceListTypes.Types.SimaticNodeList:
+                    return m_CoreObjectCreatorService.CreateCoreSimaticNodeList(m_ConfigurationObjectId);
+                case ServerInterfaceListTypes.Types.SimaticElementList:
+                    return m_CoreObjectCreatorService.CreateCoreSimaticElementNodeList(m_ConfigurationObjectId);
                 default:
                     return null;
             }

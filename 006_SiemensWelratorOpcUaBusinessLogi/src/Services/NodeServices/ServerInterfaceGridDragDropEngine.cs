@@ -177,7 +177,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             if (nodes is IReadOnlyCollection<UaDataSimaticNode>
                 && nodes is IReadOnlyList<UaDataSimaticNode>)
             {
-                DragDropNodesImpl((IReadOnlyList<UaDataSimaticNode>)nodes, ServerInterfaceListTypes.Types.ServerNodeList, (UaDataNode)dragDropTarget, guiUpdater);
+                DragDropNodesImpl((IReadOnlyList<UaDataSimaticNode>)nodes, ServerInterfaceListTypes.Types.SimaticNodeList, (UaDataNode)dragDropTarget, guiUpdater);
             }
         }
 
@@ -402,7 +402,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         /// </summary>
         private void DragDropNodesWhenDropTargetIsAnObject(IReadOnlyList<UaDataSimaticNode> listDataNodes, UaDataNode dragDropTarget, IGuiUpdater guiUpdater)
         {
-            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.ElementList);
+            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
             if (SimaticNodeHandler.IsDropTargetUnderneathARoot(dragDropTarget.Host))
             {
                 SimaticNodeHandler.InsertNodesAtRoot(listDataNodes, resultHandlerContainer?.InterfaceListHandler, 0);
@@ -435,7 +435,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return;
             }
 
-            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.ElementList);
+            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
             if (resultHandlerContainer?.InterfaceListHandler != null)
             {
                 StoreListHandlerInCoreObject(resultHandlerContainer.InterfaceListHandler);
@@ -541,7 +541,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return;
             }
 
-            var resultContainer = TryCreateInterfaceListHandler(simaticNodes, ServerInterfaceListTypes.Types.ElementList, dropIndex, nodeName);
+            var resultContainer = TryCreateInterfaceListHandler(simaticNodes, ServerInterfaceListTypes.Types.SimaticElementList, dropIndex, nodeName);
             if (resultContainer?.InterfaceListHandler != null)
             {
                 StoreListHandlerInCoreObject(resultContainer.InterfaceListHandler);

@@ -102,12 +102,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
         IInterfaceListHandler IServerInterfaceListNodeService.TryRecreateSimaticListHandler(string configurationObjectId)
         {
-            return TryRecreateSimaticListHandler(configurationObjectId);
+            return TryRecreateWelratorListHandler(configurationObjectId);
         }
 
         IInterfaceListHandler IServerInterfaceListNodeService.TryFindSimaticList(string configurationObjectId)
         {
-            return TryFindSimaticListHandler(configurationObjectId);
+            return TryFindWelratorListHandler(configurationObjectId);
         }
 
         IInterfaceListHandler IServerInterfaceListNodeService.TryCreateOrFindServerInterfaceList(IReadOnlyList<UaDataNode> nodes, int startIndex, string nodeName, out IInterfaceListHandler newServerInterfaceListHandler)
@@ -390,7 +390,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return;
             }
             var plcDataHandler = dataHandler as ServerConfigurationDataHandler;
-            plcDataHandler?.SetSimaticInterfaceNodes(listHandler);
+            plcDataHandler?.SetWelratorInterfaceNodes(listHandler);
         }
 
         /// <summary>

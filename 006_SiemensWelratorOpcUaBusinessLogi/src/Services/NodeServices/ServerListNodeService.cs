@@ -508,7 +508,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         protected UaDataServerNode CreateNewNode(UaNodeSet uaModel, UaInstance uaNode)
         {
             var interfaceListHandlerFactory = m_ServerInterfaceListHandlerFactory;
-            var newNode = new UaDataServerNode(uaModel, uaNode, m_ServiceFactory, m_ConfigurationObjectId);
+            var newNode = new UaDataServerNode(uaModel, uaNode, m_ServiceFactory, m_ConfigurationObjectId, null);
             interfaceListHandlerFactory.TryAddNodeToServerClientInterface(newNode, m_ConfigurationObjectId);
             return newNode;
         }
@@ -554,7 +554,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
             // Only an Interface or WelratorNodeList entry counts as an interface list; any other
             // key set means there is none.
-            if (handler.GetServerInterfaceHandlers.All(entry => entry.Key != ServerInterfaceListTypes.Types.Interface.ToString() && entry.Key != ServerInterfaceListTypes.Types.WelratorNodeList.ToString()))
+            if (handler.GetServerInterfaceHandlers.All(entry => entry.Key != ServerInterfaceListTypes.Types.Interface.ToString() && entry.Key != ServerInterfaceListTypes.Types.SimaticNodeList.ToString()))
             {
                 return false;
             }
@@ -584,7 +584,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
 
             return listHandler.GetListNodes().OfType<UaDataNode>()
-                .Select(node => new UaDataServerNode(node.UaNodeSet as UaNodeSet, node.UaInstance as UaInstance, m_ServiceFactory, m_ConfigurationObjectId))
+                .Select(node => new UaDataServerNode(node.UaNodeSet as UaNodeSet, node.UaInstance as UaInstance, m_ServiceFactory, m_ConfigurationObjectId, null))
                 .ToList();
         }
 

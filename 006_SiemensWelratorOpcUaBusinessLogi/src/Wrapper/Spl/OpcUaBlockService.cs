@@ -1,4 +1,3 @@
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +21,7 @@ using Siemens.Welrator.Lang.API;
 using Siemens.Welrator.Lang.API.OpcUa;
 using Siemens.Welrator.Lang.API.OpcUa.Nodes;
 using Siemens.Welrator.Lang.API.Project;
+using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.Lang.Application.ImageService;
 using Siemens.Welrator.Lang.Model.Blocks;
 using Siemens.Welrator.OpcUa.BusinessLogic.Adapter;

@@ -178,7 +178,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
         /// </summary>
         private void AddReadWriteUdt(IUdtLinkManagerService udtLinkManager, IClientInterfaceListsHandler listHandler, UdtLink udtLink)
         {
-            if (udtLink.ObjectType != OpcUaObjectType.Normal)
+            if (udtLink.ObjectType != OpcUaObjectType.NodeList)
             {
                 return;
             }

@@ -111,7 +111,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
                                 {
                                     // Each argument group is linked as method input or output
                                     // depending on the node.
-                                    OpcUaObjectType methodNodeType = udtNodePair.Value.IsInputArgument ? OpcUaObjectType.MethodNodeList_I : OpcUaObjectType.MethodNodeList_O;
+                                    OpcUaObjectType methodNodeType = udtNodePair.Value.IsInputArgument ? OpcUaObjectType.MethodInput : OpcUaObjectType.MethodOutput;
                                     var udtLinkNotification = new UdtLinkNotification(methodNode, listHandler, udtNodePair.Key, methodNodeType, UdtLinkNotificationType.Create);
                                     this.m_UdtLinkManager.HandleUdtLinkNotification(udtLinkNotification);
                                 }

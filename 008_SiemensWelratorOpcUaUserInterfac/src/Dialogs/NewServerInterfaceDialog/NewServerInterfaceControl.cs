@@ -18,13 +18,14 @@ using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
 using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;
-using Siemens.Welrator.OpcUa.UserInterface.Resources;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Automation.Features;
 using GroupBox = Siemens.Automation.UI.Controls.GroupBox;
 using Panel = Siemens.Automation.UI.Controls.Panel;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Siemens.Automation.Basics.Goto;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {
@@ -205,7 +206,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
             {
                 // Returns Fail, unlike the add command, so the caller removes the object created
                 // by the add step.
-                return new CommandResult(CommandReturnCodes.Fail);
+                return new CommandResult(CommandReturnCodes.Failed);
             }
 
             // The import targets the object that the preceding add command returned.
@@ -374,7 +375,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
                             // On a failed import the newly added interface is deleted, so no
                             // partly imported interface remains, and the dialog is kept open.
                             if (ImportServerInterface(result, (this as IParentControl).ImportedFile).ReturnCode ==
-                                CommandReturnCodes.Fail)
+                                CommandReturnCodes.Failed)
                             {
                                 (result.ReturnValue as ICoreObject)?.Delete();
                                 m_CanClose = false;

@@ -14,7 +14,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.Base.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.CrossReference;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.FrameApplication.CoreObjectUi;
 using Siemens.Automation.CommonServices;
@@ -40,6 +39,7 @@ using Siemens.Automation.FrameApplication.PropertyEditor;
 using Siemens.Automation.Basics.Licensing;
 using System.ComponentModel.Design;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Siemens.Welrator.Lang.API.TypeSystem;
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
     /// <summary>

@@ -8,7 +8,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 using Siemens.Automation.OnlineHelp;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.UserInterface.WelratorDataEditorControl.Util;
 using Siemens.Automation.UI.Abstraction;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
@@ -19,6 +18,8 @@ using TreeNode = Siemens.Automation.UI.Controls.TreeNode;
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
     using System.Drawing;
+using Control = System.Windows.Forms.Control;
+using ComboBox = Siemens.Automation.UI.Controls.ComboBox;
 
     internal class PropertyPageFactory
     {
@@ -258,7 +259,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
                                     MultiLanguageText = new MultiLanguageString("label_" + field, typeof(Resources.PropertyPage))
                                 });
 
-                            if (selectedNode is UaDataWelratorNode welratorNode &&
+                            if (selectedNode is UaDataSimaticNode welratorNode &&
                                 (welratorNode.IsVariable ||
                                  welratorNode.IsTag    ||
                                  welratorNode.IsArray  ||

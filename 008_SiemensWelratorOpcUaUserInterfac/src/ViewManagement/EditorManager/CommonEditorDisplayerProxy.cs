@@ -12,7 +12,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
     using Siemens.Automation.ObjectFrame.Events;
     using Siemens.Automation.ObjectFrame.Extensions;
     using Siemens.Welrator.OpcUa.BusinessLogic;
-    using Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager.Helper;
     using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 
     #endregion
@@ -91,7 +90,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
         {
             try
             {
-                var allKeys = cmd.Arguments?.AllKeys;
+                var allKeys = cmd.Arguments?.Keys;
                 if (allKeys == null)
                     return null;
 

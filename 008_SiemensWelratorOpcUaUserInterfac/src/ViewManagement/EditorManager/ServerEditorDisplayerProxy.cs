@@ -7,12 +7,11 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Welrator.OpcUa.BusinessLogic.Extensions;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Views.GridView;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 {

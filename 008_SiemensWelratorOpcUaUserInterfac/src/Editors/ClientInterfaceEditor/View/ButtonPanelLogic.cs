@@ -1,5 +1,5 @@
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
@@ -27,6 +27,7 @@ using Siemens.Automation.Basics;
 using Siemens.Welrator.OpcUa.Resources;
 using OpcUa.Ui.Common.UserInterface.Online;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

@@ -1,4 +1,3 @@
-using Siemens.Automation.FrameApplication;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -29,7 +28,6 @@ using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.ClientInterfaceEditorDomainLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.CommandHandling;
-using Siemens.Welrator.OpcUa.UserInterface.Constants;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.BusinessLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller;
@@ -42,6 +40,9 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
+using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Label = System.Windows.Forms.Label;
+using Siemens.Welrator.Lang.Model.BasicTypes;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {
     /// <summary>

@@ -11,7 +11,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using Siemens.Welrator.OpcUa.BusinessLogic.Configuration;
 using System.Linq;
 using System;
 using Siemens.Welrator.OpcUa.Resources;
@@ -86,7 +85,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 			// check.
 			var viewName = GetService(typeof(string)).ToString();
 
-			IButtonPanel buttonPanel = new ButtonPanel.ButtonPanel(WorkingContext, this, viewName);
+			IButtonPanel buttonPanel = new ButtonPanel(WorkingContext, this, viewName);
 			panel.Controls.Add(buttonPanel.Create());
 			// The button panel is registered as a service after it is built so its buttons can
 			// find it later through the service provider.

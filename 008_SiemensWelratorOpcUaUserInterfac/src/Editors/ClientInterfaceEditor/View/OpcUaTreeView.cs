@@ -12,7 +12,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using Siemens.Welrator.OpcUa.BusinessLogic.Configuration;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Resources;
@@ -187,7 +186,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 
 			// The whole tree hangs off a single root row at index 0, built for the current
 			// configuration object id.
-			grid.Insert(0, new OpcTreeNode(treeNodeHandlerService.CreateRootNode(ConfigurationObjectId), grid as IBrowsable, new ClientClipboardRenderer()));
+			grid.Insert(0, new OpcTreeNode(treeNodeHandlerService.CreateRootNode(ConfigurationObjectId) as global::Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode, grid as IBrowsable, new ClientClipboardRenderer()));
 			RefreshNodes();
 
 			grid.Refresh();

@@ -1,4 +1,3 @@
-using Siemens.Automation.FrameApplication.WindowManager;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,11 +25,8 @@ using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
-using Siemens.Welrator.OpcUa.BusinessLogic.DomainServices;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.BusinessLogic.Nodes.Aggregations;
-using Siemens.Welrator.OpcUa.BusinessLogic.Nodes.Variables;
 using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
 using Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
@@ -39,9 +35,10 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataMode
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Controller;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
 using Siemens.Welrator.OpcUa.Base.Types;
-using Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
+using Control = System.Windows.Forms.Control;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.View
 {

@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
       {
          // The result is null when the host lacks the service or returns another implementation.
          // The row then gets a null service provider.
-         var domainLogic = m_Host.GetService(typeof(IServerInterfaceEditorDomainLogic)) as ServerInterfaceEditorDomainLogic;
+         var domainLogic = m_Host.GetService(typeof(IServerInterfaceEditorDomainLogic)) as Controller.ServerInterfaceEditorDomainLogic;
 
 
          return new OpcUaCommonServerGridRow(node, browsable, new Services.ServerClipboardRenderer(), domainLogic);
@@ -62,10 +62,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
             return m_Host;
          }
 
-         if (serviceType == typeof(BusinessLogic.Services.IServerConsistencyCheckService))
+         if (serviceType == typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService))
          {
             // Passes the request to the host. A null host gives null.
-            return m_Host?.GetService(typeof(BusinessLogic.Services.IServerConsistencyCheckService));
+            return m_Host?.GetService(typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService));
          }
 
          return base.GetService(serviceType);

@@ -4,7 +4,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 	using Siemens.Automation.Basics.Browsing;
 	using Siemens.Welrator.OpcUa.BusinessLogic;
 	using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-	using Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterfaceEditor;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 
@@ -19,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		/// Compared against the runtime type's full name, so a subclass of that node type does not
 		/// match.
 		/// </summary>
-		private static string s_SimaticEditorNode = "Siemens.Simatic.OpcUa.BusinessLogic.Nodes.UaDataSimaticEditorNode";
+		private static string s_SimaticEditorNode = "Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataWelratorEditorNode";
 		/// <summary>
 		/// Checks only rows of type OpcUaSimaticGridRow; other CommonGridRow rows return false even
 		/// if their node implements T.
@@ -80,7 +79,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		/// True only when the row's NodeType equals nodeType and the node's exact runtime type name
 		/// equals s_SimaticEditorNode.
 		/// </summary>
-		public static bool IsSimaticEditorNode( IBrowsable rowIdent, SimaticInterfaceNodeTypes nodeType )
+		public static bool IsSimaticEditorNode( IBrowsable rowIdent, WelratorInterfaceNodeTypes nodeType )
 		{
 			OpcUaSimaticGridRow? currentRow = rowIdent as OpcUaSimaticGridRow;
 			IDataNode? currentRowSimaticDataNode = currentRow?.DataNode;
@@ -91,6 +90,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			// the null data node.
 			return currentRow!.NodeType == nodeType && isEditorNode;
 		}
+
+		/// <summary>
+		/// True when the row's data node is an editor node, whatever its node type.
+		/// </summary>
+		public static bool IsSimaticEditorNode( IBrowsable rowIdent ) => ( rowIdent as OpcUaSimaticGridRow )?.DataNode?.GetType().FullName == s_SimaticEditorNode;
 
 		public static bool IsRowEmpty( IBrowsable rowIdent ) => ( rowIdent as CommonGridRow )?.IsEmptyRow ?? false;
 

@@ -7,9 +7,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 	using static Siemens.Welrator.OpcUa.Resources.BusinessLogic;
 	using static Siemens.Welrator.OpcUa.Resources.MainEditor;
 	using static Siemens.Welrator.OpcUa.Resources.ServerEditor;
+	using ServerEditor = Siemens.Welrator.OpcUa.Resources.ServerEditor;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 	using Siemens.Welrator.OpcUa.BusinessLogic;
 	using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
+	using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 	/// <summary>
 	/// Draws the name cell with an icon picked from the row's node kind.
@@ -38,11 +40,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 
 		private static ImageResource? GetImageFromResource( IBrowsable rowIdent )
 		{
-			if( RowIdentifier.IsSimaticEditorNode( rowIdent, SimaticInterfaceNodeTypes.Server ) ) return new ImageResource( ICO_PE_OPC_UA_ServerInterface2 );
-			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsStruct( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsArray( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsVariable( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
+			if( RowIdentifier.IsSimaticEditorNode( rowIdent, WelratorInterfaceNodeTypes.Server ) ) return new ImageResource( ICO_PE_OPC_UA_ServerInterface2 );
+			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsStruct( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsArray( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsVariable( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
 			return null;
 		}
 
@@ -62,7 +64,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			if( RowIdentifier.IsNodeTypeof<IWriteList>( rowIdent ) ) return new ImageResource( ICO_PE_OPC_UA_WriteList );
 			if( RowIdentifier.IsNodeTypeof<IMethodList>( rowIdent ) ) return new ImageResource( ICO_PE_OPC_UA_MethodList );
 			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ICO_PE_ProgramBlockClassInstance );
-			if( RowIdentifier.IsArgument( rowIdent ) ) return new ImageResource( ICO_PE_ScriptingPpProperty );
+			if( RowIdentifier.IsArgument( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_ScriptingPpProperty );
 			// Server, struct, array and variable rows fall through to here. Anything else gets no
 			// icon.
 			return GetImageFromResource( rowIdent );

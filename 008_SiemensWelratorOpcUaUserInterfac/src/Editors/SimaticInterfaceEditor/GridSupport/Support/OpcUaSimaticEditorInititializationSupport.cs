@@ -1,11 +1,13 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Support
 {

@@ -3,17 +3,14 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices.GenericBrowser.Extensions;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor.NodeState;
-using Siemens.Welrator.OpcUa.BusinessLogic.EditionComparison;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Widget;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 using Siemens.Welrator.OpcUa.Resources;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.ClientInterfaceGrid;
 using Siemens.Welrator.OpcUa.BusinessLogic;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.ClientInterfaceGrid.BrowsableEditors;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBinding;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.Painters
 {

@@ -1,0 +1,10 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic
+{
+    internal interface IMethodList : Nodes.IDataNode
+    {
+        string CoreObjectId { get; }
+        string CorrespondingConfigurationObjectId { get; }
+    }
+}

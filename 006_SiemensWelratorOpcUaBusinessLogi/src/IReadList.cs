@@ -1,0 +1,10 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic
+{
+    internal interface IReadList : Nodes.IDataNode
+    {
+        string CoreObjectId { get; }
+        string CorrespondingConfigurationObjectId { get; }
+    }
+}

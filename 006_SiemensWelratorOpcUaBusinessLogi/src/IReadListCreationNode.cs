@@ -1,0 +1,9 @@
+using System;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic
+{
+    public interface IReadListCreationNode
+    {
+        dynamic Parent { get; set; }
+    }
+}
