@@ -8,7 +8,7 @@ using Siemens.Welrator.Evvaza.Communications.WizardBase;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
-    public interface IWizardPropertyAdapterBase
+    public interface IWizardPropertyAdapterBase : IPropertyAdapter, Siemens.Welrator.Evvaza.Communications._Interfaces.IValidationPropertyAdapter
     {
         object Value { get; set; }
         void SetOnlineService(IWizardOnlineService onlineService);
@@ -24,11 +24,11 @@ namespace Siemens.Welrator.Evvaza.Communications
         TypeConverter TypeConverter { get; }
         object TypeEditor { get; }
         event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
-        bool ValidateValue(object inputValue, IErrorInfo errorInfo);
+        bool ValidateValue(object inputValue, IErrorInfo errorInfo = null);
         bool Changed { get; }
         bool IsValid { get; }
         bool IgnoreValidation { get; set; }
         bool AdapterChanged { get; set; }
-        void Refresh(PropertyChangedReason changeReason, bool updateVisualProperties = false, IErrorInfo errorInfo = null);
+        void Refresh(PropertyChangedReason changeReason = PropertyChangedReason.AllChanges, bool updateVisualProperties = false, IErrorInfo errorInfo = null);
     }
 }

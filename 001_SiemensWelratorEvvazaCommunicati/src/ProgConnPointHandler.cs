@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.Lang.Model.Blocks;
@@ -14,6 +15,7 @@ using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Automation.Basics;
+using Siemens.Welrator.Common.Toolbox;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {
@@ -300,7 +302,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         {
             // Returns null when the connection facade cannot be loaded, and the callers pass that
             // null on.
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 
@@ -317,7 +319,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal static IConnInfo CreateProgConnInfoWithGuid(ICoreObject localTargetCoreObject, Guid localGuid, ICoreObject remoteTargetCoreObject, IWorkingContext workingContext)
         {
-            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Simatic.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
+            IConnFacade connFacade = workingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Connections.ConnFacade", false) as IConnFacade;
             if (connFacade == null)
                 return null;
 

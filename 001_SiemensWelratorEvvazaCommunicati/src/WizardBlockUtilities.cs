@@ -1,4 +1,5 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using Siemens.Welrator.Lang.Model.Blocks;
 using System.Collections.Generic;
 using System.Globalization;
@@ -390,7 +391,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // "DB" stays the id when the type object attributes are missing, so such a block falls
             // to the default case.
             string dbTypeObjectId = "DB";
-            var dbSubtype = dbCoreObject.GetSubTypeAsString();
+            var dbSubtype = WizardUtilities.GetSubTypeAsString(dbCoreObject);
 
             // Removing Namespace, if any
             if (dbSubtype.Length != 0 && dbSubtype.Contains("."))

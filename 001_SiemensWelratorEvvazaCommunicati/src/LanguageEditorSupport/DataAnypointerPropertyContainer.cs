@@ -1,4 +1,3 @@
-using Siemens.Automation.ObjectFrame.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

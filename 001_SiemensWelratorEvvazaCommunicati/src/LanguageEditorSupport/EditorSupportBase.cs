@@ -1,4 +1,3 @@
-using Siemens.Automation.FrameApplication.WindowManager;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

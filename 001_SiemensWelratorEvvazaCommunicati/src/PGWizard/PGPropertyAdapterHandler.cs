@@ -1,4 +1,6 @@
 using System;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -642,7 +644,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
       /// <returns></returns>
       public object GetMuNoteWarningIcon(IWizardPropertyAdapterBase adapter)
       {
-         string resStream = "Siemens.Simatic.Evvaza.Communications.Resources.";
+         string resStream = "Siemens.Welrator.Evvaza.Communications.Resources.";
          return m_Service.ResourceManager.GetImageFromResourceStream(resStream + "ICO_PE_InfoWarning2.ico");
       }
 

@@ -1,5 +1,3 @@
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.ObjectFrame.Extensions;
 using JetBrains.Annotations;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;

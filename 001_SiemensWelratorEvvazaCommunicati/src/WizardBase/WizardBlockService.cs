@@ -1,8 +1,7 @@
-using Siemens.Welrator.Lang.IdentManager.DOL.Ident;
-
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {
     using System;
+    using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
     using Siemens.Welrator.Lang.Model.Blocks;
     using System.Collections.Generic;
     using System.Globalization;
@@ -909,7 +908,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return m_LibraryService.FindPlcLibraryElement("TCON_IP_RFC", target, libraryNamespace);
 
             case WizardConnectionType.Unknown:
-            case WizardConnectionType.ISOnative:
+            case WizardConnectionType.ISO:
             default:
                 return null;
             }//switch
@@ -2108,7 +2107,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         return;
                     case WizardConnectionType.Unknown:
                     case WizardConnectionType.ISOonTCP:
-                    case WizardConnectionType.ISOnative:
+                    case WizardConnectionType.ISO:
                     default:
                         break;
                 }

@@ -1,4 +1,5 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
+using Siemens.Automation.DomainServices.Interfaces;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using System;
 using System.Collections.Generic;
@@ -35,7 +36,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             {
                 // Without a data block an already chosen mode is kept; only an undefined mode
                 // falls back to programmable data blocks.
-                if(WizardConfigurationMode == WizardConfigurationModeType.Undefined)
+                if(WizardConfigurationMode == WizardConfigurationModeType.Unknown)
                 {
                     WizardConfigurationMode = WizardConfigurationModeType.UseProgrammableDataBlocks;
                 }

@@ -1,9 +1,7 @@
-using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Automation.Security.AccessControl;
-using Siemens.Automation.Basics.Goto;
-using Siemens.Automation.ObjectFrame.BusinessLogic;
-using OpcUa.Itf.Interfaces.ClientExtension.CompileExtension;
 using System;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +18,7 @@ using Siemens.Automation.CommonServices.Undo;
 using Siemens.Automation.DomainModel;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
+using Siemens.Welrator.Common.Toolbox;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Model;
