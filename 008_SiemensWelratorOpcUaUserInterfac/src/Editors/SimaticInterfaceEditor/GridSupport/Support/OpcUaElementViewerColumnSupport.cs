@@ -9,8 +9,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 {
    internal class OpcUaElementViewerColumnSupport : StandardColumnSupport
    {
-      private const string s_ResourcePath = "Siemens.Simatic.OpcUa.Ui";
-      private const string s_ResourceName = "Siemens.Simatic.OpcUa.Resources.ServerEditor";
+      private const string s_ResourcePath = "Siemens.Welrator.OpcUa.Ui";
+      private const string s_ResourceName = "Siemens.Welrator.OpcUa.Resources.ServerEditor";
 
       private const string s_LocalData = "LocalData";
       private const string s_DataBlockType = "DataBlockType";
