@@ -103,7 +103,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         /// </summary>
         protected override void PostAttach()
         {
-            var dlc = WorkingContext.DlcManager.Load("Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var dlc = WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
             // When the OPC UA service DLC is missing, the service and both helpers from its
             // factory stay null.
             m_OpcUaService = (dlc as IServiceProvider)?.GetService(typeof(IOpcUaService)) as IOpcUaService;
@@ -277,7 +277,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
     /// <summary>
     /// This class is the base class for the CommonServerEdtior command handling logic for opcua. 
     /// </summary>
-    internal class CommonServerEdtitorCommandHandlingLogic : CommonServerEditorCommandTarget
+    internal class CommonServerEditorCommandTarget : CommonServerEditorCommandTarget
     {
         /// <summary>
         /// Refresh the grid.
@@ -285,7 +285,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         /// </summary>
         protected CommandResult RefreshGrid(ICommand command)
         {
-            (ActiveView?.GetService(typeof(ISimaticInterfaceEditorDomainLogic)) as ISimaticInterfaceEditorDomainLogic)?.RefreshSimaticInterface();
+            (ActiveView?.GetService(typeof(IWelratorInterfaceEditorDomainLogic)) as IWelratorInterfaceEditorDomainLogic)?.RefreshSimaticInterface();
 
             return new CommandResult(CommandReturnCodes.Ok);
         }
@@ -361,7 +361,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return result;
             }
 
-            var configurationObject = GetConfigurationObject<ISimaticInterfaceEditorDomainLogic>();
+            var configurationObject = GetConfigurationObject<IWelratorInterfaceEditorDomainLogic>();
 
             if (configurationObject == null)
             {
@@ -370,7 +370,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 
             // The command only carries the configuration object; the export service runs it
             // directly instead of the processor.
-            var command_import = commandProcessor.CreateCommand("Siemens.Simatic.OpcUa.UserInterface.CommandHandling.ExportServerInterfaceFile");
+            var command_import = commandProcessor.CreateCommand("Siemens.Welrator.OpcUa.UserInterface.CommandHandling.ExportServerInterfaceFile");
 
             command_import.CommandObjects = new List<object>
             {
@@ -401,13 +401,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 
         protected override bool IsCorrectView(IView activeView)
         {
-            return activeView is OpcUaSimaticEditorView;
+            return activeView is OpcUaWelratorEditorView;
         }
 
         protected override string GetConfigurationId()
         {
             // An empty id, not null, makes GetConfigurationObject return null early.
-            return GetDomainLogic<ISimaticInterfaceEditorDomainLogic>()?.ConfigurationObjectId ?? string.Empty;
+            return GetDomainLogic<IWelratorInterfaceEditorDomainLogic>()?.ConfigurationObjectId ?? string.Empty;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ using IServiceProvider = Siemens.Automation.Basics.IServiceProvider;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
-    internal class CompanionSpecCommandTarget : CommonServerEdtitorCommandHandlingLogic
+    internal class CompanionSpecCommandTarget : CommonServerEditorCommandTarget
     {
         public static string DlcId => $"{typeof(CompanionSpecCommandTarget).FullName}";
 

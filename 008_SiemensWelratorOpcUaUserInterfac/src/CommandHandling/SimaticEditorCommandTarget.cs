@@ -30,14 +30,14 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
-    internal class SimaticEditorCommandTarget : CommonServerEdtitorCommandHandlingLogic
+    internal class SimaticEditorCommandTarget : CommonServerEditorCommandTarget
     {
         /// <summary>
         /// Identifier under which this command target is registered.
         /// </summary>
-        public static string DlcId => "Siemens.Simatic.OpcUa.UserInterface.CommandHandling.SimaticEditorCommandTarget";
+        public static string DlcId => "Siemens.Welrator.OpcUa.UserInterface.CommandHandling.SimaticEditorCommandTarget";
 
-        private const string s_SimaticInterfaceDlc = "Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
+        private const string s_SimaticInterfaceDlc = "Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
 
         #region consistency check
 
@@ -114,7 +114,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
             var newUaDataSimaticNodes = new List<UaDataSimaticNode> { x };
             // ActiveView is read again here; the grid check above confirms it was non-null when
             // the grid was fetched.
-            IOpcUaSimaticEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
+            IOpcUaWelratorEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
 
             // InsertNodes places the node relative to the selected row; AddNewRow builds the same
             // node but calls AddNodes instead.
@@ -155,7 +155,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
             var parent = selectedComponent?.Parent as OpcUaSimaticGridRow;
             var x = new UaDataSimaticNode(null, serviceFactory, GetConfigurationId(), parent?.DataNode);
             var newUaDataSimaticNodes = new List<UaDataSimaticNode> { x };
-            IOpcUaSimaticEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
+            IOpcUaWelratorEditorDragDropDataProvider singleOpcUaDescriptionDragDropDataProvider = new OpcUaSimaticEditorDragDropDataProvider(ActiveView!);
 
             singleOpcUaDescriptionDragDropDataProvider.AddNodes(newUaDataSimaticNodes, grid, selectedComponent);
 
@@ -186,8 +186,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return ret;
             }
 
-            var selectionEvaluator = new SimaticGridSelectionEvaluator(view.GetService<IGrid>());
-            var domainLogic = view.GetService<ISimaticInterfaceEditorDomainLogic>();
+            var selectionEvaluator = new WelratorGridSelectionEvaluator(view.GetService<IGrid>());
+            var domainLogic = view.GetService<IWelratorInterfaceEditorDomainLogic>();
 
             if (selectionEvaluator.IsLocalDataSelected)
             {
@@ -226,8 +226,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return updateUi.Enabled;
             }
 
-            var selectionEvaluator = new SimaticGridSelectionEvaluator(view.GetService<IGrid>());
-            var domainLogic = view.GetService<ISimaticInterfaceEditorDomainLogic>();
+            var selectionEvaluator = new WelratorGridSelectionEvaluator(view.GetService<IGrid>());
+            var domainLogic = view.GetService<IWelratorInterfaceEditorDomainLogic>();
 
             // Local data can always be replaced, so the button is enabled without asking the
             // domain logic.

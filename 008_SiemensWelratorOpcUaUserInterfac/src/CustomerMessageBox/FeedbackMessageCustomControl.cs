@@ -58,7 +58,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CustomerMessageBox
         /// </summary>
         private static string m_Selection;
 
-        private const string m_DlcId = "Siemens.Simatic.OpcUa.UserInterface.CustomerMessageBox.FeedbackMessageCustomControlDlc";
+        private const string m_DlcId = "Siemens.Welrator.OpcUa.UserInterface.CustomerMessageBox.FeedbackMessageCustomControlDlc";
         public FeedbackMessageCustomControlDlc()
         {
             // Button1 is the default until the user picks the other button.

@@ -218,7 +218,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                 { "Siemens.Automation.DomainModel.EAMTZTagData", CreateBrowsableFromTag },
                 { "SourceView", CreateBrowsableFromSourceView },
                 { typeof(OpcUaCommonGridRow).FullName, CreateBrowsableFromSourceView },
-                { "Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaElementGridRow", CreateBrowsableFromSourceView },
+                { "Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaElementGridRow", CreateBrowsableFromSourceView },
                 { "CF_TAGS", CreateBrowsableFromCfTag },
             };
         }

@@ -22,6 +22,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         /// <summary>
         /// The ID of the <see cref="DataServiceDlc"/>.
         /// </summary>
-        public static string DlcId { get; } = "Siemens.Simatic.OpcUa.UserInterface.Services.DataServiceDlc";
+        public static string DlcId { get; } = "Siemens.Welrator.OpcUa.UserInterface.Services.DataServiceDlc";
     }
 }

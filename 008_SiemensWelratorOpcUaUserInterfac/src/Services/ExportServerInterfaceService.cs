@@ -59,7 +59,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 
             SaveFileDialog fileDialog = new SaveFileDialog
             {
-                Title = new MultiLanguageString("Title_SaveAsFileDialog", typeof(Commands)).ToString(),
+                Title = new MultiLanguageString("Title_SaveAsFileDialog", typeof(Siemens.Welrator.OpcUa.Resources.Commands)).ToString(),
                 AddExtension = true,
                 DefaultExt = ".xml",
                 Filter = "xml interface file|*.xml|All files|*.*"

@@ -15,9 +15,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
     /// </summary>
     internal class SimaticRowClipboardResolverServiceDlc : Siemens.Welrator.HwConfiguration.Basics.Basics.DlcBase, IObjectResolver
     {
-        public static string DlcId => "Siemens.Simatic.OpcUa.UserInterface.Services.SimaticRowClipboardResolverServiceDlc";
+        public static string DlcId => "Siemens.Welrator.OpcUa.UserInterface.Services.SimaticRowClipboardResolverServiceDlc";
 
-        private const string s_OpcUaService = "Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc";
+        private const string s_OpcUaService = "Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc";
 
         private IServiceFactory m_ServiceFactory;
 
@@ -85,8 +85,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 
             // Parent is null when the source row has no grid-row parent or its node is not a
             // Simatic element node.
-            var parentNode = ((sourceRow.Parent as OpcUaElementGridRow)?.DataNode as UaDataSimaticElementNode);
-            var uaDataSimaticElementNode = sourceRow.DataNode as UaDataSimaticElementNode;
+            var parentNode = ((sourceRow.Parent as OpcUaElementGridRow)?.DataNode as UaDataWelratorElementNode);
+            var uaDataSimaticElementNode = sourceRow.DataNode as UaDataWelratorElementNode;
 
             if (uaDataSimaticElementNode == null)
                 return null;

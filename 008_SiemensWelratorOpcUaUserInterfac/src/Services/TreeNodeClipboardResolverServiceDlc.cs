@@ -9,7 +9,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
     [UsedImplicitly]
     internal class TreeNodeClipboardResolverServiceDlc : BusinessLogic.Base.DlcBase, IObjectResolver
     {
-        public const string DlcId = "Siemens.Simatic.OpcUa.UserInterface.Services.TreeNodeClipboardResolverServiceDlc";
+        public const string DlcId = "Siemens.Welrator.OpcUa.UserInterface.Services.TreeNodeClipboardResolverServiceDlc";
 
         public object ResolveObject(IWorkingContext workingContext, XmlReader objectDescription, IClipboardTypeDescriptor clipboardType)
         {

@@ -98,7 +98,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
                     m_Proxy.GoToList(command);
                     return commandResult;
                 }
-                m_Proxy = new ServerEditorDisplayerProxy(WorkingContext, s_ClientEditorView, m_FrameClosed);
+                m_Proxy = new ServerEditorDisplayerProxy(WorkingContext, s_ServerEditorView, m_FrameClosed);
                 return m_Proxy.GoToList(command);
             }
 
@@ -109,7 +109,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
                     m_Proxy.GoToList(command);
                     return commandResult;
                 }
-                m_Proxy = new WelratorEditorDisplayerProxy(WorkingContext, s_ClientEditorView, m_FrameClosed);
+                m_Proxy = new SimaticEditorDisplayerProxy(WorkingContext, s_WelratorEditorView, m_FrameClosed);
                 return m_Proxy.GoToList(command);
             }
             // An unrecognised configuration type does nothing and still reports Ok.
@@ -142,7 +142,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
                     m_Proxy.GoToDuplicateList(command);
                     return commandResult;
                 }
-                m_Proxy = new ServerEditorDisplayerProxy(WorkingContext, s_ClientEditorView, m_FrameClosed);
+                m_Proxy = new ServerEditorDisplayerProxy(WorkingContext, s_ServerEditorView, m_FrameClosed);
                 return m_Proxy.GoToDuplicateList(command);
             }
 
@@ -153,7 +153,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
                     m_Proxy.GoToDuplicateList(command);
                     return commandResult;
                 }
-                m_Proxy = new WelratorEditorDisplayerProxy(WorkingContext, s_ClientEditorView, m_FrameClosed);
+                m_Proxy = new SimaticEditorDisplayerProxy(WorkingContext, s_WelratorEditorView, m_FrameClosed);
                 return m_Proxy.GoToDuplicateList(command);
             }
             return commandResult;
@@ -212,7 +212,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
                 m_Proxy.ShowFrame(command);
                 return;
             }
-            m_Proxy = new WelratorEditorDisplayerProxy(WorkingContext, s_WelratorEditorView, frameClosed);
+            m_Proxy = new SimaticEditorDisplayerProxy(WorkingContext, s_WelratorEditorView, frameClosed);
             m_Proxy.ShowFrame(command);
         }
 

@@ -29,7 +29,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 
 		private IOpcUaFeatureService m_OpcUaFeatureService;
 
-		private const string s_SimaticEditorView = "OpcUaSimaticEditorView_1";
+		private const string s_SimaticEditorView = "OpcUaWelratorEditorView_1";
 		private const string s_CompanionEditorView = "OpcUaSimaticCompanionSpecEditorView_1";
 		private const string s_ReferenceEditorView = "OpcUaSimaticReferenceEditorView_1";
 		private const string s_ImportEditorView = "OpcUaSimaticImportEditorView";
@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 			return subType switch
 			{
 				"OpcUa.ServerConfiguration" => EditingEnabled(selectedList) ? s_CompanionEditorView : s_ImportEditorView,
-				"OpcUa.SimaticInterface" => s_SimaticEditorView,
+				"OpcUa.WelratorInterface" => s_SimaticEditorView,
 				"OpcUa.ReferenceNamespace" => s_ReferenceEditorView,
 				_ => null,
 			};
@@ -140,9 +140,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 			{
 				ShowSimaticFrame(dataContainer, undoParams, "OpcUa.ReferenceNamespace", m_SimaticReferenceView);
 			}
-			else if (subType.Equals("OpcUa.SimaticInterface") && FeatureSet.Current.IsEnabled("OpcUa-SIMATIC-Interfaces-UI"))
+			else if (subType.Equals("OpcUa.WelratorInterface") && FeatureSet.Current.IsEnabled("OpcUa-WELRATOR-Interfaces-UI"))
 			{
-				ShowSimaticFrame(dataContainer, undoParams, "OpcUa.SimaticInterface", m_SimaticViewNames);
+				ShowSimaticFrame(dataContainer, undoParams, "OpcUa.WelratorInterface", m_SimaticViewNames);
 			}
 		}
 

@@ -56,7 +56,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
         /// <summary>
         /// Domain logic instance for BusinessLogic.
         /// </summary>
-        private readonly ISimaticInterfaceEditorDomainLogic m_ViewDomainLogic;
+        private readonly IWelratorInterfaceEditorDomainLogic m_ViewDomainLogic;
         #endregion
 
         #region Constructor
@@ -72,7 +72,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
             m_View = view;
             // The service is requested by IViewDomainLogic and then cast. If the view's domain
             // logic is another type, the field stays null.
-            m_ViewDomainLogic = m_View.GetService(typeof(IViewDomainLogic)) as ISimaticInterfaceEditorDomainLogic;
+            m_ViewDomainLogic = m_View.GetService(typeof(IViewDomainLogic)) as IWelratorInterfaceEditorDomainLogic;
         }
 
         #endregion

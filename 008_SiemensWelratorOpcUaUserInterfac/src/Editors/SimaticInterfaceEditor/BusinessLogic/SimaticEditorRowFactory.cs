@@ -35,7 +35,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
 
             // If this service is missing, the service provider and service factory fields both
             // stay null.
-            ISimaticInterfaceEditorDomainLogic viewDomainLogic = view.GetService(typeof(ISimaticInterfaceEditorDomainLogic)) as ISimaticInterfaceEditorDomainLogic;
+            IWelratorInterfaceEditorDomainLogic viewDomainLogic = view.GetService(typeof(IWelratorInterfaceEditorDomainLogic)) as IWelratorInterfaceEditorDomainLogic;
             m_ServiceProvider = viewDomainLogic;
             m_ServiceFactory = viewDomainLogic?.GetService<IServiceFactory>();
         }
@@ -97,7 +97,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
 
             // Both BrowseName and NodeName take RootName, which is null if the configuration
             // object cannot be looked up.
-            var node = new UaDataSimaticEditorNode(configurationObjectId, new SimaticNode(serviceFactory), service);
+            var node = new UaDataWelratorEditorNode(configurationObjectId, new WelratorNode(serviceFactory), service);
             node.SetPropertyValue("BrowseName", RootName);
             node.SetPropertyValue("NodeName", RootName);
             node.SetPropertyValue("LocalData", string.Empty);
@@ -106,13 +106,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
             // OpcUaSimaticRowCreator.Create().
             var root = new OpcUaSimaticGridRow(node, BrowsableGrid, new ServerClipboardRenderer(), m_ServiceProvider, true)
             {
-                NodeType = global::Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterfaceNodeTypes.Root
+                NodeType = global::Siemens.Welrator.OpcUa.BusinessLogic.WelratorInterfaceNodeTypes.Root
             };
 
             return root;
         }
 
-        private UaDataSimaticEditorNode GetDataNodeFromRoot()
+        private UaDataWelratorEditorNode GetDataNodeFromRoot()
         {
             var grid = BrowsableGrid;
             var collection = grid?.GetCollection();
@@ -128,7 +128,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
             }
 
             var row = collection[0] as OpcUaSimaticGridRow;
-            var dataNode = row?.DataNode as UaDataSimaticEditorNode;
+            var dataNode = row?.DataNode as UaDataWelratorEditorNode;
             return dataNode;
         }
 
@@ -160,7 +160,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
 
         private IOpcUaService OpcUaService => (m_View as IServiceProvider)?.GetService(typeof(IOpcUaService)) as IOpcUaService;
 
-        private ISimaticInterfaceEditorDomainLogic DomainLogic => (m_View as IServiceProvider)?.GetService(typeof(ISimaticInterfaceEditorDomainLogic)) as ISimaticInterfaceEditorDomainLogic;
+        private IWelratorInterfaceEditorDomainLogic DomainLogic => (m_View as IServiceProvider)?.GetService(typeof(IWelratorInterfaceEditorDomainLogic)) as IWelratorInterfaceEditorDomainLogic;
 
         private OpcUaSimaticGrid BrowsableGrid => (m_View as IServiceProvider)?.GetService(typeof(IBrowsable)) as OpcUaSimaticGrid;
 

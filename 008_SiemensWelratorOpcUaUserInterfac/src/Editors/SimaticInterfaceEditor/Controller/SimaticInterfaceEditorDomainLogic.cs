@@ -37,7 +37,7 @@ using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller
 {
-	internal class SimaticInterfaceEditorDomainLogic : DlcBase, IViewDomainLogic, ISubscriber, ISimaticInterfaceEditorDomainLogic, IServiceProvider
+	internal class SimaticInterfaceEditorDomainLogic : DlcBase, IViewDomainLogic, ISubscriber, IWelratorInterfaceEditorDomainLogic, IServiceProvider
 	{
 		private string m_ConfigurationObjectId;
 		private IOpcUaService m_OpcUaService;
@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		private IConfigurationObject m_ConfigurationObject;
 		private CacheForExpandedNodes m_CacheForExpandedNodes;
 
-		public static string DlcId { get; } = "Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
+		public static string DlcId { get; } = "Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
 
 		private const string s_LocalData = "LocalData";
 		private const string s_AttributeName = "Name";
@@ -101,28 +101,28 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			ServerInterfaceRegistrationService.Register(configurationObjectId, m_OpcUaService.ServiceFactory);
 		}
 
-		#region ISimaticInterfaceEditorDomainLogic
+		#region IWelratorInterfaceEditorDomainLogic
 
-		string ISimaticInterfaceEditorDomainLogic.ConfigurationObjectId => m_ConfigurationObjectId;
+		string IWelratorInterfaceEditorDomainLogic.ConfigurationObjectId => m_ConfigurationObjectId;
 
-		void ISimaticInterfaceEditorDomainLogic.UndoRedo(IInterfaceListHandler handler)
+		void IWelratorInterfaceEditorDomainLogic.UndoRedo(IInterfaceListHandler handler)
 		{
 			UndoRedoImpl();
 		}
 
-		bool ISimaticInterfaceEditorDomainLogic.CanDeleteRow(OpcUaSimaticGridRow row)
+		bool IWelratorInterfaceEditorDomainLogic.CanDeleteRow(OpcUaSimaticGridRow row)
 		{
 			return CanDeleteRowImpl(row);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DeleteRow(OpcUaSimaticGridRow row)
+		void IWelratorInterfaceEditorDomainLogic.DeleteRow(OpcUaSimaticGridRow row)
 		{
 			// A single delete runs without a transaction of its own, unlike DeleteRows.
 			DeleteRowImpl(row);
 			RebuildGrid();
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DeleteRows(List<OpcUaSimaticGridRow> rows)
+		void IWelratorInterfaceEditorDomainLogic.DeleteRows(List<OpcUaSimaticGridRow> rows)
 		{
 			// The loop runs only inside InTransaction below; it is not called directly.
 			void Action()
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			RebuildGrid();
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData([NotNull] ICommand command, [NotNull] string localData)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData([NotNull] ICommand command, [NotNull] string localData)
 		{
 			if (command.CommandObjects == null)
 			{
@@ -217,12 +217,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			return null;
 		}
 
-		RecoverableException ISimaticInterfaceEditorDomainLogic.ImportServerInterface(string fileName, ICancelable cancelable)
+		RecoverableException IWelratorInterfaceEditorDomainLogic.ImportServerInterface(string fileName, ICancelable cancelable)
 		{
 			return ImportServerInterface(fileName, cancelable);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReadServerInterface()
+		void IWelratorInterfaceEditorDomainLogic.ReadServerInterface()
 		{
 			TryReadServerInterface();
 		}
@@ -230,48 +230,48 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		/// <summary>
 		/// The expanded-node cache is created in PostAttach, so these calls fail before attach.
 		/// </summary>
-		bool ISimaticInterfaceEditorDomainLogic.IsNodeExpanded(string nodeId)
+		bool IWelratorInterfaceEditorDomainLogic.IsNodeExpanded(string nodeId)
 		{
 			return m_CacheForExpandedNodes.Contains(nodeId);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.AddNodeToCashe(string nodeId)
+		void IWelratorInterfaceEditorDomainLogic.AddNodeToCashe(string nodeId)
 		{
 			m_CacheForExpandedNodes.Add(nodeId);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.RemoveNodeFromCashe(string nodeId)
+		void IWelratorInterfaceEditorDomainLogic.RemoveNodeFromCashe(string nodeId)
 		{
 			m_CacheForExpandedNodes.Remove(nodeId);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.RefreshSimaticInterface()
+		void IWelratorInterfaceEditorDomainLogic.RefreshSimaticInterface()
 		{
 			TryRefreshSimaticInterface();
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DragDrop(List<ListDataNode> nodes, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.DragDrop(List<ListDataNode> nodes, int startIndex)
 		{
 			OnHandleDragDrop(nodes, startIndex);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DragDrop(List<UaDataSimaticNode> nodes, IBrowsable dropTarget, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.DragDrop(List<UaDataSimaticNode> nodes, IBrowsable dropTarget, int startIndex)
 		{
 			OnHandleDragDrop(nodes, dropTarget, startIndex);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DragDrop(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.DragDrop(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes, int startIndex)
 		{
 			// startIndex is not passed on; this overload drops onto the target node only.
 			OnHandleDragDrop(dragDropTarget, nodes);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.DragDrop(IDataNode dragDropTarget, List<ListDataNode> nodes, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.DragDrop(IDataNode dragDropTarget, List<ListDataNode> nodes, int startIndex)
 		{
 			OnHandleDragDrop(dragDropTarget, nodes);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes)
 		{
 			if (dragDropTarget is UaDataSimaticNode)
 			{
@@ -285,12 +285,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			}
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<ListDataNode> nodes)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<ListDataNode> nodes)
 		{
 			OnHandleReplaceLocalData(nodes, dragDropTarget as ListDataNode);
 		}
 		
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<UaDataSimaticNode> nodes, int startIndex)
 		{
 			if (dragDropTarget is UaDataSimaticNode)
 			{
@@ -304,12 +304,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			}
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<ListDataNode> nodes, int startIndex)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData(IDataNode dragDropTarget, List<ListDataNode> nodes, int startIndex)
 		{
 			OnHandleReplaceLocalData(nodes, dragDropTarget as ListDataNode, startIndex);
 		}
 
-		void ISimaticInterfaceEditorDomainLogic.ReplaceLocalData(UaDataServerNode dragDropTarget, List<UaDataSimaticNode> uaDataSimaticNode)
+		void IWelratorInterfaceEditorDomainLogic.ReplaceLocalData(UaDataServerNode dragDropTarget, List<UaDataSimaticNode> uaDataSimaticNode)
 		{
 			OnHandleReplaceLocalData(dragDropTarget, uaDataSimaticNode);
 		}
@@ -322,7 +322,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		/// </summary>
 		protected override void PostAttach()
 		{
-			var opcUaServiceDlcObject = WorkingContext.DlcManager.Load("Siemens.Simatic.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+			var opcUaServiceDlcObject = WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
 			m_OpcUaService = (opcUaServiceDlcObject as IServiceProvider)?.GetService(typeof(IOpcUaService)) as IOpcUaService;
 			m_CacheForExpandedNodes = new CacheForExpandedNodes();
 			base.PostAttach();
@@ -380,12 +380,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			{
 				// Both consistency-check interfaces share one lazily created instance, so
 				// notifications and later queries reach the same service object.
-				return m_ConsistencyCheckService ?? (m_ConsistencyCheckService = new SimaticConsistencyCheckService(m_ConfigurationObjectId, m_OpcUaService));
+				return m_ConsistencyCheckService ?? (m_ConsistencyCheckService = new WelratorConsistencyCheckService(m_ConfigurationObjectId, m_OpcUaService));
 			}
 
 			if (serviceType == typeof(IServerConsistencyCheckService))
 			{
-				return m_ConsistencyCheckService ?? (m_ConsistencyCheckService = new SimaticConsistencyCheckService(m_ConfigurationObjectId, m_OpcUaService));
+				return m_ConsistencyCheckService ?? (m_ConsistencyCheckService = new WelratorConsistencyCheckService(m_ConfigurationObjectId, m_OpcUaService));
 			}
 
 			if (m_OpcUaService?.ServiceFactory is IServiceProvider provider)
@@ -433,7 +433,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		private void UndoRedoImpl()
 		{
 			ClearGrid();
-			(m_View as OpcUaSimaticEditorView)?.RebuildGrid();
+			(m_View as OpcUaWelratorEditorView)?.RebuildGrid();
 		}
 
 		private bool CanDeleteRowImpl(OpcUaSimaticGridRow row)
@@ -559,7 +559,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				return;
 			}
 
-			if (subType.Equals("OpcUa.SimaticInterface"))
+			if (subType.Equals("OpcUa.WelratorInterface"))
 			{
 				dragDropService.DragDropToACustomServerInterface(dropTarget, uaDataSimaticNodes, guiUpdater);
 				return;
@@ -1045,7 +1045,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		}
 
 		[NotNull]
-		private ISimaticEditorNotificationHandler GetHandlers()
+		private IWelratorEditorNotificationHandler GetHandlers()
 		{
 			var gridService = new GridService(m_View);
 			var nodeHandler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, gridService);

@@ -1,11 +1,9 @@
-extern alias SimBasics;
-
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SimBasics::Siemens.Automation.Basics.Browsing;
-using SimBasics::Siemens.Automation.Basics.DataBinding;
-using SimBasics::Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices.ClipboardService;
 using JetBrains.Annotations;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.OpcUa.BusinessLogic;
@@ -45,14 +43,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             // NodeType from the node. The other constructor takes NodeType from the caller and
             // leaves the node's Parent untouched.
             m_Node.Parent = GetParentsDataNode();
-            NodeType = EvaluateNodeType(node as UaDataSimaticElementNode);
+            NodeType = EvaluateNodeType(node as UaDataWelratorElementNode);
         }
 
         public OpcUaElementGridRow(
             [NotNull] IDataNode node,
             [NotNull] IBrowsable parent,
             IClipboardRenderer clipboardRenderer,
-            SimaticInterfaceNodeTypes simaticInterfaceNodeTypes,
+            WelratorInterfaceNodeTypes simaticInterfaceNodeTypes,
             IServiceProvider serviceProvider)
             : base(node, parent, clipboardRenderer)
         {
@@ -71,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         /// </summary>
         public override bool HasChildren(IBrowsable parent)
         {
-            if (m_Node is UaDataSimaticElementNode uaDataSimaticElementNode)
+            if (m_Node is UaDataWelratorElementNode uaDataSimaticElementNode)
             {
                 if (uaDataSimaticElementNode.IsTagTable)
                 {
@@ -102,12 +100,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         }
 
         /// <summary>
-        /// Returns null for nodes that are not UaDataSimaticElementNode, so such rows get no child
+        /// Returns null for nodes that are not UaDataWelratorElementNode, so such rows get no child
         /// collection and Collection stays null.
         /// </summary>
         protected override IBrowsableCollection GetChildBrowsableCollection(IBrowsable parent)
         {
-            var uaDataSimaticElementNode = m_Node as UaDataSimaticElementNode;
+            var uaDataSimaticElementNode = m_Node as UaDataWelratorElementNode;
             if (uaDataSimaticElementNode == null)
             {
                 return null;
@@ -150,7 +148,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             {
                 return m_ServiceProvider.GetService<ISimaticConsistencyCheckService>();
             }
-            else if (serviceType == typeof(SimaticInterfaceNodeTypes))
+            else if (serviceType == typeof(WelratorInterfaceNodeTypes))
             {
                 return NodeType;
             }
@@ -172,7 +170,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         #region ISimaticInterfaceElementGridRowModel
 
-        public SimaticInterfaceNodeTypes NodeType { set; get; }
+        public WelratorInterfaceNodeTypes NodeType { set; get; }
 
         #endregion
 
@@ -368,7 +366,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         #region Property
 
         /// <summary>
-        /// Null until GetChildBrowsableCollection has run for a UaDataSimaticElementNode, so every
+        /// Null until GetChildBrowsableCollection has run for a UaDataWelratorElementNode, so every
         /// member that uses it must handle null.
         /// </summary>
         private OpcUaElementsChildCollection Collection => m_BrowsableCollection as OpcUaElementsChildCollection;
@@ -437,10 +435,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         }
 
         /// <summary>
-        /// A node that is not a UaDataSimaticElementNode, or null, falls back to EnCoDe.
+        /// A node that is not a UaDataWelratorElementNode, or null, falls back to EnCoDe.
         /// </summary>
-        private static SimaticInterfaceNodeTypes EvaluateNodeType(UaDataSimaticElementNode node) =>
-            node?.EvaluateNodeType() ?? SimaticInterfaceNodeTypes.EnCoDe;
+        private static WelratorInterfaceNodeTypes EvaluateNodeType(UaDataWelratorElementNode node) =>
+            node?.EvaluateNodeType() ?? WelratorInterfaceNodeTypes.EnCoDe;
 
         #endregion
 
@@ -470,11 +468,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             }
 
             // Core objects are matched by their core object id and all other nodes by their LID
-            // path, so a core object without a UaDataSimaticElementNode is never reported as
+            // path, so a core object without a UaDataWelratorElementNode is never reported as
             // present.
             if (dataNode.IsCoreObject())
             {
-                if (!(dataNode is UaDataSimaticElementNode uaDataSimaticElementNode))
+                if (!(dataNode is UaDataWelratorElementNode uaDataSimaticElementNode))
                 {
                     return false;
                 }

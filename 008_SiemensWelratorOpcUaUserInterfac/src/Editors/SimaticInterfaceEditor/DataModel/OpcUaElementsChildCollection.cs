@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         /// The constructor builds every child row at once, so the collection is complete as soon as
         /// it exists; a handler that cannot be created leaves it empty.
         /// </summary>
-        public OpcUaElementsChildCollection([NotNull] UaDataSimaticElementNode node, [NotNull] IBrowsable parent, [NotNull] IServiceProvider serviceProvider)
+        public OpcUaElementsChildCollection([NotNull] UaDataWelratorElementNode node, [NotNull] IBrowsable parent, [NotNull] IServiceProvider serviceProvider)
         {
             // Must be assigned before CreateChildRows, because View and the language lookup both
             // read it while rows are being built.
@@ -33,18 +33,18 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         public void InsertChild(IDataNode rootNode, IDataNode node, IBrowsable parent, int startIndex)
         {
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
 
             InsertRow(startIndex, rowFactory.CreateRow(rootNode, node, parent));
         }
 
         public void AddChild(IDataNode rootNode, IDataNode node, IBrowsable parent)
         {
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
             AddRow(rowFactory.CreateRow(rootNode, node, parent));
         }
 
-        private void CreateChildRows([NotNull] UaDataSimaticElementNode node, [NotNull] IBrowsable parent)
+        private void CreateChildRows([NotNull] UaDataWelratorElementNode node, [NotNull] IBrowsable parent)
         {
             var handler = node.CreateListHandler();
             if (handler == null)
@@ -89,7 +89,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             }
         }
 
-        private void CreateChildRowsForCoreObjects([NotNull] UaDataSimaticElementNode rootNode, [NotNull] IBrowsable parent)
+        private void CreateChildRowsForCoreObjects([NotNull] UaDataWelratorElementNode rootNode, [NotNull] IBrowsable parent)
         {
             var name = rootNode.GetElementType().FullName;
 
@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         private void CreateChildRowsForDataNodes([NotNull] IDataNode rootNode, [NotNull] IBrowsable parent)
         {
             var children = rootNode.GetDataNodes();
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
 
             foreach (var node in children)
             {
@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private void CreateChildRowsForSoftwareUnits([NotNull] IDataNode rootNode, [NotNull] IBrowsable parent)
         {
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
             // Software unit children are looked up by the node type of the parent row, so a parent
             // of any other row type yields no rows.
             var gridrow = parent as OpcUaElementGridRow;
@@ -141,7 +141,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
             var nodeType = EvaluateNodeType(gridrow);
             var simaticNodeType = EvaulateSimaticNodeType(nodeType);
-            // Every row created here carries the same SimaticInterfaceNodeTypes value, derived
+            // Every row created here carries the same WelratorInterfaceNodeTypes value, derived
             // from the parent row's node type.
             var list = SimaticElementsNodeService.FindDataNodes(rootNode, nodeType);
 
@@ -152,7 +152,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private void CreateChildRowsForMultipleNodes([NotNull] IDataNode rootNode, [NotNull] IBrowsable parent)
         {
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
             var gridrow = parent as OpcUaElementGridRow;
 
             if (gridrow == null)
@@ -166,7 +166,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
                     Add(rowFactory.CreateRow(rootNode, node, parent, simaticNodeType));
         }
 
-        private void CreateTagStructure([NotNull] UaDataSimaticElementNode node, [NotNull] IBrowsable parent, [NotNull] ICoreObject rootNode)
+        private void CreateTagStructure([NotNull] UaDataWelratorElementNode node, [NotNull] IBrowsable parent, [NotNull] ICoreObject rootNode)
         {
             var folder = node.RootFolder;
             var tag = node.GetService<ICoreObject>();
@@ -184,7 +184,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             if (gridrow == null)
                 return;
 
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
             var rootChildren = node.GetDataNodes();
             var nodeType = EvaluateNodeType(gridrow);
             var simaticNodeType = EvaulateSimaticNodeType(nodeType);
@@ -196,11 +196,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private void CreateTagSubFolders([NotNull] IDataNode dataNode, [NotNull] IBrowsable parent, [NotNull] ICoreObject rootNode)
         {
-            var rowFactory = new SimaticElementsRowFactory(View);
+            var rowFactory = new WelratorElementsRowFactory(View);
 
             // Creates exactly one row of type TagTable for the root folder; the subfolders
             // themselves appear only once that row is expanded.
-            Add(rowFactory.CreateTagSubFolder(SimaticInterfaceNodeTypes.TagTable, dataNode, parent, rootNode, parent));
+            Add(rowFactory.CreateTagSubFolder(WelratorInterfaceNodeTypes.TagTable, dataNode, parent, rootNode, parent));
         }
 
         /// <summary>
@@ -210,16 +210,16 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         private IView View =>
             m_ServiceProvider?.GetService(typeof(IView)) as IView;
 
-        private static SimaticInterfaceNodeTypes EvaulateSimaticNodeType(string nodeName)
+        private static WelratorInterfaceNodeTypes EvaulateSimaticNodeType(string nodeName)
         {
             // Any name that matches none of these folder types, including an unknown one, is
             // classed as a data block folder.
-            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.TagTable)) return SimaticInterfaceNodeTypes.TagTable;
-            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.UserConstants)) return SimaticInterfaceNodeTypes.UserConstantsTable;
-            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.SystemConstants)) return SimaticInterfaceNodeTypes.SystemConstantsTable;
-            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.ProgramUnit)) return SimaticInterfaceNodeTypes.ProgramUnitFolder;
+            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.TagTable)) return WelratorInterfaceNodeTypes.TagTable;
+            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.UserConstants)) return WelratorInterfaceNodeTypes.UserConstantsTable;
+            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.SystemConstants)) return WelratorInterfaceNodeTypes.SystemConstantsTable;
+            if (nodeName.Equals(CoreObjectElementNode.FolderTypes.ProgramUnit)) return WelratorInterfaceNodeTypes.ProgramUnitFolder;
 
-            return SimaticInterfaceNodeTypes.DataBlockFolder;
+            return WelratorInterfaceNodeTypes.DataBlockFolder;
         }
 
         private static string EvaluateNodeType([NotNull] OpcUaElementGridRow row)
@@ -234,8 +234,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private static bool IsDatablockFolder(IDataNode node)
         {
-            var name = (node as UaDataSimaticElementNode)?.ElementNode?.FolderType();
-            // A node that is not a UaDataSimaticElementNode, has no element node, or has an empty
+            var name = (node as UaDataWelratorElementNode)?.ElementNode?.FolderType();
+            // A node that is not a UaDataWelratorElementNode, has no element node, or has an empty
             // folder type is never counted as a folder.
             if (string.IsNullOrEmpty(name))
                 return false;
@@ -247,7 +247,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private static bool IsProgramUnitFolder(IDataNode node)
         {
-            var name = (node as UaDataSimaticElementNode)?.ElementNode?.FolderType();
+            var name = (node as UaDataWelratorElementNode)?.ElementNode?.FolderType();
             if (string.IsNullOrEmpty(name))
                 return false;
             if (name.Equals(CoreObjectTypes.ProgramUnit))
@@ -261,7 +261,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             return DbVisibilityChecker.IsVisible(node);
         }
 
-        private const string s_OpcUaElementGridRow = "Siemens.Simatic.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaElementGridRow";
+        private const string s_OpcUaElementGridRow = "Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel.OpcUaElementGridRow";
 
         private readonly IServiceProvider m_ServiceProvider;
     }

@@ -33,7 +33,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             // The host is cast straight to IServiceProvider, so a host that does not implement it
             // throws here. When the domain logic service is missing or of another class, the row
             // receives null.
-            var simaticInterfaceService = ((IServiceProvider) m_Host).GetService(typeof(ISimaticInterfaceEditorDomainLogic)) 
+            var simaticInterfaceService = ((IServiceProvider) m_Host).GetService(typeof(IWelratorInterfaceEditorDomainLogic)) 
                 as SimaticInterfaceEditorDomainLogic;
 
             // Every row gets its own ServerClipboardRenderer instance.

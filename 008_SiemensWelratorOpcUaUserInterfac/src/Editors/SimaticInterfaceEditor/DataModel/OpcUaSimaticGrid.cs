@@ -54,7 +54,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         {
             // Same lookup as the elements grid: the host has to implement IServiceProvider, and a
             // missing service leaves the row with null.
-            var simaticInterfaceService = ((IServiceProvider)m_Host).GetService(typeof(ISimaticInterfaceEditorDomainLogic))
+            var simaticInterfaceService = ((IServiceProvider)m_Host).GetService(typeof(IWelratorInterfaceEditorDomainLogic))
                 as SimaticInterfaceEditorDomainLogic;
 
             return new OpcUaSimaticGridRow(node, browsable, new ServerClipboardRenderer(), simaticInterfaceService, false);

@@ -22,12 +22,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
     /// <summary>
     /// Row Representation of a DataNode for the user
     /// </summary>
-    internal class OpcUaSimaticGridRow : CommonGridRow, ISimaticInterfaceRow
+    internal class OpcUaSimaticGridRow : CommonGridRow, IWelratorInterfaceRow
     {
         readonly IServiceProvider m_ServiceProvider;
         IBrowsableCollection m_BrowsableCollection;
 
-        public SimaticInterfaceNodeTypes NodeType { get; set; }
+        public WelratorInterfaceNodeTypes NodeType { get; set; }
 
         public bool IsRoot { get; }
 
@@ -54,24 +54,24 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             {
                 return m_Node;
             }
-            if (serviceType == typeof(ISimaticInterfaceRow))
+            if (serviceType == typeof(IWelratorInterfaceRow))
             {
                 return this;
             }
             return base.GetService(serviceType);
         }
 
-        IBrowsable ISimaticInterfaceRow.Parent
+        IBrowsable IWelratorInterfaceRow.Parent
         {
             get { return Parent; }
         }
 
-        bool ISimaticInterfaceRow.IsRoot
+        bool IWelratorInterfaceRow.IsRoot
         {
             get { return IsRoot; }
         }
 
-        T ISimaticInterfaceRow.GetService<T>()
+        T IWelratorInterfaceRow.GetService<T>()
         {
             return GetService(typeof(T)) as T;
         }
@@ -79,7 +79,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         /// <summary>
         /// Does nothing while the child collection has not been built.
         /// </summary>
-        void ISimaticInterfaceRow.RemoveChild(IBrowsable browsable)
+        void IWelratorInterfaceRow.RemoveChild(IBrowsable browsable)
         {
             Collection?.Remove(browsable);
         }
@@ -88,7 +88,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         /// Removal goes through the parent's collection, so a root row or a row whose parent is not
         /// a grid row does nothing.
         /// </summary>
-        void ISimaticInterfaceRow.RemoveSelf(IBrowsable browsable)
+        void IWelratorInterfaceRow.RemoveSelf(IBrowsable browsable)
         {
             (Parent as OpcUaSimaticGridRow)?.Collection.Remove(browsable);
         }
@@ -97,7 +97,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         /// Returns the current shown nodes in the grid
         /// </summary>
         /// <returns>A list of expanded Rows</returns>
-        List<IBrowsableRow> ISimaticInterfaceRow.CurrentExpandedRows()
+        List<IBrowsableRow> IWelratorInterfaceRow.CurrentExpandedRows()
         {
             // Lists every child in the collection, not only expanded ones. Items that are not grid
             // rows are added as null and then dropped by OfType.

@@ -22,7 +22,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
         /// <summary>
         /// Must equal the name built by OpcUaSimaticElementsView.GetViewName.
         /// </summary>
-        private const string s_ElementViewerViewId = @"OpcUaSimaticEditorView_2";
+        private const string s_ElementViewerViewId = @"OpcUaWelratorEditorView_2";
 
         private readonly Dictionary<object, object> m_Supporters = new Dictionary<object, object>();
 

@@ -20,7 +20,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
     /// </summary>
     internal class SimaticEditorGridSupportOptions : IGridSupportOptions
     {
-        private const string s_SimaticEditorViewId = @"OpcUaSimaticEditorView_1";
+        private const string s_SimaticEditorViewId = @"OpcUaWelratorEditorView_1";
 
         private readonly Dictionary<object, object> m_Supporters = new Dictionary<object, object>();
 
@@ -32,10 +32,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
         {
             var serverInterfaceType = GetServerInterfaceType(view);
 
-            m_Supporters.Add(typeof(IColumnSupport), new OpcUaSimaticEditorColumnSupport(null, null));
+            m_Supporters.Add(typeof(IColumnSupport), new OpcUaWelratorEditorColumnSupport(null, null));
             m_Supporters.Add(typeof(IInitializationSupport), new OpcUaSimaticEditorInititializationSupport());
             m_Supporters.Add(typeof(IBrowsingSupport), new OpcUaEditorBrowsingSupport(rootObjects, browsableProvider));
-            m_Supporters.Add(typeof(ICustomViewDataSupport), new OpcUaSimaticEditorCustomViewDataSupport());
+            m_Supporters.Add(typeof(ICustomViewDataSupport), new OpcUaWelratorEditorCustomViewDataSupport());
             m_Supporters.Add(typeof(IToolTipSupport), new OpcUaServerEditorToolTipSupport());
             m_Supporters.Add(typeof(IDragDropSupport), new OpcUaSimaticEditorDragDropSupport(new OpcUaSimaticEditorDragDropDataProvider(view)));
 

@@ -25,11 +25,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
 {
     /// <summary>
     /// Read-only view of the controller's elements, registered under the name
-    /// "OpcUaSimaticEditorView_2" so the element-viewer grid support options can match it.
+    /// "OpcUaWelratorEditorView_2" so the element-viewer grid support options can match it.
     /// </summary>
     internal class OpcUaSimaticElementsView : CommonServerView
     {
-        private ISimaticElementViewerDomainLogic m_SimaticElementViewerDomainLogic;
+        private IWelratorElementViewerDomainLogic m_SimaticElementViewerDomainLogic;
         private const string s_OpcUaElements = nameof(ServerEditor.OPC_UA_Elements);
 
         private Simatic.OpcUa.UserInterface.GridFactory.IGridFactory GridFactory { get; set; }
@@ -61,8 +61,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
         /// </summary>
         public override void Subscribe(object domainLogic)
         {
-            m_SimaticElementViewerDomainLogic = domainLogic as ISimaticElementViewerDomainLogic;
-            this.AddService(typeof(ISimaticElementViewerDomainLogic), m_SimaticElementViewerDomainLogic);
+            m_SimaticElementViewerDomainLogic = domainLogic as IWelratorElementViewerDomainLogic;
+            this.AddService(typeof(IWelratorElementViewerDomainLogic), m_SimaticElementViewerDomainLogic);
         }
 
         /// <summary>
@@ -125,13 +125,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
         #region Overrides of CommonServerView
 
         /// <summary>
-        /// The Replace turns the type name into "OpcUaSimaticEditorView", giving
-        /// "OpcUaSimaticEditorView_2"; this must match the id used in
+        /// The Replace turns the type name into "OpcUaWelratorEditorView", giving
+        /// "OpcUaWelratorEditorView_2"; this must match the id used in
         /// ElementViewerGridSupportOptions.
         /// </summary>
         protected override string GetViewName()
         {
-            return $"{typeof(OpcUaSimaticElementsView).Name.Replace(nameof(OpcUaSimaticElementsView), "OpcUaSimaticEditorView")}_2";
+            return $"{typeof(OpcUaSimaticElementsView).Name.Replace(nameof(OpcUaSimaticElementsView), "OpcUaWelratorEditorView")}_2";
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
                 return;
 
 
-            var rowFactory = new SimaticElementsRowFactory(this);
+            var rowFactory = new WelratorElementsRowFactory(this);
             foreach (var folderType in FolderTypes)
             {
                 var rootElement = rowFactory.CreateRootRow(folderType);
@@ -170,12 +170,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
         /// <summary>
         /// The order here is the order of the root rows in the grid.
         /// </summary>
-        private SimaticInterfaceNodeTypes[] FolderTypes { get; } = new[]
+        private WelratorInterfaceNodeTypes[] FolderTypes { get; } = new[]
         {
-            SimaticInterfaceNodeTypes.Opc_Ua,
-            SimaticInterfaceNodeTypes.Systems,
-            SimaticInterfaceNodeTypes.Data,
-            SimaticInterfaceNodeTypes.UserInterface,
+            WelratorInterfaceNodeTypes.Opc_Ua,
+            WelratorInterfaceNodeTypes.Systems,
+            WelratorInterfaceNodeTypes.Data,
+            WelratorInterfaceNodeTypes.UserInterface,
         };
     }
 }

@@ -19,14 +19,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
     {
         private readonly IView m_View;
         private readonly IServiceFactory m_ServiceFactory;
-        private readonly ISimaticInterfaceEditorDomainLogic m_ViewDomainLogic;
+        private readonly IWelratorInterfaceEditorDomainLogic m_ViewDomainLogic;
         private readonly ChangesetReader m_ChangesetReader;
 
         public SimaticEditorViewContentHandler(IView view, IServiceFactory serviceFactory)
         {
             m_View = view;
             m_ServiceFactory = serviceFactory;
-            m_ViewDomainLogic = m_View?.GetService(typeof(IViewDomainLogic)) as ISimaticInterfaceEditorDomainLogic;
+            m_ViewDomainLogic = m_View?.GetService(typeof(IViewDomainLogic)) as IWelratorInterfaceEditorDomainLogic;
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
         {
             m_View = view;
             m_ServiceFactory = serviceFactory;
-            m_ViewDomainLogic = m_View?.GetService(typeof(IViewDomainLogic)) as ISimaticInterfaceEditorDomainLogic;
+            m_ViewDomainLogic = m_View?.GetService(typeof(IViewDomainLogic)) as IWelratorInterfaceEditorDomainLogic;
             m_ChangesetReader = changesetReader;
         }
 
@@ -57,7 +57,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
             if (!firstRow.IsRoot)
                 return;
 
-            if (firstRow.GetService<IDataNode>() is UaDataSimaticEditorNode dataNode)
+            if (firstRow.GetService<IDataNode>() is UaDataWelratorEditorNode dataNode)
             {
                 dataNode.SetPropertyValue("BrowseName", newServerInterfaceName);
             }

@@ -36,8 +36,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
         private static ImageResource GetImage(IBrowsable rowIdent)
         {
             OpcUaElementGridRow enumSampleGridRow = rowIdent as OpcUaElementGridRow;
-            UaDataSimaticElementNode dataNode = enumSampleGridRow?.DataNode as UaDataSimaticElementNode;
-            // Rows without a UaDataSimaticElementNode get a null image.
+            UaDataWelratorElementNode dataNode = enumSampleGridRow?.DataNode as UaDataWelratorElementNode;
+            // Rows without a UaDataWelratorElementNode get a null image.
             return dataNode?.GetIcon;
         }
     }

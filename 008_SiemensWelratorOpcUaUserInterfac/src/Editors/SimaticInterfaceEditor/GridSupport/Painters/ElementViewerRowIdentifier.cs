@@ -18,7 +18,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
             return (opcUaListElementGridRow?.DataNode as T) != null;
         }
 
-        public static bool IsSimaticNodeTypeof(IBrowsable rowIdent, SimaticInterfaceNodeTypes nodeType)
+        public static bool IsSimaticNodeTypeof(IBrowsable rowIdent, WelratorInterfaceNodeTypes nodeType)
         {
             OpcUaElementGridRow row = rowIdent as OpcUaElementGridRow;
             // A row that is not an OpcUaElementGridRow never matches any node type.

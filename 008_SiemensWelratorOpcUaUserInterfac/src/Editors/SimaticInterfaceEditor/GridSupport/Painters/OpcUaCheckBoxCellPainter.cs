@@ -18,9 +18,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
         /// <param name="rowIdent">the <see cref="IBrowsable"/></param>
         public OpcUaCheckBoxCellPainter(IBrowsable rowIdent)
         {
-            // Only rows whose data node is a UaDataSimaticElementNode get a check box; for all
+            // Only rows whose data node is a UaDataWelratorElementNode get a check box; for all
             // other rows the base painter is left as it is.
-            bool isCheckBox = ((rowIdent as OpcUaElementGridRow)?.DataNode as UaDataSimaticElementNode) != null;
+            bool isCheckBox = ((rowIdent as OpcUaElementGridRow)?.DataNode as UaDataWelratorElementNode) != null;
 
             if (!isCheckBox)
             {

@@ -19,7 +19,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		/// Compared against the runtime type's full name, so a subclass of that node type does not
 		/// match.
 		/// </summary>
-		private static string s_SimaticEditorNode = "Siemens.Simatic.OpcUa.BusinessLogic.Nodes.UaDataSimaticEditorNode";
+		private static string s_SimaticEditorNode = "Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataWelratorEditorNode";
 		/// <summary>
 		/// Checks only rows of type OpcUaSimaticGridRow; other CommonGridRow rows return false even
 		/// if their node implements T.
@@ -80,7 +80,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		/// True only when the row's NodeType equals nodeType and the node's exact runtime type name
 		/// equals s_SimaticEditorNode.
 		/// </summary>
-		public static bool IsSimaticEditorNode( IBrowsable rowIdent, SimaticInterfaceNodeTypes nodeType )
+		public static bool IsSimaticEditorNode( IBrowsable rowIdent, WelratorInterfaceNodeTypes nodeType )
 		{
 			OpcUaSimaticGridRow? currentRow = rowIdent as OpcUaSimaticGridRow;
 			IDataNode? currentRowSimaticDataNode = currentRow?.DataNode;

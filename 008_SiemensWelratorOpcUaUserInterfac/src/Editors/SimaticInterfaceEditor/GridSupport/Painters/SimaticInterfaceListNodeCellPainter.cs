@@ -38,7 +38,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 
 		private static ImageResource? GetImageFromResource( IBrowsable rowIdent )
 		{
-			if( RowIdentifier.IsSimaticEditorNode( rowIdent, SimaticInterfaceNodeTypes.Server ) ) return new ImageResource( ICO_PE_OPC_UA_ServerInterface2 );
+			if( RowIdentifier.IsSimaticEditorNode( rowIdent, WelratorInterfaceNodeTypes.Server ) ) return new ImageResource( ICO_PE_OPC_UA_ServerInterface2 );
 			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
 			if( RowIdentifier.IsStruct( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
 			if( RowIdentifier.IsArray( rowIdent ) ) return new ImageResource( ICO_PE_Tag );

@@ -129,7 +129,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 
          foreach (OpcUaElementGridRow row in rows)
          {
-            if (row.DataNode is UaDataSimaticEditorNode node)
+            if (row.DataNode is UaDataWelratorEditorNode node)
             {
                if (node.IsObject || node.IsFolder)
                {

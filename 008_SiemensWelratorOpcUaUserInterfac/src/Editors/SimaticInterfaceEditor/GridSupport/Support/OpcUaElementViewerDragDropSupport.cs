@@ -14,8 +14,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
    /// </summary>
    internal class OpcUaElementViewerDragDropSupport : CommonDragDropSupport
    {
-      private const string s_ViewId1 = "OpcUaSimaticEditorView_1";
-      private const string s_ViewId2 = "OpcUaSimaticEditorView_2";
+      private const string s_ViewId1 = "OpcUaWelratorEditorView_1";
+      private const string s_ViewId2 = "OpcUaWelratorEditorView_2";
       private readonly IOpcUaElementViewerDragDropDataProvider m_DataProvider;
 
       public OpcUaElementViewerDragDropSupport(IOpcUaElementViewerDragDropDataProvider dataProvider)

@@ -19,7 +19,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Support
 {
-	internal class OpcUaSimaticEditorDragDropDataProvider : IOpcUaSimaticEditorDragDropDataProvider, System.IServiceProvider
+	internal class OpcUaSimaticEditorDragDropDataProvider : IOpcUaWelratorEditorDragDropDataProvider, System.IServiceProvider
 	{
 		private readonly IView m_View;
 		private List<UaDataSimaticNode> m_Nodes;
@@ -54,9 +54,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 
 		#endregion
 
-		#region IOpcUaSimaticEditorDragDropDataProvider implementation
+		#region IOpcUaWelratorEditorDragDropDataProvider implementation
 
-		void IOpcUaSimaticEditorDragDropDataProvider.ReadNodes(DragEventArgs args)
+		void IOpcUaWelratorEditorDragDropDataProvider.ReadNodes(DragEventArgs args)
 		{
 			IDragDropNodeService dragDropNodeService = this.GetService<IDragDropNodeService>();
 			// Cached for the CantBeDragged overloads, which read m_Nodes instead of the event
@@ -64,7 +64,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			m_Nodes = null != dragDropNodeService ? dragDropNodeService.GetListUaDataNodes(args) : null;
 		}
 
-		bool IOpcUaSimaticEditorDragDropDataProvider.CantBeDragged(IGrid body, DragEventArgs args, out List<UaDataSimaticNode> nodes)
+		bool IOpcUaWelratorEditorDragDropDataProvider.CantBeDragged(IGrid body, DragEventArgs args, out List<UaDataSimaticNode> nodes)
 		{
 			// The nodes come from the last ReadNodes call; if ReadNodes was not called for this
 			// drag they are null or stale and HasValidNodesImpl rejects the drop.
@@ -95,7 +95,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			return readOnly || !hasValidNodes || !hasValidColumn || !isCorrectColumn || !isValidDropTarget;
 		}
 
-		bool IOpcUaSimaticEditorDragDropDataProvider.CantBeDragged(IGrid body, DragEventArgs args)
+		bool IOpcUaWelratorEditorDragDropDataProvider.CantBeDragged(IGrid body, DragEventArgs args)
 		{
 			Point globalPoint = new Point(args.X, args.Y);
 			string columnName = GetColumnNameImpl(body, globalPoint);
@@ -117,7 +117,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			return readOnly || !hasValidColumn || !isCorrectColumn || !isValidDropTarget || !hasValidNodes;
 		}
 
-		void IOpcUaSimaticEditorDragDropDataProvider.ReplaceLocaldata(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint)
+		void IOpcUaWelratorEditorDragDropDataProvider.ReplaceLocaldata(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint)
 		{
 			IBrowsable browsable = GetBrowsableAt(grid, globalPoint);
 
@@ -152,7 +152,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			}
 		}
 
-		void IOpcUaSimaticEditorDragDropDataProvider.InsertNodes(List<UaDataSimaticNode> listDataNodes,
+		void IOpcUaWelratorEditorDragDropDataProvider.InsertNodes(List<UaDataSimaticNode> listDataNodes,
 			IGrid grid, IBrowsable browsable)
 		{
 			if (IsProxy(grid, browsable))
@@ -168,7 +168,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			AddNodesImpl(listDataNodes, grid, browsable, GetStartIndexImpl(grid, browsable) - 1);
 		}
 
-		void IOpcUaSimaticEditorDragDropDataProvider.AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, IBrowsable browsable)
+		void IOpcUaWelratorEditorDragDropDataProvider.AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, IBrowsable browsable)
 		{
 			if (IsProxy(grid, browsable))
 			{
@@ -179,12 +179,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			AddNodesImpl(listDataNodes, grid, browsable, GetStartIndexImpl(grid, browsable));
 		}
 
-		string IOpcUaSimaticEditorDragDropDataProvider.GetColumnName(IGrid grid, Point globalPoint)
+		string IOpcUaWelratorEditorDragDropDataProvider.GetColumnName(IGrid grid, Point globalPoint)
 		{
 			return GetColumnNameImpl(grid, globalPoint);
 		}
 
-		void IOpcUaSimaticEditorDragDropDataProvider.AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint)
+		void IOpcUaWelratorEditorDragDropDataProvider.AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint)
 		{
 			if (IsProxy(grid, globalPoint))
 			{
@@ -196,7 +196,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			AddNodesImpl(listDataNodes, grid, browsable, GetStartIndexImpl(grid, browsable));
 		}
 
-		void IOpcUaSimaticEditorDragDropDataProvider.AddNodes(List<ListDataNode> listDataNodes, IGrid grid, Point globalPoint)
+		void IOpcUaWelratorEditorDragDropDataProvider.AddNodes(List<ListDataNode> listDataNodes, IGrid grid, Point globalPoint)
 		{
 			if (IsProxy(grid, globalPoint))
 			{
@@ -207,17 +207,17 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			AddNodesImpl(listDataNodes, grid, globalPoint);
 		}
 
-		IDataNode IOpcUaSimaticEditorDragDropDataProvider.GetTargetNode(IGrid grid, Point globalPoint)
+		IDataNode IOpcUaWelratorEditorDragDropDataProvider.GetTargetNode(IGrid grid, Point globalPoint)
 		{
 			return GetDataNodeFromBrowsable(grid, globalPoint);
 		}
 
-		IBrowsable IOpcUaSimaticEditorDragDropDataProvider.GetBrowsableAt(IGrid grid, Point globalPoint)
+		IBrowsable IOpcUaWelratorEditorDragDropDataProvider.GetBrowsableAt(IGrid grid, Point globalPoint)
 		{
 			return GetBrowsableAt(grid, globalPoint);
 		}
 
-		IBrowsable IOpcUaSimaticEditorDragDropDataProvider.GetDefaultDropTarget(string viewId)
+		IBrowsable IOpcUaWelratorEditorDragDropDataProvider.GetDefaultDropTarget(string viewId)
 		{
 			IViewRegistrationService viewRegistrationService = m_View.GetService<IViewRegistrationService>();
 			IView pouOverviewView = viewRegistrationService?.FindView(viewId);
@@ -227,12 +227,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			return dropTarget;
 		}
 
-		bool IOpcUaSimaticEditorDragDropDataProvider.IsReadOnly()
+		bool IOpcUaWelratorEditorDragDropDataProvider.IsReadOnly()
 		{
 			return IsReadOnlyImpl();
 		}
 
-		IDataObject IOpcUaSimaticEditorDragDropDataProvider.CreateDataObject()
+		IDataObject IOpcUaWelratorEditorDragDropDataProvider.CreateDataObject()
 		{
 			var rows = RowSelectorService.
 				FindSelectedRows<OpcUaElementGridRow>(m_View);
@@ -241,12 +241,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			return null == rows ? null : new DataObject(new DragDropDataProvider(rows));
 		}
 
-		int IOpcUaSimaticEditorDragDropDataProvider.GetStartIndex(IGrid grid, Point globalPoint)
+		int IOpcUaWelratorEditorDragDropDataProvider.GetStartIndex(IGrid grid, Point globalPoint)
 		{
 			return GetStartIndexImpl(grid, globalPoint);
 		}
 
-		bool IOpcUaSimaticEditorDragDropDataProvider.IsValidRow(IGrid grid, Point globalPoint)
+		bool IOpcUaWelratorEditorDragDropDataProvider.IsValidRow(IGrid grid, Point globalPoint)
 		{
 			IBrowsable browsable = GetBrowsableAt(grid, globalPoint);
 			// The proxy row is always a valid row; other simatic rows are valid only directly
@@ -378,7 +378,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 				return;
 			}
 
-			(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.DragDrop(listDataNodes, null, row.NbElements());
+			(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.DragDrop(listDataNodes, null, row.NbElements());
 		}
 
 		private void AddNodesImpl(List<ListDataNode> listDataNodes, OpcUaSimaticGridRow row)
@@ -399,7 +399,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 				return;
 			}
 
-			(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.DragDrop(listDataNodes, row.NbElements());
+			(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.DragDrop(listDataNodes, row.NbElements());
 		}
 
 		private void ReplaceLocalDataImpl(List<UaDataSimaticNode> listDataNodes,
@@ -431,7 +431,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 				return;
 			}
 
-			(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.ReplaceLocalData(uaDataServerNode, listDataNodes);
+			(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.ReplaceLocalData(uaDataServerNode, listDataNodes);
 		}
 
 		private void ReplaceLocalDataImpl(List<UaDataSimaticNode> listDataNodes,
@@ -467,11 +467,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			// also pass the row index.
 			if (IsParentRoot(argumentNode))
 			{
-				(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.ReplaceLocalData((IDataNode)argumentNode, listDataNodes);
+				(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.ReplaceLocalData((IDataNode)argumentNode, listDataNodes);
 				return;
 			}
 
-			(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.ReplaceLocalData(argumentNode, listDataNodes, GetStartIndexImpl(grid, browsable));
+			(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.ReplaceLocalData(argumentNode, listDataNodes, GetStartIndexImpl(grid, browsable));
 		}
 
 
@@ -506,11 +506,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 
 			if (IsParentRoot(simaticNode))
 			{
-				(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.ReplaceLocalData((UaDataServerNode)simaticNode, listDataNodes);
+				(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.ReplaceLocalData((UaDataServerNode)simaticNode, listDataNodes);
 				return;
 			}
 
-			(viewDomainLogic as ISimaticInterfaceEditorDomainLogic)?.ReplaceLocalData(simaticNode, listDataNodes, GetStartIndexImpl(grid, browsable));
+			(viewDomainLogic as IWelratorInterfaceEditorDomainLogic)?.ReplaceLocalData(simaticNode, listDataNodes, GetStartIndexImpl(grid, browsable));
 		}
 
 		private void AddNodesImpl(List<UaDataSimaticNode> listDataNodes,
@@ -533,7 +533,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			}
 
 			IDataNode node = GetDataNodeFromBrowsable(browsable);
-			ISimaticInterfaceEditorDomainLogic domainLogic = viewDomainLogic as ISimaticInterfaceEditorDomainLogic;
+			IWelratorInterfaceEditorDomainLogic domainLogic = viewDomainLogic as IWelratorInterfaceEditorDomainLogic;
 			if (null == node)
 			{
 				domainLogic?.DragDrop(listDataNodes, browsable, startIndex);
@@ -572,7 +572,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			}
 
 			IDataNode node = GetDataNodeFromBrowsable(grid, globalPoint);
-			ISimaticInterfaceEditorDomainLogic domainLogic = viewDomainLogic as ISimaticInterfaceEditorDomainLogic;
+			IWelratorInterfaceEditorDomainLogic domainLogic = viewDomainLogic as IWelratorInterfaceEditorDomainLogic;
 			int startIndex = GetStartIndexImpl(grid, globalPoint);
 
 			// No data node under the point means the nodes are dropped at top level at the

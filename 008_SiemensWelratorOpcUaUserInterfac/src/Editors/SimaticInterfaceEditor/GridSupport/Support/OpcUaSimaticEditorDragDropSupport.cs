@@ -23,16 +23,16 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
         /// The same id is handed to the data provider for the default drop target and returned from
         /// GetViewId, so both stay tied to one view.
         /// </summary>
-        private const string s_ViewId = "OpcUaSimaticEditorView_1";
+        private const string s_ViewId = "OpcUaWelratorEditorView_1";
 
-        private readonly IOpcUaSimaticEditorDragDropDataProvider m_DataProvider;
+        private readonly IOpcUaWelratorEditorDragDropDataProvider m_DataProvider;
         /// <summary>
         /// Only these two column names lead to an action on drop; a drop on any other column sets
         /// the Move effect and then does nothing.
         /// </summary>
         private readonly string[] m_ValidColumnNames = { "BrowseName", "LocalData" };
 
-        public OpcUaSimaticEditorDragDropSupport(IOpcUaSimaticEditorDragDropDataProvider dataProvider)
+        public OpcUaSimaticEditorDragDropSupport(IOpcUaWelratorEditorDragDropDataProvider dataProvider)
         {
             m_DataProvider = dataProvider;
         }
