@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
       {
          // The result is null when the host lacks the service or returns another implementation.
          // The row then gets a null service provider.
-         var domainLogic = m_Host.GetService(typeof(IServerInterfaceEditorDomainLogic)) as ServerInterfaceEditorDomainLogic;
+         var domainLogic = m_Host.GetService(typeof(IServerInterfaceEditorDomainLogic)) as Controller.ServerInterfaceEditorDomainLogic;
 
 
          return new OpcUaCommonServerGridRow(node, browsable, new Services.ServerClipboardRenderer(), domainLogic);
