@@ -285,7 +285,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         /// </summary>
         protected CommandResult RefreshGrid(ICommand command)
         {
-            (ActiveView?.GetService(typeof(IWelratorInterfaceEditorDomainLogic)) as IWelratorInterfaceEditorDomainLogic)?.RefreshSimaticInterface();
+            (ActiveView?.GetService(typeof(IWelratorInterfaceEditorDomainLogic)) as IWelratorInterfaceEditorDomainLogic)?.RefreshWelratorInterface();
 
             return new CommandResult(CommandReturnCodes.Ok);
         }

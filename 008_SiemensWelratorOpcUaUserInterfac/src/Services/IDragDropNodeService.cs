@@ -12,7 +12,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         List<UaDataNode> GetNodes(DragEventArgs args);
         List<ListDataNode> GetListDataNodes(DragEventArgs args);
         List<ListDataNode> GetListServerDataNodes(DragEventArgs args);
-        List<UaDataWelratorNode> GetListUaDataNodes(DragEventArgs args);
+        List<UaDataSimaticNode> GetListUaDataNodes(DragEventArgs args);
         /// <summary>
         /// Check this before reading nodes on drop.
         /// </summary>

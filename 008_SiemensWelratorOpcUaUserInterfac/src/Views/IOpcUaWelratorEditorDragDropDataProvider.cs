@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
         /// <summary>
         /// Checks whether the entries can be dragged
         /// </summary>
-        bool CantBeDragged(IGrid body, DragEventArgs args, out List<UaDataWelratorNode> nodes);
+        bool CantBeDragged(IGrid body, DragEventArgs args, out List<UaDataSimaticNode> nodes);
 
         /// <summary>
         /// Checks whether the entries can be dragged and read the content of the given DragEventArgs
@@ -53,17 +53,17 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
         /// </summary>
         void AddNodes(List<ListDataNode> listDataNodes, IGrid grid, Point globalPoint);
 
-        void AddNodes(List<UaDataWelratorNode> listDataNodes, IGrid grid, Point globalPoint);
+        void AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint);
 
-        void AddNodes(List<UaDataWelratorNode> listDataNodes, IGrid grid, IBrowsable browsable);
+        void AddNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, IBrowsable browsable);
 
-        void InsertNodes(List<UaDataWelratorNode> listDataNodes, IGrid grid, IBrowsable browsable);
+        void InsertNodes(List<UaDataSimaticNode> listDataNodes, IGrid grid, IBrowsable browsable);
 
         /// <summary>
         /// Replaces existing entries with the given nodes, starting at the row under the given
         /// point.
         /// </summary>
-        void ReplaceLocaldata(List<UaDataWelratorNode> listDataNodes, IGrid grid, Point globalPoint);
+        void ReplaceLocaldata(List<UaDataSimaticNode> listDataNodes, IGrid grid, Point globalPoint);
 
         /// <summary>
         /// Checks whether the given point lies on a row of the grid.

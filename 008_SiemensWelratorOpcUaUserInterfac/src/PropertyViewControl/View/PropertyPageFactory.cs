@@ -258,7 +258,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
                                     MultiLanguageText = new MultiLanguageString("label_" + field, typeof(Resources.PropertyPage))
                                 });
 
-                            if (selectedNode is UaDataWelratorNode welratorNode &&
+                            if (selectedNode is UaDataSimaticNode welratorNode &&
                                 (welratorNode.IsVariable ||
                                  welratorNode.IsTag    ||
                                  welratorNode.IsArray  ||

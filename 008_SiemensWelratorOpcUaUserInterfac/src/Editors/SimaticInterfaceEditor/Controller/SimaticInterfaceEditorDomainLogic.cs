@@ -245,7 +245,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			m_CacheForExpandedNodes.Remove(nodeId);
 		}
 
-		void IWelratorInterfaceEditorDomainLogic.RefreshSimaticInterface()
+		void IWelratorInterfaceEditorDomainLogic.RefreshWelratorInterface()
 		{
 			TryRefreshSimaticInterface();
 		}

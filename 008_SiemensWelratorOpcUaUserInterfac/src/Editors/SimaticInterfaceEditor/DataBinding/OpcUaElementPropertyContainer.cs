@@ -3,7 +3,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid.DataBinding;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.BusinessLogic.SimaticElementViewer;
+using Siemens.Welrator.OpcUa.BusinessLogic.WelratorElementViewer;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataBinding
 {

@@ -4,7 +4,7 @@ using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.GridSupport.CellDescriptionFactories;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.CellDescriptionFactories;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.GridSupport.Support
 {
@@ -20,7 +20,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.G
             // below, or the line-number factory is not tied to the header column.
             var lineNumberCellDescriptionFactory = new LineNumberCellDescriptionFactory("_rowheadercolumn_");
             var emptyRowCellDescriptionFactory = new EmptyRowDescriptionFactory();
-            var welratorEditorNodeCellDescriptionFactory = new WelratorEditorListNodeDescriptionFactory();
+            var welratorEditorNodeCellDescriptionFactory = new SimaticEditorListNodeDescriptionFactory();
 
 
             // Keys must match the ColumnName values from OpcUaWelratorEditorColumnSupport.

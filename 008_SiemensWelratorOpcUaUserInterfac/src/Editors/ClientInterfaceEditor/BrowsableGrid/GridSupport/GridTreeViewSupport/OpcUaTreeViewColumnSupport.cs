@@ -7,7 +7,7 @@ using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.GridSupport.CellDescriptionFactories;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.GridTreeViewSupport
 {
