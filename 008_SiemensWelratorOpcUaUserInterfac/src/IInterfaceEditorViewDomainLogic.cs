@@ -1,6 +1,5 @@
 using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
-using Siemens.Welrator.OpcUa.UserInterface.Observer.Notifications;
 
 namespace Siemens.Welrator.OpcUa.UserInterface
 {

@@ -7,8 +7,6 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
-using Siemens.Welrator.OpcUa.UserInterface.Columns;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.BaseClasses;
 using CommandResult = Siemens.Automation.CommonServices.CommandResult;
 using ICommand = Siemens.Automation.CommonServices.ICommand;
 

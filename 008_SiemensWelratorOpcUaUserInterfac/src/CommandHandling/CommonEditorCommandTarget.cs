@@ -17,7 +17,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.View;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.View;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
@@ -25,7 +24,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.View;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.ListNodeCommand;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.Model.Edit;
-using Siemens.Welrator.OpcUa.UserInterface.Resources;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

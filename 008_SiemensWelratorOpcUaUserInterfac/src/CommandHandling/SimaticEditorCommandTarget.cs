@@ -19,8 +19,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Importing;
 using Siemens.Welrator.OpcUa.BusinessLogic.Importing.ImportingService;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Common;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.NewFileWizard;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Support;
 using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;

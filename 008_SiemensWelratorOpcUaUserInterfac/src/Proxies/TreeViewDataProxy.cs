@@ -11,7 +11,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
   using Siemens.Welrator.OpcUa.BusinessLogic.CommonInterfaces;
   using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
   using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-  using Siemens.Welrator.OpcUa.UserInterface.Datamodel.ClientInterfaceEditor.BrowsableGrid.Nodes;
   using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
   using Siemens.Welrator.OpcUa.UserInterface.Observer;
   using Siemens.Welrator.OpcUa.UserInterface.Services;

@@ -17,12 +17,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Dialogs;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
-using Siemens.Welrator.OpcUa.UserInterface.Properties;
-using Siemens.Welrator.OpcUa.UserInterface.Renderer.ClientInterface.BrowsableGrid;
-using Siemens.Welrator.OpcUa.UserInterface.Services.ViewLocator;
-using Siemens.Welrator.OpcUa.UserInterface.UndoRedo.Basics;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using DataTypes = Siemens.Welrator.OpcUa.UserInterface.Common.DataTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

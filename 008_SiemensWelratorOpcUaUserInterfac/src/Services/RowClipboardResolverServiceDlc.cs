@@ -10,7 +10,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View;
-using Siemens.Welrator.OpcUa.UserInterface.Renderer.ClientInterface.BrowsableGrid;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

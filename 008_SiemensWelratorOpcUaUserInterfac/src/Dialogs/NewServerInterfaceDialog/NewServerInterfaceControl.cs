@@ -18,7 +18,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
 using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;
-using Siemens.Welrator.OpcUa.UserInterface.Resources;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Automation.Features;

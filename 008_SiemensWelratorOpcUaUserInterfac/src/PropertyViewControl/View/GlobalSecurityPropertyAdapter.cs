@@ -3,7 +3,6 @@ using System.Linq;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.UI.Controls.Adapter;
-using Siemens.Welrator.OpcUa.UserInterface.Business.Commands;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.Basics; // IWorkingContext
 

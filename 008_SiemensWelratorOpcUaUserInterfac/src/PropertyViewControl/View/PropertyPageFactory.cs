@@ -8,7 +8,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 using Siemens.Automation.OnlineHelp;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.UserInterface.WelratorDataEditorControl.Util;
 using Siemens.Automation.UI.Abstraction;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.PropertyViewControl;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.UI.Controls.Adapter;
-using Siemens.Welrator.OpcUa.UserInterface.Business.Commands;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

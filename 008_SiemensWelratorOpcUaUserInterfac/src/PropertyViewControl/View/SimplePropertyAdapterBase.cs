@@ -5,7 +5,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Welrator.OpcUa.UserInterface.Business.Commands;
 using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View

@@ -17,13 +17,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
     using Siemens.Welrator.OpcUa.BusinessLogic;
     using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
     using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller;
-    using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.SelectionAspects;
     using Siemens.Welrator.OpcUa.UserInterface.Notifications;
     using Siemens.Welrator.OpcUa.UserInterface.Services;
-    using Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager.Helper;
     using Siemens.Welrator.OpcUa.UserInterface.Views;
     using Siemens.Welrator.OpcUa.UserInterface.Proxy;
-    using Siemens.Welrator.OpcUa.UserInterface.Services.CommonGridService;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
 #endregion
 

@@ -12,7 +12,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
     using Siemens.Automation.ObjectFrame.Events;
     using Siemens.Automation.ObjectFrame.Extensions;
     using Siemens.Welrator.OpcUa.BusinessLogic;
-    using Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager.Helper;
     using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 
     #endregion

@@ -12,7 +12,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Control
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Views.GridView;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 {

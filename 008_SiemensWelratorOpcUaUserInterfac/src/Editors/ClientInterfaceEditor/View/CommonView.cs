@@ -28,7 +28,6 @@ using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.ClientInterfaceEditorDomainLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.CommandHandling;
-using Siemens.Welrator.OpcUa.UserInterface.Constants;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.BusinessLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller;

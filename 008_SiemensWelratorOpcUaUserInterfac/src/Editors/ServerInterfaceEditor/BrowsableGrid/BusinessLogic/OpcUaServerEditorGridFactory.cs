@@ -7,7 +7,6 @@ using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.Online.Interfaces;
-using Siemens.Welrator.OpcUa.UserInterface.Converters;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.GridSupport;
 using System.Collections.Generic;

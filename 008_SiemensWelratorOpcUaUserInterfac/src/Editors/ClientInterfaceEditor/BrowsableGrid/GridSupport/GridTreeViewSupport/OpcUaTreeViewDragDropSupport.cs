@@ -8,8 +8,6 @@ using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.GridSupport;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.Classes;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.DataModel.EditorSupport;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
 using DragEventArgs = System.Windows.Forms.DragEventArgs;

@@ -5,7 +5,6 @@ using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.Enums.Ids;
 using Siemens.Automation.CommonServices;
 using System.Linq;
 using System.Collections.Generic;

@@ -7,13 +7,10 @@ using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor.NodeState;
 using Siemens.Welrator.OpcUa.BusinessLogic.EditionComparison;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Widget;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 using Siemens.Welrator.OpcUa.Resources;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.ClientInterfaceGrid;
 using Siemens.Welrator.OpcUa.BusinessLogic;
-using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.ClientInterfaceGrid.BrowsableEditors;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.Painters
 {
