@@ -12,7 +12,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.DataBinding.NewServerInterfaceDialog;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataEntities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Utilities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog;
 

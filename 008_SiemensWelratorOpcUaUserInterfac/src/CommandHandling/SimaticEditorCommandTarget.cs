@@ -13,7 +13,7 @@ using Siemens.Automation.UI.Controls.UiBehavior.Grid.Row;
 using Siemens.Welrator.OpcUa.Bl;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Welrator.OpcUa.BusinessLogic.Exporting.OpcUaExport;
 using Siemens.Welrator.OpcUa.BusinessLogic.Importing;
 using Siemens.Welrator.OpcUa.BusinessLogic.Importing.ImportingService;

@@ -1,7 +1,7 @@
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Factory {

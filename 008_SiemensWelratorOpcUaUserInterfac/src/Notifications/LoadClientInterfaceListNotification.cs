@@ -1,4 +1,4 @@
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
 
@@ -12,7 +12,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Notifications
     {
         private readonly ViewType m_ViewType;
 
-        public LoadClientInterfaceListNotification(object data, ViewType viewType, Types interfaceType)
+        public LoadClientInterfaceListNotification(object data, ViewType viewType, Types interfaceType = Types.NoType)
         {
             Data = data;
             m_ViewType = viewType;

@@ -1,4 +1,4 @@
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Observer
 {

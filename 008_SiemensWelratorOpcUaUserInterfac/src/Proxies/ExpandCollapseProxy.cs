@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;

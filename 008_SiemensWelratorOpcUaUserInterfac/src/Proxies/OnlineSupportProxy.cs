@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Welrator.OpcUa.Base.Parser;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.BusinessLogic;

@@ -1,4 +1,4 @@
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.Online.Interfaces;
 using Siemens.Welrator.OpcUa.Online.Interfaces.Import;

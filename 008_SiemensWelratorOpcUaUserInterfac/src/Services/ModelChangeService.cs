@@ -10,7 +10,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

@@ -3,7 +3,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;

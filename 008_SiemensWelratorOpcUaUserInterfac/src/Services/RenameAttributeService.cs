@@ -12,7 +12,7 @@ using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
-using Siemens.Welrator.OpcUa.UserInterface.Commands;
+using static Siemens.Welrator.OpcUa.UserInterface.Commands;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;

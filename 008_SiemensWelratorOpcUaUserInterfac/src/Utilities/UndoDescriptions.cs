@@ -1,6 +1,6 @@
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
-using Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Utilities;
 using Siemens.Welrator.OpcUa.Resources;
 

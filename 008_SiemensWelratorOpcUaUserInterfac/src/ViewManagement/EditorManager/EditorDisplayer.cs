@@ -6,7 +6,7 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View;
 

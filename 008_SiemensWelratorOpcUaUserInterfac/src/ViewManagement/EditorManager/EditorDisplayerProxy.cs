@@ -3,7 +3,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 

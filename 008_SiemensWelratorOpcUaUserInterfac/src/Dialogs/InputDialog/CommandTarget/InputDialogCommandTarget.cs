@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
+using static Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommandTarget;
 using Siemens.Automation.Basics;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.CommonServices;

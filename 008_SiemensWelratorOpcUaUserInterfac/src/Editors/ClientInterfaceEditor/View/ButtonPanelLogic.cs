@@ -1,5 +1,5 @@
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.CommonServices.FeedbackService;
+using static Siemens.Automation.CommonServices.FeedbackService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;

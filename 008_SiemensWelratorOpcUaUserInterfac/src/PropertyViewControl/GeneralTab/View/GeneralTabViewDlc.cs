@@ -38,7 +38,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataMode
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Controller;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
 

@@ -2,7 +2,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.Resources.MainEditor;
+using static Siemens.Welrator.OpcUa.Resources.MainEditor;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.GridSupport.Painters
 {
