@@ -5,6 +5,9 @@ namespace Siemens.Automation.CommonServices
     {
         StartNew,
         HandleManually,
-        None
+        None,
+        ExecuteTargetUndo,
+        CmdAsUndoStep,
+        Undoable
     }
 }

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
+{
+    public enum OpcUaModelState
+    {
+        Invalid,
+        Offline,
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace OpcUa.Itf.Interfaces.PublicDomainObjects
+{
+    public enum OpcUaTypes
+    {
+        DataType,
+        ObjectType,
+        ReferenceType,
+        VariableType,
+    }
+}

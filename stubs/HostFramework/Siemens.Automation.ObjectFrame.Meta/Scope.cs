@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.ObjectFrame.Meta
+{
+    public enum Scope
+    {
+        Clipboard,
+        File,
+        Project,
+    }
+}

@@ -1,0 +1,36 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.ObjectFrame.Notification
+{
+    [Flags]
+    public enum ModelChangeTypes
+    {
+        None = 0,
+        ATTRIBUTES = 1,
+        Add = 2,
+        Added = 4,
+        All = 8,
+        AttributeChanged = 16,
+        Attributes = 32,
+        Change = 64,
+        DERIVEDTYPE = 128,
+        Deleted = 256,
+        LinkAdded = 512,
+        LinkChanged = 1024,
+        LinkDeleted = 2048,
+        ModelReinitialized = 4096,
+        NewObjectAdded = 8192,
+        ObjectChanged = 16384,
+        ObjectDeleted = 32768,
+        ObjectInserted = 65536,
+        ObjectRemoved = 131072,
+        Relations = 262144,
+        RemoveLastReference = 524288,
+        SimpleAttributeChanged = 1048576,
+        SimpleAttributeDeleted = 2097152,
+        UndoRedoDelete = 4194304,
+        UndoRedoFinished = 8388608,
+        VARIABLETYPE = 16777216,
+    }
+}

@@ -1,0 +1,23 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities
+{
+    public enum BlockType
+    {
+        CB,
+        DB,
+        ENUM,
+        FB,
+        FBT,
+        FC,
+        MTH,
+        OB,
+        SDB,
+        SDT,
+        SFB,
+        SFC,
+        UDT,
+        UNDEF,
+    }
+}

@@ -1,0 +1,18 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities
+{
+    public enum DatablockType
+    {
+        ARRAY_DB,
+        AUTHOR_DB_OF_TYPE,
+        IDB_OF_CB,
+        IDB_OF_FB,
+        IDB_OF_FBT,
+        IDB_OF_SDT,
+        IDB_OF_SFB,
+        SHARED_DB,
+        UNDEF,
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class CoreTextAttribute : Attribute
+    {
+    }
+}

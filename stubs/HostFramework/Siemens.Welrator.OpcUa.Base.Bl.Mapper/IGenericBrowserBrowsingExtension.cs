@@ -1,0 +1,19 @@
+// Part of the stand-in for the host framework.
+using System;
+
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
+using System.Collections.Generic;
+
+namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
+{
+    public interface IGenericBrowserBrowsingExtension : IServiceProvider
+    {
+        bool SupportsMultiRelationQuery { get; }
+        IBrowsableCollection GetAdditionalChildren(IBrowsable parent, string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, IBrowsableCollection targetCollection);
+        IBrowsableCollection GetChildren(IBrowsable parent, string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, BrowsableCollectionBehavior collectionBehavior);
+    }
+}

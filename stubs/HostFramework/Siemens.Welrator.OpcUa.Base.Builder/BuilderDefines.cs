@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Builder
+{
+    public class BuilderDefines
+    {
+        public enum UaNodeClass
+        {
+            DataType,
+            Method,
+            Object,
+            Variable,
+        }
+    }
+}

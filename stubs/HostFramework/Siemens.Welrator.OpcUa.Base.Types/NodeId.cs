@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class NodeId
+    {
+        public enum IdentifierType
+        {
+            Guid,
+            Numeric,
+            Opaque,
+            String,
+        }
+    }
+}

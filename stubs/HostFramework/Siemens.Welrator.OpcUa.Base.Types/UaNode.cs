@@ -1,0 +1,14 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Base.Types
+{
+    public class UaNode
+    {
+        [Flags]
+        public enum WriteMaskT
+        {
+            None = 0,
+        }
+    }
+}

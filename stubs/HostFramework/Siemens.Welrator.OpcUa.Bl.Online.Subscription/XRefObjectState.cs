@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Bl.Online.Subscription
+{
+    public enum XRefObjectState
+    {
+        Missing,
+        OK,
+    }
+}
