@@ -22,7 +22,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-using Siemens.Welrator.OpcUa.BusinessLogic.Parameters;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Clipboard;
 using Siemens.Welrator.OpcUa.Model;

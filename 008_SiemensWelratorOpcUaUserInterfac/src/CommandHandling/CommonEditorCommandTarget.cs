@@ -22,8 +22,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.View;
 using Siemens.Automation.Basics.Browsing;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.ListNodeCommand;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.Model.Edit;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -9,7 +9,6 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataBinding.NewServerInterfaceDialog;
-using Siemens.Welrator.OpcUa.BusinessLogic.DataEntities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Utilities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;

@@ -8,7 +8,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
   using Siemens.Automation.FrameApplication;
   using Siemens.Automation.ObjectFrame;
   using Siemens.Automation.UI.Controls.Grid;
-  using Siemens.Welrator.OpcUa.BusinessLogic.CommonInterfaces;
   using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
   using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
   using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;

@@ -14,7 +14,6 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.Base.BusinessLogic;
-using Siemens.Welrator.OpcUa.BusinessLogic.CrossReference;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.FrameApplication.CoreObjectUi;
 using Siemens.Automation.CommonServices;

@@ -4,9 +4,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
-using Siemens.Welrator.OpcUa.BusinessLogic.Base.Connection;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
-using Siemens.Welrator.OpcUa.BusinessLogic.Grid.GridSupport;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.GridSupport
 {

@@ -8,7 +8,6 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Notifications;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices;
-using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.Interfaces;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;

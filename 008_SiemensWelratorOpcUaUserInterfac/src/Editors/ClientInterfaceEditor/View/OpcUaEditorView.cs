@@ -11,7 +11,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using Siemens.Welrator.OpcUa.BusinessLogic.Configuration;
 using System.Linq;
 using System;
 using Siemens.Welrator.OpcUa.Resources;

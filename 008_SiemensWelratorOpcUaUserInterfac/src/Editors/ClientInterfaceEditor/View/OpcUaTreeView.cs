@@ -12,7 +12,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using Siemens.Welrator.OpcUa.BusinessLogic.Configuration;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Resources;

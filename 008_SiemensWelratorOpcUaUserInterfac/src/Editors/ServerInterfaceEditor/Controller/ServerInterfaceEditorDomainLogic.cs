@@ -9,7 +9,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;

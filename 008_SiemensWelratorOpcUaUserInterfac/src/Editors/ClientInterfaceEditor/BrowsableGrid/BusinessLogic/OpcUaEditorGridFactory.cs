@@ -14,7 +14,7 @@ using static Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.Base.Parser;
-using Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;

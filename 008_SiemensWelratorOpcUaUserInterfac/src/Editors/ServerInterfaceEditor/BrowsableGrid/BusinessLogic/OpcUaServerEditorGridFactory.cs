@@ -10,7 +10,7 @@ using Siemens.Welrator.OpcUa.Online.Interfaces;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.GridSupport;
 using System.Collections.Generic;
-using Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Views;

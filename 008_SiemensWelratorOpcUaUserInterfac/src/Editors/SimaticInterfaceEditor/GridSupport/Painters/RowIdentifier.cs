@@ -4,7 +4,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 	using Siemens.Automation.Basics.Browsing;
 	using Siemens.Welrator.OpcUa.BusinessLogic;
 	using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
-	using Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterfaceEditor;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics.ComponentModel;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
-using Siemens.Welrator.OpcUa.BusinessLogic.Variable;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters;
 using Siemens.Automation.Basics.DataBinding;

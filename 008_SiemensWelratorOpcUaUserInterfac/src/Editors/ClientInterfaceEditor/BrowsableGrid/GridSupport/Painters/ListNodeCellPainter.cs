@@ -3,8 +3,6 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices.GenericBrowser.Extensions;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor;
-using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor.NodeState;
-using Siemens.Welrator.OpcUa.BusinessLogic.EditionComparison;
 using Siemens.Welrator.OpcUa.BusinessLogic.Feedback;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
