@@ -12,7 +12,6 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using System;
 using System.Windows.Forms;
-using IServiceProvider = Siemens.Automation.Basics.IServiceProvider;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -1,12 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
+using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
-using Component = Siemens.Welrator.OpcUa.BusinessLogic.Nodes.Component;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

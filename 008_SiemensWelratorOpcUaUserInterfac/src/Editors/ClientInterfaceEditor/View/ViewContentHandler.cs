@@ -3,6 +3,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
+    using Siemens.Automation.FrameApplication;
     using Siemens.Automation.Basics.Browsing;
     using Siemens.Welrator.OpcUa.BusinessLogic;
     using Siemens.Welrator.OpcUa.BusinessLogic.Grid;

@@ -3,7 +3,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
     using System;
     using System.Collections.Generic;
     using Base.Parser;
-    using Base.Types.UaNodeSet;
+    using static Base.Types.UaNodeSet;
     using Automation.Basics;
     using Automation.FrameApplication;
     using Automation.FrameApplication.BrowsableGridSupport;

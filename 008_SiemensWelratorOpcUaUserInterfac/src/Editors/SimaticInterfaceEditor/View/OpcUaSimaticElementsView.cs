@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Vi
         private IWelratorElementViewerDomainLogic m_SimaticElementViewerDomainLogic;
         private const string s_OpcUaElements = nameof(ServerEditor.OPC_UA_Elements);
 
-        private Simatic.OpcUa.UserInterface.GridFactory.IGridFactory GridFactory { get; set; }
+        private Welrator.OpcUa.UserInterface.GridFactory.IGridFactory GridFactory { get; set; }
 
         #region Overrides of SimaticEditorView
 

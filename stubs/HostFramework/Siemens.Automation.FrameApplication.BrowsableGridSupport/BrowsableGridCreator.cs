@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
-    public class BeginDragEventArgs : EventArgs
+    public static class BrowsableGridCreator
     {
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface ISelectionAspects
+    public interface IDataAccessNode
     {
     }
 }
