@@ -273,7 +273,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
     /// <summary>
     /// This class is the base class for the CommonServerEdtior command handling logic for opcua. 
     /// </summary>
-    internal class CommonServerEditorCommandTarget : CommonServerEditorCommandTarget
+    internal class CommonServerEdtitorCommandHandlingLogic : CommonServerEditorCommandTarget
     {
         /// <summary>
         /// Refresh the grid.

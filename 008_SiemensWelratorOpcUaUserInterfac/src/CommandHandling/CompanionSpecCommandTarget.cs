@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
-    internal class CompanionSpecCommandTarget : CommonServerEditorCommandTarget
+    internal class CompanionSpecCommandTarget : CommonServerEdtitorCommandHandlingLogic
     {
         public static string DlcId => $"{typeof(CompanionSpecCommandTarget).FullName}";
 

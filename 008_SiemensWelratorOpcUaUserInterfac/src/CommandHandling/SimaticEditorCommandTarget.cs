@@ -25,7 +25,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
-    internal class SimaticEditorCommandTarget : CommonServerEditorCommandTarget
+    internal class SimaticEditorCommandTarget : CommonServerEdtitorCommandHandlingLogic
     {
         /// <summary>
         /// Identifier under which this command target is registered.

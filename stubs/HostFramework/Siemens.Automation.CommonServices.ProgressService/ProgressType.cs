@@ -5,6 +5,8 @@ namespace Siemens.Automation.CommonServices.ProgressService
 {
     public enum ProgressType
     {
+        Infinite,
+        Finite,
         Determinate,
         Indeterminate
     }

@@ -40,6 +40,8 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
+using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Label = Siemens.Automation.UI.Controls.Label;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {
     /// <summary>

@@ -9,6 +9,8 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Welrator.OpcUa.Base.Types;
+using Siemens.Welrator.OpcUa.Base.Parser;
 using static Siemens.Welrator.OpcUa.Base.Types.UaNodeSet;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;

@@ -6,7 +6,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
     using Automation.UI.Controls.Grid;
     using MenuSupport;
     using Base.Parser;
-    using Base.Types.UaNodeSet;
+    using static Base.Types.UaNodeSet;
     using global::Siemens.Welrator.OpcUa.BusinessLogic;
     using global::Siemens.Welrator.OpcUa.BusinessLogic.Grid;
     using GridFactory;

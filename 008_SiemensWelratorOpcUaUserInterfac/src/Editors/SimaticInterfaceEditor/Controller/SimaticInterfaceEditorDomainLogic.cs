@@ -32,6 +32,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
+using Action = System.Action;
 
 #endregion
 
