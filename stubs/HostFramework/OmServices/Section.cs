@@ -5,5 +5,9 @@ namespace OmServices
 {
     public class Section
     {
+        public static dynamic ForVirtualBlock { get; set; }
+        public static dynamic InOut { get; set; }
+        public static dynamic Input { get; set; }
+        public static dynamic Output { get; set; }
     }
 }

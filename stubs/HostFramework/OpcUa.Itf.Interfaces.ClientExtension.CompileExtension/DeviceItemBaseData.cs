@@ -5,5 +5,6 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
 {
     public class DeviceItemBaseData
     {
+        public static dynamic LeadingRedundantPartner { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
 {
     public interface IOpcUaServerConsistencyCheckExtension
     {
+        dynamic CheckConsistency(params object[] args);
+        dynamic ObjectTypeIdentifiersFilter { get; set; }
     }
 }

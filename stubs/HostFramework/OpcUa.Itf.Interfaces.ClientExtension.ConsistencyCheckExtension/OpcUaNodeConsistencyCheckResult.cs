@@ -5,5 +5,9 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
 {
     public class OpcUaNodeConsistencyCheckResult
     {
+        public dynamic CheckState { get; set; }
+        public static dynamic Combine(params object[] args) => null;
+        public dynamic LogFeedback { get; set; }
+        public static dynamic OkResult(params object[] args) => null;
     }
 }

@@ -5,5 +5,7 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
 {
     public class OpcUaNodeFeedbackMeta
     {
+        public dynamic NodeId { get; set; }
+        public dynamic NodeNamespaceIndices { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace OpcUa.Itf.Interfaces.ClientExtension
 {
     public interface IOpcUaProductExtensions
     {
+        dynamic GetOpcUaServerCompileExtension(params object[] args);
+        dynamic GetOpcUaServerConsistencyCheckExtension(params object[] args);
+        dynamic UniqueClientName { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
     public class DataTypeConverter
     {
+        public static dynamic Convert(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
     public class OpcUaNumericNodeId
     {
+        public static dynamic From(params object[] args) => null;
     }
 }

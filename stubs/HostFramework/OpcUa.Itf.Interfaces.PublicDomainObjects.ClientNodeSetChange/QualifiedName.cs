@@ -5,5 +5,7 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
     public class QualifiedName
     {
+        public dynamic Name { get; set; }
+        public dynamic NamespaceIndex { get; set; }
     }
 }

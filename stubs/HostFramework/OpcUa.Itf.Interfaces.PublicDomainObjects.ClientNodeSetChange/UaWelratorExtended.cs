@@ -5,5 +5,6 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
     public class UaWelratorExtended
     {
+        public static dynamic Valuevalue { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace OpcUa.Itf.Interfaces.Services
 {
     public class OpcUaInterfaceFeedbackMeta
     {
+        public dynamic Feedback { get; set; }
+        public dynamic Interface { get; set; }
     }
 }

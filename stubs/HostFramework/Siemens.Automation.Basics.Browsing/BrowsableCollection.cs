@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class BrowsableCollection
     {
+        public BrowsableCollection()
+        {
+        }
+
+        public BrowsableCollection(params object[] args)
+        {
+        }
+        public dynamic Add(params object[] args) => null;
     }
 }

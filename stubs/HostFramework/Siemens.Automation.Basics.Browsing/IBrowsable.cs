@@ -16,5 +16,6 @@ namespace Siemens.Automation.Basics.Browsing
         bool SupportsMultiRelationQuery { get; }
         IBrowsableTypeInfo GetBrowsableType();
         IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior);
+        bool IsDeleted { get; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public interface IBrowsableCollection
     {
+        int Count { get; }
     }
 }

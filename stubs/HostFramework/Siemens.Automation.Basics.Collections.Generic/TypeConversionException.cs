@@ -5,5 +5,12 @@ namespace Siemens.Automation.Basics.Collections.Generic
 {
     public class TypeConversionException
     {
+        public TypeConversionException()
+        {
+        }
+
+        public TypeConversionException(params object[] args)
+        {
+        }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class CommandProcessingStrategy
     {
+        public static dynamic Direct { get; set; }
+        public static dynamic Synchronous { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IErrorInfo
     {
+        dynamic ErrorDescription { get; set; }
+        dynamic ErrorState { get; set; }
     }
 }

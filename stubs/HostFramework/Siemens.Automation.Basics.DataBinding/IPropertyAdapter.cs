@@ -5,5 +5,8 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public interface IPropertyAdapter
     {
+        string PropertyName { get; }
+        object PropertyValue { get; set; }
+        void SetValueWithoutCommand(object value);
     }
 }

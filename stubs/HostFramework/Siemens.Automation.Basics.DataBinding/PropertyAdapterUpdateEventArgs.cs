@@ -3,7 +3,14 @@ using System;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public class PropertyAdapterUpdateEventArgs
+    public class PropertyAdapterUpdateEventArgs : EventArgs
     {
+        public PropertyAdapterUpdateEventArgs()
+        {
+        }
+
+        public PropertyAdapterUpdateEventArgs(params object[] args)
+        {
+        }
     }
 }

@@ -19,14 +19,14 @@ namespace Siemens.Automation.Basics.DataBinding
         public void AddPropertyAdapter(IPropertyAdapter adapter)
         {
             m_Adapters.Add(adapter);
-            if (adapter is Browsing.PropertyAdapterCore core)
+            if (adapter is INotifyPropertyValueChanged notifying)
             {
-                core.PropertyValueChanged += (sender, e) => ObjectChanged?.Invoke(this, EventArgs.Empty);
+                notifying.PropertyValueChanged += (sender, e) => ObjectChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
         public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
 
-        private static string NameOf(IPropertyAdapter adapter) => (adapter as Browsing.PropertyAdapterCore)?.PropertyName ?? adapter?.GetType().Name;
+        private static string NameOf(IPropertyAdapter adapter) => adapter?.PropertyName;
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.Basics.DataBinding
 {
     public class TreeNodeTypeConverter
     {
+        public TreeNodeTypeConverter()
+        {
+        }
+
+        public TreeNodeTypeConverter(params object[] args)
+        {
+        }
     }
 }

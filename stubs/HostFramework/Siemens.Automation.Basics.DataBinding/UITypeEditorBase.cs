@@ -1,24 +1,26 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    /// <summary>A type editor whose value is edited in a hosted control; the control asks to be closed.</summary>
+    /// <summary>A type editor of a grid cell: the value it paints and a clean-up hook.</summary>
     public abstract class UITypeEditorBase : UITypeEditor
     {
+        protected virtual object Value => null;
+
+        protected virtual void PerformCleanUp()
+        {
+        }
+
         /// <summary>Raised when the hosted control asks the editor to close.</summary>
         public event EventHandler EditorClosed;
 
-        protected abstract Control HostedControl(object value);
+        /// <summary>The control edited in the drop-down; none by default.</summary>
+        protected virtual Control HostedControl(object value) => null;
 
         protected virtual bool HasAcknowledgeArea => false;
-
-        protected abstract void PerformCleanUp();
-
-        protected abstract object Value { get; }
 
         /// <summary>Creates the hosted control for a value, as the drop-down of a property grid does.</summary>
         public Control ShowHostedControl(object value)

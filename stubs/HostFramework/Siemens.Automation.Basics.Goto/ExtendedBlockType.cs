@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Goto
 {
     public class ExtendedBlockType
     {
+        public static dynamic UDT { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Goto
 {
     public class FeatureSet
     {
+        public static dynamic Current { get; set; }
     }
 }

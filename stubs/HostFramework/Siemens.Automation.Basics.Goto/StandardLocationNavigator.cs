@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Goto
 {
     public class StandardLocationNavigator
     {
+        public static dynamic Create(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Goto
 {
     public class TypeDataUtilities
     {
+        public static dynamic IsPlainStruct(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics.Localization
 {
     public interface IUserDataType
     {
+        dynamic CoreObject { get; set; }
     }
 }

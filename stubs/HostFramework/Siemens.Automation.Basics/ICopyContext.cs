@@ -5,5 +5,7 @@ namespace Siemens.Automation.Basics
 {
     public interface ICopyContext
     {
+        dynamic Action { get; set; }
+        dynamic OperationScope { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.Basics
 {
     public class ImageResource
     {
+        public ImageResource()
+        {
+        }
+
+        public ImageResource(params object[] args)
+        {
+        }
     }
 }

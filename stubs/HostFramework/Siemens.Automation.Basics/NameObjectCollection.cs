@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics
 {
     public class NameObjectCollection
     {
+        public NameObjectCollection()
+        {
+        }
+
+        public NameObjectCollection(params object[] args)
+        {
+        }
+        public dynamic Add(params object[] args) => null;
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics
 {
     public class RecoverableException
     {
+        public RecoverableException()
+        {
+        }
+
+        public RecoverableException(params object[] args)
+        {
+        }
+        public dynamic Message { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.Basics
 {
     public class UserException
     {
+        public UserException()
+        {
+        }
+
+        public UserException(params object[] args)
+        {
+        }
     }
 }

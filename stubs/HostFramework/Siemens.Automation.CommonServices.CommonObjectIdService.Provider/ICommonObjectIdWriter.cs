@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.CommonObjectIdService.Provider
 {
     public interface ICommonObjectIdWriter
     {
+        dynamic WriteString(params object[] args);
     }
 }

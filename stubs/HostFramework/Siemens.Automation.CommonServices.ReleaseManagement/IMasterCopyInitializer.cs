@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IMasterCopyInitializer
     {
+        dynamic SetBitmapImage(params object[] args);
+        dynamic SetName(params object[] args);
+        dynamic SetResourceImage(params object[] args);
     }
 }

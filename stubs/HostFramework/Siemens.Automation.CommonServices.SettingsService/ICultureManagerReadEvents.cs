@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public interface ICultureManagerReadEvents
     {
+        event EventHandler EditingCultureChangedEvent;
     }
 }

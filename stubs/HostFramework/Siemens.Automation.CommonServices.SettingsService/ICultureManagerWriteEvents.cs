@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public interface ICultureManagerWriteEvents
     {
+        event EventHandler EditingCultureChangedEvent;
     }
 }

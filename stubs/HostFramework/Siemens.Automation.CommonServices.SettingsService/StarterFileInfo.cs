@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public class StarterFileInfo
     {
+        public static dynamic FromDirectoryPath(params object[] args) => null;
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices.SettingsService
 {
     public class StarterFileInfoParam
     {
+        public dynamic DirectoryPath { get; set; }
+        public dynamic IsLibrary { get; set; }
+        public dynamic ThrowException { get; set; }
     }
 }

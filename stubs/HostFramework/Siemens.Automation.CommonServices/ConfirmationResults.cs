@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices
 {
     public class ConfirmationResults
     {
+        public static dynamic CancelOrNo { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices
 {
     public interface IMessageCell
     {
+        dynamic ConfirmationResult { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.DomainModel
 {
     public class FolderData
     {
+        public static dynamic AggregatedElements { get; set; }
+        public static dynamic Children { get; set; }
+        public static dynamic FullName { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.DomainModel
 {
     public class FolderElementData
     {
+        public static dynamic Children { get; set; }
     }
 }

@@ -5,5 +5,15 @@ namespace Siemens.Automation.DomainServices.StructureProvider
 {
     public interface IStructureItem
     {
+        dynamic AbsoluteAddress { get; set; }
+        dynamic Access { get; set; }
+        dynamic AccessService<T>(params object[] args);
+        dynamic Children { get; set; }
+        dynamic Comment { get; set; }
+        dynamic DataType { get; set; }
+        dynamic GetQuotedNamePath(params object[] args);
+        dynamic Name { get; set; }
+        dynamic Parent { get; set; }
+        dynamic Root { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider
 {
     public interface IStructureRoot
     {
+        dynamic Children { get; set; }
+        dynamic Name { get; set; }
     }
 }

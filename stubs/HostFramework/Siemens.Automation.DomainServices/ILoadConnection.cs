@@ -5,5 +5,9 @@ namespace Siemens.Automation.DomainServices
 {
     public interface ILoadConnection
     {
+        dynamic CardReaderSlot { get; set; }
+        dynamic ClientSession { get; set; }
+        dynamic OfflineTarget { get; set; }
+        dynamic OnlineTarget { get; set; }
     }
 }

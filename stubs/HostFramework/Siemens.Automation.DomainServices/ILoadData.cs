@@ -5,5 +5,6 @@ namespace Siemens.Automation.DomainServices
 {
     public interface ILoadData
     {
+        dynamic LoadType { get; set; }
     }
 }

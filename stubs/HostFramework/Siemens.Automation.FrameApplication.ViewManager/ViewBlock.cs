@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 {
     public class ViewBlock
     {
+        public dynamic UpdateToolbar(params object[] args) => null;
     }
 }

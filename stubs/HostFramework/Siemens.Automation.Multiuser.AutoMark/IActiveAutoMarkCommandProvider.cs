@@ -5,5 +5,6 @@ namespace Siemens.Automation.Multiuser.AutoMark
 {
     public interface IActiveAutoMarkCommandProvider
     {
+        dynamic CurrentActiveCommand { get; set; }
     }
 }

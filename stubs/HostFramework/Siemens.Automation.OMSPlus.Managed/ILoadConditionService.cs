@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public interface ILoadConditionService
     {
+        dynamic SetCondition(params object[] args);
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class NeedCompile
     {
+        public NeedCompile()
+        {
+        }
+
+        public NeedCompile(params object[] args)
+        {
+        }
+        public dynamic ObjectToCompile { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class ObjectPlacement
     {
+        public dynamic NewPosition { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class PlacementHint
     {
+        public static dynamic DontCare { get; set; }
+        public static dynamic EndUp { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class ROOTRIDS
     {
+        public static dynamic DEVICE_RID { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class Rid
     {
+        public Rid()
+        {
+        }
+
+        public Rid(params object[] args)
+        {
+        }
+        public dynamic RID { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class SSAPIRIDS
     {
+        public static dynamic AddonContainer_RID { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class ValueType
     {
+        public ValueType()
+        {
+        }
+
+        public ValueType(params object[] args)
+        {
+        }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IBusinessLogicObject
     {
+        ICoreObject CoreObject { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.BusinessLogic
 {
     public interface IDeleteContext
     {
+        dynamic Action { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame.Events
 {
     public class ObjectChangedEventArgs
     {
+        public dynamic AttributeFullName { get; set; }
+        public dynamic OldValue { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.Extensions
 {
     public static class CoreObjectExtensions
     {
+        public static dynamic GetName(params object[] args) => null;
     }
 }

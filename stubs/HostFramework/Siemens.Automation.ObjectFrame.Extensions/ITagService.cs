@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.Extensions
 {
     public interface ITagService
     {
+        dynamic FindControllerTargetTags(params object[] args);
     }
 }

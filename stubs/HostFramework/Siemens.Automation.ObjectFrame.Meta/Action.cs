@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
 {
     public class Action
     {
+        public static dynamic DeleteAll { get; set; }
+        public static dynamic Move { get; set; }
     }
 }

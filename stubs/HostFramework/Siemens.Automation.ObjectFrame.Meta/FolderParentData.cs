@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.Meta
 {
     public class FolderParentData
     {
+        public static dynamic Folders { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.NameService
 {
     public interface INameService
     {
+        dynamic SetUniqueValue(params object[] args);
     }
 }

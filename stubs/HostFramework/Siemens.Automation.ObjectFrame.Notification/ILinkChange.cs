@@ -5,5 +5,9 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface ILinkChange
     {
+        dynamic IsAdded { get; set; }
+        dynamic IsRemoved { get; set; }
+        dynamic LinkDestination { get; set; }
+        dynamic Relation { get; set; }
     }
 }

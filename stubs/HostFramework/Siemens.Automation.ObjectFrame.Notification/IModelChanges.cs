@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IModelChanges
     {
+        dynamic GetChangedObjects(params object[] args);
+        dynamic GetObjectChanges(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface INotificationService
     {
+        dynamic SubscribeNotification(params object[] args);
+        dynamic UnsubscribeNotification(params object[] args);
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IObjectChanges
     {
+        dynamic GetChangedAttributes(params object[] args);
+        dynamic GetChangedLinks(params object[] args);
+        dynamic IsAttributesChanged { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Automation.ObjectFrame.Private
 {
     public class FixedAttributeSet
     {
+        public FixedAttributeSet()
+        {
+        }
+
+        public FixedAttributeSet(params object[] args)
+        {
+        }
     }
 }

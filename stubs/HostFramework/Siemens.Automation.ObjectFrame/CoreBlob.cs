@@ -5,5 +5,8 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class CoreBlob
     {
+        public dynamic GetStream(params object[] args) => null;
+        public dynamic Length { get; set; }
+        public dynamic WriteFromStream(params object[] args) => null;
     }
 }

@@ -83,5 +83,61 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public override string ToString() => TypeName + " " + Name;
+
+        private static int s_NextId;
+
+        private readonly Dictionary<string, List<ICoreObject>> m_NamedRelations = new Dictionary<string, List<ICoreObject>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The id of the object, unique in the process.</summary>
+        public ObjectId Id { get; } = new ObjectId(System.Threading.Interlocked.Increment(ref s_NextId).ToString());
+
+        public Guid Guid { get; } = Guid.NewGuid();
+
+        /// <summary>The context of the project the object belongs to (set by <see cref="CoreProject"/>), else the parent's.</summary>
+        public ICoreContext Context
+        {
+            get { return m_Context ?? Parent?.Context; }
+            set { m_Context = value; }
+        }
+
+        private ICoreContext m_Context;
+
+        public bool IsDeleted { get; set; }
+
+        public bool IsTRef => false;
+
+        public bool IsReadOnly { get; set; }
+
+        public object Persistence => Context;
+
+        /// <summary>Links the target under a relation given by name.</summary>
+        public void Link(string relationName, ICoreObject target)
+        {
+            if (!m_NamedRelations.TryGetValue(relationName, out List<ICoreObject> targets))
+            {
+                m_NamedRelations[relationName] = targets = new List<ICoreObject>();
+            }
+            targets.Add(target);
+        }
+
+        /// <summary>The objects linked under a relation given by name (the last part of a dotted name also matches).</summary>
+        public ICoreObjectCollection GetLinkedObjects(string relationName)
+        {
+            string shortName = relationName?.Substring(relationName.LastIndexOf('.') + 1);
+            List<ICoreObject> targets;
+            if (relationName == null || !(m_NamedRelations.TryGetValue(relationName, out targets) || m_NamedRelations.TryGetValue(shortName, out targets)))
+            {
+                targets = new List<ICoreObject>();
+            }
+            return new CoreObjectCollection(targets);
+        }
+
+        /// <summary>Takes the object out of its parent and marks it deleted.</summary>
+        public void Delete()
+        {
+            Parent?.Children.Remove(this);
+            Parent = null;
+            IsDeleted = true;
+        }
     }
 }

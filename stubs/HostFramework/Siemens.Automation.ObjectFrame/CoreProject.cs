@@ -33,6 +33,7 @@ namespace Siemens.Automation.ObjectFrame
         {
             var project = new CoreProject();
             var links = new List<Tuple<CoreObject, RelationId, string>>();
+            namedLinks = new List<Tuple<CoreObject, string, string>>();
             foreach (XElement element in document.Root.Elements("object"))
             {
                 project.Roots.Add(Read(element, links));
@@ -42,6 +43,16 @@ namespace Siemens.Automation.ObjectFrame
                 CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
                 link.Item1.Link(link.Item2, target);
             }
+            foreach (var link in namedLinks)
+            {
+                CoreObject target = project.Find(link.Item3) ?? throw new InvalidOperationException("Unknown link target " + link.Item3);
+                link.Item1.Link(link.Item2, target);
+            }
+            project.Context = new CoreContext(project);
+            foreach (CoreObject root in project.Roots)
+            {
+                root.Context = project.Context;
+            }
             return project;
         }
 
@@ -50,6 +61,12 @@ namespace Siemens.Automation.ObjectFrame
         {
             return AllObjects.FirstOrDefault(o => o.Name == nameOrPath || PathOf(o) == nameOrPath);
         }
+
+        [ThreadStatic]
+        private static List<Tuple<CoreObject, string, string>> namedLinks;
+
+        /// <summary>Finds the project's objects by id or guid.</summary>
+        public ICoreContext Context { get; private set; }
 
         public static string PathOf(CoreObject coreObject)
         {
@@ -65,7 +82,14 @@ namespace Siemens.Automation.ObjectFrame
             }
             foreach (XElement link in element.Elements("link"))
             {
-                links.Add(Tuple.Create(coreObject, (RelationId)(int)link.Attribute("relation"), (string)link.Attribute("to")));
+                if (int.TryParse((string)link.Attribute("relation"), out int relation))
+                {
+                    links.Add(Tuple.Create(coreObject, (RelationId)relation, (string)link.Attribute("to")));
+                }
+                else
+                {
+                    namedLinks.Add(Tuple.Create(coreObject, (string)link.Attribute("relation"), (string)link.Attribute("to")));
+                }
             }
             foreach (XElement child in element.Elements("object"))
             {

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class CoreXmlBlob
     {
+        public dynamic GetStream(params object[] args) => null;
     }
 }

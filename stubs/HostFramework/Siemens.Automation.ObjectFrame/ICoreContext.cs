@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame
 {
     public interface ICoreContext
     {
+        ICoreObject LookupInstance(object id);
+        ICoreObject LookupInstanceByGuid(object guid);
     }
 }

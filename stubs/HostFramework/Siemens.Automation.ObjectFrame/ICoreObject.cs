@@ -10,5 +10,12 @@ namespace Siemens.Automation.ObjectFrame
         object GetAttributeSet(Type attributeSetType);
         ICoreObject GetParent();
         ICoreObjectCollection GetLinkedObjects(RelationId relationId);
+        ObjectId Id { get; }
+        Guid Guid { get; }
+        ICoreContext Context { get; }
+        bool IsDeleted { get; }
+        bool IsTRef { get; }
+        bool IsReadOnly { get; }
+        object Persistence { get; }
     }
 }

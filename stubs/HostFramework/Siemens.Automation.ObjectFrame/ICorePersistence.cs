@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICorePersistence
     {
+        dynamic IsReadOnly { get; set; }
+        dynamic ProjectContext { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICreateParams
     {
+        dynamic Initializer { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface ICultureManager
     {
+        dynamic EditingCulture { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface IGenericAttributeSet
     {
+        dynamic GetAttribute(params object[] args);
+        dynamic SetAttribute(params object[] args);
     }
 }

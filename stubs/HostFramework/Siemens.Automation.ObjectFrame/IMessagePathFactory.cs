@@ -5,5 +5,8 @@ namespace Siemens.Automation.ObjectFrame
 {
     public interface IMessagePathFactory
     {
+        dynamic DisplayStrategy { get; set; }
+        dynamic FeedbackContext { get; set; }
+        dynamic GetMessageCell(params object[] args);
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.ObjectFrame
 {
     public class OpcUaClientConfigurationData
     {
+        public static dynamic CreateInstance(params object[] args) => null;
+        public static dynamic OpcUaAssociatedInterface { get; set; }
+        public static dynamic OpcUaNodeListContainers { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.Security.AccessControl
 {
     public class FunctionRight
     {
+        public static dynamic SubG_ConfigOnline { get; set; }
+        public static dynamic SubG_ConfigOnlineForMonitoringAndModification { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.Security.AccessControl
 {
     public interface IAccessCheck
     {
+        dynamic CheckFunctionRight(params object[] args);
     }
 }

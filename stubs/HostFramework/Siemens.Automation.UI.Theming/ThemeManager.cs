@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Theming
 {
     public class ThemeManager
     {
+        public static dynamic Instance { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
 {
     public class DataBlockData
     {
+        public static dynamic FullName { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
 {
     public interface IMethodData
     {
+        dynamic Arguments { get; set; }
+        dynamic Name { get; set; }
+        dynamic ReturnValue { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class BlockAttribute : Attribute
     {
+        public static dynamic VisibilityOnHmi { get; set; }
+        public static dynamic WriteProtection { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
 {
     public interface IBusinessLogicConnector
     {
+        dynamic GetBusinessLogic(params object[] args);
+        dynamic SetBusinessLogic(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
 {
     public interface ITransactionManager
     {
+        dynamic IsTransactionActive { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
 {
     public class UndoActionPhase
     {
+        public static dynamic Executing { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class ArrayValueType
     {
+        public static dynamic VALUE_CONTEXT_1_DIM_ARRAY { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class Class
     {
+        public dynamic CreateObject(params object[] args) => null;
     }
 }

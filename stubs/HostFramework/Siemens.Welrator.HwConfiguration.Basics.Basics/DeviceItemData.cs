@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class DeviceItemData
     {
+        public static dynamic Elements { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class ErrorCode
     {
+        public static dynamic OmsObjectNotFound { get; set; }
+        public static dynamic TicClassIDNotFound { get; set; }
     }
 }

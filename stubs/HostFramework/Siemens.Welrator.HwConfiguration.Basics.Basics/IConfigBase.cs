@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigBase
     {
+        dynamic AttributeAccess { get; set; }
     }
 }

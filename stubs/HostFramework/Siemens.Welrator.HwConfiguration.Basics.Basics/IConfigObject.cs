@@ -5,5 +5,9 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigObject
     {
+        dynamic AttributeAccess { get; set; }
+        dynamic BaseActions { get; set; }
+        dynamic ConfigObject { get; set; }
+        dynamic LinkAccess { get; set; }
     }
 }

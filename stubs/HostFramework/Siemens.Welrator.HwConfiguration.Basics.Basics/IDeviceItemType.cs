@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IDeviceItemType
     {
+        dynamic InterfaceSubmodule { get; set; }
     }
 }

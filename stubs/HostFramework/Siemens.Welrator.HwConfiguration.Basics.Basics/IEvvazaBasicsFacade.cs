@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IEvvazaBasicsFacade
     {
+        dynamic GetConfigObject(params object[] args);
+        dynamic LinkNavigator { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class OpcUaInterfaceData
     {
+        public static dynamic CreateInstance(params object[] args) => null;
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class OpcUaListContainerData
     {
+        public static dynamic CreateInstance(params object[] args) => null;
+        public static dynamic OpcUaNodeListAggregation { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class OpcUaListData
     {
+        public static dynamic CreateInstance(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class ScalarValueType
     {
+        public static dynamic MDL_STRUCT { get; set; }
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class Timestamp
     {
+        public Timestamp()
+        {
+        }
+
+        public Timestamp(params object[] args)
+        {
+        }
     }
 }

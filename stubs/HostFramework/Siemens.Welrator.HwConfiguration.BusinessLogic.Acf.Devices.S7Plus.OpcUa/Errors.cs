@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcU
 {
     public class Errors
     {
+        public static dynamic omaerrALREADYEXISTS { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcU
 {
     public class ZlibDeflateStream
     {
+        public ZlibDeflateStream()
+        {
+        }
+
+        public ZlibDeflateStream(params object[] args)
+        {
+        }
+        public dynamic Write(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Model
 {
     public class DeviceData
     {
+        public static dynamic DeviceItems { get; set; }
     }
 }

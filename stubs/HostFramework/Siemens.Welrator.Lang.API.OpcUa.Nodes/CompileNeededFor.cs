@@ -5,5 +5,8 @@ namespace Siemens.Welrator.Lang.API.OpcUa.Nodes
 {
     public class CompileNeededFor
     {
+        public static dynamic CodeMustUpdate { get; set; }
+        public static dynamic OnlineUpdateOfLogicForbidden { get; set; }
+        public static dynamic SourceOnly { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.API.OpcUa.Nodes
 {
     public class ConfirmationResult
     {
+        public static dynamic Yes { get; set; }
     }
 }

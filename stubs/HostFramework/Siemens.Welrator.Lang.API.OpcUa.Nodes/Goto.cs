@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.API.OpcUa.Nodes
 {
     public class Goto
     {
+        public static dynamic StandardLocationNavigator { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.API.OpcUa.Nodes
 {
     public interface IBlockFactoryLegacy
     {
+        dynamic CreateDatablock(params object[] args);
+        dynamic GetUniqueName(params object[] args);
     }
 }

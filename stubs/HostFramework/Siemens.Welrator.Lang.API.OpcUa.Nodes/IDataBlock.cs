@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.API.OpcUa.Nodes
 {
     public interface IDataBlock
     {
+        dynamic CoreObject { get; set; }
+        dynamic SetExpandoBlockAttribute(params object[] args);
     }
 }

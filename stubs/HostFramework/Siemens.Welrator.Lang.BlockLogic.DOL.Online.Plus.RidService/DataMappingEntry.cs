@@ -5,5 +5,12 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     public class DataMappingEntry
     {
+        public DataMappingEntry()
+        {
+        }
+
+        public DataMappingEntry(params object[] args)
+        {
+        }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     public interface IAddressTypeSafe
     {
+        dynamic CRC { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     public class RidServiceFactory
     {
+        public dynamic GetRidService(params object[] args) => null;
     }
 }

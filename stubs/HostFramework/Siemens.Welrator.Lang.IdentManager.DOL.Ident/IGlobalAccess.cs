@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.IdentManager.DOL.Ident
 {
     public interface IGlobalAccess
     {
+        dynamic AccessObjects { get; set; }
+        dynamic Display(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.BasicTypes
 {
     public class ServiceProviderHelper
     {
+        public static dynamic AccessService<T>(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.BasicTypes
 {
     public class TechnologicalDataBlockData
     {
+        public static dynamic TypeId { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.Blocks
 {
     public class EAMTZTagTableData
     {
+        public static dynamic FullName { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.Blocks
 {
     public class OnlineDataBlockData
     {
+        public static dynamic FullName { get; set; }
     }
 }

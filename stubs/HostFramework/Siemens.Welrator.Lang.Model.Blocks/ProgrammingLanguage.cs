@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.Model.Blocks
 {
     public class ProgrammingLanguage
     {
+        public static dynamic ECPL { get; set; }
+        public static dynamic Unspecified { get; set; }
     }
 }

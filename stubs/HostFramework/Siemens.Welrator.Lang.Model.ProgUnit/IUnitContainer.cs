@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.Model.ProgUnit
 {
     public interface IUnitContainer
     {
+        dynamic FindUnit(params object[] args);
+        dynamic GetUnits(params object[] args);
     }
 }

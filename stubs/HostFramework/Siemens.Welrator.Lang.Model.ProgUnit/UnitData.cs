@@ -5,5 +5,6 @@ namespace Siemens.Welrator.Lang.Model.ProgUnit
 {
     public class UnitData
     {
+        public static dynamic FullName { get; set; }
     }
 }

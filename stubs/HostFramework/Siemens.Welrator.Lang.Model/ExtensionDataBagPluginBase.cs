@@ -5,5 +5,12 @@ namespace Siemens.Welrator.Lang.Model
 {
     public class ExtensionDataBagPluginBase
     {
+        public ExtensionDataBagPluginBase()
+        {
+        }
+
+        public ExtensionDataBagPluginBase(params object[] args)
+        {
+        }
     }
 }

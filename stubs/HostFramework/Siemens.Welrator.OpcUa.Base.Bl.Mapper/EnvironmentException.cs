@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
     public class EnvironmentException
     {
+        public EnvironmentException()
+        {
+        }
+
+        public EnvironmentException(params object[] args)
+        {
+        }
     }
 }

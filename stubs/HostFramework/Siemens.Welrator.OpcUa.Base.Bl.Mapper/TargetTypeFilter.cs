@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
     public class TargetTypeFilter
     {
+        public TargetTypeFilter()
+        {
+        }
+
+        public TargetTypeFilter(params object[] args)
+        {
+        }
     }
 }

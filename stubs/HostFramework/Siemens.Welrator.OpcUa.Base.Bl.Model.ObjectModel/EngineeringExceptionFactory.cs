@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel
 {
     public class EngineeringExceptionFactory
     {
+        public static dynamic ArgumentNullException(params object[] args) => null;
+        public static dynamic ArgumentNullOrEmptyException(params object[] args) => null;
     }
 }

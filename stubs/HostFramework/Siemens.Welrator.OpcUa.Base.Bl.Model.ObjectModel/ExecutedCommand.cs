@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel
 {
     public class ExecutedCommand
     {
+        public dynamic CommandResult { get; set; }
     }
 }

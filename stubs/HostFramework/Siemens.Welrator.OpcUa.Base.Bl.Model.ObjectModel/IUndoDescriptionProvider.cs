@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel
 {
     public interface IUndoDescriptionProvider
     {
+        dynamic GetDescription(params object[] args);
     }
 }

@@ -12,5 +12,11 @@ namespace Siemens.Welrator.OpcUa.Base.Builder
             Object,
             Variable,
         }
+        public static dynamic CustomBuilderFilterId { get; set; }
+        public static dynamic DefaultGlobalNsIndex { get; set; }
+        public static dynamic ExtensionType { get; set; }
+        public static dynamic HasUriPrefix(params object[] args) => null;
+        public static dynamic SiemensDefaultNsIndex { get; set; }
+        public static dynamic UriCustomNamespacePrefix { get; set; }
     }
 }

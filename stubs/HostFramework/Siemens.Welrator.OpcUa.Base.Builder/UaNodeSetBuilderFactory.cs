@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Builder
 {
     public class UaNodeSetBuilderFactory
     {
+        public static dynamic Create(params object[] args) => null;
     }
 }

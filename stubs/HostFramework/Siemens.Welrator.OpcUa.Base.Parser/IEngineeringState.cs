@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 {
     public interface IEngineeringState
     {
+        dynamic ModeActive { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 {
     public class UaXmlParserFactory
     {
+        public static dynamic Create(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 {
     public class UaXmlParserOptions
     {
+        public static dynamic ParseFlags { get; set; }
     }
 }

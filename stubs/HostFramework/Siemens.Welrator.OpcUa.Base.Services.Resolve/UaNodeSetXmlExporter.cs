@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Services.Resolve
 {
     public class UaNodeSetXmlExporter
     {
+        public dynamic Export(params object[] args) => null;
     }
 }

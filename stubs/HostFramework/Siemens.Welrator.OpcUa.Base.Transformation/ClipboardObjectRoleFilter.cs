@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class ClipboardObjectRoleFilter
     {
+        public static dynamic MatchSelected { get; set; }
     }
 }

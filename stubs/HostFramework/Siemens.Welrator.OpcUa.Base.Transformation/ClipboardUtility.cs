@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class ClipboardUtility
     {
+        public static dynamic CreateDestinationSiteUtility(params object[] args) => null;
     }
 }

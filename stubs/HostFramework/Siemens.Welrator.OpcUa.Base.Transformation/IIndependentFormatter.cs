@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public interface IIndependentFormatter
     {
+        dynamic GetVersionIndependentReadAccess(params object[] args);
+        dynamic State { get; set; }
     }
 }

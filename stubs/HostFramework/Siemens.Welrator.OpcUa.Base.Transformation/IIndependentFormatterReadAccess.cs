@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public interface IIndependentFormatterReadAccess
     {
+        dynamic ClipboardTypeDescriptors { get; set; }
+        dynamic GetClipboardObjects(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public interface IVirtualFolder
     {
+        dynamic ModelParent { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class IndependentFormatterStates
     {
+        public static dynamic ClipboardOpen { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class StateFactory
     {
+        public static dynamic CreateEngineeringStateInstance(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class XmlExtensionTransformationFactory
     {
+        public static dynamic Create(params object[] args) => null;
     }
 }

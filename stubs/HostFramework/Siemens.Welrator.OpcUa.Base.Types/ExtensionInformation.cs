@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class ExtensionInformation
     {
+        public dynamic DisplayNodeId { get; set; }
+        public dynamic ExtensionData { get; set; }
+        public dynamic ExtensionId { get; set; }
     }
 }

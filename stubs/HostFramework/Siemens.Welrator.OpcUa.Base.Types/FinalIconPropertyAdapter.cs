@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class FinalIconPropertyAdapter
     {
+        public FinalIconPropertyAdapter()
+        {
+        }
+
+        public FinalIconPropertyAdapter(params object[] args)
+        {
+        }
     }
 }

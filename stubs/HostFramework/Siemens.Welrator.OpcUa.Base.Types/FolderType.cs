@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class FolderType
     {
+        public static dynamic Server { get; set; }
+        public static dynamic ServerInterfaces { get; set; }
     }
 }

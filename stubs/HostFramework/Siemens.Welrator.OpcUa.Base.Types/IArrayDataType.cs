@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IArrayDataType
     {
+        dynamic Type { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface ILocalizedDescription
     {
+        dynamic Description { get; set; }
+        dynamic GetDescription(params object[] args);
     }
 }

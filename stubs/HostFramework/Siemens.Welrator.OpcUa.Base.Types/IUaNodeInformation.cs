@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IUaNodeInformation
     {
+        NodeId Id { get; set; }
     }
 }

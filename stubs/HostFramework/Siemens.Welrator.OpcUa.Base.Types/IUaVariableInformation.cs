@@ -5,5 +5,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IUaVariableInformation
     {
+        NodeId DataTypeEncodingId { get; set; }
+        NodeId DataTypeId { get; set; }
+        string DataTypeString { get; }
+        bool IsArray { get; set; }
+        bool IsInputArgument { get; set; }
+        bool IsOutputArgument { get; set; }
+        bool IsStructure { get; set; }
+        int ValueRank { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IUserDefinedDataType
     {
+        dynamic IsStruct { get; set; }
+        dynamic IsUserDefinedType { get; set; }
+        dynamic Struct { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IWelratorExtensionInformation
     {
+        string DisplayNodeId { get; }
+        string ExtensionData { get; }
+        int ExtensionId { get; }
     }
 }

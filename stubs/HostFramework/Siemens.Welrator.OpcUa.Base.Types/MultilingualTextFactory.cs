@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class MultilingualTextFactory
     {
+        public static dynamic CreateStringBased(params object[] args) => null;
     }
 }

@@ -5,6 +5,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class NodeId
     {
+        public NodeId()
+        {
+        }
+
+        public NodeId(params object[] args)
+        {
+        }
         public enum IdentifierType
         {
             Guid,
@@ -12,5 +19,9 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             Opaque,
             String,
         }
+        public dynamic GlobalNSIndex { get; set; }
+        public dynamic IdType { get; set; }
+        public static dynamic Parse(params object[] args) => null;
+        public dynamic Value { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class OpcUaNodeIdBase
     {
+        public dynamic NamespaceUri { get; set; }
+        public dynamic NodeId { get; set; }
+        public dynamic NodeType { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class OpcUaReferenceType
     {
+        public dynamic ReferenceNodeId { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class OpcUaServerInterfaceProperties
     {
+        public static dynamic From(params object[] args) => null;
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class OpcUaServerInterfacePropertiesCollection
     {
+        public static dynamic PoolInterfaces(params object[] args) => null;
+        public dynamic TryGetServerInterfaceProperties(params object[] args) => null;
     }
 }

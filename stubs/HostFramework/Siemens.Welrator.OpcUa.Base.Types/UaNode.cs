@@ -10,5 +10,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         {
             None = 0,
         }
+        public dynamic BrowseName { get; set; }
+        public dynamic Description { get; set; }
+        public dynamic DisplayId { get; set; }
+        public dynamic DisplayName { get; set; }
+        public dynamic ParentNodeSet { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaNodeSetUtils
     {
+        public static dynamic WriteEncodedDataRecord(params object[] args) => null;
     }
 }

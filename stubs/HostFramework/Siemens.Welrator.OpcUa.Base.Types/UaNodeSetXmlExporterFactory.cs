@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaNodeSetXmlExporterFactory
     {
+        public static dynamic Create(params object[] args) => null;
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaObjectType : UaType
     {
+        public dynamic NodeId { get; set; }
+        public dynamic SuperNodeId { get; set; }
     }
 }

@@ -25,5 +25,29 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             ReadWrite = 8192,
             Readable = 16384,
         }
+        public dynamic AccessLevel { get; set; }
+        public dynamic Arguments { get; set; }
+        public dynamic ArrayDimensions { get; set; }
+        public dynamic BrowseName { get; set; }
+        public dynamic DataType { get; set; }
+        public dynamic DataTypeId { get; set; }
+        public dynamic FilterId { get; set; }
+        public dynamic FirstChild { get; set; }
+        public static dynamic GetEnumAccessLevelT(params object[] args) => null;
+        public dynamic GetExtensions(params object[] args) => null;
+        public dynamic GetLocalDataExtension(params object[] args) => null;
+        public dynamic HasArrayDimensions { get; set; }
+        public dynamic IsArgument { get; set; }
+        public dynamic IsArray { get; set; }
+        public dynamic IsStructure { get; set; }
+        public dynamic MinimumSamplingInterval { get; set; }
+        public dynamic NodeId { get; set; }
+        public dynamic ParentNodeSet { get; set; }
+        public dynamic SimaticExtensionInformation { get; set; }
+        public dynamic SimaticTypeDisplayStr { get; set; }
+        public dynamic ValueRank { get; set; }
+        public dynamic Values { get; set; }
+        public dynamic WelratorExtensionInformation { get; set; }
+        public dynamic WelratorTypeDisplayStr { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Bl.Online.Subscription
 {
     public interface ITextualReference
     {
+        dynamic GetSubstituteBrowsableType(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Bl
 {
     public interface IPackageContainerService
     {
+        dynamic GetPackageContainer(params object[] args);
+        dynamic PackageContainerExists(params object[] args);
     }
 }

@@ -5,5 +5,12 @@ namespace Siemens.Welrator.OpcUa.Bl
 {
     public class PackageVersion
     {
+        public PackageVersion()
+        {
+        }
+
+        public PackageVersion(params object[] args)
+        {
+        }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic.IO
 {
     public class BlockInterfaceUtility
     {
+        public static dynamic GetBlockInterface<T>(params object[] args) => null;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     public interface IBlockLookupLegacy
     {
+        dynamic FindBlockByName(params object[] args);
     }
 }

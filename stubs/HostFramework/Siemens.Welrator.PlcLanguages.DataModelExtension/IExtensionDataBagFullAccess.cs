@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.DataModelExtension
 {
     public interface IExtensionDataBagFullAccess
     {
+        dynamic Data { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.ModelPL.DOL.DOLModel
 {
     public class PropertyChangedReason
     {
+        public static dynamic All { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AccessPath
     {
+        public static dynamic FromMember(params object[] args) => null;
     }
 }

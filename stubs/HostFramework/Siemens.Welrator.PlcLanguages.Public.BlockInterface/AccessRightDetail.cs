@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AccessRightDetail
     {
+        public static dynamic Read { get; set; }
+        public static dynamic Write { get; set; }
     }
 }

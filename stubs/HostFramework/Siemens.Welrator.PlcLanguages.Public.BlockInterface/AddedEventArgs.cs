@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AddedEventArgs
     {
+        public dynamic Member { get; set; }
     }
 }

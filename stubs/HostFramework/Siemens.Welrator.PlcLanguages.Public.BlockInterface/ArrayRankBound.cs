@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class ArrayRankBound
     {
+        public dynamic Lower { get; set; }
+        public dynamic Upper { get; set; }
     }
 }

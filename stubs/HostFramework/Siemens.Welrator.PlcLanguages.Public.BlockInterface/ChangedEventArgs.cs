@@ -5,5 +5,9 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class ChangedEventArgs
     {
+        public dynamic ChangedProperty { get; set; }
+        public dynamic Member { get; set; }
+        public dynamic NewValue { get; set; }
+        public dynamic OldValue { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class Consumer
     {
+        public static dynamic Hmi { get; set; }
+        public static dynamic OpcUa { get; set; }
     }
 }

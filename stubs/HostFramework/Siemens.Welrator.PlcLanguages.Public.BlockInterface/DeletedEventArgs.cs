@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class DeletedEventArgs
     {
+        public dynamic ParentContainer { get; set; }
     }
 }

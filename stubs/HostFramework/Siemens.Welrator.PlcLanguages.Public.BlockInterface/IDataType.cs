@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IDataType
     {
+        dynamic CtsDataType { get; set; }
+        dynamic HasCtsDataType { get; set; }
     }
 }

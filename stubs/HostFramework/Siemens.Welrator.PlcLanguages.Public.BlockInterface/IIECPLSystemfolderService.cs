@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IIECPLSystemfolderService
     {
+        dynamic GetSystemfolder(params object[] args);
     }
 }

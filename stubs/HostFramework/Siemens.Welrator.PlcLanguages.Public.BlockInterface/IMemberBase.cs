@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberBase
     {
+        dynamic MemberID { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberContainer
     {
+        dynamic Children { get; set; }
     }
 }

@@ -5,5 +5,11 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberDataView
     {
+        dynamic AddChild(params object[] args);
+        dynamic Children { get; set; }
+        dynamic ChildrenCount { get; set; }
+        dynamic Compile(params object[] args);
+        dynamic Lookup(params object[] args);
+        dynamic UseBulkMode(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberRoot
     {
+        dynamic Base { get; set; }
+        dynamic Children { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class Idents
     {
+        public static dynamic Section { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class MemberID
     {
+        public dynamic HasIndices { get; set; }
+        public dynamic IsArrayElement { get; set; }
+        public dynamic LastIndex { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class MemberProperty
     {
+        public static dynamic Name { get; set; }
+        public static dynamic Visible { get; set; }
+        public static dynamic Write { get; set; }
     }
 }

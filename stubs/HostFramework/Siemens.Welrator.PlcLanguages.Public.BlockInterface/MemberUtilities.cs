@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class MemberUtilities
     {
+        public static dynamic AddChild(params object[] args) => null;
+        public static dynamic SetHmiFlags(params object[] args) => null;
     }
 }

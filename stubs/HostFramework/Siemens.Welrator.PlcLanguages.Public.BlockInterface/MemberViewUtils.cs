@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class MemberViewUtils
     {
+        public static dynamic CreateMemberDataView(params object[] args) => null;
+        public static dynamic defaultView { get; set; }
     }
 }

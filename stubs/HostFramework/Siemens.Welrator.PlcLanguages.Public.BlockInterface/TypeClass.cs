@@ -5,5 +5,10 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class TypeClass
     {
+        public static dynamic ARRAY_OF_STRUCT { get; set; }
+        public static dynamic Instance { get; set; }
+        public static dynamic STRUCT { get; set; }
+        public static dynamic StaticFunctionBlock { get; set; }
+        public static dynamic UNKNOWN { get; set; }
     }
 }

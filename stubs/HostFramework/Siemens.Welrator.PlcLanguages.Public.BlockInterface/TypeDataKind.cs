@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class TypeDataKind
     {
+        public static dynamic Udt { get; set; }
+        public static dynamic UserDefined { get; set; }
     }
 }

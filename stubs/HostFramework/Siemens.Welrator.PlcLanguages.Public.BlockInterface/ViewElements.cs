@@ -5,5 +5,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class ViewElements
     {
+        public static dynamic All { get; set; }
+        public dynamic VE_MEMBERS { get; set; }
+        public static dynamic Write { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     public interface IPropertyPageSupport
     {
+        dynamic GetIntellisenseSupport(params object[] args);
+        dynamic GetRequired(params object[] args);
     }
 }

@@ -1,9 +1,10 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
+namespace Siemens.Automation.DomainServices
 {
     public interface IUnit
     {
+        dynamic GetCodeElements(params object[] args);
     }
 }

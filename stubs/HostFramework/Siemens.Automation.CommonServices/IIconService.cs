@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.Lang.Model
+namespace Siemens.Automation.CommonServices
 {
-    public interface IExtensionDataBag
+    public interface IIconService
     {
     }
 }

@@ -8,7 +8,7 @@ using Siemens.Automation.CommonServices;
 using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
 using System.Collections.Generic;
 
-namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
+namespace Siemens.Automation.Basics
 {
     public interface IWorkingContextProvider
     {

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities
+namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberStructuralView
     {

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.DataModelExtension
+{
+    public interface IDataBagsContainerHost
+    {
+        dynamic CreateDataBag(params object[] args);
+        dynamic DataBags { get; set; }
+        dynamic DeleteDataBag(params object[] args);
+    }
+}

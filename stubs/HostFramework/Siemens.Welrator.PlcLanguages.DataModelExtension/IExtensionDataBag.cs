@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.PlcLanguages.DataModelExtension
+{
+    public interface IExtensionDataBag
+    {
+        dynamic PluginId { get; set; }
+        dynamic PluginInstance { get; set; }
+        dynamic PluginName { get; set; }
+    }
+}
