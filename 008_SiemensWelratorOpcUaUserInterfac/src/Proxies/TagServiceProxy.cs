@@ -8,6 +8,7 @@ using Siemens.Automation.DomainModel;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Extensions;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 {

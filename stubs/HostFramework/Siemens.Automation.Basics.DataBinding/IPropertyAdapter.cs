@@ -1,5 +1,10 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame;
 using System;
+using System.ComponentModel;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
@@ -8,5 +13,13 @@ namespace Siemens.Automation.Basics.DataBinding
         string PropertyName { get; }
         object PropertyValue { get; set; }
         void SetValueWithoutCommand(object value);
+        bool ReadOnly { get; }
+        TypeConverter TypeConverter { get; }
+        object TypeEditor { get; }
+        bool Browsable { get; }
+        bool Enable { get; }
+        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+        object PropertyOwner { get; }
+        Type PropertyType { get; }
     }
 }

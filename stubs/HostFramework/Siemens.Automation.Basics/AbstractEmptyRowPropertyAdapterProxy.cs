@@ -1,9 +1,12 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics;
 using System;
 
 namespace Siemens.Automation.Basics
 {
     public abstract class AbstractEmptyRowPropertyAdapterProxy
     {
+    
+        protected virtual MultiLanguageString GetEmptyRowText() { return default; }
     }
 }

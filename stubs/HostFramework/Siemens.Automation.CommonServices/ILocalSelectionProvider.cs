@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.CommonServices
 {
-    public interface ILocalSelectionProvider
+    public interface ILocalSelectionProvider : ISelectionProvider
     {
     }
 }

@@ -1,9 +1,16 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.FrameApplication.BrowsableGridSupport.Columns;
+using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
+using Siemens.Automation.FrameApplication.BrowsableGridSupport;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.UI.Controls.Grid;
 using System;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     public abstract class AbstractCustomViewDataSupport
     {
+    
+        protected virtual IViewData OnCreate(IColumnSupport columnSupport, IBrowsingSupport browsingSupport) { return default; }
     }
 }

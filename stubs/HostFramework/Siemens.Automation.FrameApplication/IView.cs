@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IView
+    public interface IView : IServiceProvider
     {
     }
 }

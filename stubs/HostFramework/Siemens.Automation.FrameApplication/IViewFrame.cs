@@ -3,7 +3,8 @@ using System;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IViewFrame
+    public interface IViewFrame : IServiceProvider
     {
+        string Id { get; }
     }
 }

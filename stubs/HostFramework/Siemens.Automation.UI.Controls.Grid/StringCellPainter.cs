@@ -1,9 +1,13 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
     public class StringCellPainter : CellPainter
     {
+    
+        public virtual Color ForeColor { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Data
     /// <summary>
     ///  A <see cref="IPropertyContainer"/> which is filled
     /// </summary>
-    internal class PropertyContainer : IPropertyContainer
+    internal class PropertyContainer : IPropertyContainer, IEnumerable<IPropertyAdapter>
     {
         /// <summary>
         /// An empty handler is attached at once so raising the event never needs a null check.
