@@ -6,6 +6,7 @@ namespace Siemens.Automation.Basics.Browsing
     public enum SortDirection
     {
         Ascending,
-        Descending
+        Descending,
+        None
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface IClipboardUtility
     {
+        dynamic Formatter { get; set; }
+        dynamic FormatterCache { get; set; }
+        dynamic GetService(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface ITargetClipboardObject
     {
+        dynamic RealObject { get; set; }
     }
 }

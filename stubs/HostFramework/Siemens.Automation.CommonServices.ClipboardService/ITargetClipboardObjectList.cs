@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface ITargetClipboardObjectList
     {
+        dynamic Count { get; set; }
     }
 }

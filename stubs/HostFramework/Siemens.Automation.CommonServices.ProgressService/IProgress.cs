@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices.ProgressService
 {
     public interface IProgress
     {
+        dynamic IsCancelRequested { get; set; }
+        dynamic Update(params object[] args);
+        dynamic Dispose(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.ProgressService
 {
     public interface IProgressService
     {
+        dynamic BeginProgress(params object[] args);
     }
 }

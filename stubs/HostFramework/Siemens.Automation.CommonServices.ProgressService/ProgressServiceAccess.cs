@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.ProgressService
 {
     public static class ProgressServiceAccess
     {
+        public static dynamic GetFromWorkingContext(params object[] args) { return null; }
     }
 }

@@ -8,6 +8,7 @@ namespace Siemens.Automation.CommonServices.ProgressService
         Infinite,
         Finite,
         Determinate,
-        Indeterminate
+        Indeterminate,
+        Deterministic
     }
 }

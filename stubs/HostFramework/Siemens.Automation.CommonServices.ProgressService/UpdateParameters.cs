@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices.ProgressService
 {
     public class UpdateParameters
     {
+        public dynamic Text { get; set; }
+        public dynamic DetailedText { get; set; }
+        public dynamic Step { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices
 {
     public interface ISelectionAspects
     {
+        ILocalSelectionProvider Enquire(string id);
     }
 }

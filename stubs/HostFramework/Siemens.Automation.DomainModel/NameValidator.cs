@@ -5,5 +5,7 @@ namespace Siemens.Automation.DomainModel
 {
     public class NameValidator
     {
+        public dynamic GetUniqueServerInterfaceName(params object[] args) { return null; }
+        public dynamic IsValidServerInterfaceName(params object[] args) { return null; }
     }
 }

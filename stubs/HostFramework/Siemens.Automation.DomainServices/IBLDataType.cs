@@ -5,5 +5,6 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IBLDataType
     {
+        dynamic Name { get; set; }
     }
 }

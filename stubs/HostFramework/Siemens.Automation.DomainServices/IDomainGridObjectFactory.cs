@@ -5,5 +5,6 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IDomainGridObjectFactory
     {
+        dynamic GetRootItems(params object[] args);
     }
 }

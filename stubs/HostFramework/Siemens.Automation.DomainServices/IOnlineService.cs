@@ -5,5 +5,7 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IOnlineService
     {
+        dynamic GetOnlineState(params object[] args);
+        event EventHandler OnlineStateChanged;
     }
 }

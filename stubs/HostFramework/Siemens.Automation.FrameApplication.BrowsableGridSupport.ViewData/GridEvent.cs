@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData
 {
     public class GridEvent
     {
+        public dynamic Fire(params object[] args) { return null; }
     }
 }

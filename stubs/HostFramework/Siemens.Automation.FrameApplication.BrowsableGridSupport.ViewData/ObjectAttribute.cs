@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData
 {
     public class ObjectAttribute
     {
+        public dynamic PropertyAdapter { get; set; }
     }
 }

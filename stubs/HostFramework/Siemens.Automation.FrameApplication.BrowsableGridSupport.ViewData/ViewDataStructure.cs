@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData
 {
     public class ViewDataStructure
     {
+        public dynamic Flat { get; set; }
     }
 }

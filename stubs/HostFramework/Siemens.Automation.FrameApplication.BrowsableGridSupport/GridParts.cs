@@ -6,6 +6,12 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
     [Flags]
     public enum GridParts
     {
-        None
+        None,
+        RowHeader,
+        Body,
+        OutOfBody,
+        Column,
+        RowHeaders,
+        BodyRows
     }
 }

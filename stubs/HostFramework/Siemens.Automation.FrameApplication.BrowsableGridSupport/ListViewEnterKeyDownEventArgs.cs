@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     public class ListViewEnterKeyDownEventArgs : EventArgs
     {
+        public dynamic RowIdentifier { get; set; }
+        public bool IsReturnKeyHandled { get; set; }
     }
 }

@@ -6,6 +6,36 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
     [Flags]
     public enum Supports
     {
-        None
+        None,
+        SortData,
+        CopyAndPaste,
+        TooltipResolving,
+        FocusedCell,
+        CellModify,
+        CopyCell,
+        CutCell,
+        PasteCell,
+        CopyRow,
+        CutRow,
+        RemoveRow,
+        Undo,
+        Redo,
+        Save,
+        FindAll,
+        Default,
+        DragDrop,
+        Filtering,
+        ContextMenu,
+        ListCollections,
+        BrowsableGrid,
+        Menus,
+        Selection,
+        Sorting,
+        Insert,
+        PropertyWindow,
+        ClipboardDataExchange,
+        DynamicAdding,
+        RowDragDrop,
+        AllButGridColumns
     }
 }

@@ -25,6 +25,9 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         /// <summary>The view's control, created on first use.</summary>
         public T ViewControl => m_ViewControl ?? (m_ViewControl = CreateViewControl());
 
+        /// <summary>The view's control, as the frame sees it.</summary>
+        public Control Control => ViewControl;
+
         public virtual string ClassName => GetType().FullName;
 
         public virtual PreDetachResults CanUnload => PreDetachResults.CanUnload;

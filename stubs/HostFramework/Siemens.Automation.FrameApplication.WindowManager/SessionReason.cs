@@ -5,6 +5,10 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 {
     public enum SessionReason
     {
-        None
+        None,
+        BeginRestoreFromEndSession,
+        RecomputationRestoration,
+        Creation,
+        Create
     }
 }

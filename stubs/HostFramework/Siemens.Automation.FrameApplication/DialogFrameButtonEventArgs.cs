@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public class DialogFrameButtonEventArgs : EventArgs
     {
+        public dynamic DialogFrameButton { get; set; }
+        public dynamic DialogResult { get; set; }
     }
 }

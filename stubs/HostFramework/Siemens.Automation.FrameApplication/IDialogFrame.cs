@@ -5,5 +5,11 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IDialogFrame
     {
+        dynamic Show(params object[] args);
+        bool CheckBoxState { get; set; }
+        event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
+        dynamic DialogButtons { get; set; }
+        dynamic DialogResult { get; set; }
+        dynamic FrameControl { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IEditorFrameGroup
     {
+        dynamic Close(params object[] args);
+        dynamic GetFrames(params object[] args);
     }
 }

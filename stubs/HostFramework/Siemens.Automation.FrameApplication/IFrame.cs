@@ -5,5 +5,10 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IFrame
     {
+        dynamic FrameControl { get; set; }
+        dynamic Activate(params object[] args);
+        event EventHandler Closed;
+        dynamic ParentFrame { get; set; }
+        dynamic GetService(params object[] args);
     }
 }

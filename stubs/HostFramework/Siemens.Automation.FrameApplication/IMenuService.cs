@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IMenuService
     {
+        dynamic CreateContextMenu(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IView : IServiceProvider
     {
+        IViewFrame ViewFrame { get; }
+        System.Windows.Forms.Control Control { get; }
     }
 }

@@ -6,5 +6,8 @@ namespace Siemens.Automation.FrameApplication
     public interface IViewFrame : IServiceProvider
     {
         string Id { get; }
+        dynamic IsClosed { get; set; }
+        dynamic CanActivate { get; set; }
+        dynamic Activate(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IViewManager
     {
+        dynamic CreateFrameGroup(params object[] args);
+        dynamic CreateEditorFrameGroup(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public class RegisterUndoSupportParams
     {
+        public dynamic CommandArguments { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public class ToolBarControl : System.Windows.Forms.Control
     {
+        public dynamic Bar { get; set; }
     }
 }

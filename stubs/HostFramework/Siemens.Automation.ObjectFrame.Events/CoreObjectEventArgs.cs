@@ -5,5 +5,6 @@ namespace Siemens.Automation.ObjectFrame.Events
 {
     public class CoreObjectEventArgs : EventArgs
     {
+        public dynamic Object { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.OnlineHelp
 {
     public interface ITipInfoProvider
     {
+        dynamic Register(params object[] args);
+        dynamic TryResolve(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.OnlineHelp
 {
     public class TipInfoProvider
     {
+        public dynamic Register(params object[] args) { return null; }
+        public dynamic TryResolve(params object[] args) { return null; }
     }
 }

@@ -5,6 +5,9 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public enum AutoFilloutMode
     {
-        None
+        None,
+        NotAllowed,
+        Overwrite,
+        Insert
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class BeginDragEventArgs : EventArgs
     {
+        public dynamic DataObject { get; set; }
+        public dynamic Effects { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Cell
     {
+        public dynamic AssociatedRow { get; set; }
+        public dynamic AssociatedColumn { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class CellDescription
     {
+        public dynamic CellPainter { get; set; }
+        public dynamic CellEditor { get; set; }
+        public dynamic CellRestriction { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Column
     {
+        public dynamic Identifier { get; set; }
+        public dynamic Visible { get; set; }
     }
 }

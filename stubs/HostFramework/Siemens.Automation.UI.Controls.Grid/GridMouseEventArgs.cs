@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class GridMouseEventArgs : EventArgs
     {
+        public dynamic RowIdentifier { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class GridToolTipInfoEventArgs : EventArgs
     {
+        public dynamic Cell { get; set; }
     }
 }

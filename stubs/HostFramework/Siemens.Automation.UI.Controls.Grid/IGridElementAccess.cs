@@ -5,5 +5,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridElementAccess
     {
+        dynamic Columns { get; set; }
+        dynamic ReferenceCell { get; set; }
+        dynamic HitTest(params object[] args);
     }
 }

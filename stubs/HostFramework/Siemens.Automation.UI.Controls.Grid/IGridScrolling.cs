@@ -5,5 +5,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridScrolling
     {
+        event EventHandler HorizontalScrollbarActiveChanged;
+        dynamic HorizontalScrollbarActive { get; set; }
+        dynamic ScrollBarThickness { get; set; }
     }
 }

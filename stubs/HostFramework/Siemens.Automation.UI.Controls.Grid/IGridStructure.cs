@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridStructure
     {
+        dynamic Body { get; set; }
+        dynamic ColumnHeader { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class IndentationIconStringCellPainter : StringCellPainter
     {
+        public bool ShowLeftArea { get; set; }
+        public dynamic LeftSideImage { get; set; }
     }
 }

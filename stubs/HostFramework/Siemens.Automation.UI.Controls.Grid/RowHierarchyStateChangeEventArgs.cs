@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class RowHierarchyStateChangeEventArgs : EventArgs
     {
+        public dynamic RowIdentifier { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class Selection
     {
+        public dynamic CheckRowSelected(params object[] args) { return null; }
+        public dynamic IsSingleWholeRowSelected(params object[] args) { return null; }
+        public dynamic SelectionAreaList { get; set; }
     }
 }

@@ -5,6 +5,21 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public enum ControlType
     {
-        None
+        None,
+        CustomLayout,
+        Label,
+        ComboBox,
+        DescriptiveLabel,
+        ControlFacade,
+        CheckBox,
+        GraphicsContainer,
+        TextBox,
+        DataAccessComboBox,
+        ComboBoxDialog,
+        LABEL,
+        TEXTBOX,
+        CHECKBOX,
+        COMBOBOX,
+        GRID
     }
 }

@@ -5,5 +5,14 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public interface IIncrementalPropertyView
     {
+        dynamic EndPage(params object[] args);
+        dynamic AddNode(params object[] args);
+        dynamic BeginPage(params object[] args);
+        dynamic BeginSection(params object[] args);
+        dynamic BeginControlUnit(params object[] args);
+        dynamic AddControl(params object[] args);
+        dynamic EndControlUnit(params object[] args);
+        dynamic AddRowBreak(params object[] args);
+        dynamic EndSection(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class UpdateContentAreaEventArgs : EventArgs
     {
+        public dynamic TreeNodeIds { get; set; }
     }
 }

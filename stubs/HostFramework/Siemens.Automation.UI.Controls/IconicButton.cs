@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public class IconicButton : System.Windows.Forms.Button
     {
+        public bool SwitchState { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public class Label : System.Windows.Forms.Label
     {
+        public dynamic Theme { get; set; }
+        public dynamic MultiLanguageText { get; set; }
     }
 }

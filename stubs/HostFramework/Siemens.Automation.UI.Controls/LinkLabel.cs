@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public class LinkLabel : System.Windows.Forms.LinkLabel
     {
+        public dynamic LinkLabelData { get; set; }
+        public dynamic MultiLanguageText { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public static class MessageBox
     {
+        public static dynamic Show(params object[] args) { return null; }
     }
 }

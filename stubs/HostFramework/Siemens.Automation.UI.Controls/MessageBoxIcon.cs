@@ -5,6 +5,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public enum MessageBoxIcon
     {
-        None
+        None,
+        Error
     }
 }

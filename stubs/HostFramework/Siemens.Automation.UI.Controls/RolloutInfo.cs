@@ -5,5 +5,10 @@ namespace Siemens.Automation.UI.Controls
 {
     public class RolloutInfo
     {
+        public dynamic ShowRollOutTip(params object[] args) { return null; }
+        public dynamic HideRollOutTip(params object[] args) { return null; }
+        public dynamic ErrorText { get; set; }
+        public dynamic ErrorState { get; set; }
+        public int RolloutWidth { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.UI.Controls
 {
     public class TextBox : System.Windows.Forms.TextBox
     {
+        public bool DisplayContextMenu { get; set; }
+        public dynamic PromptText { get; set; }
+        public bool ShouldValidateValue { get; set; }
+        public bool ShowPromptText { get; set; }
+        public bool ShowUnitText { get; set; }
+        public string UnitText { get; set; }
+        public dynamic BorderWidth { get; set; }
+        public dynamic TypeEditorStyle { get; set; }
     }
 }

@@ -5,5 +5,11 @@ namespace Siemens.Automation.UI.Controls
 {
     public class ToolTipInfo
     {
+        public dynamic AutoConnect(params object[] args) { return null; }
+        public event EventHandler ToolTipInfoRequest;
+        public dynamic ToolTipStandardText { get; set; }
+        public dynamic CascadedTipInfo { get; set; }
+        public dynamic HelpID { get; set; }
+        public dynamic SetToolTip(params object[] args) { return null; }
     }
 }

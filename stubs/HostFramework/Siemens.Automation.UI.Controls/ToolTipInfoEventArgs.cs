@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public class ToolTipInfoEventArgs : EventArgs
     {
+        public dynamic ToolTipText { get; set; }
+        public dynamic FixedFormattedTipInfo { get; set; }
     }
 }

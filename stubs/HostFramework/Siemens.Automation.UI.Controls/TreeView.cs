@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public class TreeView : System.Windows.Forms.TreeView
     {
+        public bool ShowStatusIcon { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public class UserControl : System.Windows.Forms.UserControl
     {
+        public dynamic AccessService(params object[] args) { return null; }
     }
 }

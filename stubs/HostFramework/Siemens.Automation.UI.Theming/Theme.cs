@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Theming
 {
     public class Theme
     {
+        public dynamic Font { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Base.Exceptions
 {
     public class OpcUaCommunicationException : Exception
     {
+        public dynamic StatusCode { get; set; }
     }
 }

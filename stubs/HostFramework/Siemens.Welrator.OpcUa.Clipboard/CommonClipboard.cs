@@ -10,5 +10,7 @@ namespace Siemens.Welrator.OpcUa.Clipboard
     {
     
         public virtual CommandResult Paste(ICommand command, Action<IBrowsable> refresh) { return default; }
+        public dynamic CommonCopy(params object[] args) { return null; }
+        public dynamic ObjectsToDrop(params object[] args) { return null; }
     }
 }

@@ -5,5 +5,11 @@ namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
 {
     public class OnlineAccessDialogPayload
     {
+        public dynamic Initialize(params object[] args) { return null; }
+        public dynamic DiscoverCommand { get; set; }
+        public dynamic ConnectCommand { get; set; }
+        public bool SuppressCpuSpecificWarnings { get; set; }
+        public dynamic OnlineAccessData { get; set; }
+        public dynamic SaveOnlineAccessData(params object[] args) { return null; }
     }
 }

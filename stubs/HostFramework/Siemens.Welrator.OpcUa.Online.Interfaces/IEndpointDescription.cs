@@ -5,5 +5,11 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IEndpointDescription
     {
+        dynamic EndpointUrl { get; set; }
+        dynamic SecurityPolicyUri { get; set; }
+        dynamic SecurityMode { get; set; }
+        dynamic ClientCertificate { get; set; }
+        dynamic ApplicationName { get; set; }
+        dynamic ServerCertificate { get; set; }
     }
 }

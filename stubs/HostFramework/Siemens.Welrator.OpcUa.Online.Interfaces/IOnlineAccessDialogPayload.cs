@@ -5,5 +5,9 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IOnlineAccessDialogPayload
     {
+        dynamic DiscoverCommand { get; set; }
+        dynamic ConnectCommand { get; set; }
+        dynamic OnlineAccessData { get; set; }
+        dynamic AssociatedCoreObject { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IOnlineAccessPayloadProvider
     {
+        void SetSessionIdentifier();
+        IOnlineAccessDialogPayload OnlineAccessDialogPayload { get; set; }
     }
 }

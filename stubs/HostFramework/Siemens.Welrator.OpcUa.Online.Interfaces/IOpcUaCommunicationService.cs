@@ -5,5 +5,14 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IOpcUaCommunicationService
     {
+        dynamic Disconnect(params object[] args);
+        dynamic CurrentNodeSet { get; set; }
+        dynamic IsConnected(params object[] args);
+        dynamic BrowseObjects(params object[] args);
+        dynamic CommunicationNotification { get; set; }
+        dynamic ServersWithoutDiscoveryUrls { get; set; }
+        dynamic AcceptServerCertificate { get; set; }
+        dynamic LastUsedUri { get; set; }
+        dynamic SearchEndpoints(params object[] args);
     }
 }
