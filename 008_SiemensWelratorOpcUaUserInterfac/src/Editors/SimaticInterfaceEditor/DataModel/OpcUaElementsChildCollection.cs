@@ -11,6 +11,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Collections;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.BusinessLogic;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel
 {

@@ -14,6 +14,7 @@ using Siemens.Welrator.OpcUa.UserInterface.CommandHandling;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.View;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.BusinessLogic;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.BusinessLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport;
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;

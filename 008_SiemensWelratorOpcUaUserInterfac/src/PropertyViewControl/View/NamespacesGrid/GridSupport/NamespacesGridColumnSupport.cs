@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.Basics.Browsing;
 using OpcUa.Ui.UserInterface.Controller;
+using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.Painters;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.BusinessLogic;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.CommonServices;

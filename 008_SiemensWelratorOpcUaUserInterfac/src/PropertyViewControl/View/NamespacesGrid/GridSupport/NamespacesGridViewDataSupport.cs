@@ -3,6 +3,7 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.BusinessLogic;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
 using System.Collections.Generic;
+using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.Painters;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.GridSupport
 {
