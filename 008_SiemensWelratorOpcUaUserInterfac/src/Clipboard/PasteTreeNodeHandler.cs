@@ -7,6 +7,7 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

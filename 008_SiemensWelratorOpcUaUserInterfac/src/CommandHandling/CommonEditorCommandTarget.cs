@@ -22,6 +22,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.View;
 using Siemens.Automation.Basics.Browsing;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.View;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -7,6 +7,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

@@ -5,6 +5,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Painters;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

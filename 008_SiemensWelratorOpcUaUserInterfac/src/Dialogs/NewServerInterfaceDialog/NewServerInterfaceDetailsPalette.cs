@@ -11,6 +11,7 @@ using Siemens.Automation.UI.Controls;
 using Siemens.Automation.UI.Theming;
 using Siemens.Automation.UI.Themes;
 using Siemens.Welrator.OpcUa.Headers;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

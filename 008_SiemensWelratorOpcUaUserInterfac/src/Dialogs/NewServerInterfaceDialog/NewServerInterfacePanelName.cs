@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using Siemens.Automation.Basics;
 using Siemens.Automation.UI.Controls;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 #pragma warning disable 0419 // Ignoring the warning because 'CSharpInspectionCode' is not using compiler, but resharper.
 

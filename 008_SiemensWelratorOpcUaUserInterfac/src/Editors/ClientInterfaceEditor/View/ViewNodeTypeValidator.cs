@@ -9,6 +9,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
     using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid;
     using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
     using Siemens.Welrator.OpcUa.UserInterface.Views;
+    using Siemens.Welrator.OpcUa.BusinessLogic;
 
     /// <summary>
     /// Provides necessary node specific informations from view. 

@@ -33,6 +33,7 @@ using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
 using Action = System.Action;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.View;
 
 #endregion
 

@@ -10,6 +10,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 	using Siemens.Welrator.OpcUa.BusinessLogic;
 	using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
+	using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 	/// <summary>
 	/// Draws the name cell with an icon picked from the row's node kind.

@@ -9,6 +9,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Welrator.OpcUa.BusinessLogic;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.Painters
 {

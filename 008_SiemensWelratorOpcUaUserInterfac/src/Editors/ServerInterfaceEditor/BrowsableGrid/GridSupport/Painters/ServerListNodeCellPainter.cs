@@ -3,6 +3,9 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using static Siemens.Welrator.OpcUa.Resources.MainEditor;
+using Siemens.Welrator.OpcUa.BusinessLogic;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
+using Siemens.Welrator.OpcUa.Resources;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.GridSupport.Painters
 {
