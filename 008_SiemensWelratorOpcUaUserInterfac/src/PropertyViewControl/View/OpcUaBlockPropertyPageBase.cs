@@ -16,6 +16,7 @@ using ComboBox = Siemens.Automation.UI.Controls.ComboBox;
 using TextBox = Siemens.Automation.UI.Controls.TextBox;
 using TreeNode = Siemens.Automation.UI.Controls.TreeNode;
 using TreeView = Siemens.Automation.UI.Controls.TreeView;
+using Control = System.Windows.Forms.Control;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

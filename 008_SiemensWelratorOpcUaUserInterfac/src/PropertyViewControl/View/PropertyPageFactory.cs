@@ -18,6 +18,7 @@ using TreeNode = Siemens.Automation.UI.Controls.TreeNode;
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
     using System.Drawing;
+using Control = System.Windows.Forms.Control;
 
     internal class PropertyPageFactory
     {

@@ -21,6 +21,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Panel = Siemens.Automation.UI.Controls.Panel;
 using Label = Siemens.Automation.UI.Controls.Label;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.BusinessLogic;
 
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.View
@@ -56,7 +57,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
 
         protected override RowCreator CreateRow(IBrowsable parent)
         {
-            return new OpcUaWelratorRowCreator(parent, ViewDomainLogic as IServiceProvider);
+            return new OpcUaSimaticRowCreator(parent, ViewDomainLogic as IServiceProvider);
         }
 
         protected override void RegisterView()
@@ -115,7 +116,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
             var interfaceType = (ServerInterfaceTypes)GetService(typeof(ServerInterfaceTypes));
             return (interfaceType == ServerInterfaceTypes.CompanionSpec) ?
                 CompanionSpecCommandTarget.DlcId :
-                WelratorEditorCommandTarget.DlcId;
+                SimaticEditorCommandTarget.DlcId;
         }
 
         /// <summary>
@@ -153,7 +154,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
             // Each lookup below ends setup silently when its service is missing. No rows are added
             // until grid, collection, control, interface type and a non-empty configuration object
             // id are all available.
-            var grid = GetService(typeof(IBrowsable)) as OpcUaWelratorGrid;
+            var grid = GetService(typeof(IBrowsable)) as OpcUaSimaticGrid;
 
             if (grid == null)
             {
@@ -191,7 +192,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
                 return;
             }
 
-            WelratorEditorRowFactory rowfactory = new WelratorEditorRowFactory(this);
+            SimaticEditorRowFactory rowfactory = new SimaticEditorRowFactory(this);
 
             // Only a plain server interface gets a root row here. Other interface types leave the
             // grid as it is.
@@ -226,7 +227,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
                 return GridFactory;
             }
 
-            OpcUaWelratorEditorGridFactory gridFactory = new OpcUaWelratorEditorGridFactory(WorkingContext, this);
+            OpcUaSimaticEditorGridFactory gridFactory = new OpcUaSimaticEditorGridFactory(WorkingContext, this);
             AddService(typeof(IGridFactory), gridFactory);
 
             GridFactory = gridFactory;
@@ -273,12 +274,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
 
         protected override IBrowsableGrid CreateGridBusinessLogic()
         {
-            return new OpcUaWelratorGrid(this);
+            return new OpcUaSimaticGrid(this);
         }
 
         protected override Type GetGridType()
         {
-            return typeof(OpcUaWelratorGrid);
+            return typeof(OpcUaSimaticGrid);
         }
     }
 }

@@ -38,6 +38,7 @@ using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGr
 using static Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
+using Control = System.Windows.Forms.Control;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.View
 {

@@ -13,6 +13,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport;
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
+using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.BusinessLogic
 {
