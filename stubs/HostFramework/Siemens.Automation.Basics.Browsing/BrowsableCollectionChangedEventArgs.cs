@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class BrowsableCollectionChangedEventArgs : EventArgs
     {
+        public BrowsableCollectionChangedEventArgs()
+        {
+        }
+
+        public BrowsableCollectionChangedEventArgs(params object[] args)
+        {
+        }
+
     }
 }

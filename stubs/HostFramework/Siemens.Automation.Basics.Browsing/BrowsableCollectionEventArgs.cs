@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class BrowsableCollectionEventArgs : EventArgs
     {
+        public BrowsableCollectionEventArgs()
+        {
+        }
+
+        public BrowsableCollectionEventArgs(params object[] args)
+        {
+        }
+
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.Basics.Browsing
 {
     public class PETypeDescriptorContext
     {
+        public PETypeDescriptorContext()
+        {
+        }
+
+        public PETypeDescriptorContext(params object[] args)
+        {
+        }
+
     }
 }

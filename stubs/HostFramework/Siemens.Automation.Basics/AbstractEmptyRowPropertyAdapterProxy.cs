@@ -6,6 +6,14 @@ namespace Siemens.Automation.Basics
 {
     public abstract class AbstractEmptyRowPropertyAdapterProxy
     {
+        public AbstractEmptyRowPropertyAdapterProxy()
+        {
+        }
+
+        public AbstractEmptyRowPropertyAdapterProxy(params object[] args)
+        {
+        }
+
     
         protected virtual MultiLanguageString GetEmptyRowText() { return default; }
     }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public class GenericClipboardFormattable
     {
+        public dynamic Data { get; set; }
     }
 }

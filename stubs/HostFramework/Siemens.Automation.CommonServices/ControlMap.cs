@@ -5,5 +5,8 @@ namespace Siemens.Automation.CommonServices
 {
     public class ControlMap
     {
+        public dynamic GetTreeNode(params object[] args) { return null; }
+        public dynamic GetSection(params object[] args) { return null; }
+        public dynamic TabId { get; set; }
     }
 }

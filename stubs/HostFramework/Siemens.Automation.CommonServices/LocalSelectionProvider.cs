@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices
 {
     public class LocalSelectionProvider
     {
+        public dynamic Add(params object[] args) { return null; }
     }
 }

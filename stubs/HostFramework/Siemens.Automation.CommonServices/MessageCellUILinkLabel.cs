@@ -5,5 +5,13 @@ namespace Siemens.Automation.CommonServices
 {
     public class MessageCellUILinkLabel
     {
+        public MessageCellUILinkLabel()
+        {
+        }
+
+        public MessageCellUILinkLabel(params object[] args)
+        {
+        }
+
     }
 }

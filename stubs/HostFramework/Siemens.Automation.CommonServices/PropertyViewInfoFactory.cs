@@ -5,5 +5,7 @@ namespace Siemens.Automation.CommonServices
 {
     public class PropertyViewInfoFactory
     {
+        public dynamic CreateShowPropertyViewInfo(params object[] args) { return null; }
+        public dynamic AddInfoToCommand(params object[] args) { return null; }
     }
 }

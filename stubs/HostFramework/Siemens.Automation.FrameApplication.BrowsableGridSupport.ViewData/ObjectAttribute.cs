@@ -5,6 +5,14 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData
 {
     public class ObjectAttribute
     {
+        public ObjectAttribute()
+        {
+        }
+
+        public ObjectAttribute(params object[] args)
+        {
+        }
+
         public dynamic PropertyAdapter { get; set; }
     }
 }

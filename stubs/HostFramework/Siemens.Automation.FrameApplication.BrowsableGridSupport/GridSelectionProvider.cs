@@ -5,5 +5,14 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     public class GridSelectionProvider
     {
+        public GridSelectionProvider()
+        {
+        }
+
+        public GridSelectionProvider(params object[] args)
+        {
+        }
+
+        public dynamic GetSelectedComponents(params object[] args) { return null; }
     }
 }

@@ -14,6 +14,14 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     public class StandardColumnSupport
     {
+        public StandardColumnSupport()
+        {
+        }
+
+        public StandardColumnSupport(params object[] args)
+        {
+        }
+
     
         protected virtual IList<BrowsableGridColumnInfo> OnCreateColumnInfos() { return default; }
         protected virtual CellEditor OnCreateEditor(BrowsableGridColumnInfo columnInfo) { return default; }

@@ -11,6 +11,14 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     public class StandardContextMenuSupport
     {
+        public StandardContextMenuSupport()
+        {
+        }
+
+        public StandardContextMenuSupport(params object[] args)
+        {
+        }
+
     
         protected virtual GridParts OnSensitiveGridParts { get; set; }
         protected virtual IContextMenu OnCreateRowHeaderContextMenu(IGridRowHeader rowHeader, ContextMenuEventArgs e, IMenuService menuService) { return default; }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.FrameApplication.ControlCommandRouting
 {
     public class ControlCommandMediator
     {
+        public ControlCommandMediator()
+        {
+        }
+
+        public ControlCommandMediator(params object[] args)
+        {
+        }
+
     }
 }

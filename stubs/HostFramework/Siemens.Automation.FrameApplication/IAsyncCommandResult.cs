@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IAsyncCommandResult
     {
+        dynamic CommandResult { get; set; }
     }
 }

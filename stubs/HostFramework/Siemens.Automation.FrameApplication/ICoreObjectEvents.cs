@@ -1,9 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Automation.ObjectFrame.Events;
 
 namespace Siemens.Automation.FrameApplication
 {
     public interface ICoreObjectEvents
     {
+        event EventHandler<CoreObjectEventArgs> ObjectDeletedEvent;
+        event EventHandler<ObjectChangedEventArgs> ObjectChangedEvent;
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IEditorFrame
     {
+        dynamic ShortCaption { get; set; }
     }
 }

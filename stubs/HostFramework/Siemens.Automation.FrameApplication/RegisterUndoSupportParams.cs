@@ -5,6 +5,14 @@ namespace Siemens.Automation.FrameApplication
 {
     public class RegisterUndoSupportParams
     {
+        public RegisterUndoSupportParams()
+        {
+        }
+
+        public RegisterUndoSupportParams(params object[] args)
+        {
+        }
+
         public dynamic CommandArguments { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.OnlineHelp
 {
     public class TipInfoProviderFactory
     {
+        public dynamic Create(params object[] args) { return null; }
     }
 }

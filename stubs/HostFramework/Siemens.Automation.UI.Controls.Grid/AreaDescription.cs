@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class AreaDescription
     {
+        public dynamic AllColumns { get; set; }
     }
 }

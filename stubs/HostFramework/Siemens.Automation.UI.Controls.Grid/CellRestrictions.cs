@@ -5,6 +5,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public enum CellRestrictions
     {
-        None
+        None,
+        ReadOnly,
+        RestrictNone
     }
 }

@@ -5,6 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public enum ColumnDisplayStyle
     {
-        Normal
+        Normal,
+        ShowOnlyPicture
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IActiveView
     {
+        dynamic ActiveView { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IBrowsableExtender
     {
+        dynamic PropertyAdapter(params object[] args);
     }
 }

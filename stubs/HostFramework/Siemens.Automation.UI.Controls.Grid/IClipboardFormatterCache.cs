@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IClipboardFormatterCache
     {
+        dynamic GetReadOnlyFormatter(params object[] args);
     }
 }

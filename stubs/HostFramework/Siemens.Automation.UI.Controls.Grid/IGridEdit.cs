@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridEdit
     {
+        dynamic EditCell(params object[] args);
     }
 }

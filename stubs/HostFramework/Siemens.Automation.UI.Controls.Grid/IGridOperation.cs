@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridOperation
     {
+        dynamic DoOperation(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridSelection
     {
+        dynamic ClearSelection(params object[] args);
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridTreeListView
     {
+        dynamic ExpandRow(params object[] args);
+        dynamic ExpandAllRows(params object[] args);
     }
 }

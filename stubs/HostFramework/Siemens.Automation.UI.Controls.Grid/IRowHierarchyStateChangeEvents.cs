@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IRowHierarchyStateChangeEvents
     {
+        event EventHandler<RowHierarchyStateChangeEventArgs> Expanded;
+        event EventHandler<RowHierarchyStateChangeEventArgs> Collapsed;
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class LineNumberCellDescriptionFactory
     {
+        public LineNumberCellDescriptionFactory()
+        {
+        }
+
+        public LineNumberCellDescriptionFactory(params object[] args)
+        {
+        }
+
     }
 }

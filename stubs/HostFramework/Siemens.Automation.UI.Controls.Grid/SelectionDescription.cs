@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class SelectionDescription
     {
+        public dynamic ColumnIdentifiers { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class SessionMemoryHelper
     {
+        public dynamic ApplyLayoutSessionState(params object[] args) { return null; }
+        public dynamic CreateLayoutSessionState(params object[] args) { return null; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class StandardViewDataFactory
     {
+        public dynamic Create(params object[] args) { return null; }
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class ControlSelectionInfo
     {
+        public ControlSelectionInfo()
+        {
+        }
+
+        public ControlSelectionInfo(params object[] args)
+        {
+        }
+
     }
 }

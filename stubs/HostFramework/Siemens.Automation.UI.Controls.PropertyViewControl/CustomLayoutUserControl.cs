@@ -5,5 +5,9 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class CustomLayoutUserControl
     {
+        public dynamic Controls { get; set; }
+        public dynamic AccessibleName { get; set; }
+        public event EventHandler SizeChanged;
+        public event EventHandler Disposed;
     }
 }

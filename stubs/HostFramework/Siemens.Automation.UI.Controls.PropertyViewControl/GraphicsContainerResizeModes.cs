@@ -5,6 +5,8 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public enum GraphicsContainerResizeModes
     {
-        None
+        None,
+        SizeToFit,
+        AutoSize
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public interface IUserControlFactory
     {
+        dynamic CreateUserControl(params object[] args);
     }
 }

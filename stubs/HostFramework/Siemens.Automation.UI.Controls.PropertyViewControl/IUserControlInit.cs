@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public interface IUserControlInit
     {
+        dynamic Initialize(params object[] args);
     }
 }

@@ -6,6 +6,10 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
     public enum TreeViewNodeType
     {
         InternalNode,
-        LeafNode
+        LeafNode,
+        NodeTree,
+        NodeBranch,
+        Root,
+        Node
     }
 }

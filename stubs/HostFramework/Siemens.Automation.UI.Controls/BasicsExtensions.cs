@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public class BasicsExtensions
     {
+        public dynamic GetService(params object[] args) { return null; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public class HelpIds
     {
+        public dynamic GetHelpId(params object[] args) { return null; }
     }
 }

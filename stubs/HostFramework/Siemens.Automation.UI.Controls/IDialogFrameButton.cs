@@ -5,5 +5,7 @@ namespace Siemens.Automation.UI.Controls
 {
     public interface IDialogFrameButton
     {
+        dynamic ButtonType { get; set; }
+        dynamic ButtonEnabled { get; set; }
     }
 }

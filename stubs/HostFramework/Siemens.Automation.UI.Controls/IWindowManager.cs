@@ -5,5 +5,6 @@ namespace Siemens.Automation.UI.Controls
 {
     public interface IWindowManager
     {
+        dynamic ApplicationFrameWindow { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace Siemens.Automation.UI.Controls
 {
     public class MessageCellUILinkLabelDataContainer
     {
+        public MessageCellUILinkLabelDataContainer()
+        {
+        }
+
+        public MessageCellUILinkLabelDataContainer(params object[] args)
+        {
+        }
+
     }
 }

@@ -5,6 +5,14 @@ namespace Siemens.Automation.UI.Controls
 {
     public class RolloutInfo
     {
+        public RolloutInfo()
+        {
+        }
+
+        public RolloutInfo(params object[] args)
+        {
+        }
+
         public dynamic ShowRollOutTip(params object[] args) { return null; }
         public dynamic HideRollOutTip(params object[] args) { return null; }
         public dynamic ErrorText { get; set; }

@@ -5,6 +5,14 @@ namespace Siemens.Automation.UI.Controls
 {
     public class ToolTipInfo
     {
+        public ToolTipInfo()
+        {
+        }
+
+        public ToolTipInfo(params object[] args)
+        {
+        }
+
         public dynamic AutoConnect(params object[] args) { return null; }
         public event EventHandler ToolTipInfoRequest;
         public dynamic ToolTipStandardText { get; set; }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public static class HWObjectData
     {
+        public static dynamic Elements { get; set; }
     }
 }

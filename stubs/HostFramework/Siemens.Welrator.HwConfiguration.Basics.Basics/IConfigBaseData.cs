@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public interface IConfigBaseData
     {
+        dynamic ConfigObjectTypeName { get; set; }
+        dynamic CoreObject { get; set; }
     }
 }

@@ -5,6 +5,14 @@ namespace Siemens.Welrator.OpcUa.Base.Exceptions
 {
     public class OpcUaCommunicationException : Exception
     {
+        public OpcUaCommunicationException()
+        {
+        }
+
+        public OpcUaCommunicationException(params object[] args)
+        {
+        }
+
         public dynamic StatusCode { get; set; }
     }
 }

@@ -5,5 +5,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types.UaNamespaces
 {
     public class UaLocalNamespace
     {
+        public dynamic GlobalIndex { get; set; }
+        public dynamic RequiredVersionInformation { get; set; }
+        public dynamic Name { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types.UaNamespaces
 {
     public class UaNamespaceUsage
     {
+        public dynamic VersionInformation { get; set; }
+        public dynamic DefiningNodeSet { get; set; }
     }
 }

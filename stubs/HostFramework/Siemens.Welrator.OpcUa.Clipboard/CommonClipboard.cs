@@ -8,6 +8,14 @@ namespace Siemens.Welrator.OpcUa.Clipboard
 {
     public abstract class CommonClipboard
     {
+        public CommonClipboard()
+        {
+        }
+
+        public CommonClipboard(params object[] args)
+        {
+        }
+
     
         public virtual CommandResult Paste(ICommand command, Action<IBrowsable> refresh) { return default; }
         public dynamic CommonCopy(params object[] args) { return null; }

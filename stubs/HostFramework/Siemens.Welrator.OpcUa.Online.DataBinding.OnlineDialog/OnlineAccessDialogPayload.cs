@@ -5,6 +5,14 @@ namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
 {
     public class OnlineAccessDialogPayload
     {
+        public OnlineAccessDialogPayload()
+        {
+        }
+
+        public OnlineAccessDialogPayload(params object[] args)
+        {
+        }
+
         public dynamic Initialize(params object[] args) { return null; }
         public dynamic DiscoverCommand { get; set; }
         public dynamic ConnectCommand { get; set; }

@@ -5,6 +5,10 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public enum CertificateLocation
     {
-        None
+        None,
+        WithName,
+        Private,
+        OpcUaClient,
+        PC
     }
 }

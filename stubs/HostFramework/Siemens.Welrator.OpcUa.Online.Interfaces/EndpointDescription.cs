@@ -5,5 +5,16 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public class EndpointDescription
     {
+        public EndpointDescription()
+        {
+        }
+
+        public EndpointDescription(params object[] args)
+        {
+        }
+
+        public dynamic ClientCertificate { get; set; }
+        public dynamic ApplicationName { get; set; }
+        public dynamic EndpointUrl { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface ICertificateManagementProvider
     {
+        dynamic GetCertificateById { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IFrameCreator
     {
+        dynamic Show(params object[] args);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IFrameGroup
     {
+        dynamic Show(params object[] args);
     }
 }

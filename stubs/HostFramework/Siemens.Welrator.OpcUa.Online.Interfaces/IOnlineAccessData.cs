@@ -5,5 +5,9 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IOnlineAccessData
     {
+        dynamic ServerAddress { get; set; }
+        dynamic EndpointDescription { get; set; }
+        dynamic CertificateIdentifier { get; set; }
+        dynamic CertificateLocation { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
         dynamic ConnectCommand { get; set; }
         dynamic OnlineAccessData { get; set; }
         dynamic AssociatedCoreObject { get; set; }
+        dynamic SaveOnlineAccessData(params object[] args);
     }
 }

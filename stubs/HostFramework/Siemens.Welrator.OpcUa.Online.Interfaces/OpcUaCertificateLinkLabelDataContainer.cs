@@ -5,5 +5,13 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public class OpcUaCertificateLinkLabelDataContainer
     {
+        public OpcUaCertificateLinkLabelDataContainer()
+        {
+        }
+
+        public OpcUaCertificateLinkLabelDataContainer(params object[] args)
+        {
+        }
+
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public class SimpleRenderableObjectBuilder
     {
+        public dynamic CreateToolBar(params object[] args) { return null; }
     }
 }
