@@ -6,5 +6,11 @@ namespace Siemens.Automation.Basics.Browsing
     public interface IBrowsableCollection
     {
         int Count { get; }
+        IBrowsable this[int index] { get; }
+        BrowsableCollectionBehavior Behavior { get; }
+        void Refresh();
+        bool ApplySorter(IBrowsingSorter sorter);
+        int IndexOf(IBrowsable value);
+        bool Contains(IBrowsable value);
     }
 }

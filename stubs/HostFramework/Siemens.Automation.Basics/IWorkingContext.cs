@@ -5,5 +5,6 @@ namespace Siemens.Automation.Basics
     {
         IDlcManager DlcManager { get; }
         IWorkingContext Parent { get; }
+        DlcResolver DlcResolver { get; }
     }
 }

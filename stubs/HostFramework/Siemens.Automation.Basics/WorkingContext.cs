@@ -13,5 +13,7 @@ namespace Siemens.Automation.Basics
         public IDlcManager DlcManager { get; }
 
         public IWorkingContext Parent { get; }
+
+        public DlcResolver DlcResolver => new DlcResolver(this);
     }
 }

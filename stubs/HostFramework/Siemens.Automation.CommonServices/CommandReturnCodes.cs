@@ -17,6 +17,23 @@ namespace Siemens.Automation.CommonServices
         NoError,
         Suppressed,
         Successful,
-        SUCCESS
+        SUCCESS,
+        Failed,
+        Error,
+        EException,
+        Enabled,
+        None,
+        Normal,
+        OK = Ok,
+        EOk = Ok,
+        Success = SUCCESS,
+        ESuccess = SUCCESS,
+        FAILED = Failed,
+        Fail = Failed,
+        EFailed = Failed,
+        CommandFailed = Failed,
+        NOT_OK = Failed,
+        CANCEL = Cancel,
+        CommandCancelled = Cancel
     }
 }

@@ -8,6 +8,9 @@ namespace Siemens.Automation.CommonServices
         None,
         ExecuteTargetUndo,
         CmdAsUndoStep,
-        Undoable
+        Undoable,
+        ParentOnly,
+        TargetSupportsUndoRedo,
+        Trackable
     }
 }

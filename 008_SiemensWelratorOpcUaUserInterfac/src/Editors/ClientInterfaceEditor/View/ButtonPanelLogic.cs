@@ -27,6 +27,7 @@ using Siemens.Automation.Basics;
 using Siemens.Welrator.OpcUa.Resources;
 using OpcUa.Ui.Common.UserInterface.Online;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

@@ -8,6 +8,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.View
 {
