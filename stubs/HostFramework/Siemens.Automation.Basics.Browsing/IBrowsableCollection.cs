@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public interface IBrowsableCollection
+    public interface IBrowsableCollection : System.Collections.IEnumerable
     {
         int Count { get; }
         IBrowsable this[int index] { get; }

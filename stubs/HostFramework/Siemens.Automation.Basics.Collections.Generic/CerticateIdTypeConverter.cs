@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.Collections.Generic
 {
-    public class CerticateIdTypeConverter
+    public class CerticateIdTypeConverter : System.ComponentModel.TypeConverter
     {
     }
 }

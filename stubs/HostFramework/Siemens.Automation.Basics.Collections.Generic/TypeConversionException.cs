@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.Collections.Generic
 {
-    public class TypeConversionException
+    public class TypeConversionException : Exception
     {
         public TypeConversionException()
         {

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.DataBinding.TypeConverters
 {
-    public class MultiLanguageStringTypeConverter
+    public class MultiLanguageStringTypeConverter : System.ComponentModel.TypeConverter
     {
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public class TreeNodeTypeConverter
+    public class TreeNodeTypeConverter : System.ComponentModel.TypeConverter
     {
         public TreeNodeTypeConverter()
         {

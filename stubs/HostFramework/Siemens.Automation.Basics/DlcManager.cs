@@ -32,6 +32,9 @@ namespace Siemens.Automation.Basics
             m_Loaded[id] = instance;
         }
 
+        /// <summary>The objects loaded so far.</summary>
+        public IEnumerable<object> LoadedObjects => m_Loaded.Values;
+
         public object Load(string id)
         {
             if (m_Loaded.TryGetValue(id, out object loaded))

@@ -5,6 +5,8 @@ namespace Siemens.Automation.Basics
     {
         IDlcManager DlcManager { get; }
         IWorkingContext Parent { get; }
-        DlcResolver DlcResolver { get; }
+        IDlcResolver DlcResolver { get; }
+        bool IsViewContext { get; }
+        IWorkingContext SiblingInBusinessLogicContext { get; }
     }
 }

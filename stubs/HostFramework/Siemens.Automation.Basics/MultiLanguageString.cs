@@ -38,5 +38,8 @@ namespace Siemens.Automation.Basics
         }
 
         public override string ToString() => Text;
+
+        /// <summary>A plain text stands for a string given directly.</summary>
+        public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);
     }
 }

@@ -1,33 +1,14 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics
 {
-    public class NameObjectCollection
+    /// <summary>Named values, e.g. the arguments of a command.</summary>
+    public class NameObjectCollection : Dictionary<string, object>
     {
-        public NameObjectCollection()
+        public NameObjectCollection() : base(StringComparer.Ordinal)
         {
-        }
-
-        public NameObjectCollection(params object[] args)
-        {
-        }
-        public dynamic Add(params object[] args)
-        {
-            if (args.Length == 2 && args[0] is string name)
-            {
-                m_Values[name] = args[1];
-            }
-            return null;
-        }
-
-        private readonly System.Collections.Generic.Dictionary<string, object> m_Values = new System.Collections.Generic.Dictionary<string, object>();
-
-        /// <summary>The value added under a name; null for a name never added.</summary>
-        public object this[string name]
-        {
-            get { return m_Values.TryGetValue(name, out object value) ? value : null; }
-            set { m_Values[name] = value; }
         }
     }
 }

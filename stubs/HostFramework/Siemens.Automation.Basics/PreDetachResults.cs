@@ -5,6 +5,9 @@ namespace Siemens.Automation.Basics
     {
         CanUnload,
         NoObjection,
-        Objection
+        Objection,
+        CanDetach,
+        Success,
+        Ok
     }
 }

@@ -14,6 +14,33 @@ namespace Siemens.Automation.Basics
 
         public IWorkingContext Parent { get; }
 
-        public DlcResolver DlcResolver => new DlcResolver(this);
+        public IDlcResolver DlcResolver => new LoadedDlcResolver(DlcManager as DlcManager);
+
+        public bool IsViewContext => false;
+
+        public IWorkingContext SiblingInBusinessLogicContext => null;
+
+        /// <summary>Finds a loaded DLC by the service it offers.</summary>
+        private sealed class LoadedDlcResolver : IDlcResolver
+        {
+            private readonly DlcManager m_Manager;
+
+            public LoadedDlcResolver(DlcManager manager)
+            {
+                m_Manager = manager;
+            }
+
+            public T Get<T>() where T : class
+            {
+                foreach (object loaded in m_Manager?.LoadedObjects ?? new object[0])
+                {
+                    if (loaded is T service)
+                    {
+                        return service;
+                    }
+                }
+                return null;
+            }
+        }
     }
 }

@@ -26,5 +26,10 @@ namespace Siemens.Automation.CommonServices
         public ICommandTarget CommandTarget { get; set; }
 
         public IWorkingContext WorkingContext { get; }
+
+        /// <summary>The objects the command marks as changed.</summary>
+        public List<Siemens.Automation.ObjectFrame.ICoreObject> AutomarkObjects { get; } = new List<Siemens.Automation.ObjectFrame.ICoreObject>();
+
+        public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) => AutomarkObjects.AddRange(objects);
     }
 }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System.Collections;
 using System.Collections.Generic;
+using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.CommonServices
@@ -28,6 +29,11 @@ namespace Siemens.Automation.CommonServices
 
         public CommandResult Execute(ICommand command)
         {
+            if (command.CommandTarget != null)
+            {
+                command.CommandResult = command.CommandTarget.Execute(command);
+                return command.CommandResult;
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
@@ -39,6 +45,33 @@ namespace Siemens.Automation.CommonServices
             }
             command.CommandResult = new CommandResult(CommandReturnCodes.NotHandled);
             return command.CommandResult;
+        }
+
+        /// <summary>A command with named arguments.</summary>
+        public ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments)
+        {
+            return CreateCommand(commandId, commandObjects, arguments, null);
+        }
+
+        /// <summary>A command with named arguments, handed to the given target alone.</summary>
+        public ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments, ICommandTarget commandTarget)
+        {
+            var command = new Command(commandId, commandObjects, WorkingContext) { CommandTarget = commandTarget };
+            if (arguments != null)
+            {
+                foreach (KeyValuePair<string, object> argument in arguments)
+                {
+                    command.Arguments[argument.Key] = argument.Value;
+                }
+            }
+            return command;
+        }
+
+        /// <summary>Executes the command (the stand-in runs every strategy at once) and returns it with its result.</summary>
+        public ICommand Execute(ICommand command, CommandProcessingStrategy strategy)
+        {
+            Execute(command);
+            return command;
         }
 
         public bool Attach(IWorkingContext workingContext)

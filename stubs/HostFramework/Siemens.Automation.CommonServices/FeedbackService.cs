@@ -63,6 +63,21 @@ namespace Siemens.Automation.CommonServices
             }
 
             public void Dispose() { }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, object helpContext = null, IMessageCell parentCell = null)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, parameters, parentCell);
+            }
+
+            public MultiLanguageString TitleMultiLanguageString { get; set; }
+
+            public void SetTitle(string titleId, Type resourceType) => TitleMultiLanguageString = new MultiLanguageString(titleId, resourceType);
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
+            {
+                Log(resourceBaseName, messageId, displayStrategy, parameters);
+                return new MessageCell(messageId, parentMessageCell);
+            }
         }
     }
 }

@@ -13,5 +13,6 @@ namespace Siemens.Automation.CommonServices
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }
+        void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects);
     }
 }

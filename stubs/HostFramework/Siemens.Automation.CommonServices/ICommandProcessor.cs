@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 using System.Collections;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Automation.CommonServices
 {
@@ -7,5 +9,8 @@ namespace Siemens.Automation.CommonServices
     {
         ICommand CreateCommand(string commandId, IList commandObjects = null);
         CommandResult Execute(ICommand command);
+        ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments);
+        ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments, ICommandTarget commandTarget);
+        ICommand Execute(ICommand command, CommandProcessingStrategy strategy);
     }
 }

@@ -5,5 +5,6 @@ namespace Siemens.Automation.CommonServices
 {
     public interface IIconService
     {
+        dynamic Merge(params object[] args);
     }
 }

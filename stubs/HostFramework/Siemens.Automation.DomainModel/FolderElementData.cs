@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainModel
 {
     public class FolderElementData
     {
-        public static dynamic Children { get; set; }
+        public static List<dynamic> Children { get; set; }
     }
 }

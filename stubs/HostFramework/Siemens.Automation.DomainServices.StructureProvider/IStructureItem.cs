@@ -1,14 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
-    public interface IStructureItem
+    public interface IStructureItem : IServiceProvider
     {
         dynamic AbsoluteAddress { get; set; }
         dynamic Access { get; set; }
         dynamic AccessService<T>(params object[] args);
-        dynamic Children { get; set; }
+        List<dynamic> Children { get; set; }
         dynamic Comment { get; set; }
         dynamic DataType { get; set; }
         dynamic GetQuotedNamePath(params object[] args);

@@ -1,11 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
     public interface IStructureRoot
     {
-        dynamic Children { get; set; }
+        List<dynamic> Children { get; set; }
         dynamic Name { get; set; }
     }
 }

@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices
 {
     public interface IUnit
     {
-        dynamic GetCodeElements(params object[] args);
+        List<dynamic> GetCodeElements(params object[] args);
     }
 }

@@ -1,20 +1,109 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
+using System.Linq;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.OMSPlus.Managed
 {
+    /// <summary>An object of the controller's object model: a class, a RID, variables and child objects.</summary>
     public class Object
     {
-        public dynamic CanAddChildObject(params object[] args) => null;
-        public dynamic ClassObject { get; set; }
-        public dynamic CreateChildObject(params object[] args) => null;
-        public dynamic DeleteChildObject(params object[] args) => null;
-        public dynamic Dispose(params object[] args) => null;
-        public dynamic GetObjectFromID(params object[] args) => null;
-        public dynamic GetVariable(params object[] args) => null;
-        public dynamic Name { get; set; }
-        public dynamic RID { get; set; }
-        public dynamic SetRID(params object[] args) => null;
-        public dynamic SetVariable(params object[] args) => null;
+        private readonly Dictionary<uint, Object> m_Children = new Dictionary<uint, Object>();
+        private readonly Dictionary<uint, Value> m_Variables = new Dictionary<uint, Value>();
+
+        public Object()
+        {
+        }
+
+        public Object(uint classRid, uint rid)
+        {
+            ClassObject = new Class(classRid);
+            RID = rid;
+        }
+
+        public Class ClassObject { get; set; }
+
+        public string Name { get; set; }
+
+        public uint RID { get; set; }
+
+        public IEnumerable<Object> Children => m_Children.Values;
+
+        public Error SetRID(uint rid)
+        {
+            RID = rid;
+            return Error.Ok;
+        }
+
+        /// <summary>The object of the RID in this object's tree.</summary>
+        public Error GetObjectFromID<T>(uint rid, ref T found) where T : class
+        {
+            Object hit = Find(rid);
+            found = hit as T;
+            return hit != null ? Error.Ok : new Error(1);
+        }
+
+        public bool CanAddChildObject(Rid classRid, object composition) => true;
+
+        public Error CreateChildObject<T>(Rid classRid, ref T child, object composition, object placement, Rid rid) where T : class
+        {
+            var created = new Object(classRid?.RID ?? 0, rid?.RID ?? 0);
+            m_Children[created.RID] = created;
+            child = created as T;
+            return Error.Ok;
+        }
+
+        public Error DeleteChildObject(Object child)
+        {
+            return child != null && m_Children.Remove(child.RID) ? Error.Ok : new Error(1);
+        }
+
+        public Error GetVariable(Aid aid, Value value)
+        {
+            if (m_Variables.TryGetValue(aid.Id, out Value stored))
+            {
+                return value.SetValue(stored);
+            }
+            return new Error(1);
+        }
+
+        public Error SetVariable(Aid aid, Value value)
+        {
+            var copy = new Value();
+            copy.SetValue(value);
+            m_Variables[aid.Id] = copy;
+            return Error.Ok;
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private Object Find(uint rid)
+        {
+            if (RID == rid)
+            {
+                return this;
+            }
+            return m_Children.Values.Select(c => c.Find(rid)).FirstOrDefault(o => o != null);
+        }
+    }
+
+    /// <summary>The class of an object of the controller's object model.</summary>
+    public class Class : Object
+    {
+        public Class(uint rid)
+        {
+            RID = rid;
+            ClassObject = null;
+        }
+
+        public Error CreateObject<T>(ref T created) where T : class
+        {
+            created = new Object(RID, 0) as T;
+            return Error.Ok;
+        }
+
+        public object GetVariableTypeFromAid(Aid aid) => null;
     }
 }

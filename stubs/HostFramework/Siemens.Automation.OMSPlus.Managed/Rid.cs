@@ -1,17 +1,16 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.OMSPlus.Managed
 {
+    /// <summary>The id of an object or class in the controller's object model.</summary>
     public class Rid
     {
-        public Rid()
+        public Rid(uint rid)
         {
+            RID = rid;
         }
 
-        public Rid(params object[] args)
-        {
-        }
-        public dynamic RID { get; set; }
+        public uint RID { get; set; }
+
+        public override string ToString() => RID.ToString();
     }
 }

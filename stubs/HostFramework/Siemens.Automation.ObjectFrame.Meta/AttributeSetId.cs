@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame.Meta
 {
-    public class AttributeSetId
+    /// <summary>The number of an attribute set of the object model.</summary>
+    public enum AttributeSetId
     {
+        None = 0
     }
 }

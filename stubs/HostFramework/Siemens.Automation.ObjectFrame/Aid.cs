@@ -1,16 +1,14 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame
 {
+    /// <summary>The id of an attribute (variable) of an object of the controller's object model.</summary>
     public class Aid
     {
-        public Aid()
+        public Aid(uint id)
         {
+            Id = id;
         }
 
-        public Aid(params object[] args)
-        {
-        }
+        public uint Id { get; }
     }
 }

@@ -67,9 +67,48 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject GetParent() => Parent;
 
+        public object GetAttributeSet(Type attributeSetType, bool create) => GetAttributeSet(attributeSetType);
+
+        public T GetAttributeSet<T>() where T : class => GetAttributeSet(typeof(T)) as T;
+
+        public T GetAttributeSet<T>(bool create) where T : class => GetAttributeSet(typeof(T)) as T;
+
+        /// <summary>A service of the object: the object itself, else an attribute set of the interface.</summary>
+        public bool TryGetService<T>(out T service) where T : class
+        {
+            service = this as T ?? (typeof(T).IsInterface ? GetAttributeSet(typeof(T)) as T : null);
+            return service != null;
+        }
+
         public ICoreObjectCollection GetLinkedObjects(RelationId relationId)
         {
-            return new CoreObjectCollection(m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) ? targets : Enumerable.Empty<ICoreObject>());
+            if (!m_Relations.TryGetValue(relationId, out List<ICoreObject> targets) && s_RelationKinds.TryGetValue(relationId.ToString(), out Tuple<RelationKind, string> kind))
+            {
+                return new CoreObjectCollection(ByKind(kind));
+            }
+            return new CoreObjectCollection(targets ?? Enumerable.Empty<ICoreObject>());
+        }
+
+        private static readonly Dictionary<string, Tuple<RelationKind, string>> s_RelationKinds = new Dictionary<string, Tuple<RelationKind, string>>();
+
+        /// <summary>Makes a relation lead to the children (of a type) or the parent of an object where no link of it is set.</summary>
+        public static void RegisterRelation(RelationId relationId, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationId.ToString()] = Tuple.Create(kind, targetTypeName);
+        }
+
+        public static void RegisterRelation(string relationName, RelationKind kind, string targetTypeName = null)
+        {
+            s_RelationKinds[relationName] = Tuple.Create(kind, targetTypeName);
+        }
+
+        private IEnumerable<ICoreObject> ByKind(Tuple<RelationKind, string> kind)
+        {
+            if (kind.Item1 == RelationKind.Parent)
+            {
+                return Parent != null ? new ICoreObject[] { Parent } : new ICoreObject[0];
+            }
+            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.TypeName == kind.Item2));
         }
 
         /// <summary>This object and all objects below it.</summary>
@@ -127,10 +166,33 @@ namespace Siemens.Automation.ObjectFrame
             List<ICoreObject> targets;
             if (relationName == null || !(m_NamedRelations.TryGetValue(relationName, out targets) || m_NamedRelations.TryGetValue(shortName, out targets)))
             {
-                targets = new List<ICoreObject>();
+                return new CoreObjectCollection(relationName != null && s_RelationKinds.TryGetValue(relationName, out Tuple<RelationKind, string> kind) ? ByKind(kind) : Enumerable.Empty<ICoreObject>());
             }
             return new CoreObjectCollection(targets);
         }
+
+        public string GetName() => Name;
+
+        public void SetName(string name) => Name = name;
+
+        /// <summary>The object a reference stands for; the in-memory project holds no references, so the object itself.</summary>
+        public ICoreObject GetTarget() => this;
+
+        /// <summary>Whether the type name is the given full name or its last part.</summary>
+        public bool IsTypeOf(string typeName)
+        {
+            if (TypeName == null || typeName == null)
+            {
+                return false;
+            }
+            return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
+        }
+
+        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+
+        public CoreObjectType GetObjectType() => new CoreObjectType(TypeName);
+
+        public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
 
         /// <summary>Takes the object out of its parent and marks it deleted.</summary>
         public void Delete()

@@ -2,7 +2,7 @@
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The type of a core object, by its type name.</summary>
-    public class CoreObjectType
+    public class CoreObjectType : Siemens.Welrator.Lang.Model.Blocks.IObjectTypeInfo
     {
         public CoreObjectType(string fullName)
         {

@@ -49,6 +49,7 @@ namespace Siemens.Automation.ObjectFrame
                 link.Item1.Link(link.Item2, target);
             }
             project.Context = new CoreContext(project);
+            Current = project;
             foreach (CoreObject root in project.Roots)
             {
                 root.Context = project.Context;
@@ -64,6 +65,9 @@ namespace Siemens.Automation.ObjectFrame
 
         [ThreadStatic]
         private static List<Tuple<CoreObject, string, string>> namedLinks;
+
+        /// <summary>The project read last: the one the host has open.</summary>
+        public static CoreProject Current { get; private set; }
 
         /// <summary>Finds the project's objects by id or guid.</summary>
         public ICoreContext Context { get; private set; }

@@ -1,19 +1,26 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame
 {
+    /// <summary>The result code of an online (OMS) operation; 0 is success.</summary>
     public class Error
     {
+        public static readonly Error Ok = new Error(0);
+
         public Error()
         {
         }
 
-        public Error(params object[] args)
+        public Error(int code)
         {
+            Code = code;
         }
-        public dynamic Code { get; set; }
-        public dynamic Failed { get; set; }
-        public dynamic Succeeded { get; set; }
+
+        public int Code { get; set; }
+
+        public bool Failed => Code != 0;
+
+        public bool Succeeded => Code == 0;
+
+        public override string ToString() => "Error " + Code;
     }
 }

@@ -17,5 +17,17 @@ namespace Siemens.Automation.ObjectFrame
         bool IsTRef { get; }
         bool IsReadOnly { get; }
         object Persistence { get; }
+        string GetName();
+        void SetName(string name);
+        ICoreObject GetTarget();
+        bool IsTypeOf(string typeName);
+        bool IsTypeOf(Type type);
+        CoreObjectType GetObjectType();
+        void Delete();
+        ICoreObject GetLinkedObject(string relationName, object flags = null);
+        object GetAttributeSet(Type attributeSetType, bool create);
+        T GetAttributeSet<T>() where T : class;
+        T GetAttributeSet<T>(bool create) where T : class;
+        bool TryGetService<T>(out T service) where T : class;
     }
 }

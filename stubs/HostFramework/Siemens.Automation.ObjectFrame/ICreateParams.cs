@@ -1,10 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame
 {
+    /// <summary>How a new object is set up: its initializer maps attribute-set types to attribute values.</summary>
     public interface ICreateParams
     {
-        dynamic Initializer { get; set; }
+        object Initializer { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.
 {
     public interface IGeneralDataBlockSourceData
     {
+        dynamic OfType { get; set; }
+        dynamic Type { get; set; }
     }
 }

@@ -1,9 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public class CreateParams
+    public class CreateParams : ICreateParams
     {
+        public object Initializer { get; set; }
     }
 }

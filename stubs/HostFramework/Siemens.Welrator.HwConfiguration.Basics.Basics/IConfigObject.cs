@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    public interface IConfigObject
+    public interface IConfigObject : IServiceProvider
     {
         dynamic AttributeAccess { get; set; }
         dynamic BaseActions { get; set; }

@@ -1,17 +1,15 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.IO;
+using System.IO.Compression;
 
 namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcUa
 {
-    public class ZlibDeflateStream
+    /// <summary>Compresses or decompresses a stream (deflate).</summary>
+    public class ZlibDeflateStream : DeflateStream
     {
-        public ZlibDeflateStream()
+        public ZlibDeflateStream(Stream stream, CompressionMode mode, bool leaveOpen)
+            : base(stream, mode, leaveOpen)
         {
         }
-
-        public ZlibDeflateStream(params object[] args)
-        {
-        }
-        public dynamic Write(params object[] args) => null;
     }
 }

@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
 {
     public interface IIECPLObject
     {
+        dynamic CompileState { get; set; }
+        dynamic IsReadOnly { get; set; }
     }
 }

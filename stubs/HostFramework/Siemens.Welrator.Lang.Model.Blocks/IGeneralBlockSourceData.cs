@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.Model.Blocks
 {
     public interface IGeneralBlockSourceData
     {
+        dynamic BlockType { get; set; }
+        dynamic Number { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
-    public class EnvironmentException
+    public class EnvironmentException : Exception
     {
         public EnvironmentException()
         {

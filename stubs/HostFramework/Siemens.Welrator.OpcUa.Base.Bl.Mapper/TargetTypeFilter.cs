@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {
-    public class TargetTypeFilter
+    public class TargetTypeFilter : Siemens.Automation.Basics.Browsing.IBrowsingFilter
     {
         public TargetTypeFilter()
         {

@@ -1,16 +1,40 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.ComponentModel;
+using Siemens.Automation.Basics.DataBinding;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public class FinalIconPropertyAdapter
+    /// <summary>The icon shown last in a row: the row it belongs to; its value is the icon set on it.</summary>
+    public class FinalIconPropertyAdapter : IPropertyAdapter
     {
-        public FinalIconPropertyAdapter()
+        public FinalIconPropertyAdapter(object row)
         {
+            Row = row;
         }
 
-        public FinalIconPropertyAdapter(params object[] args)
-        {
-        }
+        public object Row { get; }
+
+        public string PropertyName => "FinalIcon";
+
+        public object PropertyValue { get; set; }
+
+        public void SetValueWithoutCommand(object value) => PropertyValue = value;
+
+        public bool ReadOnly => true;
+
+        public TypeConverter TypeConverter => null;
+
+        public object TypeEditor => null;
+
+        public bool Browsable => true;
+
+        public bool Enable => false;
+
+        public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+
+        public object PropertyOwner => Row;
+
+        public Type PropertyType => typeof(object);
     }
 }

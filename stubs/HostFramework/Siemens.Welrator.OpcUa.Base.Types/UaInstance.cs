@@ -1,12 +1,13 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaInstance : UaNode
     {
         public dynamic BrowseName { get; set; }
-        public dynamic Children { get; set; }
+        public List<dynamic> Children { get; set; }
         public dynamic DataType { get; set; }
         public dynamic Description { get; set; }
         public dynamic Descriptions { get; set; }
@@ -25,7 +26,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic ParentNodeSet { get; set; }
         public dynamic UaDataTypeId { get; set; }
         public dynamic UaParentId { get; set; }
-        public dynamic Variables(params object[] args) => null;
+        public List<dynamic> Variables(params object[] args) => null;
         public dynamic WriteMask { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -10,7 +11,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic EventNotifier { get; set; }
         public dynamic Extension { get; set; }
         public dynamic FilterId { get; set; }
-        public dynamic FindReferences(params object[] args) => null;
+        public List<dynamic> FindReferences(params object[] args) => null;
         public dynamic IsFolder { get; set; }
         public dynamic ParentNodeSet { get; set; }
         public dynamic TypeDefinitionRef { get; set; }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -26,7 +27,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             Readable = 16384,
         }
         public dynamic AccessLevel { get; set; }
-        public dynamic Arguments { get; set; }
+        public List<dynamic> Arguments { get; set; }
         public dynamic ArrayDimensions { get; set; }
         public dynamic BrowseName { get; set; }
         public dynamic DataType { get; set; }
@@ -46,7 +47,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic SimaticExtensionInformation { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
         public dynamic ValueRank { get; set; }
-        public dynamic Values { get; set; }
+        public List<dynamic> Values { get; set; }
         public dynamic WelratorExtensionInformation { get; set; }
         public dynamic WelratorTypeDisplayStr { get; set; }
     }

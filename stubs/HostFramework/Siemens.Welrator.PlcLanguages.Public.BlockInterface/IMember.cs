@@ -1,17 +1,18 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMember
+    public interface IMember : IMemberBase,IMemberContainer, IServiceProvider
     {
         dynamic AccessPath { get; set; }
-        dynamic Children { get; set; }
+        List<dynamic> Children { get; set; }
         dynamic ChildrenCount { get; set; }
         dynamic Comment { get; set; }
         dynamic DisplayValue { get; set; }
         dynamic FirstLevelMember { get; set; }
-        dynamic GetErrors(params object[] args);
+        List<dynamic> GetErrors(params object[] args);
         dynamic HasErrors { get; set; }
         dynamic Id { get; set; }
         dynamic InsideExternal { get; set; }
@@ -27,5 +28,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic Section { get; set; }
         dynamic TypeData { get; set; }
         dynamic TypeName { get; set; }
+        dynamic IsHmiReadonly { get; set; }
     }
 }

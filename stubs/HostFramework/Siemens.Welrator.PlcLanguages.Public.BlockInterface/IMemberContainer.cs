@@ -3,8 +3,8 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMemberContainer
+    public interface IMemberContainer : System.Collections.Generic.IEnumerable<IMember>
     {
-        dynamic Children { get; set; }
+        IMemberList Children { get; }
     }
 }

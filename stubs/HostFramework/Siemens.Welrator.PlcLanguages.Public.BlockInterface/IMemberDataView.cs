@@ -1,12 +1,13 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberDataView
     {
         dynamic AddChild(params object[] args);
-        dynamic Children { get; set; }
+        List<dynamic> Children { get; set; }
         dynamic ChildrenCount { get; set; }
         dynamic Compile(params object[] args);
         dynamic Lookup(params object[] args);

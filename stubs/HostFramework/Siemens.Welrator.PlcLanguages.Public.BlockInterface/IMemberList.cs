@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMemberList
+    public interface IMemberList : System.Collections.Generic.IEnumerable<IMember>
     {
     }
 }

@@ -1,11 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberRoot
     {
         dynamic Base { get; set; }
-        dynamic Children { get; set; }
+        List<dynamic> Children { get; set; }
     }
 }

@@ -1,9 +1,12 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberStructuralView
     {
+        dynamic BlockBL { get; set; }
+        List<dynamic> Children { get; set; }
     }
 }

@@ -1,0 +1,33 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.ObjectFrame
+{
+    /// <summary>The persistence DLC: hands out the context of the project that is open (the last one read).</summary>
+    public class CorePersistence : IDlc, ICorePersistence
+    {
+        public bool IsReadOnly => false;
+
+        public ICoreContext ProjectContext => CoreProject.Current?.Context;
+
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}
