@@ -5,5 +5,7 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
 {
     public interface IOnlineService
     {
+        dynamic GetOnlineState(params object[] args);
+        event EventHandler OnlineStateChanged;
     }
 }

@@ -39,6 +39,7 @@ using Siemens.Automation.FrameApplication.PropertyEditor;
 using Siemens.Automation.Basics.Licensing;
 using System.ComponentModel.Design;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Siemens.Welrator.Lang.API.TypeSystem;
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
     /// <summary>
