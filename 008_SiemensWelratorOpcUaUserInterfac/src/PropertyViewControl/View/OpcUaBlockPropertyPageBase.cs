@@ -173,8 +173,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 
         #region Element creation
 
-        protected void AddStandardControl(string name, string altDescription, ControlType controlType,
-            bool addDescription, bool labelNotTranslated)
+        protected void AddStandardControl(string name, string altDescription = null, ControlType controlType = ControlType.TextBox,
+            bool addDescription = false, bool labelNotTranslated = false)
         {
             // When altDescription is given, the description control id gets a suffix; for example,
             // name "Timeout" with altDescription "A" gives "description_Timeout_A". This keeps ids

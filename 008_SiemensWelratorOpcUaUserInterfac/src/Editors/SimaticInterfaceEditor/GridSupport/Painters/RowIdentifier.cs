@@ -91,6 +91,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			return currentRow!.NodeType == nodeType && isEditorNode;
 		}
 
+		/// <summary>
+		/// True when the row's data node is an editor node, whatever its node type.
+		/// </summary>
+		public static bool IsSimaticEditorNode( IBrowsable rowIdent ) => ( rowIdent as OpcUaSimaticGridRow )?.DataNode?.GetType().FullName == s_SimaticEditorNode;
+
 		public static bool IsRowEmpty( IBrowsable rowIdent ) => ( rowIdent as CommonGridRow )?.IsEmptyRow ?? false;
 
 		public static bool IsRowProxy( IBrowsable browsable ) => browsable is OpcUaSimaticGridRowProxy;
