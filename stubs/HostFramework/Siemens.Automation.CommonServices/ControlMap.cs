@@ -3,10 +3,10 @@ using System;
 
 namespace Siemens.Automation.CommonServices
 {
-    public class ControlMap
+    public static class ControlMap
     {
-        public dynamic GetTreeNode(params object[] args) { return null; }
-        public dynamic GetSection(params object[] args) { return null; }
-        public dynamic TabId { get; set; }
+        public static dynamic GetTreeNode(params object[] args) { return null; }
+        public static dynamic GetSection(params object[] args) { return null; }
+        public static dynamic TabId { get; set; }
     }
 }

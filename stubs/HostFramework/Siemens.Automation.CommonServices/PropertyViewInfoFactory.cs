@@ -3,9 +3,9 @@ using System;
 
 namespace Siemens.Automation.CommonServices
 {
-    public class PropertyViewInfoFactory
+    public static class PropertyViewInfoFactory
     {
-        public dynamic CreateShowPropertyViewInfo(params object[] args) { return null; }
-        public dynamic AddInfoToCommand(params object[] args) { return null; }
+        public static dynamic CreateShowPropertyViewInfo(params object[] args) { return null; }
+        public static dynamic AddInfoToCommand(params object[] args) { return null; }
     }
 }

@@ -3,8 +3,8 @@ using System;
 
 namespace Siemens.Automation.OnlineHelp
 {
-    public class TipInfoProviderFactory
+    public static class TipInfoProviderFactory
     {
-        public dynamic Create(params object[] args) { return null; }
+        public static dynamic Create(params object[] args) { return null; }
     }
 }

@@ -5,6 +5,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public class AreaDescription
     {
-        public dynamic AllColumns { get; set; }
+        public static dynamic AllColumns { get; set; }
     }
 }

@@ -3,9 +3,9 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class SessionMemoryHelper
+    public static class SessionMemoryHelper
     {
-        public dynamic ApplyLayoutSessionState(params object[] args) { return null; }
-        public dynamic CreateLayoutSessionState(params object[] args) { return null; }
+        public static dynamic ApplyLayoutSessionState(params object[] args) { return null; }
+        public static dynamic CreateLayoutSessionState(params object[] args) { return null; }
     }
 }

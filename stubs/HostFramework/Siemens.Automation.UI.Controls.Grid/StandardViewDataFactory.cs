@@ -3,8 +3,8 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class StandardViewDataFactory
+    public static class StandardViewDataFactory
     {
-        public dynamic Create(params object[] args) { return null; }
+        public static dynamic Create(params object[] args) { return null; }
     }
 }

@@ -5,11 +5,11 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
     public class ControlInfoParameters
     {
-        public dynamic DelegateToRetrieveInformation { get; set; }
-        public dynamic MultiLanguageText { get; set; }
+        public ControlInfoProvider DelegateToRetrieveInformation { get; set; }
+        public Siemens.Automation.Basics.MultiLanguageString MultiLanguageText { get; set; }
         public string Tag { get; set; }
         public int RowSpan { get; set; }
         public int ControlWidth { get; set; }
-        public dynamic DefaultVisualizationState { get; set; }
+        public DefaultVisualizationState DefaultVisualizationState { get; set; }
     }
 }

@@ -3,8 +3,12 @@ using System;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class HelpIds
+    /// <summary>The help ids of the online help; the stand-in has no help, so an id stands for itself.</summary>
+    public static class HelpIds
     {
-        public dynamic GetHelpId(params object[] args) { return null; }
+        public static string GetHelpId(string id)
+        {
+            return id;
+        }
     }
 }
