@@ -8,7 +8,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.CommonServices;
 using static Siemens.Automation.CommonServices.FeedbackService;
-using Siemens.Automation.CommonServices.ProgressService;
+using static Siemens.Automation.CommonServices.ProgressService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Extensions;

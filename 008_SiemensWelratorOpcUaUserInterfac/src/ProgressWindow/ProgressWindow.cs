@@ -1,6 +1,6 @@
 using System;
 using Siemens.Automation.Basics;
-using Siemens.Automation.CommonServices.ProgressService;
+using static Siemens.Automation.CommonServices.ProgressService;
 using Siemens.Welrator.OpcUa.Base.Parser;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.ProgressWindow

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Extensions;
-using Siemens.Automation.CommonServices.ProgressService;
+using static Siemens.Automation.CommonServices.ProgressService;
 using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.BusinessLogic.DataHandler;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
