@@ -1,6 +1,7 @@
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices.ClipboardService;
 using System.Windows.Forms;
+using Siemens.Welrator.OpcUa.Base.Transformation;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

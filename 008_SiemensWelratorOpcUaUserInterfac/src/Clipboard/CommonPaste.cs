@@ -4,6 +4,7 @@ using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Welrator.OpcUa.Base.Transformation;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

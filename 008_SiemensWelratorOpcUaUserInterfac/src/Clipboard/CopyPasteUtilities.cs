@@ -7,6 +7,7 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Welrator.OpcUa.Base.Transformation;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

@@ -5,6 +5,7 @@ using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.OpcUa.Base.BusinessLogic;
 using Siemens.Welrator.OpcUa.Clipboard;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
+using Siemens.Welrator.OpcUa.Base.Transformation;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

@@ -5,6 +5,7 @@ using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Welrator.OpcUa.Clipboard;
 using CommandResult = Siemens.Automation.CommonServices.CommandResult;
 using ICommand = Siemens.Automation.CommonServices.ICommand;
+using Siemens.Welrator.OpcUa.Base.Transformation;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

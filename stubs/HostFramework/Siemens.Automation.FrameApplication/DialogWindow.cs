@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public class DialogWindow : System.Windows.Forms.Form
     {
+        public bool ShowCloseButton { get; set; }
     }
 }

@@ -9,5 +9,9 @@ namespace Siemens.Automation.UI.Controls.Grid
     {
     
         public virtual Color ForeColor { get; set; }
+        public Color BackColor { get; set; }
+        public Siemens.Automation.Basics.MultiLanguageString UnitText { get; set; }
+        public bool ShowUnitText { get; set; }
+        public bool ShowLeftArea { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Windows.Forms;
 using System;
 
 namespace Siemens.Automation.UI.Controls
@@ -10,5 +11,6 @@ namespace Siemens.Automation.UI.Controls
         public dynamic ContainerHeight { get; set; }
         public event EventHandler CollapsedChanged;
         public dynamic Caption { get; set; }
+        public Control ChildContainer { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     public class ClipboardUtility
     {
         public static dynamic CreateDestinationSiteUtility(params object[] args) => null;
+        public static dynamic CreateSourceSiteUtility(params object[] args) => null;
     }
 }
