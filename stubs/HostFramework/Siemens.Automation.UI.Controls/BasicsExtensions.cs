@@ -3,8 +3,11 @@ using System;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class BasicsExtensions
+    public static class BasicsExtensions
     {
-        public dynamic GetService(params object[] args) { return null; }
+        public static T GetService<T>(IServiceProvider serviceProvider) where T : class
+        {
+            return serviceProvider?.GetService(typeof(T)) as T;
+        }
     }
 }
