@@ -8,6 +8,7 @@ using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.Base.Transformation;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
+using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

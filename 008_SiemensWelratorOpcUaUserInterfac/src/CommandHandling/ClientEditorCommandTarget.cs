@@ -46,6 +46,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Automation.Multiuser.AutoMark;
 using OpcUa.Ui.Common.UserInterface.Online;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

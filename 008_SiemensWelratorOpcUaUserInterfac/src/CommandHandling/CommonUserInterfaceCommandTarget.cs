@@ -14,6 +14,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -12,6 +12,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using System;
 using System.Windows.Forms;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -24,6 +24,7 @@ using Siemens.Welrator.OpcUa.UserInterface.ProgressWindow;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Utilities;
 using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.OpcUa.Clipboard;
+using Siemens.Welrator.OpcUa.UserInterface.Clipboard;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 {

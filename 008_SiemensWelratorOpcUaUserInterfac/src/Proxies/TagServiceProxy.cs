@@ -9,6 +9,8 @@ using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.ObjectFrame.Extensions;
+using Siemens.Welrator.Lang.Model.BasicTypes;
+using Siemens.Welrator.Lang.Model.Blocks;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 {

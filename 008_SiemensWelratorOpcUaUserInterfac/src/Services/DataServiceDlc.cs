@@ -1,5 +1,6 @@
 using System;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
+using Siemens.Welrator.OpcUa.Bl.Online;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

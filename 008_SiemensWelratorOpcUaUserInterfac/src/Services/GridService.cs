@@ -10,6 +10,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.View;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using Siemens.Automation.Basics;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Utilities
 {

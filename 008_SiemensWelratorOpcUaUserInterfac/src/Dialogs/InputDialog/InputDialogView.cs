@@ -20,6 +20,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.BrowsableGrid.BusinessLogic;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.CommandTarget;
+using Siemens.Welrator.Lang.Model.BasicTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog
 {

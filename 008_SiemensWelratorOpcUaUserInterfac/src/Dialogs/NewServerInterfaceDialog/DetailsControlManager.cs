@@ -12,6 +12,7 @@ using ComboBox = Siemens.Automation.UI.Controls.ComboBox;
 using GroupBox = Siemens.Automation.UI.Controls.GroupBox;
 using TextBox = Siemens.Automation.UI.Controls.TextBox;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

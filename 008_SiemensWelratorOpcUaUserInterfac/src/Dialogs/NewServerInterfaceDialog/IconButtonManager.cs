@@ -7,6 +7,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Features;
 using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper;
 using Siemens.Welrator.OpcUa.Resources;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

@@ -24,6 +24,8 @@ using Siemens.Automation.Features;
 using GroupBox = Siemens.Automation.UI.Controls.GroupBox;
 using Panel = Siemens.Automation.UI.Controls.Panel;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
+using Siemens.Automation.Basics.Goto;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

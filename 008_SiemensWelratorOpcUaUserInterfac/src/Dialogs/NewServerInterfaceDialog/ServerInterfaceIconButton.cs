@@ -8,6 +8,7 @@ using Siemens.Automation.Features;
 using Siemens.Automation.UI.Controls;
 using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper;
 using Siemens.Welrator.OpcUa.Resources;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

@@ -18,6 +18,7 @@ using ComboBox = Siemens.Automation.UI.Controls.ComboBox;
 using TextBox = Siemens.Automation.UI.Controls.TextBox;
 using Button = Siemens.Automation.UI.Controls.Button;
 using LinkLabel = Siemens.Automation.UI.Controls.LinkLabel;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

@@ -19,6 +19,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
     using System.Drawing;
 using Control = System.Windows.Forms.Control;
+using ComboBox = Siemens.Automation.UI.Controls.ComboBox;
 
     internal class PropertyPageFactory
     {

@@ -10,6 +10,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using System.Collections.Generic;
 using System;
+using Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 {

@@ -42,6 +42,7 @@ using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using Label = Siemens.Automation.UI.Controls.Label;
+using Siemens.Welrator.Lang.Model.BasicTypes;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {
     /// <summary>

@@ -32,6 +32,7 @@ using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using Grid = Siemens.Automation.UI.Controls.Grid.Grid;
 using Label = Siemens.Automation.UI.Controls.Label;
 using Panel = Siemens.Automation.UI.Controls.Panel;
+using Siemens.Welrator.Lang.Model.BasicTypes;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.View
 {

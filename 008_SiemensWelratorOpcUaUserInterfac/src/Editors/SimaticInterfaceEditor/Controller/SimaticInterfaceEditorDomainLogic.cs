@@ -34,6 +34,7 @@ using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.OpcUa.UserInterface.ServerInterfaceEditorDomainLogic;
 using Action = System.Action;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.View;
+using IDragDropNodeService = Siemens.Welrator.OpcUa.BusinessLogic.Services.IDragDropNodeService;
 
 #endregion
 

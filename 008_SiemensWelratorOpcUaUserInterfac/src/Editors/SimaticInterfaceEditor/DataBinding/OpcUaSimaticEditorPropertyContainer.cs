@@ -5,6 +5,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Grid.DataBinding;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor;
 using Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface;
+using DataBlockDataTypeAdapter = Siemens.Welrator.OpcUa.BusinessLogic.SimaticInterface.DataBlockDataTypeAdapter;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataBinding
 {

@@ -8,6 +8,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.Resources;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBinding;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
+using PropertyContainer = Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBinding.PropertyContainer;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel
 {

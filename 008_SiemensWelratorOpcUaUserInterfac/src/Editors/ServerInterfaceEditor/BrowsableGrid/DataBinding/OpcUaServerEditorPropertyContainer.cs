@@ -7,6 +7,11 @@ using Siemens.Welrator.OpcUa.BusinessLogic.CommonEditor;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid.DataBinding;
+using AccessLevelAdapter = Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor.AccessLevelAdapter;
+using DescriptionAdapter = Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor.DescriptionAdapter;
+using NodeClassAdapter = Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor.NodeClassAdapter;
+using NodeIdAdapter = Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor.NodeIdAdapter;
+using TypeAdapter = Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor.TypeAdapter;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.DataBinding
 {

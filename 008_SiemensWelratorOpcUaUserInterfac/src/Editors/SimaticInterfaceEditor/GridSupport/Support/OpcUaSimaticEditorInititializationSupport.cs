@@ -6,6 +6,7 @@ using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.DataModel;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.GridSupport.Support
 {

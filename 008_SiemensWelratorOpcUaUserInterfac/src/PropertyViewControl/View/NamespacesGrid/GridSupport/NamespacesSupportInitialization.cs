@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.UI.Controls.Grid;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.GridSupport
 {

@@ -10,6 +10,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBind
 using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataModel.Row;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 using Siemens.Welrator.OpcUa.Resources;
+using PropertyContainer = Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBinding.PropertyContainer;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.OpcCommonGrid
 {
 	/// <summary>

@@ -15,6 +15,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellEditors;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CommonGridSupport;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.Painters;
+using Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.DataBinding;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories
 {

@@ -3,6 +3,7 @@ using Siemens.Automation.UI.Controls.Grid;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CommonGridSupport
 {

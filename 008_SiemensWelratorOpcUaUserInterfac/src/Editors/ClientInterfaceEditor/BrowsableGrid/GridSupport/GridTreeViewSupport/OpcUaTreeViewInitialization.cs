@@ -13,6 +13,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.DataModel.TreeView;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.GridTreeViewSupport
 {

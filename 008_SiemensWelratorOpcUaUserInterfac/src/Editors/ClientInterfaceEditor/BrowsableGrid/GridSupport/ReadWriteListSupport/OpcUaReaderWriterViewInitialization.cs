@@ -5,6 +5,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
   using System.Windows.Forms;
   using Automation.FrameApplication.BrowsableGridSupport;
   using Automation.UI.Controls.Grid;
+  using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
   /// <summary>
   /// Layout for the read/write list grid: fills its parent, allows cell-range selection and accepts

@@ -1,6 +1,7 @@
 using System;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
+using SelectionMode = Siemens.Automation.UI.Controls.Grid.SelectionMode;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.GridSupport.Support
 {
