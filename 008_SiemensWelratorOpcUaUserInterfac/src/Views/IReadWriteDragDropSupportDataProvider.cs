@@ -8,7 +8,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
     /// <summary>
     /// Defines capabilities for the <see cref="ReadWriteDragDropSupport"/> class.
     /// </summary>
-    internal interface IReadWriteDragDropSupportDataProvider
+    internal interface IReadWriteDragDropSupportDataProvider : System.IServiceProvider
     {
         /// <summary>
         /// Sends the given notification to all subscribers

@@ -9,7 +9,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
     /// <summary>
     /// Defines capabilities for the <see cref="TreeViewDragDropSupport"/> class.
     /// </summary>
-    internal interface ITreeViewDragDropSupportDataProvider
+    internal interface ITreeViewDragDropSupportDataProvider : System.IServiceProvider
     {
         /// <summary>
         /// Sends the given notification to all subscribers

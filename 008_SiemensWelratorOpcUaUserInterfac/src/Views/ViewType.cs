@@ -28,6 +28,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
         /// <summary>
         /// The default value. Nothing is declared
         /// </summary>
-        None
+        None,
+
+        ReaderWriterMethod
     }
 }

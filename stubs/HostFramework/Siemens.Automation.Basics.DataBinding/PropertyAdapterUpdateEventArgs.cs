@@ -12,5 +12,9 @@ namespace Siemens.Automation.Basics.DataBinding
         public PropertyAdapterUpdateEventArgs(params object[] args)
         {
         }
+
+        public PropertyChangedReason PropertyChangedReason { get; set; }
+
+        public bool UpdateControlState { get; set; }
     }
 }

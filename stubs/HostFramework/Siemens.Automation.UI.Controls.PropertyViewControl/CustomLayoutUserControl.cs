@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class CustomLayoutUserControl
+    public class CustomLayoutUserControl : System.Windows.Forms.UserControl
     {
         public dynamic Controls { get; set; }
         public dynamic AccessibleName { get; set; }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     public class ClipboardObjectRoleFilter
     {
         public static dynamic MatchSelected { get; set; }
+        public static dynamic MatchAll { get; set; }
+        public static dynamic MatchExtended { get; set; }
     }
 }

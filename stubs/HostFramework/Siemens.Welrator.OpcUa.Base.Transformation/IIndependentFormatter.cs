@@ -7,5 +7,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     {
         dynamic GetVersionIndependentReadAccess(params object[] args);
         dynamic State { get; set; }
+        dynamic ClipboardTypeDescriptors { get; }
+        dynamic GetClipboardObjects(params object[] args);
     }
 }

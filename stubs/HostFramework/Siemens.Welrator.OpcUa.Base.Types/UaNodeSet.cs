@@ -11,6 +11,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             public enum ErrorType
             {
                 NoError,
+                FileNotFound,
                 DuplicateAlias,
                 DuplicateNode,
                 EmptyFile,
