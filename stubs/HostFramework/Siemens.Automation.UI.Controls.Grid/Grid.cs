@@ -3,12 +3,18 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class Grid : System.Windows.Forms.Control
+    public class Grid : System.Windows.Forms.Control, IGrid, IGridStructure
     {
-        public dynamic BaseControl { get; set; }
-        public dynamic Body { get; set; }
+        public System.Windows.Forms.Control BaseControl => Body.BaseControl;
+        public GridBody Body { get; } = new GridBody();
         public dynamic RowHeader { get; set; }
-        public dynamic SelectionManager { get; set; }
+        public SelectionManager SelectionManager => Body.SelectionManager;
+        public IViewData GridData => Body.GridData;
+        public dynamic Columns { get; set; }
+        public dynamic Rows { get; set; }
+        public dynamic ReferenceCell { get; set; }
+        public dynamic DoOperation(params object[] args) { return null; }
+        public dynamic HitTest(params object[] args) { return null; }
         public bool AllowDrag { get; set; }
         public dynamic ColumnHeader { get; set; }
     }

@@ -5,13 +5,13 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGrid
     {
-        dynamic SelectionManager { get; set; }
+        SelectionManager SelectionManager { get; }
         dynamic Columns { get; set; }
-        dynamic GridData { get; set; }
+        IViewData GridData { get; }
         dynamic Rows { get; set; }
         dynamic ReferenceCell { get; set; }
-        dynamic Body { get; set; }
-        dynamic BaseControl { get; set; }
+        GridBody Body { get; }
+        System.Windows.Forms.Control BaseControl { get; }
         dynamic DoOperation(params object[] args);
         dynamic HitTest(params object[] args);
     }

@@ -5,7 +5,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridStructure
     {
-        dynamic Body { get; set; }
+        GridBody Body { get; }
         dynamic ColumnHeader { get; set; }
     }
 }

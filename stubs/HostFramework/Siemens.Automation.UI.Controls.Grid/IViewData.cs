@@ -6,8 +6,8 @@ namespace Siemens.Automation.UI.Controls.Grid
     public interface IViewData
     {
         dynamic IndexFromRow(params object[] args);
-        dynamic GetRowCount(params object[] args);
-        dynamic RowFromIndex(params object[] args);
+        int GetRowCount();
+        object RowFromIndex(int index);
         dynamic ExpandAllRows(params object[] args);
     }
 }
