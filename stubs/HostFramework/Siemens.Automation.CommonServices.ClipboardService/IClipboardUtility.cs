@@ -3,10 +3,10 @@ using System;
 
 namespace Siemens.Automation.CommonServices.ClipboardService
 {
-    public interface IClipboardUtility
+    public interface IClipboardUtility : IDisposable, IServiceProvider
     {
+        dynamic ClipboardService { get; }
         dynamic Formatter { get; set; }
         dynamic FormatterCache { get; set; }
-        dynamic GetService(params object[] args);
     }
 }

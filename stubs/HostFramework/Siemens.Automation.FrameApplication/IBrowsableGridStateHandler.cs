@@ -5,5 +5,6 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IBrowsableGridStateHandler
     {
+        dynamic CreateLayoutState(params object[] args);
     }
 }

@@ -7,5 +7,6 @@ namespace Siemens.Automation.UI.Controls.Grid
     {
         public dynamic Identifier { get; set; }
         public dynamic Visible { get; set; }
+        public dynamic Width { get; set; }
     }
 }

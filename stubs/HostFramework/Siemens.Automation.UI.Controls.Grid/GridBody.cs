@@ -104,6 +104,16 @@ namespace Siemens.Automation.UI.Controls.Grid
             EditedCell = Tuple.Create(columnIdentifier, row);
         }
 
+        /// <summary>Rows are shown again only at EndUpdate.</summary>
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+            Rebuild();
+        }
+
         public void RemoveDisplayHierarchy()
         {
             DisplayIndentations = false;

@@ -9,5 +9,7 @@ namespace Siemens.Automation.UI.Controls.Grid
         int GetRowCount();
         object RowFromIndex(int index);
         dynamic ExpandAllRows(params object[] args);
+        dynamic GetService(params object[] args);
+        dynamic CollapseAllRows(params object[] args);
     }
 }
