@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.CommonServices.ClipboardService
 {
-    public interface ITargetClipboardObjectList
+    public interface ITargetClipboardObjectList : System.Collections.Generic.IEnumerable<ITargetClipboardObject>
     {
         dynamic Count { get; set; }
     }

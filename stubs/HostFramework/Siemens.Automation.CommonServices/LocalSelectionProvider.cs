@@ -1,10 +1,8 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.CommonServices
 {
-    public class LocalSelectionProvider
+    /// <summary>The selection of one view.</summary>
+    public class LocalSelectionProvider : SelectionProviderBase
     {
-        public dynamic Add(params object[] args) { return null; }
     }
 }

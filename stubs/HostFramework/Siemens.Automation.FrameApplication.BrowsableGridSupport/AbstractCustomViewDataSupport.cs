@@ -8,7 +8,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
-    public abstract class AbstractCustomViewDataSupport
+    public abstract class AbstractCustomViewDataSupport : ICustomViewDataSupport
     {
     
         protected virtual IViewData OnCreate(IColumnSupport columnSupport, IBrowsingSupport browsingSupport) { return default; }

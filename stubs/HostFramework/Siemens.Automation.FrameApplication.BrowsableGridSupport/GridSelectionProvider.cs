@@ -1,18 +1,17 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.UI.Controls.Grid;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
-    public class GridSelectionProvider
+    /// <summary>The selection of a grid's rows.</summary>
+    public class GridSelectionProvider : SelectionProviderBase
     {
-        public GridSelectionProvider()
+        public GridSelectionProvider(Grid grid)
         {
+            Grid = grid;
         }
 
-        public GridSelectionProvider(params object[] args)
-        {
-        }
-
-        public dynamic GetSelectedComponents(params object[] args) { return null; }
+        public Grid Grid { get; }
     }
 }

@@ -1,17 +1,42 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
 
 namespace Siemens.Automation.FrameApplication.ControlCommandRouting
 {
-    public class ControlCommandMediator
+    /// <summary>Routes the commands of a control to its command target.</summary>
+    public class ControlCommandMediator : ICommandTarget
     {
-        public ControlCommandMediator()
+        private readonly ICommandTarget m_Target;
+
+        public ControlCommandMediator(Control control, IWorkingContext workingContext, ICommandTarget target)
         {
+            Control = control;
+            WorkingContext = workingContext;
+            m_Target = target;
         }
 
-        public ControlCommandMediator(params object[] args)
-        {
-        }
+        public Control Control { get; }
 
+        public IWorkingContext WorkingContext { get; }
+
+        public bool IsResponsible(ICommand command) => m_Target?.IsResponsible(command) ?? false;
+
+        public bool UpdateCommandUI(ICommand command, ICommandUIUpdate updateUi) => m_Target?.UpdateCommandUI(command, updateUi) ?? false;
+
+        public CommandResult Execute(ICommand command) => m_Target?.Execute(command);
+
+        public TargetUndoBehavior GetUndoBehavior(ICommand command) => m_Target?.GetUndoBehavior(command) ?? TargetUndoBehavior.None;
+
+        public string CreateMacro(ICommand command) => m_Target?.CreateMacro(command);
+
+        public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText)
+        {
+            simpleDescription = null;
+            detailedDescription = null;
+            tooltipText = null;
+            m_Target?.GetDescription(command, out simpleDescription, out detailedDescription, out tooltipText);
+        }
     }
 }

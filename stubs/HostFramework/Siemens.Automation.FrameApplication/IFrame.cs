@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IFrame
+    public interface IFrame : System.IServiceProvider
     {
         dynamic FrameControl { get; set; }
         dynamic Activate(params object[] args);

@@ -128,7 +128,7 @@ namespace Siemens.Automation.UI.Controls.Grid
     }
 
     /// <summary>Selection state of a grid body.</summary>
-    public class SelectionManager
+    public class SelectionManager : IGridSelection
     {
         public SelectionMode SelectionMode { get; set; }
 
@@ -150,6 +150,7 @@ namespace Siemens.Automation.UI.Controls.Grid
         {
             Selection = new Selection();
         }
+        public dynamic ClearSelection(params object[] args) { return default; }
     }
 
     /// <summary>Layout settings of a grid part.</summary>

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public interface IGrid
+    public interface IGrid : IGridElementAccess
     {
         SelectionManager SelectionManager { get; }
         dynamic Columns { get; set; }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class LineNumberCellDescriptionFactory
+    public class LineNumberCellDescriptionFactory : Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData.ICellDescriptionFactory
     {
         public LineNumberCellDescriptionFactory()
         {

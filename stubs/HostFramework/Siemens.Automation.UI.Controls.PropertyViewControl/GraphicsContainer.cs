@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class GraphicsContainer
+    public class GraphicsContainer : System.Windows.Forms.Control
     {
         public bool CanDrawFocusLine { get; set; }
         public dynamic Image { get; set; }

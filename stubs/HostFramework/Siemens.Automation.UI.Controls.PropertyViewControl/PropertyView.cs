@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.PropertyViewControl
 {
-    public class PropertyView : System.Windows.Forms.UserControl
+    public class PropertyView : System.Windows.Forms.UserControl, IIncrementalPropertyView
     {
         public bool AllowTreeViewRunTimeDatabinding { get; set; }
         public dynamic InitializePropertyContainer(params object[] args) { return null; }
@@ -30,5 +30,6 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         public dynamic AddStretchablePadding(params object[] args) { return null; }
         public dynamic GoToSection(params object[] args) { return null; }
         public dynamic BringControlToVisibleArea(params object[] args) { return null; }
+        public dynamic AddRowBreak(params object[] args) { return default; }
     }
 }

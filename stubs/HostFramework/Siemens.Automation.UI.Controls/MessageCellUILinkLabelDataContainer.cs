@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class MessageCellUILinkLabelDataContainer
+    public class MessageCellUILinkLabelDataContainer : IMessageCellUILinkLabelDataContainer
     {
         public MessageCellUILinkLabelDataContainer()
         {

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class RolloutInfo
+    public class RolloutInfo : Siemens.Automation.Basics.DataBinding.IErrorInfo
     {
         public RolloutInfo()
         {
@@ -18,5 +18,6 @@ namespace Siemens.Automation.UI.Controls
         public dynamic ErrorText { get; set; }
         public dynamic ErrorState { get; set; }
         public int RolloutWidth { get; set; }
+        public dynamic ErrorDescription { get; set; }
     }
 }

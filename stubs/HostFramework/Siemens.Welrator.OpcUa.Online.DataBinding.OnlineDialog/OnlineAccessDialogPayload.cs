@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
 {
-    public class OnlineAccessDialogPayload
+    public class OnlineAccessDialogPayload : Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessDialogPayload
     {
         public OnlineAccessDialogPayload()
         {
@@ -19,5 +19,6 @@ namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
         public bool SuppressCpuSpecificWarnings { get; set; }
         public dynamic OnlineAccessData { get; set; }
         public dynamic SaveOnlineAccessData(params object[] args) { return null; }
+        public dynamic AssociatedCoreObject { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
-    public class EndpointDescription
+    public class EndpointDescription : IEndpointDescription
     {
         public EndpointDescription()
         {
@@ -16,5 +16,8 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
         public dynamic ClientCertificate { get; set; }
         public dynamic ApplicationName { get; set; }
         public dynamic EndpointUrl { get; set; }
+        public dynamic SecurityMode { get; set; }
+        public dynamic SecurityPolicyUri { get; set; }
+        public dynamic ServerCertificate { get; set; }
     }
 }
