@@ -17,9 +17,9 @@ namespace Siemens.Automation.CommonServices
 
         public string CommandID { get; }
 
-        public IList CommandObjects { get; }
+        public IList CommandObjects { get; set; }
 
-        public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
+        public IDictionary<string, object> Arguments { get; set; } = new Dictionary<string, object>();
 
         public CommandResult CommandResult { get; set; }
 

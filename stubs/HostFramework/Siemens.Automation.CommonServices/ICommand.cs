@@ -8,8 +8,8 @@ namespace Siemens.Automation.CommonServices
     public interface ICommand
     {
         string CommandID { get; }
-        IList CommandObjects { get; }
-        IDictionary<string, object> Arguments { get; }
+        IList CommandObjects { get; set; }
+        IDictionary<string, object> Arguments { get; set; }
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }

@@ -17,6 +17,10 @@ namespace Siemens.Automation.FrameApplication.ControlCommandRouting
             m_Target = target;
         }
 
+        public ControlCommandMediator(Control control, IWorkingContext workingContext) : this(control, workingContext, null)
+        {
+        }
+
         public Control Control { get; }
 
         public IWorkingContext WorkingContext { get; }

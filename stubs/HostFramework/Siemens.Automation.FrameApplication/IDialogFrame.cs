@@ -10,6 +10,6 @@ namespace Siemens.Automation.FrameApplication
         event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
         dynamic DialogButtons { get; set; }
         dynamic DialogResult { get; set; }
-        dynamic FrameControl { get; set; }
+        System.Windows.Forms.Control FrameControl { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IFrame : System.IServiceProvider
     {
-        dynamic FrameControl { get; set; }
+        System.Windows.Forms.Control FrameControl { get; set; }
         dynamic Activate(params object[] args);
         event EventHandler Closed;
         dynamic ParentFrame { get; set; }

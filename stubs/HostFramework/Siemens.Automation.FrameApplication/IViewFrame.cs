@@ -9,7 +9,7 @@ namespace Siemens.Automation.FrameApplication
         dynamic IsClosed { get; set; }
         dynamic CanActivate { get; set; }
         dynamic Activate(params object[] args);
-        dynamic FrameControl { get; set; }
+        System.Windows.Forms.Control FrameControl { get; set; }
         dynamic WorkingContext { get; set; }
         dynamic ParentFrame { get; set; }
         dynamic Close(params object[] args);

@@ -6,6 +6,6 @@ namespace Siemens.Automation.OnlineHelp
     public interface ITipInfoProvider
     {
         dynamic Register(params object[] args);
-        dynamic TryResolve(params object[] args);
+        bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo);
     }
 }

@@ -9,7 +9,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         dynamic AddNode(params object[] args);
         dynamic BeginPage(params object[] args);
         dynamic BeginSection(params object[] args);
-        dynamic BeginControlUnit(params object[] args);
+        void BeginControlUnit(bool resizeHandling = false);
         dynamic AddControl(params object[] args);
         dynamic EndControlUnit(params object[] args);
         dynamic AddRowBreak(params object[] args);

@@ -21,7 +21,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         public dynamic BeginPage(params object[] args) { return null; }
         public dynamic EndPage(params object[] args) { return null; }
         public dynamic BeginSection(params object[] args) { return null; }
-        public dynamic BeginControlUnit(params object[] args) { return null; }
+        public void BeginControlUnit(bool resizeHandling = false) { }
         public dynamic AddControl(params object[] args) { return null; }
         public dynamic EndControlUnit(params object[] args) { return null; }
         public dynamic EndSection(params object[] args) { return null; }

@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
+using Siemens.Welrator.OpcUa.Online.Interfaces;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Online.Interfaces.Internal
 {
@@ -7,6 +9,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces.Internal
     {
         dynamic ServersWithoutDiscoveryUrls { get; set; }
         dynamic Disconnect(params object[] args);
-        dynamic GetEndpointDescriptions(params object[] args);
+        IEnumerable<IEndpointDescription> GetEndpointDescriptions(string serverAddress, out bool endpointNeedsUpdate, out string discoveryUrl);
     }
 }

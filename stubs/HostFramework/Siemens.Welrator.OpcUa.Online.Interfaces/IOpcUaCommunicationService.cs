@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
@@ -13,6 +14,6 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
         dynamic ServersWithoutDiscoveryUrls { get; set; }
         dynamic AcceptServerCertificate { get; set; }
         dynamic LastUsedUri { get; set; }
-        dynamic SearchEndpoints(params object[] args);
+        IEnumerable<IEndpointDescription> SearchEndpoints(string serverUri, out bool hostNameOrIpAddressWasReplaced, out string discoveryUrl);
     }
 }

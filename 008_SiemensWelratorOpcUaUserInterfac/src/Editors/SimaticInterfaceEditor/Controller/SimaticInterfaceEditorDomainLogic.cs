@@ -473,7 +473,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			}
 
 			var service = m_ListNodeFactoryService?.GetService<IServerListNodeService>(m_ConfigurationObjectId);
-			var errorInformaton = service?.ImportInterface(fileName, GridUpdate, cancelable, showWarnings: false);
+			var errorInformaton = service?.ImportInterface(fileName, GridUpdate, cancelable, isOpennessCall: false);
 
 			if (errorInformaton == null)
 			{
@@ -785,7 +785,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				var gridNode = createNewNode?.Invoke(uaModel, uaNode);
 				// Each row is appended at the end, so the grid order follows the order of the node
 				// list.
-				gridElements.Insert(gridElements.Count, new OpcUaSimaticGridRow(gridNode, gridElements as IBrowsable, new ServerClipboardRenderer(), this, isLocal: false));
+				gridElements.Insert(gridElements.Count, new OpcUaSimaticGridRow(gridNode, gridElements as IBrowsable, new ServerClipboardRenderer(), this, isRoot: false));
 			}
 
 			Action();
@@ -958,7 +958,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				// any other row inserts at startIndex.
 				if (simaticNode.IsObject)
 				{
-					viewContentHandler.InsertContent(nodes, dropContentTarget, index: 0);
+					viewContentHandler.InsertContent(nodes, dropContentTarget, startIndex: 0);
 				}
 				else
 				{
@@ -982,7 +982,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			var viewContentHandler = new SimaticEditorViewContentHandler(m_View, m_OpcUaService.ServiceFactory);
 			if (dropContentTarget != null)
 			{
-				viewContentHandler.InsertContent(nodes, dropContentTarget, index: 0);
+				viewContentHandler.InsertContent(nodes, dropContentTarget, startIndex: 0);
 			}
 			else
 			{
