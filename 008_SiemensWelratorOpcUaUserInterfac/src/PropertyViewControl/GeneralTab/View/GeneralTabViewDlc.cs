@@ -37,7 +37,7 @@ using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View;
 using Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.NamespacesGrid.BusinessLogic;
 using static Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes;
 using Siemens.Welrator.OpcUa.Base.Types;
-using Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
+using static Siemens.Welrator.OpcUa.Base.Types.UaNamespaces;
 using Control = System.Windows.Forms.Control;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.View

@@ -1,8 +1,0 @@
-// Part of the stand-in for the host framework.
-namespace Siemens.Welrator.OpcUa.Base.Types.UaNamespaces
-{
-    /// <summary>Holds the namespace, which the parts import and take no type of.</summary>
-    internal static class NamespaceDoc
-    {
-    }
-}
