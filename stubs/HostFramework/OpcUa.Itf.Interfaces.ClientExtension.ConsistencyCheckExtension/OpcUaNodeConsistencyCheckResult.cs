@@ -1,13 +1,24 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
 {
+    /// <summary>What an extension found about a node: a state and a message.</summary>
     public class OpcUaNodeConsistencyCheckResult
     {
-        public dynamic CheckState { get; set; }
-        public static dynamic Combine(params object[] args) => null;
-        public dynamic LogFeedback { get; set; }
-        public static dynamic OkResult(params object[] args) => null;
+        public OpcUaCheckState CheckState { get; set; }
+
+        public string Message { get; set; }
+
+        public object LogFeedback { get; set; }
+
+        public static OpcUaNodeConsistencyCheckResult OkResult() => new OpcUaNodeConsistencyCheckResult { CheckState = OpcUaCheckState.OK };
+
+        /// <summary>The worst of the results.</summary>
+        public static OpcUaNodeConsistencyCheckResult Combine(IEnumerable<OpcUaNodeConsistencyCheckResult> results)
+        {
+            return (results ?? Enumerable.Empty<OpcUaNodeConsistencyCheckResult>()).Where(r => r != null).OrderByDescending(r => r.CheckState).FirstOrDefault() ?? OkResult();
+        }
     }
 }

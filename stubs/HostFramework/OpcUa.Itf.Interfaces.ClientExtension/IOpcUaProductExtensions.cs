@@ -5,8 +5,8 @@ namespace OpcUa.Itf.Interfaces.ClientExtension
 {
     public interface IOpcUaProductExtensions
     {
-        dynamic GetOpcUaServerCompileExtension(params object[] args);
-        dynamic GetOpcUaServerConsistencyCheckExtension(params object[] args);
-        dynamic UniqueClientName { get; set; }
+        OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaServerCompileExtension GetOpcUaServerCompileExtension(string controllerId);
+        OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension.IOpcUaServerConsistencyCheckExtension GetOpcUaServerConsistencyCheckExtension(string controllerId);
+        string UniqueClientName { get; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
-    public class OpcUaNumericNodeId
+    public class OpcUaNumericNodeId : Siemens.Welrator.OpcUa.Base.Types.OpcUaNodeIdBase
     {
         public static dynamic From(params object[] args) => null;
     }

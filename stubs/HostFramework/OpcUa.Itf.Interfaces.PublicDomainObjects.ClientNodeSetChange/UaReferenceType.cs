@@ -3,7 +3,7 @@ using System;
 
 namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
-    public class UaReferenceType
+    public class UaReferenceType : Siemens.Welrator.OpcUa.Base.Types.UaType
     {
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
-    public class UaVariableType
+    public class UaVariableType : Siemens.Welrator.OpcUa.Base.Types.UaType
     {
     }
 }

@@ -1,17 +1,37 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public class BrowsableCollection
+    public class BrowsableCollection : List<IBrowsable>, IBrowsableCollection
     {
+        public BrowsableCollection(params object[] args)
+        {
+        }
         public BrowsableCollection()
         {
         }
 
-        public BrowsableCollection(params object[] args)
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables) : base(browsables)
         {
         }
-        public dynamic Add(params object[] args) => null;
+    
+
+        public BrowsableCollectionBehavior Behavior => BrowsableCollectionBehavior.Normal;
+
+        public void Refresh()
+        {
+        }
+
+        /// <summary>Sorts the browsables by the sorter when it compares them; returns whether it did.</summary>
+        public bool ApplySorter(IBrowsingSorter sorter)
+        {
+            if (!(sorter is System.Collections.Generic.IComparer<IBrowsable> comparer))
+            {
+                return false;
+            }
+            Sort(comparer);
+            return true;
+        }
     }
 }

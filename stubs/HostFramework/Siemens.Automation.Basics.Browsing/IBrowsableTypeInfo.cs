@@ -15,7 +15,7 @@ namespace Siemens.Automation.Basics.Browsing
         string TypeName { get; }
         IBrowsableTypeInfo[] GetBaseTypes();
         string GetNameOfNameAttribute();
-        MultiLanguageString GetLocalizedTypeName(bool plural);
+        MultiLanguageString GetLocalizedTypeName(bool plural = false);
         MultiLanguageString GetLocalizedAttributeName(string attributeName);
         ImageResource GetIcon();
     }

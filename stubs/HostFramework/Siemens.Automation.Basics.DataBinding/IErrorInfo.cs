@@ -1,11 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.Basics.DataBinding
 {
+    /// <summary>What a validation found: its state and its text.</summary>
     public interface IErrorInfo
     {
-        dynamic ErrorDescription { get; set; }
-        dynamic ErrorState { get; set; }
+        string ErrorDescription { get; set; }
+        ErrorState ErrorState { get; set; }
     }
 }

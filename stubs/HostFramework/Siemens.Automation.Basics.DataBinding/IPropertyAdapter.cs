@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics;
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame;
-using System;
 using System.ComponentModel;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using System;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
@@ -13,12 +13,13 @@ namespace Siemens.Automation.Basics.DataBinding
         string PropertyName { get; }
         object PropertyValue { get; set; }
         void SetValueWithoutCommand(object value);
+        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+    
         bool ReadOnly { get; }
         TypeConverter TypeConverter { get; }
         object TypeEditor { get; }
         bool Browsable { get; }
         bool Enable { get; }
-        event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
         object PropertyOwner { get; }
         Type PropertyType { get; }
     }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,10 +7,14 @@ namespace Siemens.Automation.Basics.Extensions
 {
     public static class EnumerableExtensions
     {
-        /// <summary>True for null or a sequence without elements (a string without characters).</summary>
-        public static bool IsNullOrEmpty<T>(this IEnumerable<T> sequence)
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
         {
-            return sequence == null || !sequence.Any();
+            foreach (T item in items.ToList())
+            {
+                action(item);
+            }
         }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
     }
 }

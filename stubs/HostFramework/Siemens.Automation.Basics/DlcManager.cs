@@ -55,6 +55,20 @@ namespace Siemens.Automation.Basics
             return instance;
         }
 
+        /// <summary>Unloads a loaded DLC given by itself.</summary>
+        public void Unload(object dlc)
+        {
+            foreach (KeyValuePair<string, object> loaded in new List<KeyValuePair<string, object>>(m_Loaded))
+            {
+                if (ReferenceEquals(loaded.Value, dlc))
+                {
+                    Unload(loaded.Key);
+                }
+            }
+        }
+
+        public object Load(string id, bool isPersistent) => Load(id);
+
         public void Unload(string id)
         {
             if (m_Loaded.TryGetValue(id, out object loaded))

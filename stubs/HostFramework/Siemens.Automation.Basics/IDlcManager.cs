@@ -5,5 +5,7 @@ namespace Siemens.Automation.Basics
     {
         object Load(string id);
         void Unload(string id);
+        void Unload(object dlc);
+        object Load(string id, bool isPersistent);
     }
 }

@@ -22,6 +22,14 @@ namespace Siemens.Automation.Basics
             m_ResourceType = resourceType;
         }
 
+        /// <summary>A text by resource key, formatted with the arguments.</summary>
+        public MultiLanguageString(string key, Type resourceType, params object[] arguments) : this(key, resourceType)
+        {
+            m_Arguments = arguments;
+        }
+
+        private readonly object[] m_Arguments;
+
         public string Text
         {
             get
@@ -33,11 +41,17 @@ namespace Siemens.Automation.Basics
                 var property = m_ResourceType.GetProperty("ResourceManager",
                     System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 var manager = property?.GetValue(null) as ResourceManager;
-                return manager?.GetString(m_Key) ?? m_Key;
+                string text = manager?.GetString(m_Key) ?? m_Key;
+                return m_Arguments != null && m_Arguments.Length > 0 ? string.Format(text, m_Arguments) : text;
             }
         }
 
         public override string ToString() => Text;
+
+        public string ToString(System.Globalization.CultureInfo culture) => Text;
+
+        /// <summary>Whether the text can be read (a resource text exists for its key).</summary>
+        public bool ForceValidation() => Text != null;
 
         /// <summary>A plain text stands for a string given directly.</summary>
         public static implicit operator MultiLanguageString(string text) => text == null ? null : new MultiLanguageString(text);

@@ -10,5 +10,9 @@ namespace Siemens.Automation.Basics
         public NameObjectCollection() : base(StringComparer.Ordinal)
         {
         }
+
+        public NameObjectCollection(int capacity) : base(capacity, StringComparer.Ordinal)
+        {
+        }
     }
 }

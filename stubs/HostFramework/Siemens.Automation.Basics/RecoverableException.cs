@@ -8,6 +8,9 @@ namespace Siemens.Automation.Basics
     [Serializable]
     public class RecoverableException : Exception
     {
+        public RecoverableException(params object[] args)
+        {
+        }
         public RecoverableException()
         {
         }

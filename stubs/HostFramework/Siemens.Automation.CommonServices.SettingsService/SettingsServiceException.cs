@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.CommonServices.SettingsService
 {
-    public class SettingsServiceException
+    public class SettingsServiceException : Exception
     {
     }
 }

@@ -68,10 +68,10 @@ namespace Siemens.Automation.CommonServices
         }
 
         /// <summary>Executes the command (the stand-in runs every strategy at once) and returns it with its result.</summary>
-        public ICommand Execute(ICommand command, CommandProcessingStrategy strategy)
+        public Command Execute(ICommand command, CommandProcessingStrategy strategy)
         {
             Execute(command);
-            return command;
+            return command as Command;
         }
 
         public bool Attach(IWorkingContext workingContext)

@@ -35,6 +35,13 @@ namespace Siemens.Automation.CommonServices
 
         public IList<string> Messages => s_Messages;
 
+        /// <summary>A message to show (its id under the title), kept like a logged one.</summary>
+        public IMessageCell CreateMessageCell(string serviceId, string messageId, object title, MessageCellParameters parameters)
+        {
+            Add(messageId, DisplayStrategy.Dialog, parameters?.Parameters);
+            return new MessageCell(messageId, null);
+        }
+
         public bool Attach(IWorkingContext workingContext)
         {
             WorkingContext = workingContext;
@@ -55,11 +62,26 @@ namespace Siemens.Automation.CommonServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
+        /// <summary>What the user answered to a message.</summary>
+        public enum ConfirmationResult
+        {
+            Respond,
+            Yes,
+            No,
+            Cancel
+        }
+
         private class Context : IFeedbackContext
         {
-            public void Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {
                 Add(messageId, displayStrategy, parameters?.Parameters);
+                return new MessageCell(messageId, null);
+            }
+
+            public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy)
+            {
+                return Log(resourceBaseName, messageId, displayStrategy, (MessageCellParameters)null);
             }
 
             public void Dispose() { }
@@ -75,7 +97,7 @@ namespace Siemens.Automation.CommonServices
 
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters, IMessageCell parentMessageCell)
             {
-                Log(resourceBaseName, messageId, displayStrategy, parameters);
+                Add(messageId, displayStrategy, parameters?.Parameters);
                 return new MessageCell(messageId, parentMessageCell);
             }
         }

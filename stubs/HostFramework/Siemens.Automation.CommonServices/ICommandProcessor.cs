@@ -11,6 +11,6 @@ namespace Siemens.Automation.CommonServices
         CommandResult Execute(ICommand command);
         ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments);
         ICommand CreateCommand(string commandId, IList commandObjects, NameObjectCollection arguments, ICommandTarget commandTarget);
-        ICommand Execute(ICommand command, CommandProcessingStrategy strategy);
+        Command Execute(ICommand command, CommandProcessingStrategy strategy);
     }
 }

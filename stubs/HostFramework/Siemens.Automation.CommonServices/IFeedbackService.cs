@@ -8,5 +8,6 @@ namespace Siemens.Automation.CommonServices
         IFeedbackContext DefaultContext { get; }
         IFeedbackContext CreateFeedbackContext();
         IList<string> Messages { get; }
+        IMessageCell CreateMessageCell(string serviceId, string messageId, object title, MessageCellParameters parameters);
     }
 }

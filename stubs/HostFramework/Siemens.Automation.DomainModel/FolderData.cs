@@ -1,13 +1,17 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.DomainModel
 {
-    public class FolderData
+    /// <summary>The object type FolderData of the model: its name and relations.</summary>
+    public static class FolderData
     {
-        public static dynamic AggregatedElements { get; set; }
-        public static List<dynamic> Children { get; set; }
-        public static dynamic FullName { get; set; }
+        public static readonly string FullName = "Siemens.Automation.DomainModel.FolderData";
+
+        public static readonly RelationId Children = GeneratedCodeHelper.CreateRelationId(101, RelationKind.Children);
+        public static readonly RelationId AggregatedElements = GeneratedCodeHelper.CreateRelationId(102, RelationKind.Children);
     }
 }

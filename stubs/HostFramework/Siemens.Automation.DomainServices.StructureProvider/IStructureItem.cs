@@ -8,8 +8,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider
     {
         dynamic AbsoluteAddress { get; set; }
         dynamic Access { get; set; }
-        dynamic AccessService<T>(params object[] args);
-        List<dynamic> Children { get; set; }
+        List<IStructureItem> Children { get; }
         dynamic Comment { get; set; }
         dynamic DataType { get; set; }
         dynamic GetQuotedNamePath(params object[] args);

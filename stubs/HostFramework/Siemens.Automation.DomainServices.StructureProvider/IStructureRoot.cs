@@ -4,9 +4,10 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices.StructureProvider
 {
-    public interface IStructureRoot
+    public interface IStructureRoot : IStructureItem
     {
-        List<dynamic> Children { get; set; }
         dynamic Name { get; set; }
+    
+        List<dynamic> Children { get; set; }
     }
 }

@@ -6,6 +6,6 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IUnit
     {
-        List<dynamic> GetCodeElements(params object[] args);
+        List<Siemens.Automation.ObjectFrame.ICoreObject> GetCodeElements();
     }
 }

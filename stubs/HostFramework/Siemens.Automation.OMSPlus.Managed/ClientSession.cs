@@ -61,10 +61,10 @@ namespace Siemens.Automation.OMSPlus.Managed
                 parent = ProxyObjectRoot;
             }
             Object copy = null;
-            return parent.CreateChildObject(obj.ClassObject != null ? new Rid(obj.ClassObject.RID) : null, ref copy, null, placement, rid);
+            return parent.CreateChildObject(obj.ClassObject != null ? new Rid(obj.ClassObject.RID.RID) : null, ref copy, null, placement, rid);
         }
 
-        public Error DeleteObjectRemote<T1, T2>(Rid rid, bool force, ref T1 ret, ref T2 undoId)
+        public Error DeleteObjectRemote<T1, T2>(Rid rid, object force, ref T1 ret, ref T2 undoId)
         {
             Object found = null;
             return ProxyObjectRoot.GetObjectFromID(rid.RID, ref found).Failed ? new Error(1) : Error.Ok;

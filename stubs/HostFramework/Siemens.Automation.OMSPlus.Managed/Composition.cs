@@ -3,7 +3,11 @@ using System;
 
 namespace Siemens.Automation.OMSPlus.Managed
 {
-    public class Composition
+    /// <summary>How a child object is held by its parent in the controller's object model.</summary>
+    public class Composition : IDisposable
     {
+        public void Dispose()
+        {
+        }
     }
 }

@@ -18,20 +18,20 @@ namespace Siemens.Automation.OMSPlus.Managed
         public Object(uint classRid, uint rid)
         {
             ClassObject = new Class(classRid);
-            RID = rid;
+            RID = new Rid(rid);
         }
 
         public Class ClassObject { get; set; }
 
         public string Name { get; set; }
 
-        public uint RID { get; set; }
+        public Rid RID { get; set; } = new Rid(0);
 
         public IEnumerable<Object> Children => m_Children.Values;
 
         public Error SetRID(uint rid)
         {
-            RID = rid;
+            RID = new Rid(rid);
             return Error.Ok;
         }
 
@@ -43,19 +43,19 @@ namespace Siemens.Automation.OMSPlus.Managed
             return hit != null ? Error.Ok : new Error(1);
         }
 
-        public bool CanAddChildObject(Rid classRid, object composition) => true;
+        public Error CanAddChildObject(Rid classRid, object composition) => Error.Ok;
 
         public Error CreateChildObject<T>(Rid classRid, ref T child, object composition, object placement, Rid rid) where T : class
         {
             var created = new Object(classRid?.RID ?? 0, rid?.RID ?? 0);
-            m_Children[created.RID] = created;
+            m_Children[created.RID.RID] = created;
             child = created as T;
             return Error.Ok;
         }
 
         public Error DeleteChildObject(Object child)
         {
-            return child != null && m_Children.Remove(child.RID) ? Error.Ok : new Error(1);
+            return child != null && m_Children.Remove(child.RID.RID) ? Error.Ok : new Error(1);
         }
 
         public Error GetVariable(Aid aid, Value value)
@@ -81,7 +81,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 
         private Object Find(uint rid)
         {
-            if (RID == rid)
+            if (RID.RID == rid)
             {
                 return this;
             }
@@ -94,16 +94,16 @@ namespace Siemens.Automation.OMSPlus.Managed
     {
         public Class(uint rid)
         {
-            RID = rid;
+            RID = new Rid(rid);
             ClassObject = null;
         }
 
         public Error CreateObject<T>(ref T created) where T : class
         {
-            created = new Object(RID, 0) as T;
+            created = new Object(RID.RID, 0) as T;
             return Error.Ok;
         }
 
-        public object GetVariableTypeFromAid(Aid aid) => null;
+        public System.IDisposable GetVariableTypeFromAid(Aid aid) => new Value();
     }
 }

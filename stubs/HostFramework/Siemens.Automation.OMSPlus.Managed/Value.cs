@@ -5,7 +5,7 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Automation.OMSPlus.Managed
 {
     /// <summary>A value of the controller's object model: a single value or an array of values.</summary>
-    public class Value
+    public class Value : System.IDisposable
     {
         private object m_Value;
         private readonly List<Value> m_Elements = new List<Value>();
@@ -52,6 +52,27 @@ namespace Siemens.Automation.OMSPlus.Managed
         }
 
         public void Add(Value element) => m_Elements.Add(element);
+
+        public Error SetValue(uint index, object value)
+        {
+            while (m_Elements.Count <= index)
+            {
+                m_Elements.Add(new Value());
+            }
+            return m_Elements[(int)index].SetValue(value);
+        }
+
+        public Error SetEmptyArrayValue(object elementType, uint length)
+        {
+            m_Elements.Clear();
+            return Error.Ok;
+        }
+
+        public Error GetValue<T>(uint index, ref T element) => GetValue((int)index, ref element);
+
+        public void Dispose()
+        {
+        }
 
         public int Count => m_Elements.Count;
     }

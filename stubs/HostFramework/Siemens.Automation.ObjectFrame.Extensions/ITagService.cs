@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.ObjectFrame.Extensions
 {
     public interface ITagService
     {
-        dynamic FindControllerTargetTags(params object[] args);
+        bool IsDefaultTagTable(ICoreObject tagTable);
+        object FindControllerTargetTags(params object[] args);
     }
 }

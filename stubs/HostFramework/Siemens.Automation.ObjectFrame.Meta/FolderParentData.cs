@@ -1,10 +1,14 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame.Meta
 {
-    public class FolderParentData
+    /// <summary>The object type FolderParentData of the model: its name and relations.</summary>
+    public static class FolderParentData
     {
-        public static dynamic Folders { get; set; }
+        public static readonly string FullName = "Siemens.Automation.ObjectFrame.Meta.FolderParentData";
+
+        public static readonly RelationId Folders = GeneratedCodeHelper.CreateRelationId(104, RelationKind.Children, "Siemens.Automation.DomainModel.FolderData");
     }
 }

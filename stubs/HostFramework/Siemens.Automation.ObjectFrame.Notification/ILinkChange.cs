@@ -1,13 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface ILinkChange
     {
+        ICoreObject LinkDestination { get; }
+        LinkRelation Relation { get; }
+        bool IsRemoved { get; }
         dynamic IsAdded { get; set; }
-        dynamic IsRemoved { get; set; }
-        dynamic LinkDestination { get; set; }
-        dynamic Relation { get; set; }
     }
 }

@@ -1,11 +1,11 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IModelChanges
     {
-        dynamic GetChangedObjects(params object[] args);
-        dynamic GetObjectChanges(params object[] args);
+        IEnumerable<ILinkChange> GetChangedObjects(object notificationId);
+        IObjectChanges GetObjectChanges(object objectId);
     }
 }

@@ -1,13 +1,14 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public interface IObjectChanges
     {
-        List<dynamic> GetChangedAttributes(params object[] args);
-        dynamic GetChangedLinks(params object[] args);
-        dynamic IsAttributesChanged { get; set; }
+        bool IsAttributesChanged { get; }
+        IEnumerable<IAttributeChange> GetChangedAttributes();
+        IEnumerable<ILinkChange> GetChangedLinks();
     }
 }

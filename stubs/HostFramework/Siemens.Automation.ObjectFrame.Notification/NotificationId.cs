@@ -1,9 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     public class NotificationId
     {
+        public NotificationId(object value)
+        {
+            Value = value;
+        }
+
+        public object Value { get; }
     }
 }

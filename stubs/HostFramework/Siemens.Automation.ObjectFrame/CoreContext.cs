@@ -67,10 +67,10 @@ namespace Siemens.Automation.ObjectFrame
             return copy;
         }
 
-        public ICoreObject LookupInstanceByGuid(object guid)
+        public ICoreObjectCollection LookupInstanceByGuid(object guid)
         {
             string text = guid?.ToString();
-            return m_Project.AllObjects.FirstOrDefault(o => o.Guid.ToString() == text && !o.IsDeleted);
+            return new CoreObjectCollection(m_Project.AllObjects.Where(o => o.Guid.ToString() == text && !o.IsDeleted));
         }
     }
 }

@@ -143,11 +143,23 @@ namespace Siemens.Automation.ObjectFrame
 
         public bool IsDeleted { get; set; }
 
+        public bool IsDeleting => false;
+
+        /// <summary>The object itself, or the attribute set of an interface.</summary>
+        public object GetService(Type serviceType)
+        {
+            if (serviceType == null)
+            {
+                return null;
+            }
+            return serviceType.IsInstanceOfType(this) ? this : serviceType.IsInterface ? GetAttributeSet(serviceType) : null;
+        }
+
         public bool IsTRef => false;
 
         public bool IsReadOnly { get; set; }
 
-        public object Persistence => Context;
+        public CorePersistence Persistence => Context?.Persistence as CorePersistence;
 
         /// <summary>Links the target under a relation given by name.</summary>
         public void Link(string relationName, ICoreObject target)
@@ -193,6 +205,22 @@ namespace Siemens.Automation.ObjectFrame
         public CoreObjectType GetObjectType() => new CoreObjectType(TypeName);
 
         public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
+
+        public ICoreObject GetLinkedObject(RelationId relationId, object flags = null) => GetLinkedObjects(relationId).FirstOrDefault();
+
+        /// <summary>The linked objects of the relation whose type is one of the given types (all when none is given).</summary>
+        public ICoreObjectCollection GetLinkedObjects(RelationId relationId, object typeFilter, object flags)
+        {
+            var types = (typeFilter as System.Collections.IEnumerable)?.Cast<object>().Select(t => t?.ToString()).ToList();
+            return new CoreObjectCollection(GetLinkedObjects(relationId).Where(o => types == null || types.Count == 0 || types.Any(o.IsTypeOf)));
+        }
+
+        public object GetCoreService(Type serviceType) => GetService(serviceType);
+
+        /// <summary>The interface of a block: an attribute set over the block's attributes.</summary>
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface>();
+
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>();
 
         /// <summary>Takes the object out of its parent and marks it deleted.</summary>
         public void Delete()

@@ -13,6 +13,8 @@ namespace Siemens.Automation.ObjectFrame
         {
         }
 
+        int ICoreObjectCollection.IndexOf(ICoreObject coreObject) => IndexOf(coreObject);
+
         public void Dispose()
         {
         }

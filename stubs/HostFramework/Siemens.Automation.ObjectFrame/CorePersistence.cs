@@ -8,6 +8,16 @@ namespace Siemens.Automation.ObjectFrame
     {
         public bool IsReadOnly => false;
 
+        /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
+        public System.IDisposable BeginTransaction() => new Transaction();
+
+        private sealed class Transaction : System.IDisposable
+        {
+            public void Dispose()
+            {
+            }
+        }
+
         public ICoreContext ProjectContext => CoreProject.Current?.Context;
 
         public bool Attach(IWorkingContext workingContext)

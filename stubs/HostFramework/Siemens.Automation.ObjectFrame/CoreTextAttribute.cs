@@ -1,13 +1,29 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class CoreTextAttribute : Attribute
+    /// <summary>A text attribute in several languages, with a default text.</summary>
+    public class CoreTextAttribute
     {
+        private readonly Dictionary<string, string> m_Texts = new Dictionary<string, string>();
+
+        public string DefaultText { get; set; }
+
+        public string this[string language]
+        {
+            get { return language != null && m_Texts.TryGetValue(language, out string text) ? text : DefaultText; }
+            set { m_Texts[language] = value; }
+        }
+
+        public string this[System.Globalization.CultureInfo culture]
+        {
+            get { return this[culture?.Name]; }
+            set { this[culture?.Name] = value; }
+        }
+
+        public override string ToString() => DefaultText;
         public static dynamic CreateInstance(params object[] args) => null;
-        public dynamic DefaultText { get; set; }
         public dynamic GetCategory(params object[] args) => null;
         public dynamic UseCategory(params object[] args) => null;
     }

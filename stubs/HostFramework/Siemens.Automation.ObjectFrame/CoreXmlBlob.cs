@@ -3,8 +3,7 @@ using System;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public class CoreXmlBlob
+    public class CoreXmlBlob : CoreBlob
     {
-        public dynamic GetStream(params object[] args) => null;
     }
 }

@@ -6,7 +6,7 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICoreContext
     {
         ICoreObject LookupInstance(object id);
-        ICoreObject LookupInstanceByGuid(object guid);
+        ICoreObjectCollection LookupInstanceByGuid(object guid);
         ICoreObject[] CopyObjects(ICoreObject[] objects, ICoreObject target);
         void DeleteObjects(ICoreObject[] objects);
         string DefaultLanguage { get; }

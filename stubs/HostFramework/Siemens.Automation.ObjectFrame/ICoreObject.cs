@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.ObjectFrame
 {
-    public interface ICoreObject
+    public interface ICoreObject : IServiceProvider
     {
         string TypeName { get; }
         string Name { get; set; }
@@ -14,9 +14,10 @@ namespace Siemens.Automation.ObjectFrame
         Guid Guid { get; }
         ICoreContext Context { get; }
         bool IsDeleted { get; }
+        bool IsDeleting { get; }
         bool IsTRef { get; }
         bool IsReadOnly { get; }
-        object Persistence { get; }
+        CorePersistence Persistence { get; }
         string GetName();
         void SetName(string name);
         ICoreObject GetTarget();
@@ -29,5 +30,10 @@ namespace Siemens.Automation.ObjectFrame
         T GetAttributeSet<T>() where T : class;
         T GetAttributeSet<T>(bool create) where T : class;
         bool TryGetService<T>(out T service) where T : class;
+        ICoreObject GetLinkedObject(RelationId relationId, object flags = null);
+        ICoreObjectCollection GetLinkedObjects(RelationId relationId, object typeFilter, object flags);
+        object GetCoreService(Type serviceType);
+        Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface();
+        Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView();
     }
 }

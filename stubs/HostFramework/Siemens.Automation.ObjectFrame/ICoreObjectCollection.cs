@@ -8,5 +8,6 @@ namespace Siemens.Automation.ObjectFrame
     {
         int Count { get; }
         ICoreObject this[int index] { get; }
+        int IndexOf(ICoreObject coreObject);
     }
 }

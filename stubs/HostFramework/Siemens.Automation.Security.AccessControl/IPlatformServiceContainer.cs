@@ -5,5 +5,6 @@ namespace Siemens.Automation.Security.AccessControl
 {
     public interface IPlatformServiceContainer
     {
+        object GetService(string serviceId);
     }
 }

@@ -16,8 +16,8 @@ namespace Siemens.Automation.UI.Controls
         public dynamic ShowRollOutTip(params object[] args) { return null; }
         public dynamic HideRollOutTip(params object[] args) { return null; }
         public dynamic ErrorText { get; set; }
-        public dynamic ErrorState { get; set; }
+        public Siemens.Automation.Basics.DataBinding.ErrorState ErrorState { get; set; }
         public int RolloutWidth { get; set; }
-        public dynamic ErrorDescription { get; set; }
+        public string ErrorDescription { get; set; }
     }
 }

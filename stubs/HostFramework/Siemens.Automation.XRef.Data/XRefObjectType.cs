@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.XRef.Data
 {
-    public class XRefObjectType
+    /// <summary>The kind of an object shown in the cross-references; parts map their own kinds onto it.</summary>
+    public enum XRefObjectType
     {
+        None = 0
     }
 }

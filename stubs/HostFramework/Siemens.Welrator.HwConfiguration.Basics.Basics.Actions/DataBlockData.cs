@@ -1,10 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
 {
-    public class DataBlockData
+    /// <summary>The object type DataBlockData of the model: its name and relations.</summary>
+    public static class DataBlockData
     {
-        public static dynamic FullName { get; set; }
+        public static readonly string FullName = "Siemens.Welrator.HwConfiguration.Basics.Basics.Actions.DataBlockData";
+
     }
 }

@@ -4,10 +4,13 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
 {
+    /// <summary>A call of a method of a hardware object: its name and named arguments.</summary>
     public interface IMethodData
     {
-        List<dynamic> Arguments { get; set; }
-        dynamic Name { get; set; }
+        string Name { get; set; }
+        IDictionary<string, object> Arguments { get; }
+        object Result { get; }
         dynamic ReturnValue { get; set; }
+    
     }
 }

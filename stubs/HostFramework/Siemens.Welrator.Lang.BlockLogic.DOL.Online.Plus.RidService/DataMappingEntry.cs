@@ -1,16 +1,29 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
-    public class DataMappingEntry
+    /// <summary>One entry of the data mapping: the index of a node and its local data.</summary>
+    public class DataMappingEntry : IDataMappingEntry
     {
-        public DataMappingEntry()
+        public DataMappingEntry(int index, string localData)
         {
+            Index = index;
+            LocalData = localData;
         }
 
-        public DataMappingEntry(params object[] args)
-        {
-        }
+        public int Index { get; }
+
+        public string LocalData { get; }
+
+        public dynamic Aid { get; set; }
+
+        public dynamic Crc { get; set; }
+
+        public dynamic IsArrayElement { get; set; }
+
+        public dynamic Lids { get; set; }
+
+        public dynamic ParentTypeDataRid { get; set; }
+
+        public dynamic Rid { get; set; }
     }
 }

@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     public interface IDataMappingEntry
     {
+        int Index { get; }
+        string LocalData { get; }
         dynamic Aid { get; set; }
         dynamic Crc { get; set; }
         dynamic IsArrayElement { get; set; }

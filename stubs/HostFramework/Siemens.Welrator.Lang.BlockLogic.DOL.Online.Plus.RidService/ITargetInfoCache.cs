@@ -3,8 +3,12 @@ using System;
 
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
-    public interface ITargetInfoCache
+    /// <summary>The cache of target information (a class here, as the parts read its id from the type).</summary>
+    public abstract class ITargetInfoCache
     {
-        dynamic GetTargetInfoContainer(params object[] args);
+        /// <summary>The id under which the cache is loaded.</summary>
+        public const string SERVICENAME = "Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService.TargetInfoCache";
+
+        public abstract object GetTargetInfoContainer(object target);
     }
 }

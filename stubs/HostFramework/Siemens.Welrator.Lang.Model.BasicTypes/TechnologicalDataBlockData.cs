@@ -1,10 +1,14 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Welrator.Lang.Model.BasicTypes
 {
-    public class TechnologicalDataBlockData
+    /// <summary>The object type TechnologicalDataBlockData of the model: its name and relations.</summary>
+    public static class TechnologicalDataBlockData
     {
-        public static dynamic TypeId { get; set; }
+        public static readonly string FullName = "Siemens.Welrator.Lang.Model.BasicTypes.TechnologicalDataBlockData";
+
+        public static readonly TypeId TypeId = GeneratedCodeHelper.CreateTypeId(0);
     }
 }

@@ -1,10 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
-    public class OnlineUserTypeData
+    /// <summary>The object type OnlineUserTypeData of the model: its name and relations.</summary>
+    public static class OnlineUserTypeData
     {
-        public static dynamic FullName { get; set; }
+        public static readonly string FullName = "Siemens.Welrator.Lang.Model.Blocks.OnlineUserTypeData";
+
     }
 }

@@ -1,10 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Welrator.Lang.Model.ProgUnit
 {
-    public class UnitData
+    /// <summary>The object type UnitData of the model: its name and relations.</summary>
+    public static class UnitData
     {
-        public static dynamic FullName { get; set; }
+        public static readonly string FullName = "Siemens.Welrator.Lang.Model.ProgUnit.UnitData";
+
     }
 }

@@ -1,15 +1,17 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.IO;
+using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.Base.Parser
 {
+    /// <summary>Reads OPC UA nodeset XML files into a nodeset.</summary>
     public interface IUaXmlParser
     {
-        dynamic ParseFile(params object[] args);
-        dynamic ParseStream(params object[] args);
-        dynamic ParseStreamsCompleted(params object[] args);
-        dynamic PostParseAddOpcUaDefaultNodeSet(params object[] args);
-        dynamic UaNodeSet { get; set; }
-        dynamic VerifyUaGuidelines(params object[] args);
+        UaNodeSet UaNodeSet { get; }
+        bool ParseFile(string fileName, string filterId, UaXmlParserOptions.ParseFlags flags, long maxSize, ICancelable cancelable);
+        bool ParseStream(Stream stream, string filterId, UaXmlParserOptions.ParseFlags flags);
+        void ParseStreamsCompleted();
+        void PostParseAddOpcUaDefaultNodeSet();
+        bool VerifyUaGuidelines();
     }
 }

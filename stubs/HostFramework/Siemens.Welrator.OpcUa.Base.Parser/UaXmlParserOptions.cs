@@ -5,6 +5,20 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 {
     public class UaXmlParserOptions
     {
-        public static dynamic ParseFlags { get; set; }
+        [Flags]
+        public enum ParseFlags
+        {
+            None = 0,
+            ComposeObjects = 1,
+            ComposeOcp = 2,
+            DeleteNullChar = 4,
+            DropNamespaceUris = 8,
+            FixNodeIdWarning = 16,
+            ParseDuplicateAliases = 32,
+            ParseLocale = 64,
+            ParseWithAlias = 128,
+            ResolveReferences = 256,
+            TestRoundTrip = 512,
+        }
     }
 }

@@ -1,12 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public class ExtensionInformation
+    /// <summary>The PLC-data extension of a node: the id of the extension, its data and the node it shows.</summary>
+    public class ExtensionInformation : IWelratorExtensionInformation
     {
-        public dynamic DisplayNodeId { get; set; }
-        public dynamic ExtensionData { get; set; }
-        public dynamic ExtensionId { get; set; }
+        public string DisplayNodeId { get; set; }
+
+        public string ExtensionData { get; set; }
+
+        public int ExtensionId { get; set; }
     }
 }

@@ -17,6 +17,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public string PropertyName => "FinalIcon";
 
+        public event System.EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
+
         public object PropertyValue { get; set; }
 
         public void SetValueWithoutCommand(object value) => PropertyValue = value;
@@ -31,7 +33,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public bool Enable => false;
 
-        public event EventHandler<PropertyAdapterUpdateEventArgs> PropertyChanged;
 
         public object PropertyOwner => Row;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
-    public interface IOpcUaObject
+    public interface IOpcUaObject : IOpcUaMappingNode
     {
     }
 }

@@ -1,18 +1,23 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
+    /// <summary>A text with its locale.</summary>
     public class LocalizedText
     {
         public LocalizedText()
         {
         }
 
-        public LocalizedText(params object[] args)
+        public LocalizedText(string locale, string text)
         {
+            Locale = locale;
+            Text = text;
         }
-        public dynamic Locale { get; set; }
-        public dynamic Text { get; set; }
+
+        public string Locale { get; set; }
+
+        public string Text { get; set; }
+
+        public override string ToString() => Text;
     }
 }

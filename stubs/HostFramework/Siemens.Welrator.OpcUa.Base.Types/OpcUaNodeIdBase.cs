@@ -6,7 +6,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
     public class OpcUaNodeIdBase
     {
         public dynamic NamespaceUri { get; set; }
-        public dynamic NodeId { get; set; }
+        public object NodeId { get; set; }
         public dynamic NodeType { get; set; }
     }
 }

@@ -1,32 +1,51 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
+    /// <summary>An instance node (object, variable, method): its kind, parent, data type and children.</summary>
     public class UaInstance : UaNode
     {
+        public List<UaInstance> Children { get; } = new List<UaInstance>();
+
+        public bool HasChild => Children.Count > 0;
+
+        public bool IsFolder { get; set; }
+
+        public bool IsObject { get; set; }
+
+        public bool IsVariable { get; set; }
+
+        public bool IsProperty { get; set; }
+
+        public bool IsMethod { get; set; }
+
+        public bool IsMissingReference { get; set; }
+
+        public NodeId UaParentId { get; set; }
+
+        public string DisplayUaParentId { get; set; }
+
+        public UaDataType DataType { get; set; }
+
+        public NodeId UaDataTypeId { get; set; }
+
+        public List<LocalizedText> Descriptions { get; } = new List<LocalizedText>();
+
+        public List<LocalizedText> DisplayNames { get; } = new List<LocalizedText>();
+
+        public WriteMaskT WriteMask { get; set; }
+
+        /// <summary>The variables among the children (the nodeset is the one the node belongs to).</summary>
+        public List<UaVariable> Variables(UaNodeSet nodeSet) => Children.OfType<UaVariable>().ToList();
+    
         public dynamic BrowseName { get; set; }
-        public List<dynamic> Children { get; set; }
-        public dynamic DataType { get; set; }
         public dynamic Description { get; set; }
-        public dynamic Descriptions { get; set; }
         public dynamic DisplayId { get; set; }
         public dynamic DisplayName { get; set; }
-        public dynamic DisplayNames { get; set; }
-        public dynamic DisplayUaParentId { get; set; }
-        public dynamic HasChild { get; set; }
-        public dynamic IsFolder { get; set; }
-        public dynamic IsMethod { get; set; }
-        public dynamic IsMissingReference { get; set; }
-        public dynamic IsObject { get; set; }
-        public dynamic IsProperty { get; set; }
-        public dynamic IsVariable { get; set; }
         public dynamic NodeId { get; set; }
         public dynamic ParentNodeSet { get; set; }
-        public dynamic UaDataTypeId { get; set; }
-        public dynamic UaParentId { get; set; }
-        public List<dynamic> Variables(params object[] args) => null;
-        public dynamic WriteMask { get; set; }
     }
 }

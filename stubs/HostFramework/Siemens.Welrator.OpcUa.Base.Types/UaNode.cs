@@ -1,8 +1,10 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
+    /// <summary>A node of an OPC UA nodeset: its id, names, the nodeset it belongs to and its references.</summary>
     public class UaNode
     {
         [Flags]
@@ -10,10 +12,53 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         {
             None = 0,
         }
-        public dynamic BrowseName { get; set; }
-        public dynamic Description { get; set; }
-        public dynamic DisplayId { get; set; }
-        public dynamic DisplayName { get; set; }
-        public dynamic ParentNodeSet { get; set; }
+
+        public NodeId NodeId { get; set; }
+
+        public UaQualifiedName BrowseName { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string Description { get; set; }
+
+        public string DisplayId { get; set; }
+
+        /// <summary>The id of the nodeset filter (server interface) the node belongs to.</summary>
+        public string FilterId { get; set; }
+
+        public UaNodeSet ParentNodeSet { get; set; }
+
+        public UaReference TypeDefinitionRef { get; set; }
+
+        public List<UaReference> References { get; } = new List<UaReference>();
+
+        public override string ToString() => BrowseName?.Name ?? NodeId?.ToString();
+    }
+
+    /// <summary>A browse name: a name in a namespace.</summary>
+    public class UaQualifiedName
+    {
+        public UaQualifiedName(ushort namespaceIndex, string name)
+        {
+            NamespaceIndex = namespaceIndex;
+            Name = name;
+        }
+
+        public ushort NamespaceIndex { get; }
+
+        public string Name { get; set; }
+
+        public override string ToString() => NamespaceIndex == 0 ? Name : NamespaceIndex + ":" + Name;
+    }
+
+    /// <summary>A reference from a node to another node.</summary>
+    public class UaReference
+    {
+        public NodeId ReferenceType { get; set; }
+
+        public NodeId RefNodeId { get; set; }
+
+        public bool IsForward { get; set; } = true;
+        public dynamic Value { get; set; }
     }
 }

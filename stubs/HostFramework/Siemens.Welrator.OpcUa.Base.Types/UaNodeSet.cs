@@ -1,10 +1,17 @@
 // Part of the stand-in for the host framework.
-using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
+    /// <summary>
+    /// An OPC UA nodeset in memory: its nodes by id, the root nodes, the namespace table, the aliases and the
+    /// PLC-data extensions registered on the nodes (per filter, i.e. per server interface).
+    /// </summary>
     public class UaNodeSet
     {
+        private readonly Dictionary<string, UaNode> m_Nodes = new Dictionary<string, UaNode>();
+
         /// <summary>An error found while reading a nodeset: its kind and where in the file.</summary>
         public class ErrorInformation
         {
@@ -40,20 +47,118 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             public string ReaderName { get; set; }
         }
 
-        public dynamic Aliases { get; set; }
-        public dynamic DisplayLocale { get; set; }
-        public dynamic FindWelratorExtensionList(params object[] args) => null;
-        public dynamic GlobalNamespaces { get; set; }
-        public dynamic IsValidDataTypeId(params object[] args) => null;
-        public dynamic Lookup(params object[] args) => null;
-        public dynamic LookupBaseDataTypeStr(params object[] args) => null;
-        public dynamic LookupWithDisplayId(params object[] args) => null;
-        public dynamic RegisterWelratorExtension(params object[] args) => null;
-        public dynamic ReplaceSimaticExtensionInformation(params object[] args) => null;
-        public dynamic ReplaceWelratorExtensionInformation(params object[] args) => null;
-        public dynamic Roots { get; set; }
-        public dynamic SetActiveParse(params object[] args) => null;
-        public dynamic SetFilter(params object[] args) => null;
-        public dynamic UaNodes { get; set; }
+        public Dictionary<string, string> Aliases { get; } = new Dictionary<string, string>();
+
+        public string DisplayLocale { get; set; }
+
+        public UaNamespaces GlobalNamespaces { get; } = new UaNamespaces();
+
+        public List<UaNode> Roots { get; } = new List<UaNode>();
+
+        public IEnumerable<UaNode> UaNodes => m_Nodes.Values;
+
+        public UaDataTypeMapper DatatypeMapper { get; set; }
+
+        public string Filter { get; private set; }
+
+        public bool ActiveParse { get; private set; }
+
+        public ErrorInformation ErrorInfo { get; private set; }
+
+        public bool HasErrorInfo => ErrorInfo != null && ErrorInfo.Type != ErrorInformation.ErrorType.NoError;
+
+        /// <summary>The nodes of the user namespaces (not of the OPC UA namespace).</summary>
+        public long NumberOfUserDefinedNodes => m_Nodes.Values.Count(n => n.NodeId != null && n.NodeId.GlobalNSIndex != 0);
+
+        /// <summary>The nodes that carry PLC-data (server interface) extensions.</summary>
+        public IEnumerable<UaNode> NodesWithSeverInterfaceExtension => m_Nodes.Values.Where(n => (n as ISimaticExtensionInformationSource)?.SimaticExtensionInformation.Count > 0).ToList();
+
+        public IReadOnlyList<IWelratorExtensionInformation> FindSimaticExtensionList(string filterId) => FindWelratorExtensionList(filterId);
+
+        /// <summary>Adds a node (as a root when it has no parent in the nodeset).</summary>
+        public void AddNode(UaNode node, bool isRoot = false)
+        {
+            node.ParentNodeSet = this;
+            m_Nodes[node.NodeId?.ToString() ?? node.BrowseName?.Name ?? string.Empty] = node;
+            if (isRoot)
+            {
+                Roots.Add(node);
+            }
+        }
+
+        public UaNode Lookup(NodeId nodeId) => nodeId != null && m_Nodes.TryGetValue(nodeId.ToString(), out UaNode node) ? node : null;
+
+        public UaNode LookupWithDisplayId(string displayId) => m_Nodes.Values.FirstOrDefault(n => n.DisplayId == displayId || n.NodeId?.ToString() == displayId);
+
+        public bool IsValidDataTypeId(NodeId nodeId) => Lookup(nodeId) is UaDataType || (nodeId != null && nodeId.GlobalNSIndex == 0);
+
+        /// <summary>The name of the data type (or of the standard type it stands for).</summary>
+        public string LookupBaseDataTypeStr(NodeId dataTypeId, bool a, bool b, bool c)
+        {
+            var dataType = Lookup(dataTypeId) as UaType;
+            return dataType?.BrowseName?.Name ?? dataTypeId?.ToString();
+        }
+
+        public string GetSimaticTypeStr(object variable, object fieldPath, ref ILocalizedDescription carrier, bool includeArray, bool isArray)
+        {
+            var dataType = (variable as UaInstance)?.DataType ?? (variable as UaField)?.DataType as UaDataType;
+            string name = dataType?.BrowseName?.Name ?? string.Empty;
+            return isArray ? "Array of " + name : name;
+        }
+
+        public void SetFilter(string filterId) => Filter = filterId;
+
+        public void SetActiveParse(bool active) => ActiveParse = active;
+
+        /// <summary>Makes the parse of the given object the active one; false when the nodeset holds none.</summary>
+        public bool SetActiveParse(string coreObjectId)
+        {
+            Filter = coreObjectId;
+            return Roots.Count > 0;
+        }
+
+        public string LookupBaseDataTypeStr(UaNode node) => LookupBaseDataTypeStr((node as UaInstance)?.UaDataTypeId ?? node?.NodeId, false, false, false);
+
+        public void SetErrorInfo(ErrorInformation.ErrorType type, string additionalInfo)
+        {
+            ErrorInfo = new ErrorInformation { Type = type, AdditionalInfo = additionalInfo };
+        }
+
+        public void RegisterWelratorExtension(UaNode node, string data) => RegisterWelratorExtension(node, 0, data);
+
+        /// <summary>Registers PLC data (the local data path) of the node under an extension key.</summary>
+        public void RegisterWelratorExtension(UaNode node, object key, string data)
+        {
+            var list = (node as ISimaticExtensionInformationSource)?.SimaticExtensionInformation;
+            list?.RemoveAll(e => e.ExtensionId == KeyOf(key));
+            list?.Add(new ExtensionInformation { ExtensionId = KeyOf(key), ExtensionData = data, DisplayNodeId = node.NodeId?.ToString() });
+        }
+
+        public void UnregisterWelratorExtension(UaNode node, object key, string filterId)
+        {
+            (node as ISimaticExtensionInformationSource)?.SimaticExtensionInformation.RemoveAll(e => e.ExtensionId == KeyOf(key));
+        }
+
+        /// <summary>The extensions of all nodes (of the filter).</summary>
+        public IReadOnlyList<IWelratorExtensionInformation> FindWelratorExtensionList(string filterId)
+        {
+            return m_Nodes.Values.Where(n => filterId == null || n.FilterId == null || n.FilterId == filterId)
+                .OfType<ISimaticExtensionInformationSource>().SelectMany(n => n.SimaticExtensionInformation).ToList();
+        }
+
+        /// <summary>Puts the extensions back onto the nodes they show.</summary>
+        public void ReplaceSimaticExtensionInformation(IEnumerable<IWelratorExtensionInformation> extensions, string filterId)
+        {
+            foreach (IWelratorExtensionInformation extension in extensions ?? Enumerable.Empty<IWelratorExtensionInformation>())
+            {
+                var node = LookupWithDisplayId(extension.DisplayNodeId) as ISimaticExtensionInformationSource;
+                node?.SimaticExtensionInformation.RemoveAll(e => e.ExtensionId == extension.ExtensionId);
+                node?.SimaticExtensionInformation.Add(extension);
+            }
+        }
+
+        public void ReplaceWelratorExtensionInformation(IEnumerable<IWelratorExtensionInformation> extensions, string filterId) => ReplaceSimaticExtensionInformation(extensions, filterId);
+
+        private static int KeyOf(object key) => key is int number ? number : key is System.Enum e ? System.Convert.ToInt32(e) : key?.GetHashCode() ?? 0;
     }
 }

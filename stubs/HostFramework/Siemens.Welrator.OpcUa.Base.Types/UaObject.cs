@@ -6,13 +6,18 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaObject : UaInstance, ISimaticExtensionInformationSource
     {
-        public dynamic BrowseName { get; set; }
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
         public dynamic DisplayNames { get; set; }
         public dynamic EventNotifier { get; set; }
         public dynamic Extension { get; set; }
-        public dynamic FilterId { get; set; }
         public List<dynamic> FindReferences(params object[] args) => null;
         public dynamic IsFolder { get; set; }
+    
+        public dynamic BrowseName { get; set; }
+        public dynamic FilterId { get; set; }
         public dynamic ParentNodeSet { get; set; }
         public dynamic TypeDefinitionRef { get; set; }
     }

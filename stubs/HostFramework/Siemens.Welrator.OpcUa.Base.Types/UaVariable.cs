@@ -6,6 +6,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaVariable : UaInstance, ISimaticExtensionInformationSource
     {
+        public List<IWelratorExtensionInformation> SimaticExtensionInformation { get; } = new List<IWelratorExtensionInformation>();
+
+        public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
+
         [Flags]
         public enum AccessLevelT
         {
@@ -27,28 +31,28 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             Readable = 16384,
         }
         public dynamic AccessLevel { get; set; }
-        public List<dynamic> Arguments { get; set; }
+        public List<Argument> Arguments { get; } = new List<Argument>();
         public dynamic ArrayDimensions { get; set; }
-        public dynamic BrowseName { get; set; }
-        public dynamic DataType { get; set; }
         public dynamic DataTypeId { get; set; }
-        public dynamic FilterId { get; set; }
         public dynamic FirstChild { get; set; }
         public static dynamic GetEnumAccessLevelT(params object[] args) => null;
         public dynamic GetExtensions(params object[] args) => null;
         public dynamic GetLocalDataExtension(params object[] args) => null;
         public dynamic HasArrayDimensions { get; set; }
-        public dynamic IsArgument { get; set; }
+        public bool IsArgument { get; set; }
         public dynamic IsArray { get; set; }
         public dynamic IsStructure { get; set; }
         public dynamic MinimumSamplingInterval { get; set; }
-        public dynamic NodeId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
-        public dynamic SimaticExtensionInformation { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
         public dynamic ValueRank { get; set; }
-        public List<dynamic> Values { get; set; }
+        public List<Variant> Values { get; } = new List<Variant>();
         public dynamic WelratorExtensionInformation { get; set; }
         public dynamic WelratorTypeDisplayStr { get; set; }
+    
+        public dynamic BrowseName { get; set; }
+        public dynamic DataType { get; set; }
+        public dynamic FilterId { get; set; }
+        public dynamic NodeId { get; set; }
+        public dynamic ParentNodeSet { get; set; }
     }
 }

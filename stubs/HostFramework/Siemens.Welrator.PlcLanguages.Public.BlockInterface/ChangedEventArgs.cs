@@ -3,11 +3,17 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class ChangedEventArgs
+    /// <summary>A change of a member of a block interface: the property and its old and new value.</summary>
+    public class ChangedEventArgs : EventArgs
     {
-        public dynamic ChangedProperty { get; set; }
-        public dynamic Member { get; set; }
-        public dynamic NewValue { get; set; }
-        public dynamic OldValue { get; set; }
+        public MemberProperty ChangedProperty { get; set; }
+
+        public IMember Member { get; set; }
+
+        public string NewValue { get; set; }
+
+        public string OldValue { get; set; }
+        public dynamic NewName { get; set; }
+        public dynamic OldName { get; set; }
     }
 }

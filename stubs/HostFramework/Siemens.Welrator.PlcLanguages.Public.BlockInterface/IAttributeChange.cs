@@ -1,9 +1,9 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IAttributeChange
     {
+        string AttributeName { get; }
+        dynamic GetOldValue(params object[] args);
     }
 }

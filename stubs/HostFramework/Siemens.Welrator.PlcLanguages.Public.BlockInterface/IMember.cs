@@ -7,7 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMember : IMemberBase,IMemberContainer, IServiceProvider
     {
         dynamic AccessPath { get; set; }
-        List<dynamic> Children { get; set; }
+        IMemberList Children { get; }
         dynamic ChildrenCount { get; set; }
         dynamic Comment { get; set; }
         dynamic DisplayValue { get; set; }
@@ -29,5 +29,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic TypeData { get; set; }
         dynamic TypeName { get; set; }
         dynamic IsHmiReadonly { get; set; }
+        dynamic Delete(params object[] args);
     }
 }

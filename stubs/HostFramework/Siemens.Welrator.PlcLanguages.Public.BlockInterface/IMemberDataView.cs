@@ -7,7 +7,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberDataView
     {
         dynamic AddChild(params object[] args);
-        List<dynamic> Children { get; set; }
+        IMemberList Children { get; }
         dynamic ChildrenCount { get; set; }
         dynamic Compile(params object[] args);
         dynamic Lookup(params object[] args);

@@ -5,5 +5,10 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public interface IMemberList : System.Collections.Generic.IEnumerable<IMember>
     {
+        IMember this[string name] { get; }
+        IMember this[int index] { get; }
+        int Count { get; }
+        dynamic ForEach(params object[] args);
+        dynamic Remove(params object[] args);
     }
 }

@@ -7,6 +7,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IMemberRoot
     {
         dynamic Base { get; set; }
-        List<dynamic> Children { get; set; }
+        IMemberList Children { get; }
     }
 }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public interface IMemberStructuralView
+    public interface IMemberStructuralView : IMemberRoot
     {
         dynamic BlockBL { get; set; }
-        List<dynamic> Children { get; set; }
+        IMemberList Children { get; }
     }
 }

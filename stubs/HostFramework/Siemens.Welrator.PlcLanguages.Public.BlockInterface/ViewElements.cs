@@ -3,10 +3,13 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class ViewElements
+    /// <summary>What a member view of a block interface shows.</summary>
+    [Flags]
+    public enum ViewElements
     {
-        public static dynamic All { get; set; }
-        public dynamic VE_MEMBERS { get; set; }
-        public static dynamic Write { get; set; }
+        None = 0,
+        VE_MEMBERS = 1,
+        Write = 2,
+        All = VE_MEMBERS | Write
     }
 }

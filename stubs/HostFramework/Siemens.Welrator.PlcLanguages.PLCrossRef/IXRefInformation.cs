@@ -1,0 +1,7 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Welrator.PlcLanguages.PLCrossRef
+{
+    public interface IXRefInformation
+    {
+    }
+}
