@@ -6,6 +6,6 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension
     public interface IOpcUaServerConsistencyCheckExtension
     {
         dynamic CheckConsistency(params object[] args);
-        dynamic ObjectTypeIdentifiersFilter { get; set; }
+        System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.Base.Types.OpcUaNodeIdBase> ObjectTypeIdentifiersFilter { get; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange
 {
-    public interface IOpcUaDataType
+    public interface IOpcUaDataType : OpcUa.Itf.Interfaces.PublicDomainObjects.IOpcUaType
     {
     }
 }

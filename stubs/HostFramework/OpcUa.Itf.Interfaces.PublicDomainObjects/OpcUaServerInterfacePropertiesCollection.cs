@@ -16,6 +16,8 @@ namespace OpcUa.Itf.Interfaces.PublicDomainObjects
 
         public IReadOnlyList<OpcUaServerInterfaceProperties> Interfaces => m_Interfaces;
 
+        public static OpcUaServerInterfacePropertiesCollection PoolInterfaces(params OpcUaServerInterfaceProperties[] interfaces) => new OpcUaServerInterfacePropertiesCollection(interfaces);
+
         public static OpcUaServerInterfacePropertiesCollection PoolInterfaces(IEnumerable<OpcUaServerInterfaceProperties> interfaces)
         {
             return new OpcUaServerInterfacePropertiesCollection(interfaces);

@@ -6,6 +6,6 @@ namespace Siemens.Automation.ObjectFrame.Extensions
     public interface ITagService
     {
         bool IsDefaultTagTable(ICoreObject tagTable);
-        object FindControllerTargetTags(params object[] args);
+        System.Collections.IList FindControllerTargetTags(ICoreObject controllerTarget, object tagType);
     }
 }

@@ -8,17 +8,10 @@ namespace Siemens.Automation.ObjectFrame
     {
         public bool IsReadOnly => false;
 
-        /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
-        public System.IDisposable BeginTransaction() => new Transaction();
-
-        private sealed class Transaction : System.IDisposable
-        {
-            public void Dispose()
-            {
-            }
-        }
-
         public ICoreContext ProjectContext => CoreProject.Current?.Context;
+
+        /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
+        public CoreTransaction BeginTransaction() => new CoreTransaction();
 
         public bool Attach(IWorkingContext workingContext)
         {
@@ -39,5 +32,17 @@ namespace Siemens.Automation.ObjectFrame
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+    }
+
+    /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
+    public sealed class CoreTransaction : System.IDisposable
+    {
+        public bool Committed { get; private set; }
+
+        public void Commit() => Committed = true;
+
+        public void Dispose()
+        {
+        }
     }
 }

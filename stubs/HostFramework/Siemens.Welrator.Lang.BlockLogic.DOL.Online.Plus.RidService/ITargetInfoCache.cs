@@ -9,6 +9,6 @@ namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
         /// <summary>The id under which the cache is loaded.</summary>
         public const string SERVICENAME = "Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService.TargetInfoCache";
 
-        public abstract object GetTargetInfoContainer(object target);
+        public abstract ITargetInfoContainer GetTargetInfoContainer(object target);
     }
 }

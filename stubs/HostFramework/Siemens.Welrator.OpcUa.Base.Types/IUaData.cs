@@ -1,14 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
+    /// <summary>Data of a node: its data type and array shape.</summary>
     public interface IUaData
     {
-        dynamic DataType { get; set; }
-        dynamic HasValueRank { get; set; }
-        dynamic IsWelratorArray { get; set; }
-        dynamic ValueRank { get; set; }
-        dynamic WelratorTypeDisplayStr { get; set; }
+        UaDataType DataType { get; }
+        bool HasValueRank { get; }
+        int ValueRank { get; }
+        bool IsWelratorArray { get; }
+        string WelratorTypeDisplayStr { get; }
     }
 }

@@ -36,19 +36,11 @@ namespace Siemens.Welrator.OpcUa.Base.Types
     }
 
     /// <summary>A browse name: a name in a namespace.</summary>
-    public class UaQualifiedName
+    public class UaQualifiedName : global::OpcUa.Itf.Interfaces.PublicDomainObjects.ClientNodeSetChange.QualifiedName
     {
-        public UaQualifiedName(ushort namespaceIndex, string name)
+        public UaQualifiedName(ushort namespaceIndex, string name) : base(namespaceIndex, name)
         {
-            NamespaceIndex = namespaceIndex;
-            Name = name;
         }
-
-        public ushort NamespaceIndex { get; }
-
-        public string Name { get; set; }
-
-        public override string ToString() => NamespaceIndex == 0 ? Name : NamespaceIndex + ":" + Name;
     }
 
     /// <summary>A reference from a node to another node.</summary>

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -13,7 +14,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic DisplayNames { get; set; }
         public dynamic EventNotifier { get; set; }
         public dynamic Extension { get; set; }
-        public List<dynamic> FindReferences(params object[] args) => null;
+        public List<UaReference> FindReferences(NodeId referenceType) => References.Where(r => referenceType == null || referenceType.Equals(r.ReferenceType)).ToList();
         public dynamic IsFolder { get; set; }
     
         public dynamic BrowseName { get; set; }

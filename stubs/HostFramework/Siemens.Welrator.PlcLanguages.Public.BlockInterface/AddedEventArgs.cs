@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class AddedEventArgs
+    public class AddedEventArgs : EventArgs
     {
         public dynamic Member { get; set; }
     }

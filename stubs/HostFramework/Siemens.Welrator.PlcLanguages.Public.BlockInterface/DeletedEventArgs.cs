@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
-    public class DeletedEventArgs
+    public class DeletedEventArgs : EventArgs
     {
         public dynamic ParentContainer { get; set; }
     }

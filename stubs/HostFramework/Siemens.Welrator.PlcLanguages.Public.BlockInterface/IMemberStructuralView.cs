@@ -8,5 +8,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         dynamic BlockBL { get; set; }
         IMemberList Children { get; }
+        IMemberView MemberView { get; }
     }
 }
