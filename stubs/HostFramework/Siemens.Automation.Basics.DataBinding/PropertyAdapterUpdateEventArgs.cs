@@ -13,7 +13,7 @@ namespace Siemens.Automation.Basics.DataBinding
         {
         }
 
-        public PropertyChangedReason PropertyChangedReason { get; set; }
+        public Siemens.Welrator.PlcLanguages.ModelPL.DOL.DOLModel.PropertyChangedReason PropertyChangedReason { get; set; }
 
         public bool UpdateControlState { get; set; }
     }

@@ -7,7 +7,5 @@ namespace Siemens.Automation.DomainServices.StructureProvider
     public interface IStructureRoot : IStructureItem
     {
         dynamic Name { get; set; }
-    
-        List<dynamic> Children { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
@@ -11,6 +10,5 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics.Actions
         IDictionary<string, object> Arguments { get; }
         object Result { get; }
         dynamic ReturnValue { get; set; }
-    
     }
 }

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -40,12 +39,5 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         /// <summary>The variables among the children (the nodeset is the one the node belongs to).</summary>
         public List<UaVariable> Variables(UaNodeSet nodeSet) => Children.OfType<UaVariable>().ToList();
-    
-        public dynamic BrowseName { get; set; }
-        public dynamic Description { get; set; }
-        public dynamic DisplayId { get; set; }
-        public dynamic DisplayName { get; set; }
-        public dynamic NodeId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
     }
 }

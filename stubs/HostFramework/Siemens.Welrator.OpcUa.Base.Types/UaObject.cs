@@ -16,10 +16,5 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic Extension { get; set; }
         public List<UaReference> FindReferences(NodeId referenceType) => References.Where(r => referenceType == null || referenceType.Equals(r.ReferenceType)).ToList();
         public dynamic IsFolder { get; set; }
-    
-        public dynamic BrowseName { get; set; }
-        public dynamic FilterId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
-        public dynamic TypeDefinitionRef { get; set; }
     }
 }

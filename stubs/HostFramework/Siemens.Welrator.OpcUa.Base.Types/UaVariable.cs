@@ -48,11 +48,5 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public List<Variant> Values { get; } = new List<Variant>();
         public dynamic WelratorExtensionInformation { get; set; }
         public dynamic WelratorTypeDisplayStr { get; set; }
-    
-        public dynamic BrowseName { get; set; }
-        public dynamic DataType { get; set; }
-        public dynamic FilterId { get; set; }
-        public dynamic NodeId { get; set; }
-        public dynamic ParentNodeSet { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.ModelPL.DOL.DOLModel
     public class PropertyChangedReason
     {
         public static dynamic All { get; set; }
+        public static PropertyChangedReason PropertyValueChanged { get; } = new PropertyChangedReason();
+        public static PropertyChangedReason EnableStateChanged { get; } = new PropertyChangedReason();
     }
 }

@@ -6,6 +6,7 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.OpcUa.BusinessLogic.Wrapper;
+using Siemens.Welrator.PlcLanguages.ModelPL.DOL.DOLModel;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {
