@@ -8,6 +8,7 @@ using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.Base.Transformation;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

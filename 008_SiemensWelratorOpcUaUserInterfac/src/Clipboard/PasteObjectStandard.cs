@@ -5,6 +5,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.CommonServices.ClipboardService;
 using Siemens.Automation.UI.Controls.Grid;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
+using Siemens.Automation.Basics;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 {

@@ -85,7 +85,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 			// check.
 			var viewName = GetService(typeof(string)).ToString();
 
-			IButtonPanel buttonPanel = new ButtonPanel.ButtonPanel(WorkingContext, this, viewName);
+			IButtonPanel buttonPanel = new ButtonPanel(WorkingContext, this, viewName);
 			panel.Controls.Add(buttonPanel.Create());
 			// The button panel is registered as a service after it is built so its buttons can
 			// find it later through the service provider.

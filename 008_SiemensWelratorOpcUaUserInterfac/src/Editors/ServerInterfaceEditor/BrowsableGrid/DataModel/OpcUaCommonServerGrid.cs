@@ -62,10 +62,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
             return m_Host;
          }
 
-         if (serviceType == typeof(BusinessLogic.Services.IServerConsistencyCheckService))
+         if (serviceType == typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService))
          {
             // Passes the request to the host. A null host gives null.
-            return m_Host?.GetService(typeof(BusinessLogic.Services.IServerConsistencyCheckService));
+            return m_Host?.GetService(typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService));
          }
 
          return base.GetService(serviceType);

@@ -96,10 +96,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
             return m_ServiceProvider;
          }
 
-         if (serviceType == typeof(BusinessLogic.Services.IServerConsistencyCheckService))
+         if (serviceType == typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService))
          {
             // Throws if the row was built with a null service provider.
-            return m_ServiceProvider.GetService(typeof(BusinessLogic.Services.IServerConsistencyCheckService));
+            return m_ServiceProvider.GetService(typeof(OpcUa.BusinessLogic.Services.IServerConsistencyCheckService));
          }
 
          return base.GetService(serviceType);

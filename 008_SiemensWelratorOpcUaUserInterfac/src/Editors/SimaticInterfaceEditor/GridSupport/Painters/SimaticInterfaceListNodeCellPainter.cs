@@ -40,10 +40,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		private static ImageResource? GetImageFromResource( IBrowsable rowIdent )
 		{
 			if( RowIdentifier.IsSimaticEditorNode( rowIdent, WelratorInterfaceNodeTypes.Server ) ) return new ImageResource( ICO_PE_OPC_UA_ServerInterface2 );
-			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsStruct( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsArray( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
-			if( RowIdentifier.IsVariable( rowIdent ) ) return new ImageResource( ICO_PE_Tag );
+			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsStruct( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsArray( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
+			if( RowIdentifier.IsVariable( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_Tag );
 			return null;
 		}
 
@@ -63,7 +63,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 			if( RowIdentifier.IsNodeTypeof<IWriteList>( rowIdent ) ) return new ImageResource( ICO_PE_OPC_UA_WriteList );
 			if( RowIdentifier.IsNodeTypeof<IMethodList>( rowIdent ) ) return new ImageResource( ICO_PE_OPC_UA_MethodList );
 			if( RowIdentifier.IsObject( rowIdent ) ) return new ImageResource( ICO_PE_ProgramBlockClassInstance );
-			if( RowIdentifier.IsArgument( rowIdent ) ) return new ImageResource( ICO_PE_ScriptingPpProperty );
+			if( RowIdentifier.IsArgument( rowIdent ) ) return new ImageResource( ServerEditor.ICO_PE_ScriptingPpProperty );
 			// Server, struct, array and variable rows fall through to here. Anything else gets no
 			// icon.
 			return GetImageFromResource( rowIdent );

@@ -13,6 +13,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
+    using Siemens.Automation.Basics;
 
     /// <summary>
     /// The drag and drop support for the SimaticInterfaceEditor

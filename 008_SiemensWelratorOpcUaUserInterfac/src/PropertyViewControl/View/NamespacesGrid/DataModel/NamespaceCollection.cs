@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View.Namespac
             }
         }
         public IBrowsableTypeInfo GetBrowsableType()
-        { return new NamespaceTypeInfo<Editors.Common.BrowsableGrid.Collections.BrowsableCollection<NamespaceRow>>("NamespaceCollection", null); }
+        { return new NamespaceTypeInfo<UserInterface.Editors.Common.BrowsableGrid.Collections.BrowsableCollection<NamespaceRow>>("NamespaceCollection", null); }
 
         public IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preloadAttributes, BrowsableCollectionBehavior collectionBehavior)
         { return this; }

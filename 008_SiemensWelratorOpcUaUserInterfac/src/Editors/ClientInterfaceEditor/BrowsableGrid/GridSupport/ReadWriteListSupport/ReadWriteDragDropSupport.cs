@@ -11,6 +11,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
   using Services;
   using Welrator.OpcUa.BusinessLogic.Nodes;
   using Welrator.OpcUa.UserInterface.Views;
+  using Siemens.Automation.Basics;
 
   /// <summary>
   /// Drop target for the read/write list: it accepts dragged nodes and forwards them as a
