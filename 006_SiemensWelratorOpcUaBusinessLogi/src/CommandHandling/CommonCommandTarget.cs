@@ -578,7 +578,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling
 
             using (MemoryStream newStream = new MemoryStream())
             {
-               UaDataWelratorNodeListConverter converter = new UaDataWelratorNodeListConverter();
+               UaDataSimaticNodeListConverter converter = new UaDataSimaticNodeListConverter();
                // The handler's node list is turned into a node set named after the core object. A
                // failed conversion leaves the stored interface untouched.
                if (!converter.ConvertToXmlNodeSet(handler,
@@ -1067,7 +1067,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling
             {
                if (MaxNumberOfNonReferenceInterfacesReached(destinationCoreObject, group.ToList()))
                {
-                  var feedbackMessageCode = group.Key == "OpcUa.ServerConfiguration" ? FeedbackMessageCodes.FailedToCreateCpuInterfaceMaxLimitExceeded : FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded;
+                  var feedbackMessageCode = group.Key == "OpcUa.ServerConfiguration" ? FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded : FeedbackMessageCodes.FailedToCreateServerInterfaceMaxLimitExceeded;
                   FeedbackDisplayer feedbackDisplayer = new FeedbackDisplayer(WorkingContext);
                   feedbackDisplayer.DisplayInfoMessage(feedbackMessageCode);
                   return new CommandResult(CommandReturnCodes.InternalError);

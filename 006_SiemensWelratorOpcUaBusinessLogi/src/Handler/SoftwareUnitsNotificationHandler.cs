@@ -18,13 +18,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
     /// Keeps the software units folder in the grid in step with units being added to or removed
     /// from the model.
     /// </summary>
-    internal class SoftwareUnitsNotificationHandler : CommonSimaticNotificationHandler
+    internal class SoftwareUnitsNotificationHandler : CommonWelratorNotificationHandler
     {
         private readonly IOpcUaService m_OpcUaService;
         private readonly SoftwareUnitsService m_SoftwareUnitsService;
 
         public SoftwareUnitsNotificationHandler(string configurationObjectId, IServiceProvider viewServiceProvider, IOpcUaService opcUaService, IGridService gridService)
-            : base(configurationObjectId, opcUaService?.ServiceFactory, viewServiceProvider, SimaticInterfaceNodeTypes.SoftwareUnitsFolder, gridService)
+            : base(configurationObjectId, opcUaService?.ServiceFactory, viewServiceProvider, WelratorInterfaceNodeTypes.SoftwareUnitsFolder, gridService)
         {
             m_OpcUaService = opcUaService;
             m_SoftwareUnitsService = new SoftwareUnitsService(configurationObjectId, viewServiceProvider, opcUaService);
@@ -102,12 +102,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var nodeType = unitsRoot.GetSimaticNodeType();
+            var nodeType = unitsRoot.GetWelratorNodeType();
             // The parent row is found from the new object, while DeleteUnit looks it up from the
             // units root.
             var parentRow = FindCoreObjectsBrowsableParent(linkedObject, nodeType);
             var parentSimaticRow = parentRow?.GetService<ISimaticInterfaceElementRow>();
-            var parentNode = parentRow?.GetService<IDataNode>() as UaDataSimaticElementNode;
+            var parentNode = parentRow?.GetService<IDataNode>() as UaDataWelratorElementNode;
             var elementNode = parentNode?.ElementNode;
             if (elementNode == null)
             {
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
 
-            var nodeType = unitsRoot.GetSimaticNodeType();
+            var nodeType = unitsRoot.GetWelratorNodeType();
 
             // DeleteUnit exits without change when the units folder row is not currently present.
             var parentRow = FindCoreObjectsBrowsable(unitsRoot, nodeType);

@@ -80,7 +80,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
 			WelratorInterfaceNodeTypes foldersType = rootTableFolder.GetWelratorNodeType();
 			IBrowsableRow browsableParentRow = FindCoreObjectsBrowsableParent(tableObject, foldersType);
-			var welratorElementRowParent = browsableParentRow?.GetService<IWelratorInterfaceElementRow>();
+			var welratorElementRowParent = browsableParentRow?.GetService<ISimaticInterfaceElementRow>();
 			UaDataWelratorElementNode node = browsableParentRow?.GetService<Nodes.IDataNode>() as UaDataWelratorElementNode;
 			IElementNode parentWelratorElement = node?.ElementNode;
 			if (parentWelratorElement == null)
@@ -88,8 +88,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 				return;
 			}
 
-			WelratorElementNodeFactory nodeFactory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tableObject, parentWelratorElement, rootTableFolder);
+			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+			UaDataWelratorElementNode newNode = nodeFactory.CreateSimaticElementNode(tableObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
 				return;
@@ -118,7 +118,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			// Only the first expanded row under the matching folder is returned, so a folder with
 			// several expanded children yields the first one only, and a collapsed or empty folder
 			// yields null.
-			var firstExpandedRows = browsableFolder?.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
+			var firstExpandedRows = browsableFolder?.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
 			if (firstExpandedRows == null || firstExpandedRows.Count == 0)
 			{
 				return null;
@@ -133,10 +133,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <param name="tagObject">The tag core object where the type should be fit.</param>
 		/// <param name="nodeType">Browsable folders node type.</param>
 		/// <returns>The first found browsable.</returns>
-		private IWelratorInterfaceElementRow FindWelratorFolder(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
+		private ISimaticInterfaceElementRow FindWelratorFolder(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsable = FindBrowsableFolder(tagObject, nodeType);
-			return browsable?.GetService<IWelratorInterfaceElementRow>();
+			return browsable?.GetService<ISimaticInterfaceElementRow>();
 		}
 
 
@@ -146,17 +146,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// <param name="tagObject">Core object reference used in the searched browsable.</param>
 		/// <param name="nodeType">Node type of the searched browsable subelement.</param>
 		/// <returns>The browsable that has a reference to the core object and the instances welrator folder.</returns>
-		private IWelratorInterfaceElementRow FindWelratorFolderFromParent(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
+		private ISimaticInterfaceElementRow FindWelratorFolderFromParent(ICoreObject tagObject, WelratorInterfaceNodeTypes nodeType)
 		{
 			IBrowsableRow browsableFolder = FindCoreObjectsBrowsableParent(tagObject, nodeType);
-			var firstExpandedRows = browsableFolder?.GetService<IWelratorInterfaceElementRow>()?.CurrentExpandedRows();
+			var firstExpandedRows = browsableFolder?.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
 			// Count can never be negative, so "<= 0" behaves the same as "== 0"; an empty or null
 			// list yields null.
 			if (firstExpandedRows == null || firstExpandedRows.Count <= 0)
 			{
 				return null;
 			}
-			return firstExpandedRows.First()?.GetService<IWelratorInterfaceElementRow>();
+			return firstExpandedRows.First()?.GetService<ISimaticInterfaceElementRow>();
 		}
 
 
@@ -179,7 +179,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			IBrowsableRow browsableSubelement = FindCoreObjectsBrowsableParent(tagObject, foldersType);
 			// The tag row is inserted into the first expanded child of the table's parent row, not
 			// into the parent row itself.
-			IWelratorInterfaceElementRow welratorFolder = FindWelratorFolderFromParent(tagObject, foldersType);
+			ISimaticInterfaceElementRow welratorFolder = FindWelratorFolderFromParent(tagObject, foldersType);
 			if (welratorFolder == null)
 			{
 				return;
@@ -192,8 +192,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 				return;
 			}
 
-			WelratorElementNodeFactory nodeFactory = new WelratorElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
-			UaDataWelratorElementNode newNode = nodeFactory.CreateWelratorElementNode(tagObject, parentWelratorElement, rootTableFolder);
+			SimaticElementNodeFactory nodeFactory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
+			UaDataWelratorElementNode newNode = nodeFactory.CreateSimaticElementNode(tagObject, parentWelratorElement, rootTableFolder);
 			if (newNode == null)
 			{
 				return;
@@ -229,7 +229,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
 			WelratorInterfaceNodeTypes foldersType = rootTableFolder.GetWelratorNodeType();
 			IBrowsableRow browsableFolder = FindCoreObjectsBrowsable(Changeset.Folder, foldersType);
-			var tagFolder = browsableFolder?.GetService<IWelratorInterfaceElementRow>();
+			var tagFolder = browsableFolder?.GetService<ISimaticInterfaceElementRow>();
 			if (tagFolder == null)
 			{
 				return;
@@ -258,7 +258,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 			WelratorInterfaceNodeTypes typeFolder = rootFolder.GetWelratorNodeType();
 			// Tags are looked up through the changed core object, which is the tag table that
 			// still exists.
-			IWelratorInterfaceElementRow tableFolder = FindWelratorFolder(Changeset.CoreObject, typeFolder);
+			ISimaticInterfaceElementRow tableFolder = FindWelratorFolder(Changeset.CoreObject, typeFolder);
 			if (tableFolder == null)
 			{
 				return;
@@ -389,14 +389,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// FindFolder is dereferenced without a null check, so the tag folder row must already
 			// exist in the grid.
-			IWelratorInterfaceElementRow tagFolders = FindFolder(WelratorInterfaceNodeTypes.TagFolder).GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			ISimaticInterfaceElementRow tagFolders = FindFolder(WelratorInterfaceNodeTypes.TagFolder).GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 			if (tagFolders == null)
 			{
 				return null;
 			}
 
 			var tagTables = tagFolders.CurrentExpandedRows();
-			var tagTableRow = FindTagTable(tagTables, tagTable)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			var tagTableRow = FindTagTable(tagTables, tagTable)?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 			if (tagTableRow == null)
 			{
 				return null;
@@ -412,9 +412,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// </summary>
 		/// <param name="tagTable">The tag table that the corresponding tag folder should be found.</param>
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag table.</returns>
-		private IWelratorInterfaceElementRow TagTableFolder(ICoreObject tagTable)
+		private ISimaticInterfaceElementRow TagTableFolder(ICoreObject tagTable)
 		{
-			return TagTableBrowsableFolder(tagTable)?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			return TagTableBrowsableFolder(tagTable)?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 		}
 
 
@@ -423,9 +423,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		/// </summary>
 		/// <param name="tagSubFolder">The tag folder that the corresponding tag folder should be found.</param>
 		/// <returns>A Browsable folder of subitems that represents the tags below the tag folder.</returns>
-		private IWelratorInterfaceElementRow TagTableFolder(IBrowsableRow tagSubFolder)
+		private ISimaticInterfaceElementRow TagTableFolder(IBrowsableRow tagSubFolder)
 		{
-			return tagSubFolder?.GetService(typeof(IWelratorInterfaceElementRow)) as IWelratorInterfaceElementRow;
+			return tagSubFolder?.GetService(typeof(ISimaticInterfaceElementRow)) as ISimaticInterfaceElementRow;
 		}
 
 
@@ -529,12 +529,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// The program units root is tried first, so an object below both kinds of root
 			// resolves to the program units folder.
-			ICoreObject root = WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolder);
+			ICoreObject root = SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder, IsValidFolder);
 			if (root != null)
 			{
 				return root;
 			}
-			return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder, IsValidFolder);
+			return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder, IsValidFolder);
 		}
 
 		/// <summary>
@@ -546,12 +546,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 		{
 			// Same lookup order as FindRootFolder but without the IsValidFolder filter; deletions
 			// use it because the removed object can no longer be checked against its parents.
-			ICoreObject root = WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder);
+			ICoreObject root = SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_ProgramUnitsFolder);
 			if (root != null)
 			{
 				return root;
 			}
-			return WelratorElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder);
+			return SimaticElementsNodeService.FindCoreObjectsRoot(coreObject, s_TagFolder);
 		}
 
 		/// <summary>

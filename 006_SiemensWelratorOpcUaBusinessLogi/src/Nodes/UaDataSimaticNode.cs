@@ -7,9 +7,9 @@ using OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension;
 using Siemens.Automation.DomainServices.NativeJavaScript;
 using Siemens.Automation.DomainServices.StructureProvider;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.EvvaZa;
-using Siemens.Welrator.EvvaZa.Basics;
-using Siemens.Welrator.EvvaZa.Utilities;
+using Siemens.Welrator.Evvaza;
+using Siemens.Welrator.Evvaza.Basics;
+using Siemens.Welrator.Evvaza.Utilities;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaInformation;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Base.Types;
@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		private readonly string m_NodeName;
 		private readonly List<IDataNode> m_InternalList = new List<IDataNode>();
 		private bool m_ListEvaluated;
-		private readonly ISimaticNodeDataHandler m_NodeDataHandler;		
+		private readonly IWelratorNodeDataHandler m_NodeDataHandler;		
 		private readonly  string s_Object = "Object";
 
 		#endregion
@@ -133,11 +133,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			[NotNull] string configurationObjectId,
 			IDataNode parent, bool isInputArgument, bool isOutputArgument, bool useOriginalNodeName, bool isNestedChild) :
 			base(dataNode, serviceFactory, configurationObjectId, parent) {
-			var node = dataNode as UaDataSimaticElementNode;
+			var node = dataNode as UaDataWelratorElementNode;
 			if (node == null)
 				return;
 
-			var parentNode = parent as UaDataSimaticElementNode;
+			var parentNode = parent as UaDataWelratorElementNode;
 
 			HasChildren = node.HasChildren;
 			m_HasValidDataType = node.HasValidDataType;
@@ -190,7 +190,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			NodeType = service.ServerInterfaceResolve(NodeType);
 			// SimaticDataType is resolved from the already resolved NodeType, so the resolver is
 			// applied twice to the same value.
-			SimaticDataType = service.ServerInterfaceResolve(NodeType);
+			WelratorDataType = service.ServerInterfaceResolve(NodeType);
 
 			NodeInformation = UaNodeInformationFactory.Create(this);
 			// The node information id is the data type id, which GetDataTypeId returns for data
@@ -212,7 +212,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <remarks>called by GraphCreation</remarks>
 		public UaDataSimaticNode(IDataNode dataNode, [NotNull] IServiceFactory serviceFactory, [NotNull] string configurationObjectId, IDataNode parent) :
 			base(dataNode, serviceFactory, configurationObjectId, parent) {
-			var node = dataNode as UaDataSimaticElementNode;
+			var node = dataNode as UaDataWelratorElementNode;
 			if (node == null)
 				return;
 
@@ -254,10 +254,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					bool isInputArgument = (string.CompareOrdinal(node.BrowseName.Name, s_InputArguments) == 0);
 					IsInputArgument = isInputArgument;
 					IsOutputArgument = !isInputArgument;
-					SimaticDataType = "Argument";
+					WelratorDataType = "Argument";
 				}
 				else
-					SimaticDataType = node.SimaticTypeDisplayStr;
+					WelratorDataType = node.SimaticTypeDisplayStr;
 				IsArray = node.IsArray;
 				ValueRank = node.ValueRank;
 				ArrayDimensions = node.ArrayDimensions?.ToArray();
@@ -266,8 +266,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					// extension is present. The node type is overridden only when the extension
 					// yields a non-empty type string.
 					LocalData = m_LocalPathOfStructuredItem = node.GetLocalDataExtension().ExtensionData;
-					if (!string.IsNullOrEmpty(SimaticNodeTypeStr))
-						NodeType = SimaticNodeTypeStr;
+					if (!string.IsNullOrEmpty(WelratorNodeTypeStr))
+						NodeType = WelratorNodeTypeStr;
 				}
 			}
 			else {
@@ -314,7 +314,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 
 			var service = serviceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
-			SimaticDataType = service.ServerInterfaceResolve(arg.SimaticTypeDisplayStr);
+			WelratorDataType = service.ServerInterfaceResolve(arg.SimaticTypeDisplayStr);
 			m_NodeDataHandler = new SimaticNodeDataHandler(serviceFactory, configurationObjectId);
 			NodeInformation = UaNodeInformationFactory.Create(arg, NodeType);
 			ResolveNodeType();
@@ -729,7 +729,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 				return;
 			string nodeName = GetNodeName(node);
 			NodeId = node.NodeId ?? string.Empty;
-			NodeType = (node.IsObject ? s_Object : node.SimaticNodeTypeStr) ?? string.Empty;
+			NodeType = (node.IsObject ? s_Object : node.WelratorNodeTypeStr) ?? string.Empty;
 			Description = node.Description;
 			BrowseName = nodeName ?? string.Empty;
 			NodeName = nodeName ?? string.Empty;
@@ -757,7 +757,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			IsProgramblockFolder = node.IsProgramblockFolder;
 			IsUaMethodInParameter = node.IsUaMethodInParameter;
 			IsUaMethodOutParameter = node.IsUaMethodOutParameter;
-			SimaticDataType = node.SimaticDataType;
+			WelratorDataType = node.WelratorDataType;
 			ConfigurationObject = node.GetService<IConfigurationObject>();
 			CorrespondingConfigurationObjectId = ConfigurationObjectId;
 		}
@@ -770,7 +770,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <param name="isInputArgument"></param>
 		/// <param name="isOutputArgument"></param>
 		/// <param name="usOriginalNodeName"></param>
-		private void Initialize(UaDataSimaticElementNode node, UaDataSimaticElementNode parent, bool isInputArgument, bool isOutputArgument, bool usOriginalNodeName) {
+		private void Initialize(UaDataWelratorElementNode node, UaDataWelratorElementNode parent, bool isInputArgument, bool isOutputArgument, bool usOriginalNodeName) {
 			if (node == null)
 				return;
 			string nodeName = GetNodeName(node, parent);
@@ -812,7 +812,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 				// Arguments directly under a method are shown as an array of Argument. Nested
 				// argument members keep their own type and rank.
 				if (parent.IsMethod) {
-					SimaticDataType = "Argument";
+					WelratorDataType = "Argument";
 					ValueRank = 1;
 					NodeType = "Array of Argument";
 				}
@@ -821,16 +821,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 					NodeType = EvaluateNodeTypeForArguments(node);
 					// A "Struct" Simatic type, compared case-insensitively, is replaced by the
 					// evaluated node type so that the concrete structure name is shown.
-					SimaticDataType = node.SimaticDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase)
+					WelratorDataType = node.WelratorDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase)
 						? NodeType
-						: node.SimaticDataType;
+						: node.WelratorDataType;
 				}
 
 			}
 			else {
 				ValueRank = node.ValueRank;
 				NodeType = EvaluateNodeTypeForArguments(node);
-				SimaticDataType = node.SimaticDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase) ? NodeType : node.SimaticDataType;
+				WelratorDataType = node.WelratorDataType.Equals("Struct", StringComparison.InvariantCultureIgnoreCase) ? NodeType : node.WelratorDataType;
 			}
 
 			// AllowsSettingLocalData depends on IsUaMethodInParameter and IsUaMethodOutParameter,
@@ -845,22 +845,22 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			}
 			var service = m_ServiceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
-			SimaticDataType = service.ServerInterfaceResolve(SimaticDataType);
+			WelratorDataType = service.ServerInterfaceResolve(WelratorDataType);
 			ConfigurationObject = node.GetService<IConfigurationObject>();
 			CorrespondingConfigurationObjectId = ConfigurationObjectId;
 		}
 
-		private string EvaluateNodeTypeForArguments(UaDataSimaticElementNode node) {
+		private string EvaluateNodeTypeForArguments(UaDataWelratorElementNode node) {
 			return IsObject ? s_Object : SimaticNodeTypeEvaluator.EvaluateSimaticNodeTypeStr(node);
 		}
-		private string EvaluateSimaticNodeTypeStr(UaDataSimaticElementNode node) {
+		private string EvaluateSimaticNodeTypeStr(UaDataWelratorElementNode node) {
 			return SimaticNodeTypeEvaluator.EvaluateSimaticNodeTypeStr(node);
 		}
 		/// <summary>
 		/// Initializes the instance based on a opc element node
 		/// </summary>
 		/// <param name="node"></param>
-		private void Initialize(UaDataSimaticElementNode node) {
+		private void Initialize(UaDataWelratorElementNode node) {
 			if (node == null)
 				return;
 
@@ -901,12 +901,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			IsProgramblockFolder = node.IsProgramblockFolder;
 			IsUaMethodInParameter = node.IsUaMethodInParameter;
 			IsUaMethodOutParameter = node.IsUaMethodOutParameter;
-			SimaticDataType = string.IsNullOrEmpty(node.SimaticDataType) ? NodeType : node.SimaticDataType;
+			WelratorDataType = string.IsNullOrEmpty(node.WelratorDataType) ? NodeType : node.WelratorDataType;
 			var service = m_ServiceFactory.GetService<IDataTypeNameResolver>();
 			NodeType = service.ServerInterfaceResolve(NodeType);
 			// Arrays take the resolved NodeType as their Simatic type; other nodes resolve their
 			// own type.
-			SimaticDataType = node.IsArray ? NodeType : service.ServerInterfaceResolve(SimaticDataType);
+			WelratorDataType = node.IsArray ? NodeType : service.ServerInterfaceResolve(WelratorDataType);
 			if (AllowsSettingLocalData) {
 				m_LocalPathOfStructuredItem = GetQuotedPath(node);
 				m_PathOfStructuredItem = StringHelper.QuotedPathName(node);
@@ -922,7 +922,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		private static string GetNodeName(UaDataSimaticNode node) => node.NodeName;
 
 
-		private static string GetQuotedPath(UaDataSimaticElementNode node) => StringHelper.QuotedPathName(node);
+		private static string GetQuotedPath(UaDataWelratorElementNode node) => StringHelper.QuotedPathName(node);
 
 
 		/// <summary>
@@ -932,7 +932,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 		/// <param name="node"></param>
 		/// <param name="parent"></param>
 		/// <returns></returns>
-		private static string GetNodeName(UaDataSimaticElementNode node, UaDataSimaticElementNode parent) {
+		private static string GetNodeName(UaDataWelratorElementNode node, UaDataWelratorElementNode parent) {
 			// The checks run in order: methods and virtual method folders use the full name,
 			// section nodes get the localized section names, and the first argument below a
 			// non-argument parent is named after its section.
@@ -942,27 +942,27 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			if (node.IsVirtualMethodFolder)
 				return node.FullName;
 			if (node.IsInputArgumentSection)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgumentSection)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			// parent must not be null when the node is an input or output argument.
 			if (node.IsInputArgument && !parent.IsInputArgument)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgument && !parent.IsOutputArgument)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			return nodeName;
 		}
 
-		private static string GetNodeName(UaDataSimaticElementNode node) {
+		private static string GetNodeName(UaDataWelratorElementNode node) {
 			string nodeName = node.TrimNodeName();
 			if (node.IsMethod)
 				return node.FullName;
 			if (node.IsVirtualMethodFolder)
 				return node.FullName;
 			if (node.IsInputArgument)
-				return SimaticInterface_InputArguments;
+				return WelratorInterface_InputArguments;
 			if (node.IsOutputArgument)
-				return SimaticInterface_OutputArguments;
+				return WelratorInterface_OutputArguments;
 			return nodeName;
 		}
 
@@ -1001,7 +1001,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			return !isObject && isStruct;
 		}
 
-		private static bool EvaluateIfNodeIsStruct(UaDataSimaticElementNode node) {
+		private static bool EvaluateIfNodeIsStruct(UaDataWelratorElementNode node) {
 			bool isObject = node.IsObject;
 			bool isStruct = node.IsStruct;
 			bool isUdt = EvaluateIfNodeIsUdt(node);
@@ -1010,7 +1010,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			// Element nodes also count as structs when they are UDTs, unless they are objects.
 			return !isObject && (isStruct || isUdt);
 		}
-		private static bool EvaluateIfNodeIsUdt(UaDataSimaticElementNode node) => UdtHelper.IsUdt(node);
+		private static bool EvaluateIfNodeIsUdt(UaDataWelratorElementNode node) => UdtHelper.IsUdt(node);
 
 		/// <summary>
 		/// Returns if the node has the current access level readable and writeable

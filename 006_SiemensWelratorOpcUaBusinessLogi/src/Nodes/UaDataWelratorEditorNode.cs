@@ -10,7 +10,7 @@ using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.DomainServices.StructureProvider;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.OpcUa.Base.Types.UaData;
-using Siemens.Welrator.OpcUa.Base.Types.UaVariable;
+using static Siemens.Welrator.OpcUa.Base.Types.UaVariable;
 using Siemens.Welrator.Evvaza.Basics;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
     {
         #region private member variables
 
-        private readonly IWelratorNode m_WelratorNode;
+        private readonly ISimaticNode m_WelratorNode;
         private IInterfaceListHandler m_InterfaceListHandler;
         #endregion
 
@@ -35,7 +35,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         /// <param name="configurationObjectId">The tags configuration object id.</param>
         /// <param name="elementNode">The element node.</param>
         /// <param name="opcUaService">The Opc UA server service.</param>
-        public UaDataWelratorEditorNode([NotNull] string configurationObjectId, [NotNull]IWelratorNode elementNode,
+        public UaDataWelratorEditorNode([NotNull] string configurationObjectId, [NotNull]ISimaticNode elementNode,
             [NotNull] IOpcUaService opcUaService)
         {
             // Set before the list is read so the node already carries the id that the list lookup
@@ -286,7 +286,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             var serverInterfaceListNodeService = serviceFactory.GetService<IServerInterfaceListNodeService>();
             // Reuses an existing list for this id and creates an empty one only when none is
             // found, so each configuration id maps to one list.
-            m_InterfaceListHandler = serverInterfaceListNodeService.TryFindWelratorList(configurationObjectId) ?? serverInterfaceListNodeService.TryCreateEmptyWelratorList(configurationObjectId);
+            m_InterfaceListHandler = serverInterfaceListNodeService.TryFindSimaticList(configurationObjectId) ?? serverInterfaceListNodeService.TryCreateEmptySimaticList(configurationObjectId);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using OpcUaAttributes;
+using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaAttributes;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
@@ -144,7 +144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.WelratorInterface
             // Goes through this adapter's own GetService, which only intercepts
             // IPropertyValidateValue, so the IBrowsable request falls through to the base.
             var rootRow = GetService(typeof(IBrowsable)) as IBrowsable;
-            var checkService = rootRow?.GetService<IWelratorConsistencyCheckService>();
+            var checkService = rootRow?.GetService<ISimaticConsistencyCheckService>();
             return checkService?.FindFaultyNode(nodeId) as UaDataServerNode;
         }
 
@@ -187,7 +187,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.WelratorInterface
             IStructureItem foundStructureItem = null;
             // The result of the Try call is ignored; foundStructureItem stays null when the item
             // is not found.
-            service.TryFindStructuredItemByService(m_ConfigurationObjectId, BaseName(itemToFind), out foundStructureItem);
+            service.TryFindStructuredItemByService(m_ConfigurationObjectId, BaseName(itemToFind), ref foundStructureItem);
 
             return foundStructureItem;
         }

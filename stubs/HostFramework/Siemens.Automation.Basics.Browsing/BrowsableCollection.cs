@@ -15,9 +15,14 @@ namespace Siemens.Automation.Basics.Browsing
         public BrowsableCollection(IEnumerable<IBrowsable> browsables) : base(browsables)
         {
         }
-    
 
-        public BrowsableCollectionBehavior Behavior => BrowsableCollectionBehavior.Normal;
+        public BrowsableCollection(IEnumerable<IBrowsable> browsables, BrowsableCollectionBehavior behavior) : base(browsables)
+        {
+            Behavior = behavior;
+        }
+
+        public BrowsableCollectionBehavior Behavior { get; }
+    
 
         public void Refresh()
         {

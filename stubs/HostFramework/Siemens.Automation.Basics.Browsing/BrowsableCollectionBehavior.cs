@@ -6,7 +6,5 @@ namespace Siemens.Automation.Basics.Browsing
     public enum BrowsableCollectionBehavior
     {
         CollectionBrowsable,
-        CollectionAndIndexer,
-        Normal
     }
 }

@@ -7,6 +7,7 @@ namespace Siemens.Automation.Basics.Browsing
     {
         int Count { get; }
         IBrowsable this[int index] { get; }
+    
         BrowsableCollectionBehavior Behavior { get; }
         void Refresh();
         bool ApplySorter(IBrowsingSorter sorter);

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainer
+    public interface IPropertyContainer : IServiceProvider
     {
         event EventHandler ObjectChanged;
         IPropertyAdapter this[string name] { get; }

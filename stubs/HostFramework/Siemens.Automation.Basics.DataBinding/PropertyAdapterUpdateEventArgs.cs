@@ -12,9 +12,8 @@ namespace Siemens.Automation.Basics.DataBinding
         public PropertyAdapterUpdateEventArgs(params object[] args)
         {
         }
-
+    
         public Siemens.Welrator.PlcLanguages.ModelPL.DOL.DOLModel.PropertyChangedReason PropertyChangedReason { get; set; }
-
         public bool UpdateControlState { get; set; }
     }
 }

@@ -25,21 +25,6 @@ namespace Siemens.Automation.CommonServices
         Success,
         Rejected,
         Modified,
-        FileActionRead,
-        Error,
-        EException,
-        Enabled,
-        None,
-        Normal,
-        OK = Ok,
-        EOk = Ok,
-        ESuccess = SUCCESS,
-        FAILED = Failed,
-        Fail = Failed,
-        EFailed = Failed,
-        CommandFailed = Failed,
-        NOT_OK = Failed,
-        CANCEL = Cancel,
-        CommandCancelled = Cancel
+        FileActionRead
     }
 }

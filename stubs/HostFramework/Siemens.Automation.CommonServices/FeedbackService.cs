@@ -68,9 +68,7 @@ namespace Siemens.Automation.CommonServices
             Respond,
             Yes,
             No,
-            Cancel,
-            OK,
-            B001_No = No
+            Cancel
         }
 
         private class Context : IFeedbackContext

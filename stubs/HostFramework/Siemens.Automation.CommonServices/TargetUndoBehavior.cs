@@ -16,9 +16,6 @@ namespace Siemens.Automation.CommonServices
         DontRecord,
         Default,
         ContainingObject,
-        CommitAsNamedGroup,
-        ParentOnly,
-        TargetSupportsUndoRedo,
-        Trackable
+        CommitAsNamedGroup
     }
 }

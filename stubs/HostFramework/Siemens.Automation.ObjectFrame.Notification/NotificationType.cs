@@ -14,7 +14,5 @@ namespace Siemens.Automation.ObjectFrame.Notification
         SomethingWillChange,
         Transaction,
         Write,
-        Set,
-        Undo
     }
 }

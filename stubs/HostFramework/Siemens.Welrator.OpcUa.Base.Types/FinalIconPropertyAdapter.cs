@@ -22,20 +22,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public object PropertyValue { get; set; }
 
         public void SetValueWithoutCommand(object value) => PropertyValue = value;
-
+    
         public bool ReadOnly => true;
-
         public TypeConverter TypeConverter => null;
-
         public object TypeEditor => null;
-
         public bool Browsable => true;
-
         public bool Enable => false;
-
-
         public object PropertyOwner => Row;
-
         public Type PropertyType => typeof(object);
     }
 }

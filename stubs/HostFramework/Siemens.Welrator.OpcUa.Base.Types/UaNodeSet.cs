@@ -18,7 +18,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             public enum ErrorType
             {
                 NoError,
-                FileNotFound,
                 DuplicateAlias,
                 DuplicateNode,
                 EmptyFile,
@@ -55,7 +54,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public List<UaNode> Roots { get; } = new List<UaNode>();
 
-        public IEnumerable<UaNode> UaNodes => m_Nodes.Values;
+        public IDictionary<string, UaNode> UaNodes => m_Nodes;
 
         public UaDataTypeMapper DatatypeMapper { get; set; }
 

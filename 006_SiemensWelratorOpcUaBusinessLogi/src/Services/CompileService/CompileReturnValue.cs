@@ -1,0 +1,13 @@
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
+{
+    /// <summary>
+    /// result of a compile request
+    /// </summary>
+    public enum CompileReturnValue
+    {
+        OK,
+        NoErrors = OK,
+        ERROR,
+        ErrorCompiling = ERROR
+    }
+}
