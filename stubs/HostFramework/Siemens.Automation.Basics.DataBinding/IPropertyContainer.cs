@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding
 {
-    public interface IPropertyContainer : IServiceProvider
+    public interface IPropertyContainer
     {
         event EventHandler ObjectChanged;
         IPropertyAdapter this[string name] { get; }

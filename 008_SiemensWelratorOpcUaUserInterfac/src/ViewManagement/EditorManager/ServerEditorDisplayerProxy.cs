@@ -7,7 +7,6 @@ using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Welrator.OpcUa.BusinessLogic.Extensions;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller;
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
