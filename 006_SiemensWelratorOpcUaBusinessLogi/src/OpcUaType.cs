@@ -57,8 +57,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             ServerSupportsDiagFunctions = 0x0040,
             NewSubtypes = 0x0080,
             ClientGenerateUdtsForStructs = 0x0100,
-            EditingEnabled,
-            OpcUaServer,
+            EditingEnabled = 0x0200,
+            OpcUaServer = Server,
             SubType_SUPPORTED = NewSubtypes,
             SubTypes = NewSubtypes
         }

@@ -37,6 +37,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Grid
 
         protected abstract object GetProxysService(Type serviceType);
 
+        /// <summary>The adapter of the named property: the real row's once there is one, else the placeholder's.</summary>
+        public Siemens.Automation.Basics.DataBinding.IPropertyAdapter GetPropertyAdapter(string name)
+        {
+            var container = (RealRow as IServiceProvider)?.GetService(typeof(Siemens.Automation.Basics.DataBinding.IPropertyContainer)) as Siemens.Automation.Basics.DataBinding.IPropertyContainer;
+            return container?[name] ?? PropertyContainer?.Get(name);
+        }
+
         public object GetService(Type serviceType)
         {
             return GetProxysService(serviceType);

@@ -50,14 +50,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
             string selection;
             IMessageCell messageCell = ShowFeedback(messageCode, objectName, out selection);
 
-            FeedbackResult.Options feedbackOption = FeedbackResult.Options.NONE;
+            FeedbackResult.Options feedbackOption = FeedbackResult.Options.None;
             if (selection == "Button1")
             {
-                feedbackOption = FeedbackResult.Options.OPTION1;
+                feedbackOption = FeedbackResult.Options.Option1;
             }
             else if (selection == "Button2")
             {
-                feedbackOption = FeedbackResult.Options.OPTION2;
+                feedbackOption = FeedbackResult.Options.Option2;
             }
 
             FeedbackResult feedbackResult = new FeedbackResult(feedbackOption, messageCell);
@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         /// </summary>
         public IFeedbackResult ShowFeedback(FeedbackMessageCodes messageCode)
         {
-            FeedbackResult feedbackResult = new FeedbackResult(FeedbackResult.Options.NONE, m_FeedbackDisplayer.DisplayInfoMessage(messageCode));
+            FeedbackResult feedbackResult = new FeedbackResult(FeedbackResult.Options.None, m_FeedbackDisplayer.DisplayInfoMessage(messageCode));
             return feedbackResult;
         }
         #endregion

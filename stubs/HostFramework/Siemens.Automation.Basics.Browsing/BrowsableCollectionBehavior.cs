@@ -6,5 +6,7 @@ namespace Siemens.Automation.Basics.Browsing
     public enum BrowsableCollectionBehavior
     {
         CollectionBrowsable,
+        Normal,
+        CollectionAndIndexer,
     }
 }

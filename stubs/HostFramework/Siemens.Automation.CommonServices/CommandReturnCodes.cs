@@ -25,6 +25,21 @@ namespace Siemens.Automation.CommonServices
         Success,
         Rejected,
         Modified,
-        FileActionRead
+        FileActionRead,
+        Error,
+        EException = Exception,
+        Enabled,
+        None,
+        Normal,
+        OK = Ok,
+        EOk = Ok,
+        ESuccess = SUCCESS,
+        FAILED = Failed,
+        Fail = Failed,
+        EFailed = Failed,
+        CommandFailed = Failed,
+        NOT_OK = Failed,
+        CANCEL = Cancel,
+        CommandCancelled = Cancel,
     }
 }

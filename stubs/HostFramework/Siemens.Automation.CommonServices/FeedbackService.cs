@@ -68,7 +68,9 @@ namespace Siemens.Automation.CommonServices
             Respond,
             Yes,
             No,
-            Cancel
+            Cancel,
+            OK = Yes,
+            B001_No = No
         }
 
         private class Context : IFeedbackContext

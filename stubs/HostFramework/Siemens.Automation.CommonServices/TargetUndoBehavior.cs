@@ -16,6 +16,9 @@ namespace Siemens.Automation.CommonServices
         DontRecord,
         Default,
         ContainingObject,
-        CommitAsNamedGroup
+        CommitAsNamedGroup,
+        ParentOnly,
+        TargetSupportsUndoRedo,
+        Trackable,
     }
 }

@@ -32,5 +32,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
         UndoRedoDelete = 4194304,
         UndoRedoFinished = 8388608,
         VARIABLETYPE = 16777216,
+        Attribute = 33554432,
+        GetChildren = 67108864,
     }
 }

@@ -14,5 +14,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
         SomethingWillChange,
         Transaction,
         Write,
+        Set,
+        Undo,
     }
 }

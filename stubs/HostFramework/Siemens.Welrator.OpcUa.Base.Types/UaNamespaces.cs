@@ -28,6 +28,12 @@ namespace Siemens.Welrator.OpcUa.Base.Types
                 get { return Uri; }
                 set { Uri = value; }
             }
+
+            /// <summary>The version of the namespace as its defining nodeset states it.</summary>
+            public string VersionInformation { get; set; } = string.Empty;
+
+            /// <summary>The nodeset that defines the namespace; null when the namespace is only used.</summary>
+            public UaNodeSet DefiningNodeSet { get; set; }
         }
 
         private readonly List<string> m_Uris = new List<string> { OpcUaNamespace };

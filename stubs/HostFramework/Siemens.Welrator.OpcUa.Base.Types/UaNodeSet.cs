@@ -18,6 +18,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             public enum ErrorType
             {
                 NoError,
+                FileNotFound,
                 DuplicateAlias,
                 DuplicateNode,
                 EmptyFile,
@@ -53,6 +54,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public UaNamespaces GlobalNamespaces { get; } = new UaNamespaces();
 
         public List<UaNode> Roots { get; } = new List<UaNode>();
+
+        /// <summary>The user namespaces the nodeset uses (the filter names a server interface; the stand-in keeps one table).</summary>
+        public IEnumerable<UaLocalNamespace> GetFilteredNamespaces(string filter) =>
+            GlobalNamespaces.Namespaces.Where(n => n.Index != 0).Select(n => new UaLocalNamespace(n.Uri, n.Index)).ToList();
 
         public IDictionary<string, UaNode> UaNodes => m_Nodes;
 

@@ -101,7 +101,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
             node.SetPropertyValue("BrowseName", RootName);
             node.SetPropertyValue("NodeName", RootName);
             node.SetPropertyValue("LocalData", string.Empty);
-            node.SetPropertyValue("Type", global::Siemens.Welrator.OpcUa.Resources.BusinessLogic.SimaticInterface_NodeType);
+            node.SetPropertyValue("Type", global::Siemens.Welrator.OpcUa.Resources.BusinessLogic.WelratorInterface_NodeType);
             // The true argument marks this row as the root, unlike rows made by
             // OpcUaSimaticRowCreator.Create().
             var root = new OpcUaSimaticGridRow(node, BrowsableGrid, new ServerClipboardRenderer(), m_ServiceProvider, true)

@@ -204,7 +204,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		[CanBeNull]
 		private IInterfaceListHandler FindInterfaceHandler([NotNull] string handlerType)
 		{
-			var factory = new ServerInterfaceListHandlerFactory(m_ConfigurationHandler, m_OpcUaService);
+			IServerInterfaceListHandlerFactory factory = new ServerInterfaceListHandlerFactory(m_ConfigurationHandler, m_OpcUaService);
 			var handlers = factory?.GetServerInterfaceListHandlers(handlerType);
 			if (handlers == null)
 			{
@@ -532,7 +532,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 			{
 				if (string.CompareOrdinal(change.AttributeName, s_AttributeName) == 0)
 				{
-					var nodeHandler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, new GridService(m_View));
+					IWelratorEditorNotificationHandler nodeHandler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, new GridService(m_View));
 					nodeHandler.TopLevelRename(notification.ChangeSet);
 					break;
 				}
@@ -711,7 +711,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				return;
 			}
 
-			var handler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, new GridService(m_View));
+			IWelratorEditorNotificationHandler handler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, new GridService(m_View));
 			handler.UndoRedo(notification.Changeset);
 		}
 
@@ -1051,7 +1051,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		private IWelratorEditorNotificationHandler GetHandlers()
 		{
 			var gridService = new GridService(m_View);
-			var nodeHandler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, gridService);
+			IWelratorEditorNotificationHandler nodeHandler = new SimaticEditorNotificationHandler(m_ConfigurationObjectId, m_OpcUaService, gridService);
 			return nodeHandler;
 		}
 

@@ -27,10 +27,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Data
             m_TextSelection = textSelection;
         }
 
-        public EmtyRowPropertyTextSelection GetEmptyRowTextSelection()
-        {
-            return m_TextSelection;
-        }
+        public EmtyRowPropertyTextSelection GetEmptyRowTextSelection => m_TextSelection;
 
         /// <summary>
         /// No text for NoTextParts; the start-up text for a list that is still empty; else the
