@@ -310,7 +310,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
          // target folder.
          cmd.CommandObjects = command.CommandObjects;
          cmd.Arguments = command.Arguments;
-         IAsyncCommandResult result = m_BlCommandHelper.Execute(cmd);
+         var result = m_BlCommandHelper.Execute(cmd);
 
          // Reads the result straight after Execute and relies on it being available synchronously.
          return result.CommandResult;

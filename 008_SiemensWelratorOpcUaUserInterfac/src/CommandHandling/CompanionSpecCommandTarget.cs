@@ -41,7 +41,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 false);
             progressWindow.Begin();
 
-            IWelratorConsistencyCheckService consistencyCheckService = view.GetService<IWelratorConsistencyCheckService>();
+            ISimaticConsistencyCheckService consistencyCheckService = view.GetService<ISimaticConsistencyCheckService>();
             // If the view offers no check service, nothing runs and the command still reports
             // Done.
             consistencyCheckService?.RunConsistencyCheck();

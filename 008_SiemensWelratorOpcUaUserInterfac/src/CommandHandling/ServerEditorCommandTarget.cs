@@ -517,7 +517,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 		private IView GetActiveView()
 		{
 			IDlcManager dlcManager = base.WorkingContext?.DlcManager;
-			IDlc dlc = dlcManager?.Load("Siemens.Automation.FrameApplication.ActiveViewService");
+			IDlc dlc = dlcManager?.Load("Siemens.Automation.FrameApplication.ActiveViewService") as IDlc;
 			IActiveView activeView = dlc as IActiveView;
 			// The active view is accepted only when it is the server editor view; any other view
 			// yields null, so every command handler here treats a foreign editor as having no view

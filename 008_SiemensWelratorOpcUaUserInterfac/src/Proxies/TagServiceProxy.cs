@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 
         public TagServiceProxy(IDlcManager dlcManager)
         {
-            m_TagService = dlcManager?.Load("Siemens.Automation.DomainServices.TagService");
+            m_TagService = dlcManager?.Load("Siemens.Automation.DomainServices.TagService") as IDlc;
         }
 
         /// <summary>
@@ -167,11 +167,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
         {
             if (serviceType == typeof(IDomainGridObjectFactory))
             {
-                return m_TagService.GetService<IDomainGridObjectFactory>();
+                return (m_TagService as IServiceProvider)?.GetService<IDomainGridObjectFactory>();
             }
             if (serviceType == typeof(ITagService))
             {
-                return m_TagService.GetService<ITagService>();
+                return (m_TagService as IServiceProvider)?.GetService<ITagService>();
             }
             return null;
         }

@@ -3,5 +3,5 @@ using System;
 
 namespace Siemens.Automation.Basics.Browsing
 {
-    public delegate void BrowsableChangedEventHandler(object sender, EventArgs e);
+    public delegate void BrowsableChangedEventHandler(object sender, Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData.BrowsableChangedEventArgs e);
 }

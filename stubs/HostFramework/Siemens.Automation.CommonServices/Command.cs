@@ -30,6 +30,8 @@ namespace Siemens.Automation.CommonServices
         /// <summary>The objects the command marks as changed.</summary>
         public List<Siemens.Automation.ObjectFrame.ICoreObject> AutomarkObjects { get; } = new List<Siemens.Automation.ObjectFrame.ICoreObject>();
 
+        public void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject) => AutomarkObjects.Add(coreObject);
+
         public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) => AutomarkObjects.AddRange(objects);
     }
 }

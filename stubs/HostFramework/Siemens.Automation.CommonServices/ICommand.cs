@@ -9,10 +9,11 @@ namespace Siemens.Automation.CommonServices
     {
         string CommandID { get; }
         IList CommandObjects { get; set; }
-        IDictionary<string, object> Arguments { get; }
+        IDictionary<string, object> Arguments { get; set; }
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }
         void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects);
+        void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
     }
 }

@@ -8,7 +8,7 @@ using System.Linq;
 namespace Siemens.Automation.CommonServices
 {
     /// <summary>A selection kept in memory: the selected objects, the primary one and the object worked on.</summary>
-    public class SelectionProviderBase : ILocalSelectionProvider
+    public class SelectionProviderBase : ILocalSelectionProvider, IEnumerable
     {
         private readonly List<object> m_Selected = new List<object>();
         private object m_PrimarySelection;
@@ -37,6 +37,8 @@ namespace Siemens.Automation.CommonServices
         {
             m_Selected.Add(component);
         }
+
+        public IEnumerator GetEnumerator() => m_Selected.GetEnumerator();
 
         public ICollection GetSelectedComponents()
         {

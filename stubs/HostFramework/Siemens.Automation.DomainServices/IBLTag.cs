@@ -14,5 +14,10 @@ namespace Siemens.Automation.DomainServices
         dynamic Parent { get; set; }
         dynamic Value { get; set; }
         dynamic LogicalAddress { get; set; }
+        string Scope { get; }
+        bool IsReadOnly { get; }
+        bool IsRoot { get; }
+        bool IsStructureReadOnly { get; }
+        string Comment { get; }
     }
 }

@@ -7,5 +7,6 @@ namespace Siemens.Automation.FrameApplication
     {
         dynamic Close(params object[] args);
         dynamic GetFrames(params object[] args);
+        System.Collections.Generic.IList<T> GetFrames<T>() where T : class;
     }
 }

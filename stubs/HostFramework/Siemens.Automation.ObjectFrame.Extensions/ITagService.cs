@@ -7,5 +7,6 @@ namespace Siemens.Automation.ObjectFrame.Extensions
     {
         bool IsDefaultTagTable(ICoreObject tagTable);
         System.Collections.IList FindControllerTargetTags(ICoreObject controllerTarget, object tagType);
+        Siemens.Automation.DomainServices.IBLTag GetRelatedCoreTag(ICoreObject tag);
     }
 }

@@ -119,6 +119,12 @@ namespace Siemens.Automation.UI.Controls.Grid
             DisplayIndentations = false;
         }
 
+        /// <summary>Shows the hierarchy (the indentations) no longer in the named column.</summary>
+        public void RemoveDisplayHierarchy(string columnName)
+        {
+            RemoveDisplayHierarchy();
+        }
+
         /// <summary>Raises the mouse and key events, as a user's clicks on a row would.</summary>
         public void RaiseGridMouseDown(GridMouseEventArgs args) => GridMouseDown?.Invoke(this, args);
 
@@ -136,14 +142,16 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public bool SelectionVisible { get; private set; } = true;
 
+        /// <summary>Shows or hides the selection (written, not read).</summary>
+        public bool SetSelectionVisible
+        {
+            get { return SelectionVisible; }
+            set { SelectionVisible = value; }
+        }
+
         public Selection CreateSelection(params object[] rows)
         {
             return new Selection { SelectionAreaList = new List<object>(rows) };
-        }
-
-        public void SetSelectionVisible(bool visible)
-        {
-            SelectionVisible = visible;
         }
 
         public void ClearSelection()

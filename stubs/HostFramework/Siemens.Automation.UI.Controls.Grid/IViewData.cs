@@ -3,13 +3,12 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public interface IViewData
+    public interface IViewData : IServiceProvider
     {
         dynamic IndexFromRow(params object[] args);
         int GetRowCount();
         object RowFromIndex(int index);
         dynamic ExpandAllRows(params object[] args);
-        dynamic GetService(params object[] args);
         dynamic CollapseAllRows(params object[] args);
     }
 }

@@ -11,5 +11,17 @@ namespace Siemens.Automation.UI.Controls.Grid
         public dynamic Last { get; set; }
         public dynamic Clear(params object[] args) { return null; }
         public dynamic FirstSelectedAreaConsideringDefaultSelection { get; set; }
+
+        /// <summary>The selected areas, one after the other.</summary>
+        public System.Collections.Generic.IEnumerator<dynamic> GetEnumerator()
+        {
+            if (SelectionAreaList is System.Collections.IEnumerable areas)
+            {
+                foreach (var area in areas)
+                {
+                    yield return area;
+                }
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Siemens.Automation.UI.Controls
         public bool ShowPromptText { get; set; }
         public bool ShowUnitText { get; set; }
         public string UnitText { get; set; }
-        public dynamic BorderWidth { get; set; }
+        public BorderWidth BorderWidth { get; set; }
         public dynamic TypeEditorStyle { get; set; }
     }
 }

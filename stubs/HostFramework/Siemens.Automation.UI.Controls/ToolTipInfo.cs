@@ -14,7 +14,7 @@ namespace Siemens.Automation.UI.Controls
         }
 
         public dynamic AutoConnect(params object[] args) { return null; }
-        public event EventHandler ToolTipInfoRequest;
+        public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
         public dynamic ToolTipStandardText { get; set; }
         public dynamic CascadedTipInfo { get; set; }
         public dynamic HelpID { get; set; }

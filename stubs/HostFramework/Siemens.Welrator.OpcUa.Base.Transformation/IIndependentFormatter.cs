@@ -9,6 +9,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
         dynamic State { get; set; }
     
         dynamic ClipboardTypeDescriptors { get; }
-        dynamic GetClipboardObjects(params object[] args);
+        Siemens.Automation.CommonServices.ClipboardService.ITargetClipboardObjectList GetClipboardObjects(params object[] args);
     }
 }

@@ -6,6 +6,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     public interface IIndependentFormatterReadAccess
     {
         dynamic ClipboardTypeDescriptors { get; set; }
-        dynamic GetClipboardObjects(params object[] args);
+        Siemens.Automation.CommonServices.ClipboardService.ITargetClipboardObjectList GetClipboardObjects(params object[] args);
     }
 }

@@ -5,9 +5,9 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public interface IOnlineAccessData
     {
-        dynamic ServerAddress { get; set; }
-        dynamic EndpointDescription { get; set; }
-        dynamic CertificateIdentifier { get; set; }
-        dynamic CertificateLocation { get; set; }
+        string ServerAddress { get; set; }
+        IEndpointDescription EndpointDescription { get; set; }
+        string CertificateIdentifier { get; set; }
+        CertificateLocation CertificateLocation { get; set; }
     }
 }

@@ -90,7 +90,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
         {
             try
             {
-                var allKeys = cmd.Arguments?.AllKeys;
+                var allKeys = cmd.Arguments?.Keys;
                 if (allKeys == null)
                     return null;
 

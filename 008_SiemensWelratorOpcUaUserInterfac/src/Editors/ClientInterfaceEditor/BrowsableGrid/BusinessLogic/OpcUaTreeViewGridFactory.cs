@@ -61,7 +61,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
 
             // The tree has exactly one top row, built from the root data node; its children come
             // lazily from the node's list handler.
-            var opcTreeNode = new OpcTreeNode(rootNode, opcUaTreeView as IBrowsable, new ClientClipboardRenderer());
+            var opcTreeNode = new OpcTreeNode(rootNode as IDataNode, opcUaTreeView as IBrowsable, new ClientClipboardRenderer());
 
             // Inserted at index 0, which is the row whose collapse marks the whole grid as
             // collapsed.
@@ -186,7 +186,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
 			{
 				return null;
 			}
-			var gridSupportOptions = new GridTreeViewSupport.GridTreeViewSupportOptions(m_View, m_OpcUaEditorGrid.GetCollection(), m_OpcUaEditorGrid as IBrowsableProvider);
+			var gridSupportOptions = new GridSupport.GridTreeViewSupport.GridTreeViewSupportOptions(m_View, m_OpcUaEditorGrid.GetCollection(), m_OpcUaEditorGrid as IBrowsableProvider);
 			return new GenericEditorCreatorProvider(gridSupportOptions);
 		}
 

@@ -7,6 +7,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 	using static Siemens.Welrator.OpcUa.Resources.BusinessLogic;
 	using static Siemens.Welrator.OpcUa.Resources.MainEditor;
 	using static Siemens.Welrator.OpcUa.Resources.ServerEditor;
+	using ServerEditor = Siemens.Welrator.OpcUa.Resources.ServerEditor;
 	using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.BrowsableGrid.GridSupport.CellDescriptionFactories;
 	using Siemens.Welrator.OpcUa.BusinessLogic;
 	using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
