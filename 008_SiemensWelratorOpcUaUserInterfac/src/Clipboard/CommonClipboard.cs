@@ -24,6 +24,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
         protected readonly object m_Table;
         protected readonly IGrid m_Grid;
         protected readonly IBrowsableExtension m_BrowsableFinder;
+        protected readonly RowCreator m_RowCreator;
 
         public CommonClipboard(IServiceProvider serviceProvider)
         {
@@ -32,6 +33,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
             m_BrowsableFinder = serviceProvider?.GetService(typeof(IBrowsableExtension)) as IBrowsableExtension;
             m_Table = serviceProvider?.GetService(typeof(IBrowsableGrid));
             m_TypeOfModel = m_Table?.GetType();
+            m_RowCreator = serviceProvider?.GetService(typeof(RowCreator)) as RowCreator;
         }
 
         /// <summary>
@@ -107,6 +109,19 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
                 new DragDropHandler(m_Grid, m_BrowsableFinder, false, false).ObjectsToDrop(utility, args, out object dropped);
                 return dropped as IEnumerable<IClipboardFormattable> ?? new List<IClipboardFormattable>();
             }
+        }
+
+        /// <summary>
+        /// Inserts the clipboard text as new rows; nothing happens when the view creates no rows
+        /// from text.
+        /// </summary>
+        protected CommandResult PasteInsertText(IClipboardUtility utility, ICommand command)
+        {
+            if (m_RowCreator == null)
+            {
+                return new CommandResult(CommandReturnCodes.DidNothing);
+            }
+            return new InsertTextStandard(m_Grid, m_BrowsableFinder, m_RowCreator).Insert(utility, command);
         }
 
         public void Dispose()

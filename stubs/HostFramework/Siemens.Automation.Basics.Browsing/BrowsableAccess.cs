@@ -13,6 +13,12 @@ namespace Siemens.Automation.Basics.Browsing
                 ?? (browsable as IServiceProvider)?.GetService(typeof(IPropertyContainer)) as IPropertyContainer;
         }
 
+        /// <summary>All related objects (children) of the browsable, unfiltered and unsorted.</summary>
+        public static IBrowsableCollection GetRelatedObjects(this IBrowsable browsable)
+        {
+            return browsable?.GetRelatedObjects(null, null, null, null, BrowsableCollectionBehavior.CollectionBrowsable);
+        }
+
         /// <summary>The adapter of one property, or null when the browsable holds no such property.</summary>
         public static IPropertyAdapter PropertyAdapter(this IBrowsable browsable, string propertyName)
         {

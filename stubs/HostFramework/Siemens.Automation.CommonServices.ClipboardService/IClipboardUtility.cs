@@ -6,7 +6,7 @@ namespace Siemens.Automation.CommonServices.ClipboardService
     public interface IClipboardUtility : IDisposable, IServiceProvider
     {
         dynamic ClipboardService { get; }
-        dynamic Formatter { get; set; }
+        Siemens.Welrator.OpcUa.Base.Transformation.IIndependentFormatter Formatter { get; set; }
         dynamic FormatterCache { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Siemens.Automation.CommonServices
     public interface IIconService
     {
         dynamic Merge(params object[] args);
+        /// <summary>The image as it shows for an inactive (disabled) element.</summary>
+        Siemens.Automation.Basics.ImageResource Inactive(Siemens.Automation.Basics.ImageResource image);
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IContextMenu
+    public interface IContextMenu : System.Collections.IEnumerable
     {
     }
 }

@@ -17,5 +17,21 @@ namespace Siemens.Automation.UI.Controls.Grid
         public dynamic HitTest(params object[] args) { return null; }
         public bool AllowDrag { get; set; }
         public dynamic ColumnHeader { get; set; }
+
+        /// <summary>Services the grid offers: registered ones (copy and paste handlers, ...), else itself.</summary>
+        public System.Collections.Generic.Dictionary<Type, object> Services { get; } = new System.Collections.Generic.Dictionary<Type, object>();
+
+        public new object GetService(Type serviceType)
+        {
+            if (serviceType == null)
+            {
+                return null;
+            }
+            if (Services.TryGetValue(serviceType, out object service))
+            {
+                return service;
+            }
+            return serviceType.IsInstanceOfType(this) ? this : base.GetService(serviceType);
+        }
     }
 }

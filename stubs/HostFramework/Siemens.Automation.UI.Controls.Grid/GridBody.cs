@@ -36,7 +36,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public List<object> Rows { get; } = new List<object>();
 
-        public object ScrollManager => null;
+        public IGridScrolling ScrollManager => null;
 
         public event EventHandler<GridMouseEventArgs> GridMouseDown;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public interface IBarItemCollection
+    public interface IBarItemCollection : System.Collections.IEnumerable
     {
     }
 }

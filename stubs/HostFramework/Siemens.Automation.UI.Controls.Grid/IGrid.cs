@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public interface IGrid : IGridElementAccess
+    public interface IGrid : IGridElementAccess, IServiceProvider
     {
         SelectionManager SelectionManager { get; }
         dynamic Columns { get; set; }

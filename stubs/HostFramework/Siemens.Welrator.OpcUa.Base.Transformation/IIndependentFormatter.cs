@@ -6,9 +6,11 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     public interface IIndependentFormatter
     {
         dynamic GetVersionIndependentReadAccess(params object[] args);
+        /// <summary>Puts one object on the clipboard in the given role.</summary>
+        void Add(object formattable, object role, object extendedRoleData);
         dynamic State { get; set; }
     
-        dynamic ClipboardTypeDescriptors { get; }
+        System.Collections.Generic.IList<object> ClipboardTypeDescriptors { get; }
         Siemens.Automation.CommonServices.ClipboardService.ITargetClipboardObjectList GetClipboardObjects(params object[] args);
     }
 }

@@ -17,7 +17,7 @@ namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
         public dynamic DiscoverCommand { get; set; }
         public dynamic ConnectCommand { get; set; }
         public bool SuppressCpuSpecificWarnings { get; set; }
-        public dynamic OnlineAccessData { get; set; }
+        public Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessData OnlineAccessData { get; set; }
         public dynamic SaveOnlineAccessData(params object[] args) { return null; }
         public dynamic AssociatedCoreObject { get; set; }
     }

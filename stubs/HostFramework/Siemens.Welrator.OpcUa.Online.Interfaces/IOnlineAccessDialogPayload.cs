@@ -7,7 +7,7 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
     {
         dynamic DiscoverCommand { get; set; }
         dynamic ConnectCommand { get; set; }
-        dynamic OnlineAccessData { get; set; }
+        IOnlineAccessData OnlineAccessData { get; set; }
         dynamic AssociatedCoreObject { get; set; }
         dynamic SaveOnlineAccessData(params object[] args);
     }

@@ -11,6 +11,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Control
 using Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Proxy;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
+using Siemens.Welrator.OpcUa.BusinessLogic;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 {

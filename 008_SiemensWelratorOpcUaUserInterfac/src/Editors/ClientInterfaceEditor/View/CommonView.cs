@@ -41,7 +41,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
-using Label = Siemens.Automation.UI.Controls.Label;
+using Label = System.Windows.Forms.Label;
 using Siemens.Welrator.Lang.Model.BasicTypes;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

@@ -108,12 +108,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
         private static bool HasListADictionary([NotNull] IInterfaceListHandler handler)
         {
-            return BusinessLogic.Services.NodeServices.SimaticElementsNodeService.HasDictionaries(handler);
+            return global::Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.SimaticElementsNodeService.HasDictionaries(handler);
         }
 
         private static bool HasListDataNodes([NotNull] IInterfaceListHandler handler)
         {
-            return BusinessLogic.Services.NodeServices.SimaticElementsNodeService.HasPlainListDataNodes(handler);
+            return global::Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.SimaticElementsNodeService.HasPlainListDataNodes(handler);
         }
 
         private void CreateChildRowsForDataNodes([NotNull] IDataNode rootNode, [NotNull] IBrowsable parent)

@@ -1,7 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 
-namespace Siemens.Automation.UI.Controls.Grid
+namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface IClipboardService
     {
