@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
             {
                 return null;
             }
-            return ((grid[0] as CommonGridRow)?.DataNode as UaDataServerNode)?.UaNodeSet as UaNodeSet;
+            return ((grid.GetCollection()?[0] as CommonGridRow)?.DataNode as UaDataServerNode)?.UaNodeSet as UaNodeSet;
         }
 
         public void ClearGrid()

@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                 return null;
             }
 
-            var indexToSelect = EvaluateIndex(greatestIndex, browsableCollection);
+            var indexToSelect = EvaluateIndex(greatestIndex, browsableCollection.Cast<object>().ToList());
 
             // Guards small collections. With Count 1 the evaluated index can be -2, and with Count
             // 2 it is -1.

@@ -27,5 +27,11 @@ namespace Siemens.Automation.Basics.Extensions
         {
             return first != null && second != null && first.SequenceEqual(second);
         }
+
+        /// <summary>True when both paths hold the same values in the same order.</summary>
+        public static bool Equal(this uint[] first, System.Collections.Generic.IReadOnlyList<uint> second)
+        {
+            return first != null && second != null && first.SequenceEqual(second);
+        }
     }
 }

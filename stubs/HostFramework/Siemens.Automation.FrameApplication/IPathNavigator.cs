@@ -5,5 +5,7 @@ namespace Siemens.Automation.FrameApplication
 {
     public interface IPathNavigator
     {
+        /// <summary>Builds the navigation path (breadcrumb) of the object.</summary>
+        void Create(Siemens.Automation.Basics.Browsing.IBrowsable target);
     }
 }

@@ -35,7 +35,12 @@ namespace Siemens.Automation.ObjectFrame
     }
 
     /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
-    public sealed class CoreTransaction : System.IDisposable
+    public sealed class CoreTransaction : Transaction
+    {
+    }
+
+    /// <summary>A transaction: committed once, disposed after.</summary>
+    public class Transaction : System.IDisposable
     {
         public bool Committed { get; private set; }
 

@@ -7,5 +7,7 @@ namespace Siemens.Welrator.Lang.API.TypeSystem
     {
     
         dynamic GetOnlineState(params object[] args);
+        /// <summary>Raised when a device goes online or offline.</summary>
+        event EventHandler OnlineStateChanged;
     }
 }

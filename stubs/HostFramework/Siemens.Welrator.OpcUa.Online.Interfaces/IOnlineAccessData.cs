@@ -9,5 +9,7 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
         IEndpointDescription EndpointDescription { get; set; }
         string CertificateIdentifier { get; set; }
         CertificateLocation CertificateLocation { get; set; }
+        /// <summary>Names the session the access data are used for.</summary>
+        void SetSessionName(string sessionName);
     }
 }

@@ -7,6 +7,8 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
     public interface IOpcUaCommunicationService
     {
         dynamic Disconnect(params object[] args);
+        /// <summary>Connects to the server of the endpoint.</summary>
+        void Connect(IEndpointDescription endpointDescription);
         dynamic CurrentNodeSet { get; set; }
         dynamic IsConnected(params object[] args);
         dynamic BrowseObjects(params object[] args);

@@ -186,7 +186,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 
 			// The whole tree hangs off a single root row at index 0, built for the current
 			// configuration object id.
-			grid.Insert(0, new OpcTreeNode(treeNodeHandlerService.CreateRootNode(ConfigurationObjectId) as IDataNode, grid as IBrowsable, new ClientClipboardRenderer()));
+			grid.Insert(0, new OpcTreeNode(treeNodeHandlerService.CreateRootNode(ConfigurationObjectId) as global::Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode, grid as IBrowsable, new ClientClipboardRenderer()));
 			RefreshNodes();
 
 			grid.Refresh();

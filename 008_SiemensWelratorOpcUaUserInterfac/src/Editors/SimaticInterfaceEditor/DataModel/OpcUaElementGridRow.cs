@@ -6,6 +6,7 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices.ClipboardService;
 using JetBrains.Annotations;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.Extensions;
 using Siemens.Welrator.OpcUa.BusinessLogic;
 using Siemens.Welrator.OpcUa.BusinessLogic.Grid;
 using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;

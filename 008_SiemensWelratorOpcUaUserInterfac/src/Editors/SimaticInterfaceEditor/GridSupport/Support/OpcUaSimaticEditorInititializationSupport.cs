@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Extensions;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData;
