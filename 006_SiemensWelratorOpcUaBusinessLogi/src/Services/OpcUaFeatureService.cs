@@ -1,37 +1,45 @@
-using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 {
     /// <summary>
-    /// Tells which OPC UA features a controller supports. Every controller of this product line
-    /// supports server and client, subtypes, UDT generation for structures and editing; structures
-    /// and methods are no errors.
+    /// The OPC UA features of a controller: the controller's attribute "OpcUaFeatures" (the flag
+    /// bits of <see cref="OpcUaFeatures.Feature"/>) when it has one, else the features of a current
+    /// controller (server, client, container download, new subtypes, UDTs for client structures).
     /// </summary>
-    public class OpcUaFeatureService : IOpcUaFeatureService
+    internal class OpcUaFeatureService : IOpcUaFeatureService
     {
-        internal const OpcUaFeatures.Feature s_ControllerFeatures =
-            OpcUaFeatures.Feature.Server | OpcUaFeatures.Feature.Client | OpcUaFeatures.Feature.ServerContainerDownload
-            | OpcUaFeatures.Feature.ServerSupportsDiagViaOms | OpcUaFeatures.Feature.ServerSupportsDiagFunctions
-            | OpcUaFeatures.Feature.NewSubtypes | OpcUaFeatures.Feature.ClientGenerateUdtsForStructs
-            | OpcUaFeatures.Feature.EditingEnabled;
+        internal const OpcUaFeatures.Feature DefaultFeatures =
+            OpcUaFeatures.Feature.Server | OpcUaFeatures.Feature.Client | OpcUaFeatures.Feature.ServerContainerDownload |
+            OpcUaFeatures.Feature.NewSubtypes | OpcUaFeatures.Feature.ClientGenerateUdtsForStructs;
 
-        public OpcUaFeatureService(IWorkingContext workingContext)
+        public OpcUaFeatureService()
         {
-            WorkingContext = workingContext;
         }
 
-        public IWorkingContext WorkingContext { get; }
+        /// <summary>The service as the user interface creates it, for its working context.</summary>
+        public OpcUaFeatureService(Siemens.Automation.Basics.IWorkingContext workingContext)
+        {
+        }
 
-        /// <summary>No features without a controller.</summary>
         public OpcUaFeatures.Feature GetAllFeatures(ICoreObject controllerTarget)
         {
-            return controllerTarget == null ? OpcUaFeatures.Feature.None : s_ControllerFeatures;
+            if (controllerTarget == null)
+            {
+                return OpcUaFeatures.Feature.None;
+            }
+            object value = (controllerTarget as CoreObject)?.GetAttribute("OpcUaFeatures");
+            if (value != null && int.TryParse(value.ToString(), out int bits))
+            {
+                return (OpcUaFeatures.Feature)bits;
+            }
+            return DefaultFeatures;
         }
 
         public bool IsFeatureSupported(ICoreObject controllerTarget, OpcUaFeatures.Feature feature)
         {
-            return feature != OpcUaFeatures.Feature.None && (GetAllFeatures(controllerTarget) & feature) == feature;
+            return (GetAllFeatures(controllerTarget) & feature) == feature;
         }
     }
 }
