@@ -29,6 +29,10 @@ namespace HostRunner
             catch (Exception e)
             {
                 Console.WriteLine("error: " + e.Message);
+                if (Environment.GetEnvironmentVariable("HOSTRUNNER_TRACE") != null)
+                {
+                    Console.WriteLine(e);
+                }
                 return 1;
             }
             finally
