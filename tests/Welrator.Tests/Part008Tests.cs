@@ -13,6 +13,13 @@ namespace Welrator.Tests
             "</object></object></project>";
 
         [Fact]
+        public void U1_EditObjectOpensTheServerEditorWithItsDomainLogic()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U1", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaSimaticReferenceEditorView_1 (OpcUaServerEditorView, ServerInterfaceEditorDomainLogic): Server Interface", result);
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");

@@ -92,6 +92,48 @@ namespace HostRunner.Jobs
             return Describe(Execute(host, command, folder));
         }
 
+        /// <summary>The views the editors open, as the host's view definitions pair them with their domain logic.</summary>
+        private static void DefineViews()
+        {
+            Part();
+            string serverView = Ui + "Editors.ServerInterfaceEditor.View.OpcUaServerEditorView";
+            string serverLogic = Ui + "Editors.ServerInterfaceEditor.Controller.ServerInterfaceEditorDomainLogic";
+            foreach (string id in new[] { "OpcUaServerEditorView", "OpcUaSimaticReferenceEditorView_1", "OpcUaSimaticCompanionSpecEditorView_1", "OpcUaSimaticImportEditorView" })
+            {
+                Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DefineView(id, serverView, serverLogic);
+            }
+            string welratorLogic = Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
+            Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DefineView("OpcUaWelratorEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", welratorLogic);
+            Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DefineView("OpcUaWelratorEditorView_2", Ui + "Editors.SimaticInterfaceEditor.View.OpcUaSimaticElementsView", welratorLogic);
+            Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DefineView("OpcUaSimaticCompanionSpecEditorView_2", Ui + "Editors.SimaticInterfaceEditor.View.OpcUaSimaticElementsView", welratorLogic);
+        }
+
+        /// <summary>The frames the view manager shows, one line each.</summary>
+        private static string Frames(Host host)
+        {
+            var manager = (Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc)host.WorkingContext.DlcManager.Load(Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DlcId);
+            return string.Join(Environment.NewLine, manager.Groups.SelectMany(g => g.Frames).Select(f =>
+                "frame " + f.Id + " (" + f.View.GetType().Name + ", " + (f.DomainLogic?.GetType().Name ?? "no domain logic") + "): " + Lay(f.FrameControl, (string)(f.ShortCaption?.ToString() ?? string.Empty))));
+        }
+
+        /// <summary>Runs a command of the part's editor displayer on a project object.</summary>
+        private static CommandResult Display(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
+        {
+            DefineViews();
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(Ui + "ViewManagement.EditorManager.OpcUaEditorDisplayer");
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
+            return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
+        }
+
+        [Job("U1", "<server folder>   add a server configuration and open its editor (Application.EditObject)")]
+        private static object OpenEditor(Host host, string[] args)
+        {
+            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
+            var configuration = (CoreObject)created.ReturnValue;
+            CommandResult shown = Display(host, "Application.EditObject", configuration);
+            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+        }
+
         [Job("U16", "[steps]   a progress window with steps, and the two-option feedback control answering with the second option")]
         private static object ProgressAndFeedback(Host host, string[] args)
         {

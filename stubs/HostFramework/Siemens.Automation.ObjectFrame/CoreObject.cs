@@ -10,7 +10,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable
+    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Automation.FrameApplication.ICoreObjectEvents
     {
         #region IBrowsable (in the host every core object is browsable)
 
@@ -36,6 +36,12 @@ namespace Siemens.Automation.ObjectFrame
         }
 
         public string TypeName { get; }
+
+        /// <summary>Raised when the object is deleted from the project.</summary>
+        public event EventHandler<Siemens.Automation.ObjectFrame.Events.CoreObjectEventArgs> ObjectDeletedEvent;
+
+        /// <summary>Raised when an attribute of the object changes.</summary>
+        public event EventHandler<Siemens.Automation.ObjectFrame.Events.ObjectChangedEventArgs> ObjectChangedEvent;
 
         public string Name { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class Grid : System.Windows.Forms.Control, IGrid, IGridStructure
+    public class Grid : System.Windows.Forms.Control, IGrid, IGridStructure, IGridOperation
     {
         public System.Windows.Forms.Control BaseControl => Body.BaseControl;
         public GridBody Body { get; } = new GridBody();

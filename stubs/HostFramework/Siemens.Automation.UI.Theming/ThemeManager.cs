@@ -3,8 +3,13 @@ using System;
 
 namespace Siemens.Automation.UI.Theming
 {
+    /// <summary>The theme of the application: the stand-in has one, with the system's fonts and colours.</summary>
     public class ThemeManager
     {
-        public static dynamic Instance { get; set; }
+        public static dynamic Instance { get; set; } = new ThemeManager();
+
+        public Theme DefaultTheme { get; } = new Theme();
+
+        public Theme GetTheme() => DefaultTheme;
     }
 }
