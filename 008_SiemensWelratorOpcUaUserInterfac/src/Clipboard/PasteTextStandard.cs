@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
         /// </summary>
         public CommandResult Insert(IGrid grid, IClipboardUtility utility, ICommand command, RowCreator rowCreator)
         {
-            CommandResult result = new CommandResult(CommandReturnCodes.OK);
+            CommandResult result = new CommandResult(CommandReturnCodes.Ok);
             InsertTextStandard = new InsertTextStandard(grid, BrowsableExtension, rowCreator);
             InsertTextStandard.Insert(utility, command);
             return result;
@@ -71,7 +71,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
 
             if (copyPasteHandler.Paste(utility.FormatterCache) == false)
                 return new CommandResult(CommandReturnCodes.NOT_OK);
-            return new CommandResult(CommandReturnCodes.OK, null);
+            return new CommandResult(CommandReturnCodes.Ok, null);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
         /// </summary>
         public override CommandResult Paste(ICommand command, Action<IBrowsable> refresh)
         {
-            CommandResult commandResult = new CommandResult(CommandReturnCodes.OK);
+            CommandResult commandResult = new CommandResult(CommandReturnCodes.Ok);
 
             var container = CopyPasteUtilities.IsCutOperation(m_WorkingContext, m_TypeOfModel, out var sourceSite);
             bool isSourceAndDestinationEqual = object.Equals(m_Table, sourceSite);

@@ -79,7 +79,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         /// </summary>
         CommandResult ICommandTarget.Execute(ICommand command)
         {
-            CommandResult commandResult = new CommandResult(CommandReturnCodes.EOk);
+            CommandResult commandResult = new CommandResult(CommandReturnCodes.Ok);
             if (command.CommandID == s_ScanForAccessibleDevicesCommandId)
             {
                 IOnlineAccessData accessData = command.CommandObjects[0] as IOnlineAccessData;

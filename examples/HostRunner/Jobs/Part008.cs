@@ -134,6 +134,25 @@ namespace HostRunner.Jobs
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
 
+        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck)")]
+        private static object ServerEditor(Host host, string[] args)
+        {
+            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
+            var configuration = (CoreObject)created.ReturnValue;
+            Display(host, "Application.EditObject", configuration);
+            var manager = (Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc)host.WorkingContext.DlcManager.Load(Siemens.Automation.FrameApplication.ViewManager.ViewManagerDlc.DlcId);
+            var frame = manager.Groups.SelectMany(g => g.Frames).First();
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            var lines = new System.Collections.Generic.List<string> { "editor " + frame.Id + " of " + configuration.Name };
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaServerEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
         [Job("U16", "[steps]   a progress window with steps, and the two-option feedback control answering with the second option")]
         private static object ProgressAndFeedback(Host host, string[] args)
         {

@@ -8,7 +8,17 @@ namespace Siemens.Automation.Basics
         {
             Parent = parent;
             DlcManager = new DlcManager(this);
+            if (parent == null)
+            {
+                s_Current = this;
+            }
         }
+
+        [System.ThreadStatic]
+        private static WorkingContext s_Current;
+
+        /// <summary>The root working context created last on this thread: the one the host (or a test) runs in.</summary>
+        public static WorkingContext Current => s_Current;
 
         public IDlcManager DlcManager { get; }
 

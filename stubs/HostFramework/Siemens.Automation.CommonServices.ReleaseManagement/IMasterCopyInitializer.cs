@@ -1,12 +1,13 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
+    /// <summary>What the library shows for a new master copy: its name and its image.</summary>
     public interface IMasterCopyInitializer
     {
-        dynamic SetBitmapImage(params object[] args);
-        dynamic SetName(params object[] args);
-        dynamic SetResourceImage(params object[] args);
+        void SetBitmapImage(System.Drawing.Bitmap bitmap);
+
+        void SetName(string name);
+
+        void SetResourceImage(string assemblyName, string resourceType, string imageId);
     }
 }

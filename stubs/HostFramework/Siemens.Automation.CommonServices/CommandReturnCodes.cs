@@ -19,7 +19,6 @@ namespace Siemens.Automation.CommonServices
         Successful,
         SUCCESS,
         Exception,
-        Succeeded,
         NotExecuted,
         Failed,
         Success,
@@ -31,8 +30,6 @@ namespace Siemens.Automation.CommonServices
         Enabled,
         None,
         Normal,
-        OK = Ok,
-        EOk = Ok,
         ESuccess = SUCCESS,
         FAILED = Failed,
         Fail = Failed,
@@ -41,5 +38,8 @@ namespace Siemens.Automation.CommonServices
         NOT_OK = Failed,
         CANCEL = Cancel,
         CommandCancelled = Cancel,
+
+        /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
+        Succeeded = Ok
     }
 }

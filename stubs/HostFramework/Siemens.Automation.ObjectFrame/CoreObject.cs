@@ -10,8 +10,29 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Automation.FrameApplication.ICoreObjectEvents
+    public class CoreObject : ICoreObject, Siemens.Automation.Basics.IWorkingContextProvider, Siemens.Automation.Basics.Browsing.IBrowsable, Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector, Siemens.Automation.FrameApplication.ICoreObjectEvents
     {
+        private readonly Dictionary<int, object> m_BusinessLogic = new Dictionary<int, object>();
+
+        /// <summary>The business logic object connected under the service id (cookie), or null.</summary>
+        dynamic Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector.GetBusinessLogic(params object[] args)
+        {
+            return args.Length > 0 && args[0] is int id && m_BusinessLogic.TryGetValue(id, out object logic) ? logic : null;
+        }
+
+        /// <summary>Connects a business logic object under a service id (cookie).</summary>
+        dynamic Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.IBusinessLogicConnector.SetBusinessLogic(params object[] args)
+        {
+            if (args.Length > 1 && args[0] is int id)
+            {
+                m_BusinessLogic[id] = args[1];
+            }
+            return null;
+        }
+
+        /// <summary>The working context the object is used in: the host's.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext => Siemens.Automation.Basics.WorkingContext.Current;
+
         #region IBrowsable (in the host every core object is browsable)
 
         public bool IsLink => false;
@@ -129,7 +150,7 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return Parent != null ? new ICoreObject[] { Parent } : new ICoreObject[0];
             }
-            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.TypeName == kind.Item2));
+            return Children.Where(c => !c.IsDeleted && (kind.Item2 == null || c.IsTypeOf(kind.Item2)));
         }
 
         /// <summary>This object and all objects below it.</summary>
@@ -208,8 +229,21 @@ namespace Siemens.Automation.ObjectFrame
 
         public void SetName(string name) => Name = name;
 
-        /// <summary>The object a reference stands for; the in-memory project holds no references, so the object itself.</summary>
-        public ICoreObject GetTarget() => this;
+        /// <summary>
+        /// The target (device) the object belongs to: the nearest of the object and its ancestors that is a
+        /// controller ("Plc"); an object in no controller is its own target.
+        /// </summary>
+        public ICoreObject GetTarget()
+        {
+            for (CoreObject current = this; current != null; current = current.Parent)
+            {
+                if (current.IsTypeOf("Plc"))
+                {
+                    return current;
+                }
+            }
+            return this;
+        }
 
         /// <summary>Whether the type name is the given full name or its last part.</summary>
         public bool IsTypeOf(string typeName)

@@ -66,8 +66,11 @@ namespace Siemens.Automation.ObjectFrame
         [ThreadStatic]
         private static List<Tuple<CoreObject, string, string>> namedLinks;
 
-        /// <summary>The project read last: the one the host has open.</summary>
-        public static CoreProject Current { get; private set; }
+        [ThreadStatic]
+        private static CoreProject s_Current;
+
+        /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
+        public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
 
         /// <summary>Finds the project's objects by id or guid.</summary>
         public ICoreContext Context { get; private set; }

@@ -112,6 +112,24 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                         parents.Add(Tuple.Create(node, instance.UaParentId));
                     }
                 }
+                if (node is UaVariable variable)
+                {
+                    variable.AccessLevel = uint.TryParse((string)element.Attribute("AccessLevel"), out uint accessLevel) ? accessLevel : 1u;
+                    variable.ValueRank = int.TryParse((string)element.Attribute("ValueRank"), out int valueRank) ? valueRank : -1;
+                    variable.IsArray = variable.ValueRank >= 0;
+                    variable.ArrayDimensions = (string)element.Attribute("ArrayDimensions");
+                    variable.HasArrayDimensions = variable.ArrayDimensions != null;
+                    variable.MinimumSamplingInterval = double.TryParse((string)element.Attribute("MinimumSamplingInterval"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double interval) ? interval : 0;
+                }
+                if (node is UaObject uaObject)
+                {
+                    uaObject.EventNotifier = byte.TryParse((string)element.Attribute("EventNotifier"), out byte notifier) ? notifier : (byte)0;
+                    uaObject.IsFolder = node.TypeDefinitionRef?.RefNodeId?.ToString() == "i=61";
+                }
+                if (node is UaMethod method)
+                {
+                    method.Executable = (string)element.Attribute("Executable") != "false";
+                }
                 if (node is UaType type)
                 {
                     type.IsAbstract = (string)element.Attribute("IsAbstract") == "true";

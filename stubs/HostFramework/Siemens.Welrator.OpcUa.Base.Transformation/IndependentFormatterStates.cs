@@ -1,10 +1,10 @@
 // Part of the stand-in for the host framework.
-using System;
-
 namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
-    public class IndependentFormatterStates
+    /// <summary>The state of the clipboard's formatter.</summary>
+    public enum IndependentFormatterStates
     {
-        public static dynamic ClipboardOpen { get; set; }
+        ClipboardClosed,
+        ClipboardOpen,
     }
 }

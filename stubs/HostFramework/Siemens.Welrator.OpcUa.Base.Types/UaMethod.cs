@@ -10,7 +10,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
 
-        public dynamic Executable { get; set; }
+        public bool Executable { get; set; } = true;
         public dynamic Extension { get; set; }
         public UaVariable InputArguments { get; set; }
 

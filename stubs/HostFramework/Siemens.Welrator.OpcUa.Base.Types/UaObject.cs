@@ -12,9 +12,9 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
 
         public dynamic DisplayNames { get; set; }
-        public dynamic EventNotifier { get; set; }
+        public byte EventNotifier { get; set; }
         public dynamic Extension { get; set; }
         public List<UaReference> FindReferences(NodeId referenceType) => References.Where(r => referenceType == null || referenceType.Equals(r.ReferenceType)).ToList();
-        public dynamic IsFolder { get; set; }
+        public bool IsFolder { get; set; }
     }
 }

@@ -30,7 +30,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             ReadWrite = 8192,
             Readable = 16384,
         }
-        public dynamic AccessLevel { get; set; }
+        public uint AccessLevel { get; set; } = 1;
         public List<Argument> Arguments { get; } = new List<Argument>();
         public dynamic ArrayDimensions { get; set; }
         public dynamic DataTypeId { get; set; }
@@ -38,13 +38,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public static dynamic GetEnumAccessLevelT(params object[] args) => null;
         public dynamic GetExtensions(params object[] args) => null;
         public dynamic GetLocalDataExtension(params object[] args) => null;
-        public dynamic HasArrayDimensions { get; set; }
+        public bool HasArrayDimensions { get; set; }
         public bool IsArgument { get; set; }
-        public dynamic IsArray { get; set; }
-        public dynamic IsStructure { get; set; }
-        public dynamic MinimumSamplingInterval { get; set; }
+        public bool IsArray { get; set; }
+        public bool IsStructure { get; set; }
+        public double MinimumSamplingInterval { get; set; }
         public dynamic SimaticTypeDisplayStr { get; set; }
-        public dynamic ValueRank { get; set; }
+        public int ValueRank { get; set; } = -1;
         public List<Variant> Values { get; } = new List<Variant>();
         public dynamic WelratorExtensionInformation { get; set; }
         public dynamic WelratorTypeDisplayStr { get; set; }
