@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
                 copyPasteHandler.ShowCannotProvideCopyDataMessageBox();
             }
 
-            return copyTextResult ? new CommandResult(CommandReturnCodes.NoError) : new CommandResult(CommandReturnCodes.CommandCancelled);
+            return copyTextResult ? new CommandResult(CommandReturnCodes.NoError) : new CommandResult(CommandReturnCodes.Cancel);
         }
 
         /// <summary>

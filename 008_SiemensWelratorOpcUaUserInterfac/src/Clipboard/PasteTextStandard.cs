@@ -67,10 +67,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
             // A paste the handler refuses yields NOT_OK without calling Paste, so nothing is
             // modified.
             if (!CanPasteTextual(copyPasteHandler, utility))
-                return new CommandResult(CommandReturnCodes.NOT_OK, null);
+                return new CommandResult(CommandReturnCodes.Failed, null);
 
             if (copyPasteHandler.Paste(utility.FormatterCache) == false)
-                return new CommandResult(CommandReturnCodes.NOT_OK);
+                return new CommandResult(CommandReturnCodes.Failed);
             return new CommandResult(CommandReturnCodes.Ok, null);
         }
     }

@@ -170,11 +170,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 				{
 					// Cancelling the overwrite question returns CANCEL without opening the file
 					// dialog and without setting the command's result.
-					return new CommandResult(CommandReturnCodes.CANCEL);
+					return new CommandResult(CommandReturnCodes.Cancel);
 				}
 			}
 			string importFileName = GetImportFileName();
-			CommandReturnCodes commandReturnCodes = CommandReturnCodes.FAILED;
+			CommandReturnCodes commandReturnCodes = CommandReturnCodes.Failed;
 			// A cancelled or empty file selection is reported as FAILED and stored on the command,
 			// unlike the overwrite cancel above.
 			if (string.IsNullOrEmpty(importFileName))

@@ -86,7 +86,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 
                     // Any return code other than EException, including EFailed, is treated as
                     // success here.
-                    if (result.ReturnCode != CommandReturnCodes.EException)
+                    if (result.ReturnCode != CommandReturnCodes.Exception)
                     {
                         displayer?.LogMessage("ServerInterfaceExportSuccess", null);
                         ShowMessageBoxExportSucceeded(fileDialog);
@@ -115,7 +115,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                     ShowMessageBoxExportFailed();
                 }
             }
-            return new CommandResult(CommandReturnCodes.EFailed);
+            return new CommandResult(CommandReturnCodes.Failed);
         }
 
         #endregion

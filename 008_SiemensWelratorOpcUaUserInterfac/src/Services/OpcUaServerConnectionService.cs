@@ -94,7 +94,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                     {
                         endpoints.ForEach(e => e.EndpointUrl = accessData.ServerAddress);
                     }
-                    CommandResult myCommandResult = new CommandResult(CommandReturnCodes.ESuccess);
+                    CommandResult myCommandResult = new CommandResult(CommandReturnCodes.SUCCESS);
                     // The payload is the endpoint list followed by the servers without discovery
                     // URLs.
                     myCommandResult.ReturnValue = new object[] { endpoints, m_ClientSdkApi.ServersWithoutDiscoveryUrls };
@@ -103,14 +103,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                 }
                 catch (OpcUaCommunicationException eex)
                 {
-                    CommandResult myCommandResult = new CommandResult(CommandReturnCodes.EFailed);
+                    CommandResult myCommandResult = new CommandResult(CommandReturnCodes.Failed);
                     myCommandResult.ReturnValue = eex.StatusCode;
                     command.CommandResult = myCommandResult;
                     commandResult = myCommandResult;
                 }
                 // Overwrites the result code even after a communication failure, so the dialog
                 // must inspect ReturnValue, which then holds the status code.
-                commandResult.ReturnCode = CommandReturnCodes.ESuccess;
+                commandResult.ReturnCode = CommandReturnCodes.SUCCESS;
             }
             else if (command.CommandID == s_OpcUaConnectFromDialogCommandId)
             {
@@ -144,8 +144,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
                 }
                 // Always reports ESuccess, even when no access data was provided and the endpoint
                 // was cleared.
-                commandResult = new CommandResult(CommandReturnCodes.ESuccess); //commandResult has to be a new instance
-                commandResult.ReturnCode = CommandReturnCodes.ESuccess;
+                commandResult = new CommandResult(CommandReturnCodes.SUCCESS); //commandResult has to be a new instance
+                commandResult.ReturnCode = CommandReturnCodes.SUCCESS;
             }
             return commandResult;
         }

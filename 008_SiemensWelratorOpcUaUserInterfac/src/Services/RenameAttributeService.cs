@@ -50,7 +50,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 		public CommandResult RenameAttribute(ICommand command)
 		{
 			// Create the execution result structure we will return to the framework
-			var executionResult = new CommandResult(CommandReturnCodes.CommandFailed);
+			var executionResult = new CommandResult(CommandReturnCodes.Failed);
 			// Dialog UI for renaming is only available for nodes with a parent
 			if (!EvaluateIfNodeHasAParent(command))
 			{

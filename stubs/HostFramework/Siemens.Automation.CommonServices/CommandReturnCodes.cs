@@ -26,18 +26,9 @@ namespace Siemens.Automation.CommonServices
         Modified,
         FileActionRead,
         Error,
-        EException = Exception,
         Enabled,
         None,
         Normal,
-        ESuccess = SUCCESS,
-        FAILED = Failed,
-        Fail = Failed,
-        EFailed = Failed,
-        CommandFailed = Failed,
-        NOT_OK = Failed,
-        CANCEL = Cancel,
-        CommandCancelled = Cancel,
 
         /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
         Succeeded = Ok

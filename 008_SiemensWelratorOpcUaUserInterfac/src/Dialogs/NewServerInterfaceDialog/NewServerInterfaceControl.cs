@@ -206,7 +206,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
             {
                 // Returns Fail, unlike the add command, so the caller removes the object created
                 // by the add step.
-                return new CommandResult(CommandReturnCodes.Fail);
+                return new CommandResult(CommandReturnCodes.Failed);
             }
 
             // The import targets the object that the preceding add command returned.
@@ -375,7 +375,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
                             // On a failed import the newly added interface is deleted, so no
                             // partly imported interface remains, and the dialog is kept open.
                             if (ImportServerInterface(result, (this as IParentControl).ImportedFile).ReturnCode ==
-                                CommandReturnCodes.Fail)
+                                CommandReturnCodes.Failed)
                             {
                                 (result.ReturnValue as ICoreObject)?.Delete();
                                 m_CanClose = false;
