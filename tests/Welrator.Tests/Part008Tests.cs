@@ -27,6 +27,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U6_TheServerEditorRefreshesAndExpandsItsGrid()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U6", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("RefreshGrid: SUCCESS", result);
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS", result);
+        }
+
+        [Fact]
         public void U13_TheDataServiceAndTheResolversAreOffered()
         {
             string result = (string)HostFixture.Start(Project).Run("U13");

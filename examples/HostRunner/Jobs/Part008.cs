@@ -134,7 +134,7 @@ namespace HostRunner.Jobs
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
 
-        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck)")]
+        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid by default)")]
         private static object ServerEditor(Host host, string[] args)
         {
             CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
@@ -144,7 +144,7 @@ namespace HostRunner.Jobs
             var frame = manager.Groups.SelectMany(g => g.Frames).First();
             var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
             var lines = new System.Collections.Generic.List<string> { "editor " + frame.Id + " of " + configuration.Name };
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" };
             foreach (string command in commands)
             {
                 ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaServerEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);

@@ -50,9 +50,14 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             NavigationPath = string.Join(" > ", names);
         }
 
+        /// <summary>Activates the frame: its view becomes the active view.</summary>
         public dynamic Activate(params object[] args)
         {
             IsActive = true;
+            if ((WorkingContext as IWorkingContext)?.DlcManager.Load(typeof(ActiveViewService).FullName) is ActiveViewService service)
+            {
+                service.ActiveView = View;
+            }
             return null;
         }
 
