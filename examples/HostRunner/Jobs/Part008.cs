@@ -26,6 +26,7 @@ namespace HostRunner.Jobs
             // the host registers the command targets of both parts by their DLC ids
             CommandProcessor.RegisterTarget("Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommonCommandTarget");
             CommandProcessor.RegisterTarget(CommandPrefix + "CommonUserInterfaceCommandTarget");
+            Siemens.Automation.CommonServices.SettingsService.SettingsStore.Register();
             return Assembly.Load("Siemens.Welrator.OpcUa.UserInterface");
         }
 

@@ -6,7 +6,7 @@ using Siemens.Automation.Basics;
 namespace Siemens.Automation.FrameApplication.ViewManager
 {
     /// <summary>The frame of one view: its control, caption and state; services come from the view.</summary>
-    public class EditorFrame : IFrame, IEditorFrame, IViewFrame, IPathNavigator
+    public class EditorFrame : IFrame, IEditorFrame, IViewFrame, IPathNavigator, IDialogFrame
     {
         public EditorFrame(string id, IView view, IWorkingContext workingContext)
         {
@@ -36,6 +36,30 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public dynamic ParentFrame { get; set; }
 
         public event EventHandler Closed;
+
+        /// <summary>
+        /// The button a shown dialog is answered with (the stand-in shows no modal window): "OK" unless set
+        /// otherwise.
+        /// </summary>
+        public static string DialogAnswer { get; set; } = "OK";
+
+        public bool CheckBoxState { get; set; }
+
+        public event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
+
+        public dynamic DialogButtons { get; set; } = new System.Collections.Generic.List<DialogFrameButton> { new DialogFrameButton("OK"), new DialogFrameButton("Cancel") };
+
+        public dynamic DialogResult { get; set; }
+
+        /// <summary>Shows the frame as a dialog: its button is pressed at once with <see cref="DialogAnswer"/>.</summary>
+        public dynamic Show(params object[] args)
+        {
+            var result = DialogAnswer == "OK" ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+            var e = new DialogFrameButtonEventArgs { DialogFrameButton = new DialogFrameButton(DialogAnswer), DialogResult = result };
+            ButtonPressed?.Invoke(this, e);
+            DialogResult = e.DialogResult;
+            return (System.Windows.Forms.DialogResult)e.DialogResult;
+        }
 
         /// <summary>The navigation path (breadcrumb) of the frame: the names from the project down to the object.</summary>
         public string NavigationPath { get; private set; }

@@ -3,8 +3,9 @@ using System;
 
 namespace Siemens.Automation.OnlineHelp
 {
+    /// <summary>Creates the provider that shows tool tips and help links for registered controls.</summary>
     public static class TipInfoProviderFactory
     {
-        public static dynamic Create(params object[] args) { return null; }
+        public static dynamic Create(params object[] args) { return new TipInfoProvider(); }
     }
 }

@@ -3,8 +3,12 @@ using System;
 
 namespace Siemens.Automation.UI.Controls
 {
-    public class TextBox : System.Windows.Forms.TextBox
+    public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         public bool DisplayContextMenu { get; set; }
         public dynamic PromptText { get; set; }
         public bool ShouldValidateValue { get; set; }
