@@ -113,5 +113,77 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O20", File("machine.xml", NodeSet), "FixNodeIdWarning, TestRoundTrip");
             Assert.Equal("not converted: 0 bytes", result);
         }
+    
+        [Fact]
+        public void O18_ConvertingAnOlderClientMovesItsServerAddressAndConnectsItsBusinessLogic()
+        {
+            const string project = "<project><object type='Plc' name='PLC_1'><object type='OpcUaClientConfigurationData' name='C'>" +
+                                   "<attribute name='ServerAddress' value='opc.tcp://10.0.0.1:4840'/></object></object></project>";
+            string result = (string)HostFixture.Start(project).Run("O18", "PLC_1/C");
+            Assert.StartsWith("C: converted True, DNSServerAddress opc.tcp://10.0.0.1:4840, ServerAddress '', business logic ClientInterfaceBusinessLogicObject", result);
+        }
+    
+        private const string ModelProject =
+            "<project><object type='Plc' name='PLC_1'>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C'/></object></project>";
+
+        [Fact]
+        public void O19_AMasterCopyOfAServerInterfaceTakesItsNameAndTheIconOfItsSubtype()
+        {
+            Assert.Equal("master copy S with image ICO_PE_OPC_UA_ServerInterface2", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S"));
+        }
+
+        [Fact]
+        public void O19_ASelectionMixingClientAndServerInterfacesGetsNoInitializerData()
+        {
+            Assert.Equal("no initializer data", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S", "PLC_1/C"));
+        }
+    
+        [Fact]
+        public void O16_AScriptCreatesAServerInterfaceAndImportsItsNodeset()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O16", Folder, "Machine", "OpcUa.WelratorInterface", File("machine.xml", NodeSet));
+            Assert.Equal("Ok: " + Folder + "/Machine (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData, subtype OpcUa.WelratorInterface); nodeset of " + NodeSet.Length + " bytes", result);
+        }
+
+        [Fact]
+        public void O16_AScriptGivingABlankNameCreatesNothing()
+        {
+            Host host = HostFixture.Start(Project);
+            Assert.StartsWith("Exception", (string)host.Run("O16", Folder, " ", "OpcUa.WelratorInterface"));
+            Assert.Empty(host.Object(Folder).Children);
+        }
+    
+        private const string TwoControllers =
+            "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "</object></object></object>" +
+            "<object type='Plc' name='B'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></project>";
+
+        [Fact]
+        public void O15_AServerInterfacePastedIntoAnotherControllerKeepsItsNodeset()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O15", "A/UA/Servers/S", "B/UA/Servers", File("machine.xml", NodeSet));
+            Assert.Equal("ServerInterfacePaste Ok: S (OpcUa.WelratorInterface, nodeset of " + NodeSet.Length + " bytes)", result);
+        }
+
+        [Fact]
+        public void O15_APastedServerInterfaceWithoutANodesetIsRemovedAgain()
+        {
+            Host host = HostFixture.Start(TwoControllers);
+            Assert.Equal("ServerInterfacePaste Ok: ", host.Run("O15", "A/UA/Servers/S", "B/UA/Servers"));
+            Assert.Empty(host.Object("B/UA/Servers").Children);
+        }
+    
+        [Fact]
+        public void O8_ACompleteDownloadCompilesTheInterfacesAndAsksForTheServerRestart()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "COMPLETE");
+            Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
+                         "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
+        }
     }
 }

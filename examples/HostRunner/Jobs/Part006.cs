@@ -22,6 +22,8 @@ namespace HostRunner.Jobs
         {
             // the part is loaded by name, as the host's DLC registry does (the start's folder scan misses it under a shadow-copying test runner)
             System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            // the host routes the commands the part issues itself (saving a nodeset, ...) to the part's registered target
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
             var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommonCommandTarget);
             ICommand cmd = host.CommandProcessor.CreateCommand(CommandPrefix + command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
             return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
@@ -30,7 +32,8 @@ namespace HostRunner.Jobs
         private static string Describe(CommandResult result)
         {
             var created = result.ReturnValue as CoreObject;
-            string text = result.ReturnCode.ToString();
+            // Ok has a second name (Succeeded) in the host; it is always shown as Ok
+            string text = result.ReturnCode == CommandReturnCodes.Ok ? "Ok" : result.ReturnCode.ToString();
             if (created != null)
             {
                 text += ": " + CoreProject.PathOf(created) + " (" + created.TypeName + ", subtype " + created.GetAttribute("Subtype") + ")";
@@ -106,10 +109,16 @@ namespace HostRunner.Jobs
             return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
     
-        [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip]   convert a nodeset to the controller's binary record, as other products ask 006 to")]
+        [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip] | texts   services for other products: convert a nodeset to the controller's binary record, or the feedback texts")]
         private static object ConvertNodeSet(Host host, string[] args)
         {
             System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            if (args[0] == "texts")
+            {
+                var feedback = (OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaFeedbackService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.ExtensionPointService");
+                return string.Join(Environment.NewLine, feedback.GetError_DataDoesNotExistString(), feedback.GetError_DataTypeDoesNotMatchString(),
+                    feedback.GetError_DbAccessibleErrorString(), feedback.GetError_HmiAccessibleErrorString());
+            }
             var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.XmlToBinaryConverter");
             var converter = (Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter)provider.GetService(typeof(Siemens.Welrator.HwConfiguration.BusinessLogic.OpcUa.IOpcUaXmlToBinaryConverter));
             var flags = args.Length > 1 ? (Siemens.Welrator.OpcUa.Base.Types.ConverterFlags)Enum.Parse(typeof(Siemens.Welrator.OpcUa.Base.Types.ConverterFlags), args[1]) : Siemens.Welrator.OpcUa.Base.Types.ConverterFlags.None;
@@ -138,6 +147,115 @@ namespace HostRunner.Jobs
             var display = support.GetDisplayInformation(hierarchy);
             lines.Add(hierarchy.GetXRefObjectType() + " " + display.GetName() + " in " + hierarchy.GetScopeObject()?.GetName() + ": " + display.GetState());
             return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("O18", "<object> ...   the project hooks on objects: convert an older project's object, connect its business logic, clean check of its controller")]
+        private static object ProjectHooks(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            object factory = host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.BusinessLogicFactory");
+            var cleanChecker = (Siemens.Welrator.HwConfiguration.Basics.Services.ChangeObserver.ICleanChecker)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.CleanChecker.ServerInterfaceCleanChecker");
+            var lines = new System.Collections.Generic.List<string>();
+            foreach (string path in args)
+            {
+                CoreObject coreObject = host.Object(path);
+                bool converted = ((Siemens.Automation.ObjectFrame.BusinessLogic.IConvertInstanceHook)factory).OnConvert(coreObject, null);
+                var logic = ((Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObjectFactory)factory).CreateBusinessLogicObject(coreObject, 1);
+                string address = coreObject.GetAttribute("DNSServerAddress") as string;
+                lines.Add(coreObject.Name + ": converted " + converted +
+                          (address == null ? string.Empty : ", DNSServerAddress " + address + ", ServerAddress '" + coreObject.GetAttribute("ServerAddress") + "'") +
+                          ", business logic " + (logic?.GetType().Name ?? "none"));
+            }
+            lines.Add("clean: " + cleanChecker.IsClean(host.Object(args[0]).GetTarget(), new ObjectId[0], DateTime.Now));
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("O19", "<object> ...   the name and image the library gives a master copy of the objects")]
+        private static object MasterCopy(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var support = (Siemens.Automation.CommonServices.ReleaseManagement.IMasterCopyInitSupport)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport");
+            var objects = args.Select(a => (object)host.Object(a)).ToList();
+            // the library names an object's type by its full type name, a server interface's with its subtype appended
+            var types = objects.Cast<CoreObject>().Select(o => o.TypeName +
+                (o.GetAttribute("Subtype") is string subtype ? "." + subtype : string.Empty)).Distinct().ToList();
+            var initializer = new LibraryInitializer();
+            bool provided = support.ProvideInitializerData(initializer, objects, types);
+            return provided ? "master copy " + initializer.Name + " with image " + initializer.Image : "no initializer data";
+        }
+
+        /// <summary>The library's initializer of a new master copy: keeps what it is told.</summary>
+        private sealed class LibraryInitializer : Siemens.Automation.CommonServices.ReleaseManagement.IMasterCopyInitializer
+        {
+            public string Name { get; private set; }
+
+            public string Image { get; private set; }
+
+            public void SetBitmapImage(System.Drawing.Bitmap bitmap) => Image = bitmap == null ? "(none)" : bitmap.Width + "x" + bitmap.Height;
+
+            public void SetName(string name) => Name = name;
+
+            public void SetResourceImage(string assemblyName, string resourceType, string imageId) => Image = imageId;
+        }
+    
+        [Job("O16", "<server folder> <name> [Subtype] [nodeset.xml]   create a server interface as a script does (Openness Common.Create), importing a nodeset file")]
+        private static object ScriptCreate(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            // the host routes the part's commands to the command targets the part registers
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
+            var handler = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Openness.CommandHandler");
+            var folder = host.Object(args[0]);
+            var initializer = new System.Collections.Generic.Dictionary<string, object> { ["Siemens.Automation.ObjectFrame.ICoreAttributes.Name"] = args[1] };
+            if (args.Length > 3) initializer["XMLFilePath"] = System.IO.Path.GetFullPath(args[3]);
+            var arguments = new NameObjectCollection { ["Subtype"] = args.Length > 2 ? args[2] : "OpcUa.ServerConfiguration", ["Initializer"] = initializer };
+            ICommand create = host.CommandProcessor.CreateCommand("Common.Create", new ArrayList { folder }, arguments, handler);
+            CommandResult result = host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult;
+            var created = folder.Children.FirstOrDefault(c => c.Name == args[1]);
+            return Describe(result) + (created == null ? "; no interface " + args[1] : "; nodeset of " + (((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes");
+        }
+    
+        [Job("O15", "<object> <destination folder> [nodeset.xml]   copy an object (server interface, reference namespace, client interface) and paste it into a folder; a nodeset file is imported into the object first")]
+        private static object CopyPaste(Host host, string[] args)
+        {
+            CoreObject source = host.Object(args[0]);
+            CoreObject destination = host.Object(args[1]);
+            if (args.Length > 2)
+            {
+                var import = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
+                CommandResult imported = Execute(host, "ImportServerInterfaceFile", source, import);
+                if (imported.ReturnCode != CommandReturnCodes.Ok)
+                {
+                    return "import " + Describe(imported);
+                }
+            }
+            string subtype = source.GetAttribute("Subtype") as string;
+            string command = source.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData") ? "ClientInterfacePaste"
+                : subtype == "OpcUa.ReferenceNamespace" ? "ReferenceNamespacePaste" : "ServerInterfacePaste";
+            // the host's copy puts the selection on the clipboard; the paste command reads it from there
+            Siemens.Welrator.OpcUa.Base.Transformation.ClipboardUtility.Copy(new object[] { source });
+            CommandResult result = Execute(host, command, destination);
+            return command + " " + Describe(result) + ": " + string.Join(", ", destination.Children.Select(c => c.Name +
+                " (" + (c.GetAttribute("Subtype") ?? c.TypeName) + ", nodeset of " + (((c.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
+        }
+    
+        [Job("O8", "<controller> [COMPLETE|<load type>]   the pre-download check: the interfaces the download compiles first and the load conditions set")]
+        private static object PreDownloadCheck(Host host, string[] args)
+        {
+            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.LoadServiceDlc");
+            var check = (Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload)provider.GetService(typeof(Siemens.Automation.OMSPlus.Managed.ICheckBeforeDownload));
+            var arguments = new NameObjectCollection();
+            if (args.Length > 1) arguments["AdditionalLoadInfo"] = args[1];
+            ICommand download = host.CommandProcessor.CreateCommand("Download", new ArrayList { host.Object(args[0]) }, arguments);
+            check.Init(1, download, null, null, null, null, null);
+            var toCompile = new System.Collections.Generic.List<Siemens.Automation.OMSPlus.Managed.NeedCompile>();
+            bool compile = check.CheckForNeedCompile(1, toCompile);
+            check.CheckBeforeDownload(1);
+            check.Dispose();
+            var conditions = (Siemens.Automation.DomainServices.LoadConditionService)host.WorkingContext.DlcManager.Load("Siemens.Automation.DomainServices.LoadConditionService");
+            return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
+                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
         }
     }
 }
