@@ -125,5 +125,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         protected virtual void UnsubscribeFromExternalEvents()
         {
         }
+    
+
+        public virtual bool Browsable => true;
+
+        public virtual bool Enable => !ReadOnly;
+
+        public object PropertyOwner => m_Row;
+
+        public virtual object TypeEditor => null;
     }
 }
