@@ -25,7 +25,7 @@ namespace HostRunner
             Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockInterfaceUtility.Factory = null;
             project.Context.Attach(WorkingContext);
             ((DlcManager)WorkingContext.DlcManager).Provide(typeof(CorePersistence).FullName, project.Context);
-            DlcManager.Register("BlockLogic.PLCLibraryService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
+            DlcManager.Register(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService.DlcId, typeof(Siemens.Welrator.PlcLanguages.BlockLogic.PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.GenericBrowser", typeof(GenericBrowserService));
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));

@@ -29,8 +29,6 @@ namespace HostRunner.Jobs
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             Siemens.Welrator.PlcLanguages.Public.BlockInterface.DataBlockInterface.ServeAll(host.Project.AllObjects);
-            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
-            DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("PlcLanguages.BlockInterface.MemberValueCommandTarget", typeof(Siemens.Welrator.PlcLanguages.Public.BlockInterface.MemberValueCommandTarget));
             CommandProcessor.RegisterTarget("PlcLanguages.BlockInterface.MemberValueCommandTarget");
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");

@@ -184,8 +184,6 @@ namespace HostRunner.Jobs
             System.Reflection.Assembly.Load(Part);
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
-            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
-            DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(DataBlockCompiler));
             CommandProcessor.RegisterTarget(EditorStarterId);
             PackageContainerService.Install(Part, "2.0.0.0.0");
         }

@@ -199,8 +199,6 @@ namespace HostRunner.Jobs
         {
             // The part's assembly by name (the DLC manager finds the classes of loaded assemblies only).
             Assembly.Load("Siemens.Welrator.Tech.PIDClassic");
-            DlcManager.Register(PLCLibraryService.DlcId, typeof(PLCLibraryService));
-            DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(DataBlockCompiler));
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             foreach (KeyValuePair<string, string> block in s_Blocks)
             {
