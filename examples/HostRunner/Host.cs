@@ -122,7 +122,8 @@ namespace HostRunner
             {
                 foreach (string file in Directory.GetFiles(folder, "Siemens.Welrator.*.dll"))
                 {
-                    Assembly.LoadFrom(file);
+                    // by name, so a shadow-copying test runner loads the same copy the jobs bind to
+                    Assembly.Load(AssemblyName.GetAssemblyName(file));
                 }
             }
         }

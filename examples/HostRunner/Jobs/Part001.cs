@@ -23,7 +23,6 @@ namespace HostRunner.Jobs
         {
             host.Project.WorkingContext = host.WorkingContext;
             // The part's assembly is loaded as the host loads an add-in before it runs its DLCs.
-            System.Reflection.Assembly.Load(typeof(WizardLibElementSpecificSyntaxCheck).Assembly.FullName);
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(BlockService));
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));

@@ -79,15 +79,6 @@ namespace HostRunner.Jobs
             "00000003-0000-0000-0000-000000000003", "00000003-0000-0000-0000-000000000004"
         };
 
-        /// <summary>
-        /// The part's assembly is loaded by name, so that it is found where the start runs from a copy
-        /// of its own (a test run's shadow copy) without the parts beside it.
-        /// </summary>
-        static Part003()
-        {
-            System.Reflection.Assembly.Load("Siemens.Welrator.Lang.Modbus");
-        }
-
         [Job("M1", "<instruction> [controller]   add-new dialog: type, description, icon and availability of an instruction")]
         private static object AddNew(Host host, string[] args)
         {

@@ -20,8 +20,6 @@ namespace HostRunner.Jobs
         /// <summary>Runs an OPC UA command on a project object through the part's common command target.</summary>
         internal static CommandResult Execute(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
         {
-            // the part is loaded by name, as the host's DLC registry does (the start's folder scan misses it under a shadow-copying test runner)
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             // the host routes the commands the part issues itself (saving a nodeset, ...) to the part's registered target
             CommandProcessor.RegisterTarget(CommonCommandTarget);
             var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommonCommandTarget);
@@ -112,7 +110,6 @@ namespace HostRunner.Jobs
         [Job("O20", "<nodeset.xml> [None|FixNodeIdWarning|TestRoundTrip] | texts   services for other products: convert a nodeset to the controller's binary record, or the feedback texts")]
         private static object ConvertNodeSet(Host host, string[] args)
         {
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             if (args[0] == "texts")
             {
                 var feedback = (OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaFeedbackService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.ExtensionPointService");
@@ -152,7 +149,6 @@ namespace HostRunner.Jobs
         [Job("O18", "<object> ...   the project hooks on objects: convert an older project's object, connect its business logic, clean check of its controller")]
         private static object ProjectHooks(Host host, string[] args)
         {
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             object factory = host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.BusinessLogicFactory");
             var cleanChecker = (Siemens.Welrator.HwConfiguration.Basics.Services.ChangeObserver.ICleanChecker)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.CleanChecker.ServerInterfaceCleanChecker");
             var lines = new System.Collections.Generic.List<string>();
@@ -173,7 +169,6 @@ namespace HostRunner.Jobs
         [Job("O19", "<object> ...   the name and image the library gives a master copy of the objects")]
         private static object MasterCopy(Host host, string[] args)
         {
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             var support = (Siemens.Automation.CommonServices.ReleaseManagement.IMasterCopyInitSupport)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport");
             var objects = args.Select(a => (object)host.Object(a)).ToList();
             // the library names an object's type by its full type name, a server interface's with its subtype appended
@@ -201,7 +196,6 @@ namespace HostRunner.Jobs
         [Job("O16", "<server folder> <name> [Subtype] [nodeset.xml]   create a server interface as a script does (Openness Common.Create), importing a nodeset file")]
         private static object ScriptCreate(Host host, string[] args)
         {
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             // the host routes the part's commands to the command targets the part registers
             CommandProcessor.RegisterTarget(CommonCommandTarget);
             var handler = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Openness.CommandHandler");
@@ -242,7 +236,6 @@ namespace HostRunner.Jobs
         [Job("O8", "<controller> [COMPLETE|<load type>]   the pre-download check: the interfaces the download compiles first and the load conditions set")]
         private static object PreDownloadCheck(Host host, string[] args)
         {
-            System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
             var provider = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.LoadServiceDlc");
             var check = (Siemens.Automation.DomainServices.ICheckBeforeDownload)provider.GetService(typeof(Siemens.Automation.DomainServices.ICheckBeforeDownload));
             var arguments = new NameObjectCollection();

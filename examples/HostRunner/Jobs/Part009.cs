@@ -181,7 +181,6 @@ namespace HostRunner.Jobs
         /// </summary>
         private static void Install(Host host)
         {
-            System.Reflection.Assembly.Load(Part);
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             CommandProcessor.RegisterTarget(EditorStarterId);

@@ -197,8 +197,6 @@ namespace HostRunner.Jobs
         /// </summary>
         private static void Prepare(Host host)
         {
-            // The part's assembly by name (the DLC manager finds the classes of loaded assemblies only).
-            Assembly.Load("Siemens.Welrator.Tech.PIDClassic");
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             foreach (KeyValuePair<string, string> block in s_Blocks)
             {
