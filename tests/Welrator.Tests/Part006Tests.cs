@@ -185,5 +185,18 @@ namespace Welrator.Tests
             Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
                          "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
         }
+
+        private const string ClientProject =
+            "<project><object type='Plc' name='PLC_1'><object type='Folder' name='Program blocks'/>" +
+            "<object type='FolderData' name='Clients'><attribute name='Subtype' value='OpcUaClientFolderData'/></object></object></project>";
+
+        [Fact]
+        public void O11_AClientInterfaceGetsItsDataBlocksAndEachNewListAPlaceInItsConfiguration()
+        {
+            string result = (string)HostFixture.Start(ClientProject).Run("O11", "PLC_1/Clients", "Read", "Method");
+            Assert.EndsWith("delete Method list: Ok" + Environment.NewLine + "lists left: Read list" + Environment.NewLine +
+                            "data block Client Interface_Configuration (DB.TO.OpcUa.Config, DB1): Connection, Namespaces, ReadLists [Read list], MethodLists [Method list]" + Environment.NewLine +
+                            "data block Client Interface_Data (DB.TO.OpcUa.Data, DB2): ", result);
+        }
     }
 }

@@ -56,6 +56,7 @@ namespace HostRunner.Jobs
         [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, then delete the last list")]
         private static object CreateClientInterface(Host host, string[] args)
         {
+            PrepareBlocks();
             CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
             var lines = new System.Collections.Generic.List<string> { "client interface " + Describe(created) };
             var client = created.ReturnValue as CoreObject;
@@ -74,6 +75,7 @@ namespace HostRunner.Jobs
             if (client != null)
             {
                 lines.Add("lists left: " + string.Join(", ", client.Children.SelectMany(c => c.Children).Select(l => l.Name)));
+                lines.AddRange(DataBlocksOf(client));
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -249,6 +251,22 @@ namespace HostRunner.Jobs
             var conditions = (Siemens.Automation.DomainServices.LoadConditionService)host.WorkingContext.DlcManager.Load("Siemens.Automation.DomainServices.LoadConditionService");
             return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
                 Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
+        }
+
+        /// <summary>The host's block services the client interfaces create and read their data blocks with.</summary>
+        private static void PrepareBlocks()
+        {
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+        }
+
+        /// <summary>The data blocks made for a client interface, with their first-level members (and those of the lists sections).</summary>
+        private static System.Collections.Generic.IEnumerable<string> DataBlocksOf(CoreObject client)
+        {
+            return ((CoreObject)client.GetTarget()).Descendants()
+                .Where(b => b.IsTypeOf("DataBlock") && (b.GetAttribute("Subtype") as string ?? string.Empty).StartsWith("DB.TO.OpcUa") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString())
+                .Select(b => "data block " + b.Name + " (" + b.GetAttribute("Subtype") + ", DB" + b.GetAttribute("Number") + "): " +
+                    string.Join(", ", b.Children.Select(m => m.Name + (m.Name.EndsWith("Lists") ? " [" + string.Join(", ", m.Children.Select(l => l.Name)) + "]" : string.Empty))));
         }
     }
 }

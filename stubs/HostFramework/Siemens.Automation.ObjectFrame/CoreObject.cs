@@ -441,7 +441,7 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>The interface of a block: an attribute set over the block's attributes.</summary>
         public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface>();
 
-        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>();
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAddedService(typeof(Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView)) as Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView ?? new Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockMemberView(this);
 
         /// <summary>Takes the object out of its parent and marks it deleted; it keeps the context it lay in.</summary>
         public void Delete()
@@ -467,10 +467,11 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
 
-        /// <summary>A relation by name: the first linked object whose type name is the relation's name.</summary>
+        /// <summary>A relation by name: the first linked object whose type name is the relation's name, else the first object of the named relation.</summary>
         public ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags)
         {
-            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase));
+            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase))
+                ?? GetLinkedObjects(relationName).FirstOrDefault();
         }
 
         public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);

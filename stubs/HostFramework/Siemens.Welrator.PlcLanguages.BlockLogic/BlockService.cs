@@ -65,7 +65,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// The blocks of a controller of the in-memory project: a data block has the block class DB and
     /// its number in the Number attribute.
     /// </summary>
-    public class BlockService : IDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy
+    public class BlockService : IDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy, IBlockFactoryLegacy
     {
         /// <summary>The block of the controller (or folder) with this name; a data block for the class DB, any block for Unspecific.</summary>
         public ICoreObject FindBlockByName(object parent, object blockClass, object name)
@@ -174,12 +174,64 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic AddBlockDeletedHandler(object p0, object p1, object p2) => default;
 
-        public dynamic GetUniqueName(params object[] args) => default;
+        public dynamic GetUniqueName(params object[] args) => args.Length == 2 ? GetUniqueName(args[0], args[1]) : default;
 
         public dynamic RemoveBlockDeletedHandler(object p0, object p1, object p2) => default;
 
         public dynamic RemoveBlockModifiedHandler(object p0, object p1, object p2) => default;
 
         public IEnumerable GetBlocksByTypeAndSubtype(ICoreObject plc, BlockClass blockClass, string subtype) => default;
+
+        /// <summary>The name itself when no block of the folder's controller holds it, else the name with the first free "_n" appended.</summary>
+        public dynamic GetUniqueName(object folder, object name)
+        {
+            string text = name as string;
+            CoreObject owner = ((folder as ICoreObject)?.GetTarget() ?? folder) as CoreObject;
+            if (owner == null || string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            var taken = new HashSet<string>(owner.Descendants().Where(o => o.IsTypeOf("DataBlock") || o.IsTypeOf("Block")).Select(o => o.Name), StringComparer.OrdinalIgnoreCase);
+            string unique = text;
+            for (int i = 1; taken.Contains(unique); i++)
+            {
+                unique = text + "_" + i.ToString(CultureInfo.InvariantCulture);
+            }
+            return unique;
+        }
+
+        /// <summary>The lowest data block number from the first one on that no data block of the controller has.</summary>
+        public dynamic GetNextFreeBlockNumber(object target, object blockClass, object first)
+        {
+            CoreObject owner = ((target as ICoreObject)?.GetTarget() ?? target) as CoreObject;
+            int number = Math.Max(1, System.Convert.ToInt32(first ?? 1, CultureInfo.InvariantCulture));
+            while (owner != null && FindBlockByAddress(owner, BlockClass.DB, number).Length > 0)
+            {
+                number++;
+            }
+            return number;
+        }
+
+        /// <summary>A new data block of the name in the folder; a number below 1 takes the next free one.</summary>
+        public dynamic CreateDatablock(object folder, object name, object number, object instanceOf, object language, object options)
+        {
+            var parent = folder as CoreObject;
+            if (parent == null || string.IsNullOrEmpty(name as string))
+            {
+                return null;
+            }
+            int blockNumber = System.Convert.ToInt32(number ?? -1, CultureInfo.InvariantCulture);
+            if (blockNumber < 1)
+            {
+                blockNumber = GetNextFreeBlockNumber(parent, BlockClass.DB, 1);
+            }
+            var block = new CoreObject("DataBlock", (string)name);
+            block.SetAttribute("Number", blockNumber.ToString(CultureInfo.InvariantCulture));
+            block.SetAttribute("ProgrammingLanguage", language?.ToString());
+            parent.AddChild(block);
+            return new BusinessLogicBlock(block);
+        }
+
+        public dynamic CreateDatablock(params object[] args) => args.Length == 6 ? CreateDatablock(args[0], args[1], args[2], args[3], args[4], args[5]) : default;
     }
 }

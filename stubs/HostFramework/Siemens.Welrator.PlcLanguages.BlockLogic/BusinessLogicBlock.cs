@@ -84,9 +84,13 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             return (CoreObject as CoreObject)?.CoreServices.Values.FirstOrDefault(serviceType.IsInstanceOfType);
         }
 
-        public dynamic GetExpandoBlockAttribute(object p0) => default;
+        public dynamic GetExpandoBlockAttribute(object p0) => (CoreObject as CoreObject)?.GetAttribute(System.Convert.ToString(p0));
 
-        public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;
+        public dynamic SetExpandoBlockAttribute(object p0, object p1)
+        {
+            (CoreObject as CoreObject)?.SetAttribute(System.Convert.ToString(p0), p1);
+            return null;
+        }
 
         public dynamic ControllerTarget { get; set; }
 

@@ -63,7 +63,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AccessPath : IEnumerable<AccessPathPart>
     {
-        public static dynamic FromMember(params object[] args) => null;
+        public static dynamic FromMember(params object[] args) => (args[0] as BlockMember)?.AccessPath;
 
         public virtual void Add(object p0, object p1) { }
 
