@@ -198,5 +198,13 @@ namespace Welrator.Tests
                             "data block Client Interface_Configuration (DB.TO.OpcUa.Config, DB1): Connection, Namespaces, ReadLists [Read list], MethodLists [Method list]" + Environment.NewLine +
                             "data block Client Interface_Data (DB.TO.OpcUa.Data, DB2): ", result);
         }
+
+        [Fact]
+        public void O12_AServersNodesetGivesTheClientInterfaceItsNodesWithTheirAccess()
+        {
+            string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=4' AccessLevel='3'");
+            string result = (string)HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("machine.xml", nodeSet));
+            Assert.Equal("imported: Machine (ns=1;i=1, - - -) [Speed (ns=1;i=2, RD/WR)]", result);
+        }
     }
 }

@@ -268,5 +268,46 @@ namespace HostRunner.Jobs
                 .Select(b => "data block " + b.Name + " (" + b.GetAttribute("Subtype") + ", DB" + b.GetAttribute("Number") + "): " +
                     string.Join(", ", b.Children.Select(m => m.Name + (m.Name.EndsWith("Lists") ? " [" + string.Join(", ", m.Children.Select(l => l.Name)) + "]" : string.Empty))));
         }
+
+        /// <summary>The part's OPC UA service, as the part's DLCs reach it.</summary>
+        private static IServiceProvider OpcUaService(Host host)
+        {
+            return (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+        }
+
+        [Job("O12", "<client interface> <nodeset.xml>   import a server's nodeset into a client interface, as its editor does: the server nodes it then offers")]
+        private static object ImportIntoClient(Host host, string[] args)
+        {
+            CoreObject client = host.Object(args[0]);
+            object service = ListNodeService(host, "IServerInterfaceService", client);
+            // the editor's import: the nodeset's root nodes become the server nodes of the client's interface list
+            object[] call = { System.IO.Path.GetFullPath(args[1]), null, null };
+            var nodes = (IEnumerable)service.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(service, call);
+            if (call[2] != null)
+            {
+                return "not imported: " + Property(call[2], "Type");
+            }
+            return "imported: " + string.Join(", ", (nodes ?? new object[0]).Cast<object>().Select(Describe));
+        }
+
+        /// <summary>A server node with the nodes below it.</summary>
+        private static string Describe(object node)
+        {
+            var children = ((IEnumerable)Property(node, "Children"))?.Cast<object>().ToList();
+            string access = Property(node, "AccessLevel") as string;
+            return Property(node, "NodeName") + " (" + Property(node, "NodeId") + (string.IsNullOrEmpty(access) ? string.Empty : ", " + access) + ")" + (children == null || children.Count == 0 ? string.Empty : " [" + string.Join(", ", children.Select(Describe)) + "]");
+        }
+
+        /// <summary>A service of the part's list-node factory for a configuration (the part keeps these types internal: reached as its editors reach them).</summary>
+        private static object ListNodeService(Host host, string serviceName, CoreObject configuration)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            Type factoryType = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService", true);
+            object factory = OpcUaService(host).GetService(factoryType);
+            return factoryType.GetMethod("GetService").MakeGenericMethod(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services." + serviceName, true))
+                .Invoke(factory, new object[] { configuration.Id.ToString() });
+        }
+
+        private static object Property(object owner, string name) => owner?.GetType().GetProperty(name)?.GetValue(owner);
     }
 }

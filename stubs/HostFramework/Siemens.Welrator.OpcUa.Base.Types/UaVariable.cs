@@ -16,8 +16,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
             None = 0,
             CurrentRead = 1,
             CurrentWrite = 2,
-            Current_Read = 4,
-            Current_Write = 8,
+            Current_Read = CurrentRead,
+            Current_Write = CurrentWrite,
             NODE_IS_CURRENT_READABLE = 16,
             NODE_IS_CURRENT_READABLE_AND_WRITABLE = 32,
             NODE_IS_CURRENT_WRITABLE = 64,
@@ -35,7 +35,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public dynamic ArrayDimensions { get; set; }
         public dynamic DataTypeId { get; set; }
         public dynamic FirstChild { get; set; }
-        public static dynamic GetEnumAccessLevelT(params object[] args) => null;
+        /// <summary>The access level bits of a node's AccessLevel attribute (bit 0 current read, bit 1 current write).</summary>
+        public static dynamic GetEnumAccessLevelT(params object[] args) => (AccessLevelT)System.Convert.ToUInt32(args[0], System.Globalization.CultureInfo.InvariantCulture);
         public dynamic GetExtensions(params object[] args) => null;
         public dynamic GetLocalDataExtension(params object[] args) => null;
         public bool HasArrayDimensions { get; set; }
