@@ -206,5 +206,12 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("machine.xml", nodeSet));
             Assert.Equal("imported: Machine (ns=1;i=1, - - -) [Speed (ns=1;i=2, RD/WR)]", result);
         }
+
+        [Fact]
+        public void O13_ACompiledClientInterfaceWithAnEmptyListReportsTheList()
+        {
+            string result = (string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read");
+            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result);
+        }
     }
 }

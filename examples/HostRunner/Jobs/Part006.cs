@@ -309,5 +309,59 @@ namespace HostRunner.Jobs
         }
 
         private static object Property(object owner, string name) => owner?.GetType().GetProperty(name)?.GetValue(owner);
+
+        [Job("O13", "<client folder> [Read|Write|Method ...]   create a client interface with lists, then compile it as the controller's compile does: the result and its messages")]
+        private static object CompileClient(Host host, string[] args)
+        {
+            PrepareBlocks();
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            foreach (string kind in args.Skip(1))
+            {
+                Execute(host, "AddNewClient" + kind + "List", client);
+            }
+            return CompileClients(host, client);
+        }
+
+        /// <summary>One compile run of the part's client compile over the interface, as the host's compile hands it on; the result and the messages it logged.</summary>
+        private static string CompileClients(Host host, CoreObject client)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            var request = (Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileRequest)Activator.CreateInstance(
+                part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.ClientCompileRequest", true), host.WorkingContext, OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)));
+            ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { client.GetTarget() }, new NameObjectCollection());
+            int before = FeedbackService.AllMessages.Count;
+            request.Init(compile, new CompileMessages(host.FeedbackService), null, new CompileObjects(client), null);
+            var result = request.Compile();
+            return "compile " + result + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
+        }
+
+        /// <summary>The objects a compile run is given.</summary>
+        private sealed class CompileObjects : Siemens.Automation.DomainServices.ICompileData
+        {
+            public CompileObjects(CoreObject compiled)
+            {
+                ObjectsToCompile = new System.Collections.Generic.List<ICoreObject> { compiled };
+                CompileBase = compiled.GetTarget();
+            }
+
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToCompile { get; }
+
+            public ICoreObject CompileBase { get; }
+        }
+
+        /// <summary>Where a compile run logs: the feedback service's context, one cell per object.</summary>
+        private sealed class CompileMessages : Siemens.Automation.ObjectFrame.IMessagePathFactory
+        {
+            public CompileMessages(IFeedbackService feedback)
+            {
+                FeedbackContext = feedback.DefaultContext;
+            }
+
+            public dynamic DisplayStrategy { get; set; } = Siemens.Automation.CommonServices.DisplayStrategy.TextMessage;
+
+            public dynamic FeedbackContext { get; set; }
+
+            public dynamic GetMessageCell(params object[] args) => ((IFeedbackContext)FeedbackContext).Log("Welrator.OpcUa.Feedback", "Compile " + (args.FirstOrDefault() as CoreObject)?.Name, DisplayStrategy);
+        }
     }
 }

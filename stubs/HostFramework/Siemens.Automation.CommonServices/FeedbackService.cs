@@ -141,7 +141,7 @@ namespace Siemens.Automation.CommonServices
         int IMessageCell.ErrorCount { get { return ErrorCount; } set { ErrorCount = value; } }
         }
 
-        private class Context : IFeedbackContext
+        public class Context : IFeedbackContext
         {
             public IMessageCell Log(string resourceBaseName, string messageId, DisplayStrategy displayStrategy, MessageCellParameters parameters)
             {

@@ -39,6 +39,7 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.DataModelExtension;
 using ListDataNode = Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Goto = Siemens.Automation.Basics.Goto;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
 {
