@@ -213,5 +213,20 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read");
             Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result);
         }
+
+        [Fact]
+        public void O14_AReadListCallIsWiredToTheListsPlacesInTheConfigurationAndStorageBlocks()
+        {
+            string project = ClientProject.Replace("<object type='Folder' name='Program blocks'/>", "<object type='Folder' name='Program blocks'><object type='Call' name='Read'/></object>");
+            string result = (string)HostFixture.Start(project).Run("O14", "PLC_1/Clients", "PLC_1/Program blocks/Read", "ReadList", "Read");
+            Assert.Equal(string.Join(Environment.NewLine,
+                "ConnectionHdl = \"Client Interface_Configuration\".Connection.ConnectionHdl",
+                "Timeout = \"Client Interface_Configuration\".Connection.ConnectInfo.SessionTimeout",
+                "NodeHdlCount = \"Client Interface_Configuration\".ReadLists.\"Read list\".NodeCount",
+                "NodeHdls = \"Client Interface_Configuration\".ReadLists.\"Read list\".NodeHdls",
+                "NodeStatusList = \"Client Interface_Data\".\"Read list\".NodeStatusList",
+                "TimeStamps = \"Client Interface_Data\".\"Read list\".TimeStamps",
+                "Variable = \"Client Interface_Data\".\"Read list\".Variable"), result);
+        }
     }
 }

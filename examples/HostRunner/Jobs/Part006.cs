@@ -363,5 +363,32 @@ namespace HostRunner.Jobs
 
             public dynamic GetMessageCell(params object[] args) => ((IFeedbackContext)FeedbackContext).Log("Welrator.OpcUa.Feedback", "Compile " + (args.FirstOrDefault() as CoreObject)?.Name, DisplayStrategy);
         }
+
+        [Job("O14", "<client folder> <call> <instruction> [Read|Write|Method]   create a client interface (with a list of the kind), then fill the operands of an OPC UA client instruction call (Connect, ReadList, WriteList, MethodCall, ...) for it: the call's operands")]
+        private static object InstructionOperands(Host host, string[] args)
+        {
+            PrepareBlocks();
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            CoreObject list = args.Length > 3 ? (CoreObject)Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
+            CoreObject call = host.Object(args[1]);
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            // the instruction's property page: the host's page support of the call, seen through the part's adapter by the instruction's data handler
+            var pageSupport = new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, null, null, host.WorkingContext);
+            object adapter = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.LanguageEditorSupport.PropertyPageSupportAdapter", true), Any, null, new object[] { pageSupport }, null);
+            object handler = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.Ua" + args[2] + "DataHandler", true), Any, null, new[] { adapter }, null);
+            Type navigationType = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService", true);
+            object element = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataElements.ConfigurationDataElement", true), Any, null,
+                new[] { OpcUaService(host).GetService(navigationType), client.Name, client.Id.ToString() }, null);
+            Type handlerInterface = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IPropertyPageSupportDataHandler", true);
+            handlerInterface.GetMethod("SetSelectedClientInterface").Invoke(handler, new[] { element });
+            handlerInterface.GetMethod("UpdateInstructionOperands").Invoke(handler, null);
+            Type listInterface = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.INodeListPropertyPageSupportDataHandler", true);
+            if (list != null && listInterface.IsInstanceOfType(handler))
+            {
+                listInterface.GetMethod("SetInstructionOperandsForSelectedNodeList").Invoke(handler, new object[] { list.Name, list.GetAttribute("Subtype") });
+            }
+            return string.Join(Environment.NewLine, call.Attributes.Select(a => a.Key + " = " + a.Value));
+        }
     }
 }
