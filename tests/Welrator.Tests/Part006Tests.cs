@@ -211,7 +211,7 @@ namespace Welrator.Tests
         public void O13_ACompiledClientInterfaceWithAnEmptyListReportsTheList()
         {
             string result = (string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read");
-            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result);
+            Assert.StartsWith("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)" + Environment.NewLine, result);
         }
 
         [Fact]
@@ -227,6 +227,21 @@ namespace Welrator.Tests
                 "NodeStatusList = \"Client Interface_Data\".\"Read list\".NodeStatusList",
                 "TimeStamps = \"Client Interface_Data\".\"Read list\".TimeStamps",
                 "Variable = \"Client Interface_Data\".\"Read list\".Variable"), result);
+        }
+
+        [Fact]
+        public void O13_AClientInterfaceWithoutListsCompilesItsEndpointIntoTheConfigurationBlock()
+        {
+            // the controller's system type of the session's connect info, as the compile fills it
+            string connectInfo = "<object type='DataType' name='OPC_UA_SessionConnectInfo'>" + string.Concat(new[]
+            {
+                "SessionName", "ApplicationName", "SecurityMsgMode", "SecurityPolicy", "ServerUri", "CheckServerCertificate", "TransportProfile",
+                "UserIdentityTokenType", "UserTokenParam1", "UserTokenParam2", "CertificateID", "SessionTimeout", "MonitorConnection",
+            }.Select(m => "<object type='Member' name='" + m + "'/>")) +
+                "<object type='Member' name='LocaleIDs'><attribute name='DataTypeName' value='Array[1..5] of String'/></object></object>";
+            string result = (string)HostFixture.Start(ClientProject.Replace("</object></project>", connectInfo + "</object></project>")).Run("O13", "PLC_1/Clients");
+            Assert.StartsWith("compile NoErrors: Compile Client Interface" + Environment.NewLine + "Client Interface_Configuration: Connection.ConnectInfo.SessionName = WSTRING#'", result);
+            Assert.Contains("Connection.ServerEndpointUrl = 'opc.tcp://:0', Namespaces.NamespaceCount = 0", result);
         }
     }
 }

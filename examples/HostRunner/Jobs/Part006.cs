@@ -258,6 +258,7 @@ namespace HostRunner.Jobs
         {
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
         }
 
         /// <summary>The data blocks made for a client interface, with their first-level members (and those of the lists sections).</summary>
@@ -332,7 +333,25 @@ namespace HostRunner.Jobs
             int before = FeedbackService.AllMessages.Count;
             request.Init(compile, new CompileMessages(host.FeedbackService), null, new CompileObjects(client), null);
             var result = request.Compile();
-            return "compile " + result + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
+            var lines = new System.Collections.Generic.List<string> { "compile " + result + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before)) };
+            // the start values the compile wrote into the client's data blocks
+            foreach (CoreObject block in ((CoreObject)client.GetTarget()).Descendants().Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()))
+            {
+                lines.Add(block.Name + ": " + string.Join(", ", block.Descendants().Where(m => m.IsTypeOf("Member") && !string.IsNullOrEmpty(m.GetAttribute("StartValue") as string))
+                    .Select(m => MemberPath(block, m) + " = " + m.GetAttribute("StartValue"))));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The names from the block's first level down to the member.</summary>
+        private static string MemberPath(CoreObject block, CoreObject member)
+        {
+            var names = new System.Collections.Generic.List<string>();
+            for (CoreObject current = member; current != null && current != block; current = current.Parent)
+            {
+                names.Insert(0, current.Name);
+            }
+            return string.Join(".", names);
         }
 
         /// <summary>The objects a compile run is given.</summary>

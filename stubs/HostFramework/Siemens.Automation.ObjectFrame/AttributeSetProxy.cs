@@ -36,8 +36,8 @@ namespace Siemens.Automation.ObjectFrame
             if (method.Name.StartsWith("get_", StringComparison.Ordinal) && call.ArgCount == 0)
             {
                 string attribute = method.Name.Substring(4);
-                // An object's name is its attribute Name when it has none of that name.
-                result = Convert(m_Owner.GetAttribute(attribute) ?? (attribute == "Name" ? m_Owner.Name : null), method.ReturnType);
+                // An object's name is its attribute Name when it has none of that name; a text attribute not set is empty.
+                result = Convert(m_Owner.GetAttribute(attribute) ?? (attribute == "Name" ? m_Owner.Name : null), method.ReturnType) ?? (method.ReturnType == typeof(string) ? string.Empty : null);
             }
             else if (method.Name.StartsWith("set_", StringComparison.Ordinal) && call.ArgCount == 1)
             {

@@ -63,7 +63,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Automation.FrameApplication.ViewManager.IWorkingContextProvider, Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Automation.FrameApplication.ViewManager.IWorkingContextProvider, Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents, IGenericAttributeSet
     {
 
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
@@ -106,7 +106,11 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return Name;
             }
-            return Attributes.TryGetValue(name, out object value) ? value : null;
+            if (Attributes.TryGetValue(name, out object value))
+            {
+                return value;
+            }
+            return string.Equals(name, "ModifiedTime", StringComparison.OrdinalIgnoreCase) ? (object)m_ModifiedTime : null;
         }
 
         public void SetAttribute(string name, object value)
@@ -118,6 +122,7 @@ namespace Siemens.Automation.ObjectFrame
             }
             object previous = GetAttribute(name);
             Attributes[name] = value;
+            m_ModifiedTime = DateTime.UtcNow;
             Siemens.Automation.CommonServices.UndoManager.Record(() => SetAttribute(name, previous), () => SetAttribute(name, value));
             Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
@@ -297,9 +302,19 @@ namespace Siemens.Automation.ObjectFrame
 
         public dynamic IsInternal { get; set; }
 
-        public dynamic Author { get; set; }
+        /// <summary>The attribute Author; empty when the object has none.</summary>
+        public dynamic Author { get { return GetAttribute("Author") ?? string.Empty; } set { SetAttribute("Author", value); } }
 
-        public dynamic Comment { get; set; }
+        /// <summary>The attribute Comment as a text attribute (a plain text given in the project file becomes its default text).</summary>
+        public dynamic Comment
+        {
+            get
+            {
+                object comment = GetAttribute("Comment");
+                return comment as CoreTextAttribute ?? new CoreTextAttribute { DefaultText = comment as string ?? string.Empty };
+            }
+            set { SetAttribute("Comment", value); }
+        }
 
         public dynamic IsUndeletable { get; set; }
 
@@ -490,5 +505,20 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
         public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        /// <summary>When the object was made or an attribute of it was last set (its attribute ModifiedTime).</summary>
+        private DateTime m_ModifiedTime = DateTime.UtcNow;
+
+        dynamic IGenericAttributeSet.SetAttribute(params object[] args)
+        {
+            SetAttribute(Convert.ToString(args[0]), args[1]);
+            return null;
+        }
+
+        dynamic IGenericAttributeSet.GetAttribute(params object[] args) => GetAttribute(Convert.ToString(args[0]));
+
+        dynamic IGenericAttributeSet.GetAttribute(object p0) => GetAttribute(Convert.ToString(p0));
+
+        void IGenericAttributeSet.SetAttribute(object p0, object p1) => SetAttribute(Convert.ToString(p0), p1);
     }
 }

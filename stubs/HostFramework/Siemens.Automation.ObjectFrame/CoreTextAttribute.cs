@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Linq;
 using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame
@@ -33,5 +34,8 @@ namespace Siemens.Automation.ObjectFrame
         public string GetCategory(ICoreObject coreObject) => Category;
 
         public void UseCategory(string category) => Category = category;
+
+        /// <summary>The cultures the attribute holds a text in.</summary>
+        public System.Globalization.CultureInfo[] GetAllCultures() => m_Texts.Keys.Where(k => k != null).Select(System.Globalization.CultureInfo.GetCultureInfo).ToArray();
     }
 }
