@@ -22,6 +22,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
         public object GetService(Type serviceType) {
             if(serviceType == null)
                 return null;
+            // the list-node service of the configuration the editor works on (set last on the list-node factory): not kept
+            if(serviceType == typeof(IListNodeService))
+                return (GetService(typeof(IListNodeFactoryService)) as IServiceProvider)?.GetService(serviceType);
             object service;
             if(m_ServiceMap.TryGetValue(serviceType, out service))
                 return service;
@@ -89,6 +92,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return new LocalDataTrackingListService(opcUaService);
             if(serviceType == typeof(ITreeNodeHandlerService))
                 return new TreeNodeHandlerService(opcUaService);
+            if(serviceType == typeof(INodeSelectionProviderService))
+                return new NodeSelectionProviderService();
+            if(serviceType == typeof(IClientConsistencyCheckService))
+                return new ClientInterfaceConsistencyCheckService(opcUaService as IServiceProvider, (opcUaService as OpcUaService)?.WorkingContext);
             return null;
         }
 

@@ -208,10 +208,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void O13_ACompiledClientInterfaceWithAnEmptyListReportsTheList()
+        public void O13_TheEditorsCheckPassesAnEmptyListWhichTheCompileReports()
         {
-            string result = (string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read");
-            Assert.StartsWith("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)" + Environment.NewLine, result);
+            string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check")).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.StartsWith("check Read list: ClientInterface_ConsistencyCheck_Started; ", result[0]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[0]);
+            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result[1]);
         }
 
         [Fact]

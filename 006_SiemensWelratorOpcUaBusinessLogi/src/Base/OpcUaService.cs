@@ -17,7 +17,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
   /// </summary>
   internal class OpcUaService : IOpcUaService, IServiceProvider
   {
-    private readonly ConcurrentDictionary<string, IDataHandler> m_DataHandlers = new ConcurrentDictionary<string, IDataHandler>();
+    // the data handlers by configuration id; the factory serves this map for IDataHandler (the list-handler service reads it there)
+    private readonly Dictionary<string, IDataHandler> m_DataHandlers = new Dictionary<string, IDataHandler>();
     private readonly ConcurrentDictionary<string, List<ISubscriber>> m_Subscriptions = new ConcurrentDictionary<string, List<ISubscriber>>();
     private readonly IWorkingContext m_WorkingContext;
 
@@ -27,6 +28,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
       m_WorkingContext = workingContext;
       serviceFactory.AddService<IOpcUaService>(this);
       serviceFactory.AddService<ISubscriberManagementService>(new SubscriberManagementService(m_Subscriptions, serviceFactory));
+      serviceFactory.AddService<IDataHandler>(m_DataHandlers);
     }
 
     /// <inheritdoc/>
@@ -76,7 +78,18 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
         return existing;
       }
       IDataHandler created = CreateDataHandler(configurationCoreObjectId);
-      return created == null ? null : m_DataHandlers.GetOrAdd(configurationCoreObjectId, created);
+      if (created == null)
+      {
+        return null;
+      }
+      lock (m_DataHandlers)
+      {
+        if (!m_DataHandlers.TryGetValue(configurationCoreObjectId, out existing))
+        {
+          m_DataHandlers[configurationCoreObjectId] = existing = created;
+        }
+        return existing;
+      }
     }
 
     /// <inheritdoc/>
@@ -101,7 +114,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
     {
       if (configurationCoreObjectId != null)
       {
-        m_DataHandlers.TryRemove(configurationCoreObjectId, out _);
+        m_DataHandlers.Remove(configurationCoreObjectId);
       }
     }
 

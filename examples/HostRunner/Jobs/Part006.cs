@@ -311,16 +311,42 @@ namespace HostRunner.Jobs
 
         private static object Property(object owner, string name) => owner?.GetType().GetProperty(name)?.GetValue(owner);
 
-        [Job("O13", "<client folder> [Read|Write|Method ...]   create a client interface with lists, then compile it as the controller's compile does: the result and its messages")]
+        [Job("O13", "<client folder> [Read|Write|Method ...] [check]   create a client interface with lists, check its first list as the client editor does (check), then compile it as the controller's compile does: the results and messages")]
         private static object CompileClient(Host host, string[] args)
         {
             PrepareBlocks();
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            foreach (string kind in args.Skip(1))
+            var lists = new System.Collections.Generic.List<CoreObject>();
+            foreach (string kind in args.Skip(1).Where(a => a != "check"))
             {
-                Execute(host, "AddNewClient" + kind + "List", client);
+                lists.Add((CoreObject)Execute(host, "AddNewClient" + kind + "List", client).ReturnValue);
             }
-            return CompileClients(host, client);
+            string check = args.Contains("check") && lists.Count > 0 ? CheckClient(host, client, lists[0]) + Environment.NewLine : string.Empty;
+            return check + CompileClients(host, client);
+        }
+
+        /// <summary>As the client editor does: the client's data is opened, its first list selected, and the editor's consistency check of the list runs.</summary>
+        private static string CheckClient(Host host, CoreObject client, CoreObject list)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
+            ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
+            Type factoryType = part.GetType(Services + "IListNodeFactoryService", true);
+            factoryType.GetMethod("SetConfigurationId").Invoke(OpcUaService(host).GetService(factoryType), new object[] { client.Id.ToString() });
+            // the selected list: its node in the editor's tree
+            Type handlerService = part.GetType(Services + "IClientInterfaceListHandlerService", true);
+            object listHandler = handlerService.GetMethod("GetClientInterfaceListHandler").Invoke(OpcUaService(host).GetService(handlerService), new object[] { list.Id.ToString() });
+            string listKind = (list.GetAttribute("Subtype") as string).Substring("OpcUa.Client".Length);
+            object treeNode = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes." + listKind, true), Any, null, new object[] { list.Name, client.Id.ToString(), null }, null);
+            treeNode.GetType().GetProperty("CorrespondingConfigurationObjectId").SetValue(treeNode, Property(listHandler, "Id"));
+            treeNode.GetType().GetProperty("CoreObjectId").SetValue(treeNode, list.Id.ToString());
+            Type selection = part.GetType(Services + "INodeSelectionProviderService", true);
+            selection.GetMethod("SetSelection").Invoke(OpcUaService(host).GetService(selection), new[] { treeNode });
+            int before = FeedbackService.AllMessages.Count;
+            Type check = part.GetType(Services + "IClientConsistencyCheckService", true);
+            check.GetMethod("ExecuteConsistencyCheck").Invoke(OpcUaService(host).GetService(check), new object[] { client.Id.ToString(), null });
+            return "check " + list.Name + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
         }
 
         /// <summary>One compile run of the part's client compile over the interface, as the host's compile hands it on; the result and the messages it logged.</summary>
