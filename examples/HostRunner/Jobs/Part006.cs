@@ -53,7 +53,7 @@ namespace HostRunner.Jobs
             return Describe(Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments));
         }
     
-        [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, then delete the last list")]
+        [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, save the lists, then delete the last list")]
         private static object CreateClientInterface(Host host, string[] args)
         {
             PrepareBlocks();
@@ -66,6 +66,10 @@ namespace HostRunner.Jobs
                 CommandResult list = Execute(host, "AddNewClient" + kind + "List", client);
                 lines.Add(kind + " list " + Describe(list));
                 lastList = list.ReturnValue as CoreObject ?? lastList;
+            }
+            if (client != null)
+            {
+                lines.AddRange(SaveLists(host, client));
             }
             if (lastList != null)
             {
@@ -258,7 +262,6 @@ namespace HostRunner.Jobs
         {
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
-            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
         }
 
         /// <summary>The data blocks made for a client interface, with their first-level members (and those of the lists sections).</summary>
@@ -434,6 +437,21 @@ namespace HostRunner.Jobs
                 listInterface.GetMethod("SetInstructionOperandsForSelectedNodeList").Invoke(handler, new object[] { list.Name, list.GetAttribute("Subtype") });
             }
             return string.Join(Environment.NewLine, call.Attributes.Select(a => a.Key + " = " + a.Value));
+        }
+
+        /// <summary>As the client editor does on a change of a list: the list is saved (command SaveClientInterfaceList) into its object.</summary>
+        private static System.Collections.Generic.IEnumerable<string> SaveLists(Host host, CoreObject client)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            object dataHandler = ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
+            Type handlerService = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IClientInterfaceListHandlerService", true);
+            System.Reflection.MethodInfo setNodes = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IClientConfigurationDataHandler", true).GetMethod("SetNodes");
+            foreach (CoreObject list in client.Children.SelectMany(c => c.Children).ToList())
+            {
+                object listHandler = handlerService.GetMethod("GetClientInterfaceListHandler").Invoke(OpcUaService(host).GetService(handlerService), new object[] { list.Id.ToString() });
+                setNodes.Invoke(dataHandler, new[] { listHandler, null, null });
+                yield return "saved " + list.Name + ": " + ((list.GetAttribute("ClientInterfaceList") as CoreBlob)?.Length ?? 0) + " bytes";
+            }
         }
     }
 }
