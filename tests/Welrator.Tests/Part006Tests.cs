@@ -245,5 +245,11 @@ namespace Welrator.Tests
             Assert.StartsWith("compile NoErrors: Compile Client Interface" + Environment.NewLine + "Client Interface_Configuration: Connection.ConnectInfo.SessionName = WSTRING#'", result);
             Assert.Contains("Connection.ServerEndpointUrl = 'opc.tcp://:0', Namespaces.NamespaceCount = 0", result);
         }
+
+        [Fact]
+        public void O12_AFileThatIsNoNodesetIsRefusedAsInvalid()
+        {
+            Assert.Equal("not imported: InvalidNodeSet", HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("broken.xml", "<UANodeSet><broken")));
+        }
     }
 }
