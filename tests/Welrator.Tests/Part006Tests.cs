@@ -211,9 +211,10 @@ namespace Welrator.Tests
         public void O13_TheEditorsCheckPassesAnEmptyListWhichTheCompileReports()
         {
             string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check")).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            Assert.StartsWith("check Read list: ClientInterface_ConsistencyCheck_Started; ", result[0]);
-            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[0]);
-            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result[1]);
+            Assert.Equal("Read list holds ", result[0]);
+            Assert.StartsWith("check Read list: ClientInterface_ConsistencyCheck_Started; ", result[1]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
+            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result[2]);
         }
 
         [Fact]
@@ -250,6 +251,15 @@ namespace Welrator.Tests
         public void O12_AFileThatIsNoNodesetIsRefusedAsInvalid()
         {
             Assert.Equal("not imported: InvalidNodeSet", HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("broken.xml", "<UANodeSet><broken")));
+        }
+
+        [Fact]
+        public void O13_ServerNodesDroppedIntoAListTakeTheControllersTypeAndPassTheEditorsCheck()
+        {
+            string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed"))
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("Read list holds Speed (Int)", result[0]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
         }
     }
 }

@@ -314,22 +314,23 @@ namespace HostRunner.Jobs
 
         private static object Property(object owner, string name) => owner?.GetType().GetProperty(name)?.GetValue(owner);
 
-        [Job("O13", "<client folder> [Read|Write|Method ...] [check]   create a client interface with lists, check its first list as the client editor does (check), then compile it as the controller's compile does: the results and messages")]
+        [Job("O13", "<client folder> [Read|Write|Method ...] [check [<nodeset.xml> <server node> ...]]   create a client interface with lists; check: the client editor imports the server's nodeset, drops the named server nodes into the first list and runs its consistency check; then the controller's compile of the client: the results and messages")]
         private static object CompileClient(Host host, string[] args)
         {
             PrepareBlocks();
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             var lists = new System.Collections.Generic.List<CoreObject>();
-            foreach (string kind in args.Skip(1).Where(a => a != "check"))
+            foreach (string kind in args.Skip(1).TakeWhile(a => a != "check"))
             {
                 lists.Add((CoreObject)Execute(host, "AddNewClient" + kind + "List", client).ReturnValue);
             }
-            string check = args.Contains("check") && lists.Count > 0 ? CheckClient(host, client, lists[0]) + Environment.NewLine : string.Empty;
+            string nodeSet = args.FirstOrDefault(a => a.EndsWith(".xml", StringComparison.OrdinalIgnoreCase));
+            string check = args.Contains("check") && lists.Count > 0 ? CheckClient(host, client, lists[0], nodeSet, args.SkipWhile(a => a != nodeSet).Skip(1).ToList()) + Environment.NewLine : string.Empty;
             return check + CompileClients(host, client);
         }
 
         /// <summary>As the client editor does: the client's data is opened, its first list selected, and the editor's consistency check of the list runs.</summary>
-        private static string CheckClient(Host host, CoreObject client, CoreObject list)
+        private static string CheckClient(Host host, CoreObject client, CoreObject list, string nodeSet, System.Collections.Generic.List<string> nodeNames)
         {
             System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
             const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
@@ -346,10 +347,35 @@ namespace HostRunner.Jobs
             treeNode.GetType().GetProperty("CoreObjectId").SetValue(treeNode, list.Id.ToString());
             Type selection = part.GetType(Services + "INodeSelectionProviderService", true);
             selection.GetMethod("SetSelection").Invoke(OpcUaService(host).GetService(selection), new[] { treeNode });
+            if (nodeSet != null)
+            {
+                // the server's nodes the client offers; the named ones are dropped into the selected list
+                object importer = ListNodeService(host, "IServerInterfaceService", client);
+                object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
+                var roots = (IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import);
+                var dropped = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode", true)));
+                foreach (object node in (roots ?? new object[0]).Cast<object>().SelectMany(r => new[] { r }.Concat(((IEnumerable)Property(r, "Children") ?? new object[0]).Cast<object>())))
+                {
+                    if (nodeNames.Contains(Property(node, "NodeName") as string))
+                    {
+                        dropped.Add(node);
+                    }
+                }
+                // the editor keeps the server's nodeset as the client's node database
+                Type database = part.GetType(Services + "INodeDatabaseService", true);
+                object first = (roots ?? new object[0]).Cast<object>().FirstOrDefault();
+                if (first != null)
+                {
+                    database.GetMethod("Add").Invoke(OpcUaService(host).GetService(database), new[] { client.Id.ToString(), Property(first, "UaNodeSet") });
+                }
+                Type listNodes = part.GetType(Services + "IListNodeService", true);
+                listNodes.GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(ListNodeService(host, "IListNodeService", client), new object[] { dropped, -1, null });
+            }
             int before = FeedbackService.AllMessages.Count;
             Type check = part.GetType(Services + "IClientConsistencyCheckService", true);
             check.GetMethod("ExecuteConsistencyCheck").Invoke(OpcUaService(host).GetService(check), new object[] { client.Id.ToString(), null });
-            return "check " + list.Name + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
+            return list.Name + " holds " + string.Join(", ", ((IEnumerable)listHandler.GetType().GetMethod("GetListNodes").Invoke(listHandler, null)).Cast<object>().Select(n => Property(n, "NodeName") + " (" + Property(n, "NodeType") + ")")) +
+                Environment.NewLine + "check " + list.Name + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
         }
 
         /// <summary>One compile run of the part's client compile over the interface, as the host's compile hands it on; the result and the messages it logged.</summary>

@@ -189,8 +189,16 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                 return null;
             }
             string name = UaNodeSet.Aliases.FirstOrDefault(a => NodeId.Parse(a.Value)?.Equals(id) == true).Key ?? id.ToString();
-            return new UaDataType { NodeId = id, BrowseName = new UaQualifiedName(0, name), DisplayName = name, ParentNodeSet = UaNodeSet };
+            string plcType = null;
+            if (id.GlobalNSIndex == 0 && id.Value != null && int.TryParse(id.Value.ToString(), out int builtIn) && builtIn > 0 && builtIn <= s_PlcTypes.Length)
+            {
+                plcType = s_PlcTypes[builtIn - 1];
+            }
+            return new UaDataType { NodeId = id, BrowseName = new UaQualifiedName(0, name), DisplayName = name, ParentNodeSet = UaNodeSet, WelratorDisplayStr = plcType };
         }
+
+        /// <summary>The controller's type of the OPC UA built-in types i=1 (Boolean) to i=13 (DateTime), by their number.</summary>
+        private static readonly string[] s_PlcTypes = { "Bool", "SInt", "USInt", "Int", "UInt", "DInt", "UDInt", "LInt", "ULInt", "Real", "LReal", "WString", "LDT" };
 
         private NodeId Resolve(string text, Dictionary<int, ushort> namespaceMap)
         {
