@@ -1,12 +1,5 @@
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.Utilities;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.HwConfiguration.Connections;
-using Siemens.Welrator.HwConfiguration.Model;
-using ConnFlags = Siemens.Welrator.HwConfiguration.Connections.Constants.ConnFlags;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

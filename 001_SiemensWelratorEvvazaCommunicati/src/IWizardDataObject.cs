@@ -1,14 +1,7 @@
 using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using Siemens.Welrator.Evvaza.Communications._Enums;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

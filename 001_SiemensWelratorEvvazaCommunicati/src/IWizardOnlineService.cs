@@ -1,8 +1,5 @@
 using System;
-using JetBrains.Annotations;
-using Siemens.Automation.DomainModel;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

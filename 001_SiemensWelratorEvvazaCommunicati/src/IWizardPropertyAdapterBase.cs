@@ -1,10 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Globalization;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications._Delegates;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

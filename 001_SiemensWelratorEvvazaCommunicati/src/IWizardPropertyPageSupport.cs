@@ -1,14 +1,9 @@
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using System;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Welrator.Evvaza.Communications.PropertyPages;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

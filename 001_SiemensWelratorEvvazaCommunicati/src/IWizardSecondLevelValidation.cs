@@ -1,6 +1,4 @@
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

@@ -1,28 +1,15 @@
-using Siemens.Welrator.Evvaza.Communications._BusinessLogic;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Diagnostics.CodeAnalysis;
-using System.Diagnostics.Contracts;
-using System.Globalization;
-using System.Reflection;
-using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.Evvaza.Communications._Helpers;
-using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-using Siemens.Welrator.Evvaza.Communications.NotificationService;
-using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
 using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.Evvaza.Communications.WizardBase;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

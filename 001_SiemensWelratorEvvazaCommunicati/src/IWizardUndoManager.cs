@@ -1,5 +1,3 @@
-using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
-using System.ComponentModel;
 
 namespace Siemens.Welrator.Evvaza.Communications
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
 

@@ -15,7 +15,6 @@ using Siemens.Welrator.Evvaza.Communications._Enums;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
 using Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport;
 using Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes;
-using Siemens.Welrator.Lang.API.TypeSystem;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase

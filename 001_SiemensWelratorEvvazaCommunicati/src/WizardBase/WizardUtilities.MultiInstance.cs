@@ -1,6 +1,5 @@
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Model;
 
 namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 {

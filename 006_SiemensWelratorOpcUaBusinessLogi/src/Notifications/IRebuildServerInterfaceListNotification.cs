@@ -1,4 +1,3 @@
-using System;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Notifications
 {

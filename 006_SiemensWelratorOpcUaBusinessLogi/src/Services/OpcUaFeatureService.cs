@@ -1,5 +1,4 @@
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 {

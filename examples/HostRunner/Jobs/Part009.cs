@@ -182,7 +182,6 @@ namespace HostRunner.Jobs
         private static void Install(Host host)
         {
             TechnologicalServiceStandIn.RegisterService(AxisSubtype, MainServiceProviderId);
-            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             CommandProcessor.RegisterTarget(EditorStarterId);
             PackageContainerService.Install(Part, "2.0.0.0.0");
         }

@@ -1,50 +1,4 @@
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.Basics.FileService;
-using Siemens.Automation.CommonServices.SettingsService;
-using Siemens.Automation.CommonServices.Undo;
-using Siemens.Automation.DomainModel;
-using Siemens.Automation.DomainServices.DomainGrid;
-using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
-using Siemens.Automation.DomainServices.Interfaces;
-using Siemens.Automation.DomainServices;
-using Siemens.Automation.FrameApplication.ControlCommandRouting;
-using Siemens.Automation.FrameApplication.ObjectPicker;
-using Siemens.Automation.FrameApplication.PropertyEditor;
-using Siemens.Automation.FrameApplication.SessionMemory;
-using Siemens.Automation.FrameApplication.ViewManager.SubView;
-using Siemens.Automation.FrameApplication.WindowManager;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.ObjectFrame.Events;
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls.PropertyViewControl;
-using Siemens.Automation.UI.Controls;
-using Siemens.Automation.UI.Theming;
-using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
-using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
-using Siemens.Welrator.HwConfiguration.Basics.Acf;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.Basics.Meta;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
-using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
-using Siemens.Welrator.HwConfiguration.Connections.Constants;
-using Siemens.Welrator.HwConfiguration.Connections.Model;
-using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
-using Siemens.Welrator.HwConfiguration.Meta.Attributes;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Welrator.Lang.API.TypeSystem;
-using Siemens.Welrator.Lang.Common.Interfaces;
 using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
-using Siemens.Welrator.Lang.Model.Blocks;
-using Siemens.Welrator.PlcLanguages.PLInterface;
-using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
-using Siemens.Welrator.PlcLanguages.TagService;
-using System.ComponentModel;
-using System.Drawing;
-using System.Globalization;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -197,7 +151,6 @@ namespace HostRunner.Jobs
         /// </summary>
         private static void Prepare(Host host)
         {
-            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             foreach (KeyValuePair<string, string> block in s_Blocks)
             {
                 TechnologicalServiceStandIn.RegisterService("DB.TO.PID.Basic." + block.Key, Fb + block.Value + ".BusinessLogicObjectFactory");

@@ -48,7 +48,6 @@ namespace HostRunner.Jobs
         {
             TechnologicalServiceStandIn.RegisterService(HscSubtype, HscService);
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
-            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(TechnologicalServiceStandIn));
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
             DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));

@@ -1,8 +1,5 @@
 // Part of the stand-in for the host framework.
-using System;
 
-using Siemens.Automation.Basics.DataBinding;
-using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Resources;
-using System.Linq;
 
 namespace Siemens.Automation.Basics.DataBinding
 {

@@ -1,8 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections.Generic;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.Basics.Goto
 {

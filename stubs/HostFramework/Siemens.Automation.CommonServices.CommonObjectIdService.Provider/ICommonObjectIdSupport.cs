@@ -1,12 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
 
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.CommonServices;
-using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
-using System.Collections.Generic;
 
 namespace Siemens.Automation.CommonServices.CommonObjectIdService.Provider
 {

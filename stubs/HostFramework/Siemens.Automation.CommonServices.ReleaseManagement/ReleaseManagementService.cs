@@ -1,10 +1,8 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.CommonServices.ReleaseManagement;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.CommonServices;
 using System.Linq;
 
 namespace Siemens.Automation.CommonServices.ReleaseManagement

@@ -1,12 +1,6 @@
 // Part of the stand-in for the host framework.
-using System.Linq;
-using System.IO;
-using Siemens.Welrator.HwConfiguration.Model;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.OMSPlus.Managed;
 using Siemens.Automation.CommonServices;
-using Siemens.Automation.Basics;
-using System;
 using System.Collections.Generic;
 
 namespace Siemens.Automation.DomainServices

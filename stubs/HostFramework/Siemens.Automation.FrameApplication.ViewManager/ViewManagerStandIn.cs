@@ -1,11 +1,7 @@
 // Part of the stand-in for the host framework.
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
-using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.WindowManager;
-using System.Linq;
 
 namespace Siemens.Automation.FrameApplication.ViewManager
 {

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Automation.ObjectFrame.Notification
 {

@@ -1,12 +1,9 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame.Filter;
-using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame.Notification;
-using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.ObjectFrame
 {

@@ -1,8 +1,6 @@
 // Part of the stand-in for the host framework.
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Automation.ObjectFrame.Filter;
 using System;
-using System.Collections.Generic;
 
 namespace Siemens.Automation.ObjectFrame
 {

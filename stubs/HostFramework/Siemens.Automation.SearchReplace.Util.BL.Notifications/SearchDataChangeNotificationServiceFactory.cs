@@ -1,8 +1,6 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Automation.SearchReplace.Util.BL.Notifications
 {

@@ -1,7 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-using System.Drawing.Design;
 
 namespace Siemens.Automation.UI.Controls
 {

@@ -1,8 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;
-using System.Windows.Forms;
 
 namespace Siemens.Automation.UI.Controls
 {

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Lang.Model.Blocks
 {

@@ -1,12 +1,6 @@
 // Part of the stand-in for the host framework.
-using System;
 
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.UpdateStrategy.Interfaces;
-using Siemens.Welrator.Lang.Model;
 using Siemens.Welrator.PlcLanguages.DataModelExtension;
-using System.Collections.Generic;
-using System.IO;
 
 namespace Siemens.Welrator.Lang.Model
 {

@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.Basics.Browsing;
-using System.Collections.Generic;
-using System;
 
 namespace Siemens.Welrator.OpcUa.Base.Bl.Mapper
 {

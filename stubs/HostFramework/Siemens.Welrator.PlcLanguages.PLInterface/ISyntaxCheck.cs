@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.Basics.DataBinding;
-using System;
-using System.Collections.Generic;
 using Siemens.Welrator.Lang.API.TypeSystem;
 
 namespace Siemens.Welrator.PlcLanguages.PLInterface

@@ -1,7 +1,6 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.Basics.DataBinding;
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using Siemens.Automation.Basics;
 using Siemens.Welrator.Lang.API.TypeSystem;

@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections.Generic;
 using Siemens.Welrator.PlcLanguages.PLInterface.PLDebug;
 
 namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface

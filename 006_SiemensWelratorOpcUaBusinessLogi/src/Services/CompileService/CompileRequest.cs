@@ -3,8 +3,6 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.Protocol.OpcUa;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls;

@@ -1,7 +1,6 @@
 using Siemens.Automation.DomainServices;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices.ReleaseManagement;
-using Siemens.Automation.DomainModel;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Tech.Framework

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using System.Windows.Forms;
 using Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration;
 
 namespace Siemens.Welrator.Tech.Framework.Editor

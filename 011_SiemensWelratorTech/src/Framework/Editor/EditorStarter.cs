@@ -1,4 +1,3 @@
-using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;

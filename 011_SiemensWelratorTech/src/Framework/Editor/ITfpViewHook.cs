@@ -1,5 +1,4 @@
 using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.ViewManager;
 
 namespace Siemens.Welrator.Tech.Framework.Editor
 {

@@ -1,5 +1,4 @@
 using System;
-using Siemens.Welrator.Tech.Framework.PropertyUpdate;
 using System.Collections.Generic;
 using System.Linq;
 

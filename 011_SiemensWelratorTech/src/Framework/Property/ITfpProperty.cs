@@ -2,7 +2,6 @@ using System;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Welrator.Tech.Framework.Domain;
-using System.Collections.Generic;
 
 namespace Siemens.Welrator.Tech.Framework.Property
 {

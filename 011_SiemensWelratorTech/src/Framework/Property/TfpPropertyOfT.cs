@@ -1,4 +1,3 @@
-using System;
 using Siemens.Welrator.Tech.Framework.Domain;
 
 namespace Siemens.Welrator.Tech.Framework.Property

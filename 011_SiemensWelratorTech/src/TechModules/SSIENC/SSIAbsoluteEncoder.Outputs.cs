@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Siemens.Welrator.Tech.TmBase.Model;
 
 namespace Siemens.Welrator.Tech.TechModules.SSIENC
