@@ -54,8 +54,21 @@ namespace Welrator.Tests
         [Fact]
         public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
         {
-            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB remoteaddress 192.168.0.3, id 1)",
+            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.3, remoteport 2000, localport 2000)",
                 Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+        }
+
+        [Fact]
+        public void C3_TheTconWizardLoadsTheConnectionParametersFromTheTconIpV4Db()
+        {
+            Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000;",
+                (string)Start().Run("C3", "TCON_1", "values"));
+        }
+
+        [Fact]
+        public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
+        {
+            Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));
         }
 
         [Fact]

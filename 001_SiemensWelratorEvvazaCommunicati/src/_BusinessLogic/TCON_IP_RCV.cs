@@ -6,6 +6,9 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
         public TCON_IP_RCV(WizardDbType dbType)
             : base(dbType, true, "id", "connectiontype", "activeestablished", "interfaceID", "remoteaddress", "remotetselector", "localtselector", "TechFunc.ConfigurationMode")
         {
+            AddAlias("local_tsap_id", "localtselector");
+            AddAlias("rem_tsap_id", "remotetselector");
+            AddAlias("active_est", "activeestablished");
         }
     }
 }

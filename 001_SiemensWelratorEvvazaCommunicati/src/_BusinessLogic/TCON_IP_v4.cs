@@ -6,6 +6,9 @@ namespace Siemens.Welrator.Evvaza.Communications._BusinessLogic
         public TCON_IP_v4(WizardDbType dbType)
             : base(dbType, true, "id", "connectiontype", "activeestablished", "interfaceID", "remoteaddress", "remoteport", "localport", "TechFunc.ConfigurationMode")
         {
+            AddAlias("local_tsap_id", "localport");
+            AddAlias("rem_tsap_id", "remoteport");
+            AddAlias("active_est", "activeestablished");
         }
     }
 }

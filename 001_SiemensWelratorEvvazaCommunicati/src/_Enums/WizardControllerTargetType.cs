@@ -38,7 +38,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Enums
         AnyComputingStation,
         PlannedDevice,
         None = Nullable,
-        NotSelected
+        NotSelected = Nullable
     }
 
 }

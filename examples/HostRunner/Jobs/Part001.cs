@@ -188,7 +188,7 @@ namespace HostRunner.Jobs
             return copied + "; after deleting " + dbCopy.Name + ", " + connPointCopy.Name + (connPointCopy.IsDeleted ? " is deleted" : " stays") + ", " + connPoint.Name + (connPoint.IsDeleted ? " is deleted" : " stays");
         }
 
-        [Job("C3", "<call> [<adapter> [<value>]]   connection wizard of a TCON call: its connector service, or read (and set) a wizard value")]
+        [Job("C3", "<call> [values | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, or read (and set) a wizard value, written back to the DB")]
         private static object ConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -201,16 +201,31 @@ namespace HostRunner.Jobs
                 return connector?.GetType().Name + ", service " + connector?.WizardService?.GetType().Name + ", handler " + connector?.PropertyAdapterHandler?.GetType().Name
                     + ", " + connector?.PropertyAdapterContainer.Count + " wizard adapters (" + string.Join(", ", connector.PropertyAdapterContainer.Keys.OrderBy(k => k, StringComparer.Ordinal).Take(6)) + ", ...)";
             }
-            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)connector.PropertyAdapterHandler;
+            return ReadOrEditWizardValue(host, support, call, args);
+        }
+
+        /// <summary>The wizard's values loaded from the call's CONNECT DB, or one adapter read (and set), with the DB members after the edit.</summary>
+        private static string ReadOrEditWizardValue(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support, CoreObject call, string[] args)
+        {
+            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
-            var adapter = support.GetPropertyContainer()[args[1]];
+            var container = support.GetPropertyContainer();
+            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
+            string members = "DB " + db?.Name + ": " + string.Join(", ", new[] { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport" }.Select(m => m + " " + db?.GetAttribute(m)));
+            if (args[1] == "values")
+            {
+                var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort" };
+                return string.Join(", ", names.Select(n => n.Substring("TechFunc.".Length) + " " + Convert.ToString(container[n].PropertyValue))) + "; " + members;
+            }
+            var adapter = container[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length > 2)
             {
                 adapter.PropertyValue = args[2];
+                db = host.Object((string)call.GetAttribute("CONNECT"));
+                members = "DB " + db?.Name + ": " + string.Join(", ", new[] { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport" }.Select(m => m + " " + db?.GetAttribute(m)));
             }
-            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (DB remoteaddress " + db?.GetAttribute("remoteaddress") + ", id " + db?.GetAttribute("id") + ")" : string.Empty);
+            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members + ")" : string.Empty);
         }
 
         [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
