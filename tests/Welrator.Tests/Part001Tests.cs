@@ -153,6 +153,21 @@ namespace Welrator.Tests
         }
 
         [Theory]
+        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001;")]
+        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001;")]
+        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb(string call, string values)
+        {
+            Assert.StartsWith(values, (string)Start().Run("C4", call, "values"));
+        }
+
+        [Fact]
+        public void C4_ALocalPortEditedInTheTypeSafeWizardIsWrittenIntoTheDb()
+        {
+            Assert.Equal("TechFunc.LocalPort 2001 -> 2007 (DB PLC_1_Send_DB: id 2, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.2, remoteport 2001, localport 2007)",
+                Start().Run("C4", "TSEND_C_1", "TechFunc.LocalPort", "2007"));
+        }
+
+        [Theory]
         [InlineData("TSEND_C_1")]
         [InlineData("TRCV_C_1")]
         public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData(string call)

@@ -242,7 +242,7 @@ namespace HostRunner.Jobs
                 + ", " + connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID");
         }
 
-        [Job("C4", "<TSEND_C or TRCV_C call>   connection wizard for type-safe DBs created by the compact instructions")]
+        [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]
         private static object TypeSafeConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -250,6 +250,10 @@ namespace HostRunner.Jobs
             var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
             var connector = support.ConnectorService;
+            if (args.Length > 1)
+            {
+                return ReadOrEditWizardValue(host, support, call, args);
+            }
             var dataParts = support.GetPropertyContainer().Properties.Where(n => n.EndsWith(".DATA", StringComparison.Ordinal)).OrderBy(n => n, StringComparer.Ordinal);
             return connector.GetType().Name + " with " + connector.PropertyAdapterContainer.Count + " wizard adapters, handler "
                 + connector.PropertyAdapterHandler?.GetType().Name + ", DATA parts " + string.Join(", ", dataParts);
