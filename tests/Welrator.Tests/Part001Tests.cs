@@ -78,6 +78,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C7_TheOverviewGridListsTheControllersConnectionsAndADeleteIsUndone()
+        {
+            Assert.Equal("overview 2 row(s) (PLC_1_TCON_Connection -> PLC_2_TCON_Connection, PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection), registered as sub-view; "
+                + "delete Successful: 1 row(s) (PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection), PLC_1_TCON_Connection deleted (step \"UndoDescription.Delete\"); "
+                + "after undo 2 row(s) (PLC_1_TCON_Connection -> PLC_2_TCON_Connection, PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection)",
+                Start().Run("C7", "TCON_1", "grid", "PLC_1_TCON_Connection"));
+        }
+
+        [Fact]
         public void C9_DeletingACopiedConnectionDbDeletesOnlyItsOwnConnectionPoint()
         {
             Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1; after deleting PLC_1_Connection_DB_1, PLC_1_ConnPoint_1_1 is deleted, PLC_1_ConnPoint_1 stays",

@@ -32,6 +32,7 @@ namespace HostRunner.Jobs
             CommandProcessor.RegisterTarget("PlcLanguages.BlockInterface.MemberValueCommandTarget");
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
+            CommandProcessor.RegisterTarget("Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableCommandTarget");
             return host;
         }
 
@@ -259,7 +260,7 @@ namespace HostRunner.Jobs
                 + connector.PropertyAdapterHandler?.GetType().Name + ", DATA parts " + string.Join(", ", dataParts);
         }
 
-        [Job("C7", "<call>   communication tab of a call in a window")]
+        [Job("C7", "<call> [grid [<connection point>]]   communication tab of a call in a window, or its overview grid of configured connections (its rows, or one deleted and the delete undone)")]
         private static object CommunicationTab(Host host, string[] args)
         {
             Prepare(host);
@@ -273,8 +274,50 @@ namespace HostRunner.Jobs
             {
                 control.Controls.Add(view.PropertyView);
             }
+            if (args.Length > 1 && args[1] == "grid")
+            {
+                return ConnectionOverview(host, support, view, args);
+            }
             string shown = host.Show(control, "Communication: " + call.Name);
             return view.PropertyView == null ? shown : shown + ", page of " + view.PropertyView.NodesCount + " nodes";
+        }
+
+        /// <summary>
+        /// C7's overview of configured connections: the tab in its frame, the layout's two custom controls handed to the
+        /// support's callbacks (as the property view calls them by name), the grid's rows; then a row deleted through the
+        /// sub-view's command target and undone.
+        /// </summary>
+        private static string ConnectionOverview(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support,
+            Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView view, string[] args)
+        {
+            var frame = new Siemens.Automation.FrameApplication.WindowManager.ViewFrame("CommPropertyView") { View = view };
+            view.ShowIn(frame);
+            var bar = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "CommOverviewBar" };
+            var area = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "ConfiguredConnectionsOverview", Dock = System.Windows.Forms.DockStyle.Fill };
+            const System.Reflection.BindingFlags Callback = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommOverviewBarCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { bar });
+            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommGridOverviewCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { area });
+            var controller = support.GridOverviewController;
+            var grid = (Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableGrid)((IServiceProvider)controller).GetService(typeof(ILocalSelectionProvider));
+            Func<string> rows = () => grid.Rows.Count + " row(s)" + (grid.Rows.Count > 0 ? " (" + string.Join(", ", grid.Rows.Select(r => r.Name + " -> " + r.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn)?.Name)) + ")" : string.Empty);
+            var registry = frame.GetService(typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry)) as Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry;
+            string shown = "overview " + rows() + (registry != null && registry.SubViews.Contains(controller) ? ", registered as sub-view" : string.Empty);
+            if (args.Length < 3)
+            {
+                var window = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill };
+                window.Controls.Add(area);
+                window.Controls.Add(bar);
+                return shown + "; " + host.Show(window, "Configured connections");
+            }
+            CoreObject connPoint = host.Object(args[2]);
+            grid.SetSelection(null, connPoint, new[] { connPoint });
+            var target = (ICommandTarget)((IServiceProvider)controller).GetService(typeof(ICommandTarget));
+            ICommand delete = host.CommandProcessor.CreateCommand("Common.Delete", grid.GetSelectedComponents().Cast<Siemens.Welrator.HwConfiguration.Basics.Basics.CoreObjectSelection>().Select(c => (object)c.SelectedObject).ToList(), null, target);
+            CommandReturnCodes code = host.CommandProcessor.Execute(delete).CommandResult.ReturnCode;
+            var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
+            string deleted = code + ": " + rows() + (connPoint.IsDeleted ? ", " + connPoint.Name + " deleted" : string.Empty) + " (step \"" + undoManager.UndoDescriptions.FirstOrDefault() + "\")";
+            undoManager.Undo();
+            return shown + "; delete " + deleted + "; after undo " + rows();
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Siemens.Automation.FrameApplication.ControlCommandRouting
 
         public string CreateMacro(ICommand command) => m_Target?.CreateMacro(command);
 
-        public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText) { simpleDescription = default; detailedDescription = default; tooltipText = default; }
+        public void GetDescription(ICommand command, out MultiLanguageString simpleDescription, out MultiLanguageString detailedDescription, out MultiLanguageString tooltipText) { simpleDescription = default; detailedDescription = default; tooltipText = default; m_Target?.GetDescription(command, out simpleDescription, out detailedDescription, out tooltipText); }
 
         public bool IsResponsible(ICommand command) => m_Target != null && m_Target.IsResponsible(command);
 

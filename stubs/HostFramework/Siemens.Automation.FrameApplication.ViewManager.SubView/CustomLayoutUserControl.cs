@@ -64,6 +64,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager.SubView
 {
     public class CustomLayoutUserControl : System.Windows.Forms.UserControl
     {
-        public dynamic Controls { get; set; }
+        public dynamic Controls { get { return base.Controls; } set { } }
     }
 }
