@@ -134,9 +134,17 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C8_UnSubstituteLoadListRunsTheUploadOfTheController()
+        public void C8_UnSubstituteLoadListRepairsTheDbsOfTheUploadedLoadList()
         {
-            Assert.Equal("UnSubstituteLoadList: CommandExecuted, upload True, post-upload True", Start().Run("C8", "PLC_1"));
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+                Start().Run("C8", "PLC_1", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
+        public void C8_AControllerWithoutLoadListIsLeftAsItIs()
+        {
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; ", Start().Run("C8", "PLC_2"));
         }
 
         [Fact]

@@ -143,16 +143,35 @@ namespace HostRunner.Jobs
                 + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
         }
 
-        [Job("C8", "<controller>   repair connections after an upload: the UnSubstituteLoadList command")]
+        [Job("C8", "<controller> [<partner DB>]   repair connections after an upload: the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's")]
         private static object RepairAfterUpload(Host host, string[] args)
         {
             Prepare(host);
+            CoreObject plc = host.Object(args[0]);
+            if (args.Length > 1)
+            {
+                // The partner's DB refers to its connection point, as the partner's wizard left it.
+                CoreObject partnerDb = host.Object(args[1]);
+                var facade = new Siemens.Welrator.HwConfiguration.Connections.ConnFacade();
+                var info = facade.CreateConnectionInformation(new Siemens.Welrator.HwConfiguration.Basics.Meta.NameVersion("ProgConnectionPoint", null), partnerDb.GetTarget(), null);
+                facade.CreateConnection(info, false);
+                partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
+            }
+            var before = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).ToList();
             ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
-            command.Arguments["Plc"] = host.Object(args[0]);
+            command.Arguments["Plc"] = plc;
             CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
-            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
-            upload.Init(1, command, null, null, null, null, null);
-            return "UnSubstituteLoadList: " + code + ", upload " + upload.Upload(1) + ", post-upload " + upload.PostUploadAction(1);
+            string result = "UnSubstituteLoadList: " + code;
+            // What the repair did: the DBs of the load list are communication DBs again, each refers to a new connection point, linked to the partner's.
+            var created = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).Except(before).ToList();
+            var dbs = host.Project.AllObjects.Where(o => o.GetAttribute("ConnPointGuid") != null && created.Any(c => c.Guid.ToString() == (string)o.GetAttribute("ConnPointGuid")));
+            return result + "; " + string.Join("; ", dbs.Select(db =>
+            {
+                CoreObject connPoint = created.First(c => c.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
+                ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name
+                    + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
+            }));
         }
 
         [Job("C9", "<db> <connection point> [delete|compile]   copy a connection DB with its connection point (the copy hook links the copies), then delete the copy (the delete hook removes its connection point) or compile it (the OUC compiler runs the standard one)")]

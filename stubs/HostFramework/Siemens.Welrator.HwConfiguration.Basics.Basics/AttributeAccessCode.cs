@@ -3,17 +3,17 @@ using System;
 using System.Collections.Generic;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
-    /// <summary>The outcome of an attribute access; it starts as AccessOK.</summary>
+    /// <summary>The outcome of an attribute access; it starts as AccessOK (no error, whichever spelling the parts use).</summary>
     public class AttributeAccessCode
     {
         public enum AccessCode
         {
             AccessOK,
             AccessDenied,
-        ACCESS_CODE_NONE,
-        Success,
-        AttributeAccessOk,
-        AttributeAccessNotAvailable
+        AttributeAccessNotAvailable,
+        ACCESS_CODE_NONE = AccessOK,
+        Success = AccessOK,
+        AttributeAccessOk = AccessOK
     }
 
         public AccessCode Code { get; set; }

@@ -78,7 +78,21 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public IConnInfo CreateConnInfo(object p0) => null;
 
-        public IConnInfo GetConnInfoForConnPoint(object connPoint) => null;
+        /// <summary>The connection a connection point belongs to: its target, and the partner point it is linked to with that point's target.</summary>
+        public IConnInfo GetConnInfoForConnPoint(object connPoint)
+        {
+            var point = connPoint as ICoreObject;
+            if (point == null || point.IsDeleted)
+            {
+                return null;
+            }
+            ICoreObject partner = ConnLinkModel.GetRemoteConnPoint(point);
+            return new ConnInfo(new NameVersion(((CoreObject)point).TypeName, null), point.GetParent(), partner?.GetParent())
+            {
+                LocalConnPointCoreObject = point,
+                RemoteConnPointCoreObject = partner,
+            };
+        }
 
         public dynamic ConnNavigation { get; set; } = new Navigation();
 
