@@ -61,8 +61,16 @@ namespace Welrator.Tests
         [Fact]
         public void C3_TheTconWizardLoadsTheConnectionParametersFromTheTconIpV4Db()
         {
-            Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000;",
+            Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000, LocalTsapId , RemoteTsapId ;",
                 (string)Start().Run("C3", "TCON_1", "values"));
+        }
+
+        [Fact]
+        public void C3_TheTconWizardLoadsTheTsapsOfATconIpRfcDbAndWritesAnEditedOneBack()
+        {
+            Assert.StartsWith("ID 5, ProtocolType PROTOCOLTYPE_ISOONTCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort , RemotePort , LocalTsapId E0.02, RemoteTsapId E0.03.01;",
+                (string)Start().Run("C3", "TCON_2", "values"));
+            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
         }
 
         [Fact]
@@ -170,8 +178,8 @@ namespace Welrator.Tests
         }
 
         [Theory]
-        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001;")]
-        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001;")]
+        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,")]
+        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001,")]
         public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb(string call, string values)
         {
             Assert.StartsWith(values, (string)Start().Run("C4", call, "values"));

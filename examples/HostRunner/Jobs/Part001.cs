@@ -231,21 +231,20 @@ namespace HostRunner.Jobs
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
             var container = support.GetPropertyContainer();
             CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
-            string members = "DB " + db?.Name + ": " + string.Join(", ", new[] { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport" }.Select(m => m + " " + db?.GetAttribute(m)));
+            string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
+            Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
             if (args[1] == "values")
             {
-                var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort" };
-                return string.Join(", ", names.Select(n => n.Substring("TechFunc.".Length) + " " + Convert.ToString(container[n].PropertyValue))) + "; " + members;
+                var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort", "TechFunc.LocalTsapId", "TechFunc.RemoteTsapId" };
+                return string.Join(", ", names.Select(n => n.Substring("TechFunc.".Length) + " " + Convert.ToString(container[n].PropertyValue))) + "; " + members();
             }
             var adapter = container[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length > 2)
             {
                 adapter.PropertyValue = args[2];
-                db = host.Object((string)call.GetAttribute("CONNECT"));
-                members = "DB " + db?.Name + ": " + string.Join(", ", new[] { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport" }.Select(m => m + " " + db?.GetAttribute(m)));
             }
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members + ")" : string.Empty);
+            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members() + ")" : string.Empty);
         }
 
         [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]

@@ -130,6 +130,18 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         {
             List<string> parts = ((accessPath as IEnumerable<Siemens.Welrator.Lang.Common.BlockInterface.AccessPathPart>)?.Select(p => p.Name)
                 ?? Convert.ToString(accessPath).Split('.')).ToList();
+            // A member below a member (e.g. localtselector.TSel[1]) is held as an attribute named by its path.
+            string nested = m_Block.Attributes.Keys.FirstOrDefault(n => parts.Count > 1 && string.Equals(n, string.Join(".", parts.Select(p => p.Split('[')[0])), StringComparison.OrdinalIgnoreCase));
+            if (nested != null)
+            {
+                string last = parts[parts.Count - 1];
+                int part = -1;
+                if (last.Contains("["))
+                {
+                    int.TryParse(last.Substring(last.IndexOf('[') + 1).TrimEnd(']'), out part);
+                }
+                return new AccessResult(AccessLookupResult.Valid, new DataBlockMember(m_Block, nested, string.Empty, Root, part));
+            }
             for (int i = 0; i < parts.Count; i++)
             {
                 string name = parts[i].Split('[')[0];
