@@ -150,6 +150,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C8_PostImportCreatesTheLostConnectionPointOfAnImportedDbAndLinksItToThePartner()
+        {
+            Assert.Equal("PLC_1_Imported_DB refers to no connection point; after PostImport to ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2",
+                Start().Run("C8", "import", "PLC_1_Imported_DB", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
         public void C8_AControllerWithoutLoadListIsLeftAsItIs()
         {
             Assert.Equal("UnSubstituteLoadList: CommandExecuted; ", Start().Run("C8", "PLC_2"));

@@ -143,10 +143,14 @@ namespace HostRunner.Jobs
                 + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
         }
 
-        [Job("C8", "<controller> [<partner DB>]   repair connections after an upload: the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's")]
+        [Job("C8", "<controller> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
         private static object RepairAfterUpload(Host host, string[] args)
         {
             Prepare(host);
+            if (args[0] == "import")
+            {
+                return RepairAfterImport(host, args);
+            }
             CoreObject plc = host.Object(args[0]);
             if (args.Length > 1)
             {
@@ -172,6 +176,36 @@ namespace HostRunner.Jobs
                 return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name
                     + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
             }));
+        }
+
+        /// <summary>
+        /// C8 after an import: the imported DB refers to a connection point the import did not bring (and to its partner's);
+        /// PostImport creates the point again under the DB's reference and links it to the partner's point.
+        /// </summary>
+        private static object RepairAfterImport(Host host, string[] args)
+        {
+            CoreObject imported = host.Object(args[1]);
+            if (args.Length > 2)
+            {
+                // The partner's DB and connection point, as the partner's wizard left them; the imported DB names that point as its partner.
+                CoreObject partnerDb = host.Object(args[2]);
+                var facade = new Siemens.Welrator.HwConfiguration.Connections.ConnFacade();
+                var info = facade.CreateConnectionInformation(new Siemens.Welrator.HwConfiguration.Basics.Meta.NameVersion("ProgConnectionPoint", null), partnerDb.GetTarget(), null);
+                facade.CreateConnection(info, false);
+                partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
+                imported.SetAttribute("ConnPointGuidPartner", info.LocalConnPointCoreObject.Guid.ToString());
+            }
+            string reference = (string)imported.GetAttribute("ConnPointGuid");
+            Func<CoreObject> connPoint = () => host.Project.AllObjects.FirstOrDefault(o => !o.IsDeleted && o.Guid.ToString() == reference);
+            string before = imported.Name + " refers to " + (connPoint() != null ? connPoint().Name : "no connection point");
+            var import = (IPlcDataExportImport)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
+            var arguments = new NameObjectCollection();
+            arguments["ImportedBlocks"] = new List<ICoreObject> { imported };
+            import.PostImport(arguments);
+            CoreObject after = connPoint();
+            ICoreObject partner = after?.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+            return before + "; after PostImport to " + (after != null ? after.Name + " of " + after.GetParent()?.Name : "no connection point")
+                + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
         }
 
         [Job("C9", "<db> <connection point> [delete|compile]   copy a connection DB with its connection point (the copy hook links the copies), then delete the copy (the delete hook removes its connection point) or compile it (the OUC compiler runs the standard one)")]

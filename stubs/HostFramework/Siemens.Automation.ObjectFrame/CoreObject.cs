@@ -203,7 +203,7 @@ namespace Siemens.Automation.ObjectFrame
         [ThreadStatic]
         private static bool s_AssigningIds;
 
-        public Guid Guid { get; } = Guid.NewGuid();
+        public Guid Guid { get; set; } = Guid.NewGuid();
 
         public IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
 

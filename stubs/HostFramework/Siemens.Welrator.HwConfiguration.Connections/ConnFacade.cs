@@ -80,6 +80,11 @@ namespace Siemens.Welrator.HwConfiguration.Connections
             var info = (ConnInfo)connInfo;
             ConnFlags flags = info.RemoteTarget != null ? ConnFlags.KNOWN : ConnFlags.UNKNOWN | ConnFlags.UNSPECIFIC;
             info.LocalConnPointCoreObject = CreateConnPoint(info.LocalTarget, info.ConnPointType, flags);
+            // A local point asked for with a known identity (CustomArguments LocalGuid) keeps it.
+            if (Guid.TryParse(info.CustomArguments["LocalGuid"] as string, out Guid localGuid))
+            {
+                ((CoreObject)info.LocalConnPointCoreObject).Guid = localGuid;
+            }
             if (info.RemoteTarget != null)
             {
                 info.RemoteConnPointCoreObject = CreateConnPoint(info.RemoteTarget, info.ConnPointType, flags);
