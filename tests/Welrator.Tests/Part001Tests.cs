@@ -54,14 +54,44 @@ namespace Welrator.Tests
         [Fact]
         public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
         {
-            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB remoteaddress 192.168.0.3, id 1)",
+            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.3, remoteport 2000, localport 2000)",
                 Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+        }
+
+        [Fact]
+        public void C3_TheTconWizardLoadsTheConnectionParametersFromTheTconIpV4Db()
+        {
+            Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000, LocalTsapId , RemoteTsapId ;",
+                (string)Start().Run("C3", "TCON_1", "values"));
+        }
+
+        [Fact]
+        public void C3_TheTconWizardLoadsTheTsapsOfATconIpRfcDbAndWritesAnEditedOneBack()
+        {
+            Assert.StartsWith("ID 5, ProtocolType PROTOCOLTYPE_ISOONTCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort , RemotePort , LocalTsapId E0.02, RemoteTsapId E0.03.01;",
+                (string)Start().Run("C3", "TCON_2", "values"));
+            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
+        }
+
+        [Fact]
+        public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
+        {
+            Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));
         }
 
         [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
             Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes", Start().Run("C7", "TCON_1"));
+        }
+
+        [Fact]
+        public void C7_TheOverviewGridListsTheControllersConnectionsAndADeleteIsUndone()
+        {
+            Assert.Equal("overview 2 row(s) (PLC_1_TCON_Connection -> PLC_2_TCON_Connection, PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection), registered as sub-view; "
+                + "delete Successful: 1 row(s) (PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection), PLC_1_TCON_Connection deleted (step \"UndoDescription.Delete\"); "
+                + "after undo 2 row(s) (PLC_1_TCON_Connection -> PLC_2_TCON_Connection, PLC_1_TSEND_Connection -> PLC_2_TRCV_Connection)",
+                Start().Run("C7", "TCON_1", "grid", "PLC_1_TCON_Connection"));
         }
 
         [Fact]
@@ -112,9 +142,24 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C8_UnSubstituteLoadListRunsTheUploadOfTheController()
+        public void C8_UnSubstituteLoadListRepairsTheDbsOfTheUploadedLoadList()
         {
-            Assert.Equal("UnSubstituteLoadList: CommandExecuted, upload True, post-upload True", Start().Run("C8", "PLC_1"));
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+                Start().Run("C8", "PLC_1", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
+        public void C8_PostImportCreatesTheLostConnectionPointOfAnImportedDbAndLinksItToThePartner()
+        {
+            Assert.Equal("PLC_1_Imported_DB refers to no connection point; after PostImport to ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2",
+                Start().Run("C8", "import", "PLC_1_Imported_DB", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
+        public void C8_AControllerWithoutLoadListIsLeftAsItIs()
+        {
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; ", Start().Run("C8", "PLC_2"));
         }
 
         [Fact]
@@ -137,6 +182,21 @@ namespace Welrator.Tests
         public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
         {
             Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
+        }
+
+        [Theory]
+        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,")]
+        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001,")]
+        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb(string call, string values)
+        {
+            Assert.StartsWith(values, (string)Start().Run("C4", call, "values"));
+        }
+
+        [Fact]
+        public void C4_ALocalPortEditedInTheTypeSafeWizardIsWrittenIntoTheDb()
+        {
+            Assert.Equal("TechFunc.LocalPort 2001 -> 2007 (DB PLC_1_Send_DB: id 2, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.2, remoteport 2001, localport 2007)",
+                Start().Run("C4", "TSEND_C_1", "TechFunc.LocalPort", "2007"));
         }
 
         [Theory]
