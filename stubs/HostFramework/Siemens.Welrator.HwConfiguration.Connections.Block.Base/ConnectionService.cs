@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Connections.Model;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.Basics;

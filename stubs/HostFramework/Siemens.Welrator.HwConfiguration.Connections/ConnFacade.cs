@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Linq;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
