@@ -4,11 +4,9 @@ using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Notification;
 using Siemens.Welrator.Evvaza.Communications;
 using Siemens.Welrator.Evvaza.Communications.NotificationService;
 using Siemens.Welrator.Evvaza.Communications._Interfaces;
-using Siemens.Welrator.Evvaza.Communications.WizardBase;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 
 namespace HostRunner.Jobs
@@ -32,6 +30,7 @@ namespace HostRunner.Jobs
             CommandProcessor.RegisterTarget("PlcLanguages.BlockInterface.MemberValueCommandTarget");
             CommandProcessor.RegisterTarget(Ns + "_CommandHandler.WizardCommandHandler");
             CommandProcessor.RegisterTarget(Ns + "Upload.WizardUploadService");
+            CommandProcessor.RegisterTarget("Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableCommandTarget");
             return host;
         }
 
@@ -142,16 +141,69 @@ namespace HostRunner.Jobs
                 + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
         }
 
-        [Job("C8", "<controller>   repair connections after an upload: the UnSubstituteLoadList command")]
+        [Job("C8", "<controller> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
         private static object RepairAfterUpload(Host host, string[] args)
         {
             Prepare(host);
+            if (args[0] == "import")
+            {
+                return RepairAfterImport(host, args);
+            }
+            CoreObject plc = host.Object(args[0]);
+            if (args.Length > 1)
+            {
+                // The partner's DB refers to its connection point, as the partner's wizard left it.
+                CoreObject partnerDb = host.Object(args[1]);
+                var facade = new Siemens.Welrator.HwConfiguration.Connections.ConnFacade();
+                var info = facade.CreateConnectionInformation(new Siemens.Welrator.HwConfiguration.Basics.Meta.NameVersion("ProgConnectionPoint", null), partnerDb.GetTarget(), null);
+                facade.CreateConnection(info, false);
+                partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
+            }
+            var before = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).ToList();
             ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
-            command.Arguments["Plc"] = host.Object(args[0]);
+            command.Arguments["Plc"] = plc;
             CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
-            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
-            upload.Init(1, command, null, null, null, null, null);
-            return "UnSubstituteLoadList: " + code + ", upload " + upload.Upload(1) + ", post-upload " + upload.PostUploadAction(1);
+            string result = "UnSubstituteLoadList: " + code;
+            // What the repair did: the DBs of the load list are communication DBs again, each refers to a new connection point, linked to the partner's.
+            var created = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).Except(before).ToList();
+            var dbs = host.Project.AllObjects.Where(o => o.GetAttribute("ConnPointGuid") != null && created.Any(c => c.Guid.ToString() == (string)o.GetAttribute("ConnPointGuid")));
+            return result + "; " + string.Join("; ", dbs.Select(db =>
+            {
+                CoreObject connPoint = created.First(c => c.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
+                ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name
+                    + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
+            }));
+        }
+
+        /// <summary>
+        /// C8 after an import: the imported DB refers to a connection point the import did not bring (and to its partner's);
+        /// PostImport creates the point again under the DB's reference and links it to the partner's point.
+        /// </summary>
+        private static object RepairAfterImport(Host host, string[] args)
+        {
+            CoreObject imported = host.Object(args[1]);
+            if (args.Length > 2)
+            {
+                // The partner's DB and connection point, as the partner's wizard left them; the imported DB names that point as its partner.
+                CoreObject partnerDb = host.Object(args[2]);
+                var facade = new Siemens.Welrator.HwConfiguration.Connections.ConnFacade();
+                var info = facade.CreateConnectionInformation(new Siemens.Welrator.HwConfiguration.Basics.Meta.NameVersion("ProgConnectionPoint", null), partnerDb.GetTarget(), null);
+                facade.CreateConnection(info, false);
+                partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
+                imported.SetAttribute("ConnPointGuidPartner", info.LocalConnPointCoreObject.Guid.ToString());
+            }
+            string reference = (string)imported.GetAttribute("ConnPointGuid");
+            Func<CoreObject> connPoint = () => host.Project.AllObjects.FirstOrDefault(o => !o.IsDeleted && o.Guid.ToString() == reference);
+            string before = imported.Name + " refers to " + (connPoint() != null ? connPoint().Name : "no connection point");
+            var import = (IPlcDataExportImport)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
+            var arguments = new NameObjectCollection();
+            arguments["ImportedBlocks"] = new List<ICoreObject> { imported };
+            import.PostImport(arguments);
+            CoreObject after = connPoint();
+            ICoreObject partner = after?.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+            return before + "; after PostImport to " + (after != null ? after.Name + " of " + after.GetParent()?.Name : "no connection point")
+                + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
         }
 
         [Job("C9", "<db> <connection point> [delete|compile]   copy a connection DB with its connection point (the copy hook links the copies), then delete the copy (the delete hook removes its connection point) or compile it (the OUC compiler runs the standard one)")]
@@ -188,7 +240,7 @@ namespace HostRunner.Jobs
             return copied + "; after deleting " + dbCopy.Name + ", " + connPointCopy.Name + (connPointCopy.IsDeleted ? " is deleted" : " stays") + ", " + connPoint.Name + (connPoint.IsDeleted ? " is deleted" : " stays");
         }
 
-        [Job("C3", "<call> [<adapter> [<value>]]   connection wizard of a TCON call: its connector service, or read (and set) a wizard value")]
+        [Job("C3", "<call> [values | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, or read (and set) a wizard value, written back to the DB")]
         private static object ConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -201,16 +253,30 @@ namespace HostRunner.Jobs
                 return connector?.GetType().Name + ", service " + connector?.WizardService?.GetType().Name + ", handler " + connector?.PropertyAdapterHandler?.GetType().Name
                     + ", " + connector?.PropertyAdapterContainer.Count + " wizard adapters (" + string.Join(", ", connector.PropertyAdapterContainer.Keys.OrderBy(k => k, StringComparer.Ordinal).Take(6)) + ", ...)";
             }
-            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)connector.PropertyAdapterHandler;
+            return ReadOrEditWizardValue(host, support, call, args);
+        }
+
+        /// <summary>The wizard's values loaded from the call's CONNECT DB, or one adapter read (and set), with the DB members after the edit.</summary>
+        private static string ReadOrEditWizardValue(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support, CoreObject call, string[] args)
+        {
+            var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
-            var adapter = support.GetPropertyContainer()[args[1]];
+            var container = support.GetPropertyContainer();
+            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
+            string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
+            Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
+            if (args[1] == "values")
+            {
+                var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort", "TechFunc.LocalTsapId", "TechFunc.RemoteTsapId" };
+                return string.Join(", ", names.Select(n => n.Substring("TechFunc.".Length) + " " + Convert.ToString(container[n].PropertyValue))) + "; " + members();
+            }
+            var adapter = container[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length > 2)
             {
                 adapter.PropertyValue = args[2];
             }
-            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (DB remoteaddress " + db?.GetAttribute("remoteaddress") + ", id " + db?.GetAttribute("id") + ")" : string.Empty);
+            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members() + ")" : string.Empty);
         }
 
         [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
@@ -227,7 +293,7 @@ namespace HostRunner.Jobs
                 + ", " + connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID");
         }
 
-        [Job("C4", "<TSEND_C or TRCV_C call>   connection wizard for type-safe DBs created by the compact instructions")]
+        [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]
         private static object TypeSafeConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -235,12 +301,16 @@ namespace HostRunner.Jobs
             var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
             var connector = support.ConnectorService;
+            if (args.Length > 1)
+            {
+                return ReadOrEditWizardValue(host, support, call, args);
+            }
             var dataParts = support.GetPropertyContainer().Properties.Where(n => n.EndsWith(".DATA", StringComparison.Ordinal)).OrderBy(n => n, StringComparer.Ordinal);
             return connector.GetType().Name + " with " + connector.PropertyAdapterContainer.Count + " wizard adapters, handler "
                 + connector.PropertyAdapterHandler?.GetType().Name + ", DATA parts " + string.Join(", ", dataParts);
         }
 
-        [Job("C7", "<call>   communication tab of a call in a window")]
+        [Job("C7", "<call> [grid [<connection point>]]   communication tab of a call in a window, or its overview grid of configured connections (its rows, or one deleted and the delete undone)")]
         private static object CommunicationTab(Host host, string[] args)
         {
             Prepare(host);
@@ -254,8 +324,50 @@ namespace HostRunner.Jobs
             {
                 control.Controls.Add(view.PropertyView);
             }
+            if (args.Length > 1 && args[1] == "grid")
+            {
+                return ConnectionOverview(host, support, view, args);
+            }
             string shown = host.Show(control, "Communication: " + call.Name);
             return view.PropertyView == null ? shown : shown + ", page of " + view.PropertyView.NodesCount + " nodes";
+        }
+
+        /// <summary>
+        /// C7's overview of configured connections: the tab in its frame, the layout's two custom controls handed to the
+        /// support's callbacks (as the property view calls them by name), the grid's rows; then a row deleted through the
+        /// sub-view's command target and undone.
+        /// </summary>
+        private static string ConnectionOverview(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support,
+            Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView view, string[] args)
+        {
+            var frame = new Siemens.Automation.FrameApplication.WindowManager.ViewFrame("CommPropertyView") { View = view };
+            view.ShowIn(frame);
+            var bar = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "CommOverviewBar" };
+            var area = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "ConfiguredConnectionsOverview", Dock = System.Windows.Forms.DockStyle.Fill };
+            const System.Reflection.BindingFlags Callback = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommOverviewBarCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { bar });
+            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommGridOverviewCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { area });
+            var controller = support.GridOverviewController;
+            var grid = (Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableGrid)((IServiceProvider)controller).GetService(typeof(ILocalSelectionProvider));
+            Func<string> rows = () => grid.Rows.Count + " row(s)" + (grid.Rows.Count > 0 ? " (" + string.Join(", ", grid.Rows.Select(r => r.Name + " -> " + r.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn)?.Name)) + ")" : string.Empty);
+            var registry = frame.GetService(typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry)) as Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry;
+            string shown = "overview " + rows() + (registry != null && registry.SubViews.Contains(controller) ? ", registered as sub-view" : string.Empty);
+            if (args.Length < 3)
+            {
+                var window = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill };
+                window.Controls.Add(area);
+                window.Controls.Add(bar);
+                return shown + "; " + host.Show(window, "Configured connections");
+            }
+            CoreObject connPoint = host.Object(args[2]);
+            grid.SetSelection(null, connPoint, new[] { connPoint });
+            var target = (ICommandTarget)((IServiceProvider)controller).GetService(typeof(ICommandTarget));
+            ICommand delete = host.CommandProcessor.CreateCommand("Common.Delete", grid.GetSelectedComponents().Cast<Siemens.Welrator.HwConfiguration.Basics.Basics.CoreObjectSelection>().Select(c => (object)c.SelectedObject).ToList(), null, target);
+            CommandReturnCodes code = host.CommandProcessor.Execute(delete).CommandResult.ReturnCode;
+            var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
+            string deleted = code + ": " + rows() + (connPoint.IsDeleted ? ", " + connPoint.Name + " deleted" : string.Empty) + " (step \"" + undoManager.UndoDescriptions.FirstOrDefault() + "\")";
+            undoManager.Undo();
+            return shown + "; delete " + deleted + "; after undo " + rows();
         }
     }
 }
