@@ -329,7 +329,10 @@ namespace HostRunner.Jobs
             return check + CompileClients(host, client);
         }
 
-        /// <summary>As the client editor does: the client's data is opened, its first list selected, and the editor's consistency check of the list runs.</summary>
+        /// <summary>
+        /// As the client editor does: the client's data is opened and the list selected; given a nodeset, the server's nodes are
+        /// imported and the named ones dropped into the list; then the editor's consistency check of the list runs.
+        /// </summary>
         private static string CheckClient(Host host, CoreObject client, CoreObject list, string nodeSet, System.Collections.Generic.List<string> nodeNames)
         {
             System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
