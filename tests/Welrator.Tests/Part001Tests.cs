@@ -150,6 +150,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C8_AnUploadIntoTheDeviceRepairsTheDbsOfItsControllersLoadList()
+        {
+            Assert.Equal("Upload into Station_1: True, post-upload action True; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+                Start().Run("C8", "Station_1", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
         public void C8_PostImportCreatesTheLostConnectionPointOfAnImportedDbAndLinksItToThePartner()
         {
             Assert.Equal("PLC_1_Imported_DB refers to no connection point; after PostImport to ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2",

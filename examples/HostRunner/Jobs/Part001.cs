@@ -141,7 +141,7 @@ namespace HostRunner.Jobs
                 + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
         }
 
-        [Job("C8", "<controller> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
+        [Job("C8", "<controller or device> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (into a device: Init and Upload of the upload service; into a controller: the UnSubstituteLoadList command; each reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
         private static object RepairAfterUpload(Host host, string[] args)
         {
             Prepare(host);
@@ -160,10 +160,23 @@ namespace HostRunner.Jobs
                 partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
             }
             var before = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).ToList();
-            ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
-            command.Arguments["Plc"] = plc;
-            CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
-            string result = "UnSubstituteLoadList: " + code;
+            string result;
+            if (plc is PE.Siemens.Welrator.HwConfiguration.Model.DeviceDataImplementation)
+            {
+                // An upload into a device: the host hands the upload service the device as the load's destination, then uploads.
+                var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
+                ICommand load = host.CommandProcessor.CreateCommand("Upload");
+                load.Arguments["Destination4Load"] = plc;
+                upload.Init(1, load, null, null, null, null, null);
+                result = "Upload into " + plc.Name + ": " + upload.Upload(1) + ", post-upload action " + upload.PostUploadAction(1);
+            }
+            else
+            {
+                ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
+                command.Arguments["Plc"] = plc;
+                CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
+                result = "UnSubstituteLoadList: " + code;
+            }
             // What the repair did: the DBs of the load list are communication DBs again, each refers to a new connection point, linked to the partner's.
             var created = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).Except(before).ToList();
             var dbs = host.Project.AllObjects.Where(o => o.GetAttribute("ConnPointGuid") != null && created.Any(c => c.Guid.ToString() == (string)o.GetAttribute("ConnPointGuid")));

@@ -4,7 +4,7 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Automation.DomainModel
 {
     /// <summary>The object type of a controller target.</summary>
-    public class ControllerTargetData : CoreTarget
+    public class ControllerTargetData : TargetData
     {
         public static readonly string FullName = typeof(ControllerTargetData).FullName;
 

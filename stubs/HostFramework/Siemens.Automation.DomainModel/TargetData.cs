@@ -2,7 +2,8 @@
 
 namespace Siemens.Automation.DomainModel
 {
-    public class TargetData
+    /// <summary>The object type of a device's target (a controller, a PC station ...).</summary>
+    public class TargetData : Siemens.Automation.ObjectFrame.CoreTarget
     {
     }
 }

@@ -373,7 +373,7 @@ namespace Siemens.Automation.ObjectFrame
             return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
         }
 
-        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+        public bool IsTypeOf(Type type) => type != null && (IsTypeOf(type.FullName) || new ObjectTypeInfo(TypeName).IsDerivedFrom(type));
 
         public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
 

@@ -104,7 +104,11 @@ namespace Siemens.Automation.ObjectFrame
 
         private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
         {
-            var coreObject = new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
+            // A type the stand-in has a class of core objects for (a device, for example) is made as that class.
+            Type hostType = Meta.ObjectTypeInfo.FindHostType((string)element.Attribute("type"));
+            var coreObject = hostType != null && hostType.IsSubclassOf(typeof(CoreObject))
+                ? (CoreObject)Activator.CreateInstance(hostType, (string)element.Attribute("type"), (string)element.Attribute("name"))
+                : new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
             if (element.Attribute("id") != null)
             {
                 coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
