@@ -74,6 +74,20 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDb()
+        {
+            Assert.Equal("local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node", Start().Run("C3", "TCON_1", "interfaces"));
+        }
+
+        [Fact]
+        public void C3_AnInterfaceIdThatNamesNoInterfaceOfTheControllerIsShownAsInvalid()
+        {
+            Host host = Start();
+            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", "65");
+            Assert.Equal("local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node", host.Run("C3", "TCON_1", "interfaces"));
+        }
+
+        [Fact]
         public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
         {
             Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));

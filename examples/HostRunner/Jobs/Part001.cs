@@ -253,7 +253,7 @@ namespace HostRunner.Jobs
             return copied + "; after deleting " + dbCopy.Name + ", " + connPointCopy.Name + (connPointCopy.IsDeleted ? " is deleted" : " stays") + ", " + connPoint.Name + (connPoint.IsDeleted ? " is deleted" : " stays");
         }
 
-        [Job("C3", "<call> [values | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, or read (and set) a wizard value, written back to the DB")]
+        [Job("C3", "<call> [values | interfaces | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, the local interface the DB names and the ones offered, or read (and set) a wizard value, written back to the DB")]
         private static object ConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -278,6 +278,12 @@ namespace HostRunner.Jobs
             CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
             string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
             Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
+            if (args[1] == "interfaces")
+            {
+                // The interface the DB's InterfaceID names, and the interfaces the wizard offers for the local controller.
+                var offered = handler.GetLocalInterfaceList((System.ComponentModel.ITypeDescriptorContext)null).Cast<object>();
+                return "local interface " + Convert.ToString(container["TechFunc.InterfaceListLocal"].PropertyValue) + " (interfaceID " + db?.GetAttribute("interfaceID") + "), offered: " + string.Join(", ", offered);
+            }
             if (args[1] == "values")
             {
                 var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort", "TechFunc.LocalTsapId", "TechFunc.RemoteTsapId" };

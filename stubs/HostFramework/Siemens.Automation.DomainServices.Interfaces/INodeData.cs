@@ -6,7 +6,7 @@ namespace Siemens.Automation.DomainServices.Interfaces
     {
         int NodeType { get; }
 
-        dynamic NodeFeatures { get; set; }
+        Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4.NodeFeatures NodeFeatures { get; set; }
 
         string Address { get; }
 

@@ -127,7 +127,13 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 m_Facade = facade;
             }
 
-            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query) => new Collection(new List<ICoreObject>());
+            /// <summary>"GetAllNodesStatic" gives the nodes (objects of type Node) below a hardware object; other queries find nothing.</summary>
+            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query)
+            {
+                return new Collection(query == "GetAllNodesStatic" && coreObject is CoreObject core
+                    ? core.Descendants().Skip(1).Where(o => !o.IsDeleted && o.IsTypeOf("Node")).Cast<ICoreObject>()
+                    : new List<ICoreObject>());
+            }
         }
 
         private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection

@@ -133,7 +133,12 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public bool IsCapableFdl(object config) => Flag(config, "IsCapableFdl");
 
-            public object GetLaddrInterfaceModulNode(params object[] arguments) => null;
+            /// <summary>The hardware identifier (attribute Laddr) of an interface module, or null when it has none.</summary>
+            public long[] GetLaddrInterfaceModulNode(params object[] arguments)
+            {
+                object laddr = ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject as CoreObject ?? arguments.FirstOrDefault() as CoreObject)?.GetAttribute("Laddr");
+                return laddr == null ? null : new[] { Convert.ToInt64(laddr, System.Globalization.CultureInfo.InvariantCulture) };
+            }
 
             public string BuildInterfaceAccName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
 

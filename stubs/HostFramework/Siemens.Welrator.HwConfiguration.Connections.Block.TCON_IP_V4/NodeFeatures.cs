@@ -2,9 +2,10 @@
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4
 {
+    [System.Flags]
     public enum NodeFeatures
     {
-        Interface_Invisible,
-        Interface_S7Communication_Supported
+        Interface_Invisible = 1,
+        Interface_S7Communication_Supported = 2
     }
 }

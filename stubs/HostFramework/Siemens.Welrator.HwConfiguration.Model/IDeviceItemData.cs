@@ -5,7 +5,7 @@ namespace Siemens.Welrator.HwConfiguration.Model
     public interface IDeviceItemData
     {
         dynamic InvariantTypeName { get; set; }
-        dynamic DeviceItemType { get; set; }
+        long DeviceItemType { get; set; }
         dynamic FwVersion { get; set; }
     }
 }
