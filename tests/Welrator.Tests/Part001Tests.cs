@@ -158,16 +158,16 @@ namespace Welrator.Tests
         [Fact]
         public void C8_UnSubstituteLoadListRepairsTheDbsOfTheUploadedLoadList()
         {
-            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
-                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1 [UNILATERAL|BROADCAST]",
                 Start().Run("C8", "PLC_1", "PLC_2_Upload_DB"));
         }
 
         [Fact]
         public void C8_AnUploadIntoTheDeviceRepairsTheDbsOfItsControllersLoadList()
         {
-            Assert.Equal("Upload into Station_1: True, post-upload action True; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
-                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+            Assert.Equal("Upload into Station_1: True, post-upload action True; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1 [UNILATERAL|BROADCAST]",
                 Start().Run("C8", "Station_1", "PLC_2_Upload_DB"));
         }
 

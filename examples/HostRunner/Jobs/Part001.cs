@@ -184,9 +184,17 @@ namespace HostRunner.Jobs
             {
                 CoreObject connPoint = created.First(c => c.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
                 ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
-                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name
+                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
                     + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
             }));
+        }
+
+        /// <summary>The kind of partner a connection point's characteristics (connection flags) name.</summary>
+        private static string Characteristics(CoreObject connPoint)
+        {
+            long flags = connPoint.GetAttribute("ConnCharacteristics") is long value ? value : 0;
+            var names = new[] { "KNOWN", "UNKNOWN", "UNILATERAL", "UNSPECIFIC", "BROADCAST", "MULTICAST" };
+            return "[" + string.Join("|", names.Where(n => (flags & (long)Enum.Parse(typeof(Siemens.Welrator.HwConfiguration.Connections.Constants.ConnFlags), n)) != 0)) + "]";
         }
 
         /// <summary>

@@ -437,5 +437,14 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
         public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        /// <summary>Removes the links of the relation (all, or the one to the given target).</summary>
+        public void Unlink(RelationId relationId, ICoreObject target = null)
+        {
+            if (m_Relations.TryGetValue(relationId, out List<ICoreObject> targets))
+            {
+                targets.RemoveAll(t => target == null || t == target);
+            }
+        }
     }
 }

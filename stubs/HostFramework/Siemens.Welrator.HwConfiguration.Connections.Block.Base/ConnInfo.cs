@@ -75,7 +75,14 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public dynamic RemoteTargetCoreObject { get; set; }
 
-        public dynamic LocalConnPoint { get; set; }
+        /// <summary>The configuration object of the local connection point (unless one was set).</summary>
+        public dynamic LocalConnPoint
+        {
+            get { return m_LocalConnPoint ?? (LocalConnPointCoreObject == null ? null : new ConnPointConfig(LocalConnPointCoreObject)); }
+            set { m_LocalConnPoint = value; }
+        }
+
+        private object m_LocalConnPoint;
 
         public dynamic RemoteNode { get; set; }
 

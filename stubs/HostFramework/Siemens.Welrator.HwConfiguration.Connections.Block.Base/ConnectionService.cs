@@ -20,7 +20,11 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             ((CoreObject)connPoint).Link((RelationId)relation, target);
         }
 
-        public void AddConnCharacteristics(object p0, object p1) { }
+        /// <summary>Sets the characteristics (connection flags) of a connection point, given as its configuration or core object.</summary>
+        public void AddConnCharacteristics(object p0, object p1)
+        {
+            ((p0 as IConfigBase)?.CoreObject as CoreObject ?? p0 as CoreObject)?.SetAttribute("ConnCharacteristics", Convert.ToInt64(p1));
+        }
 
         public void ChangeLocalNode(object connPoint, object node, object value)
         {
@@ -72,7 +76,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4) => null;
 
-        public void RemoveConnLinkForConnectionPoint(object p0, object p1) { }
+        public void RemoveConnLinkForConnectionPoint(object p0, object p1) => ConnLinkModel.RemoveConnLinkForConnectionPoint(p0, p1);
 
         public override void PostAttach()
         {
@@ -93,8 +97,20 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
                 (localConnPoint as CoreObject)?.Link((RelationId)Convert.ToInt32(relation), (ICoreObject)remoteConnPoint);
             }
 
+            /// <summary>Removes the links of the relation from the connection point, and those of its partners to it.</summary>
             public void RemoveConnLinkForConnectionPoint(object connPoint, object relation)
             {
+                var point = ((connPoint as IConfigBase)?.CoreObject ?? connPoint as ICoreObject) as CoreObject;
+                if (point == null)
+                {
+                    return;
+                }
+                var relationId = (RelationId)Convert.ToInt32(relation);
+                foreach (CoreObject partner in point.GetLinkedObjects(relationId).OfType<CoreObject>().ToList())
+                {
+                    partner.Unlink(relationId, point);
+                }
+                point.Unlink(relationId);
             }
 
             public ICoreObject GetRemoteConnPoint(object connPoint) => (connPoint as ICoreObject)?.GetLinkedObject(BlockConnectionPointData.Conn2Conn);

@@ -3,7 +3,10 @@ using System;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Constants
 {
-    /// <summary>The characteristics of a connection point, stored as a long.</summary>
+    /// <summary>
+    /// The characteristics of a connection point, stored as a long. The parts spell some flags more than one way
+    /// (the partner kind as BROADCAST, ConnFlagIsBroadcast, BroadcastTarget, Broadcast ...); each spelling of a flag has its value.
+    /// </summary>
     [Flags]
     public enum ConnFlags : long
     {
@@ -14,38 +17,38 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Constants
         BROADCAST = 0x10,
         MULTICAST = 0x20,
 
-        ConnFlagIsBroadcast,
+        ConnFlagIsBroadcast = BROADCAST,
 
-        ConnFlagIsMulticast,
+        ConnFlagIsMulticast = MULTICAST,
 
-        ConnFlagIsUnspec,
+        ConnFlagIsUnspec = UNSPECIFIC,
 
-        ConnFlagIsUnknown,
+        ConnFlagIsUnknown = UNKNOWN,
 
-        ConnEstablishmentDestination,
+        ConnEstablishmentDestination = 0x40,
 
-        EnableAutoGenConn,
+        EnableAutoGenConn = 0x80,
 
-        EnableArtificialConn,
+        EnableArtificialConn = 0x100,
 
-        BroadcastTarget,
+        BroadcastTarget = BROADCAST,
 
-        MulticastTarget,
+        MulticastTarget = MULTICAST,
 
-        UnspecificConnPoint,
+        UnspecificConnPoint = UNSPECIFIC,
 
-        Resource_R,
+        Resource_R = UNSPECIFIC,
 
-        Connected,
+        Connected = KNOWN,
 
-        Broadcast,
+        Broadcast = BROADCAST,
 
-        Multicast,
+        Multicast = MULTICAST,
 
-        ConnectionCharacter,
+        ConnectionCharacter = KNOWN | UNKNOWN | UNILATERAL,
 
-        PartnerName,
+        PartnerName = UNILATERAL,
 
-        Active
+        Active = 0x200
     }
 }
