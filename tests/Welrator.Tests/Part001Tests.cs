@@ -172,6 +172,19 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C8_AnUploadWhoseDestinationIsNoDeviceLeavesTheLoadListAsItIs()
+        {
+            Host host = Start();
+            host.Run("C11");
+            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.Upload.WizardUploadService");
+            ICommand load = host.CommandProcessor.CreateCommand("Upload");
+            load.Arguments["Destination4Load"] = host.Object("PLC_1");
+            upload.Init(1, load, null, null, null, null, null);
+            Assert.True(upload.Upload(1));
+            Assert.Equal("DB", host.Object("PLC_1_Upload_DB").GetAttribute("Subtype"));
+        }
+
+        [Fact]
         public void C8_PostImportCreatesTheLostConnectionPointOfAnImportedDbAndLinksItToThePartner()
         {
             Assert.Equal("PLC_1_Imported_DB refers to no connection point; after PostImport to ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2",
