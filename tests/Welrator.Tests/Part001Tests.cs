@@ -74,6 +74,20 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDb()
+        {
+            Assert.Equal("local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node", Start().Run("C3", "TCON_1", "interfaces"));
+        }
+
+        [Fact]
+        public void C3_AnInterfaceIdThatNamesNoInterfaceOfTheControllerIsShownAsInvalid()
+        {
+            Host host = Start();
+            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", "65");
+            Assert.Equal("local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node", host.Run("C3", "TCON_1", "interfaces"));
+        }
+
+        [Fact]
         public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
         {
             Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));
@@ -144,9 +158,30 @@ namespace Welrator.Tests
         [Fact]
         public void C8_UnSubstituteLoadListRepairsTheDbsOfTheUploadedLoadList()
         {
-            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 linked to ProgConnectionPoint_1 of PLC_2; "
-                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1",
+            Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1 [UNILATERAL|BROADCAST]",
                 Start().Run("C8", "PLC_1", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
+        public void C8_AnUploadIntoTheDeviceRepairsTheDbsOfItsControllersLoadList()
+        {
+            Assert.Equal("Upload into Station_1: True, post-upload action True; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to ProgConnectionPoint_1 of PLC_2; "
+                + "PLC_1_Broadcast_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_2 of PLC_1 [UNILATERAL|BROADCAST]",
+                Start().Run("C8", "Station_1", "PLC_2_Upload_DB"));
+        }
+
+        [Fact]
+        public void C8_AnUploadWhoseDestinationIsNoDeviceLeavesTheLoadListAsItIs()
+        {
+            Host host = Start();
+            host.Run("C11");
+            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.Upload.WizardUploadService");
+            ICommand load = host.CommandProcessor.CreateCommand("Upload");
+            load.Arguments["Destination4Load"] = host.Object("PLC_1");
+            upload.Init(1, load, null, null, null, null, null);
+            Assert.True(upload.Upload(1));
+            Assert.Equal("DB", host.Object("PLC_1_Upload_DB").GetAttribute("Subtype"));
         }
 
         [Fact]

@@ -141,7 +141,7 @@ namespace HostRunner.Jobs
                 + ", CONNECT is " + (actual.FirstOrDefault(i => i != null && i.Name == (string)call.GetAttribute("CONNECT")) is Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident.IDBBlock ? "a DB" : "no DB");
         }
 
-        [Job("C8", "<controller> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (the UnSubstituteLoadList command reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
+        [Job("C8", "<controller or device> [<partner DB>] | import <DB> [<partner DB>]   repair connections after an upload (into a device: Init and Upload of the upload service; into a controller: the UnSubstituteLoadList command; each reads the controller's load list, makes its DBs communication DBs again, gives each a connection point and links it to the partner's) or after an import of blocks (PostImport)")]
         private static object RepairAfterUpload(Host host, string[] args)
         {
             Prepare(host);
@@ -160,10 +160,23 @@ namespace HostRunner.Jobs
                 partnerDb.SetAttribute("ConnPointGuid", info.LocalConnPointCoreObject.Guid.ToString());
             }
             var before = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).ToList();
-            ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
-            command.Arguments["Plc"] = plc;
-            CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
-            string result = "UnSubstituteLoadList: " + code;
+            string result;
+            if (plc is PE.Siemens.Welrator.HwConfiguration.Model.DeviceDataImplementation)
+            {
+                // An upload into a device: the host hands the upload service the device as the load's destination, then uploads.
+                var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load(Ns + "Upload.WizardUploadService");
+                ICommand load = host.CommandProcessor.CreateCommand("Upload");
+                load.Arguments["Destination4Load"] = plc;
+                upload.Init(1, load, null, null, null, null, null);
+                result = "Upload into " + plc.Name + ": " + upload.Upload(1) + ", post-upload action " + upload.PostUploadAction(1);
+            }
+            else
+            {
+                ICommand command = host.CommandProcessor.CreateCommand("OUCWiz.UnSubstituteLoadList");
+                command.Arguments["Plc"] = plc;
+                CommandReturnCodes code = host.CommandProcessor.Execute(command).ReturnCode;
+                result = "UnSubstituteLoadList: " + code;
+            }
             // What the repair did: the DBs of the load list are communication DBs again, each refers to a new connection point, linked to the partner's.
             var created = host.Project.AllObjects.Where(o => !o.IsDeleted && o.IsTypeOf("ProgConnectionPoint")).Except(before).ToList();
             var dbs = host.Project.AllObjects.Where(o => o.GetAttribute("ConnPointGuid") != null && created.Any(c => c.Guid.ToString() == (string)o.GetAttribute("ConnPointGuid")));
@@ -171,9 +184,17 @@ namespace HostRunner.Jobs
             {
                 CoreObject connPoint = created.First(c => c.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
                 ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
-                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name
+                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
                     + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
             }));
+        }
+
+        /// <summary>The kind of partner a connection point's characteristics (connection flags) name.</summary>
+        private static string Characteristics(CoreObject connPoint)
+        {
+            long flags = connPoint.GetAttribute("ConnCharacteristics") is long value ? value : 0;
+            var names = new[] { "KNOWN", "UNKNOWN", "UNILATERAL", "UNSPECIFIC", "BROADCAST", "MULTICAST" };
+            return "[" + string.Join("|", names.Where(n => (flags & (long)Enum.Parse(typeof(Siemens.Welrator.HwConfiguration.Connections.Constants.ConnFlags), n)) != 0)) + "]";
         }
 
         /// <summary>
@@ -240,7 +261,7 @@ namespace HostRunner.Jobs
             return copied + "; after deleting " + dbCopy.Name + ", " + connPointCopy.Name + (connPointCopy.IsDeleted ? " is deleted" : " stays") + ", " + connPoint.Name + (connPoint.IsDeleted ? " is deleted" : " stays");
         }
 
-        [Job("C3", "<call> [values | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, or read (and set) a wizard value, written back to the DB")]
+        [Job("C3", "<call> [values | interfaces | <adapter> [<value>]]   connection wizard of a TCON call: its connector service, the values it loads from the CONNECT DB, the local interface the DB names and the ones offered, or read (and set) a wizard value, written back to the DB")]
         private static object ConnectionWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -265,6 +286,12 @@ namespace HostRunner.Jobs
             CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
             string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
             Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
+            if (args[1] == "interfaces")
+            {
+                // The interface the DB's InterfaceID names, and the interfaces the wizard offers for the local controller.
+                var offered = handler.GetLocalInterfaceList((System.ComponentModel.ITypeDescriptorContext)null).Cast<object>();
+                return "local interface " + Convert.ToString(container["TechFunc.InterfaceListLocal"].PropertyValue) + " (interfaceID " + db?.GetAttribute("interfaceID") + "), offered: " + string.Join(", ", offered);
+            }
             if (args[1] == "values")
             {
                 var names = new[] { "TechFunc.ID", "TechFunc.ProtocolType", "TechFunc.ActiveConnection", "TechFunc.ConnAddressPartner", "TechFunc.LocalPort", "TechFunc.RemotePort", "TechFunc.LocalTsapId", "TechFunc.RemoteTsapId" };

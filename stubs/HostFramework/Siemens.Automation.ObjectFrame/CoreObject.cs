@@ -388,7 +388,7 @@ namespace Siemens.Automation.ObjectFrame
             return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
         }
 
-        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+        public bool IsTypeOf(Type type) => type != null && (IsTypeOf(type.FullName) || new ObjectTypeInfo(TypeName).IsDerivedFrom(type));
 
         public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
 
@@ -468,5 +468,14 @@ namespace Siemens.Automation.ObjectFrame
         dynamic IGenericAttributeSet.GetAttribute(object p0) => GetAttribute(Convert.ToString(p0));
 
         void IGenericAttributeSet.SetAttribute(object p0, object p1) => SetAttribute(Convert.ToString(p0), p1);
+
+        /// <summary>Removes the links of the relation (all, or the one to the given target).</summary>
+        public void Unlink(RelationId relationId, ICoreObject target = null)
+        {
+            if (m_Relations.TryGetValue(relationId, out List<ICoreObject> targets))
+            {
+                targets.RemoveAll(t => target == null || t == target);
+            }
+        }
     }
 }
