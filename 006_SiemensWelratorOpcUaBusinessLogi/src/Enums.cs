@@ -15,6 +15,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     {
         StartUpText = 0,
         EmptyRowText = 1,
+        Edit,
+        NoTextParts,
+        NormalText,
+        ReadList,
+        emptyRowCommand
     }
 
     /// <summary>
@@ -26,6 +31,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         NameIsNotUnique = 1,
         IsEmpty = 2,
         None = 3,
+        DuplicateName = NameIsNotUnique,
+        EmptyName = IsEmpty
     }
 
     /// <summary>

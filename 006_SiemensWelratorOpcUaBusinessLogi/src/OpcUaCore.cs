@@ -141,7 +141,23 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     ReferenceNamespace,
     ServerConfiguration,
     CompanionSpecificationReferenceNamespace,
-    CompanionSpecificationInterface
+    CompanionSpecificationInterface,
+    Advanced,
+    CompanionSpecificationReferenceServerInterface,
+    Custom,
+    LocalServer,
+    None,
+    NotExisting,
+    OpcUaWhichWillBeComing,
+    ReferenceNamespaceServerInterface,
+    ReferenceServerInterface,
+    RemoteInterfaceNamespace,
+    Server,
+    ServerInterface,
+    Standard,
+    CompanionSpec = CompanionSpecification,
+    Simatic = WelratorInterface,
+    Welrator = WelratorInterface
   }
 
   /// <summary>
@@ -197,6 +213,21 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     TECH_TCONT_S,
     TECH_High_Speed_Counter,
     TECH_SSI_Absolute_Encoder,
-    NotSpecified
+    NotSpecified,
+    Data,
+    DataBlockFolder,
+    EnCoDe,
+    Opc_Ua,
+    ProgramBlock,
+    ProgramUnitFolder,
+    Root,
+    Server,
+    SoftwareUnit,
+    SystemConstantsTable,
+    Systems,
+    TagFolders,
+    TechObjects,
+    UserConstantsTable,
+    UserInterface
   }
 }

@@ -25,7 +25,18 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             Read = 1,
             Write = 2,
             Method = 4,
-            Interface = 8
+            Interface = 8,
+            NoType = None,
+            AllServerEndpointGroup = 16,
+            CLIENTTABLE = 32,
+            Client = 64,
+            ClientInterface = 128,
+            ClientInterfaceList = 129,
+            ClientInterfaceSelectionList = 130,
+            Collectif = 131,
+            LocalDescription = 132,
+            ServerInterface = 133,
+            ServerMethod = 134
         }
     }
     public class OpcUaFeatures
@@ -45,7 +56,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             ServerSupportsDiagViaOms = 0x0020,
             ServerSupportsDiagFunctions = 0x0040,
             NewSubtypes = 0x0080,
-            ClientGenerateUdtsForStructs = 0x0100
+            ClientGenerateUdtsForStructs = 0x0100,
+            EditingEnabled = 0x0200,
+            OpcUaServer = Server,
+            SubType_SUPPORTED = NewSubtypes,
+            SubTypes = NewSubtypes
         }
     }
 }

@@ -27,7 +27,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             None = 0,
             Interface,
             SimaticNodeList,
-            SimaticElementList
+            SimaticElementList,
+            Simatic = SimaticNodeList,
+            CompanionSpecification = Interface,
+            WELRATOR_LOCAL = SimaticNodeList,
+            COMMON_LOCAL = Interface
         }
 
         #endregion

@@ -126,6 +126,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         /// <summary>
         /// None comes last, so its numeric value grows whenever a code is added before it.
         /// </summary>
-        None
+        None,
+        Ok,
+        ClientInterfaceHasInvalidSignatureWarning,
+        ClientInterfaceMissesMethodWarning,
+        FirstCreateNewNode,
+        InvalidNodesStructure,
+        ModuleAttributesCanNotBeRenamed,
+        Online_ConnectionFailed,
+        Online_InvalidCredentials,
+        Online_SecurityCheckFailed,
+        Online_UntrustedServerCertificateCanceled,
+        Online_UntrustedServerCertificateMessage,
+        Q_20722_UNTRUSTED_SERVER_CERTIFICATE,
+        Success,
+        TypeOfRootNodeIsInvalid
     }
 }

@@ -6,7 +6,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         /// Numbering starts at 1, so default(FeedbackType), which is 0, is not a named member.
         /// </summary>
         Ordinary = 1,
-        Complex = 2
+        Complex = 2,
+        CustomMessageBox,
+        MessageBox
     }
 
 }

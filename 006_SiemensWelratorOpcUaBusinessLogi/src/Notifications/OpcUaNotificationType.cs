@@ -17,6 +17,27 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Notifications
         OnServerInterfaceHasBeenImported,
         OnSimaticConsistencyCheckNotification,
         OnUndoRedoSimaticElements,
-        OnObjectModelChangedNotification
+        OnObjectModelChangedNotification,
+        ChangeObject,
+        ClearList,
+        CreateObject,
+        InterfaceChanged,
+        ListChanged,
+        MoveItems,
+        MultiSelectionChanged,
+        NodeCreated,
+        Read,
+        RenameObject,
+        ViewModeChanged,
+        Write,
+        InterfaceRebuild = OnRebuildNodes,
+        ObjectDeleted = OnObjectDelete,
+        ObjectModelChanged = OnObjectModelChangedNotification,
+        RefreshTreeNodes = OnRefreshNodes,
+        ServerInterfaceImported = OnServerInterfaceHasBeenImported,
+        ServerInterfaceObjectModelChange = OnObjectModelChangeForServerInterface,
+        SimaticConsistencyCheck = OnSimaticConsistencyCheckNotification,
+        UndoRedo = OnUndoRedo,
+        UndoRedoSimaticInterface = OnUndoRedoServerInterface
     }
 }

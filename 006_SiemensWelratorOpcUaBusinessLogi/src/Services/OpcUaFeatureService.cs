@@ -14,6 +14,15 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             OpcUaFeatures.Feature.Server | OpcUaFeatures.Feature.Client | OpcUaFeatures.Feature.ServerContainerDownload |
             OpcUaFeatures.Feature.NewSubtypes | OpcUaFeatures.Feature.ClientGenerateUdtsForStructs;
 
+        public OpcUaFeatureService()
+        {
+        }
+
+        /// <summary>The service as the user interface creates it, for its working context.</summary>
+        public OpcUaFeatureService(Siemens.Automation.Basics.IWorkingContext workingContext)
+        {
+        }
+
         public OpcUaFeatures.Feature GetAllFeatures(ICoreObject controllerTarget)
         {
             if (controllerTarget == null)

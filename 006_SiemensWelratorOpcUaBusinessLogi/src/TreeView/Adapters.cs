@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.TreeView
     /// Edits a tree node's display name. It validates the name itself instead of relying on a
     /// separate validator.
     /// </summary>
-    internal sealed class TreeNodeNameAdapter : PropertyAdapterBase, IPropertyValidateValue
+    internal sealed class TreeNodeNameAdapter : PropertyAdapterBase, IPropertyAdapter, IPropertyValidateValue
     {
         private readonly IBrowsable m_Row;
         private readonly IDataNode m_Node;
@@ -230,7 +230,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.TreeView
     /// Adapter for the tree status column. It always reads as an empty string, and validation is
     /// left to the node.
     /// </summary>
-    internal class TreeNodeStatusAdapter : PropertyAdapterBase, IPropertyValidateValue
+    internal class TreeNodeStatusAdapter : PropertyAdapterBase, IPropertyAdapter, IPropertyValidateValue
     {
         private readonly IBrowsable m_Row;
         private readonly IDataNode m_Node;

@@ -47,6 +47,8 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Automation.Multiuser.AutoMark;
 using OpcUa.Ui.Common.UserInterface.Online;
 using Siemens.Welrator.OpcUa.Base.Types;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

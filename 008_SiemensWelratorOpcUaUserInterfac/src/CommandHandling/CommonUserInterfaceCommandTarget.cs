@@ -15,6 +15,7 @@ using static Siemens.Welrator.OpcUa.BusinessLogic.OpcUaFeatures;
 using Siemens.Welrator.OpcUa.UserInterface.Services;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog;
 using Siemens.Automation.Basics.Goto;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {

@@ -13,6 +13,7 @@ using Siemens.Welrator.OpcUa.BusinessLogic.Nodes;
 using Siemens.Welrator.OpcUa.BusinessLogic.Services;
 using Siemens.Welrator.OpcUa.Online.Interfaces;
 using Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 {

@@ -17,6 +17,7 @@ using Siemens.Welrator.OpcUa.Online.Enums;
 using Siemens.Welrator.OpcUa.Online.Interfaces;
 using Siemens.Welrator.OpcUa.Online.Interfaces.Internal;
 using Siemens.Welrator.OpcUa.Online.SDK.OPCFoundation;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

@@ -102,5 +102,20 @@ namespace Siemens.Automation.Basics.Browsing
                 base.Add(browsable);
             }
         }
+
+        public void Refresh()
+        {
+        }
+
+        /// <summary>Sorts the browsables by the sorter when it compares them; returns whether it did.</summary>
+        public bool ApplySorter(IBrowsingSorter sorter)
+        {
+            if (!(sorter is System.Collections.Generic.IComparer<IBrowsable> comparer))
+            {
+                return false;
+            }
+            Sort(comparer);
+            return true;
+        }
     }
 }

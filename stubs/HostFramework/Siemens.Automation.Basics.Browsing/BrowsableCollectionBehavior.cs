@@ -66,6 +66,8 @@ namespace Siemens.Automation.Basics.Browsing
 
         CollectionBrowsable,
 
-        KeepOrder
+        KeepOrder,
+        Normal,
+        CollectionAndIndexer
     }
 }

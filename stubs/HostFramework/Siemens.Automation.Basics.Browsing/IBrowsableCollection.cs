@@ -10,5 +10,16 @@ namespace Siemens.Automation.Basics.Browsing
         int Count { get; }
 
         IBrowsable this[int index] { get; }
+
+    
+        BrowsableCollectionBehavior Behavior { get; }
+
+        void Refresh();
+
+        bool ApplySorter(IBrowsingSorter sorter);
+
+        int IndexOf(IBrowsable value);
+
+        bool Contains(IBrowsable value);
     }
 }

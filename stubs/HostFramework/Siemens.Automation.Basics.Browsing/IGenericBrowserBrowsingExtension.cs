@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
 using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.Basics.DataBinding;

@@ -96,5 +96,15 @@ namespace Siemens.Automation.Basics
         }
 
         public ImageResource(object p0, object p1, object p2) { }
+
+        /// <summary>The image as an icon; null when it holds none.</summary>
+        public Icon Icon()
+        {
+            if (Image is Icon icon)
+            {
+                return icon;
+            }
+            return Image is Bitmap bitmap ? System.Drawing.Icon.FromHandle(bitmap.GetHicon()) : null;
+        }
     }
 }

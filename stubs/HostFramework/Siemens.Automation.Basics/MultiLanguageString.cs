@@ -134,5 +134,28 @@ namespace Siemens.Automation.Basics
         private readonly string m_AssemblyFileName;
 
         private readonly string m_ResourceTypeName;
+
+        /// <summary>A direct text is valid when given; a resource text when its resource class holds the key.</summary>
+        public bool IsValid
+        {
+            get
+            {
+                if (m_ResourceType == null)
+                {
+                    return m_Text != null;
+                }
+                var property = m_ResourceType.GetProperty("ResourceManager",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                var manager = property?.GetValue(null) as ResourceManager;
+                try
+                {
+                    return m_Key != null && manager?.GetString(m_Key) != null;
+                }
+                catch (MissingManifestResourceException)
+                {
+                    return false;
+                }
+            }
+        }
     }
 }

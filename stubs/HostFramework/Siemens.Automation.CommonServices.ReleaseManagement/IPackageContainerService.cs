@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     public interface IPackageContainerService
@@ -7,5 +8,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         IPackageContainer GetPackageContainer(string package, PackageVersion version);
 
         bool PackageContainerExists(string package, PackageVersion version);
+
+
     }
 }

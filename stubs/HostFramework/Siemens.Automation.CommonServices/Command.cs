@@ -31,5 +31,7 @@ namespace Siemens.Automation.CommonServices
         public List<Siemens.Automation.ObjectFrame.ICoreObject> AutomarkObjects { get; } = new List<Siemens.Automation.ObjectFrame.ICoreObject>();
 
         public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) => AutomarkObjects.AddRange(objects);
+
+        public void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject) => AutomarkObjects.Add(coreObject);
     }
 }

@@ -48,5 +48,7 @@ namespace Siemens.Automation.CommonServices
         public IWorkingContext WorkingContext => m_Command.WorkingContext;
 
         public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) { }
+
+        public void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject) { }
     }
 }

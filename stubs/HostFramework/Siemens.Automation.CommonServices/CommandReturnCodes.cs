@@ -3,7 +3,11 @@ namespace Siemens.Automation.CommonServices
 {
     public enum CommandReturnCodes
     {
-        Ok,
+        /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
+        Succeeded,
+
+        /// <summary>Declared after its other name so that the value prints as Ok (Mono picks one name of a value by the names' order).</summary>
+        Ok = Succeeded,
         Done,
         DoneAutoSave,
         InternalError,
@@ -35,8 +39,8 @@ namespace Siemens.Automation.CommonServices
         Rejected,
         Modified,
         FileActionRead,
-
-        /// <summary>In the host another name of Ok: a command that succeeded returns Ok, and callers check for either.</summary>
-        Succeeded = Ok
+        Error,
+        Enabled,
+        None
     }
 }

@@ -19,6 +19,7 @@ namespace Siemens.Automation.CommonServices
         CANCEL = Cancel,
         IDYES = Yes,
         IDNO = No,
-        NO = No
+        NO = No,
+        B001_No = No
     }
 }

@@ -14,5 +14,7 @@ namespace Siemens.Automation.CommonServices
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }
         void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects);
+
+        void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject);
     }
 }

@@ -57,13 +57,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.CommonServices
 {
-    public interface ILocalSelectionProvider
+    public interface ILocalSelectionProvider : Siemens.Automation.FrameApplication.ISelectionProvider
     {
-        event EventHandler SelectionChanged;
-        ICollection GetSelectedComponents();
-        object PrimarySelection { get; }
-        void SetSelection(object anchor, object primary, object[] selection);
-
-        void SetSelection(object source, object primarySelection, ICollection selectedComponents);
     }
 }

@@ -22,6 +22,9 @@ namespace Siemens.Automation.CommonServices
         DontRecord,
         Default,
         ContainingObject,
-        CommitAsNamedGroup
+        CommitAsNamedGroup,
+        ParentOnly,
+        TargetSupportsUndoRedo,
+        Trackable
     }
 }

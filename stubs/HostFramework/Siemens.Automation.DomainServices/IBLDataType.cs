@@ -62,5 +62,7 @@ namespace Siemens.Automation.DomainServices
 {
     public interface IBLDataType
     {
+
+        dynamic Name { get; set; }
     }
 }

@@ -72,5 +72,15 @@ namespace Siemens.Automation.DomainServices
         dynamic Value { get; set; }
 
         dynamic LogicalAddress { get; set; }
+
+        string Scope { get; }
+
+        bool IsReadOnly { get; }
+
+        bool IsRoot { get; }
+
+        bool IsStructureReadOnly { get; }
+
+        string Comment { get; }
     }
 }

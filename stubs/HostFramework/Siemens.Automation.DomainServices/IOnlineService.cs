@@ -67,5 +67,7 @@ namespace Siemens.Automation.DomainServices
         ICoreObject FindOfflineTarget(ICoreObject onlineTarget);
 
         ICoreObject FindOfflineObject(ICoreObject onlineObject);
+
+    
     }
 }

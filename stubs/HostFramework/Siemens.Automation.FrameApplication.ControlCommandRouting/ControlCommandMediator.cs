@@ -85,5 +85,9 @@ namespace Siemens.Automation.FrameApplication.ControlCommandRouting
         public Control Control { get; }
 
         public IWorkingContext WorkingContext { get; }
+
+        public ControlCommandMediator(Control control, IWorkingContext workingContext) : this(control, workingContext, null)
+        {
+        }
     }
 }

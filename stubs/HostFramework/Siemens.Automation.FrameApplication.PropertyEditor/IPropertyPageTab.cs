@@ -62,5 +62,6 @@ namespace Siemens.Automation.FrameApplication.PropertyEditor
 {
     public interface IPropertyPageTab
     {
+        void UpdatePropertyPage(ISelectionProvider selectionProvider, IWorkingContext workingContext);
     }
 }

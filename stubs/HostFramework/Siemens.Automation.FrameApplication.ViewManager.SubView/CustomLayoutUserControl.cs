@@ -65,5 +65,11 @@ namespace Siemens.Automation.FrameApplication.ViewManager.SubView
     public class CustomLayoutUserControl : System.Windows.Forms.UserControl
     {
         public dynamic Controls { get; set; }
+
+        public dynamic AccessibleName { get; set; }
+
+        public event EventHandler SizeChanged;
+
+        public event EventHandler Disposed;
     }
 }

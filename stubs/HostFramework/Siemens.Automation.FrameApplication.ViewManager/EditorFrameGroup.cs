@@ -92,6 +92,10 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         public IFrame Show(string viewId, object payload)
         {
+            if (ViewManagerStandIn.IsDefined(viewId))
+            {
+                return ShowDefined(viewId, payload);
+            }
             var view = (IView)WorkingContext.DlcManager.Load(viewId);
             var frame = ViewFrames.FirstOrDefault(f => f.Id == viewId);
             if (frame == null)
@@ -107,6 +111,53 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument) => UndoKey = undoKey;
 
         public void RegisterEditorBackgroundLogic(object backgroundLogic) => BackgroundLogic = backgroundLogic;
+
+        /// <summary>The domain logic of each view frame shown from a view definition.</summary>
+        public Dictionary<ViewFrame, IViewDomainLogic> DomainLogics { get; } = new Dictionary<ViewFrame, IViewDomainLogic>();
+
+        /// <summary>
+        /// Shows a view the host's view definitions name (see <see cref="ViewManagerStandIn.DefineView"/>): a view of
+        /// the defined class and, where one is defined, its domain logic, both new for the frame; the domain logic gets
+        /// the payload and the view.
+        /// </summary>
+        private IFrame ShowDefined(string viewId, object payload)
+        {
+            var view = (IView)CreateDlc(ViewManagerStandIn.ViewClassOf(viewId));
+            string logicClass = ViewManagerStandIn.DomainLogicOf(viewId);
+            var logic = logicClass == null ? null : (IViewDomainLogic)CreateDlc(logicClass);
+            var frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view };
+            ViewFrames.Add(frame);
+            if (logic != null)
+            {
+                DomainLogics[frame] = logic;
+                view.GetType().GetProperty("ViewDomainLogic")?.SetValue(view, logic as IServiceProvider);
+                logic.SetPayload(payload);
+            }
+            view.SetPayload(payload);
+            view.ShowIn(frame);
+            logic?.SetView(view);
+            return frame;
+        }
+
+        private IDlc CreateDlc(string className)
+        {
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className, false)).FirstOrDefault(t => t != null)
+                ?? throw new ArgumentException("No class " + className);
+            var dlc = (IDlc)Activator.CreateInstance(type, true);
+            dlc.Attach(WorkingContext);
+            dlc.PostAttach();
+            return dlc;
+        }
+
+        /// <summary>Closes the editor: its view frames, then its editor frame.</summary>
+        public void Close()
+        {
+            foreach (ViewFrame frame in ViewFrames.ToList())
+            {
+                frame.Close();
+            }
+            m_EditorFrame.Close();
+        }
 
         private class Frame : IEditorFrame, IPathNavigator
         {

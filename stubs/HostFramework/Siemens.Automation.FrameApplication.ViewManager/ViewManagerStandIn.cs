@@ -50,5 +50,16 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public IWorkingContext WorkingContext { get; private set; }
 
         public IFrameGroup CreateFrameGroup(object p0) => default;
+
+        private static readonly Dictionary<string, Tuple<string, string>> s_Views = new Dictionary<string, Tuple<string, string>>();
+
+        /// <summary>Defines a view id as the host's view definitions do: the class of its view and of its domain logic (null for none).</summary>
+        public static void DefineView(string viewId, string viewClass, string domainLogicClass) => s_Views[viewId] = Tuple.Create(viewClass, domainLogicClass);
+
+        public static bool IsDefined(string viewId) => viewId != null && s_Views.ContainsKey(viewId);
+
+        public static string ViewClassOf(string viewId) => s_Views[viewId].Item1;
+
+        public static string DomainLogicOf(string viewId) => s_Views[viewId].Item2;
     }
 }

@@ -109,6 +109,16 @@ namespace Siemens.Automation.FrameApplication.WindowManager
 
         public event EventHandler Closed;
 
+        /// <summary>Closes the frame once: it is marked closed and its Closed event raised.</summary>
+        public void Close()
+        {
+            if (!IsClosed)
+            {
+                IsClosed = true;
+                Closed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
     /// <summary>The sub-views registered with the frame.</summary>
     public Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry SubViews { get; } = new Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry();
     }

@@ -72,7 +72,11 @@ namespace Siemens.Automation.FrameApplication
 
         object IServiceProvider.GetService(Type serviceType) => GetService(serviceType);
         protected virtual void OnRestoreSessionState(object sessionState, SessionReason sessionReason) { }
-        protected virtual object OnGetSessionState(SessionReason sessionReason) { return default(object); }
+
+        protected virtual object OnGetSessionState(SessionReason sessionReason)
+        {
+            return null;
+        }
 
         protected virtual IToolTipNotifications<ToolTipInfoEventArgs> CreateToolTipNotification(T viewControl)
         {
@@ -161,5 +165,16 @@ namespace Siemens.Automation.FrameApplication
         }
 
         public TService AccessService<TService>() where TService : class => GetService(typeof(TService)) as TService;
+
+        /// <summary>The view's domain logic, set by the frame before the control is created.</summary>
+        public IServiceProvider ViewDomainLogic { get; set; }
+
+        /// <summary>The view's control, created on first use.</summary>
+        public T ViewControl => Control;
+
+        public virtual bool CanClose()
+        {
+            return true;
+        }
     }
 }

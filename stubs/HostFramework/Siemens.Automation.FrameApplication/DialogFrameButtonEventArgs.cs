@@ -63,5 +63,7 @@ namespace Siemens.Automation.FrameApplication
     public class DialogFrameButtonEventArgs : EventArgs
     {
         public dynamic DialogFrameButton { get; set; }
+
+        public dynamic DialogResult { get; set; }
     }
 }

@@ -15,5 +15,7 @@ namespace Siemens.Automation.FrameApplication
         IFrame Show(string viewId, object payload);
         void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument);
         void RegisterEditorBackgroundLogic(object backgroundLogic);
+
+        void Close();
     }
 }

@@ -66,5 +66,7 @@ namespace Siemens.Automation.FrameApplication
         IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack();
 
         IFrameGroup CreateFrameGroup(object p0);
+
+
     }
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -75,7 +76,7 @@ namespace Siemens.Automation.FrameApplication
 
         public ICollection GetSelectedComponents() => m_Selected;
 
-        public object PrimarySelection { get; private set; }
+        public object PrimarySelection { get; set; }
 
         public event EventHandler SelectionChanged;
 
@@ -90,5 +91,34 @@ namespace Siemens.Automation.FrameApplication
             m_Selected = selectedComponents ?? new ArrayList();
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        public Siemens.Automation.CommonServices.IDomainSelectionProvider DomainSelection => null;
+
+        /// <summary>The object worked on: the source of the last selection.</summary>
+        public object WorkedOnObject => Source;
+
+        public int SelectionCount => m_Selected.Count;
+
+        public bool IsPrimaryBasedMultiSelection { get; private set; }
+
+        public event EventHandler SelectionChanging;
+
+        public event EventHandler DelayedSelectionChanged;
+
+        public bool GetComponentSelected(object component) => m_Selected.Cast<object>().Contains(component);
+
+        public bool IsTypeSelected(Type type) => m_Selected.Cast<object>().Any(type.IsInstanceOfType);
+
+        public void SetSelection(object primarySelection, object workedOnObject, ICollection selectedComponents, bool isPrimaryBasedMultiSelection)
+        {
+            SelectionChanging?.Invoke(this, EventArgs.Empty);
+            IsPrimaryBasedMultiSelection = isPrimaryBasedMultiSelection;
+            SetSelection(workedOnObject, primarySelection, selectedComponents);
+            DelayedSelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void SetSelectedComponents(ICollection components) => SetSelection(Source, null, components);
+
+        public void SetSelectedComponents(ICollection components, System.ComponentModel.Design.SelectionTypes selectionType) => SetSelectedComponents(components);
     }
 }

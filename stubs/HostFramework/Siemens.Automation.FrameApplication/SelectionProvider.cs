@@ -3,18 +3,11 @@
 namespace Siemens.Automation.FrameApplication
 {
     /// <summary>A selection of the frame: the selected object and the object worked on.</summary>
-    public class SelectionProvider : ISelectionProvider
+    public class SelectionProvider : Siemens.Automation.CommonServices.SelectionProviderBase
     {
         public SelectionProvider(object primarySelection, object workedOnObject)
         {
-            PrimarySelection = primarySelection;
-            WorkedOnObject = workedOnObject;
+            SetSelection(primarySelection, workedOnObject, new[] { primarySelection });
         }
-
-        public object PrimarySelection { get; }
-
-        public object DomainSelection => null;
-
-        public object WorkedOnObject { get; }
     }
 }

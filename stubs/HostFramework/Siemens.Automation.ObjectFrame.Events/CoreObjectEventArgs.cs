@@ -68,5 +68,7 @@ namespace Siemens.Automation.ObjectFrame.Events
         }
 
         public ICoreObject CoreObject { get; }
+
+        public dynamic Object { get; set; }
     }
 }

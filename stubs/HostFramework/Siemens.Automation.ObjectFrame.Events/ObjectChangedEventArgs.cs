@@ -7,5 +7,10 @@ namespace Siemens.Automation.ObjectFrame.Events
     {
         public dynamic AttributeFullName { get; set; }
         public dynamic OldValue { get; set; }
+
+    
+        public dynamic Attribute { get; set; }
+
+        public dynamic Object { get; set; }
     }
 }

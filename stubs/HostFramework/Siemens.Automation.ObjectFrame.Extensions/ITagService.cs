@@ -69,5 +69,7 @@ namespace Siemens.Automation.ObjectFrame.Extensions
         System.Collections.IList FindControllerTargetTags(ICoreObject controllerTarget, object tagType);
 
         IList FindControllerTargetTagsByName(object p0, object p1);
+
+        Siemens.Automation.DomainServices.IBLTag GetRelatedCoreTag(ICoreObject tag);
     }
 }

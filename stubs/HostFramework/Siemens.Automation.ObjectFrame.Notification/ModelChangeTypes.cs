@@ -95,6 +95,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
         ObjectName = 8,
         ObjectCreated = 32,
         Compiled = 64,
-        Deletion = Deleted
+        Deletion = Deleted,
+        GetChildren = 67108864
     }
 }

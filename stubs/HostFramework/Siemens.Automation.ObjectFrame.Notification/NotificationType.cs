@@ -82,6 +82,8 @@ namespace Siemens.Automation.ObjectFrame.Notification
         Update = 4,
         Refresh = 8,
         Reset = 16,
-        Changed = 32
+        Changed = 32,
+        Set,
+        Undo
     }
 }

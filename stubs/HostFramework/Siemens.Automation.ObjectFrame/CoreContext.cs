@@ -142,5 +142,21 @@ namespace Siemens.Automation.ObjectFrame
             }
             return copy;
         }
+
+        private readonly CoreProject m_Project;
+
+        public ICoreObject LookupInstance(object id)
+        {
+            string text = id?.ToString();
+            return m_Project.AllObjects.FirstOrDefault(o => o.Id.ToString() == text && !o.IsDeleted);
+        }
+
+        public IWorkingContext WorkingContext => null;
+
+        public ICoreObjectCollection LookupInstanceByGuid(object guid)
+        {
+            string text = guid?.ToString();
+            return new CoreObjectCollection(m_Project.AllObjects.Where(o => o.Guid.ToString() == text && !o.IsDeleted));
+        }
     }
 }

@@ -489,5 +489,8 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
         public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        /// <summary>Raised when an attribute of the object changes.</summary>
+        public event EventHandler<Events.ObjectChangedEventArgs> ObjectChangedEvent;
     }
 }

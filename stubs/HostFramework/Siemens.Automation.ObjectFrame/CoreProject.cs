@@ -136,5 +136,14 @@ namespace Siemens.Automation.ObjectFrame
                 coreObject.Id = new ObjectId(1, ++next);
             }
         }
+
+        [ThreadStatic]
+        private static List<Tuple<CoreObject, string, string>> namedLinks;
+
+        [ThreadStatic]
+        private static CoreProject s_Current;
+
+        /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
+        public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
     }
 }

@@ -84,5 +84,9 @@ namespace Siemens.Automation.ObjectFrame
         ICoreObject[] LookupInstanceByGuid(Guid guid);
 
         ICoreObjectCollection GetCoreObjectCollection(IQueryExpression query, CollectionFlag flag = CollectionFlag.None, bool loadAll = false);
+
+        ICoreObject LookupInstance(object id);
+
+        ICoreObjectCollection LookupInstanceByGuid(object guid);
     }
 }

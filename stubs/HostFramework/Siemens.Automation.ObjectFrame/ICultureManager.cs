@@ -6,5 +6,8 @@ namespace Siemens.Automation.ObjectFrame
     public interface ICultureManager
     {
         dynamic EditingCulture { get; set; }
+
+        /// <summary>The cultures the project uses.</summary>
+        System.Collections.Generic.IList<System.Globalization.CultureInfo> GetUsedCultures();
     }
 }

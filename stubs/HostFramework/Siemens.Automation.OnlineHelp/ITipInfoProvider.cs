@@ -7,5 +7,7 @@ namespace Siemens.Automation.OnlineHelp
     public interface ITipInfoProvider : IDisposable
     {
         bool Resolve(string uri, object[] arguments, out string toolTipText, out Dictionary<string, System.IO.Stream> imageStreams);
+
+        bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo);
     }
 }

@@ -19,6 +19,14 @@ namespace Siemens.Automation.OnlineHelp
             }
 
             public void Dispose() { }
+
+            public bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo)
+            {
+                tipInfo = null;
+                return false;
+            }
         }
+
+        public static dynamic Create(params object[] args) { return new TipInfoProvider(); }
     }
 }

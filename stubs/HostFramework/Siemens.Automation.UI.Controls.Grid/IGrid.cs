@@ -60,8 +60,23 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public interface IGrid
-    {
-        dynamic Body { get; set; }
+    public interface IGrid : IGridElementAccess, IServiceProvider
+    {        GridBody Body { get; }
+
+        SelectionManager SelectionManager { get; }
+
+        dynamic Columns { get; set; }
+
+        IViewData GridData { get; }
+
+        dynamic Rows { get; set; }
+
+        dynamic ReferenceCell { get; set; }
+
+        System.Windows.Forms.Control BaseControl { get; }
+
+        dynamic DoOperation(params object[] args);
+
+        dynamic HitTest(params object[] args);
     }
 }

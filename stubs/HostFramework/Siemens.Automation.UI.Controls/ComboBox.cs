@@ -27,5 +27,11 @@ namespace Siemens.Automation.UI.Controls
         public string UnitText { get; set; }
 
         public new bool MouseHover { get; set; }
+
+        public bool DisplayIcons { get; set; }
+
+        public dynamic AddImageToItem(params object[] args) { return null; }
+
+        public bool ReadOnly { get; set; }
     }
 }

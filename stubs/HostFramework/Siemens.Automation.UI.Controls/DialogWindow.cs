@@ -65,5 +65,7 @@ namespace Siemens.Automation.UI.Controls
 
         /// <summary>The theme of the user interface.</summary>
         public Siemens.Automation.UI.Theming.Theme Theme => ThemeManager.Instance.GetTheme();
+
+        public bool ShowCloseButton { get; set; }
     }
 }

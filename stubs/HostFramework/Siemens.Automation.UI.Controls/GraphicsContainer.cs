@@ -28,5 +28,19 @@ namespace Siemens.Automation.UI.Controls
         public GraphicsContainerResizeModes ResizeMode { get; set; }
 
         public bool UseVisualStyleBackColor { get; set; }
+
+        public bool TabStop { get; set; }
+
+        public dynamic Enabled { get; set; }
+
+        public event EventHandler Click;
+
+        public event EventHandler Disposed;
+
+        public string AccessibleName { get; set; }
+
+        public dynamic Size { get; set; }
+
+        public dynamic Location { get; set; }
     }
 }

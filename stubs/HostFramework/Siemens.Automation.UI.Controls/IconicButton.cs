@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Drawing;
 namespace Siemens.Automation.UI.Controls
 {
     /// <summary>A button that shows an icon (and optionally its text).</summary>
@@ -7,5 +9,21 @@ namespace Siemens.Automation.UI.Controls
         public IconicButtonLayout ButtonLayout { get; set; }
 
         public bool EnableAutoPreselect { get; set; }
+
+        public bool SwitchState { get; set; }
+
+        public Siemens.Automation.Basics.MultiLanguageString MultiLanguageText { get; set; }
+
+        public Image IconNormal { get; set; }
+
+        public Image IconOver { get; set; }
+
+        public Image IconDown { get; set; }
+
+        public Image IconDisabled { get; set; }
+
+        public Image IconDefault { get; set; }
+
+        public bool SwitchMode { get; set; }
     }
 }

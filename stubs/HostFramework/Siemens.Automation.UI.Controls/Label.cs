@@ -82,5 +82,14 @@ namespace Siemens.Automation.UI.Controls
                 }
             }
         }
+
+        public const string LabelMethod = "label_Method";
+
+        public const string LabelMethodList = "label_MethodList";
+
+        public const string LabelReadWriteList = "label_ReadWriteList";
+
+    
+        public dynamic Theme { get; set; }
     }
 }

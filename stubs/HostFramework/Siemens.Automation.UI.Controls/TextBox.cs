@@ -17,5 +17,17 @@ namespace Siemens.Automation.UI.Controls
 
         /// <summary>Shows and reads the bound number in hexadecimal.</summary>
         public bool Hexadecimal { get; set; }
+
+        public bool DisplayContextMenu { get; set; }
+
+        public dynamic PromptText { get; set; }
+
+        public bool ShowPromptText { get; set; }
+
+        public bool ShowUnitText { get; set; }
+
+        public string UnitText { get; set; }
+
+        public BorderWidth BorderWidth { get; set; }
     }
 }

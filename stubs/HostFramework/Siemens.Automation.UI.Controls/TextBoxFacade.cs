@@ -56,5 +56,13 @@ namespace Siemens.Automation.UI.Controls
             Adapter = null;
             IsDisposed = true;
         }
+
+        public TextBoxFacade()
+        {
+        }
+
+        public string Tag { get; set; }
+
+        public dynamic UpdateValue(params object[] args) { return null; }
     }
 }

@@ -40,5 +40,12 @@ namespace Siemens.Automation.UI.Controls
             ToolTipInfoRequest?.Invoke(Control, args);
             return args;
         }
+
+        public dynamic ToolTipStandardText { get; set; }
+
+        public dynamic CascadedTipInfo { get; set; }
+
+        public dynamic HelpID { get; set; }
+
     }
 }

@@ -9,5 +9,7 @@ namespace Siemens.Automation.UI.Controls
         public object ScrollBarCustomizer { get; set; }
 
         public bool ToolTipRequired { get; set; }
+
+        public dynamic AccessService(params object[] args) { return null; }
     }
 }

@@ -65,5 +65,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
     public interface ICoreObjectEvents
     {
         event EventHandler<CoreObjectEventArgs> ObjectDeletedEvent;
+
+        event EventHandler<ObjectChangedEventArgs> ObjectChangedEvent;
     }
 }

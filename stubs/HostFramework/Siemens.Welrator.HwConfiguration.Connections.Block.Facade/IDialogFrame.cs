@@ -65,6 +65,15 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
     public interface IDialogFrame
     {
         event EventHandler<DialogFrameButtonEventArgs> ButtonPressed;
-        void Show();
+        System.Windows.Forms.DialogResult Show();
+
+
+        bool CheckBoxState { get; set; }
+
+        dynamic DialogButtons { get; set; }
+
+        dynamic DialogResult { get; set; }
+
+        System.Windows.Forms.Control FrameControl { get; set; }
     }
 }

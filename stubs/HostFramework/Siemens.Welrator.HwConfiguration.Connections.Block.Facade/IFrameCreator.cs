@@ -63,5 +63,6 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
     public interface IFrameCreator
     {
         dynamic Show(object p0, object p1);
+
     }
 }

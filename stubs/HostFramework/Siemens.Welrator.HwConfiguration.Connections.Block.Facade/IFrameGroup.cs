@@ -62,5 +62,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
 {
     public interface IFrameGroup
     {
+
+        dynamic Show(params object[] args);
     }
 }

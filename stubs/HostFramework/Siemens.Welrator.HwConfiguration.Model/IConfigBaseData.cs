@@ -64,5 +64,7 @@ namespace Siemens.Welrator.HwConfiguration.Model
     {
         DlcVersion ConfigObjectTypeVersion { get; set; }
         string ConfigObjectTypeName { get; }
+
+        dynamic CoreObject { get; set; }
     }
 }

@@ -19,6 +19,8 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
             ParseWithAlias = 128,
             ResolveReferences = 256,
             TestRoundTrip = 512,
-        }
+        InformationModel = 1024,
+        IgnoreExtensionData = 2048
+    }
     }
 }

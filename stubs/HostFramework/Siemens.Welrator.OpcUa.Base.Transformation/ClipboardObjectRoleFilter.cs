@@ -5,6 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     public enum ClipboardObjectRoleFilter
     {
         MatchSelected,
-        MatchAll
+        MatchAll,
+        MatchExtended
     }
 }

@@ -1,13 +1,15 @@
 // Part of the stand-in for the host framework.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Automation.CommonServices.ClipboardService;
 
 namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     /// <summary>
-    /// The host's clipboard of project objects: Copy puts objects on it, a destination site reads them through
-    /// its formatter cache (as the host's paste does).
+    /// The host's clipboard of project objects: Copy (or a source site) puts objects on it, a destination site reads
+    /// them through its formatter cache (as the host's paste does).
     /// </summary>
     public class ClipboardUtility
     {
@@ -21,17 +23,43 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
         }
 
         public static DestinationSiteUtility CreateDestinationSiteUtility(params object[] args) => new DestinationSiteUtility(s_Objects);
+
+        /// <summary>The copy side: what its formatter is given goes on the clipboard.</summary>
+        public static DestinationSiteUtility CreateSourceSiteUtility(params object[] args)
+        {
+            s_Objects = new List<object>();
+            return new DestinationSiteUtility(s_Objects);
+        }
     }
 
-    /// <summary>The paste side of the clipboard.</summary>
-    public sealed class DestinationSiteUtility : IDisposable
+    /// <summary>A site of the clipboard: reads (or, for a copy, fills) the objects on it.</summary>
+    public sealed class DestinationSiteUtility : IClipboardUtility
     {
+        private readonly ClipboardFormatter m_Formatter;
+
         public DestinationSiteUtility(List<object> objects)
         {
-            FormatterCache = objects == null ? null : new ClipboardFormatterCache(objects);
+            m_Formatter = objects == null ? null : new ClipboardFormatter(objects);
+            FormatterCache = objects == null ? null : new ClipboardFormatterCache(m_Formatter);
         }
 
         public IFormatterCache FormatterCache { get; }
+
+        dynamic IClipboardUtility.ClipboardService => null;
+
+        IIndependentFormatter IClipboardUtility.Formatter
+        {
+            get { return m_Formatter; }
+            set { }
+        }
+
+        dynamic IClipboardUtility.FormatterCache
+        {
+            get { return FormatterCache; }
+            set { }
+        }
+
+        public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
 
         public void Dispose()
         {
@@ -42,9 +70,13 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     {
         private readonly ClipboardFormatter m_Formatter;
 
-        public ClipboardFormatterCache(List<object> objects)
+        public ClipboardFormatterCache(ClipboardFormatter formatter)
         {
-            m_Formatter = new ClipboardFormatter(objects);
+            m_Formatter = formatter;
+        }
+
+        public ClipboardFormatterCache(List<object> objects) : this(new ClipboardFormatter(objects))
+        {
         }
 
         public dynamic GetReadOnlyFormatter(params object[] args) => m_Formatter;
@@ -58,26 +90,52 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
         {
             m_Objects = objects;
             State = IndependentFormatterStates.ClipboardOpen;
-            ClipboardTypeDescriptors = objects.Select(o => o.GetType().FullName).Distinct().ToList();
         }
 
         public dynamic State { get; set; }
 
-        public dynamic ClipboardTypeDescriptors { get; set; }
+        /// <summary>The types of the objects on the clipboard.</summary>
+        public IList<object> ClipboardTypeDescriptors
+        {
+            get { return m_Objects.Select(o => (object)o.GetType().FullName).Distinct().ToList(); }
+            set { }
+        }
 
         public dynamic GetVersionIndependentReadAccess(params object[] args) => this;
 
-        public dynamic GetClipboardObjects(params object[] args) => m_Objects.Select(o => new ClipboardObject(o)).ToList();
+        public ITargetClipboardObjectList GetClipboardObjects(params object[] args) => new ClipboardObjectList(m_Objects.Select(o => new ClipboardObject(o)));
+
+        /// <summary>Puts one object on the clipboard (a copy).</summary>
+        public void Add(object formattable, object role, object extendedRoleData)
+        {
+            m_Objects.Add(formattable);
+        }
+    }
+
+    /// <summary>The objects read from the clipboard.</summary>
+    public sealed class ClipboardObjectList : List<ITargetClipboardObject>, ITargetClipboardObjectList
+    {
+        public ClipboardObjectList(IEnumerable<ITargetClipboardObject> objects) : base(objects)
+        {
+        }
+
+        dynamic ITargetClipboardObjectList.Count
+        {
+            get { return Count; }
+            set { }
+        }
     }
 
     /// <summary>An object on the clipboard.</summary>
-    public sealed class ClipboardObject
+    public sealed class ClipboardObject : ITargetClipboardObject
     {
         public ClipboardObject(object realObject)
         {
             RealObject = realObject;
         }
 
-        public object RealObject { get; }
+        public dynamic RealObject { get; set; }
+
+        public dynamic TypeDescriptor => RealObject?.GetType().FullName;
     }
 }

@@ -5,7 +5,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public interface IIndependentFormatterReadAccess
     {
-        dynamic ClipboardTypeDescriptors { get; set; }
-        dynamic GetClipboardObjects(params object[] args);
+        System.Collections.Generic.IList<object> ClipboardTypeDescriptors { get; set; }
+        Siemens.Automation.CommonServices.ClipboardService.ITargetClipboardObjectList GetClipboardObjects(params object[] args);
     }
 }

@@ -33,7 +33,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
                 MultipleExtensions,
                 OpcUaSchemaNotSpecified,
                 Unknown,
-            }
+        FileNotFound
+    }
 
             public ErrorType Type { get; set; }
 
@@ -159,5 +160,9 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public void ReplaceWelratorExtensionInformation(IEnumerable<IWelratorExtensionInformation> extensions, string filterId) => ReplaceSimaticExtensionInformation(extensions, filterId);
 
         private static int KeyOf(object key) => key is int number ? number : key is System.Enum e ? System.Convert.ToInt32(e) : key?.GetHashCode() ?? 0;
+
+        /// <summary>The user namespaces the nodeset uses (the filter names a server interface; the stand-in keeps one table).</summary>
+        public IEnumerable<UaLocalNamespace> GetFilteredNamespaces(string filter) =>
+            GlobalNamespaces.Namespaces.Where(n => n.Index != 0).Select(n => new UaLocalNamespace(n.Uri, n.Index)).ToList();
     }
 }

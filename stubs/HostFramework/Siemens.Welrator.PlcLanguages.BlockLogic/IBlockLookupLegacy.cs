@@ -63,5 +63,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     public interface IBlockLookupLegacy
     {
         ICoreObject FindBlockByName(object parent, object blockClass, object name);
+
     }
 }

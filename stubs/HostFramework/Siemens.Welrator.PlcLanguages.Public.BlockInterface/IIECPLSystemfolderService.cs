@@ -63,5 +63,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     public interface IIECPLSystemfolderService
     {
         dynamic GetSystemfolder(object target, object folderKind);
+
     }
 }

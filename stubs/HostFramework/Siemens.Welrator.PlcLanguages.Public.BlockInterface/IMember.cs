@@ -108,7 +108,5 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         dynamic IsHmiReadonly { get; set; }
 
         void Delete();
-
-
     }
 }

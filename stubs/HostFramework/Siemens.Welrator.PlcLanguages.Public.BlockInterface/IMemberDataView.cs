@@ -77,5 +77,6 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
         event EventHandler<ChangedEventArgs> Changed;
 
         dynamic UseBulkMode();
+
     }
 }

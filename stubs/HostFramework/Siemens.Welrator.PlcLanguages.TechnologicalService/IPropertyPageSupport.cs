@@ -81,5 +81,6 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         ICoreObject EnvironmentInstDB { get; }
         event EventHandler IsCollapsedChanged;
         event ParameterChangedHandler ParameterChanged;
+
     }
 }

@@ -21,6 +21,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.BrowsableGrid.Bus
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.BrowsableGrid.DataModel;
 using Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog.CommandTarget;
 using Siemens.Welrator.Lang.Model.BasicTypes;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.InputDialog
 {

@@ -26,6 +26,7 @@ using Panel = Siemens.Automation.UI.Controls.Panel;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using Siemens.Automation.Basics.Goto;
 using Siemens.Welrator.OpcUa.Base.Types;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 {

@@ -3,6 +3,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Welrator.OpcUa.Resources;
+using Control = Siemens.Automation.UI.Controls.PropertyViewControl.Ids.Control;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

@@ -47,6 +47,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 
         public bool ReadOnly => m_Adapter?.ReadOnly ?? true;
 
+        public object GetService(Type serviceType) => m_Adapter?.GetService(serviceType);
+
         public TypeConverter TypeConverter => m_Adapter?.TypeConverter;
 
         public object TypeEditor => m_Adapter?.TypeEditor;

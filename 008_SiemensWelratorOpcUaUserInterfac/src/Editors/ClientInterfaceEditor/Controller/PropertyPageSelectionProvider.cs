@@ -3,6 +3,7 @@ using Siemens.Automation.ObjectFrame;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Siemens.Automation.FrameApplication;
 using System.ComponentModel.Design;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller

@@ -28,6 +28,8 @@ using Siemens.Welrator.OpcUa.Resources;
 using OpcUa.Ui.Common.UserInterface.Online;
 using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Automation.ObjectFrame;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

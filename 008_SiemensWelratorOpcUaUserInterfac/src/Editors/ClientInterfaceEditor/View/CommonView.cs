@@ -49,7 +49,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
     /// Base for client-interface editor views. It keeps a local service map that is checked before
     /// any other lookup, reports online communication status, and saves the grid session state.
     /// </summary>
-    abstract class CommonView : Siemens.Automation.FrameApplication.ViewManager.AbstractViewDlc<UserControl>,
+    abstract class CommonView : Siemens.Automation.FrameApplication.AbstractViewDlc<UserControl>,
         ISubscriber, IEventObservable, IViewType, IDomainLogicSubsription
     {
         readonly Dictionary<Type, object> m_ServiceMap = new Dictionary<Type, object>();

@@ -12,6 +12,12 @@ namespace Siemens.Welrator.OpcUa.Model
         UAUITT_x509 = 2,
         UAUITT_IssuedToken = 3,
         UAUITT_WELRATORUser = 42,
+        
+        Anonymous,
+        
+        Username,
+        
+        WelratorUserFederation
     }
     
     [GeneratedCode("Siemens.Automation.ObjectFrame.CodeGenerator", "16.0.0.0")]
@@ -40,6 +46,8 @@ namespace Siemens.Welrator.OpcUa.Model
         UASMM_None = 1,
         UASMM_Sign = 2,
         UASMM_SignEncrypt = 3,
+        
+        None
     }
     
     [GeneratedCode("Siemens.Automation.ObjectFrame.CodeGenerator", "16.0.0.0")]

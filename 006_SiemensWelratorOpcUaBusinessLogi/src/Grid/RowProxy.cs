@@ -1,0 +1,69 @@
+using System;
+using Siemens.Automation.Basics.Browsing;
+
+namespace Siemens.Welrator.OpcUa.BusinessLogic.Grid
+{
+    /// <summary>
+    /// The empty row at the end of a grid: it shows the texts of its property container until a
+    /// real row of type T takes its place, and then answers for that row.
+    /// </summary>
+    internal abstract class RowProxy<T> : IBrowsable, IServiceProvider, IRowProxy where T : class
+    {
+        protected RowProxy(IBrowsable grid, IBrowsableCollection collection)
+        {
+            Grid = grid;
+            Collection = collection;
+        }
+
+        /// <summary>The grid the row belongs to.</summary>
+        public IBrowsable Grid { get; }
+
+        /// <summary>The collection the row stands in.</summary>
+        public IBrowsableCollection Collection { get; }
+
+        /// <summary>The row created from the entry, null while the row is empty.</summary>
+        public T RealRow { get; set; }
+
+        /// <summary>True while no real row stands behind the placeholder.</summary>
+        public bool IsProxy => RealRow == null;
+
+        public bool HasRealRow => RealRow != null;
+
+        protected abstract IPropertyContainerComposition PropertyContainer { get; }
+
+        protected abstract int EmptyRowState { get; }
+
+        protected abstract string GetRowObjectModelType();
+
+        protected abstract object GetProxysService(Type serviceType);
+
+        /// <summary>The adapter of the named property: the real row's once there is one, else the placeholder's.</summary>
+        public Siemens.Automation.Basics.DataBinding.IPropertyAdapter GetPropertyAdapter(string name)
+        {
+            var container = (RealRow as IServiceProvider)?.GetService(typeof(Siemens.Automation.Basics.DataBinding.IPropertyContainer)) as Siemens.Automation.Basics.DataBinding.IPropertyContainer;
+            return container?[name] ?? PropertyContainer?.Get(name);
+        }
+
+        public object GetService(Type serviceType)
+        {
+            return GetProxysService(serviceType);
+        }
+
+        public bool IsLink => false;
+
+        public bool SupportsMultiRelationQuery => false;
+
+        public bool IsDeleted => false;
+
+        public IBrowsableTypeInfo GetBrowsableType()
+        {
+            return (RealRow as IBrowsable)?.GetBrowsableType() ?? new BrowsableTypeInfo<RowProxy<T>>(GetRowObjectModelType(), null);
+        }
+
+        /// <summary>The empty row has no children; a real row answers for itself.</summary>
+        public IBrowsableCollection GetRelatedObjects(string[] relationNames, IBrowsingFilter filter, IBrowsingSorter sorter, string[] preLoadAttributes, BrowsableCollectionBehavior collectionBehavior)
+        {
+            return (RealRow as IBrowsable)?.GetRelatedObjects(relationNames, filter, sorter, preLoadAttributes, collectionBehavior);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.Basics.Browsing
+{
+    public enum SortDirection
+    {
+        Ascending,
+        Descending,
+        None
+    }
+}

@@ -1,0 +1,8 @@
+// Part of the stand-in for the host framework.
+namespace Siemens.Automation.Basics.Commands
+{
+    /// <summary>Holds the namespace, which the parts import and take no type of.</summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

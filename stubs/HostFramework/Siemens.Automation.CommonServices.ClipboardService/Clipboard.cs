@@ -1,0 +1,29 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.Basics;
+
+namespace Siemens.Automation.CommonServices.ClipboardService
+{
+    /// <summary>The clipboard service DLC (Siemens.Automation.CommonServices.ClipboardService.Clipboard).</summary>
+    public class Clipboard : IDlc, IClipboardService
+    {
+        public bool Attach(IWorkingContext workingContext)
+        {
+            WorkingContext = workingContext;
+            return true;
+        }
+
+        public void PostAttach() { }
+
+        public void PreDetach() { }
+
+        public void Detach() { }
+
+        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
+
+        public IDlc Clone(IWorkingContext workingContext) => null;
+
+        public string ClassName => GetType().FullName;
+
+        public IWorkingContext WorkingContext { get; private set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.CommonServices.ClipboardService
+{
+    public class GenericClipboardFormattable
+    {
+        public dynamic Data { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.CommonServices.ClipboardService
+{
+    public interface ITargetClipboardObjectList : System.Collections.Generic.IEnumerable<ITargetClipboardObject>
+    {
+        dynamic Count { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.CommonServices
+{
+    public interface ISelectionAspects
+    {
+        ILocalSelectionProvider Enquire(string id);
+    }
+}

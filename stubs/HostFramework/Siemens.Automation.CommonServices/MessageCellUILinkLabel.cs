@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.CommonServices
+{
+    public class MessageCellUILinkLabel
+    {
+        public MessageCellUILinkLabel()
+        {
+        }
+
+        public MessageCellUILinkLabel(params object[] args)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.FrameApplication.BrowsableGridSupport.ViewData
+{
+    public class ViewDataStructure
+    {
+        public dynamic Flat { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+// Part of the stand-in for the host framework.
+using Siemens.Automation.Basics;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.FrameApplication.BrowsableGridSupport;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls;
+using System;
+
+namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
+{
+    public class StandardContextMenuSupport
+    {
+        public StandardContextMenuSupport()
+        {
+        }
+
+        public StandardContextMenuSupport(params object[] args)
+        {
+        }
+
+    
+        protected virtual GridParts OnSensitiveGridParts { get; set; }
+        protected virtual IContextMenu OnCreateRowHeaderContextMenu(IGridRowHeader rowHeader, ContextMenuEventArgs e, IMenuService menuService) { return default; }
+        protected virtual IContextMenu OnCreateBodyContextMenu(IGrid body, ContextMenuEventArgs e, IMenuService menuService) { return default; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.FrameApplication
+{
+    public interface IBrowsableGridStateHandler
+    {
+        dynamic CreateLayoutState(params object[] args);
+    }
+}

@@ -1,0 +1,13 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public enum AutoFilloutMode
+    {
+        None,
+        NotAllowed,
+        Overwrite,
+        Insert
+    }
+}

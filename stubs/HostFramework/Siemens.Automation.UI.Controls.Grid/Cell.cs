@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public class Cell
+    {
+        public dynamic AssociatedRow { get; set; }
+        public dynamic AssociatedColumn { get; set; }
+    }
+}

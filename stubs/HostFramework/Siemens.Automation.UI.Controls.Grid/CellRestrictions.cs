@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public enum CellRestrictions
+    {
+        None,
+        ReadOnly,
+        RestrictNone
+    }
+}

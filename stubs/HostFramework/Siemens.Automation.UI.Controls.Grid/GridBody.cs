@@ -1,0 +1,140 @@
+// Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    /// <summary>
+    /// The body of a grid: its rows (from the grid data), their expanded state, the selection and
+    /// the layout; the base control shows the rows in a list.
+    /// </summary>
+    public class GridBody
+    {
+        private readonly HashSet<object> m_Expanded = new HashSet<object>();
+
+        public GridBody()
+        {
+            BaseControl = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        }
+
+        /// <summary>The control that shows the rows.</summary>
+        public Control BaseControl { get; }
+
+        /// <summary>The rows of the grid, as its view data hands them out.</summary>
+        public IViewData GridData { get; set; }
+
+        public SelectionManager SelectionManager { get; } = new SelectionManager();
+
+        public GridLayout GridLayout { get; } = new GridLayout();
+
+        public ViewMode GridViewMode { get; set; }
+
+        public bool DisplayIndentations { get; set; }
+
+        public List<Column> Columns { get; } = new List<Column>();
+
+        public List<object> Rows { get; } = new List<object>();
+
+        public IGridScrolling ScrollManager => null;
+
+        public event EventHandler<GridMouseEventArgs> GridMouseDown;
+
+        public event EventHandler<GridMouseEventArgs> GridMouseDoubleClick;
+
+        public event EventHandler<ListViewEnterKeyDownEventArgs> ListViewEnterKeyDown;
+
+        /// <summary>Reads the rows from the grid data again and shows them.</summary>
+        public void Rebuild()
+        {
+            Rows.Clear();
+            int count = GridData?.GetRowCount() ?? 0;
+            for (int i = 0; i < count; i++)
+            {
+                Rows.Add(GridData.RowFromIndex(i));
+            }
+            if (BaseControl is ListBox list)
+            {
+                list.BeginUpdate();
+                list.Items.Clear();
+                foreach (object row in Rows)
+                {
+                    list.Items.Add(row?.ToString() ?? string.Empty);
+                }
+                list.EndUpdate();
+            }
+        }
+
+        public void ExpandRow(object row)
+        {
+            m_Expanded.Add(row);
+        }
+
+        public void CollapseRow(object row)
+        {
+            m_Expanded.Remove(row);
+        }
+
+        public bool IsRowExpanded(object row)
+        {
+            return m_Expanded.Contains(row);
+        }
+
+        public void ExpandAllRows()
+        {
+            GridData?.ExpandAllRows();
+            Rebuild();
+            foreach (object row in Rows)
+            {
+                m_Expanded.Add(row);
+            }
+        }
+
+        public void CollapseAllRows()
+        {
+            m_Expanded.Clear();
+            Rebuild();
+        }
+
+        /// <summary>The cell being edited: its column and row.</summary>
+        public Tuple<string, object> EditedCell { get; private set; }
+
+        public void EditCell(string columnIdentifier, object row, EditModes editMode)
+        {
+            EditedCell = Tuple.Create(columnIdentifier, row);
+        }
+
+        /// <summary>Rows are shown again only at EndUpdate.</summary>
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+            Rebuild();
+        }
+
+        public void RemoveDisplayHierarchy()
+        {
+            DisplayIndentations = false;
+        }
+
+        /// <summary>Shows the hierarchy (the indentations) no longer in the named column.</summary>
+        public void RemoveDisplayHierarchy(string columnName)
+        {
+            RemoveDisplayHierarchy();
+        }
+
+        /// <summary>Raises the mouse and key events, as a user's clicks on a row would.</summary>
+        public void RaiseGridMouseDown(GridMouseEventArgs args) => GridMouseDown?.Invoke(this, args);
+
+        public void RaiseGridMouseDoubleClick(GridMouseEventArgs args) => GridMouseDoubleClick?.Invoke(this, args);
+
+        public void RaiseListViewEnterKeyDown(ListViewEnterKeyDownEventArgs args) => ListViewEnterKeyDown?.Invoke(this, args);
+
+        /// <summary>Raised when the user asks to delete the selected rows.</summary>
+        public event Siemens.Welrator.HwConfiguration.Basics.Basics.DeleteRequestedEventHandler DeleteRequested;
+
+        public void RaiseDeleteRequested(SelectEventArgs args) => DeleteRequested?.Invoke(this, args);
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public class GridMouseEventArgs : EventArgs
+    {
+        public dynamic RowIdentifier { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public interface IBarItem
+    {
+        dynamic ActionItem { get; set; }
+    }
+}

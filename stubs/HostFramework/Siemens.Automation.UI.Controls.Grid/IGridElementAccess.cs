@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public interface IGridElementAccess
+    {
+        dynamic Columns { get; set; }
+        dynamic ReferenceCell { get; set; }
+        dynamic HitTest(params object[] args);
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public interface IGridStructure
+    {
+        GridBody Body { get; }
+        dynamic ColumnHeader { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.Grid
+{
+    public enum ViewMode
+    {
+        Attribute,
+        Autostretch,
+        Detail,
+        LeftBorderOnly,
+        List,
+        NormalMode,
+        PrintLayout
+    }
+}

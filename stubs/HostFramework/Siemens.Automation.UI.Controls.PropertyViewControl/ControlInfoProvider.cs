@@ -1,0 +1,7 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.PropertyViewControl
+{
+    public delegate void ControlInfoProvider(System.Windows.Forms.Control control);
+}

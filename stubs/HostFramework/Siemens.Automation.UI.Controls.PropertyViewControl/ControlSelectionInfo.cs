@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.PropertyViewControl
+{
+    public class ControlSelectionInfo
+    {
+        public ControlSelectionInfo()
+        {
+        }
+
+        public ControlSelectionInfo(params object[] args)
+        {
+        }
+    }
+}

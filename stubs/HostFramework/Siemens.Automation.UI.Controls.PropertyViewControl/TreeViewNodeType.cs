@@ -1,0 +1,15 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls.PropertyViewControl
+{
+    public enum TreeViewNodeType
+    {
+        InternalNode,
+        LeafNode,
+        NodeTree,
+        NodeBranch,
+        Root,
+        Node
+    }
+}

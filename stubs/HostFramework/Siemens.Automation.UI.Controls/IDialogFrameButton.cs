@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public interface IDialogFrameButton
+    {
+        dynamic ButtonType { get; set; }
+        dynamic ButtonEnabled { get; set; }
+    }
+}

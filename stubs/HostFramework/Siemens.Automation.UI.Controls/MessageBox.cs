@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public static class MessageBox
+    {
+        public static dynamic Show(params object[] args) { return null; }
+    }
+}

@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class MessageCellUILinkLabelDataContainer : IMessageCellUILinkLabelDataContainer
+    {
+        public MessageCellUILinkLabelDataContainer()
+        {
+        }
+
+        public MessageCellUILinkLabelDataContainer(params object[] args)
+        {
+        }
+    }
+}

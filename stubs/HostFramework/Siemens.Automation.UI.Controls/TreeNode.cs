@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Automation.UI.Controls
+{
+    public class TreeNode : System.Windows.Forms.TreeNode
+    {
+        public dynamic Style { get; set; }
+        public bool ShowStatusIcon { get; set; }
+    }
+}

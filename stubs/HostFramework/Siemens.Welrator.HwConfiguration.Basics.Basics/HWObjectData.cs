@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.HwConfiguration.Basics.Basics
+{
+    public static class HWObjectData
+    {
+        public static dynamic Elements { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Online.Interfaces
+{
+    public interface ICertificateManagementProvider
+    {
+        dynamic GetCertificateById { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Online.Interfaces
+{
+    public class OpcUaCertificateLinkLabelDataContainer
+    {
+        public OpcUaCertificateLinkLabelDataContainer()
+        {
+        }
+
+        public OpcUaCertificateLinkLabelDataContainer(params object[] args)
+        {
+        }
+    }
+}

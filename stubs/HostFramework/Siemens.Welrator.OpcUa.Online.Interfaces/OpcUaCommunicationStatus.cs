@@ -1,0 +1,12 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Online.Interfaces
+{
+    public enum OpcUaCommunicationStatus
+    {
+        Reconnecting,
+        Reconnected,
+        Faulted
+    }
+}
