@@ -536,9 +536,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 
             // A missing dialog counts as Cancel. Access data is saved and the panel set online
             // only after OK.
-            var result1 = dialog?.Show() ?? ActionResult.Cancel;
+            var result1 = dialog?.Show() ?? DialogResult.Cancel;
 
-            if (result1 == ActionResult.OK)
+            if (result1 == DialogResult.OK)
             {
                 onlineAccessPayload?.OnlineAccessDialogPayload?.SaveOnlineAccessData();
                 buttonPanel?.UpdateUri(true);

@@ -216,7 +216,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
                 return null;
             }
 
-            return domainLogic.GetService<IServiceFactory>()
+            return (domainLogic as IServiceProvider)?.GetService<IServiceFactory>()
                 ?.GetService<IObjectFrameNavigationService>()
                 ?.LookupCoreObject(configurationId);
         }

@@ -231,7 +231,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 			{
 				return null;
 			}
-			IServiceFactory serviceFactory = domainLogic.GetService<IServiceFactory>();
+			IServiceFactory serviceFactory = (domainLogic as IServiceProvider)?.GetService<IServiceFactory>();
 			IObjectFrameNavigationService objectFrameNavigationService = serviceFactory?.GetService<IObjectFrameNavigationService>();
 			if (objectFrameNavigationService == null)
 			{

@@ -18,6 +18,8 @@ using Siemens.Welrator.OpcUa.Online.Interfaces;
 using Siemens.Welrator.OpcUa.Online.Interfaces.Internal;
 using Siemens.Welrator.OpcUa.Online.SDK.OPCFoundation;
 using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
+using IFrameCreator = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IFrameCreator;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

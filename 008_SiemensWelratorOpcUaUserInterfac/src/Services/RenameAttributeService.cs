@@ -18,6 +18,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
 using Siemens.Welrator.OpcUa.UserInterface.GridFactory;
 using Siemens.Welrator.OpcUa.UserInterface.Observer;
 using Siemens.Welrator.OpcUa.UserInterface.Views;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Services
 {

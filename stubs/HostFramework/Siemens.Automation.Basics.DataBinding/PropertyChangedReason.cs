@@ -113,6 +113,10 @@ namespace Siemens.Automation.Basics.DataBinding
 
         Browsable,
 
-        Controls
+        Controls,
+
+        PropertyValueChanged,
+
+        EnableStateChanged
     }
 }

@@ -19,7 +19,7 @@ namespace Siemens.Automation.CommonServices
 
         public IList CommandObjects { get; set; }
 
-        public IDictionary<string, object> Arguments { get; } = new CommandArguments();
+        public IDictionary<string, object> Arguments { get; set; } = new CommandArguments();
 
         public CommandResult CommandResult { get; set; }
 

@@ -37,7 +37,11 @@ namespace Siemens.Automation.CommonServices
             set { m_Command.CommandObjects = value; }
         }
 
-        public IDictionary<string, object> Arguments => m_Command.Arguments;
+        public IDictionary<string, object> Arguments
+        {
+            get { return m_Command.Arguments; }
+            set { m_Command.Arguments = value; }
+        }
 
         public ICommandTarget CommandTarget
         {

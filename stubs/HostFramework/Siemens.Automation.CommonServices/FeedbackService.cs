@@ -204,6 +204,7 @@ namespace Siemens.Automation.CommonServices
             public const Siemens.Automation.CommonServices.ConfirmationResult Respond = Siemens.Automation.CommonServices.ConfirmationResult.Respond;
             public const Siemens.Automation.CommonServices.ConfirmationResult Yes = Siemens.Automation.CommonServices.ConfirmationResult.Yes;
             public const Siemens.Automation.CommonServices.ConfirmationResult No = Siemens.Automation.CommonServices.ConfirmationResult.No;
+            public const Siemens.Automation.CommonServices.ConfirmationResult B001_No = Siemens.Automation.CommonServices.ConfirmationResult.No;
             public const Siemens.Automation.CommonServices.ConfirmationResult Cancel = Siemens.Automation.CommonServices.ConfirmationResult.Cancel;
         }
     }

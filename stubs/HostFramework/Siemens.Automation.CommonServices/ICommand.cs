@@ -9,7 +9,7 @@ namespace Siemens.Automation.CommonServices
     {
         string CommandID { get; }
         IList CommandObjects { get; set; }
-        IDictionary<string, object> Arguments { get; }
+        IDictionary<string, object> Arguments { get; set; }
         CommandResult CommandResult { get; set; }
         ICommandTarget CommandTarget { get; set; }
         IWorkingContext WorkingContext { get; }

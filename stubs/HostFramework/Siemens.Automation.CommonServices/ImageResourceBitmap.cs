@@ -17,5 +17,7 @@ namespace Siemens.Automation.CommonServices
         public Bitmap Bitmap() => m_Image as Bitmap ?? (m_Image == null ? null : new Bitmap(m_Image));
 
         public Bitmap Bitmap(Size size) => m_Image == null ? null : new Bitmap(m_Image, size);
+
+        public Icon Icon() => m_Image == null ? null : System.Drawing.Icon.FromHandle(Bitmap().GetHicon());
     }
 }

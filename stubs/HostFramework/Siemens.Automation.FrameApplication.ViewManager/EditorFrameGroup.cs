@@ -100,7 +100,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             var frame = ViewFrames.FirstOrDefault(f => f.Id == viewId);
             if (frame == null)
             {
-                frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view };
+                frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view, WorkingContext = WorkingContext };
                 ViewFrames.Add(frame);
             }
             view.SetPayload(payload);
@@ -125,7 +125,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             var view = (IView)CreateDlc(ViewManagerStandIn.ViewClassOf(viewId));
             string logicClass = ViewManagerStandIn.DomainLogicOf(viewId);
             var logic = logicClass == null ? null : (IViewDomainLogic)CreateDlc(logicClass);
-            var frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view };
+            var frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view, WorkingContext = WorkingContext };
             ViewFrames.Add(frame);
             if (logic != null)
             {
@@ -148,6 +148,11 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             dlc.PostAttach();
             return dlc;
         }
+
+        /// <summary>The undo support registered by its parameters (one object).</summary>
+        public object UndoParameters { get; private set; }
+
+        public void RegisterUndoSupport(object undoParameters) => UndoParameters = undoParameters;
 
         /// <summary>Closes the editor: its view frames, then its editor frame.</summary>
         public void Close()
@@ -195,6 +200,9 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             public void Create(IBrowsable browsable) { }
 
             public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
+            /// <summary>The editor's frame shows no control of its own.</summary>
+            public System.Windows.Forms.Control FrameControl => null;
 
         public bool IsClosed { get; set; }
         }

@@ -94,7 +94,12 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         {
             return SubViews;
         }
-        return serviceType == typeof(IFrameStatusIcon) ? this : null;
+        if (serviceType == typeof(IFrameStatusIcon) || serviceType.IsInstanceOfType(this))
+        {
+            return this;
+        }
+        // what the frame itself does not serve, its editor frame may (caption, navigation path)
+        return (ParentFrame as IServiceProvider)?.GetService(serviceType);
     }
 
     /// <summary>The status icons shown on the frames, by frame id.</summary>
@@ -108,6 +113,14 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         public bool IsClosed { get; set; }
 
         public event EventHandler Closed;
+
+        /// <summary>The control of the view shown in the frame.</summary>
+        public System.Windows.Forms.Control FrameControl => View?.Control;
+
+        /// <summary>The working context of the editor the frame belongs to.</summary>
+        public Siemens.Automation.Basics.IWorkingContext WorkingContext { get; set; }
+
+        public bool CanActivate => !IsClosed;
 
         /// <summary>Closes the frame once: it is marked closed and its Closed event raised.</summary>
         public void Close()

@@ -16,6 +16,8 @@ namespace Siemens.Automation.FrameApplication
         void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument);
         void RegisterEditorBackgroundLogic(object backgroundLogic);
 
+        void RegisterUndoSupport(object undoParameters);
+
         void Close();
     }
 }

@@ -69,5 +69,10 @@ namespace Siemens.Automation.FrameApplication
         IFrame ParentFrame { get; }
 
         bool IsClosed { get; set; }
+
+        event EventHandler Closed;
+
+        /// <summary>The control the frame shows.</summary>
+        System.Windows.Forms.Control FrameControl { get; }
     }
 }

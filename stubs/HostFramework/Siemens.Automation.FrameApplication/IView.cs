@@ -60,7 +60,7 @@ using Siemens.Welrator.Lang.Model.Idents;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public interface IView
+    public interface IView : IServiceProvider
     {
         IViewFrame ViewFrame { get; }
 

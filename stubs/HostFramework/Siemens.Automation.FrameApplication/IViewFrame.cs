@@ -73,5 +73,11 @@ namespace Siemens.Automation.FrameApplication
 
         /// <summary>The id of the view shown in the frame.</summary>
         string ViewId { get; }
+
+        IWorkingContext WorkingContext { get; }
+
+        bool CanActivate { get; }
+
+        void Close();
     }
 }

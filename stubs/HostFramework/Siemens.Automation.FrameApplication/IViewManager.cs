@@ -65,7 +65,7 @@ namespace Siemens.Automation.FrameApplication
         IEditorFrameGroup CreateEditorFrameGroup();
         IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack();
 
-        IFrameGroup CreateFrameGroup(object p0);
+        IFrameGroup CreateFrameGroup(object p0 = null);
 
 
     }

@@ -58,7 +58,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Automation.FrameApplication
 {
-    public class LocalSelectionProvider : ILocalSelectionProvider
+    public class LocalSelectionProvider : ILocalSelectionProvider, IEnumerable
     {
 
         public object Anchor { get; private set; }
@@ -120,5 +120,10 @@ namespace Siemens.Automation.FrameApplication
         public void SetSelectedComponents(ICollection components) => SetSelection(Source, null, components);
 
         public void SetSelectedComponents(ICollection components, System.ComponentModel.Design.SelectionTypes selectionType) => SetSelectedComponents(components);
+
+        /// <summary>Adds one object to the selection.</summary>
+        public void Add(object component) => m_Selected = new ArrayList(m_Selected) { component };
+
+        public IEnumerator GetEnumerator() => m_Selected.GetEnumerator();
     }
 }

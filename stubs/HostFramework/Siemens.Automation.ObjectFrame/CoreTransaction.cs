@@ -2,14 +2,7 @@
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>A transaction on the in-memory project: changes are kept as they are made.</summary>
-    public sealed class CoreTransaction : System.IDisposable
+    public sealed class CoreTransaction : Transaction
     {
-        public bool Committed { get; private set; }
-
-        public void Commit() => Committed = true;
-
-        public void Dispose()
-        {
-        }
     }
 }

@@ -8,6 +8,8 @@ namespace Siemens.Automation.OnlineHelp
     {
         bool Resolve(string uri, object[] arguments, out string toolTipText, out Dictionary<string, System.IO.Stream> imageStreams);
 
+        void Register(object toolTipItem);
+
         bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo);
     }
 }

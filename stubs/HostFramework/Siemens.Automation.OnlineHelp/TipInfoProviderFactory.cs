@@ -20,6 +20,11 @@ namespace Siemens.Automation.OnlineHelp
 
             public void Dispose() { }
 
+            /// <summary>The items (controls, tool-tip items) registered for tips.</summary>
+            public List<object> Registered { get; } = new List<object>();
+
+            public void Register(object toolTipItem) => Registered.Add(toolTipItem);
+
             public bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo)
             {
                 tipInfo = null;

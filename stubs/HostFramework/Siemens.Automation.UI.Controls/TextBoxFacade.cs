@@ -57,6 +57,10 @@ namespace Siemens.Automation.UI.Controls
             IsDisposed = true;
         }
 
+        public TextBoxFacade(System.Windows.Forms.TextBox textBox) : this(textBox, null)
+        {
+        }
+
         public TextBoxFacade()
         {
         }

@@ -25,6 +25,14 @@ namespace Siemens.Automation.UI.Theming
             public System.Drawing.Color DialogDark { get; } = SystemColors.ControlDark;
 
             public System.Drawing.Color PortalContent { get; } = SystemColors.ControlText;
+
+            public System.Drawing.Color Font { get; } = SystemColors.ControlText;
+
+            public System.Drawing.Color Error { get; } = System.Drawing.Color.Red;
+
+            public System.Drawing.Color TreeBody { get; } = SystemColors.Window;
+
+            public System.Drawing.Color FontDefaultInput { get; } = SystemColors.WindowText;
         }
     }
 }

@@ -12,5 +12,9 @@ namespace Siemens.Automation.UI.Theming
         public Font FNT_SmallWestern => new Font(SystemFonts.DefaultFont.FontFamily, 7f);
 
         public Font Slider => SystemFonts.DefaultFont;
+
+        public Font PVCHeadlineLV1 => new Font(SystemFonts.DefaultFont, FontStyle.Bold);
+
+        public Font PVCHeadlineLV2 => SystemFonts.DefaultFont;
     }
 }

@@ -60,7 +60,7 @@ using Siemens.Welrator.PlcLanguages.TechnologicalService;
 
 namespace Siemens.Welrator.HwConfiguration.Connections.Block.Facade
 {
-    public interface IFrameGroup
+    public interface IFrameGroup : IFrameCreator
     {
 
         dynamic Show(params object[] args);

@@ -27,6 +27,12 @@ namespace Siemens.Welrator.OpcUa.Base.Types
                 get { return Uri; }
                 set { Uri = value; }
             }
+
+            /// <summary>The version the namespace's nodeset gives; empty when it gives none.</summary>
+            public string VersionInformation { get; set; } = string.Empty;
+
+            /// <summary>The nodeset that defines the namespace; null for one the project defines itself.</summary>
+            public object DefiningNodeSet { get; set; }
         }
 
         private readonly List<string> m_Uris = new List<string> { OpcUaNamespace };

@@ -71,7 +71,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
                 return;
 
             // set boolean state (account global security setting) for certificate in common CPU parameter instance config object
-            Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.ITransactionManager transactionAvailablilityHelper = m_CpuCommonCoreObject?.Persistence as Siemens.Welrator.HwConfiguration.Basics.Basics.ImplicitlyInstantiable.Entities.ITransactionManager;
+            Siemens.Automation.UI.Controls.PropertyViewControl.ITransactionManager transactionAvailablilityHelper = m_CpuCommonCoreObject?.Persistence as Siemens.Automation.UI.Controls.PropertyViewControl.ITransactionManager;
             // Without a transaction manager the attribute is not written, although the adapter
             // value has already changed.
             if (transactionAvailablilityHelper == null)

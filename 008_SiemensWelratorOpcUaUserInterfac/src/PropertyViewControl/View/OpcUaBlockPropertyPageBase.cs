@@ -17,6 +17,7 @@ using TextBox = Siemens.Automation.UI.Controls.TextBox;
 using TreeNode = Siemens.Automation.UI.Controls.TreeNode;
 using TreeView = Siemens.Automation.UI.Controls.TreeView;
 using Control = System.Windows.Forms.Control;
+using CustomLayoutUserControl = Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

@@ -3,6 +3,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Welrator.OpcUa.Resources;
+using Section = OmServices.Section;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

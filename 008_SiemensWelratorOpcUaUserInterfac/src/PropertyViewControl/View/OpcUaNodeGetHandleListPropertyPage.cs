@@ -4,6 +4,8 @@ using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.UI.Controls.PropertyViewControl;
 using Siemens.Welrator.OpcUa.Resources;
 using Control = Siemens.Automation.UI.Controls.PropertyViewControl.Ids.Control;
+using Label = Siemens.Automation.UI.Controls.Label;
+using Section = OmServices.Section;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
 {

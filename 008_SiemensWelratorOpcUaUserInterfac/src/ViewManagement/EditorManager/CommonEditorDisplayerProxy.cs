@@ -10,6 +10,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
     using Siemens.Automation.FrameApplication;
     using Siemens.Automation.ObjectFrame;
     using Siemens.Automation.ObjectFrame.Events;
+    using ICoreObjectEvents = Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents;
+    using IPathNavigator = Siemens.Automation.FrameApplication.ViewManager.IPathNavigator;
     using Siemens.Automation.ObjectFrame.Extensions;
     using Siemens.Welrator.OpcUa.BusinessLogic;
     using Siemens.Welrator.OpcUa.UserInterface.Proxy;

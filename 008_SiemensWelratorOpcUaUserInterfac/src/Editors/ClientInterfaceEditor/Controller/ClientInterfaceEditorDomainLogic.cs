@@ -18,6 +18,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Views;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using ICoreObjectEvents = Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Controller
 {

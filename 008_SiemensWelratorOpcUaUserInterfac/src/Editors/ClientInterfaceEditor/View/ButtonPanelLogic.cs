@@ -30,6 +30,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Notifications;
 using Siemens.Automation.ObjectFrame;
 using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
 using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
+using IFrameGroup = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IFrameGroup;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

@@ -42,6 +42,7 @@ using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using Label = System.Windows.Forms.Label;
+using ISelectionProvider = Siemens.Automation.FrameApplication.ISelectionProvider;
 using Siemens.Welrator.Lang.Model.BasicTypes;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {

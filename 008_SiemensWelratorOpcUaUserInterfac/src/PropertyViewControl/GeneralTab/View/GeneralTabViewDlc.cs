@@ -444,7 +444,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Vi
             {
                 // Each request returns a new provider holding one placeholder object, so callers
                 // never see an empty selection.
-                var localSelectionProvider = new Automation.CommonServices.LocalSelectionProvider();
+                var localSelectionProvider = new Automation.FrameApplication.LocalSelectionProvider();
                 localSelectionProvider.Add(new object());
                 return localSelectionProvider;
             }

@@ -1,0 +1,210 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.FrameApplication.ViewManager;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.ObjectFrame;
+
+namespace HostRunner.Jobs
+{
+    /// <summary>
+    /// The jobs of part 008 (OPC UA user interface): each goes through the part's command targets,
+    /// DLCs, views and services as the host's command processor, DLC manager and frame call them.
+    /// </summary>
+    internal static class Part008
+    {
+        private const string Ui = "Siemens.Welrator.OpcUa.UserInterface.";
+        private const string CommandPrefix = Ui + "CommandHandling.";
+
+        /// <summary>The part's assembly, loaded by name as the host's DLC registry does.</summary>
+        private static Assembly Part()
+        {
+            Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            // the host registers the command targets of both parts by their DLC ids
+            CommandProcessor.RegisterTarget("Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.CommonCommandTarget");
+            CommandProcessor.RegisterTarget(CommandPrefix + "CommonUserInterfaceCommandTarget");
+            Siemens.Automation.CommonServices.SettingsService.SettingsStore.Register();
+            DlcManager.Register("Siemens.Automation.CommonServices.SelectionProvider", typeof(Siemens.Automation.FrameApplication.SelectionProvider));
+            return Assembly.Load("Siemens.Welrator.OpcUa.UserInterface");
+        }
+
+        private static Type PartType(string name) => Part().GetType(Ui + name, true);
+
+        private static object Create(string typeName, params object[] args) =>
+            Activator.CreateInstance(PartType(typeName), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length);
+            try
+            {
+                return info.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private static object Get(object target, string property) =>
+            target.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
+        /// <summary>Lays a control out at the size of a view, as the frame does before it shows it.</summary>
+        private static string Lay(Control control, string title)
+        {
+            control.Size = new System.Drawing.Size(900, 650);
+            control.PerformLayout();
+            return title + ": " + control.GetType().Name + " with " + Count(control) + " controls";
+        }
+
+        private static int Count(Control control) => control.Controls.Cast<Control>().Sum(c => 1 + Count(c));
+
+        /// <summary>Runs a command of the part's common command target on a project object.</summary>
+        private static CommandResult Execute(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
+        {
+            Part();
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CommonUserInterfaceCommandTarget");
+            ICommand cmd = host.CommandProcessor.CreateCommand(CommandPrefix + command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
+            return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
+        }
+
+        private static string Describe(CommandResult result)
+        {
+            string text = result.ReturnCode.ToString();
+            if (result.ReturnValue is CoreObject created)
+            {
+                text += ": " + CoreProject.PathOf(created) + " (" + created.TypeName + ")";
+            }
+            if (result.Exception != null)
+            {
+                text += ": " + result.Exception.Message;
+            }
+            return text;
+        }
+
+        [Job("U4", "<client or server folder>   add a client configuration (or a plain server configuration) through the user interface's command target")]
+        private static object AddConfiguration(Host host, string[] args)
+        {
+            CoreObject folder = host.Object(args[0]);
+            string command = folder.Name == "OpcUaServerFolderData" ? "AddServerInterfaceFile" : "AddNewClientConfiguration";
+            return Describe(Execute(host, command, folder));
+        }
+
+        /// <summary>The views the editors open, as the host's view definitions pair them with their domain logic.</summary>
+        private static void DefineViews()
+        {
+            Part();
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            string serverView = Ui + "Editors.ServerInterfaceEditor.View.OpcUaServerEditorView";
+            string serverLogic = Ui + "Editors.ServerInterfaceEditor.Controller.ServerInterfaceEditorDomainLogic";
+            foreach (string id in new[] { "OpcUaServerEditorView", "OpcUaSimaticReferenceEditorView_1", "OpcUaSimaticCompanionSpecEditorView_1", "OpcUaSimaticImportEditorView" })
+            {
+                ViewManagerStandIn.DefineView(id, serverView, serverLogic);
+            }
+            string welratorLogic = Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic";
+            ViewManagerStandIn.DefineView("OpcUaWelratorEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", welratorLogic);
+            ViewManagerStandIn.DefineView("OpcUaWelratorEditorView_2", Ui + "Editors.SimaticInterfaceEditor.View.OpcUaSimaticElementsView", welratorLogic);
+            ViewManagerStandIn.DefineView("OpcUaSimaticCompanionSpecEditorView_2", Ui + "Editors.SimaticInterfaceEditor.View.OpcUaSimaticElementsView", welratorLogic);
+        }
+
+        private const string ViewManagerId = "Siemens.Automation.FrameApplication.ViewManager";
+
+        /// <summary>The view frames of the editors the view manager opened, with their frame group.</summary>
+        private static System.Collections.Generic.IEnumerable<Tuple<EditorFrameGroup, ViewFrame>> ViewFrames(Host host)
+        {
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            return manager.FrameGroups.SelectMany(g => g.ViewFrames.Select(f => Tuple.Create(g, f)));
+        }
+
+        /// <summary>The frames the view manager shows, one line each.</summary>
+        private static string Frames(Host host)
+        {
+            return string.Join(Environment.NewLine, ViewFrames(host).Select(gf =>
+                "frame " + gf.Item2.Id + " (" + gf.Item2.View.GetType().Name + ", " + (gf.Item1.DomainLogics.TryGetValue(gf.Item2, out var logic) ? logic.GetType().Name : "no domain logic") + "): "
+                + Lay(gf.Item2.FrameControl, gf.Item1.EditorFrame.ShortCaption?.ToString() ?? string.Empty)));
+        }
+
+        /// <summary>Runs a command of the part's editor displayer on a project object.</summary>
+        private static CommandResult Display(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
+        {
+            DefineViews();
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(Ui + "ViewManagement.EditorManager.OpcUaEditorDisplayer");
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, new ArrayList { commandObject }, arguments ?? new NameObjectCollection(), target);
+            return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
+        }
+
+        [Job("U1", "<server folder>   add a server configuration and open its editor (Application.EditObject)")]
+        private static object OpenEditor(Host host, string[] args)
+        {
+            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
+            var configuration = (CoreObject)created.ReturnValue;
+            CommandResult shown = Display(host, "Application.EditObject", configuration);
+            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+        }
+
+        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid by default)")]
+        private static object ServerEditor(Host host, string[] args)
+        {
+            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
+            var configuration = (CoreObject)created.ReturnValue;
+            Display(host, "Application.EditObject", configuration);
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            Lay(frame.FrameControl, frame.Id);
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            var lines = new System.Collections.Generic.List<string> { "editor " + frame.Id + " of " + configuration.Name };
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaServerEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Job("U16", "[steps]   a progress window with steps, and the two-option feedback control answering with the second option")]
+        private static object ProgressAndFeedback(Host host, string[] args)
+        {
+            int steps = args.Length > 0 ? int.Parse(args[0]) : 3;
+            var lines = new System.Collections.Generic.List<string>();
+            using (var progress = (IDisposable)Create("ProgressWindow.ProgressWindow"))
+            {
+                Type progressType = typeof(ProgressService).GetNestedType("ProgressType");
+                object finite = Enum.Parse(progressType, "Finite");
+                Call(progress, "Init", host.WorkingContext, new MultilingualText("Export"), new MultilingualText("Exporting"), null, finite, steps, true);
+                Call(progress, "Begin");
+                for (int i = 1; i <= steps; i++)
+                {
+                    Call(progress, "Update", new MultilingualText("Step " + i), new object[0]);
+                }
+                lines.Add("progress: " + steps + " steps, cancelable " + (Get(progress, "Cancelable") != null));
+            }
+            object feedback = Create("CustomerMessageBox.FeedbackMessageCustomControlDlc");
+            var panel = (Control)Get(feedback, "Control");
+            lines.Add(Lay(panel, "Feedback"));
+            ((RadioButton)panel.Controls["Button2"]).Checked = true;
+            lines.Add("answer: " + Get(feedback, "ReturnValue"));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Job("U13", "   the clipboard and drop resolvers the part offers to the host")]
+        private static object Resolvers(Host host, string[] args)
+        {
+            Part();
+            var lines = new System.Collections.Generic.List<string>();
+            var dataService = (IServiceProvider)host.WorkingContext.DlcManager.Load(Ui + "Services.DataServiceDlc");
+            lines.Add("DataServiceDlc: " + dataService.GetService(typeof(Siemens.Welrator.OpcUa.Bl.Online.IDataService))?.GetType().Name);
+            foreach (string resolver in new[] { "RowClipboardResolverServiceDlc", "SimaticRowClipboardResolverServiceDlc", "TreeNodeClipboardResolverServiceDlc", "DragDropDataProviderResolverDlc" })
+            {
+                object dlc = host.WorkingContext.DlcManager.Load(Ui + "Services." + resolver);
+                lines.Add(resolver + ": " + string.Join(", ", dlc.GetType().GetInterfaces().Where(i => i.Name.Contains("Resolver") || i.Name == "IServiceProvider").Select(i => i.Name)));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    }
+}

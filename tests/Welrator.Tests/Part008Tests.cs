@@ -1,0 +1,53 @@
+using Xunit;
+
+namespace Welrator.Tests
+{
+    /// <summary>The jobs of part 008 (OPC UA user interface), run through the start.</summary>
+    public class Part008Tests
+    {
+        private const string Project =
+            "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'>" +
+            "<attribute name='MaxServerInterfacesDetermination' value='2'/>" +
+            "<object type='Folder' name='OpcUaServerFolderData'/><object type='Folder' name='OpcUaClientFolderData'/>" +
+            "<object type='TagTable' name='Default tag table'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
+            "</object></object></project>";
+
+        [Fact]
+        public void U1_EditObjectOpensTheServerEditorWithItsDomainLogic()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U1", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaSimaticReferenceEditorView_1 (OpcUaServerEditorView, ServerInterfaceEditorDomainLogic): Server Interface", result);
+        }
+
+        [Fact]
+        public void U4_AddsAServerConfigurationInTheServerFolder()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");
+            Assert.EndsWith(": P/PLC_1/OpcUaServerFolderData/Server Interface (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData)", result);
+        }
+
+        [Fact]
+        public void U6_TheServerEditorRefreshesAndExpandsItsGrid()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U6", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("RefreshGrid: SUCCESS", result);
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS", result);
+        }
+
+        [Fact]
+        public void U13_TheDataServiceAndTheResolversAreOffered()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U13");
+            Assert.Contains("DataServiceDlc: DataService", result);
+            Assert.Contains("TreeNodeClipboardResolverServiceDlc: IObjectResolver", result);
+        }
+
+        [Fact]
+        public void U16_TheFeedbackControlAnswersWithTheOptionChecked()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U16", "2");
+            Assert.Contains("progress: 2 steps, cancelable True", result);
+            Assert.EndsWith("answer: Button2", result);
+        }
+    }
+}
