@@ -43,6 +43,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U15_TheGeneralTabShowsTheSelectedServerInterfaceThroughItsController()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U15", "P/PLC_1/OpcUaServerFolderData");
+            Assert.StartsWith("General tab (GeneralTabViewDlc, GeneralTabViewControllerDlc) of Server Interface: General: UserControl with ", result);
+        }
+
+        [Fact]
         public void U16_TheFeedbackControlAnswersWithTheOptionChecked()
         {
             string result = (string)HostFixture.Start(Project).Run("U16", "2");

@@ -30,6 +30,7 @@ namespace HostRunner.Jobs
             CommandProcessor.RegisterTarget(CommandPrefix + "CommonUserInterfaceCommandTarget");
             Siemens.Automation.CommonServices.SettingsService.SettingsStore.Register();
             DlcManager.Register("Siemens.Automation.CommonServices.SelectionProvider", typeof(Siemens.Automation.FrameApplication.SelectionProvider));
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
             return Assembly.Load("Siemens.Welrator.OpcUa.UserInterface");
         }
 
@@ -146,6 +147,21 @@ namespace HostRunner.Jobs
             var configuration = (CoreObject)created.ReturnValue;
             CommandResult shown = Display(host, "Application.EditObject", configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+        }
+
+        [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]
+        private static object GeneralTab(Host host, string[] args)
+        {
+            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0])).ReturnValue;
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            ViewManagerStandIn.DefineView("OpcUaGeneralTab", Ui + "PropertyViewControl.GeneralTab.View.GeneralTabViewDlc", Ui + "PropertyViewControl.GeneralTab.Controller.GeneralTabViewControllerDlc");
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
+            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
+            var frame = (ViewFrame)group.Show("OpcUaGeneralTab", selection);
+            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            return "General tab (" + frame.View.GetType().Name + ", " + group.DomainLogics[frame].GetType().Name + ") of " + configuration.Name + ": "
+                + Lay(frame.FrameControl, "General");
         }
 
         [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid by default)")]

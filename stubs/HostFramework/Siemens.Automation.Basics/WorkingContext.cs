@@ -2,7 +2,7 @@
 namespace Siemens.Automation.Basics
 {
     /// <summary>The stand-in's working context: it owns one DLC manager.</summary>
-    public class WorkingContext : IWorkingContext
+    public class WorkingContext : IWorkingContext, Siemens.Automation.Security.AccessControl.IPlatformServiceContainer
     {
         public WorkingContext(IWorkingContext parent = null)
         {
@@ -63,5 +63,10 @@ namespace Siemens.Automation.Basics
         public bool IsDetached { get; set; }
 
         public string Scope { get; set; }
+
+        /// <summary>A platform service by its id: the DLC of that id.</summary>
+        public object GetService(string serviceId) => DlcManager.Load(serviceId);
+
+        Siemens.Automation.ObjectFrame.ICorePersistence Siemens.Automation.Security.AccessControl.IPlatformServiceContainer.GetService(object p0) => GetService(p0 as string) as Siemens.Automation.ObjectFrame.ICorePersistence;
     }
 }
