@@ -20,6 +20,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U3_TheNewServerInterfaceDialogAddsTheVendorInterfaceOnOk()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U3", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("dialog NewServerInterfaceDialogView, pressed OK", result);
+            Assert.EndsWith(": P/PLC_1/OpcUaServerFolderData/ServerInterface_1 (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData)", result);
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");

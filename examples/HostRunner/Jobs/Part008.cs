@@ -64,6 +64,8 @@ namespace HostRunner.Jobs
             return title + ": " + control.GetType().Name + " with " + Count(control) + " controls";
         }
 
+        private static System.Collections.Generic.IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
         private static int Count(Control control) => control.Controls.Cast<Control>().Sum(c => 1 + Count(c));
 
         /// <summary>Runs a command of the part's common command target on a project object.</summary>
@@ -147,6 +149,38 @@ namespace HostRunner.Jobs
             var configuration = (CoreObject)created.ReturnValue;
             CommandResult shown = Display(host, "Application.EditObject", configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+        }
+
+        [Job("U3", "<server folder> [OK|Cancel]   the new-server-interface dialog (with the subtype interfaces of the user interface switched on): the dialog, the button pressed, the interface it adds")]
+        private static object NewServerInterfaceDialog(Host host, string[] args)
+        {
+            CoreObject folder = host.Object(args[0]);
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            DialogFrame.Answer = args.Length > 1 ? args[1] : "OK";
+            // the user picks the vendor interface (the dialog's icon button of the Advanced type) before pressing the button
+            DialogFrame.User = control =>
+            {
+                Control button = All(control).FirstOrDefault(c => c.GetType().Name == "ServerInterfaceIconButton" && c.Name == "iconicButtonSI");
+                if (button != null)
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+                }
+            };
+            Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
+            try
+            {
+                CommandResult result = Execute(host, "AddServerInterfaceFile", folder);
+                var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+                DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
+                return (dialog == null ? "no dialog" : "dialog " + dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed))
+                    + Environment.NewLine + Describe(result);
+            }
+            finally
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
+                DialogFrame.Answer = "OK";
+                DialogFrame.User = null;
+            }
         }
 
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]

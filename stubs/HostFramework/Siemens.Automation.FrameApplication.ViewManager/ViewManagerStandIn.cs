@@ -49,7 +49,15 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public IFrameGroup CreateFrameGroup(object p0) => default;
+        /// <summary>The dialog frame groups made so far.</summary>
+        public IList<DialogFrameGroup> DialogGroups { get; } = new List<DialogFrameGroup>();
+
+        public IFrameGroup CreateFrameGroup(object p0)
+        {
+            var group = new DialogFrameGroup(WorkingContext);
+            DialogGroups.Add(group);
+            return group;
+        }
 
         private static readonly Dictionary<string, Tuple<string, string>> s_Views = new Dictionary<string, Tuple<string, string>>();
 

@@ -94,6 +94,10 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         {
             return SubViews;
         }
+        if (serviceType == typeof(Siemens.Automation.Basics.IWorkingContext) && WorkingContext != null)
+        {
+            return WorkingContext;
+        }
         if (serviceType == typeof(IFrameStatusIcon) || serviceType.IsInstanceOfType(this))
         {
             return this;

@@ -7,7 +7,7 @@ namespace Siemens.Automation.UI.Controls
     public class Palette : System.Windows.Forms.Panel
     {
         public dynamic HeaderHeight { get; set; }
-        public dynamic Collapsed { get; set; }
+        public bool Collapsed { get; set; }
         public dynamic ContainerHeight { get; set; }
         public event EventHandler CollapsedChanged;
         public dynamic Caption { get; set; }

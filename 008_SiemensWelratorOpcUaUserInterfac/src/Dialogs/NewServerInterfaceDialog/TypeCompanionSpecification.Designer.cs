@@ -209,8 +209,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
 
         protected override void Dispose(bool disposing)
         {
-            moreLinkLabel?.Dispose();
-            moreLinkLabel = null;
+            if (disposing)
+            {
+                moreLinkLabel?.Dispose();
+                moreLinkLabel = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
