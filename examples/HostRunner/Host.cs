@@ -29,6 +29,7 @@ namespace HostRunner
             DlcManager.Register("Siemens.Automation.CommonServices.GenericBrowser", typeof(GenericBrowserService));
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));
+            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
             LoadParts();
         }
 

@@ -8,7 +8,8 @@ namespace Welrator.Tests
         private const string Project =
             "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'>" +
             "<attribute name='MaxServerInterfacesDetermination' value='2'/>" +
-            "<object type='Folder' name='OpcUaServerFolderData'/><object type='Folder' name='OpcUaClientFolderData'/>" +
+            "<object type='Folder' name='OpcUaServerFolderData'/><object type='Folder' name='OpcUaClientFolderData'>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_1'/></object>" +
             "<object type='TagTable' name='Default tag table'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
             "</object></object></project>";
 
@@ -40,6 +41,15 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U6", "P/PLC_1/OpcUaServerFolderData");
             Assert.Contains("RefreshGrid: SUCCESS", result);
             Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS", result);
+        }
+
+        [Fact]
+        public void U9_TheClientEditorOpensItsInterfaceTreeAndReadWriteViews()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U9", "Client_1");
+            Assert.Contains("frame OpcUaEditorView (OpcUaEditorView, ClientInterfaceEditorDomainLogic): Client_1", result);
+            Assert.Contains("frame OpcUaEditorView_2 (OpcUaTreeView, ClientInterfaceEditorDomainLogic)", result);
+            Assert.Contains("frame OpcUaEditorView_3 (OpcUaReadWriterView, ClientInterfaceEditorDomainLogic)", result);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using Siemens.Automation.Basics.Browsing;
 
@@ -7,7 +8,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Grid
     /// The empty row at the end of a grid: it shows the texts of its property container until a
     /// real row of type T takes its place, and then answers for that row.
     /// </summary>
-    internal abstract class RowProxy<T> : IBrowsable, IServiceProvider, IRowProxy where T : class
+    internal abstract class RowProxy<T> : IBrowsable, IServiceProvider, IRowProxy, IBrowsableRow where T : class
     {
         protected RowProxy(IBrowsable grid, IBrowsableCollection collection)
         {
@@ -65,5 +66,38 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Grid
         {
             return (RealRow as IBrowsable)?.GetRelatedObjects(relationNames, filter, sorter, preLoadAttributes, collectionBehavior);
         }
+
+        /// <summary>As a row of the grid the proxy answers through its real row; without one it is the empty row.</summary>
+        private IBrowsableRow Real => RealRow as IBrowsableRow;
+
+        public string GetBrowsableAttribute(string attributeName) => Real?.GetBrowsableAttribute(attributeName) ?? string.Empty;
+
+        public void SetBrowsableAttribute(string attributeName, string value) => Real?.SetBrowsableAttribute(attributeName, value);
+
+        public bool IsEmptyRow
+        {
+            get { return Real?.IsEmptyRow ?? true; }
+            set { if (Real != null) Real.IsEmptyRow = value; }
+        }
+
+        public Siemens.Automation.Basics.DataBinding.IPropertyAdapter[] GetPropertyAdapters()
+        {
+            return Real?.GetPropertyAdapters()
+                ?? (PropertyContainer?.Properties.Select(GetPropertyAdapter).Where(a => a != null).ToArray() ?? new Siemens.Automation.Basics.DataBinding.IPropertyAdapter[0]);
+        }
+
+        public int idx { get; set; }
+
+        public void SetAttribute(string propertyName, object value) => Real?.SetAttribute(propertyName, value);
+
+        public bool IsExpanded
+        {
+            get { return Real?.IsExpanded ?? false; }
+            set { if (Real != null) Real.IsExpanded = value; }
+        }
+
+        public bool HasChildren => Real?.HasChildren ?? false;
+
+        public IBrowsableCollection Children => Real?.Children;
     }
 }

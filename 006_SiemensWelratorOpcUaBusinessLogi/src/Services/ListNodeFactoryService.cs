@@ -78,6 +78,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return new ServerConsistencyCheckService(configurationId, m_OpcUaService, (m_OpcUaService as OpcUaService)?.WorkingContext);
             if (serviceType == typeof(ISimaticConsistencyCheckService))
                 return new WelratorConsistencyCheckService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(IServerInterfaceService))
+                return new ServerInterfaceService(configurationId, m_OpcUaService);
             return null;
         }
     }

@@ -30,7 +30,6 @@ namespace HostRunner.Jobs
             CommandProcessor.RegisterTarget(CommandPrefix + "CommonUserInterfaceCommandTarget");
             Siemens.Automation.CommonServices.SettingsService.SettingsStore.Register();
             DlcManager.Register("Siemens.Automation.CommonServices.SelectionProvider", typeof(Siemens.Automation.FrameApplication.SelectionProvider));
-            DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
             return Assembly.Load("Siemens.Welrator.OpcUa.UserInterface");
         }
 
@@ -181,6 +180,19 @@ namespace HostRunner.Jobs
                 DialogFrame.Answer = "OK";
                 DialogFrame.User = null;
             }
+        }
+
+        [Job("U9", "<client configuration>   open the client interface editor of a client configuration (Application.EditObject): its interface, tree and read/write views")]
+        private static object ClientEditor(Host host, string[] args)
+        {
+            CoreObject configuration = host.Object(args[0]);
+            string view = Ui + "Editors.ClientInterfaceEditor.View.";
+            string logic = Ui + "Editors.ClientInterfaceEditor.Controller.";
+            ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", logic + "ClientInterfaceEditorDomainLogic");
+            ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaTreeView", logic + "ClientInterfaceEditorDomainLogic");
+            ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", logic + "ClientInterfaceEditorDomainLogic");
+            CommandResult shown = Display(host, "Application.EditObject", configuration);
+            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
 
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]

@@ -102,9 +102,18 @@ namespace Siemens.Automation.ObjectFrame
             return coreObject.Parent == null ? coreObject.Name : PathOf(coreObject.Parent) + "/" + coreObject.Name;
         }
 
+        /// <summary>An object of the type: of the model's class for the type (PE.&lt;type&gt;Implementation) where the stand-in has one.</summary>
+        private static CoreObject NewObject(string typeName, string name)
+        {
+            Type modelClass = typeName == null ? null : typeof(CoreProject).Assembly.GetType("PE." + typeName + "Implementation", false);
+            return modelClass != null && typeof(CoreObject).IsAssignableFrom(modelClass)
+                ? (CoreObject)Activator.CreateInstance(modelClass, typeName, name)
+                : new CoreObject(typeName, name);
+        }
+
         private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
         {
-            var coreObject = new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
+            var coreObject = NewObject((string)element.Attribute("type"), (string)element.Attribute("name"));
             if (element.Attribute("id") != null)
             {
                 coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));

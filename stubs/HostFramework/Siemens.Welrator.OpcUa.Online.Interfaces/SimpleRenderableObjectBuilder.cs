@@ -5,6 +5,7 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 {
     public class SimpleRenderableObjectBuilder
     {
-        public dynamic CreateToolBar(params object[] args) { return null; }
+        /// <summary>A new, empty tool bar.</summary>
+        public Siemens.Automation.FrameApplication.ToolBar CreateToolBar(object owner) => new Siemens.Automation.FrameApplication.ToolBar();
     }
 }
