@@ -29,6 +29,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U3_CancellingTheDialogAddsNoInterface()
+        {
+            var host = HostFixture.Start(Project);
+            string result = (string)host.Run("U3", "P/PLC_1/OpcUaServerFolderData", "Cancel");
+            Assert.EndsWith("pressed Cancel" + System.Environment.NewLine + "Cancel", result);
+            Assert.Empty(host.Object("P/PLC_1/OpcUaServerFolderData").Children);
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");
