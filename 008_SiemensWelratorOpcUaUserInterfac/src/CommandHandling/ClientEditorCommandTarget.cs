@@ -47,6 +47,8 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Automation.Multiuser.AutoMark;
 using OpcUa.Ui.Common.UserInterface.Online;
 using Siemens.Welrator.OpcUa.Base.Types;
+using ConfirmationResult = Siemens.Automation.CommonServices.ConfirmationResult;
+using IDialogFrame = Siemens.Welrator.HwConfiguration.Connections.Block.Facade.IDialogFrame;
 
 namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 {
@@ -534,9 +536,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 
             // A missing dialog counts as Cancel. Access data is saved and the panel set online
             // only after OK.
-            var result1 = dialog?.Show() ?? ActionResult.Cancel;
+            var result1 = dialog?.Show() ?? DialogResult.Cancel;
 
-            if (result1 == ActionResult.OK)
+            if (result1 == DialogResult.OK)
             {
                 onlineAccessPayload?.OnlineAccessDialogPayload?.SaveOnlineAccessData();
                 buttonPanel?.UpdateUri(true);

@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 
+using System;
+using System.Collections.Generic;
 namespace Siemens.Automation.Basics.Browsing
 {
     public interface IBrowsableCollection : System.Collections.IEnumerable
@@ -8,5 +10,16 @@ namespace Siemens.Automation.Basics.Browsing
         int Count { get; }
 
         IBrowsable this[int index] { get; }
+
+    
+        BrowsableCollectionBehavior Behavior { get; }
+
+        void Refresh();
+
+        bool ApplySorter(IBrowsingSorter sorter);
+
+        int IndexOf(IBrowsable value);
+
+        bool Contains(IBrowsable value);
     }
 }

@@ -19,7 +19,7 @@ namespace Siemens.Automation.CommonServices
 
         public IList CommandObjects { get; set; }
 
-        public IDictionary<string, object> Arguments { get; } = new CommandArguments();
+        public IDictionary<string, object> Arguments { get; set; } = new CommandArguments();
 
         public CommandResult CommandResult { get; set; }
 
@@ -31,5 +31,7 @@ namespace Siemens.Automation.CommonServices
         public List<Siemens.Automation.ObjectFrame.ICoreObject> AutomarkObjects { get; } = new List<Siemens.Automation.ObjectFrame.ICoreObject>();
 
         public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) => AutomarkObjects.AddRange(objects);
+
+        public void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject) => AutomarkObjects.Add(coreObject);
     }
 }

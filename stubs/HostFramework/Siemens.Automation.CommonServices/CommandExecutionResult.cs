@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.CommonServices;
 using System.Collections;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -36,7 +37,11 @@ namespace Siemens.Automation.CommonServices
             set { m_Command.CommandObjects = value; }
         }
 
-        public IDictionary<string, object> Arguments => m_Command.Arguments;
+        public IDictionary<string, object> Arguments
+        {
+            get { return m_Command.Arguments; }
+            set { m_Command.Arguments = value; }
+        }
 
         public ICommandTarget CommandTarget
         {
@@ -47,5 +52,7 @@ namespace Siemens.Automation.CommonServices
         public IWorkingContext WorkingContext => m_Command.WorkingContext;
 
         public void AddAutomarkObjects(IEnumerable<Siemens.Automation.ObjectFrame.ICoreObject> objects) { }
+
+        public void AddAutomarkObject(Siemens.Automation.ObjectFrame.ICoreObject coreObject) { }
     }
 }

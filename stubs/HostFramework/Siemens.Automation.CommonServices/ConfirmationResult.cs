@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 
+using System;
+using System.Collections.Generic;
 namespace Siemens.Automation.CommonServices
 {
     public enum ConfirmationResult
@@ -17,6 +19,7 @@ namespace Siemens.Automation.CommonServices
         CANCEL = Cancel,
         IDYES = Yes,
         IDNO = No,
-        NO = No
+        NO = No,
+        B001_No = No
     }
 }

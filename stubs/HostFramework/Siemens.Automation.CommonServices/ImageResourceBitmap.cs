@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace Siemens.Automation.CommonServices
@@ -15,5 +17,7 @@ namespace Siemens.Automation.CommonServices
         public Bitmap Bitmap() => m_Image as Bitmap ?? (m_Image == null ? null : new Bitmap(m_Image));
 
         public Bitmap Bitmap(Size size) => m_Image == null ? null : new Bitmap(m_Image, size);
+
+        public Icon Icon() => m_Image == null ? null : System.Drawing.Icon.FromHandle(Bitmap().GetHicon());
     }
 }

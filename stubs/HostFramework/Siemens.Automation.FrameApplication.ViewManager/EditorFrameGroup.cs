@@ -1,4 +1,56 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.ClipboardService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.CommonServices;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.DomainGrid;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.UI.Controls.Grid;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Basics;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.Lang.Model.Idents;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using Siemens.Automation.FrameApplication;
+using Siemens.Welrator.HwConfiguration.Common.Constants;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -40,11 +92,15 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         public IFrame Show(string viewId, object payload)
         {
+            if (ViewManagerStandIn.IsDefined(viewId))
+            {
+                return ShowDefined(viewId, payload);
+            }
             var view = (IView)WorkingContext.DlcManager.Load(viewId);
             var frame = ViewFrames.FirstOrDefault(f => f.Id == viewId);
             if (frame == null)
             {
-                frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view };
+                frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view, WorkingContext = WorkingContext };
                 ViewFrames.Add(frame);
             }
             view.SetPayload(payload);
@@ -55,6 +111,58 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument) => UndoKey = undoKey;
 
         public void RegisterEditorBackgroundLogic(object backgroundLogic) => BackgroundLogic = backgroundLogic;
+
+        /// <summary>The domain logic of each view frame shown from a view definition.</summary>
+        public Dictionary<ViewFrame, IViewDomainLogic> DomainLogics { get; } = new Dictionary<ViewFrame, IViewDomainLogic>();
+
+        /// <summary>
+        /// Shows a view the host's view definitions name (see <see cref="ViewManagerStandIn.DefineView"/>): a view of
+        /// the defined class and, where one is defined, its domain logic, both new for the frame; the domain logic gets
+        /// the payload and the view.
+        /// </summary>
+        private IFrame ShowDefined(string viewId, object payload)
+        {
+            var view = (IView)CreateDlc(ViewManagerStandIn.ViewClassOf(viewId));
+            string logicClass = ViewManagerStandIn.DomainLogicOf(viewId);
+            var logic = logicClass == null ? null : (IViewDomainLogic)CreateDlc(logicClass);
+            var frame = new ViewFrame(viewId, m_EditorFrame) { Visible = true, View = view, WorkingContext = WorkingContext };
+            ViewFrames.Add(frame);
+            if (logic != null)
+            {
+                DomainLogics[frame] = logic;
+                view.GetType().GetProperty("ViewDomainLogic")?.SetValue(view, logic as IServiceProvider);
+                logic.SetPayload(payload);
+            }
+            view.SetPayload(payload);
+            view.ShowIn(frame);
+            logic?.SetView(view);
+            return frame;
+        }
+
+        private IDlc CreateDlc(string className)
+        {
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className, false)).FirstOrDefault(t => t != null)
+                ?? throw new ArgumentException("No class " + className);
+            var dlc = (IDlc)Activator.CreateInstance(type, true);
+            dlc.Attach(WorkingContext);
+            dlc.PostAttach();
+            return dlc;
+        }
+
+        /// <summary>The undo support registered by its parameters (one object).</summary>
+        public object UndoParameters { get; private set; }
+
+        public void RegisterUndoSupport(object undoParameters) => UndoParameters = undoParameters;
+
+        /// <summary>Closes the editor: its view frames, then its editor frame.</summary>
+        public void Close()
+        {
+            foreach (ViewFrame frame in ViewFrames.ToList())
+            {
+                frame.Close();
+            }
+            m_EditorFrame.Close();
+        }
 
         private class Frame : IEditorFrame, IPathNavigator
         {
@@ -92,6 +200,9 @@ namespace Siemens.Automation.FrameApplication.ViewManager
             public void Create(IBrowsable browsable) { }
 
             public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
+
+            /// <summary>The editor's frame shows no control of its own.</summary>
+            public System.Windows.Forms.Control FrameControl => null;
 
         public bool IsClosed { get; set; }
         }

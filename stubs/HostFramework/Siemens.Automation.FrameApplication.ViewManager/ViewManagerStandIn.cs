@@ -1,4 +1,8 @@
 // Part of the stand-in for the host framework.
+using System;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.FrameApplication.WindowManager;
+using System.Linq;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
@@ -45,6 +49,25 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public IFrameGroup CreateFrameGroup(object p0) => default;
+        /// <summary>The dialog frame groups made so far.</summary>
+        public IList<DialogFrameGroup> DialogGroups { get; } = new List<DialogFrameGroup>();
+
+        public IFrameGroup CreateFrameGroup(object p0)
+        {
+            var group = new DialogFrameGroup(WorkingContext);
+            DialogGroups.Add(group);
+            return group;
+        }
+
+        private static readonly Dictionary<string, Tuple<string, string>> s_Views = new Dictionary<string, Tuple<string, string>>();
+
+        /// <summary>Defines a view id as the host's view definitions do: the class of its view and of its domain logic (null for none).</summary>
+        public static void DefineView(string viewId, string viewClass, string domainLogicClass) => s_Views[viewId] = Tuple.Create(viewClass, domainLogicClass);
+
+        public static bool IsDefined(string viewId) => viewId != null && s_Views.ContainsKey(viewId);
+
+        public static string ViewClassOf(string viewId) => s_Views[viewId].Item1;
+
+        public static string DomainLogicOf(string viewId) => s_Views[viewId].Item2;
     }
 }

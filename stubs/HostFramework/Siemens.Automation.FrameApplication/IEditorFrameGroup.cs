@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using System.Collections;
@@ -14,5 +15,9 @@ namespace Siemens.Automation.FrameApplication
         IFrame Show(string viewId, object payload);
         void RegisterUndoSupport(string undoKey, MultiLanguageString caption, string commandId, IList commandObjects, object argument);
         void RegisterEditorBackgroundLogic(object backgroundLogic);
+
+        void RegisterUndoSupport(object undoParameters);
+
+        void Close();
     }
 }

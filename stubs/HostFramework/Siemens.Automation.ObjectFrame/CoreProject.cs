@@ -102,13 +102,20 @@ namespace Siemens.Automation.ObjectFrame
             return coreObject.Parent == null ? coreObject.Name : PathOf(coreObject.Parent) + "/" + coreObject.Name;
         }
 
+        /// <summary>An object of the type: of the model's class for the type (PE.&lt;type&gt;Implementation) where the stand-in has one.</summary>
+        private static CoreObject NewObject(string typeName, string name)
+        {
+            Type modelClass = typeName == null ? null : typeof(CoreProject).Assembly.GetType("PE." + typeName + "Implementation", false);
+            // else a type the stand-in has a class of core objects for (a device, for example) is made as that class
+            modelClass = modelClass ?? Meta.ObjectTypeInfo.FindHostType(typeName);
+            return modelClass != null && typeof(CoreObject).IsAssignableFrom(modelClass)
+                ? (CoreObject)Activator.CreateInstance(modelClass, typeName, name)
+                : new CoreObject(typeName, name);
+        }
+
         private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
         {
-            // A type the stand-in has a class of core objects for (a device, for example) is made as that class.
-            Type hostType = Meta.ObjectTypeInfo.FindHostType((string)element.Attribute("type"));
-            var coreObject = hostType != null && hostType.IsSubclassOf(typeof(CoreObject))
-                ? (CoreObject)Activator.CreateInstance(hostType, (string)element.Attribute("type"), (string)element.Attribute("name"))
-                : new CoreObject((string)element.Attribute("type"), (string)element.Attribute("name"));
+            var coreObject = NewObject((string)element.Attribute("type"), (string)element.Attribute("name"));
             if (element.Attribute("id") != null)
             {
                 coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
@@ -140,5 +147,14 @@ namespace Siemens.Automation.ObjectFrame
                 coreObject.Id = new ObjectId(1, ++next);
             }
         }
+
+        [ThreadStatic]
+        private static List<Tuple<CoreObject, string, string>> namedLinks;
+
+        [ThreadStatic]
+        private static CoreProject s_Current;
+
+        /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
+        public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
     }
 }

@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 
 namespace Siemens.Automation.OnlineHelp
@@ -18,6 +19,19 @@ namespace Siemens.Automation.OnlineHelp
             }
 
             public void Dispose() { }
+
+            /// <summary>The items (controls, tool-tip items) registered for tips.</summary>
+            public List<object> Registered { get; } = new List<object>();
+
+            public void Register(object toolTipItem) => Registered.Add(toolTipItem);
+
+            public bool TryResolve(string helpId, object context, out Siemens.Automation.UI.Controls.PropertyViewControl.TipInfo tipInfo)
+            {
+                tipInfo = null;
+                return false;
+            }
         }
+
+        public static dynamic Create(params object[] args) { return new TipInfoProvider(); }
     }
 }

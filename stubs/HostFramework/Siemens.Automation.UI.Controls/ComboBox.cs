@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
 using System.Windows.Forms;
@@ -26,5 +27,11 @@ namespace Siemens.Automation.UI.Controls
         public string UnitText { get; set; }
 
         public new bool MouseHover { get; set; }
+
+        public bool DisplayIcons { get; set; }
+
+        public dynamic AddImageToItem(params object[] args) { return null; }
+
+        public bool ReadOnly { get; set; }
     }
 }

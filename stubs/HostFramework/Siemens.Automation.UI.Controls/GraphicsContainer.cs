@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace Siemens.Automation.UI.Controls
@@ -26,5 +28,19 @@ namespace Siemens.Automation.UI.Controls
         public GraphicsContainerResizeModes ResizeMode { get; set; }
 
         public bool UseVisualStyleBackColor { get; set; }
+
+        public bool TabStop { get; set; }
+
+        public dynamic Enabled { get; set; }
+
+        public event EventHandler Click;
+
+        public event EventHandler Disposed;
+
+        public string AccessibleName { get; set; }
+
+        public dynamic Size { get; set; }
+
+        public dynamic Location { get; set; }
     }
 }

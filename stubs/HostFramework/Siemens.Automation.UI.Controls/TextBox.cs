@@ -1,5 +1,8 @@
 // Part of the stand-in for the host framework.
 
+using System;
+using System.Collections.Generic;
+using System.Drawing.Design;
 namespace Siemens.Automation.UI.Controls
 {
     public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize
@@ -14,5 +17,17 @@ namespace Siemens.Automation.UI.Controls
 
         /// <summary>Shows and reads the bound number in hexadecimal.</summary>
         public bool Hexadecimal { get; set; }
+
+        public bool DisplayContextMenu { get; set; }
+
+        public dynamic PromptText { get; set; }
+
+        public bool ShowPromptText { get; set; }
+
+        public bool ShowUnitText { get; set; }
+
+        public string UnitText { get; set; }
+
+        public BorderWidth BorderWidth { get; set; }
     }
 }

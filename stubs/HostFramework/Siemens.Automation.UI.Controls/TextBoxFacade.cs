@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System.Collections.Generic;
+using System.Windows.Forms;
 using System;
 using Siemens.Automation.Basics.DataBinding;
 
@@ -54,5 +56,17 @@ namespace Siemens.Automation.UI.Controls
             Adapter = null;
             IsDisposed = true;
         }
+
+        public TextBoxFacade(System.Windows.Forms.TextBox textBox) : this(textBox, null)
+        {
+        }
+
+        public TextBoxFacade()
+        {
+        }
+
+        public string Tag { get; set; }
+
+        public dynamic UpdateValue(params object[] args) { return null; }
     }
 }

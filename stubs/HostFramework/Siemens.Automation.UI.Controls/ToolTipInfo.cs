@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System.Collections.Generic;
 using System;
 using Siemens.Automation.Basics;
 using System.Windows.Forms;
@@ -39,5 +40,12 @@ namespace Siemens.Automation.UI.Controls
             ToolTipInfoRequest?.Invoke(Control, args);
             return args;
         }
+
+        public dynamic ToolTipStandardText { get; set; }
+
+        public dynamic CascadedTipInfo { get; set; }
+
+        public dynamic HelpID { get; set; }
+
     }
 }

@@ -1,5 +1,7 @@
 // Part of the stand-in for the host framework.
 
+using System;
+using System.Collections.Generic;
 namespace Siemens.Automation.UI.Controls
 {
     public class UserControl : System.Windows.Forms.UserControl
@@ -7,5 +9,7 @@ namespace Siemens.Automation.UI.Controls
         public object ScrollBarCustomizer { get; set; }
 
         public bool ToolTipRequired { get; set; }
+
+        public dynamic AccessService(params object[] args) { return null; }
     }
 }

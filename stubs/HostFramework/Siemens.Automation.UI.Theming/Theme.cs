@@ -1,4 +1,6 @@
 // Part of the stand-in for the host framework.
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace Siemens.Automation.UI.Theming
@@ -23,6 +25,14 @@ namespace Siemens.Automation.UI.Theming
             public System.Drawing.Color DialogDark { get; } = SystemColors.ControlDark;
 
             public System.Drawing.Color PortalContent { get; } = SystemColors.ControlText;
+
+            public System.Drawing.Color Font { get; } = SystemColors.ControlText;
+
+            public System.Drawing.Color Error { get; } = System.Drawing.Color.Red;
+
+            public System.Drawing.Color TreeBody { get; } = SystemColors.Window;
+
+            public System.Drawing.Color FontDefaultInput { get; } = SystemColors.WindowText;
         }
     }
 }

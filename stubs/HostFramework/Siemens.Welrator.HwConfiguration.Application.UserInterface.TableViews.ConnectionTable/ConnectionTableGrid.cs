@@ -1,4 +1,49 @@
 // Part of the stand-in for the host framework.
+using Siemens.Automation.Basics.Browsing;
+using Siemens.Automation.Basics.DataBinding;
+using Siemens.Automation.Basics.FileService;
+using Siemens.Automation.CommonServices.SettingsService;
+using Siemens.Automation.CommonServices.Undo;
+using Siemens.Automation.DomainModel;
+using Siemens.Automation.DomainServices.Interfaces.Xml.Ddt;
+using Siemens.Automation.DomainServices.Interfaces;
+using Siemens.Automation.DomainServices;
+using Siemens.Automation.FrameApplication.ControlCommandRouting;
+using Siemens.Automation.FrameApplication.ObjectPicker;
+using Siemens.Automation.FrameApplication.PropertyEditor;
+using Siemens.Automation.FrameApplication.SessionMemory;
+using Siemens.Automation.FrameApplication.ViewManager.SubView;
+using Siemens.Automation.FrameApplication.WindowManager;
+using Siemens.Automation.FrameApplication;
+using Siemens.Automation.ObjectFrame.Events;
+using Siemens.Automation.ObjectFrame.Meta;
+using Siemens.Automation.ObjectFrame.Notification;
+using Siemens.Automation.UI.Controls.PropertyViewControl;
+using Siemens.Automation.UI.Controls;
+using Siemens.Automation.UI.Theming;
+using Siemens.Welrator.Evvaza.Tool.Installation.Util.Templates;
+using Siemens.Welrator.HwConfiguration.Application.UserInterface.Basics.Common.ImageProvider;
+using Siemens.Welrator.HwConfiguration.Basics.Acf;
+using Siemens.Welrator.HwConfiguration.Basics.Meta;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
+using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
+using Siemens.Welrator.HwConfiguration.Connections.Block.TCON_IP_V4;
+using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections._Interfaces;
+using Siemens.Welrator.HwConfiguration.Meta.Attributes;
+using Siemens.Welrator.HwConfiguration.Model;
+using Siemens.Welrator.Lang.API.TypeSystem;
+using Siemens.Welrator.Lang.Common.Interfaces;
+using Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident;
+using Siemens.Welrator.Lang.Model.Blocks;
+using Siemens.Welrator.PlcLanguages.BlockLogic;
+using Siemens.Welrator.PlcLanguages.PLInterface;
+using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
+using Siemens.Welrator.PlcLanguages.TagService;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,7 +76,7 @@ namespace Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.
         public ConnectionTableGrid(IWorkingContext workingContext)
         {
             m_WorkingContext = workingContext;
-            m_Grid.Body = m_Body;
+            m_Body.DeleteRequested += (sender, e) => m_Grid.Body.RaiseDeleteRequested(e);
             m_Grid.Controls.Add(m_Body);
             m_Body.SelectionChanged += (sender, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -81,7 +126,7 @@ namespace Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.
                 .Select(r => new CoreObjectSelection { SelectedObject = m_Rows[r.Index] }).ToList();
         }
 
-        public object PrimarySelection => GetSelectedComponents().Cast<object>().FirstOrDefault();
+        public object PrimarySelection { get => GetSelectedComponents().Cast<object>().FirstOrDefault(); set { } }
 
         public void SetSelection(object anchor, object primary, object[] selection)
         {
@@ -157,5 +202,27 @@ namespace Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.
         {
             return root.Children.Where(c => !c.IsDeleted).SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
+
+        public void SetSelectedComponents(ICollection components) { }
+
+        public bool GetComponentSelected(object component) => default;
+
+        public event EventHandler SelectionChanging;
+
+        public object WorkedOnObject { get; set; }
+
+        public void SetSelectedComponents(ICollection components, System.ComponentModel.Design.SelectionTypes selectionType) { }
+
+        public bool IsTypeSelected(Type type) => default;
+
+        public Siemens.Automation.CommonServices.IDomainSelectionProvider DomainSelection { get; set; }
+
+        public void SetSelection(object primarySelection, object workedOnObject, ICollection selectedComponents, bool isPrimaryBasedMultiSelection) { }
+
+        public bool IsPrimaryBasedMultiSelection { get; set; }
+
+        public event EventHandler DelayedSelectionChanged;
+
+        public int SelectionCount { get; set; }
     }
 }

@@ -1,10 +1,11 @@
 // Part of the stand-in for the host framework.
 
+using System;
 namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public interface IIndependentFormatterReadAccess
     {
-        dynamic ClipboardTypeDescriptors { get; set; }
-        dynamic GetClipboardObjects(params object[] args);
+        System.Collections.Generic.IList<object> ClipboardTypeDescriptors { get; set; }
+        Siemens.Automation.CommonServices.ClipboardService.ITargetClipboardObjectList GetClipboardObjects(params object[] args);
     }
 }

@@ -42,6 +42,7 @@ using Siemens.Automation.ObjectFrame.Extensions;
 using IView = Siemens.Automation.FrameApplication.IView;
 using UserControl = Siemens.Automation.UI.Controls.UserControl;
 using Label = System.Windows.Forms.Label;
+using ISelectionProvider = Siemens.Automation.FrameApplication.ISelectionProvider;
 using Siemens.Welrator.Lang.Model.BasicTypes;
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View
 {
@@ -49,7 +50,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
     /// Base for client-interface editor views. It keeps a local service map that is checked before
     /// any other lookup, reports online communication status, and saves the grid session state.
     /// </summary>
-    abstract class CommonView : Siemens.Automation.FrameApplication.ViewManager.AbstractViewDlc<UserControl>,
+    abstract class CommonView : Siemens.Automation.FrameApplication.AbstractViewDlc<UserControl>,
         ISubscriber, IEventObservable, IViewType, IDomainLogicSubsription
     {
         readonly Dictionary<Type, object> m_ServiceMap = new Dictionary<Type, object>();

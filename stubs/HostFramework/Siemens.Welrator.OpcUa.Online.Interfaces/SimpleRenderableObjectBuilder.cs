@@ -1,0 +1,11 @@
+// Part of the stand-in for the host framework.
+using System;
+
+namespace Siemens.Welrator.OpcUa.Online.Interfaces
+{
+    public class SimpleRenderableObjectBuilder
+    {
+        /// <summary>A new, empty tool bar.</summary>
+        public Siemens.Automation.FrameApplication.ToolBar CreateToolBar(object owner) => new Siemens.Automation.FrameApplication.ToolBar();
+    }
+}
