@@ -185,5 +185,21 @@ namespace Welrator.Tests
             Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
                          "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
         }
-    }
+    
+        private const string CompileProject =
+            "<project><object type='Plc' name='A'><attribute name='OpcUaFeatures' value='4'/>" +
+            "<attribute name='MaxModelSizeDetermination' value='64'/><attribute name='OpcUaMaxMappingSizeDetermination' value='64'/>" +
+            "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.ServerConfiguration'/>" +
+            "<attribute name='Author' value='W'/><attribute name='IncludeForDownload' value='true'/></object>" +
+            "</object></object></object></project>";
+
+        [Fact]
+        public void O7_CompilingAControllerStoresTheEncodedRecordsOnItsServerInterface()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O7", "A", "S", File("machine.xml", NodeSet));
+            Assert.Matches("^compile NoErrors: S RID 0x89460020, AS record [1-9][0-9]* bytes, data mapping [0-9]+ bytes, ES record [1-9][0-9]* bytes$", result);
+        }
+}
 }

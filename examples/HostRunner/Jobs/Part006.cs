@@ -250,5 +250,68 @@ namespace HostRunner.Jobs
             return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
                 Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
         }
-    }
+    
+        /// <summary>Imports a nodeset file into a server interface, as O15 does; the result's return code, or null.</summary>
+        private static string ImportNodeSet(Host host, CoreObject serverInterface, string nodeSetFile)
+        {
+            var import = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSetFile) };
+            CommandResult imported = Execute(host, "ImportServerInterfaceFile", serverInterface, import);
+            return imported.ReturnCode == CommandReturnCodes.Ok ? null : "import " + Describe(imported);
+        }
+
+        [Job("O7", "<controller> [<server interface> <nodeset.xml>] [rebuild]   compile the server interfaces of a controller (a nodeset file is imported into the interface first)")]
+        private static object CompileServerInterfaces(Host host, string[] args)
+        {
+            CoreObject controller = host.Object(args[0]);
+            if (args.Length > 2 && ImportNodeSet(host, host.Object(args[1]), args[2]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var interfaces = controller.Descendants().Where(d => d.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData")).Cast<ICoreObject>().ToList();
+            // the host's compile of the controller hands the server interfaces to the part's compile request
+            var request = new Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.ServerCompileRequest(host.WorkingContext, service);
+            ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { controller }, new NameObjectCollection());
+            var messages = new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Compile"));
+            request.Init(compile, messages, null, new CompileData(controller, interfaces), new CompileData(args.Last() == "rebuild"));
+            var result = request.Compile();
+            return "compile " + result + ": " + string.Join(", ", interfaces.Cast<CoreObject>().Select(i => i.Name + " " + DescribeCompiled(i)));
+        }
+
+        /// <summary>The compiled record a compile stored on a server interface.</summary>
+        private static string DescribeCompiled(CoreObject serverInterface)
+        {
+            if (!(serverInterface.GetAttribute("CompiledInterfaceBlob") is CoreBlob blob))
+            {
+                return "not compiled";
+            }
+            using (var stream = blob.GetStream(BlobMode.Standard, System.IO.FileAccess.Read))
+            {
+                var compiled = Siemens.Welrator.OpcUa.BusinessLogic.Services.CompiledServerInterface.ToObject(stream);
+                return "RID 0x" + compiled.RID.ToString("X8") + ", AS record " + (compiled.ASMBinary?.Length ?? 0) + " bytes, data mapping " +
+                    (compiled.DataMapping?.Length ?? 0) + " bytes, ES record " + (compiled.ESData?.Length ?? 0) + " bytes";
+            }
+        }
+
+        /// <summary>The host's data of one compile run.</summary>
+        private sealed class CompileData : Siemens.Automation.DomainServices.ICompileData, Siemens.Automation.DomainServices.ICompileCommonData
+        {
+            public CompileData(ICoreObject compileBase, System.Collections.Generic.IList<ICoreObject> objectsToCompile)
+            {
+                CompileBase = compileBase;
+                ObjectsToCompile = objectsToCompile;
+            }
+
+            public CompileData(bool rebuildAll)
+            {
+                RebuildAll = rebuildAll;
+            }
+
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToCompile { get; }
+
+            public ICoreObject CompileBase { get; }
+
+            public bool RebuildAll { get; }
+        }
+}
 }

@@ -62,7 +62,7 @@ namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
 {
     public class DeviceItemBaseData
     {
-        public static dynamic LeadingRedundantPartner { get; set; }
+        public static readonly RelationId LeadingRedundantPartner = (RelationId)123;
 
         public static readonly RelationId Children = (RelationId)121;
         public static readonly RelationId Controller = (RelationId)122;

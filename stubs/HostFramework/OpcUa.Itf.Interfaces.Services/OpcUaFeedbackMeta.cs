@@ -3,7 +3,7 @@ using System;
 
 namespace OpcUa.Itf.Interfaces.Services
 {
-    public class OpcUaFeedbackMeta
+    public class OpcUaFeedbackMeta : OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaFeedbackMeta
     {
         public dynamic DisplayStrategy { get; set; }
         public static dynamic From(params object[] args) => null;

@@ -297,9 +297,11 @@ namespace Siemens.Automation.ObjectFrame
 
         public dynamic IsInternal { get; set; }
 
-        public dynamic Author { get; set; }
+        /// <summary>The object's author: its attribute Author, empty without it.</summary>
+        public dynamic Author { get => GetAttribute("Author") ?? string.Empty; set => SetAttribute("Author", value); }
 
-        public dynamic Comment { get; set; }
+        /// <summary>The object's comment: a text attribute, empty until a text is set.</summary>
+        public dynamic Comment { get; set; } = new CoreTextAttribute();
 
         public dynamic IsUndeletable { get; set; }
 

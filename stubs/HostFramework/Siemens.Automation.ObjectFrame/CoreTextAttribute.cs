@@ -33,5 +33,16 @@ namespace Siemens.Automation.ObjectFrame
         public string GetCategory(ICoreObject coreObject) => Category;
 
         public void UseCategory(string category) => Category = category;
+    
+        /// <summary>The cultures the attribute holds a text in.</summary>
+        public System.Globalization.CultureInfo[] GetAllCultures()
+        {
+            var cultures = new List<System.Globalization.CultureInfo>();
+            foreach (string language in m_Texts.Keys)
+            {
+                cultures.Add(System.Globalization.CultureInfo.GetCultureInfo(language));
+            }
+            return cultures.ToArray();
+        }
     }
 }

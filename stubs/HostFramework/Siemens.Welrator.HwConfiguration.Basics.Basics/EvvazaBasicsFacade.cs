@@ -179,7 +179,17 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 m_Facade = facade;
             }
 
-            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query) => new Collection(new List<ICoreObject>());
+            public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query)
+            {
+                var found = new List<ICoreObject>();
+                // the controller targets a compile of the object runs on: the object itself, the one above it, else those in it
+                if (query == "GetControllerTargetsForCompileExt" && coreObject is CoreObject core)
+                {
+                    var target = (CoreObject)core.GetTarget();
+                    found.AddRange(target.IsTypeOf("Plc") ? new[] { target } : core.Descendants().Where(d => d.IsTypeOf("Plc")));
+                }
+                return new Collection(found);
+            }
         }
 
         private class Collection : List<ICoreObject>, IEvvazaCoreObjectCollection

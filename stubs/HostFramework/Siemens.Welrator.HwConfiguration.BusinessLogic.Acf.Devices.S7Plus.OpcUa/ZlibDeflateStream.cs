@@ -7,7 +7,6 @@ namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcU
 {
     public class ZlibDeflateStream : DeflateStream
     {
-        public dynamic Write(params object[] args) => null;
 
         public ZlibDeflateStream(Stream stream, CompressionMode mode, bool leaveOpen)
             : base(stream, mode, leaveOpen)
