@@ -201,5 +201,15 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(CompileProject).Run("O7", "A", "S", File("machine.xml", NodeSet));
             Assert.Matches("^compile NoErrors: S RID 0x89460020, AS record [1-9][0-9]* bytes, data mapping [0-9]+ bytes, ES record [1-9][0-9]* bytes$", result);
         }
+
+        [Fact]
+        public void O9_TheDownloadPutsTheCompiledInterfaceWithItsFilesOnTheDevice()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O9", "A", "S", File("machine.xml", NodeSet));
+            string n = Environment.NewLine;
+            Assert.EndsWith("download Ok: the device holds " + n + "  AddOnConfiguration (RID 0x16)" + n + "    OpcUaAddOn (RID 0x85)" + n +
+                            "      S (RID 0x89460020)" + n + "        S_ASMBinary (RID 0x89460021)" + n + "        S_DataMapping (RID 0x89460022)" + n +
+                            "        S_ESData (RID 0x89460023)", result);
+        }
 }
 }

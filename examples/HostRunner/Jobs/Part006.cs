@@ -313,5 +313,25 @@ namespace HostRunner.Jobs
 
             public bool RebuildAll { get; }
         }
+
+        [Job("O9", "<controller> [<server interface> <nodeset.xml>]   compile the server interfaces of a controller, then download them to its device; shows what the device holds")]
+        private static object DownloadServerInterfaces(Host host, string[] args)
+        {
+            string compiled = (string)CompileServerInterfaces(host, args);
+            CoreObject controller = host.Object(args[0]);
+            var download = (Siemens.Automation.DomainServices.IDownload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.ServerInterfaceDownload");
+            var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
+            ICommand command = host.CommandProcessor.CreateCommand("Download", new ArrayList { controller }, new NameObjectCollection());
+            download.Init(1, command, new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Download")), null, connection, null, null, null);
+            bool loaded = download.PreDeviceDownload(1) && download.Download(1) && download.PostDeviceDownload(1);
+            download.Dispose();
+            return compiled + Environment.NewLine + "download " + (loaded ? "Ok" : "failed") + ": the device holds " + DescribeDevice(connection.ClientSession.Device, string.Empty);
+        }
+
+        /// <summary>The objects of a device's object model, by name, with the number of their variables.</summary>
+        private static string DescribeDevice(Siemens.Automation.OMSPlus.Managed.Object parent, string indent)
+        {
+            return string.Concat(parent.Children.Select(c => Environment.NewLine + indent + "  " + (c.Name ?? "?") + " (RID 0x" + c.RID.RID.ToString("X") + ")" + DescribeDevice(c, indent + "  ")));
+        }
 }
 }

@@ -6,12 +6,12 @@ namespace Siemens.Automation.DomainServices
     public interface ILoadConnection
     {
 
-        dynamic CardReaderSlot { get; set; }
+        Siemens.Automation.ObjectFrame.ICoreObject CardReaderSlot { get; set; }
 
-        dynamic ClientSession { get; set; }
+        Siemens.Automation.OMSPlus.Managed.ClientSession ClientSession { get; set; }
 
-        dynamic OfflineTarget { get; set; }
+        Siemens.Automation.ObjectFrame.ICoreObject OfflineTarget { get; set; }
 
-        dynamic OnlineTarget { get; set; }
+        Siemens.Automation.ObjectFrame.ICoreObject OnlineTarget { get; set; }
     }
 }

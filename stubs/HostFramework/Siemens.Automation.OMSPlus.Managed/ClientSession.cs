@@ -37,37 +37,63 @@ namespace Siemens.Automation.OMSPlus.Managed
             return Error.Ok;
         }
 
-        /// <summary>Reads the object of the RID (found under the proxy root) into the target object.</summary>
+        /// <summary>The controller's own object model: what was downloaded to it.</summary>
+        public Object Device { get; } = new Object(0, 0);
+
+        /// <summary>
+        /// Reads the object of the RID from the device into the proxy tree (under the proxy of its
+        /// parent, else under the root) and into the target object.
+        /// </summary>
         public Error Explore<T>(Rid rid, bool recursive, Object target, ref T result)
         {
             Object found = null;
-            Error error = ProxyObjectRoot.GetObjectFromID(rid.RID, ref found);
-            if (error.Failed || target == null)
+            Error error = Device.GetObjectFromID(rid.RID, ref found);
+            if (error.Failed)
             {
                 return error;
             }
-            target.RID = found.RID;
-            target.Name = found.Name;
-            target.ClassObject = found.ClassObject;
-            return Error.Ok;
-        }
-
-        /// <summary>Takes the object into the controller's model under the parent of the given RID.</summary>
-        public Error DownloadObject<T1, T2>(Object obj, bool recursive, object force, bool keep, Rid parentRid, object placement, Rid rid, object extension, ref T1 ret, ref T2 undoId)
-        {
             Object parent = null;
-            if (ProxyObjectRoot.GetObjectFromID(parentRid.RID, ref parent).Failed)
+            Object deviceParent = Device.FindParent(rid.RID);
+            if (deviceParent == null || ProxyObjectRoot.GetObjectFromID(deviceParent.RID.RID, ref parent).Failed)
             {
                 parent = ProxyObjectRoot;
             }
-            Object copy = null;
-            return parent.CreateChildObject(obj.ClassObject != null ? new Rid(obj.ClassObject.RID.RID) : null, ref copy, null, placement, rid);
+            parent.AddChild(found.Copy(recursive));
+            if (target != null)
+            {
+                target.RID = found.RID;
+                target.Name = found.Name;
+                target.ClassObject = found.ClassObject;
+                foreach (Object child in found.Children)
+                {
+                    target.AddChild(child.Copy(recursive));
+                }
+            }
+            return Error.Ok;
+        }
+
+        /// <summary>Takes a copy of the object into the device's model under the object of the parent RID (else at the top).</summary>
+        public Error DownloadObject<T1, T2>(Object obj, bool recursive, object force, bool keep, Rid parentRid, object placement, Rid rid, object extension, ref T1 ret, ref T2 undoId)
+        {
+            Object parent = null;
+            if (Device.GetObjectFromID(parentRid.RID, ref parent).Failed)
+            {
+                parent = Device;
+            }
+            Object copy = obj.Copy(recursive);
+            copy.RID = rid ?? obj.RID;
+            parent.AddChild(copy);
+            return Error.Ok;
         }
 
         public Error DeleteObjectRemote<T1, T2>(Rid rid, object force, ref T1 ret, ref T2 undoId)
         {
+            // the object is removed from its parent on the device
+            Object parent = Device.FindParent(rid.RID);
             Object found = null;
-            return ProxyObjectRoot.GetObjectFromID(rid.RID, ref found).Failed ? new Error(1) : Error.Ok;
+            return parent == null || parent.GetObjectFromID(rid.RID, ref found).Failed
+                ? new Error(Siemens.Welrator.HwConfiguration.Basics.Basics.ErrorCode.OmsObjectNotFound)
+                : parent.DeleteChildObject(found);
         }
     }
 }

@@ -58,13 +58,14 @@ namespace Siemens.Automation.OMSPlus.Managed
             return child != null && m_Children.Remove(child.RID.RID) ? Error.Ok : new Error(1);
         }
 
+        /// <summary>Reads a variable; one never set holds its type's empty value.</summary>
         public Error GetVariable(Aid aid, Value value)
         {
             if (m_Variables.TryGetValue(aid.Id, out Value stored))
             {
                 return value.SetValue(stored);
             }
-            return new Error(1);
+            return Error.Ok;
         }
 
         public Error SetVariable(Aid aid, Value value)
@@ -87,6 +88,33 @@ namespace Siemens.Automation.OMSPlus.Managed
             }
             return m_Children.Values.Select(c => c.Find(rid)).FirstOrDefault(o => o != null);
         }
+    
+        /// <summary>A copy of the object with its variables and, if asked, its child objects.</summary>
+        public Object Copy(bool recursive)
+        {
+            var copy = new Object { ClassObject = ClassObject, Name = Name, RID = RID };
+            foreach (KeyValuePair<uint, Value> variable in m_Variables)
+            {
+                copy.m_Variables[variable.Key] = variable.Value;
+            }
+            if (recursive)
+            {
+                foreach (Object child in m_Children.Values)
+                {
+                    copy.m_Children[child.RID.RID] = child.Copy(true);
+                }
+            }
+            return copy;
+        }
+
+        /// <summary>The object in this object's tree that holds the object of the RID as a child.</summary>
+        public Object FindParent(uint rid)
+        {
+            return m_Children.ContainsKey(rid) ? this : m_Children.Values.Select(c => c.FindParent(rid)).FirstOrDefault(o => o != null);
+        }
+
+        /// <summary>Puts an object under this one, in place of one of the same RID.</summary>
+        public void AddChild(Object child) => m_Children[child.RID.RID] = child;
     }
 
     /// <summary>The class of an object of the controller's object model.</summary>

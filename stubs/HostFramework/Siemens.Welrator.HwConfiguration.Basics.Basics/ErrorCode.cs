@@ -5,7 +5,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     public class ErrorCode
     {
-        public static dynamic OmsObjectNotFound { get; set; }
-        public static dynamic TicClassIDNotFound { get; set; }
+        /// <summary>The object is not in the controller's object model.</summary>
+        public const int OmsObjectNotFound = 2;
+
+        /// <summary>The class of an object to create is not known.</summary>
+        public const int TicClassIDNotFound = 3;
     }
 }
