@@ -211,5 +211,12 @@ namespace Welrator.Tests
                             "      S (RID 0x89460020)" + n + "        S_ASMBinary (RID 0x89460021)" + n + "        S_DataMapping (RID 0x89460022)" + n +
                             "        S_ESData (RID 0x89460023)", result);
         }
+
+        [Fact]
+        public void O10_TheUploadRecreatesTheServerInterfaceFromTheDevice()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));
+            Assert.EndsWith("upload Ok: A/UA/Servers/S (new) (OpcUa.ServerConfiguration, author W, nodeset of " + NodeSet.Length + " bytes)", result);
+        }
 }
 }

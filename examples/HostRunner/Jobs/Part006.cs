@@ -333,5 +333,24 @@ namespace HostRunner.Jobs
         {
             return string.Concat(parent.Children.Select(c => Environment.NewLine + indent + "  " + (c.Name ?? "?") + " (RID 0x" + c.RID.RID.ToString("X") + ")" + DescribeDevice(c, indent + "  ")));
         }
+
+        [Job("O10", "<controller> [<server interface> <nodeset.xml>]   compile and download the server interfaces of a controller, then upload them from its device into the project again")]
+        private static object UploadServerInterfaces(Host host, string[] args)
+        {
+            string downloaded = (string)DownloadServerInterfaces(host, args);
+            CoreObject controller = host.Object(args[0]);
+            var before = controller.Descendants().ToList();
+            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService.UploadService");
+            var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
+            // the host's upload of the whole device names the device among the command's objects
+            var arguments = new NameObjectCollection { ["CommandObjects"] = new System.Collections.Generic.List<ICoreObject> { controller } };
+            ICommand command = host.CommandProcessor.CreateCommand("Upload", new ArrayList { controller }, arguments);
+            upload.Init(1, command, new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Upload")), null, connection, null, null);
+            bool uploaded = upload.Upload(1) && upload.PostUploadAction(1);
+            upload.Dispose();
+            var interfaces = controller.Descendants().Where(d => d.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData")).ToList();
+            return downloaded + Environment.NewLine + "upload " + (uploaded ? "Ok" : "failed") + ": " + string.Join(", ", interfaces.Select(i => CoreProject.PathOf(i) + (before.Contains(i) ? string.Empty : " (new)") +
+                " (" + i.GetAttribute("Subtype") + ", author " + i.GetAttribute("Author") + ", nodeset of " + (((i.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
+        }
 }
 }

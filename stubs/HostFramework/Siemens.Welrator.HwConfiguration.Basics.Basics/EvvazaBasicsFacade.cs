@@ -199,7 +199,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
             {
                 object value = m_Core.GetAttribute(name);
-                accessCode.IsOkay = value != null;
+                // a caller may pass no access code (default of the type)
+                if (accessCode != null)
+                {
+                    accessCode.IsOkay = value != null;
+                }
                 if (value == null)
                 {
                     return defaultValue;

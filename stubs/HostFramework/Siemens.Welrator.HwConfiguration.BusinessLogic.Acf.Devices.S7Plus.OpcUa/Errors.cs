@@ -4,6 +4,7 @@ namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcU
 {
     public class Errors
     {
-        public static dynamic omaerrALREADYEXISTS { get; set; }
+        /// <summary>The object to create is there already.</summary>
+        public const int omaerrALREADYEXISTS = 4;
     }
 }

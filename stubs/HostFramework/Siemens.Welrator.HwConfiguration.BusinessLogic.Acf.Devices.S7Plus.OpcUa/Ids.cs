@@ -4,10 +4,26 @@ namespace Siemens.Welrator.HwConfiguration.BusinessLogic.Acf.Devices.S7Plus.OpcU
 {
     public class Ids
     {
-        public static dynamic omasetOMSSecurityIfaceGlobal { get; set; }
-        public static dynamic omasetOPCUA_INVOKE_STRUCTURE { get; set; }
-        public static dynamic omasetRoot { get; set; }
-        public static dynamic omasetRootContainer { get; set; }
+        // The objects an upload sets up in its session first (their numbers are the stand-in's own).
+        public static class omasetOMSSecurityIfaceGlobal
+        {
+            public const uint omaidOMSSAFE_IF = 9001;
+        }
+
+        public static class omasetOPCUA_INVOKE_STRUCTURE
+        {
+            public const uint omaidOPCUA_SERVERINTERFACE_GLOBAL = 9002;
+        }
+
+        public static class omasetRoot
+        {
+            public const uint omaidOPCUA_INVOKE_STRUCTURE = 9003;
+        }
+
+        public static class omasetRootContainer
+        {
+            public const uint omaidOMSSECURITY_IFACE = 9004;
+        }
 
         /// <summary>The container of the server interfaces on the controller (the OPC UA add-on the download fills).</summary>
         public static class omasetServerInterface
