@@ -68,6 +68,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return OpcUaPublicDomainObjectsFactory.Get();
             if(serviceType == typeof(IDataTypeNameResolver))
                 return m_DataTypeNameResolver ?? (m_DataTypeNameResolver = new DataTypeNameResolver());
+            if(serviceType == typeof(Siemens.Automation.ObjectFrame.Extensions.ITagService))
+                return m_DlcManager.Load("Siemens.Automation.DomainServices.TagService") as Siemens.Automation.ObjectFrame.Extensions.ITagService;
             if(serviceType == typeof(IStructureItemParserService))
                 return new StructureItemParserService(this);
             if(serviceType == typeof(IClientInterfaceListHandlerService))

@@ -218,5 +218,12 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));
             Assert.EndsWith("upload Ok: A/UA/Servers/S (new) (OpcUa.ServerConfiguration, author W, nodeset of " + NodeSet.Length + " bytes)", result);
         }
+
+        [Fact]
+        public void O6_ANodeMappedToPlcDataTheControllerLacksIsAFault()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "ns=1;i=2=Missing_Tag");
+            Assert.Equal("checked 1 mapped nodes: ns=1;i=2 -> Missing_Tag (fault)", result);
+        }
 }
 }

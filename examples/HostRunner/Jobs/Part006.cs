@@ -352,5 +352,37 @@ namespace HostRunner.Jobs
             return downloaded + Environment.NewLine + "upload " + (uploaded ? "Ok" : "failed") + ": " + string.Join(", ", interfaces.Select(i => CoreProject.PathOf(i) + (before.Contains(i) ? string.Empty : " (new)") +
                 " (" + i.GetAttribute("Subtype") + ", author " + i.GetAttribute("Author") + ", nodeset of " + (((i.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
         }
-}
+
+        [Job("O6", "<server interface> [<nodeset.xml> [<node id>=<PLC data> ...]]   consistency check of a server interface whose nodes are mapped to PLC data (a nodeset file and the mappings are stored first)")]
+        private static object CheckServerInterface(Host host, string[] args)
+        {
+            CoreObject serverInterface = host.Object(args[0]);
+            if (args.Length > 1 && ImportNodeSet(host, serverInterface, args[1]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var factory = service.ServiceFactory;
+            string id = serverInterface.Id.ToString();
+            // the interface editor's list of the interface's nodes; dropping PLC data on a node maps the node to it
+            var listNodeService = (Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService)new Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ServerInterfaceListNodeService(id, (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)service);
+            var handler = listNodeService.TryFindSimaticList(id);
+            var listNodes = Flatten(handler?.GetListNodes().OfType<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).ToList();
+            foreach (string mapping in args.Skip(2))
+            {
+                int split = mapping.IndexOf('=', mapping.IndexOf('=', mapping.IndexOf(';')) + 1);
+                var node = listNodes.FirstOrDefault(n => n.NodeId == mapping.Substring(0, split)) ?? throw new ArgumentException("The interface holds no node " + mapping.Substring(0, split) + " (" + string.Join(", ", listNodes.Select(n => n.NodeId)) + ")");
+                node.SetPropertyValue("LocalData", mapping.Substring(split + 1));
+            }
+            var check = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceConsistencyCheckService>();
+            var nodes = check.ExecuteConsistencyCheck(id);
+            check.ServerLogFeedback(id, nodes.Values.ToList());
+            return "checked " + nodes.Count + " mapped nodes: " + string.Join(", ", nodes.Values.Select(n => n.NodeId + " -> " + n.LocalData + (n.HasConsistencyCheckWarningOrError ? " (fault)" : " (ok)")));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> Flatten(System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> nodes)
+        {
+            return (nodes ?? Enumerable.Empty<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).SelectMany(n => new[] { n }.Concat(Flatten(n.Children)));
+        }
+    }
 }

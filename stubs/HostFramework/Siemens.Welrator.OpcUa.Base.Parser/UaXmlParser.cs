@@ -117,8 +117,9 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                     variable.AccessLevel = uint.TryParse((string)element.Attribute("AccessLevel"), out uint accessLevel) ? accessLevel : 1u;
                     variable.ValueRank = int.TryParse((string)element.Attribute("ValueRank"), out int valueRank) ? valueRank : -1;
                     variable.IsArray = variable.ValueRank >= 0;
-                    variable.ArrayDimensions = (string)element.Attribute("ArrayDimensions");
-                    variable.HasArrayDimensions = variable.ArrayDimensions != null;
+                    string dimensions = (string)element.Attribute("ArrayDimensions");
+                    variable.ArrayDimensions = dimensions == null ? new List<uint>() : dimensions.Split(',').Select(d => uint.TryParse(d.Trim(), out uint length) ? length : 0u).ToList();
+                    variable.HasArrayDimensions = dimensions != null;
                     variable.MinimumSamplingInterval = double.TryParse((string)element.Attribute("MinimumSamplingInterval"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double interval) ? interval : 0;
                 }
                 if (node is UaObject uaObject)

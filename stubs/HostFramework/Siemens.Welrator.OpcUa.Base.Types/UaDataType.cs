@@ -12,7 +12,10 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public bool IsStructure => Definition != null;
         public dynamic SimaticDisplayStr { get; set; }
         public dynamic IsArgument { get; set; }
-        public dynamic WelratorDisplayStr { get; set; }
+        private string m_DisplayStr;
+
+        /// <summary>The name the data type is shown with: the one given, else its browse name.</summary>
+        public dynamic WelratorDisplayStr { get => m_DisplayStr ?? BrowseName?.Name; set => m_DisplayStr = value; }
     }
 
     /// <summary>The fields of a structured data type.</summary>

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -10,34 +11,48 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public void UnregisterSimaticExtension(IWelratorExtensionInformation extension) => SimaticExtensionInformation.Remove(extension);
 
+        /// <summary>The access level of a variable: the bits of the OPC UA attribute AccessLevel (read 1, write 2), under the names the parts use.</summary>
         [Flags]
         public enum AccessLevelT
         {
             None = 0,
+            NONE = None,
+            NODE_IS_NOT_READABLE = None,
             CurrentRead = 1,
+            Current_Read = CurrentRead,
+            Read = CurrentRead,
+            Readable = CurrentRead,
+            ReadOnly = CurrentRead,
+            READONLY = CurrentRead,
+            NODE_IS_CURRENT_READABLE = CurrentRead,
             CurrentWrite = 2,
-            Current_Read = 4,
-            Current_Write = 8,
-            NODE_IS_CURRENT_READABLE = 16,
-            NODE_IS_CURRENT_READABLE_AND_WRITABLE = 32,
-            NODE_IS_CURRENT_WRITABLE = 64,
-            NODE_IS_NOT_READABLE = 128,
-            NONE = 256,
-            READONLY = 512,
-            READWRITE = 1024,
-            Read = 2048,
-            ReadOnly = 4096,
-            ReadWrite = 8192,
-            Readable = 16384,
+            Current_Write = CurrentWrite,
+            NODE_IS_CURRENT_WRITABLE = CurrentWrite,
+            ReadWrite = CurrentRead | CurrentWrite,
+            READWRITE = ReadWrite,
+            NODE_IS_CURRENT_READABLE_AND_WRITABLE = ReadWrite,
         }
         public uint AccessLevel { get; set; } = 1;
         public List<Argument> Arguments { get; } = new List<Argument>();
-        public dynamic ArrayDimensions { get; set; }
+        public List<uint> ArrayDimensions { get; set; } = new List<uint>();
         public dynamic DataTypeId { get; set; }
         public dynamic FirstChild { get; set; }
-        public static dynamic GetEnumAccessLevelT(params object[] args) => null;
-        public dynamic GetExtensions(params object[] args) => null;
-        public dynamic GetLocalDataExtension(params object[] args) => null;
+        /// <summary>The access level of an AccessLevel attribute value (its read and write bits).</summary>
+        public static AccessLevelT GetEnumAccessLevelT(uint accessLevel) => (AccessLevelT)(accessLevel & (uint)AccessLevelT.ReadWrite);
+        /// <summary>The variable's extensions, by extension id.</summary>
+        public IEnumerable<KeyValuePair<int, string>> GetExtensions()
+        {
+            foreach (IWelratorExtensionInformation extension in SimaticExtensionInformation)
+            {
+                yield return new KeyValuePair<int, string>(extension.ExtensionId, extension.ExtensionData);
+            }
+        }
+
+        /// <summary>The extension that maps the variable to controller data (its local data), if any.</summary>
+        public IWelratorExtensionInformation GetLocalDataExtension() => SimaticExtensionInformation.FirstOrDefault(e => e.ExtensionId == LocalDataExtensionId);
+
+        /// <summary>The id of the extension that holds a node's local data.</summary>
+        public const int LocalDataExtensionId = 16;
         public bool HasArrayDimensions { get; set; }
         public bool IsArgument { get; set; }
         public bool IsArray { get; set; }
