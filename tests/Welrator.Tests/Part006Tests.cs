@@ -185,7 +185,83 @@ namespace Welrator.Tests
             Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
                          "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
         }
-    
+
+        private const string ClientProject =
+            "<project><object type='Plc' name='PLC_1'><object type='Folder' name='Program blocks'/>" +
+            "<object type='FolderData' name='Clients'><attribute name='Subtype' value='OpcUaClientFolderData'/></object></object></project>";
+
+        [Fact]
+        public void O11_AClientInterfaceGetsItsDataBlocksAndEachNewListAPlaceInItsConfiguration()
+        {
+            string result = (string)HostFixture.Start(ClientProject).Run("O11", "PLC_1/Clients", "Read", "Method");
+            Assert.EndsWith("delete Method list: Ok" + Environment.NewLine + "lists left: Read list" + Environment.NewLine +
+                            "data block Client Interface_Configuration (DB.TO.OpcUa.Config, DB1): Connection, Namespaces, ReadLists [Read list], MethodLists [Method list]" + Environment.NewLine +
+                            "data block Client Interface_Data (DB.TO.OpcUa.Data, DB2): ", result);
+        }
+
+        [Fact]
+        public void O12_AServersNodesetGivesTheClientInterfaceItsNodesWithTheirAccess()
+        {
+            string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=4' AccessLevel='3'");
+            string result = (string)HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("machine.xml", nodeSet));
+            Assert.Equal("imported: Machine (ns=1;i=1, - - -) [Speed (ns=1;i=2, RD/WR)]", result);
+        }
+
+        [Fact]
+        public void O13_TheEditorsCheckPassesAnEmptyListWhichTheCompileReports()
+        {
+            string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check")).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("Read list holds ", result[0]);
+            Assert.StartsWith("check Read list: ClientInterface_ConsistencyCheck_Started; ", result[1]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
+            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result[2]);
+        }
+
+        [Fact]
+        public void O14_AReadListCallIsWiredToTheListsPlacesInTheConfigurationAndStorageBlocks()
+        {
+            string project = ClientProject.Replace("<object type='Folder' name='Program blocks'/>", "<object type='Folder' name='Program blocks'><object type='Call' name='Read'/></object>");
+            string result = (string)HostFixture.Start(project).Run("O14", "PLC_1/Clients", "PLC_1/Program blocks/Read", "ReadList", "Read");
+            Assert.Equal(string.Join(Environment.NewLine,
+                "ConnectionHdl = \"Client Interface_Configuration\".Connection.ConnectionHdl",
+                "Timeout = \"Client Interface_Configuration\".Connection.ConnectInfo.SessionTimeout",
+                "NodeHdlCount = \"Client Interface_Configuration\".ReadLists.\"Read list\".NodeCount",
+                "NodeHdls = \"Client Interface_Configuration\".ReadLists.\"Read list\".NodeHdls",
+                "NodeStatusList = \"Client Interface_Data\".\"Read list\".NodeStatusList",
+                "TimeStamps = \"Client Interface_Data\".\"Read list\".TimeStamps",
+                "Variable = \"Client Interface_Data\".\"Read list\".Variable"), result);
+        }
+
+        [Fact]
+        public void O13_AClientInterfaceWithoutListsCompilesItsEndpointIntoTheConfigurationBlock()
+        {
+            // the controller's system type of the session's connect info, as the compile fills it
+            string connectInfo = "<object type='DataType' name='OPC_UA_SessionConnectInfo'>" + string.Concat(new[]
+            {
+                "SessionName", "ApplicationName", "SecurityMsgMode", "SecurityPolicy", "ServerUri", "CheckServerCertificate", "TransportProfile",
+                "UserIdentityTokenType", "UserTokenParam1", "UserTokenParam2", "CertificateID", "SessionTimeout", "MonitorConnection",
+            }.Select(m => "<object type='Member' name='" + m + "'/>")) +
+                "<object type='Member' name='LocaleIDs'><attribute name='DataTypeName' value='Array[1..5] of String'/></object></object>";
+            string result = (string)HostFixture.Start(ClientProject.Replace("</object></project>", connectInfo + "</object></project>")).Run("O13", "PLC_1/Clients");
+            Assert.StartsWith("compile NoErrors: Compile Client Interface" + Environment.NewLine + "Client Interface_Configuration: Connection.ConnectInfo.SessionName = WSTRING#'", result);
+            Assert.Contains("Connection.ServerEndpointUrl = 'opc.tcp://:0', Namespaces.NamespaceCount = 0", result);
+        }
+
+        [Fact]
+        public void O12_AFileThatIsNoNodesetIsRefusedAsInvalid()
+        {
+            Assert.Equal("not imported: InvalidNodeSet", HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("broken.xml", "<UANodeSet><broken")));
+        }
+
+        [Fact]
+        public void O13_ServerNodesDroppedIntoAListTakeTheControllersTypeAndPassTheEditorsCheck()
+        {
+            string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed"))
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("Read list holds Speed (Int)", result[0]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
+        }
+
         private const string CompileProject =
             "<project><object type='Plc' name='A'><attribute name='OpcUaFeatures' value='4'/>" +
             "<attribute name='MaxModelSizeDetermination' value='64'/><attribute name='OpcUaMaxMappingSizeDetermination' value='64'/>" +

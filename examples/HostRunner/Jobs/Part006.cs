@@ -53,9 +53,10 @@ namespace HostRunner.Jobs
             return Describe(Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments));
         }
     
-        [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, then delete the last list")]
+        [Job("O11", "<client folder> [Read|Write|Method ...]   create a client interface and lists in it, save the lists, then delete the last list")]
         private static object CreateClientInterface(Host host, string[] args)
         {
+            PrepareBlocks();
             CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
             var lines = new System.Collections.Generic.List<string> { "client interface " + Describe(created) };
             var client = created.ReturnValue as CoreObject;
@@ -66,6 +67,10 @@ namespace HostRunner.Jobs
                 lines.Add(kind + " list " + Describe(list));
                 lastList = list.ReturnValue as CoreObject ?? lastList;
             }
+            if (client != null)
+            {
+                lines.AddRange(SaveLists(host, client));
+            }
             if (lastList != null)
             {
                 var arguments = new NameObjectCollection { ["CoreObjectId"] = lastList.Id.ToString() };
@@ -74,6 +79,7 @@ namespace HostRunner.Jobs
             if (client != null)
             {
                 lines.Add("lists left: " + string.Join(", ", client.Children.SelectMany(c => c.Children).Select(l => l.Name)));
+                lines.AddRange(DataBlocksOf(client));
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -250,7 +256,233 @@ namespace HostRunner.Jobs
             return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
                 Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
         }
-    
+
+        /// <summary>The host's block services the client interfaces create and read their data blocks with.</summary>
+        private static void PrepareBlocks()
+        {
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+        }
+
+        /// <summary>The data blocks made for a client interface, with their first-level members (and those of the lists sections).</summary>
+        private static System.Collections.Generic.IEnumerable<string> DataBlocksOf(CoreObject client)
+        {
+            return ((CoreObject)client.GetTarget()).Descendants()
+                .Where(b => b.IsTypeOf("DataBlock") && (b.GetAttribute("Subtype") as string ?? string.Empty).StartsWith("DB.TO.OpcUa") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString())
+                .Select(b => "data block " + b.Name + " (" + b.GetAttribute("Subtype") + ", DB" + b.GetAttribute("Number") + "): " +
+                    string.Join(", ", b.Children.Select(m => m.Name + (m.Name.EndsWith("Lists") ? " [" + string.Join(", ", m.Children.Select(l => l.Name)) + "]" : string.Empty))));
+        }
+
+        /// <summary>The part's OPC UA service, as the part's DLCs reach it.</summary>
+        private static IServiceProvider OpcUaService(Host host)
+        {
+            return (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+        }
+
+        [Job("O12", "<client interface> <nodeset.xml>   import a server's nodeset into a client interface, as its editor does: the server nodes it then offers")]
+        private static object ImportIntoClient(Host host, string[] args)
+        {
+            CoreObject client = host.Object(args[0]);
+            object service = ListNodeService(host, "IServerInterfaceService", client);
+            // the editor's import: the nodeset's root nodes become the server nodes of the client's interface list
+            object[] call = { System.IO.Path.GetFullPath(args[1]), null, null };
+            var nodes = (IEnumerable)service.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(service, call);
+            if (call[2] != null)
+            {
+                return "not imported: " + Property(call[2], "Type");
+            }
+            return "imported: " + string.Join(", ", (nodes ?? new object[0]).Cast<object>().Select(Describe));
+        }
+
+        /// <summary>A server node with the nodes below it.</summary>
+        private static string Describe(object node)
+        {
+            var children = ((IEnumerable)Property(node, "Children"))?.Cast<object>().ToList();
+            string access = Property(node, "AccessLevel") as string;
+            return Property(node, "NodeName") + " (" + Property(node, "NodeId") + (string.IsNullOrEmpty(access) ? string.Empty : ", " + access) + ")" + (children == null || children.Count == 0 ? string.Empty : " [" + string.Join(", ", children.Select(Describe)) + "]");
+        }
+
+        /// <summary>A service of the part's list-node factory for a configuration (the part keeps these types internal: reached as its editors reach them).</summary>
+        private static object ListNodeService(Host host, string serviceName, CoreObject configuration)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            Type factoryType = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService", true);
+            object factory = OpcUaService(host).GetService(factoryType);
+            return factoryType.GetMethod("GetService").MakeGenericMethod(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services." + serviceName, true))
+                .Invoke(factory, new object[] { configuration.Id.ToString() });
+        }
+
+        private static object Property(object owner, string name) => owner?.GetType().GetProperty(name)?.GetValue(owner);
+
+        [Job("O13", "<client folder> [Read|Write|Method ...] [check [<nodeset.xml> <server node> ...]]   create a client interface with lists; check: the client editor imports the server's nodeset, drops the named server nodes into the first list and runs its consistency check; then the controller's compile of the client: the results and messages")]
+        private static object CompileClient(Host host, string[] args)
+        {
+            PrepareBlocks();
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            var lists = new System.Collections.Generic.List<CoreObject>();
+            foreach (string kind in args.Skip(1).TakeWhile(a => a != "check"))
+            {
+                lists.Add((CoreObject)Execute(host, "AddNewClient" + kind + "List", client).ReturnValue);
+            }
+            string nodeSet = args.FirstOrDefault(a => a.EndsWith(".xml", StringComparison.OrdinalIgnoreCase));
+            string check = args.Contains("check") && lists.Count > 0 ? CheckClient(host, client, lists[0], nodeSet, args.SkipWhile(a => a != nodeSet).Skip(1).ToList()) + Environment.NewLine : string.Empty;
+            return check + CompileClients(host, client);
+        }
+
+        /// <summary>
+        /// As the client editor does: the client's data is opened and the list selected; given a nodeset, the server's nodes are
+        /// imported and the named ones dropped into the list; then the editor's consistency check of the list runs.
+        /// </summary>
+        private static string CheckClient(Host host, CoreObject client, CoreObject list, string nodeSet, System.Collections.Generic.List<string> nodeNames)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
+            ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
+            Type factoryType = part.GetType(Services + "IListNodeFactoryService", true);
+            factoryType.GetMethod("SetConfigurationId").Invoke(OpcUaService(host).GetService(factoryType), new object[] { client.Id.ToString() });
+            // the selected list: its node in the editor's tree
+            Type handlerService = part.GetType(Services + "IClientInterfaceListHandlerService", true);
+            object listHandler = handlerService.GetMethod("GetClientInterfaceListHandler").Invoke(OpcUaService(host).GetService(handlerService), new object[] { list.Id.ToString() });
+            string listKind = (list.GetAttribute("Subtype") as string).Substring("OpcUa.Client".Length);
+            object treeNode = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes." + listKind, true), Any, null, new object[] { list.Name, client.Id.ToString(), null }, null);
+            treeNode.GetType().GetProperty("CorrespondingConfigurationObjectId").SetValue(treeNode, Property(listHandler, "Id"));
+            treeNode.GetType().GetProperty("CoreObjectId").SetValue(treeNode, list.Id.ToString());
+            Type selection = part.GetType(Services + "INodeSelectionProviderService", true);
+            selection.GetMethod("SetSelection").Invoke(OpcUaService(host).GetService(selection), new[] { treeNode });
+            if (nodeSet != null)
+            {
+                // the server's nodes the client offers; the named ones are dropped into the selected list
+                object importer = ListNodeService(host, "IServerInterfaceService", client);
+                object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
+                var roots = (IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import);
+                var dropped = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode", true)));
+                foreach (object node in (roots ?? new object[0]).Cast<object>().SelectMany(r => new[] { r }.Concat(((IEnumerable)Property(r, "Children") ?? new object[0]).Cast<object>())))
+                {
+                    if (nodeNames.Contains(Property(node, "NodeName") as string))
+                    {
+                        dropped.Add(node);
+                    }
+                }
+                // the editor keeps the server's nodeset as the client's node database
+                Type database = part.GetType(Services + "INodeDatabaseService", true);
+                object first = (roots ?? new object[0]).Cast<object>().FirstOrDefault();
+                if (first != null)
+                {
+                    database.GetMethod("Add").Invoke(OpcUaService(host).GetService(database), new[] { client.Id.ToString(), Property(first, "UaNodeSet") });
+                }
+                Type listNodes = part.GetType(Services + "IListNodeService", true);
+                listNodes.GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(ListNodeService(host, "IListNodeService", client), new object[] { dropped, -1, null });
+            }
+            int before = FeedbackService.AllMessages.Count;
+            Type check = part.GetType(Services + "IClientConsistencyCheckService", true);
+            check.GetMethod("ExecuteConsistencyCheck").Invoke(OpcUaService(host).GetService(check), new object[] { client.Id.ToString(), null });
+            return list.Name + " holds " + string.Join(", ", ((IEnumerable)listHandler.GetType().GetMethod("GetListNodes").Invoke(listHandler, null)).Cast<object>().Select(n => Property(n, "NodeName") + " (" + Property(n, "NodeType") + ")")) +
+                Environment.NewLine + "check " + list.Name + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before));
+        }
+
+        /// <summary>One compile run of the part's client compile over the interface, as the host's compile hands it on; the result and the messages it logged.</summary>
+        private static string CompileClients(Host host, CoreObject client)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            var request = (Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileRequest)Activator.CreateInstance(
+                part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.ClientCompileRequest", true), host.WorkingContext, OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)));
+            ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { client.GetTarget() }, new NameObjectCollection());
+            int before = FeedbackService.AllMessages.Count;
+            request.Init(compile, new CompileMessages(host.FeedbackService), null, new CompileObjects(client), null);
+            var result = request.Compile();
+            var lines = new System.Collections.Generic.List<string> { "compile " + result + ": " + string.Join("; ", FeedbackService.AllMessages.Skip(before)) };
+            // the start values the compile wrote into the client's data blocks
+            foreach (CoreObject block in ((CoreObject)client.GetTarget()).Descendants().Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()))
+            {
+                lines.Add(block.Name + ": " + string.Join(", ", block.Descendants().Where(m => m.IsTypeOf("Member") && !string.IsNullOrEmpty(m.GetAttribute("StartValue") as string))
+                    .Select(m => MemberPath(block, m) + " = " + m.GetAttribute("StartValue"))));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The names from the block's first level down to the member.</summary>
+        private static string MemberPath(CoreObject block, CoreObject member)
+        {
+            var names = new System.Collections.Generic.List<string>();
+            for (CoreObject current = member; current != null && current != block; current = current.Parent)
+            {
+                names.Insert(0, current.Name);
+            }
+            return string.Join(".", names);
+        }
+
+        /// <summary>The objects a compile run is given.</summary>
+        private sealed class CompileObjects : Siemens.Automation.DomainServices.ICompileData
+        {
+            public CompileObjects(CoreObject compiled)
+            {
+                ObjectsToCompile = new System.Collections.Generic.List<ICoreObject> { compiled };
+                CompileBase = compiled.GetTarget();
+            }
+
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToCompile { get; }
+
+            public ICoreObject CompileBase { get; }
+        }
+
+        /// <summary>Where a compile run logs: the feedback service's context, one cell per object.</summary>
+        private sealed class CompileMessages : Siemens.Automation.ObjectFrame.IMessagePathFactory
+        {
+            public CompileMessages(IFeedbackService feedback)
+            {
+                FeedbackContext = feedback.DefaultContext;
+            }
+
+            public dynamic DisplayStrategy { get; set; } = Siemens.Automation.CommonServices.DisplayStrategy.TextMessage;
+
+            public dynamic FeedbackContext { get; set; }
+
+            public dynamic GetMessageCell(params object[] args) => ((IFeedbackContext)FeedbackContext).Log("Welrator.OpcUa.Feedback", "Compile " + (args.FirstOrDefault() as CoreObject)?.Name, DisplayStrategy);
+        }
+
+        [Job("O14", "<client folder> <call> <instruction> [Read|Write|Method]   create a client interface (with a list of the kind), then fill the operands of an OPC UA client instruction call (Connect, ReadList, WriteList, MethodCall, ...) for it: the call's operands")]
+        private static object InstructionOperands(Host host, string[] args)
+        {
+            PrepareBlocks();
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            CoreObject list = args.Length > 3 ? (CoreObject)Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
+            CoreObject call = host.Object(args[1]);
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            // the instruction's property page: the host's page support of the call, seen through the part's adapter by the instruction's data handler
+            var pageSupport = new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, null, null, host.WorkingContext);
+            object adapter = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.LanguageEditorSupport.PropertyPageSupportAdapter", true), Any, null, new object[] { pageSupport }, null);
+            object handler = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.Ua" + args[2] + "DataHandler", true), Any, null, new[] { adapter }, null);
+            Type navigationType = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService", true);
+            object element = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataElements.ConfigurationDataElement", true), Any, null,
+                new[] { OpcUaService(host).GetService(navigationType), client.Name, client.Id.ToString() }, null);
+            Type handlerInterface = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IPropertyPageSupportDataHandler", true);
+            handlerInterface.GetMethod("SetSelectedClientInterface").Invoke(handler, new[] { element });
+            handlerInterface.GetMethod("UpdateInstructionOperands").Invoke(handler, null);
+            Type listInterface = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.INodeListPropertyPageSupportDataHandler", true);
+            if (list != null && listInterface.IsInstanceOfType(handler))
+            {
+                listInterface.GetMethod("SetInstructionOperandsForSelectedNodeList").Invoke(handler, new object[] { list.Name, list.GetAttribute("Subtype") });
+            }
+            return string.Join(Environment.NewLine, call.Attributes.Select(a => a.Key + " = " + a.Value));
+        }
+
+        /// <summary>As the client editor does on a change of a list: the list is saved (command SaveClientInterfaceList) into its object.</summary>
+        private static System.Collections.Generic.IEnumerable<string> SaveLists(Host host, CoreObject client)
+        {
+            System.Reflection.Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            object dataHandler = ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)OpcUaService(host).GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
+            Type handlerService = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Services.IClientInterfaceListHandlerService", true);
+            System.Reflection.MethodInfo setNodes = part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IClientConfigurationDataHandler", true).GetMethod("SetNodes");
+            foreach (CoreObject list in client.Children.SelectMany(c => c.Children).ToList())
+            {
+                object listHandler = handlerService.GetMethod("GetClientInterfaceListHandler").Invoke(OpcUaService(host).GetService(handlerService), new object[] { list.Id.ToString() });
+                setNodes.Invoke(dataHandler, new[] { listHandler, null, null });
+                yield return "saved " + list.Name + ": " + ((list.GetAttribute("ClientInterfaceList") as CoreBlob)?.Length ?? 0) + " bytes";
+            }
+        }
+
         /// <summary>Imports a nodeset file into a server interface, as O15 does; the result's return code, or null.</summary>
         private static string ImportNodeSet(Host host, CoreObject serverInterface, string nodeSetFile)
         {
@@ -384,5 +616,5 @@ namespace HostRunner.Jobs
         {
             return (nodes ?? Enumerable.Empty<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).SelectMany(n => new[] { n }.Concat(Flatten(n.Children)));
         }
-    }
+}
 }

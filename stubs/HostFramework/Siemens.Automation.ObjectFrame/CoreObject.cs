@@ -11,7 +11,7 @@ namespace Siemens.Automation.ObjectFrame
     /// children and a parent. An attribute set asked for by interface is served by <see cref="AttributeSetProxy"/>,
     /// which reads and writes the attributes by property name.
     /// </summary>
-    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Automation.FrameApplication.ViewManager.IWorkingContextProvider, Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents
+    public class CoreObject : ICoreObject, IServiceProvider, Siemens.Automation.Basics.Browsing.IBrowsable, ICoreAttributes, Siemens.Automation.FrameApplication.ViewManager.IWorkingContextProvider, Siemens.Automation.DomainServices.Interfaces.Xml.Ddt.IBusinessLogicConnector, Siemens.Welrator.HwConfiguration.Connections.Block.Base.ICoreObjectEvents, IGenericAttributeSet
     {
 
         private readonly Dictionary<RelationId, List<ICoreObject>> m_Relations = new Dictionary<RelationId, List<ICoreObject>>();
@@ -54,7 +54,11 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return Name;
             }
-            return Attributes.TryGetValue(name, out object value) ? value : null;
+            if (Attributes.TryGetValue(name, out object value))
+            {
+                return value;
+            }
+            return string.Equals(name, "ModifiedTime", StringComparison.OrdinalIgnoreCase) ? (object)m_ModifiedTime : null;
         }
 
         public void SetAttribute(string name, object value)
@@ -66,6 +70,7 @@ namespace Siemens.Automation.ObjectFrame
             }
             object previous = GetAttribute(name);
             Attributes[name] = value;
+            m_ModifiedTime = DateTime.UtcNow;
             Siemens.Automation.CommonServices.UndoManager.Record(() => SetAttribute(name, previous), () => SetAttribute(name, value));
             Project?.Notifications.Notify(Notification.NotificationType.Write, Notification.ModelChangeTypes.Attribute, this, name);
         }
@@ -151,7 +156,7 @@ namespace Siemens.Automation.ObjectFrame
         [ThreadStatic]
         private static bool s_AssigningIds;
 
-        public Guid Guid { get; } = Guid.NewGuid();
+        public Guid Guid { get; set; } = Guid.NewGuid();
 
         public IObjectTypeInfo GetObjectType() => new ObjectTypeInfo(TypeName);
 
@@ -245,11 +250,19 @@ namespace Siemens.Automation.ObjectFrame
 
         public dynamic IsInternal { get; set; }
 
-        /// <summary>The object's author: its attribute Author, empty without it.</summary>
-        public dynamic Author { get => GetAttribute("Author") ?? string.Empty; set => SetAttribute("Author", value); }
+        /// <summary>The attribute Author; empty when the object has none.</summary>
+        public dynamic Author { get { return GetAttribute("Author") ?? string.Empty; } set { SetAttribute("Author", value); } }
 
-        /// <summary>The object's comment: a text attribute, empty until a text is set.</summary>
-        public dynamic Comment { get; set; } = new CoreTextAttribute();
+        /// <summary>The attribute Comment as a text attribute (a plain text given in the project file becomes its default text).</summary>
+        public dynamic Comment
+        {
+            get
+            {
+                object comment = GetAttribute("Comment");
+                return comment as CoreTextAttribute ?? new CoreTextAttribute { DefaultText = comment as string ?? string.Empty };
+            }
+            set { SetAttribute("Comment", value); }
+        }
 
         public dynamic IsUndeletable { get; set; }
 
@@ -375,7 +388,7 @@ namespace Siemens.Automation.ObjectFrame
             return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1);
         }
 
-        public bool IsTypeOf(Type type) => type != null && IsTypeOf(type.FullName);
+        public bool IsTypeOf(Type type) => type != null && (IsTypeOf(type.FullName) || new ObjectTypeInfo(TypeName).IsDerivedFrom(type));
 
         public ICoreObject GetLinkedObject(string relationName, object flags = null) => GetLinkedObjects(relationName).FirstOrDefault();
 
@@ -391,7 +404,7 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>The interface of a block: an attribute set over the block's attributes.</summary>
         public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface GetBlockInterface() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IBlockInterface>();
 
-        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAttributeSet<Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView>();
+        public Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView CreateMemberDataView() => GetAddedService(typeof(Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView)) as Siemens.Welrator.PlcLanguages.Public.BlockInterface.IMemberDataView ?? new Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockMemberView(this);
 
         /// <summary>Takes the object out of its parent and marks it deleted; it keeps the context it lay in.</summary>
         public void Delete()
@@ -417,10 +430,11 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject GetLinkedObject(RelationId relationId) => GetLinkedObjects(relationId).FirstOrDefault();
 
-        /// <summary>A relation by name: the first linked object whose type name is the relation's name.</summary>
+        /// <summary>A relation by name: the first linked object whose type name is the relation's name, else the first object of the named relation.</summary>
         public ICoreObject GetLinkedObject(string relationName, GetLinkedObjectsFlags flags)
         {
-            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase));
+            return m_Relations.Values.SelectMany(t => t).FirstOrDefault(o => string.Equals(o.TypeName, relationName, StringComparison.OrdinalIgnoreCase))
+                ?? GetLinkedObjects(relationName).FirstOrDefault();
         }
 
         public ICoreObjectCollection TryGetLinkedObjects(RelationId relationId, GetLinkedObjectsFlags flags) => GetLinkedObjects(relationId);
@@ -439,5 +453,29 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The service the object was given for the type (see AddService); null when it was given none.</summary>
         public object GetAddedService(Type serviceType) => m_Services.TryGetValue(serviceType, out object service) ? service : null;
+
+        /// <summary>When the object was made or an attribute of it was last set (its attribute ModifiedTime).</summary>
+        private DateTime m_ModifiedTime = DateTime.UtcNow;
+
+        dynamic IGenericAttributeSet.SetAttribute(params object[] args)
+        {
+            SetAttribute(Convert.ToString(args[0]), args[1]);
+            return null;
+        }
+
+        dynamic IGenericAttributeSet.GetAttribute(params object[] args) => GetAttribute(Convert.ToString(args[0]));
+
+        dynamic IGenericAttributeSet.GetAttribute(object p0) => GetAttribute(Convert.ToString(p0));
+
+        void IGenericAttributeSet.SetAttribute(object p0, object p1) => SetAttribute(Convert.ToString(p0), p1);
+
+        /// <summary>Removes the links of the relation (all, or the one to the given target).</summary>
+        public void Unlink(RelationId relationId, ICoreObject target = null)
+        {
+            if (m_Relations.TryGetValue(relationId, out List<ICoreObject> targets))
+            {
+                targets.RemoveAll(t => target == null || t == target);
+            }
+        }
     }
 }

@@ -127,10 +127,18 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 m_Facade = facade;
             }
 
+            /// <summary>
+            /// "GetAllNodesStatic" gives the nodes (objects of type Node) below a hardware object; "GetControllerTargetsForCompileExt"
+            /// the controller targets a compile of the object runs on (the object itself, the one above it, else those in it);
+            /// other queries find nothing.
+            /// </summary>
             public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query)
             {
                 var found = new List<ICoreObject>();
-                // the controller targets a compile of the object runs on: the object itself, the one above it, else those in it
+                if (query == "GetAllNodesStatic" && coreObject is CoreObject hardware)
+                {
+                    found.AddRange(hardware.Descendants().Skip(1).Where(o => !o.IsDeleted && o.IsTypeOf("Node")));
+                }
                 if (query == "GetControllerTargetsForCompileExt" && coreObject is CoreObject core)
                 {
                     var target = (CoreObject)core.GetTarget();
