@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
             if(serviceType == null)
                 return null;
             // the list-node service of the configuration the editor works on (set last on the list-node factory): not kept
-            if(serviceType == typeof(IListNodeService))
+            if(serviceType == typeof(IListNodeService) || serviceType == typeof(IServerInterfaceListNodeService))
                 return (GetService(typeof(IListNodeFactoryService)) as IServiceProvider)?.GetService(serviceType);
             object service;
             if(m_ServiceMap.TryGetValue(serviceType, out service))

@@ -301,5 +301,16 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "ns=1;i=2=Missing_Tag");
             Assert.Equal("checked 1 mapped nodes: ns=1;i=2 -> Missing_Tag (fault)", result);
         }
+
+        [Fact]
+        public void O5_AMappingIntoARenamedDataBlockFollowsItsNewName()
+        {
+            const string project = "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+                "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+                "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+                "</object></object><object type='DataBlock' name='DB'/></object></project>";
+            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
+            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
+        }
 }
 }

@@ -91,7 +91,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
     {
       var listNodeService = m_OpcUaService?.ServiceFactory?.GetService<IServerInterfaceListNodeService>();
       var listHandler = listNodeService?.TryFindSimaticList(configurationObjectId ?? m_ConfigurationObjectId);
-      return Flatten(listHandler?.GetListNodes().OfType<UaDataNode>() ?? Enumerable.Empty<UaDataNode>()).ToList();
+      return Flatten(listHandler?.GetListNodes().OfType<UaDataNode>() ?? Enumerable.Empty<UaDataNode>()).Where(n => !string.IsNullOrEmpty(n.LocalData)).ToList();
     }
 
     private static IEnumerable<UaDataNode> Flatten(IEnumerable<UaDataNode> nodes)

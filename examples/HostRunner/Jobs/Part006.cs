@@ -596,16 +596,7 @@ namespace HostRunner.Jobs
             var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
             var factory = service.ServiceFactory;
             string id = serverInterface.Id.ToString();
-            // the interface editor's list of the interface's nodes; dropping PLC data on a node maps the node to it
-            var listNodeService = (Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService)new Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ServerInterfaceListNodeService(id, (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)service);
-            var handler = listNodeService.TryFindSimaticList(id);
-            var listNodes = Flatten(handler?.GetListNodes().OfType<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).ToList();
-            foreach (string mapping in args.Skip(2))
-            {
-                int split = mapping.IndexOf('=', mapping.IndexOf('=', mapping.IndexOf(';')) + 1);
-                var node = listNodes.FirstOrDefault(n => n.NodeId == mapping.Substring(0, split)) ?? throw new ArgumentException("The interface holds no node " + mapping.Substring(0, split) + " (" + string.Join(", ", listNodes.Select(n => n.NodeId)) + ")");
-                node.SetPropertyValue("LocalData", mapping.Substring(split + 1));
-            }
+            MapNodes(service, id, args.Skip(2));
             var check = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceConsistencyCheckService>();
             var nodes = check.ExecuteConsistencyCheck(id);
             check.ServerLogFeedback(id, nodes.Values.ToList());
@@ -615,6 +606,54 @@ namespace HostRunner.Jobs
         private static System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> Flatten(System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> nodes)
         {
             return (nodes ?? Enumerable.Empty<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).SelectMany(n => new[] { n }.Concat(Flatten(n.Children)));
+        }
+
+        /// <summary>
+        /// Maps nodes of a server interface to PLC data (each "node id=PLC data") in the interface editor's list of the
+        /// interface's nodes, as dropping PLC data on a node does; gives the mapped nodes.
+        /// </summary>
+        private static System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> MapNodes(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService service, string id, System.Collections.Generic.IEnumerable<string> mappings)
+        {
+            // the interface editor works on the interface: its list-node services are those of the interface
+            service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().SetConfigurationId(id);
+            var listNodeService = service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService>();
+            var handler = listNodeService.TryFindSimaticList(id);
+            var listNodes = Flatten(handler?.GetListNodes().OfType<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).ToList();
+            var mapped = new System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>();
+            foreach (string mapping in mappings)
+            {
+                int split = mapping.IndexOf('=', mapping.IndexOf('=', mapping.IndexOf(';')) + 1);
+                var node = listNodes.FirstOrDefault(n => n.NodeId == mapping.Substring(0, split)) ?? throw new ArgumentException("The interface holds no node " + mapping.Substring(0, split) + " (" + string.Join(", ", listNodes.Select(n => n.NodeId)) + ")");
+                node.SetPropertyValue("LocalData", mapping.Substring(split + 1));
+                mapped.Add(node);
+            }
+            return mapped;
+        }
+
+        [Job("O5", "<server interface> <nodeset.xml> <data block> <new name> <node id>=<PLC data> ...   map nodes to PLC data, rename the data block: the mappings follow the new name")]
+        private static object RenameMappedDataBlock(Host host, string[] args)
+        {
+            CoreObject serverInterface = host.Object(args[0]);
+            if (ImportNodeSet(host, serverInterface, args[1]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            string id = serverInterface.Id.ToString();
+            var mapped = MapNodes(service, id, args.Skip(4));
+            CoreObject dataBlock = host.Object(args[2]);
+            string oldName = dataBlock.Name;
+            dataBlock.SetName(args[3]);
+            // the rename of a block reaches the interface through its adapter, which issues the part's command
+            var factory = service.ServiceFactory;
+            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.Adapter.ServerConfigurationObjectAdapter(
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService>(),
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
+            host.WorkingContext.DlcManager.Load(CommonCommandTarget);
+            adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
+            return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
         }
 }
 }
