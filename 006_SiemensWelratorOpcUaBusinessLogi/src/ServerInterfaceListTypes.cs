@@ -27,11 +27,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             None = 0,
             Interface,
             SimaticNodeList,
-            SimaticElementList,
-            Simatic = SimaticNodeList,
-            CompanionSpecification = Interface,
-            WELRATOR_LOCAL = SimaticNodeList,
-            COMMON_LOCAL = Interface
+            SimaticElementList
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
             if(serviceType == null)
                 return null;
             // the list-node service of the configuration the editor works on (set last on the list-node factory): not kept
-            if(serviceType == typeof(IListNodeService))
+            if(serviceType == typeof(IListNodeService) || serviceType == typeof(IServerInterfaceListNodeService))
                 return (GetService(typeof(IListNodeFactoryService)) as IServiceProvider)?.GetService(serviceType);
             object service;
             if(m_ServiceMap.TryGetValue(serviceType, out service))
@@ -71,6 +71,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return OpcUaPublicDomainObjectsFactory.Get();
             if(serviceType == typeof(IDataTypeNameResolver))
                 return m_DataTypeNameResolver ?? (m_DataTypeNameResolver = new DataTypeNameResolver());
+            if(serviceType == typeof(Siemens.Automation.ObjectFrame.Extensions.ITagService))
+                return m_DlcManager.Load("Siemens.Automation.DomainServices.TagService") as Siemens.Automation.ObjectFrame.Extensions.ITagService;
             if(serviceType == typeof(IStructureItemParserService))
                 return new StructureItemParserService(this);
             if(serviceType == typeof(IClientInterfaceListHandlerService))

@@ -261,5 +261,56 @@ namespace Welrator.Tests
             Assert.Equal("Read list holds Speed (Int)", result[0]);
             Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
         }
-    }
+
+        private const string CompileProject =
+            "<project><object type='Plc' name='A'><attribute name='OpcUaFeatures' value='4'/>" +
+            "<attribute name='MaxModelSizeDetermination' value='64'/><attribute name='OpcUaMaxMappingSizeDetermination' value='64'/>" +
+            "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.ServerConfiguration'/>" +
+            "<attribute name='Author' value='W'/><attribute name='IncludeForDownload' value='true'/></object>" +
+            "</object></object></object></project>";
+
+        [Fact]
+        public void O7_CompilingAControllerStoresTheEncodedRecordsOnItsServerInterface()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O7", "A", "S", File("machine.xml", NodeSet));
+            Assert.Matches("^compile NoErrors: S RID 0x89460020, AS record [1-9][0-9]* bytes, data mapping [0-9]+ bytes, ES record [1-9][0-9]* bytes$", result);
+        }
+
+        [Fact]
+        public void O9_TheDownloadPutsTheCompiledInterfaceWithItsFilesOnTheDevice()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O9", "A", "S", File("machine.xml", NodeSet));
+            string n = Environment.NewLine;
+            Assert.EndsWith("download Ok: the device holds " + n + "  AddOnConfiguration (RID 0x16)" + n + "    OpcUaAddOn (RID 0x85)" + n +
+                            "      S (RID 0x89460020)" + n + "        S_ASMBinary (RID 0x89460021)" + n + "        S_DataMapping (RID 0x89460022)" + n +
+                            "        S_ESData (RID 0x89460023)", result);
+        }
+
+        [Fact]
+        public void O10_TheUploadRecreatesTheServerInterfaceFromTheDevice()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));
+            Assert.EndsWith("upload Ok: A/UA/Servers/S (new) (OpcUa.ServerConfiguration, author W, nodeset of " + NodeSet.Length + " bytes)", result);
+        }
+
+        [Fact]
+        public void O6_ANodeMappedToPlcDataTheControllerLacksIsAFault()
+        {
+            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "ns=1;i=2=Missing_Tag");
+            Assert.Equal("checked 1 mapped nodes: ns=1;i=2 -> Missing_Tag (fault)", result);
+        }
+
+        [Fact]
+        public void O5_AMappingIntoARenamedDataBlockFollowsItsNewName()
+        {
+            const string project = "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+                "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+                "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+                "</object></object><object type='DataBlock' name='DB'/></object></project>";
+            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
+            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
+        }
+}
 }

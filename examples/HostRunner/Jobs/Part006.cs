@@ -482,5 +482,178 @@ namespace HostRunner.Jobs
                 yield return "saved " + list.Name + ": " + ((list.GetAttribute("ClientInterfaceList") as CoreBlob)?.Length ?? 0) + " bytes";
             }
         }
-    }
+
+        /// <summary>Imports a nodeset file into a server interface, as O15 does; the result's return code, or null.</summary>
+        private static string ImportNodeSet(Host host, CoreObject serverInterface, string nodeSetFile)
+        {
+            var import = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSetFile) };
+            CommandResult imported = Execute(host, "ImportServerInterfaceFile", serverInterface, import);
+            return imported.ReturnCode == CommandReturnCodes.Ok ? null : "import " + Describe(imported);
+        }
+
+        [Job("O7", "<controller> [<server interface> <nodeset.xml>] [rebuild]   compile the server interfaces of a controller (a nodeset file is imported into the interface first)")]
+        private static object CompileServerInterfaces(Host host, string[] args)
+        {
+            CoreObject controller = host.Object(args[0]);
+            if (args.Length > 2 && ImportNodeSet(host, host.Object(args[1]), args[2]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var interfaces = controller.Descendants().Where(d => d.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData")).Cast<ICoreObject>().ToList();
+            // the host's compile of the controller hands the server interfaces to the part's compile request
+            var request = new Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.ServerCompileRequest(host.WorkingContext, service);
+            ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { controller }, new NameObjectCollection());
+            var messages = new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Compile"));
+            request.Init(compile, messages, null, new CompileData(controller, interfaces), new CompileData(args.Last() == "rebuild"));
+            var result = request.Compile();
+            return "compile " + result + ": " + string.Join(", ", interfaces.Cast<CoreObject>().Select(i => i.Name + " " + DescribeCompiled(i)));
+        }
+
+        /// <summary>The compiled record a compile stored on a server interface.</summary>
+        private static string DescribeCompiled(CoreObject serverInterface)
+        {
+            if (!(serverInterface.GetAttribute("CompiledInterfaceBlob") is CoreBlob blob))
+            {
+                return "not compiled";
+            }
+            using (var stream = blob.GetStream(BlobMode.Standard, System.IO.FileAccess.Read))
+            {
+                var compiled = Siemens.Welrator.OpcUa.BusinessLogic.Services.CompiledServerInterface.ToObject(stream);
+                return "RID 0x" + compiled.RID.ToString("X8") + ", AS record " + (compiled.ASMBinary?.Length ?? 0) + " bytes, data mapping " +
+                    (compiled.DataMapping?.Length ?? 0) + " bytes, ES record " + (compiled.ESData?.Length ?? 0) + " bytes";
+            }
+        }
+
+        /// <summary>The host's data of one compile run.</summary>
+        private sealed class CompileData : Siemens.Automation.DomainServices.ICompileData, Siemens.Automation.DomainServices.ICompileCommonData
+        {
+            public CompileData(ICoreObject compileBase, System.Collections.Generic.IList<ICoreObject> objectsToCompile)
+            {
+                CompileBase = compileBase;
+                ObjectsToCompile = objectsToCompile;
+            }
+
+            public CompileData(bool rebuildAll)
+            {
+                RebuildAll = rebuildAll;
+            }
+
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToCompile { get; }
+
+            public ICoreObject CompileBase { get; }
+
+            public bool RebuildAll { get; }
+        }
+
+        [Job("O9", "<controller> [<server interface> <nodeset.xml>]   compile the server interfaces of a controller, then download them to its device; shows what the device holds")]
+        private static object DownloadServerInterfaces(Host host, string[] args)
+        {
+            string compiled = (string)CompileServerInterfaces(host, args);
+            CoreObject controller = host.Object(args[0]);
+            var download = (Siemens.Automation.DomainServices.IDownload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.ServerInterfaceDownload");
+            var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
+            ICommand command = host.CommandProcessor.CreateCommand("Download", new ArrayList { controller }, new NameObjectCollection());
+            download.Init(1, command, new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Download")), null, connection, null, null, null);
+            bool loaded = download.PreDeviceDownload(1) && download.Download(1) && download.PostDeviceDownload(1);
+            download.Dispose();
+            return compiled + Environment.NewLine + "download " + (loaded ? "Ok" : "failed") + ": the device holds " + DescribeDevice(connection.ClientSession.Device, string.Empty);
+        }
+
+        /// <summary>The objects of a device's object model, by name, with the number of their variables.</summary>
+        private static string DescribeDevice(Siemens.Automation.OMSPlus.Managed.Object parent, string indent)
+        {
+            return string.Concat(parent.Children.Select(c => Environment.NewLine + indent + "  " + (c.Name ?? "?") + " (RID 0x" + c.RID.RID.ToString("X") + ")" + DescribeDevice(c, indent + "  ")));
+        }
+
+        [Job("O10", "<controller> [<server interface> <nodeset.xml>]   compile and download the server interfaces of a controller, then upload them from its device into the project again")]
+        private static object UploadServerInterfaces(Host host, string[] args)
+        {
+            string downloaded = (string)DownloadServerInterfaces(host, args);
+            CoreObject controller = host.Object(args[0]);
+            var before = controller.Descendants().ToList();
+            var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService.UploadService");
+            var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
+            // the host's upload of the whole device names the device among the command's objects
+            var arguments = new NameObjectCollection { ["CommandObjects"] = new System.Collections.Generic.List<ICoreObject> { controller } };
+            ICommand command = host.CommandProcessor.CreateCommand("Upload", new ArrayList { controller }, arguments);
+            upload.Init(1, command, new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Upload")), null, connection, null, null);
+            bool uploaded = upload.Upload(1) && upload.PostUploadAction(1);
+            upload.Dispose();
+            var interfaces = controller.Descendants().Where(d => d.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData")).ToList();
+            return downloaded + Environment.NewLine + "upload " + (uploaded ? "Ok" : "failed") + ": " + string.Join(", ", interfaces.Select(i => CoreProject.PathOf(i) + (before.Contains(i) ? string.Empty : " (new)") +
+                " (" + i.GetAttribute("Subtype") + ", author " + i.GetAttribute("Author") + ", nodeset of " + (((i.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes)"));
+        }
+
+        [Job("O6", "<server interface> [<nodeset.xml> [<node id>=<PLC data> ...]]   consistency check of a server interface whose nodes are mapped to PLC data (a nodeset file and the mappings are stored first)")]
+        private static object CheckServerInterface(Host host, string[] args)
+        {
+            CoreObject serverInterface = host.Object(args[0]);
+            if (args.Length > 1 && ImportNodeSet(host, serverInterface, args[1]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var factory = service.ServiceFactory;
+            string id = serverInterface.Id.ToString();
+            MapNodes(service, id, args.Skip(2));
+            var check = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceConsistencyCheckService>();
+            var nodes = check.ExecuteConsistencyCheck(id);
+            check.ServerLogFeedback(id, nodes.Values.ToList());
+            return "checked " + nodes.Count + " mapped nodes: " + string.Join(", ", nodes.Values.Select(n => n.NodeId + " -> " + n.LocalData + (n.HasConsistencyCheckWarningOrError ? " (fault)" : " (ok)")));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> Flatten(System.Collections.Generic.IEnumerable<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> nodes)
+        {
+            return (nodes ?? Enumerable.Empty<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).SelectMany(n => new[] { n }.Concat(Flatten(n.Children)));
+        }
+
+        /// <summary>
+        /// Maps nodes of a server interface to PLC data (each "node id=PLC data") in the interface editor's list of the
+        /// interface's nodes, as dropping PLC data on a node does; gives the mapped nodes.
+        /// </summary>
+        private static System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode> MapNodes(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService service, string id, System.Collections.Generic.IEnumerable<string> mappings)
+        {
+            // the interface editor works on the interface: its list-node services are those of the interface
+            service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().SetConfigurationId(id);
+            var listNodeService = service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService>();
+            var handler = listNodeService.TryFindSimaticList(id);
+            var listNodes = Flatten(handler?.GetListNodes().OfType<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>()).ToList();
+            var mapped = new System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode>();
+            foreach (string mapping in mappings)
+            {
+                int split = mapping.IndexOf('=', mapping.IndexOf('=', mapping.IndexOf(';')) + 1);
+                var node = listNodes.FirstOrDefault(n => n.NodeId == mapping.Substring(0, split)) ?? throw new ArgumentException("The interface holds no node " + mapping.Substring(0, split) + " (" + string.Join(", ", listNodes.Select(n => n.NodeId)) + ")");
+                node.SetPropertyValue("LocalData", mapping.Substring(split + 1));
+                mapped.Add(node);
+            }
+            return mapped;
+        }
+
+        [Job("O5", "<server interface> <nodeset.xml> <data block> <new name> <node id>=<PLC data> ...   map nodes to PLC data, rename the data block: the mappings follow the new name")]
+        private static object RenameMappedDataBlock(Host host, string[] args)
+        {
+            CoreObject serverInterface = host.Object(args[0]);
+            if (ImportNodeSet(host, serverInterface, args[1]) is string failed)
+            {
+                return failed;
+            }
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            string id = serverInterface.Id.ToString();
+            var mapped = MapNodes(service, id, args.Skip(4));
+            CoreObject dataBlock = host.Object(args[2]);
+            string oldName = dataBlock.Name;
+            dataBlock.SetName(args[3]);
+            // the rename of a block reaches the interface through its adapter, which issues the part's command
+            var factory = service.ServiceFactory;
+            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.Adapter.ServerConfigurationObjectAdapter(
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService>(),
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
+            host.WorkingContext.DlcManager.Load(CommonCommandTarget);
+            adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
+            return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
+        }
+}
 }

@@ -9,46 +9,31 @@ using Siemens.Automation.ObjectFrame.Extensions;
 
 namespace Siemens.Automation.DomainServices
 {
-    /// <summary>The tag service of the project: the tags of a controller and the tag behind a core object.</summary>
+    /// <summary>
+    /// The tag service of the PLC languages: the tags of a controller are the objects of type "Tag" in
+    /// its tag tables (with their attributes DataTypeName and LogicalAddress).
+    /// </summary>
     public class TagService : IDlc, IServiceProvider, ITagService
     {
         public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
 
-        public bool IsDefaultTagTable(ICoreObject tagTable) => (tagTable as CoreObject)?.Name == "Default tag table";
-
-        /// <summary>All tags below the controller (the tag type is not told apart).</summary>
         public IList FindControllerTargetTags(ICoreObject controllerTarget, object tagType)
         {
-            var tags = new List<CoreObject>();
-            Collect(controllerTarget as CoreObject, tags);
-            return tags;
+            return Tags(controllerTarget).ToList();
         }
 
-        public dynamic FindControllerTargetTags(params object[] args) => FindControllerTargetTags(args.Length > 0 ? args[0] as ICoreObject : null, args.Length > 1 ? args[1] : null);
+        public dynamic FindControllerTargetTags(params object[] args) => FindControllerTargetTags(args.OfType<ICoreObject>().FirstOrDefault(), null);
 
-        /// <summary>The tags below the controller with the given name.</summary>
+        /// <summary>The tags of the controller (the second argument) that have the name (the first).</summary>
         public IList FindControllerTargetTagsByName(object p0, object p1)
         {
-            return FindControllerTargetTags(p0 as ICoreObject, null).Cast<CoreObject>().Where(t => t.Name == p1 as string).ToList();
+            string name = p0 as string ?? (p0 as IBLTag)?.Name;
+            return Tags(p1 as ICoreObject).Where(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase)).ToList();
         }
+
+        public bool IsDefaultTagTable(ICoreObject tagTable) => tagTable is CoreObject table && table.IsTypeOf("TagTable") && table.Name == "Default tag table";
 
         public IBLTag GetRelatedCoreTag(ICoreObject tag) => tag is CoreObject coreObject ? new Tag(coreObject) : null;
-
-        private static void Collect(CoreObject parent, List<CoreObject> tags)
-        {
-            if (parent == null)
-            {
-                return;
-            }
-            foreach (CoreObject child in parent.Children)
-            {
-                if (child.TypeName == "Tag")
-                {
-                    tags.Add(child);
-                }
-                Collect(child, tags);
-            }
-        }
 
         public bool Attach(IWorkingContext workingContext)
         {
@@ -70,30 +55,49 @@ namespace Siemens.Automation.DomainServices
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        /// <summary>A tag of a tag table, read from the attributes of its core object.</summary>
-        private class Tag : IBLTag
+        private static IEnumerable<Tag> Tags(ICoreObject controllerTarget)
         {
-            private readonly CoreObject m_CoreObject;
+            var target = controllerTarget as CoreObject;
+            return target == null ? Enumerable.Empty<Tag>() : target.Descendants().Where(d => d.IsTypeOf("Tag")).Select(d => new Tag(d));
+        }
 
-            public Tag(CoreObject coreObject)
+        /// <summary>A tag of a tag table, seen through its core object's attributes.</summary>
+        public class Tag : IBLTag
+        {
+            private readonly CoreObject m_Tag;
+
+            public Tag(CoreObject tag)
             {
-                m_CoreObject = coreObject;
+                m_Tag = tag;
             }
 
-            public dynamic DataType { get; set; }
-            public dynamic DataTypeName { get => m_CoreObject.GetAttribute("DataTypeName") as string; set { } }
-            public dynamic HmiReadOnly { get; set; }
-            public dynamic HmiVisible { get; set; } = true;
-            public dynamic IsStructured { get; set; } = false;
-            public dynamic Name { get => m_CoreObject.Name; set { } }
-            public dynamic Parent { get => m_CoreObject.Parent; set { } }
-            public dynamic Value { get; set; }
-            public dynamic LogicalAddress { get => m_CoreObject.GetAttribute("LogicalAddress") as string; set { } }
+            public dynamic DataType { get => m_Tag.GetAttribute("DataTypeName"); set => m_Tag.SetAttribute("DataTypeName", value); }
+
+            public dynamic DataTypeName { get => m_Tag.GetAttribute("DataTypeName"); set => m_Tag.SetAttribute("DataTypeName", value); }
+
+            public dynamic HmiReadOnly { get => m_Tag.GetAttribute("HmiReadOnly"); set => m_Tag.SetAttribute("HmiReadOnly", value); }
+
+            public dynamic HmiVisible { get => m_Tag.GetAttribute("HmiVisible"); set => m_Tag.SetAttribute("HmiVisible", value); }
+
+            public dynamic IsStructured { get => false; set { } }
+
+            public dynamic Name { get => m_Tag.Name; set => m_Tag.Name = value; }
+
+            public dynamic Parent { get => m_Tag.Parent; set { } }
+
+            public dynamic Value { get => m_Tag.GetAttribute("Value"); set => m_Tag.SetAttribute("Value", value); }
+
+            public dynamic LogicalAddress { get => m_Tag.GetAttribute("LogicalAddress"); set => m_Tag.SetAttribute("LogicalAddress", value); }
+
             public string Scope => string.Empty;
+
             public bool IsReadOnly => false;
+
             public bool IsRoot => true;
+
             public bool IsStructureReadOnly => false;
-            public string Comment => m_CoreObject.GetAttribute("Comment") as string ?? string.Empty;
+
+            public string Comment => m_Tag.GetAttribute("Comment") as string ?? string.Empty;
         }
     }
 }

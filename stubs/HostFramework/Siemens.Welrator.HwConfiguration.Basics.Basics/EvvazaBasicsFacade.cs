@@ -179,12 +179,24 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 m_Facade = facade;
             }
 
-            /// <summary>"GetAllNodesStatic" gives the nodes (objects of type Node) below a hardware object; other queries find nothing.</summary>
+            /// <summary>
+            /// "GetAllNodesStatic" gives the nodes (objects of type Node) below a hardware object; "GetControllerTargetsForCompileExt"
+            /// the controller targets a compile of the object runs on (the object itself, the one above it, else those in it);
+            /// other queries find nothing.
+            /// </summary>
             public IEvvazaCoreObjectCollection GetObjects(ICoreObject coreObject, string navigatorName, string query)
             {
-                return new Collection(query == "GetAllNodesStatic" && coreObject is CoreObject core
-                    ? core.Descendants().Skip(1).Where(o => !o.IsDeleted && o.IsTypeOf("Node")).Cast<ICoreObject>()
-                    : new List<ICoreObject>());
+                var found = new List<ICoreObject>();
+                if (query == "GetAllNodesStatic" && coreObject is CoreObject hardware)
+                {
+                    found.AddRange(hardware.Descendants().Skip(1).Where(o => !o.IsDeleted && o.IsTypeOf("Node")));
+                }
+                if (query == "GetControllerTargetsForCompileExt" && coreObject is CoreObject core)
+                {
+                    var target = (CoreObject)core.GetTarget();
+                    found.AddRange(target.IsTypeOf("Plc") ? new[] { target } : core.Descendants().Where(d => d.IsTypeOf("Plc")));
+                }
+                return new Collection(found);
             }
         }
 
@@ -247,7 +259,11 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode, T defaultValue)
             {
                 object value = m_Core.GetAttribute(name);
-                accessCode.IsOkay = value != null;
+                // a caller may pass no access code (default of the type)
+                if (accessCode != null)
+                {
+                    accessCode.IsOkay = value != null;
+                }
                 if (value == null)
                 {
                     return defaultValue;

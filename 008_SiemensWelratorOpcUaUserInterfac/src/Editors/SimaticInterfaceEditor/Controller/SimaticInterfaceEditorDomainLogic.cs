@@ -192,7 +192,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				}
 				else
 				{
-					service?.TryStoreInterfaceListHandler(handler, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.Simatic);
+					service?.TryStoreInterfaceListHandler(handler, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList);
 				}
 			}
 		}
@@ -654,7 +654,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 
 			var guiUpdater = CreateGuiUpdater();
 			var dragDropService = NodeService<IDragDropNodeService>();
-			dragDropService.DragDrop(listDataNodes, startIndex, dragDropTarget, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.Simatic, guiUpdater);
+			dragDropService.DragDrop(listDataNodes, startIndex, dragDropTarget, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList, guiUpdater);
 		}
 
 		private void OnHandleDragDrop(IReadOnlyCollection<ListDataNode> listDataNodes, int startIndex)
@@ -666,7 +666,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 
 			var guiUpdater = CreateGuiUpdater();
 			var dragDropService = NodeService<IDragDropNodeService>();
-			dragDropService.DragDrop(listDataNodes, startIndex, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.CompanionSpecification, guiUpdater);
+			dragDropService.DragDrop(listDataNodes, startIndex, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.Interface, guiUpdater);
 		}
 
 		private void OnHandleDragDrop(IDataNode dragDropTarget, IReadOnlyCollection<UaDataSimaticNode> listDataNodes)

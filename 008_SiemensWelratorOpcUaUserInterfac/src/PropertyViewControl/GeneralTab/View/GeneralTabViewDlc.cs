@@ -320,9 +320,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Vi
             {
                 List<INamespaceObject> objects = new List<INamespaceObject>();
 
-                // Only the "OpcUa.WelratorInterface" subtype reads the WELRATOR_LOCAL list. Every
-                // other subtype, including null, reads COMMON_LOCAL.
-                Types type = m_SubType == "OpcUa.WelratorInterface" ? Types.WELRATOR_LOCAL : Types.COMMON_LOCAL;
+                // Only the "OpcUa.WelratorInterface" subtype reads the SimaticNodeList list. Every
+                // other subtype, including null, reads Interface.
+                Types type = m_SubType == "OpcUa.WelratorInterface" ? Types.SimaticNodeList : Types.Interface;
                 // Only the first interface list and its first list node are used. Any null along
                 // the chain leaves the grid empty.
                 IInterfaceListHandler iListHandler = ServerConfigurationHandler
