@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.ObjectFrame;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OpcUa.Itf.Interfaces.Services;
 
-using System;
 namespace OpcUa.Itf.Interfaces.ClientExtension.CompileExtension
 {
     /// <summary>The answer of a check or generation step: its state and the messages it gives.</summary>

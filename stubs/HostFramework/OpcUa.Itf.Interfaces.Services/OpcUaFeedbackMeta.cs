@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
 namespace OpcUa.Itf.Interfaces.Services
 {
     public class OpcUaFeedbackMeta : OpcUa.Itf.Interfaces.ClientExtension.CompileExtension.IOpcUaFeedbackMeta

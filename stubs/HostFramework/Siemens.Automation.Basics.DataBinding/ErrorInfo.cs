@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
-using System;
 namespace Siemens.Automation.Basics.DataBinding
 {
     public class ErrorInfo : IErrorInfo

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using Siemens.Automation.Basics;
 using System.Collections.Generic;
 
 namespace Siemens.Automation.Basics.DataBinding

@@ -1,8 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
-using System.Collections.Generic;
-using Siemens.Automation.Basics;
 namespace Siemens.Automation.Basics.DataBinding
 {
     public class MlsAdapter : PropertyAdapter<MultiLanguageString>

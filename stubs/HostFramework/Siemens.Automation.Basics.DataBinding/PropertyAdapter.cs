@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
 using System;
 using System.ComponentModel;
 

@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System.Collections.Generic;
-using System;
 namespace Siemens.Automation.Basics
 {
     public class MultilingualText

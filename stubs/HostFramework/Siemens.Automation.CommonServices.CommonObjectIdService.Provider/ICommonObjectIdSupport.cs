@@ -1,10 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics;
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.CommonServices;
-using Siemens.Welrator.OpcUa.Base.Bl.Mapper;
-using System.Collections.Generic;
 using System;
 
 

@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System.Collections.Generic;
 namespace Siemens.Automation.CommonServices.ReleaseManagement
 {
     /// <summary>The packages an object is stamped with.</summary>

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.CommonServices.ReleaseManagement;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.CommonServices.ReleaseManagement;
-using Siemens.Automation.CommonServices;
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using System.Collections;
 using System.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics;
 using System;
 
 namespace Siemens.Automation.CommonServices

@@ -1,10 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Linq;
-using System.IO;
-using Siemens.Welrator.HwConfiguration.Model;
-using Siemens.Automation.OMSPlus.Managed;
-using Siemens.Automation.Basics;
-using System;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.CommonServices;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.ObjectFrame;
 
-using System;
 namespace Siemens.Automation.DomainServices
 {
     /// <summary>A part's share of a download to a device, called by the host's load in this order.</summary>

@@ -1,8 +1,6 @@
 // Part of the stand-in for the host framework.
 using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls;
 using System;
 using System.Windows.Forms;
 

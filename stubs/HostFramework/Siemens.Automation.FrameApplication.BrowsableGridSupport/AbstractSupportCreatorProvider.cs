@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics.Browsing;
-using Siemens.Automation.FrameApplication.BrowsableGridSupport;
 using System;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport

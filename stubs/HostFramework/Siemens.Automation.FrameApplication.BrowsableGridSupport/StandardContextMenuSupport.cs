@@ -1,11 +1,5 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics;
-using Siemens.Automation.CommonServices;
-using Siemens.Automation.FrameApplication.BrowsableGridSupport;
-using Siemens.Automation.FrameApplication;
 using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls;
-using System;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {

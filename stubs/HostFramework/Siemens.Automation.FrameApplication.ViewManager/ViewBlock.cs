@@ -1,8 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
-using System.Collections.Generic;
-using Siemens.Automation.FrameApplication;
 namespace Siemens.Automation.FrameApplication.ViewManager
 {
     public class ViewBlock

@@ -1,8 +1,5 @@
 // Part of the stand-in for the host framework.
 using System;
-using Siemens.Automation.FrameApplication;
-using Siemens.Automation.FrameApplication.WindowManager;
-using System.Linq;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;

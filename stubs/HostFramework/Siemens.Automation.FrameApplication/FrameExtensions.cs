@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
 namespace Siemens.Automation.FrameApplication
 {
     /// <summary>Typed access to the services of a frame.</summary>

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
-using Siemens.Automation.ObjectFrame;
 using System;
 
 namespace Siemens.Automation.ObjectFrame.Events

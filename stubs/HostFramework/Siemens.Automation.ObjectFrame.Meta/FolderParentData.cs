@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Meta;
 namespace Siemens.Automation.ObjectFrame.Meta
 {
     /// <summary>The object type FolderParentData of the model: its name and relations.</summary>

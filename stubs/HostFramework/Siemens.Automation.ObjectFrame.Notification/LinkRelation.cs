@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Automation.ObjectFrame;
 namespace Siemens.Automation.ObjectFrame.Notification
 {
     /// <summary>The relation a changed link belongs to.</summary>

@@ -1,7 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame.Filter;
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 using System.Collections.Generic;

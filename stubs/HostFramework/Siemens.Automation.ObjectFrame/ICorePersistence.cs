@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame.Filter;
-using System.Collections.Generic;
 using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using System;
 

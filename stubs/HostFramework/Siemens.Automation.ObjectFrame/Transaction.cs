@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.ObjectFrame
 {

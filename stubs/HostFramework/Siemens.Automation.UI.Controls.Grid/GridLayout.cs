@@ -1,7 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 

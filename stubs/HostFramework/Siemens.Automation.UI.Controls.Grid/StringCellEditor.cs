@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.UI.Controls.Grid;
-using Siemens.Automation.UI.Controls;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

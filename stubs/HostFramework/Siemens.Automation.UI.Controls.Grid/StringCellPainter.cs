@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {

@@ -1,8 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
-using System.Collections.Generic;
-using System.Drawing.Design;
 namespace Siemens.Automation.UI.Controls
 {
     public class TextBox : System.Windows.Forms.TextBox, System.ComponentModel.ISupportInitialize

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
-using System.Windows.Forms;
 using System;
 using Siemens.Automation.Basics.DataBinding;
 

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
 using System.Drawing;
 
 namespace Siemens.Automation.UI.Theming

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>The outcome of an attribute access; it starts as AccessOK (no error, whichever spelling the parts use).</summary>

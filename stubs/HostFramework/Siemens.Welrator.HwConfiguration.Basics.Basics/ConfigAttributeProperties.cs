@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
-using Siemens.Automation.ObjectFrame;
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 {
     /// <summary>The properties of a configuration attribute.</summary>

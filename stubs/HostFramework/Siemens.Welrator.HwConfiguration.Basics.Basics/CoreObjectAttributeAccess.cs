@@ -1,7 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Welrator.HwConfiguration.Basics.Basics;
-using System.Collections.Generic;
-using System;
 using System.ComponentModel;
 using System.Globalization;
 using Siemens.Automation.ObjectFrame;

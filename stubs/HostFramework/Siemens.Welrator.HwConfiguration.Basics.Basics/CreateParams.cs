@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.HwConfiguration.Basics.Basics

@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService;
-using System;
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     public class DataMappingEntry : IDataMappingEntry

@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using System;
 namespace Siemens.Welrator.Lang.BlockLogic.DOL.Online.Plus.RidService
 {
     /// <summary>The cache of target information (a class here, as the parts read its id from the type).</summary>

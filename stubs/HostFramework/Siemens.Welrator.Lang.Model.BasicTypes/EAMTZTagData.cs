@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 
 namespace Siemens.Welrator.Lang.Model.BasicTypes

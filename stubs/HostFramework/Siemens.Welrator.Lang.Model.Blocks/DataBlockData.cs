@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
     /// <summary>The object type of a data block.</summary>

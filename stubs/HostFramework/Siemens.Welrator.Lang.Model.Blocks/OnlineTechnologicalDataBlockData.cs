@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Automation.ObjectFrame.Meta;
-using Siemens.Automation.ObjectFrame;
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
     /// <summary>The type of a technology object as read from the controller.</summary>

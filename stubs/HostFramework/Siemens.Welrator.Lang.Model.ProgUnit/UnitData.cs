@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Automation.ObjectFrame;
-using Siemens.Automation.ObjectFrame.Meta;
 namespace Siemens.Welrator.Lang.Model.ProgUnit
 {
     /// <summary>The object type UnitData of the model: its name and relations.</summary>

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using Siemens.Welrator.OpcUa.Base.Types;
 
 namespace Siemens.Welrator.OpcUa.Base.Builder

@@ -1,6 +1,5 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.CommonServices.ClipboardService;

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using Siemens.Welrator.OpcUa.Base.Types;
-using System;
 using System.Collections.Generic;
 
 namespace Siemens.Welrator.OpcUa.Base.Types

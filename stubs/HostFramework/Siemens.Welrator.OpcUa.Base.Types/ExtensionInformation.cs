@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 
-using Siemens.Welrator.OpcUa.Base.Types;
-using System;
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class ExtensionInformation : IWelratorExtensionInformation

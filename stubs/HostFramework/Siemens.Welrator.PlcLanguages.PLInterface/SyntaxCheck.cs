@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
 using Siemens.Automation.Basics.DataBinding;
 using System;
 using System.Globalization;

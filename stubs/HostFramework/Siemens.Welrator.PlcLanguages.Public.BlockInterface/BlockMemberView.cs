@@ -1,7 +1,5 @@
 // Part of the stand-in for the host framework.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,6 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
-using System.Collections.Generic;
 using System.Drawing;
 using Siemens.Automation.Basics;
 using Siemens.Automation.ObjectFrame;

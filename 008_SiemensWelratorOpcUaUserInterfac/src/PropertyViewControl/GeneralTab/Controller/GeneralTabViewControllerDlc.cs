@@ -1,7 +1,6 @@
 using System;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
-using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
 using Siemens.Welrator.OpcUa.BusinessLogic.Base;
 
