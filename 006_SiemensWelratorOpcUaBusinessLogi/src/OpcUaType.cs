@@ -26,7 +26,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             Write = 2,
             Method = 4,
             Interface = 8,
-            NoType = None,
             AllServerEndpointGroup = 16,
             CLIENTTABLE = 32,
             Client = 64,

@@ -312,5 +312,38 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
             Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
         }
+
+        /// <summary>The client project with the controller's system types the compile fills (the session's connect info, the node id).</summary>
+        private static string CompileClientProject => ClientProject.Replace("</object></project>",
+            "<object type='DataType' name='OPC_UA_SessionConnectInfo'>" + string.Concat(new[]
+            {
+                "SessionName", "ApplicationName", "SecurityMsgMode", "SecurityPolicy", "ServerUri", "CheckServerCertificate", "TransportProfile",
+                "UserIdentityTokenType", "UserTokenParam1", "UserTokenParam2", "CertificateID", "SessionTimeout", "MonitorConnection",
+            }.Select(m => "<object type='Member' name='" + m + "'/>")) +
+            "<object type='Member' name='LocaleIDs'><attribute name='DataTypeName' value='Array[1..5] of String'/></object></object>" +
+            "<object type='DataType' name='OPC_UA_NodeID'><object type='Member' name='NamespaceIndex'/><object type='Member' name='Identifier'/>" +
+            "<object type='Member' name='IdentifierType'/></object></object></project>");
+
+        [Fact]
+        public void O13_ServerNodesInAReadListCompileIntoTheConfigurationTheListsDataTypeAndTheStorageBlock()
+        {
+            string result = (string)HostFixture.Start(CompileClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed");
+            string[] lines = result.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("compile NoErrors: Compile Client Interface", lines[2]);
+            Assert.Contains("ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
+                            "ReadLists.Read list.Nodes.Nodes[0].Identifier = WSTRING#'2', ReadLists.Read list.Nodes.Nodes[0].IdentifierType = 0", lines[3]);
+            Assert.Equal("data type PLC_1/PLC data types/Client Interface.Read list: Speed Int", lines[5]);
+            Assert.Equal("Client Interface_Data variables: Read list [Variable Client Interface.Read list, NodeStatusList Array[0..0] of DWord, TimeStamps Array[0..0] of LDT]", lines[6]);
+        }
+
+        [Fact]
+        public void O13_ANodeNameTooLongForADataTypeMemberFailsTheCompile()
+        {
+            string name = new string('N', 129);
+            string nodeSet = NodeSet.Replace("<DisplayName>Speed</DisplayName>", "<DisplayName>" + name + "</DisplayName>");
+            string[] lines = ((string)HostFixture.Start(CompileClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", nodeSet), name))
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("compile ERROR: Compile Client Interface; ClientError_DisplayNameExceedsMaxLength (False, Read list)", lines[2]);
+        }
 }
 }

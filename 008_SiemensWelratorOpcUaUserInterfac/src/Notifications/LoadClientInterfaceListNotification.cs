@@ -12,7 +12,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Notifications
     {
         private readonly ViewType m_ViewType;
 
-        public LoadClientInterfaceListNotification(object data, ViewType viewType, Types interfaceType = Types.NoType)
+        public LoadClientInterfaceListNotification(object data, ViewType viewType, Types interfaceType = Types.None)
         {
             Data = data;
             m_ViewType = viewType;

@@ -398,6 +398,7 @@ namespace HostRunner.Jobs
                 lines.Add(block.Name + ": " + string.Join(", ", block.Descendants().Where(m => m.IsTypeOf("Member") && !string.IsNullOrEmpty(m.GetAttribute("StartValue") as string))
                     .Select(m => MemberPath(block, m) + " = " + m.GetAttribute("StartValue"))));
             }
+            lines.AddRange(CompiledTypes(client));
             return string.Join(Environment.NewLine, lines);
         }
 
@@ -654,6 +655,23 @@ namespace HostRunner.Jobs
             host.WorkingContext.DlcManager.Load(CommonCommandTarget);
             adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
             return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
+        }
+
+        /// <summary>
+        /// What the compile of a client made of its lists: the user data types named after the client (with their members
+        /// and types) and the variables of the client's storage data block (the first two levels, with their types).
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<string> CompiledTypes(CoreObject client)
+        {
+            var controller = (CoreObject)client.GetTarget();
+            foreach (CoreObject dataType in controller.Descendants().Where(d => d.IsTypeOf("DataType") && d.Name.StartsWith(client.Name + ".", StringComparison.Ordinal)))
+            {
+                yield return "data type " + CoreProject.PathOf(dataType) + ": " + string.Join(", ", dataType.Children.Select(m => m.Name + " " + m.GetAttribute("DataTypeName")));
+            }
+            foreach (CoreObject block in controller.Descendants().Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("Subtype") as string == "DB.TO.OpcUa.Data" && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()))
+            {
+                yield return block.Name + " variables: " + string.Join(", ", block.Children.Select(m => m.Name + " [" + string.Join(", ", m.Children.Select(v => v.Name + " " + v.GetAttribute("DataTypeName"))) + "]"));
+            }
         }
 }
 }

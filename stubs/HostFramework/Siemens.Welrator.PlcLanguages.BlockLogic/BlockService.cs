@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Siemens.Automation.Basics;
+using Siemens.Automation.Basics.Localization;
 using Siemens.Automation.ObjectFrame;
 using System.Collections.Generic;
 using Siemens.Automation.ObjectFrame.Events;
@@ -27,7 +28,8 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
                 return null;
             }
             bool dataBlocksOnly = blockClass is BlockClass kind && kind == BlockClass.DB;
-            return owner.Descendants().FirstOrDefault(o => (o.IsTypeOf("DataBlock") || (!dataBlocksOnly && o.IsTypeOf("Block")))
+            bool dataTypes = blockClass is BlockClass typeKind && typeKind == BlockClass.Udt;
+            return owner.Descendants().FirstOrDefault(o => (dataTypes ? o.IsTypeOf("DataType") : o.IsTypeOf("DataBlock") || (!dataBlocksOnly && o.IsTypeOf("Block")))
                 && string.Equals(o.Name, text, StringComparison.OrdinalIgnoreCase));
         }
 
@@ -114,7 +116,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public IWorkingContext WorkingContext { get; private set; }
 
-        public dynamic CreateUserDataType(params object[] args) => default;
+        public dynamic CreateUserDataType(params object[] args) => args.Length >= 2 ? CreateUserDataType(args[0], args[1], args.Length > 2 ? args[2] as NameObjectCollection : null) : default;
 
         public dynamic FindBlockByName(params object[] args) => default;
 
@@ -124,7 +126,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic AddBlockDeletedHandler(object p0, object p1, object p2) => default;
 
-        public dynamic GetUniqueName(params object[] args) => args.Length == 2 ? GetUniqueName(args[0], args[1]) : default;
+        public dynamic GetUniqueName(params object[] args) => args.Length == 2 ? GetUniqueName(args[0], args[1]) : args.Length == 3 ? GetUniqueTypeName(args[0], args[1]) : default;
 
         public dynamic RemoveBlockDeletedHandler(object p0, object p1, object p2) => default;
 
@@ -183,5 +185,40 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         }
 
         public dynamic CreateDatablock(params object[] args) => args.Length == 6 ? CreateDatablock(args[0], args[1], args[2], args[3], args[4], args[5]) : default;
+
+        /// <summary>A new user data type (an object of the type DataType) of the name in the folder; the part adds its members through the type's member view.</summary>
+        public IUserDataType CreateUserDataType(object folder, object name, NameObjectCollection attributes)
+        {
+            var parent = folder as CoreObject;
+            if (parent == null || string.IsNullOrEmpty(name as string))
+            {
+                return null;
+            }
+            var dataType = new CoreObject("DataType", (string)name);
+            if (attributes != null && attributes.TryGetValue("Comment", out object comment))
+            {
+                dataType.SetAttribute("Comment", comment);
+            }
+            parent.AddChild(dataType);
+            return new UserDataType(dataType);
+        }
+
+        /// <summary>The name itself when no data type of the folder's controller holds it, else the name with the first free "_n" appended.</summary>
+        public string GetUniqueTypeName(object folder, object name)
+        {
+            string text = name as string;
+            CoreObject owner = ((folder as ICoreObject)?.GetTarget() ?? folder) as CoreObject;
+            if (owner == null || string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            var taken = new HashSet<string>(owner.Descendants().Where(o => o.IsTypeOf("DataType")).Select(o => o.Name), StringComparer.OrdinalIgnoreCase);
+            string unique = text;
+            for (int i = 1; taken.Contains(unique); i++)
+            {
+                unique = text + "_" + i.ToString(CultureInfo.InvariantCulture);
+            }
+            return unique;
+        }
     }
 }

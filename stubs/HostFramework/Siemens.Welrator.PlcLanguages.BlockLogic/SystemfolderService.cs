@@ -14,9 +14,26 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     {
         public dynamic GetSystemfolder(object target, object folderKind)
         {
+            if ((folderKind as string)?.EndsWith("DataTypeFolder", System.StringComparison.Ordinal) == true && target is CoreObject controller)
+            {
+                return DataTypeFolder(controller, (string)folderKind);
+            }
             return (target as CoreObject)?.Children.FirstOrDefault(c => c.IsTypeOf("Folder"));
         }
 
         public dynamic GetSystemfolder(params object[] args) => default;
+
+        /// <summary>The controller's folder of data types of the kind (the folder whose subtype is the kind), made on first request as the host's controller always has it.</summary>
+        private static CoreObject DataTypeFolder(CoreObject controller, string folderKind)
+        {
+            CoreObject folder = controller.Children.FirstOrDefault(c => (c.IsTypeOf("Folder") || c.IsTypeOf("FolderData")) && c.GetAttribute("Subtype") as string == folderKind);
+            if (folder == null)
+            {
+                folder = new CoreObject("FolderData", "PLC data types");
+                folder.SetAttribute("Subtype", folderKind);
+                controller.AddChild(folder);
+            }
+            return folder;
+        }
     }
 }

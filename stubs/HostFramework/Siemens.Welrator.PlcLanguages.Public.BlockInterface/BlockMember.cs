@@ -134,5 +134,8 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 
         /// <summary>Adds a member of the name and type below this one.</summary>
         internal BlockMember AddChild(string name, string typeName) => new BlockMember(m_View, m_View.AddMember(MemberObject, name, typeName), this);
+
+        /// <summary>Adds a member of the name and type (args: the name, the type name) below this one.</summary>
+        public dynamic AddChild(params object[] args) => AddChild(Convert.ToString(args[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(args[1], System.Globalization.CultureInfo.InvariantCulture));
     }
 }

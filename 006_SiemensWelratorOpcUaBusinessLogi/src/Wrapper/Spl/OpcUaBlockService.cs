@@ -931,7 +931,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
       private List<CompileError> ValidateClientInterfaceListsHandler(ICoreObject clientInterface, IClientInterfaceListsHandler clientInterfaceListsHandler)
       {
          // Filter the client interface handler by check their structure
-         List<IInterfaceListHandler> allListHandlers = clientInterfaceListsHandler.GetClientInterfaceHandlers.SelectMany(handlers => handlers.Value).ToList();
+         List<IInterfaceListHandler> allListHandlers = clientInterfaceListsHandler.GetClientInterfaceNodeLists(ClientInterfaceListTypes.Types.Read | ClientInterfaceListTypes.Types.Write | ClientInterfaceListTypes.Types.Method);
 
          var duplicateNameErrors = ValidateAllNodeListsContainUniqueNames(clientInterface, allListHandlers);
          var listsBeingEmptyErrors = ValidateAllNodeListsContainElements(clientInterface, allListHandlers);

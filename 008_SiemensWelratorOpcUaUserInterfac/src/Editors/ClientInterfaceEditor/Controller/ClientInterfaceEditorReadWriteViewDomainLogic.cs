@@ -227,7 +227,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
         private void UpdateTreeNode(IInterfaceListHandler listHandler)
         {
             var eventObserver = GetEventObserver();
-            var notifications = new EventNotification(NotificationType.UpdateTreeNodes, ViewType.Tree, Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes.Types.NoType, listHandler, null);
+            var notifications = new EventNotification(NotificationType.UpdateTreeNodes, ViewType.Tree, Siemens.Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes.Types.None, listHandler, null);
             eventObserver.Notify(notifications);
         }
 

@@ -288,7 +288,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
                 WriteContent(listHandler);
                 return;
             }
-            if (notification.InterfaceType == Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes.Types.NoType)
+            if (notification.InterfaceType == Welrator.OpcUa.BusinessLogic.ClientInterfaceListTypes.Types.None)
             {
                 return;
             }
