@@ -31,8 +31,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         NameIsNotUnique = 1,
         IsEmpty = 2,
         None = 3,
-        DuplicateName = NameIsNotUnique,
-        EmptyName = IsEmpty
     }
 
     /// <summary>

@@ -155,9 +155,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     Server,
     ServerInterface,
     Standard,
-    CompanionSpec = CompanionSpecification,
-    Simatic = WelratorInterface,
-    Welrator = WelratorInterface
   }
 
   /// <summary>

@@ -57,9 +57,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             NewSubtypes = 0x0080,
             ClientGenerateUdtsForStructs = 0x0100,
             EditingEnabled = 0x0200,
-            OpcUaServer = Server,
-            SubType_SUPPORTED = NewSubtypes,
-            SubTypes = NewSubtypes
         }
     }
 }

@@ -243,7 +243,7 @@ namespace Welrator.Tests
             }.Select(m => "<object type='Member' name='" + m + "'/>")) +
                 "<object type='Member' name='LocaleIDs'><attribute name='DataTypeName' value='Array[1..5] of String'/></object></object>";
             string result = (string)HostFixture.Start(ClientProject.Replace("</object></project>", connectInfo + "</object></project>")).Run("O13", "PLC_1/Clients");
-            Assert.StartsWith("compile NoErrors: Compile Client Interface" + Environment.NewLine + "Client Interface_Configuration: Connection.ConnectInfo.SessionName = WSTRING#'", result);
+            Assert.StartsWith("compile OK: Compile Client Interface" + Environment.NewLine + "Client Interface_Configuration: Connection.ConnectInfo.SessionName = WSTRING#'", result);
             Assert.Contains("Connection.ServerEndpointUrl = 'opc.tcp://:0', Namespaces.NamespaceCount = 0", result);
         }
 
@@ -275,7 +275,7 @@ namespace Welrator.Tests
         public void O7_CompilingAControllerStoresTheEncodedRecordsOnItsServerInterface()
         {
             string result = (string)HostFixture.Start(CompileProject).Run("O7", "A", "S", File("machine.xml", NodeSet));
-            Assert.Matches("^compile NoErrors: S RID 0x89460020, AS record [1-9][0-9]* bytes, data mapping [0-9]+ bytes, ES record [1-9][0-9]* bytes$", result);
+            Assert.Matches("^compile OK: S RID 0x89460020, AS record [1-9][0-9]* bytes, data mapping [0-9]+ bytes, ES record [1-9][0-9]* bytes$", result);
         }
 
         [Fact]
@@ -329,7 +329,7 @@ namespace Welrator.Tests
         {
             string result = (string)HostFixture.Start(CompileClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed");
             string[] lines = result.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            Assert.Equal("compile NoErrors: Compile Client Interface", lines[2]);
+            Assert.Equal("compile OK: Compile Client Interface", lines[2]);
             Assert.Contains("ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
                             "ReadLists.Read list.Nodes.Nodes[0].Identifier = WSTRING#'2', ReadLists.Read list.Nodes.Nodes[0].IdentifierType = 0", lines[3]);
             Assert.Equal("data type PLC_1/PLC data types/Client Interface.Read list: Speed Int", lines[5]);

@@ -29,10 +29,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
             None = 0,
             Option1 = 1,
             Option2 = 2,
-            /// <summary>The first button (Button1) of a confirmation.</summary>
-            Ok = Option1,
-            /// <summary>The second button (Button2) of a confirmation.</summary>
-            Cancel = Option2,
         }
     }
 }

@@ -30,14 +30,5 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Notifications
         RenameObject,
         ViewModeChanged,
         Write,
-        InterfaceRebuild = OnRebuildNodes,
-        ObjectDeleted = OnObjectDelete,
-        ObjectModelChanged = OnObjectModelChangedNotification,
-        RefreshTreeNodes = OnRefreshNodes,
-        ServerInterfaceImported = OnServerInterfaceHasBeenImported,
-        ServerInterfaceObjectModelChange = OnObjectModelChangeForServerInterface,
-        SimaticConsistencyCheck = OnSimaticConsistencyCheckNotification,
-        UndoRedo = OnUndoRedo,
-        UndoRedoSimaticInterface = OnUndoRedoServerInterface
     }
 }

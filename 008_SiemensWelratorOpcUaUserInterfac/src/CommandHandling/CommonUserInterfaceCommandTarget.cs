@@ -154,7 +154,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
             return false;
          }
 
-         return m_OpcUaFeatureService.IsFeatureSupported(irequestedCoreObject, BusinessLogic.OpcUaFeatures.Feature.SubTypes);
+         return m_OpcUaFeatureService.IsFeatureSupported(irequestedCoreObject, BusinessLogic.OpcUaFeatures.Feature.NewSubtypes);
       }
 
       /// <summary>

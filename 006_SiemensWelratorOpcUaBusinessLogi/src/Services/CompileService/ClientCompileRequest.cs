@@ -255,7 +255,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                 (dataHandler as IDisposable)?.Dispose();
             }
 
-            return hasErrorOccurred ? CompileReturnValue.ErrorCompiling : CompileReturnValue.NoErrors;
+            return hasErrorOccurred ? CompileReturnValue.ERROR : CompileReturnValue.OK;
         }
 
         /// <summary>

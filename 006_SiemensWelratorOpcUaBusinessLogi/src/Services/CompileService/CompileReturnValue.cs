@@ -6,8 +6,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
     public enum CompileReturnValue
     {
         OK,
-        NoErrors = OK,
         ERROR,
-        ErrorCompiling = ERROR
     }
 }

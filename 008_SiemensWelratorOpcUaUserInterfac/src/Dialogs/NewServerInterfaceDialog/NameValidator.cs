@@ -29,7 +29,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
         {
             if (string.IsNullOrWhiteSpace(name))
             {
-                errorType = ErrorType.EmptyName;
+                errorType = ErrorType.IsEmpty;
                 return false;
             }
             if (name.IndexOfAny(s_InvalidCharacters) >= 0)
@@ -39,7 +39,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
             }
             if (ExistingNames(m_ExistingServerInterfaces).Contains(name, StringComparer.OrdinalIgnoreCase))
             {
-                errorType = ErrorType.DuplicateName;
+                errorType = ErrorType.NameIsNotUnique;
                 return false;
             }
             errorType = ErrorType.None;

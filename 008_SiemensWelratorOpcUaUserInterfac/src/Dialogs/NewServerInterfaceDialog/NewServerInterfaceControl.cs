@@ -445,7 +445,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
                                 ErrorState.Error);
                             break;
                         }
-                    case ErrorType.DuplicateName:
+                    case ErrorType.NameIsNotUnique:
                         {
                             m_ServerInterfaceNameRollout = new RolloutInfo(
                                 new MultiLanguageString("NewServerInterfaceDialog_NameIsNotUnique",
@@ -453,7 +453,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
                                 ErrorState.Error);
                             break;
                         }
-                    case ErrorType.EmptyName:
+                    case ErrorType.IsEmpty:
                         {
                             m_ServerInterfaceNameRollout = new RolloutInfo(
                                 new MultiLanguageString("NewServerInterfaceDialog_NameIsEmpty",

@@ -220,7 +220,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
         {
             // A new feature service is created on every check; nothing is cached.
             var opcUaFeatureService = new OpcUaFeatureService(WorkingContext);
-            return opcUaFeatureService.IsFeatureSupported(coreObject, Feature.OpcUaServer);
+            return opcUaFeatureService.IsFeatureSupported(coreObject, Feature.Server);
         }
     }
 }

@@ -233,7 +233,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
             // A null notification throws here; types not listed below are ignored.
             switch (notification.NotificationType)
             {
-                case OpcUaNotificationType.RefreshTreeNodes:
+                case OpcUaNotificationType.OnRefreshNodes:
                     OnRefreshNodes(notification as IOpcUaRefreshTreeNodesNotification);
                     break;
                 case OpcUaNotificationType.Write:

@@ -115,11 +115,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
             // stays None.
             if (selection == @"Button1")
             {
-                option = FeedbackResult.Options.Ok;
+                option = FeedbackResult.Options.Option1;
             }
             else if (selection == @"Button2")
             {
-                option = FeedbackResult.Options.Cancel;
+                option = FeedbackResult.Options.Option2;
             }
             return new FeedbackResult(option, messageCell);
         }

@@ -74,14 +74,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
             if (notification.NotificationType == OpcUaNotificationType.InterfaceChanged) {
                 RefreshServerInterface();
             }
-            if (notification.NotificationType == OpcUaNotificationType.InterfaceRebuild) {
+            if (notification.NotificationType == OpcUaNotificationType.OnRebuildNodes) {
                 RefreshServerInterface();
                 RefreshInterfaceGrid();
             }
-            if (notification.NotificationType == OpcUaNotificationType.UndoRedo) {
+            if (notification.NotificationType == OpcUaNotificationType.OnUndoRedo) {
                 HandleUndoRedoNotification(notification as IOpcUaUndoRedoNotification);
             }
-            if (notification.NotificationType == OpcUaNotificationType.ServerInterfaceImported) {
+            if (notification.NotificationType == OpcUaNotificationType.OnServerInterfaceHasBeenImported) {
                 HandleServerInterfaceHasBeenImported(notification as IOpcUaServerInterfaceImportedNotification);
             }
         }

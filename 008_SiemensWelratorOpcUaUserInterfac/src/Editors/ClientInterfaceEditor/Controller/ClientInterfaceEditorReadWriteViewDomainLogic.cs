@@ -62,13 +62,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
         /// </summary>
         public override void HandleServerNotifications(IOpcUaNotification notification)
         {
-            if (notification.NotificationType == OpcUaNotificationType.UndoRedo)
+            if (notification.NotificationType == OpcUaNotificationType.OnUndoRedo)
             {
                 // A notification of type UndoRedo that is not an IOpcUaUndoRedoNotification
                 // arrives as null, and the handler returns without doing anything.
                 HandleUndoRedoNotification(notification as IOpcUaUndoRedoNotification);
             }
-            if (notification.NotificationType == OpcUaNotificationType.ObjectDeleted)
+            if (notification.NotificationType == OpcUaNotificationType.OnObjectDelete)
             {
                 HandleObjectDeletedNotification();
             }

@@ -53,15 +53,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
 
         public override void HandleServerNotifications(IOpcUaNotification notification)
         {
-            if (notification.NotificationType == OpcUaNotificationType.RefreshTreeNodes)
+            if (notification.NotificationType == OpcUaNotificationType.OnRefreshNodes)
             {
                 HandleTreeNodeRefreshNotification(notification as IOpcUaRefreshTreeNodesNotification);
             }
-            if (notification.NotificationType == OpcUaNotificationType.UndoRedo)
+            if (notification.NotificationType == OpcUaNotificationType.OnUndoRedo)
             {
                 HandleUndoRedoNotification(notification as IOpcUaUndoRedoNotification);
             }
-            if (notification.NotificationType == OpcUaNotificationType.ObjectDeleted)
+            if (notification.NotificationType == OpcUaNotificationType.OnObjectDelete)
             {
                 HandleObjectDeletdNotification(notification as IOpcUaObjectDeletedNotification);
             }

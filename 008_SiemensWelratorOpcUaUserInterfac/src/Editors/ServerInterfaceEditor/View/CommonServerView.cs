@@ -226,7 +226,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 			}
 			if (text.Equals("OpcUa.WelratorInterface"))
 			{
-				return ServerInterfaceTypes.Welrator;
+				return ServerInterfaceTypes.WelratorInterface;
 			}
 			return ServerInterfaceTypes.NotExisting;
 		}

@@ -409,19 +409,19 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		/// <param name="notification"></param>
 		public void Notify(IOpcUaNotification notification)
 		{
-			if (notification.NotificationType == OpcUaNotificationType.UndoRedoSimaticInterface)
+			if (notification.NotificationType == OpcUaNotificationType.OnUndoRedoServerInterface)
 			{
 				UndoRedo(notification as UndoRedoServerInterfaceNotification);
 			}
-			if (notification.NotificationType == OpcUaNotificationType.SimaticConsistencyCheck)
+			if (notification.NotificationType == OpcUaNotificationType.OnSimaticConsistencyCheckNotification)
 			{
 				OnSimaticConsistencyCheck(notification as ISimaticConsistencyCheckNotification);
 			}
-			if (notification.NotificationType == OpcUaNotificationType.ObjectModelChanged)
+			if (notification.NotificationType == OpcUaNotificationType.OnObjectModelChangedNotification)
 			{
 				OnObjectModelChange(notification as ObjectModelChangedNotification);
 			}
-			if (notification.NotificationType == OpcUaNotificationType.ServerInterfaceObjectModelChange)
+			if (notification.NotificationType == OpcUaNotificationType.OnObjectModelChangeForServerInterface)
 			{
 				OnObjectModelChangeForServerInterface(notification as ObjectModelChangedNotification);
 			}

@@ -47,7 +47,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
                 case ServerInterfaceTypes.OpcUaWhichWillBeComing:
                     m_Supporters.Add(typeof(IContextMenuSupport), new OpcUaServerEditorMenuSupport(view, s_SimaticEditorViewId));
                     break;
-                case ServerInterfaceTypes.Simatic:
+                case ServerInterfaceTypes.WelratorInterface:
                     m_Supporters.Add(typeof(IContextMenuSupport), new OpcUaSimaticEditorMenuSupport(view, s_SimaticEditorViewId));
                     break;
             }

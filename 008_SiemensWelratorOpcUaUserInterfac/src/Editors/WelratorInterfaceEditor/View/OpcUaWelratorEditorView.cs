@@ -114,7 +114,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
             // Requires a registered ServerInterfaceTypes service, since unboxing a null result
             // throws.
             var interfaceType = (ServerInterfaceTypes)GetService(typeof(ServerInterfaceTypes));
-            return (interfaceType == ServerInterfaceTypes.CompanionSpec) ?
+            return (interfaceType == ServerInterfaceTypes.CompanionSpecification) ?
                 CompanionSpecCommandTarget.DlcId :
                 SimaticEditorCommandTarget.DlcId;
         }
@@ -133,7 +133,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
             m_LocalPathSelectionProviderBusinessLogic = new LocalPathSelectionProviderBusinessLogic(serviceFactory, this, configurationObjectId);
             // End section
 
-            if (interfaceType == ServerInterfaceTypes.CompanionSpec)
+            if (interfaceType == ServerInterfaceTypes.CompanionSpecification)
             {
                 InitImportServerInterfaceDomainLogic();
             }

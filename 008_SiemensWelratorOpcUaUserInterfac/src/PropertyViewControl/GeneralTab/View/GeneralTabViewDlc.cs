@@ -656,7 +656,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Vi
             IOpcUaFeatureService featureService = m_OpcUaService.ServiceFactory.GetService<IOpcUaFeatureService>();
             // Subtype support is decided per root object through the feature service. The result
             // feeds later factories.
-            m_SupportsSubTypes = featureService.IsFeatureSupported(root, OpcUaFeatures.Feature.SubType_SUPPORTED);
+            m_SupportsSubTypes = featureService.IsFeatureSupported(root, OpcUaFeatures.Feature.NewSubtypes);
         }
 
         /// <summary>
