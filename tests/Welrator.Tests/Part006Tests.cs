@@ -312,5 +312,21 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
             Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
         }
+
+        private const string TagProject =
+            "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "</object></object><object type='TagTable' name='Tags'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
+            "<object type='DataBlock' name='DB'><object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object></project>";
+
+        [Fact]
+        public void O4_DraggedTagsAndDataBlockMembersAreSavedAsMappedVariablesOfTheInterface()
+        {
+            string n = Environment.NewLine;
+            string result = (string)HostFixture.Start(TagProject).Run("O4", "A/UA/Servers/S", "A/Tags/Motor_On", "A/DB");
+            Assert.Equal("saved 2 nodes:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
+                         "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"" + n + "  UAVariable 1:Speed (ns=1;i=4, Int16) -> \"DB\".\"Speed\"", result);
+        }
 }
 }

@@ -368,7 +368,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
                     {
                         // Only entries carrying this marker are read; for any other marker the
                         // entry's data stays in the stream.
-                        if ((reader.ReadUInt32()) == 0xaa020001u)
+                        if ((reader.ReadUInt32()) == 0xAA000001u)
                         {
                             iXmlExtensionList.Add(ReadExtensionInformation(reader));
                         }

@@ -655,5 +655,54 @@ namespace HostRunner.Jobs
             adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
             return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
         }
+
+        [Job("O4", "<server interface> <tag | data block> ...   build the PLC-tag server interface: the tags and the members of the data blocks are dragged in from the element view as nodes and saved (command SaveWelratorInterfaceList); prints the nodes of the saved nodeset")]
+        private static object BuildTagInterface(Host host, string[] args)
+        {
+            CoreObject serverInterface = host.Object(args[0]);
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            var factory = service.ServiceFactory;
+            string id = serverInterface.Id.ToString();
+            // the interface editor works on the interface; its saves go to the part's command target
+            factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().SetConfigurationId(id);
+            CommandProcessor.RegisterTarget(CommonCommandTarget);
+            host.WorkingContext.DlcManager.Load(CommonCommandTarget);
+            // the element view shows the PLC data as element nodes; a row dragged out of it becomes a node of the interface
+            var elements = new Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.SimaticElementNodeFactory(id, factory);
+            var dragged = new System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataSimaticNode>();
+            foreach (CoreObject data in args.Skip(1).Select(host.Object))
+            {
+                foreach (CoreObject item in data.IsTypeOf("DataBlock") ? data.Children.ToList() : new System.Collections.Generic.List<CoreObject> { data })
+                {
+                    var element = elements.CreateSimaticElementNode(item, null, serverInterface.GetTarget());
+                    if (element != null && Siemens.Welrator.OpcUa.BusinessLogic.Nodes.NodeFactory.ConvertToUaDataNode(element, null, factory, id) is Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataSimaticNode node)
+                    {
+                        dragged.Add(node);
+                    }
+                }
+            }
+            // dropped on the empty grid: the nodes go to the interface's list, which is saved
+            var dragDrop = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IDragDropNodeService>(id);
+            dragDrop.DragDrop(dragged, 0, (Siemens.Automation.Basics.Browsing.IBrowsable)null, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList, null);
+            var blob = serverInterface.GetAttribute("ServerInterfaceFile") as CoreBlob;
+            if (blob == null)
+            {
+                return "dragged " + dragged.Count + " nodes; nothing saved";
+            }
+            System.Xml.Linq.XDocument saved;
+            using (var stream = blob.GetStream(BlobMode.Standard, System.IO.FileAccess.Read))
+            {
+                saved = System.Xml.Linq.XDocument.Load(stream);
+            }
+            // the PLC data each node is mapped to, stored beside the nodeset
+            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.Adapter.ServerConfigurationObjectAdapter(
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService>(),
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
+                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
+            var mappings = (adapter.GetXmlExtensions() ?? new Siemens.Welrator.OpcUa.Base.Types.IWelratorExtensionInformation[0]).ToDictionary(e => e.DisplayNodeId, e => e.ExtensionData);
+            return "saved " + dragged.Count + " nodes:" + string.Concat(saved.Root.Elements().Where(e => e.Name.LocalName.StartsWith("UA")).Select(e => Environment.NewLine + "  " +
+                e.Name.LocalName + " " + (string)e.Attribute("BrowseName") + " (" + (string)e.Attribute("NodeId") + (e.Attribute("DataType") == null ? string.Empty : ", " + (string)e.Attribute("DataType")) + ")" +
+                (mappings.TryGetValue((string)e.Attribute("NodeId"), out string mapped) ? " -> " + mapped : string.Empty)));
+        }
 }
 }

@@ -185,7 +185,7 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return m_Properties ?? (m_Properties = new CoreObjectPropertyContainer(this, businessLogic?.GetService(serviceType) as Siemens.Automation.Basics.DataBinding.IPropertyContainer));
             }
-            return businessLogic?.GetService(serviceType);
+            return Siemens.Automation.DomainServices.StructureProvider.CoreStructureItem.ServiceOf(this, serviceType) ?? businessLogic?.GetService(serviceType);
         }
 
         /// <summary>The browsable type: the type name, with the subtype after ".DB.TO." for a technology object.</summary>

@@ -164,5 +164,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         /// <summary>The user namespaces the nodeset uses (the filter names a server interface; the stand-in keeps one table).</summary>
         public IEnumerable<UaLocalNamespace> GetFilteredNamespaces(string filter) =>
             GlobalNamespaces.Namespaces.Where(n => n.Index != 0).Select(n => new UaLocalNamespace(n.Uri, n.Index)).ToList();
+
+        /// <summary>The filter (server interface) whose nodes are the active ones.</summary>
+        public string ActiveFilterId => Filter;
     }
 }

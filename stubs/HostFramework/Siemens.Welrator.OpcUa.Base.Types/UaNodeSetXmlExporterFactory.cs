@@ -4,6 +4,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public class UaNodeSetXmlExporterFactory
     {
-        public static dynamic Create(params object[] args) => null;
+        /// <summary>An exporter of the nodeset (args: the nodeset, the aliases as id to name).</summary>
+        public static dynamic Create(params object[] args) => new Siemens.Welrator.OpcUa.Base.Services.Resolve.UaNodeSetXmlExporter((UaNodeSet)args[0], args.Length > 1 ? args[1] as System.Collections.Generic.IDictionary<NodeId, string> : null);
     }
 }

@@ -35,7 +35,8 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public uint AccessLevel { get; set; } = 1;
         public List<Argument> Arguments { get; } = new List<Argument>();
         public List<uint> ArrayDimensions { get; set; } = new List<uint>();
-        public dynamic DataTypeId { get; set; }
+        /// <summary>The id of the variable's data type (its attribute DataType).</summary>
+        public dynamic DataTypeId { get => UaDataTypeId; set => UaDataTypeId = value; }
         public dynamic FirstChild { get; set; }
         /// <summary>The access level of an AccessLevel attribute value (its read and write bits).</summary>
         public static AccessLevelT GetEnumAccessLevelT(uint accessLevel) => (AccessLevelT)(accessLevel & (uint)AccessLevelT.ReadWrite);

@@ -4,7 +4,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class AccessRightDetail
     {
-        public static dynamic Read { get; set; }
-        public static dynamic Write { get; set; }
+        public static dynamic Read { get; set; } = 1;
+        public static dynamic Write { get; set; } = 2;
     }
 }

@@ -4,7 +4,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
 {
     public class Consumer
     {
-        public static dynamic Hmi { get; set; }
-        public static dynamic OpcUa { get; set; }
+        public static dynamic Hmi { get; set; } = "Hmi";
+        public static dynamic OpcUa { get; set; } = "OpcUa";
     }
 }
