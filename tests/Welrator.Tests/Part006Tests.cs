@@ -328,5 +328,15 @@ namespace Welrator.Tests
             Assert.Equal("saved 2 nodes:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
                          "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"" + n + "  UAVariable 1:Speed (ns=1;i=4, Int16) -> \"DB\".\"Speed\"", result);
         }
+
+        [Fact]
+        public void O6_ANodeMappedToAnExistingTagOfItsTypePassesWhileOneOfAnotherTypeIsAFault()
+        {
+            // the structure provider finds the PLC data in an S7 controller
+            string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration");
+            string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:On' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>On</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");
+            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> \"DB\".Speed (ok), ns=1;i=3 -> Motor_On (fault)", result);
+        }
 }
 }

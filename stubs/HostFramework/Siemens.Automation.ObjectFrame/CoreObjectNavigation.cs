@@ -14,7 +14,7 @@ namespace Siemens.Automation.ObjectFrame
         {
             for (ICoreObject current = coreObject; current != null; current = current.GetParent())
             {
-                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase)
+                if (string.Equals(current.TypeName, "Plc", StringComparison.OrdinalIgnoreCase) || (current as CoreObject)?.IsTypeOf("Plc") == true
                     || ((current as CoreObject)?.GetAttribute("SubType") as string)?.IndexOf("CPU", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     return current;

@@ -2,7 +2,8 @@
 
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
-    public class S7ControllerTargetData
+    /// <summary>The type of an S7 controller: a controller target (a project file may give a controller this type).</summary>
+    public class S7ControllerTargetData : Siemens.Automation.DomainModel.Plc
     {
     }
 }

@@ -43,6 +43,9 @@ namespace Siemens.Welrator.OpcUa.Base.Builder
 
         public static bool IsStandard(NodeId id) => NameOf(id) != null;
 
+        /// <summary>The controller's type a built-in type stands for, by the type's number; null for another number.</summary>
+        public static string PlcNameOf(uint number) => number >= 1 && number <= s_PlcNames.Length ? s_PlcNames[number - 1] : null;
+
         public static string[] UaNames => s_UaNames.ToArray();
     }
 }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System.Collections.Generic;
 using System.Linq;
+using Siemens.Welrator.OpcUa.Base.Builder;
 
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
@@ -57,7 +58,7 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public IDictionary<string, UaNode> UaNodes => m_Nodes;
 
-        public UaDataTypeMapper DatatypeMapper { get; set; }
+        public UaDataTypeMapper DatatypeMapper { get; set; } = new UaDataTypeMapper();
 
         public string Filter { get; private set; }
 
@@ -96,7 +97,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
         public string LookupBaseDataTypeStr(NodeId dataTypeId, bool a, bool b, bool c)
         {
             var dataType = Lookup(dataTypeId) as UaType;
-            return dataType?.BrowseName?.Name ?? dataTypeId?.ToString();
+            // a built-in type (or a type of the nodeset derived from one) by the name of the controller's type it stands for
+            for (UaType current = dataType; current?.SuperNodeId != null && dataType != null; current = Lookup(current.SuperNodeId) as UaType)
+            {
+                dataTypeId = current.SuperNodeId;
+            }
+            string builtIn = UaStandardDataTypes.IsStandard(dataTypeId) ? (string)DatatypeMapper?.GetWelratorString((uint)dataTypeId.Value, false) : null;
+            return string.IsNullOrEmpty(builtIn) ? dataType?.BrowseName?.Name ?? dataTypeId?.ToString() : builtIn;
         }
 
         public string GetSimaticTypeStr(object variable, object fieldPath, ref ILocalizedDescription carrier, bool includeArray, bool isArray)
