@@ -338,5 +338,14 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");
             Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> \"DB\".Speed (ok), ns=1;i=3 -> Motor_On (fault)", result);
         }
+
+        [Fact]
+        public void O5R_RenamingATagInterfaceRenamesTheNamespaceOfItsStoredNodesetAndKeepsTheMappings()
+        {
+            string n = Environment.NewLine;
+            string result = (string)HostFixture.Start(TagProject).Run("O5R", "A/UA/Servers/S", "Line", "A/Tags/Motor_On");
+            Assert.StartsWith("saved 1 nodes in namespace urn:S" + n + "S renamed Line, namespace urn:Line:" + n, result);
+            Assert.EndsWith(n + "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"", result);
+        }
 }
 }

@@ -684,11 +684,15 @@ namespace HostRunner.Jobs
             // dropped on the empty grid: the nodes go to the interface's list, which is saved
             var dragDrop = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IDragDropNodeService>(id);
             dragDrop.DragDrop(dragged, 0, (Siemens.Automation.Basics.Browsing.IBrowsable)null, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList, null);
-            var blob = serverInterface.GetAttribute("ServerInterfaceFile") as CoreBlob;
-            if (blob == null)
-            {
-                return "dragged " + dragged.Count + " nodes; nothing saved";
-            }
+            return serverInterface.GetAttribute("ServerInterfaceFile") is CoreBlob ? "saved " + dragged.Count + " nodes:" + DescribeSaved(service, serverInterface) : "dragged " + dragged.Count + " nodes; nothing saved";
+        }
+
+        /// <summary>The nodes of the nodeset stored on a server interface, with the PLC data each is mapped to.</summary>
+        private static string DescribeSaved(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService service, CoreObject serverInterface)
+        {
+            var factory = service.ServiceFactory;
+            string id = serverInterface.Id.ToString();
+            var blob = (CoreBlob)serverInterface.GetAttribute("ServerInterfaceFile");
             System.Xml.Linq.XDocument saved;
             using (var stream = blob.GetStream(BlobMode.Standard, System.IO.FileAccess.Read))
             {
@@ -700,9 +704,35 @@ namespace HostRunner.Jobs
                 factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
                 factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
             var mappings = (adapter.GetXmlExtensions() ?? new Siemens.Welrator.OpcUa.Base.Types.IWelratorExtensionInformation[0]).ToDictionary(e => e.DisplayNodeId, e => e.ExtensionData);
-            return "saved " + dragged.Count + " nodes:" + string.Concat(saved.Root.Elements().Where(e => e.Name.LocalName.StartsWith("UA")).Select(e => Environment.NewLine + "  " +
+            return string.Concat(saved.Root.Elements().Where(e => e.Name.LocalName.StartsWith("UA")).Select(e => Environment.NewLine + "  " +
                 e.Name.LocalName + " " + (string)e.Attribute("BrowseName") + " (" + (string)e.Attribute("NodeId") + (e.Attribute("DataType") == null ? string.Empty : ", " + (string)e.Attribute("DataType")) + ")" +
                 (mappings.TryGetValue((string)e.Attribute("NodeId"), out string mapped) ? " -> " + mapped : string.Empty)));
+        }
+
+        [Job("O5R", "<server interface> <new name> <tag | data block> ...   build the PLC-tag server interface as O4 does, then rename the interface: its stored nodeset follows the new name")]
+        private static object RenameTagInterface(Host host, string[] args)
+        {
+            string built = (string)BuildTagInterface(host, new[] { args[0] }.Concat(args.Skip(2)).ToArray());
+            CoreObject serverInterface = host.Object(args[0]);
+            var service = (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            string oldName = serverInterface.Name;
+            string oldNamespace = NamespaceOf(serverInterface);
+            serverInterface.SetName(args[1]);
+            // the host calls the object-changed hook of the interface's business logic on the rename
+            var factory = (Siemens.Automation.ObjectFrame.BusinessLogic.IBusinessLogicObjectFactory)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.BusinessLogicFactory");
+            var logic = (Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceBusinessLogicObject)factory.CreateBusinessLogicObject(serverInterface, 1);
+            logic.OnObjectChanged(serverInterface, new Siemens.Automation.ObjectFrame.Events.ObjectChangedEventArgs { AttributeFullName = "Siemens.Automation.ObjectFrame.ICoreAttributes.Name", OldValue = oldName });
+            return built.Split(new[] { Environment.NewLine }, StringSplitOptions.None)[0].TrimEnd(':') + " in namespace " + oldNamespace + Environment.NewLine +
+                oldName + " renamed " + serverInterface.Name + ", namespace " + NamespaceOf(serverInterface) + ":" + DescribeSaved(service, serverInterface);
+        }
+
+        /// <summary>The namespace uri a saved nodeset names.</summary>
+        private static string NamespaceOf(CoreObject serverInterface)
+        {
+            using (var stream = ((CoreBlob)serverInterface.GetAttribute("ServerInterfaceFile")).GetStream(BlobMode.Standard, System.IO.FileAccess.Read))
+            {
+                return System.Xml.Linq.XDocument.Load(stream).Root.Elements().FirstOrDefault(e => e.Name.LocalName == "NamespaceUris")?.Elements().FirstOrDefault()?.Value;
+            }
         }
 }
 }

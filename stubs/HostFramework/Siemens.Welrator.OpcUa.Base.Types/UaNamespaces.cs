@@ -18,9 +18,31 @@ namespace Siemens.Welrator.OpcUa.Base.Types
                 Uri = uri;
             }
 
+            /// <summary>An entry of a namespace table: a new uri is the table's uri of the index.</summary>
+            public UaNamespaceUsage(ushort index, string uri, List<string> table)
+                : this(index, uri)
+            {
+                m_Table = table;
+            }
+
+            private readonly List<string> m_Table;
+
+            private string m_Uri;
+
             public ushort Index { get; }
 
-            public string Uri { get; set; }
+            public string Uri
+            {
+                get { return m_Uri; }
+                set
+                {
+                    m_Uri = value;
+                    if (m_Table != null && Index < m_Table.Count)
+                    {
+                        m_Table[Index] = value;
+                    }
+                }
+            }
 
             public string Name
             {
@@ -37,13 +59,13 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         private readonly List<string> m_Uris = new List<string> { OpcUaNamespace };
 
-        public IEnumerable<UaNamespaceUsage> Namespaces => m_Uris.Select((uri, i) => new UaNamespaceUsage((ushort)i, uri)).ToList();
+        public IEnumerable<UaNamespaceUsage> Namespaces => m_Uris.Select((uri, i) => new UaNamespaceUsage((ushort)i, uri, m_Uris)).ToList();
 
         public int NumberOfUserDefinedNamespaces => m_Uris.Count - 1;
 
         public int FindGlobalNamespaceIndex(string uri) => m_Uris.IndexOf(uri);
 
-        public UaNamespaceUsage FindGlobalNamespace(int index) => index >= 0 && index < m_Uris.Count ? new UaNamespaceUsage((ushort)index, m_Uris[index]) : null;
+        public UaNamespaceUsage FindGlobalNamespace(int index) => index >= 0 && index < m_Uris.Count ? new UaNamespaceUsage((ushort)index, m_Uris[index], m_Uris) : null;
 
         /// <summary>The index of the uri, added to the table when it is new.</summary>
         public ushort AddNamespace(string uri)
