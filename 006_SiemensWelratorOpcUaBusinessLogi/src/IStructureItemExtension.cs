@@ -72,10 +72,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 return !item.IsDbWriteProtected();
             }
 
-            // The bit test is negated, so each flag is true when the Write bit is missing for that
-            // consumer.
-            bool hmi = (((int)i.Access[Consumer.Hmi]) & (int)AccessRightDetail.Write) != (int)AccessRightDetail.Write;
-            bool opc = (((int)i.Access[Consumer.OpcUa]) & (int)AccessRightDetail.Write) != (int)AccessRightDetail.Write;
+            // Both the HMI and the OPC UA consumer need the Write bit set.
+            bool hmi = (((int)i.Access[Consumer.Hmi]) & (int)AccessRightDetail.Write) == (int)AccessRightDetail.Write;
+            bool opc = (((int)i.Access[Consumer.OpcUa]) & (int)AccessRightDetail.Write) == (int)AccessRightDetail.Write;
             return hmi && opc;
         }
 

@@ -347,5 +347,17 @@ namespace Welrator.Tests
             Assert.StartsWith("saved 1 nodes in namespace urn:S" + n + "S renamed Line, namespace urn:Line:" + n, result);
             Assert.EndsWith(n + "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"", result);
         }
+
+        [Fact]
+        public void O6_AWritableNodeMappedToATagPassesOnlyWhenTheTagIsWritable()
+        {
+            string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration")
+                .Replace("</object></object><object type='DataBlock'", "</object><object type='Tag' name='Locked'><attribute name='DataTypeName' value='Bool'/>" +
+                         "<attribute name='ExternalWritable' value='false'/></object></object><object type='DataBlock'");
+            string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=1' AccessLevel='3'").Replace("</UANodeSet>",
+                "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Lock' DataType='i=1' AccessLevel='3' ParentNodeId='ns=1;i=1'><DisplayName>Lock</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=Motor_On", "ns=1;i=3=Locked");
+            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> Motor_On (ok), ns=1;i=3 -> Locked (fault)", result);
+        }
 }
 }
