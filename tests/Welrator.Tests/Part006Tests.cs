@@ -332,7 +332,7 @@ namespace Welrator.Tests
         [Fact]
         public void O6_ANodeMappedToAnExistingTagOfItsTypePassesWhileOneOfAnotherTypeIsAFault()
         {
-            // the structure provider finds the PLC data in an S7 controller
+            // the structure provider finds the PLC data in a controller of type S7ControllerTargetData
             string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration");
             string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:On' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>On</DisplayName></UAVariable></UANodeSet>");
             string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");

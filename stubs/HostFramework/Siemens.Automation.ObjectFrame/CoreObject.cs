@@ -390,7 +390,7 @@ namespace Siemens.Automation.ObjectFrame
 
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> s_HostTypes = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
 
-        /// <summary>Whether the stand-in's class of the object's type derives from the class of the other type name (e.g. an S7 controller is a Plc).</summary>
+        /// <summary>Whether the stand-in's class of the object's type derives from the class of the other type name (e.g. S7ControllerTargetData is a Plc).</summary>
         private static bool DerivesFrom(string typeName, string baseTypeName)
         {
             Type type = s_HostTypes.GetOrAdd(typeName, ObjectTypeInfo.FindHostType);

@@ -2,7 +2,7 @@
 
 namespace Siemens.Welrator.Lang.Model.Blocks
 {
-    /// <summary>The type of an S7 controller: a controller target (a project file may give a controller this type).</summary>
+    /// <summary>The controller type S7ControllerTargetData: a controller target (a project file may give a controller this type).</summary>
     public class S7ControllerTargetData : Siemens.Automation.DomainModel.Plc
     {
     }
