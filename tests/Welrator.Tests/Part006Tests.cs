@@ -345,5 +345,52 @@ namespace Welrator.Tests
                 .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             Assert.Equal("compile ERROR: Compile Client Interface; ClientError_DisplayNameExceedsMaxLength (False, Read list)", lines[2]);
         }
+
+        private const string TagProject =
+            "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+            "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
+            "</object></object><object type='TagTable' name='Tags'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
+            "<object type='DataBlock' name='DB'><object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object></project>";
+
+        [Fact]
+        public void O4_DraggedTagsAndDataBlockMembersAreSavedAsMappedVariablesOfTheInterface()
+        {
+            string n = Environment.NewLine;
+            string result = (string)HostFixture.Start(TagProject).Run("O4", "A/UA/Servers/S", "A/Tags/Motor_On", "A/DB");
+            Assert.Equal("saved 2 nodes:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
+                         "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"" + n + "  UAVariable 1:Speed (ns=1;i=4, Int16) -> \"DB\".\"Speed\"", result);
+        }
+
+        [Fact]
+        public void O6_ANodeMappedToAnExistingTagOfItsTypePassesWhileOneOfAnotherTypeIsAFault()
+        {
+            // the structure provider finds the PLC data in a controller of type S7ControllerTargetData
+            string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration");
+            string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:On' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>On</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");
+            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> \"DB\".Speed (ok), ns=1;i=3 -> Motor_On (fault)", result);
+        }
+
+        [Fact]
+        public void O5R_RenamingATagInterfaceRenamesTheNamespaceOfItsStoredNodesetAndKeepsTheMappings()
+        {
+            string n = Environment.NewLine;
+            string result = (string)HostFixture.Start(TagProject).Run("O5R", "A/UA/Servers/S", "Line", "A/Tags/Motor_On");
+            Assert.StartsWith("saved 1 nodes in namespace urn:S" + n + "S renamed Line, namespace urn:Line:" + n, result);
+            Assert.EndsWith(n + "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"", result);
+        }
+
+        [Fact]
+        public void O6_AWritableNodeMappedToATagPassesOnlyWhenTheTagIsWritable()
+        {
+            string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration")
+                .Replace("</object></object><object type='DataBlock'", "</object><object type='Tag' name='Locked'><attribute name='DataTypeName' value='Bool'/>" +
+                         "<attribute name='ExternalWritable' value='false'/></object></object><object type='DataBlock'");
+            string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=1' AccessLevel='3'").Replace("</UANodeSet>",
+                "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Lock' DataType='i=1' AccessLevel='3' ParentNodeId='ns=1;i=1'><DisplayName>Lock</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=Motor_On", "ns=1;i=3=Locked");
+            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> Motor_On (ok), ns=1;i=3 -> Locked (fault)", result);
+        }
 }
 }
