@@ -56,8 +56,8 @@ namespace Welrator.Tests
         public void U9_TheClientEditorOpensItsInterfaceTreeAndReadWriteViews()
         {
             string result = (string)HostFixture.Start(Project).Run("U9", "Client_1");
-            Assert.Contains("frame OpcUaEditorView (OpcUaEditorView, ClientInterfaceEditorDomainLogic): Client_1", result);
-            Assert.Contains("frame OpcUaEditorView_2 (OpcUaTreeView, ClientInterfaceEditorDomainLogic)", result);
+            Assert.Contains("frame OpcUaEditorView (OpcUaTreeView, ClientInterfaceEditorDomainLogic): Client_1", result);
+            Assert.Contains("frame OpcUaEditorView_2 (OpcUaEditorView, ClientInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaEditorView_3 (OpcUaReadWriterView, ClientInterfaceEditorDomainLogic)", result);
         }
 
@@ -82,6 +82,14 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U16", "2");
             Assert.Contains("progress: 2 steps, cancelable True", result);
             Assert.EndsWith("answer: Button2", result);
+        }
+
+        [Fact]
+        public void U2_GoToListRunsInTheOpenClientEditorOnItsListTree()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U2", "P/PLC_1/OpcUaClientFolderData");
+            Assert.Contains("GoToList: Ok, selected: ; tree: ReadLists [", result);
+            Assert.Contains("GoToDuplicateList: Normal", result);
         }
     }
 }

@@ -186,12 +186,7 @@ namespace HostRunner.Jobs
         private static object ClientEditor(Host host, string[] args)
         {
             CoreObject configuration = host.Object(args[0]);
-            string view = Ui + "Editors.ClientInterfaceEditor.View.";
-            string logic = Ui + "Editors.ClientInterfaceEditor.Controller.";
-            ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", logic + "ClientInterfaceEditorDomainLogic");
-            ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaTreeView", logic + "ClientInterfaceEditorDomainLogic");
-            ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", logic + "ClientInterfaceEditorDomainLogic");
-            CommandResult shown = Display(host, "Application.EditObject", configuration);
+            CommandResult shown = OpenClientEditor(host, configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
 
@@ -268,5 +263,62 @@ namespace HostRunner.Jobs
             }
             return string.Join(Environment.NewLine, lines);
         }
+
+        /// <summary>
+        /// Opens the client interface editor of a client configuration. The editor's main view is the tree of its lists (the go-to
+        /// commands walk it), the second its server's interface (the drag source of the lists), the third the list's read/write view.
+        /// </summary>
+        private static CommandResult OpenClientEditor(Host host, CoreObject configuration)
+        {
+            string view = Ui + "Editors.ClientInterfaceEditor.View.";
+            string logic = Ui + "Editors.ClientInterfaceEditor.Controller.";
+            ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaTreeView", logic + "ClientInterfaceEditorDomainLogic");
+            ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaEditorView", logic + "ClientInterfaceEditorDomainLogic");
+            ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", logic + "ClientInterfaceEditorDomainLogic");
+            return Display(host, "Application.EditObject", configuration);
+        }
+
+        /// <summary>Runs a command of the part's editor displayer on several project objects (the error list hands the configuration and the list).</summary>
+        private static CommandResult Display(Host host, string command, ArrayList commandObjects, NameObjectCollection arguments)
+        {
+            DefineViews();
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(Ui + "ViewManagement.EditorManager.OpcUaEditorDisplayer");
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, commandObjects, arguments, target);
+            return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
+        }
+
+        [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, go from the error list to the list (GoToList, GoToDuplicateList) in its editor, then show the client's properties in the inspector")]
+        private static object GoToList(Host host, string[] args)
+        {
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
+            var list = (CoreObject)Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration).ReturnValue;
+            lines.Add("list " + CoreProject.PathOf(list));
+            CommandResult goTo = Display(host, "OpcUaClientEditor.GoToList", new ArrayList { configuration, list }, new NameObjectCollection { ["ErrorNode"] = string.Empty });
+            lines.Add("GoToList: " + goTo.ReturnCode + Selected(host));
+            CommandResult duplicate = Display(host, "OpcUaClientEditor.GoToDuplicateList", new ArrayList { configuration }, new NameObjectCollection { ["ListName"] = list.Name });
+            lines.Add("GoToDuplicateList: " + duplicate.ReturnCode + Selected(host));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The rows selected in the client editor's list tree, and the tree's groups with their lists.</summary>
+        private static string Selected(Host host)
+        {
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            Lay(frame.FrameControl, frame.Id);
+            var grid = (Siemens.Automation.UI.Controls.Grid.IGridStructure)frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            var manager = (Siemens.Automation.UI.Controls.Grid.SelectionManager)grid.Body.SelectionManager;
+            var areas = (IEnumerable)manager.Selection.SelectionAreaList ?? new object[0];
+            var rows = areas.OfType<object[]>().SelectMany(r => r).Select(Name);
+            object root = ((IEnumerable)frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection))).Cast<object>().First();
+            string tree = string.Join(", ", Children(root).Select(g => Name(g) + " [" + string.Join(", ", Children(g).Select(Name)) + "]"));
+            return ", selected: " + string.Join(", ", rows) + "; tree: " + tree;
+        }
+
+        private static System.Collections.Generic.IEnumerable<object> Children(object node) => ((IEnumerable)Call(node, "GetChildren", node)).Cast<object>();
+
+        private static object Name(object node) => Call(Get(node, "DataNode"), "GetPropertyValue", "Name");
     }
 }

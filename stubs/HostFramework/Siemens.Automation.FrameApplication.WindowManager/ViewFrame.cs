@@ -33,6 +33,11 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         {
             return service;
         }
+        // the view the frame shows
+        if (serviceType == typeof(Siemens.Automation.FrameApplication.IView) && View != null)
+        {
+            return View;
+        }
         if (serviceType == typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry))
         {
             return SubViews;

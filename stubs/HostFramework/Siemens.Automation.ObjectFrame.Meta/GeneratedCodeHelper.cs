@@ -1,4 +1,5 @@
 // Part of the stand-in for the host framework.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -35,7 +36,9 @@ namespace Siemens.Automation.ObjectFrame.Meta
         /// <summary>A new object of the type under the parent, its attributes set from the create params.</summary>
         public static ICoreObject CreateInstance(ICoreContext context, TypeId typeId, ICoreObject parent, ICreateParams createParams)
         {
-            var created = new CoreObject(typeId?.FullName, null);
+            // of the model's class for the type (PE.<type>Implementation) where the stand-in has one, as the project file's objects
+            Type modelClass = typeId?.FullName == null ? null : typeof(CoreObject).Assembly.GetType("PE." + typeId.FullName + "Implementation", false);
+            var created = modelClass != null ? (CoreObject)Activator.CreateInstance(modelClass, typeId.FullName, null) : new CoreObject(typeId?.FullName, null);
             if (createParams?.Initializer is IDictionary initializer)
             {
                 foreach (object attributes in initializer.Values)

@@ -21,7 +21,8 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public Selection CreateSelection(params object[] rows)
         {
-            return new Selection { SelectionAreaList = new List<object>(rows) };
+            // the selection made is the grid's selection from now on
+            return Selection = new Selection { SelectionAreaList = new List<object>(rows) };
         }
 
         public void ClearSelection()

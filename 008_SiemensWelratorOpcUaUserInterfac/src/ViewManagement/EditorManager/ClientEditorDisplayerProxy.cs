@@ -236,9 +236,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
             foreach (var childLevel2 in 
                 childLevel1.Select(i => i.GetChildren(i).Cast<OpcTreeNode>().ToList()).ToList())
             {
-                // Names are compared by reference equality on object, so a match relies on the
-                // property returning the same string instance.
-                treeNodeToSelect = childLevel2.FirstOrDefault(x => x.DataNode.GetPropertyValue("Name") == listName);
+                treeNodeToSelect = childLevel2.FirstOrDefault(x => Equals(x.DataNode.GetPropertyValue("Name"), listName));
 
                 if (treeNodeToSelect != null) break;
             }
@@ -278,7 +276,7 @@ using Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Browsab
                         i => i.GetChildren(i).Cast<OpcTreeNode>().ToList())
                         .ToList())
             {
-                treeNodeToSelect = childLevel2.FirstOrDefault((x => x.DataNode.GetPropertyValue("Name") == listName));
+                treeNodeToSelect = childLevel2.FirstOrDefault((x => Equals(x.DataNode.GetPropertyValue("Name"), listName)));
 
                 if (treeNodeToSelect != null)
                     break;
