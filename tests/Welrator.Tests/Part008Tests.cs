@@ -7,7 +7,7 @@ namespace Welrator.Tests
     {
         private const string Project =
             "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'>" +
-            "<attribute name='MaxServerInterfacesDetermination' value='2'/>" +
+            "<attribute name='MaxServerInterfacesDetermination' value='2'/><attribute name='OpcUaServerAddress' value='opc.tcp://127.0.0.1:4840'/>" +
             "<object type='Folder' name='OpcUaServerFolderData'/><object type='Folder' name='OpcUaClientFolderData'>" +
             "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_1'/></object>" +
             "<object type='TagTable' name='Default tag table'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
@@ -90,6 +90,26 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U2", "P/PLC_1/OpcUaClientFolderData");
             Assert.Contains("GoToList: Ok, selected: ; tree: ReadLists [", result);
             Assert.Contains("GoToDuplicateList: Normal", result);
+        }
+
+        [Fact]
+        public void U11_TheClientGoesOnlineWithTheControllersServerDisconnectsAndConnectsAgain()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(nodeset,
+                "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
+                "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject></UANodeSet>");
+            try
+            {
+                string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
+                Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
+                Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
+                Assert.EndsWith("connect: online True, server nodes: Machine (ns=1;i=1)", result);
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+            }
         }
     }
 }

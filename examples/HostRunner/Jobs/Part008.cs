@@ -320,5 +320,63 @@ namespace HostRunner.Jobs
         private static System.Collections.Generic.IEnumerable<object> Children(object node) => ((IEnumerable)Call(node, "GetChildren", node)).Cast<object>();
 
         private static object Name(object node) => Call(Get(node, "DataNode"), "GetPropertyValue", "Name");
+
+        [Job("U11", "<client folder> <server folder> <nodeset.xml>   the server folder's controller is the OPC UA server (its OpcUaServerAddress) and gets a server interface from the nodeset; a new client goes online with it through its editor's button panel (data source Online, online-access dialog: address, endpoint, connect), then disconnects and connects again")]
+        private static object GoOnline(Host host, string[] args)
+        {
+            CoreObject serverFolder = host.Object(args[1]);
+            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) };
+            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, nodeset);
+            CoreObject server = serverFolder;
+            while (server != null && server.GetAttribute("OpcUaServerAddress") == null)
+            {
+                server = server.Parent;
+            }
+            string address = server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
+            // the button panel sits on the editor's server-interface view
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            Lay(frame.FrameControl, frame.Id);
+            object panel = frame.View.GetService(PartType("ButtonPanel.IButtonPanel"));
+            All(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
+            DialogFrame.Answer = "OK";
+            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
+            try
+            {
+                Press(frame.FrameControl, "OnlineAccessButton");
+            }
+            finally
+            {
+                DialogFrame.User = null;
+            }
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
+            var access = (Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessDialogPayload)Get(panel, "OnlineAccessDialogPayload");
+            lines.Add("online access " + (dialog == null ? "no dialog" : dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed) + ", endpoints found " + ((ICollection)Get(dialog.View, "Endpoints")).Count + ", " + dialog.DialogResult)
+                + ": " + access.OnlineAccessData.ServerAddress + ", endpoint " + access.OnlineAccessData.EndpointDescription?.EndpointUrl + Online(frame, panel));
+            Press(frame.FrameControl, "DisconnectButton");
+            lines.Add("disconnect" + Online(frame, panel));
+            Press(frame.FrameControl, "ConnectButton");
+            lines.Add("connect" + Online(frame, panel));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>Clicks a button of a control, as the user does.</summary>
+        private static void Press(Control control, string name)
+        {
+            Control button = All(control).First(c => c.Name == name);
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>The panel's online state and the server nodes the server-interface view shows.</summary>
+        private static string Online(ViewFrame frame, object panel)
+        {
+            object collection = frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection));
+            var roots = ((IEnumerable)Get(collection, "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null);
+            return ": online " + Get(panel, "IsOnline") + ", server nodes: " + string.Join(", ", roots.Select(r => Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") + " (" + Call(Get(r, "DataNode"), "GetPropertyValue", "NodeId") + ")"));
+        }
     }
 }

@@ -20,6 +20,16 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 
         public UaNodeSet UaNodeSet { get; } = new UaNodeSet();
 
+        public UaXmlParser()
+        {
+        }
+
+        /// <summary>A parser that reads into a nodeset already read (a browse adds the server's nodes to the client's).</summary>
+        public UaXmlParser(UaNodeSet uaNodeSet)
+        {
+            UaNodeSet = uaNodeSet;
+        }
+
         public bool ParseFile(string fileName, string filterId, UaXmlParserOptions.ParseFlags flags, long maxSize, ICancelable cancelable)
         {
             if (!File.Exists(fileName))
@@ -40,6 +50,11 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
 
         public bool ParseStream(Stream stream, string filterId, UaXmlParserOptions.ParseFlags flags)
         {
+            // no stream: the nodeset keeps the information model it starts with, and no node of a file
+            if (stream == null)
+            {
+                return true;
+            }
             XDocument document;
             try
             {

@@ -10,6 +10,16 @@ namespace Siemens.Welrator.OpcUa.Online.Interfaces
 
         public EndpointDescription(params object[] args)
         {
+            // a copy of another endpoint description
+            if (args != null && args.Length == 1 && args[0] is IEndpointDescription other)
+            {
+                ClientCertificate = other.ClientCertificate;
+                ApplicationName = other.ApplicationName;
+                EndpointUrl = other.EndpointUrl;
+                SecurityMode = other.SecurityMode;
+                SecurityPolicyUri = other.SecurityPolicyUri;
+                ServerCertificate = other.ServerCertificate;
+            }
         }
 
         public dynamic ClientCertificate { get; set; }
