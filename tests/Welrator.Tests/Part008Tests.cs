@@ -92,19 +92,40 @@ namespace Welrator.Tests
             Assert.Contains("GoToDuplicateList: Normal", result);
         }
 
+        private const string NodeSet =
+            "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
+            "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject></UANodeSet>";
+
         [Fact]
         public void U11_TheClientGoesOnlineWithTheControllersServerDisconnectsAndConnectsAgain()
         {
             string nodeset = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(nodeset,
-                "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
-                "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject></UANodeSet>");
+            System.IO.File.WriteAllText(nodeset, NodeSet);
             try
             {
                 string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
                 Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
                 Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
                 Assert.EndsWith("connect: online True, server nodes: Machine (ns=1;i=1)", result);
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+            }
+        }
+
+        [Fact]
+        public void U11_NoServerAtTheAddressKeepsTheClientOfflineAndTheConnectReportsTheSecurityCheck()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(nodeset, NodeSet);
+            try
+            {
+                Siemens.Automation.CommonServices.FeedbackService.Clear();
+                string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset, "opc.tcp://127.0.0.1:4841");
+                Assert.Contains("endpoints found 0, left open, closed by the user: opc.tcp://127.0.0.1:4841, endpoint : online False", result);
+                Assert.EndsWith("connect: online False, server nodes: ", result);
+                Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("Online_SecurityCheckFailed"));
             }
             finally
             {

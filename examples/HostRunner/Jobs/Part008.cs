@@ -321,7 +321,7 @@ namespace HostRunner.Jobs
 
         private static object Name(object node) => Call(Get(node, "DataNode"), "GetPropertyValue", "Name");
 
-        [Job("U11", "<client folder> <server folder> <nodeset.xml>   the server folder's controller is the OPC UA server (its OpcUaServerAddress) and gets a server interface from the nodeset; a new client goes online with it through its editor's button panel (data source Online, online-access dialog: address, endpoint, connect), then disconnects and connects again")]
+        [Job("U11", "<client folder> <server folder> <nodeset.xml> [address]   the server folder's controller is the OPC UA server (its OpcUaServerAddress) and gets a server interface from the nodeset; a new client goes online with it through its editor's button panel (data source Online, online-access dialog: the address typed (the server's unless given), endpoint, connect), then disconnects and connects again")]
         private static object GoOnline(Host host, string[] args)
         {
             CoreObject serverFolder = host.Object(args[1]);
@@ -332,7 +332,7 @@ namespace HostRunner.Jobs
             {
                 server = server.Parent;
             }
-            string address = server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
+            string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
@@ -355,7 +355,7 @@ namespace HostRunner.Jobs
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
             var access = (Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessDialogPayload)Get(panel, "OnlineAccessDialogPayload");
-            lines.Add("online access " + (dialog == null ? "no dialog" : dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed) + ", endpoints found " + ((ICollection)Get(dialog.View, "Endpoints")).Count + ", " + dialog.DialogResult)
+            lines.Add("online access " + (dialog == null ? "no dialog" : dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed) + ", endpoints found " + ((ICollection)Get(dialog.View, "Endpoints")).Count + ", " + (dialog.DialogResult ?? "left open, closed by the user"))
                 + ": " + access.OnlineAccessData.ServerAddress + ", endpoint " + access.OnlineAccessData.EndpointDescription?.EndpointUrl + Online(frame, panel));
             Press(frame.FrameControl, "DisconnectButton");
             lines.Add("disconnect" + Online(frame, panel));

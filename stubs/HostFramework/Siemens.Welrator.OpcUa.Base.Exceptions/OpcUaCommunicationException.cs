@@ -9,8 +9,10 @@ namespace Siemens.Welrator.OpcUa.Base.Exceptions
         {
         }
 
+        /// <summary>The status code comes first (then an inner exception, where given).</summary>
         public OpcUaCommunicationException(params object[] args)
         {
+            StatusCode = args != null && args.Length > 0 ? args[0] : null;
         }
 
         public dynamic StatusCode { get; set; }

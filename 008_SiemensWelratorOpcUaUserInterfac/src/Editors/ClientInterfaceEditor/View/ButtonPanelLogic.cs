@@ -45,7 +45,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 
         private readonly IView m_View;
         private readonly IButtonPanel m_ButtonPanel;
-        private readonly IObjectFrameNavigationService m_ObjectFrameNavigationService;
+        // asked of the panel when needed: the editor's domain logic that serves it is registered after the panel is built
+        private IObjectFrameNavigationService m_ObjectFrameNavigationService => m_ButtonPanel?.GetService<IObjectFrameNavigationService>();
         private const string s_OnlineAccessViewId = "OpcUa.Ui.Common.UserInterface.Online.Dialog.OnlineDialog.OnlineAccessDialogView";
 
         private const string s_CommandProcessor = "Siemens.Automation.CommonServices.CommandProcessor";
@@ -72,11 +73,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
         /// <param name="buttonPanel"></param>
         public ButtonPanelLogic(IButtonPanel buttonPanel)
         {
-            // The view comes from the panel's services. Later calls assume it is present, while
-            // the navigation service may be null.
+            // The view comes from the panel's services. Later calls assume it is present.
             m_View = buttonPanel.GetService(typeof(IView)) as IView;
             m_ButtonPanel = buttonPanel;
-            m_ObjectFrameNavigationService = m_ButtonPanel?.GetService<IObjectFrameNavigationService>();
         }
 
         #endregion
