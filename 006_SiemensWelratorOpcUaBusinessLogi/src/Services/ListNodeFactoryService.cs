@@ -64,6 +64,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         private object Create(Type serviceType, string configurationId)
         {
+            if (serviceType == typeof(ITreeNodeService))
+                return new TreeNodeService(configurationId, m_OpcUaService);
             if (serviceType == typeof(IListNodeService))
                 return new ListNodeService(configurationId, m_OpcUaService);
             if (serviceType == typeof(ISimaticListNodeService))
@@ -80,8 +82,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return new WelratorConsistencyCheckService(configurationId, m_OpcUaService);
             if (serviceType == typeof(IServerInterfaceService))
                 return new ServerInterfaceService(configurationId, m_OpcUaService);
-            if (serviceType == typeof(ITreeNodeService))
-                return new TreeNodeService(configurationId, m_OpcUaService);
             return null;
         }
     }
