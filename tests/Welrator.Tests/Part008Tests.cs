@@ -132,5 +132,25 @@ namespace Welrator.Tests
                 System.IO.File.Delete(nodeset);
             }
         }
+
+        [Fact]
+        public void U5_TheServerInterfaceEditorExportsTheInterfaceToTheFileTheUserNames()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            string export = System.IO.Path.ChangeExtension(System.IO.Path.GetTempFileName(), ".xml");
+            System.IO.File.WriteAllText(nodeset, NodeSet);
+            try
+            {
+                string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", nodeset, export);
+                Assert.StartsWith("export Ok, pressed ", result);
+                Assert.Contains(export + ": UANodeSet of ", result);
+                Assert.Contains("ns=1;i=1", System.IO.File.ReadAllText(export));
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+                System.IO.File.Delete(export);
+            }
+        }
     }
 }

@@ -378,5 +378,55 @@ namespace HostRunner.Jobs
             var roots = ((IEnumerable)Get(collection, "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null);
             return ": online " + Get(panel, "IsOnline") + ", server nodes: " + string.Join(", ", roots.Select(r => Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") + " (" + Call(Get(r, "DataNode"), "GetPropertyValue", "NodeId") + ")"));
         }
+
+        [Job("U5", "<server folder> <nodeset.xml> <export file>   add a server interface from a nodeset file, open its editor and export it (the part's export command, handled by the editor): the user types the file name into the save dialog and presses Save")]
+        private static object ExportServerInterface(Host host, string[] args)
+        {
+            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[1]) };
+            CoreObject folder = host.Object(args[0]);
+            var existing = folder.Children.ToList();
+            CommandResult added = Part006.Execute(host, "AddServerInterfaceFile", folder, nodeset);
+            CoreObject configuration = folder.Children.Except(existing).LastOrDefault() ?? throw new InvalidOperationException("no server interface added: " + added.ReturnCode);
+            string file = System.IO.Path.GetFullPath(args[2]);
+            var pressed = new System.Collections.Generic.List<string>();
+            // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save
+            var user = new Timer { Interval = 200 };
+            user.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    ComboBox name = All(form).OfType<ComboBox>().LastOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button save = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == "Save" || b.Text == "OK");
+                    if (save != null)
+                    {
+                        if (name != null)
+                        {
+                            name.Text = file;
+                        }
+                        pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
+                        save.PerformClick();
+                    }
+                }
+            };
+            // the export runs in the interface's editor: its command target handles the part's export command
+            Display(host, "Application.EditObject", configuration);
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            Lay(frame.FrameControl, frame.Id);
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            ICommand export = host.CommandProcessor.CreateCommand(CommandPrefix + "ExportServerInterfaceFile", new ArrayList { configuration }, new NameObjectCollection(), target);
+            user.Start();
+            CommandResult result;
+            try
+            {
+                result = host.CommandProcessor.Execute(export, CommandProcessingStrategy.Synchronous).CommandResult;
+            }
+            finally
+            {
+                user.Dispose();
+            }
+            string written = System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : null;
+            return "export " + result.ReturnCode + ", pressed " + string.Join(", ", pressed) + Environment.NewLine
+                + (written == null ? "no file " + file : file + ": " + System.Xml.Linq.XDocument.Parse(written).Root.Name.LocalName + " of " + written.Length + " characters");
+        }
     }
 }
