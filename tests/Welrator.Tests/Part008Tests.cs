@@ -83,5 +83,25 @@ namespace Welrator.Tests
             Assert.Contains("progress: 2 steps, cancelable True", result);
             Assert.EndsWith("answer: Button2", result);
         }
+    
+        [Fact]
+        public void U7_TheInterfaceFromPlcDataOpensItsEditorAndElementViewerAndRunsTheirCommands()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.Contains("AddNewRow: DoneAutoSave", result);
+            Assert.Contains("ConsistencyCheck: DoneAutoSave", result);
+        }
+
+        [Fact]
+        public void U8_TheCompanionSpecificationEditorOpensWhereTheControllerAllowsEditing()
+        {
+            string project = Project.Replace("</object></object></project>",
+                "</object><object type='Plc' name='PLC_2'><attribute name='OpcUaFeatures' value='903'/><object type='Folder' name='OpcUaServerFolderData'/></object></object></project>");
+            string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.EndsWith("RefreshGrid: Ok" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: Ok" + System.Environment.NewLine + "ConsistencyCheck: Done", result);
+        }
     }
 }

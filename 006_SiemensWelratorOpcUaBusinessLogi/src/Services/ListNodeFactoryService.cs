@@ -80,6 +80,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return new WelratorConsistencyCheckService(configurationId, m_OpcUaService);
             if (serviceType == typeof(IServerInterfaceService))
                 return new ServerInterfaceService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(IDragDropNodeService))
+                return new DragDropNodeService(configurationId, m_OpcUaService);
             return null;
         }
     }

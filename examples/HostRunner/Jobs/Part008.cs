@@ -268,5 +268,64 @@ namespace HostRunner.Jobs
             }
             return string.Join(Environment.NewLine, lines);
         }
+    
+        [Job("U7", "<server folder> [command ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer, run editor commands on it (AddNewRow, RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        private static object WelratorEditor(Host host, string[] args)
+        {
+            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" };
+            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
+            try
+            {
+                Display(host, "Application.EditObject", configuration);
+            }
+            finally
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
+            }
+            var lines = new System.Collections.Generic.List<string> { Frames(host) };
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            // the user clicks into the editor: its view becomes the active one
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaSimaticEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target != null && target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("U8", "<server folder> [command ...]   add a server interface (OpcUa.ServerConfiguration), open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        private static object CompanionSpecEditor(Host host, string[] args)
+        {
+            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
+            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            DefineViews();
+            // the companion-specification editor is the interface editor whose command target is the companion-specification one
+            ViewManagerStandIn.DefineView("OpcUaSimaticCompanionSpecEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic");
+            Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-Companion-Specification-Interfaces-UI");
+            try
+            {
+                var displayer = (ICommandTarget)host.WorkingContext.DlcManager.Load(Ui + "ViewManagement.EditorManager.OpcUaEditorDisplayer");
+                host.CommandProcessor.Execute(host.CommandProcessor.CreateCommand("Application.EditObject", new ArrayList { configuration }, new NameObjectCollection(), displayer), CommandProcessingStrategy.Synchronous);
+            }
+            finally
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-Companion-Specification-Interfaces-UI");
+            }
+            var lines = new System.Collections.Generic.List<string> { Frames(host) };
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand((command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
     }
 }
