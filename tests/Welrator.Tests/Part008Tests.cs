@@ -103,5 +103,14 @@ namespace Welrator.Tests
             Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.EndsWith("RefreshGrid: Ok" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: Ok" + System.Environment.NewLine + "ConsistencyCheck: Done", result);
         }
+    
+        [Fact]
+        public void U14_TheClientInspectorShowsTheConnectionPagesWithTheClientProperties()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U14", "Client_1");
+            Assert.StartsWith("client pages (OpcUaClientViewDlc, OpcUaClientViewControllerDlc) of Client_1", result);
+            Assert.Contains("pages: treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
+            Assert.Contains("tag_SecurityMsgMode = UASMM_BestAvailable", result);
+        }
     }
 }

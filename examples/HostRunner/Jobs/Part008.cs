@@ -327,5 +327,31 @@ namespace HostRunner.Jobs
             }
             return string.Join(Environment.NewLine, lines);
         }
+    
+        [Job("U14", "<client configuration>   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read")]
+        private static object ClientInspector(Host host, string[] args)
+        {
+            CoreObject configuration = host.Object(args[0]);
+            Part();
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
+            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
+            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
+            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            var lines = new System.Collections.Generic.List<string>
+            {
+                "client pages (" + frame.View.GetType().Name + ", " + group.DomainLogics[frame].GetType().Name + ") of " + configuration.Name + ": " + Lay(frame.FrameControl, "Properties")
+            };
+            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
+            lines.Add("pages: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Name)));
+            IPropertyContainer container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
+            foreach (string property in new[] { "tag_ServerIpAddress", "tag_ServerPort", "tag_ServerPath", "tag_SecurityMsgMode" })
+            {
+                lines.Add(property + " = " + container?[property]?.PropertyValue);
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
     }
 }

@@ -57,7 +57,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         public event EventHandler<ToolTipInfoEventArgs> ToolTipInfoRequest;
 
-        private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Left, Width = 220, Name = "PropertyTree" };
+        private readonly TreeView m_Tree = new Siemens.Automation.UI.Controls.TreeView { Dock = DockStyle.Left, Width = 220, Name = "PVCTree" };
 
         private readonly ListView m_Properties = new ListView { Dock = DockStyle.Fill, View = View.Details, Name = "PropertyList" };
 
@@ -121,7 +121,14 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         public dynamic PropertyTreeEndUpdate(params object[] args) { return null; }
 
-        public dynamic AddNode(params object[] args) { return null; }
+        /// <summary>Adds a node (id, text, node type, parent node) to the tree, under the parent or at the top.</summary>
+        public dynamic AddNode(params object[] args)
+        {
+            string id = args.Length > 0 ? args[0] as string : null;
+            var node = new Siemens.Automation.UI.Controls.TreeNode { Name = id, Text = args.Length > 1 ? Convert.ToString(args[1]) : id };
+            ((args.Length > 3 ? args[3] as TreeNode : null)?.Nodes ?? m_Tree.Nodes).Add(node);
+            return node;
+        }
 
         public dynamic BeginPage(params object[] args) { return null; }
 
