@@ -82,6 +82,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return new ServerInterfaceService(configurationId, m_OpcUaService);
             if (serviceType == typeof(IDragDropNodeService))
                 return new DragDropNodeService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(ITreeNodeService))
+                return new TreeNodeService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(ICopyPasteListNodeService))
+                return new CopyPasteListNodeService(m_OpcUaService);
+            if (serviceType == typeof(INodeAttributeWriterService))
+                return new NodeAttributeWriterService(configurationId, m_OpcUaService);
             return null;
         }
     }

@@ -156,5 +156,8 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
         public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
+
+        /// <summary>A new object of the type, of the model's class where the stand-in has one (as the project file's objects are made).</summary>
+        public static CoreObject NewModelObject(string typeName, string name) => NewObject(typeName, name);
     }
 }
