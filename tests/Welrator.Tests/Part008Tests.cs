@@ -112,5 +112,13 @@ namespace Welrator.Tests
             Assert.Contains("pages: treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
             Assert.Contains("tag_SecurityMsgMode = UASMM_BestAvailable", result);
         }
+    
+        [Fact]
+        public void U8_WithoutEditingOnTheControllerTheInterfaceOpensInTheReferenceEditor()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U8", "P/PLC_1/OpcUaServerFolderData");
+            Assert.StartsWith("frame OpcUaSimaticReferenceEditorView_1 (OpcUaServerEditorView, ServerInterfaceEditorDomainLogic)", result);
+            Assert.DoesNotContain("CompanionSpecEditorView", result);
+        }
     }
 }
