@@ -1,7 +1,7 @@
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IMethodListCreationNode
+    interface IMethodListCreationNode : Nodes.ICreationNode
     {
         dynamic Parent { get; set; }
     }

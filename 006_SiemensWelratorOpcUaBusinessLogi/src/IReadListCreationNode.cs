@@ -1,7 +1,7 @@
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IReadListCreationNode
+    interface IReadListCreationNode : Nodes.ICreationNode
     {
         dynamic Parent { get; set; }
     }

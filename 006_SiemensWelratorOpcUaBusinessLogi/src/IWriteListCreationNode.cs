@@ -1,7 +1,7 @@
 
 namespace Siemens.Welrator.OpcUa.BusinessLogic
 {
-    public interface IWriteListCreationNode
+    interface IWriteListCreationNode : Nodes.ICreationNode
     {
         dynamic Parent { get; set; }
     }

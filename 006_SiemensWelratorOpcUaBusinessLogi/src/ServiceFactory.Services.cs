@@ -51,6 +51,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return m_ClientInterfaceNotificationService ?? (m_ClientInterfaceNotificationService = new ClientInterfaceNotificationService(this));
             if(serviceType == typeof(IOpcUaClientInterfaceValidationService))
                 return m_ClientValidationService ?? (m_ClientValidationService = new ClientInterfaceValidationService(this));
+            if(serviceType == typeof(System.ComponentModel.ISynchronizeInvoke))
+                return new System.Windows.Forms.Control(); // notifications reach the editors on the thread that made the factory
             if(serviceType == typeof(ICorePersistence))
                 return m_DlcManager.Load("Siemens.Automation.ObjectFrame.CorePersistence") as ICorePersistence;
             if(serviceType == typeof(MultiUserHelper))

@@ -120,5 +120,14 @@ namespace Welrator.Tests
             Assert.StartsWith("frame OpcUaSimaticReferenceEditorView_1 (OpcUaServerEditorView, ServerInterfaceEditorDomainLogic)", result);
             Assert.DoesNotContain("CompanionSpecEditorView", result);
         }
+    
+        [Fact]
+        public void U12_TheClientTreeAddsAListOnADoubleClickAndDeletesIt()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U12", "P/PLC_1/OpcUaClientFolderData", "Read");
+            Assert.Contains("new list: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1]", result);
+            Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
+            Assert.EndsWith("lists of Client Interface: ", result);
+        }
     }
 }

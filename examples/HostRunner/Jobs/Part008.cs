@@ -353,5 +353,57 @@ namespace HostRunner.Jobs
             }
             return string.Join(Environment.NewLine, lines);
         }
+    
+        [Job("U12", "<client folder> [Read|Write|Method]   add a client interface and open its editor; in its tree the user adds a list (double click on the creation row), then deletes it (Common.Delete): the tree's rows and the interface's lists after each step")]
+        private static object ClientClipboard(Host host, string[] args)
+        {
+            Part();
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            string view = Ui + "Editors.ClientInterfaceEditor.View.";
+            string controller = Ui + "Editors.ClientInterfaceEditor.Controller.ClientInterfaceEditorDomainLogic";
+            ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", controller);
+            ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaTreeView", controller);
+            ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", controller);
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            Display(host, "Application.EditObject", client);
+            ViewFrame tree = ViewFrames(host).Select(f => f.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            Lay(tree.FrameControl, tree.Id);
+            var grid = (Siemens.Automation.UI.Controls.Grid.IGrid)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            var rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
+            string kind = args.Length > 1 ? args[1] : "Read";
+            Func<object> folder = () => Children(rows.Cast<object>().First()).First(r => Name(r) == kind + "Lists");
+            var lines = new System.Collections.Generic.List<string> { "client " + client.Name + ": " + TreeRows(rows) };
+            // the user double-clicks the creation row of the folder
+            grid.Body.RaiseGridMouseDoubleClick(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = Children(folder()).First(r => Name(r).StartsWith("Add_New", StringComparison.Ordinal)) });
+            lines.Add("new list: " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
+            var target = (ICommandTarget)tree.View.GetService(typeof(ICommandTarget));
+            Func<int, object> list = i => Children(folder()).Where(r => !Name(r).StartsWith("Add_New", StringComparison.Ordinal)).ElementAt(i);
+            object row = list(0);
+            ICommand delete = host.CommandProcessor.CreateCommand("Common.Delete", new ArrayList { row }, new NameObjectCollection(), target);
+            lines.Add("Delete " + Name(row) + ": " + (target.IsResponsible(delete) ? host.CommandProcessor.Execute(delete, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered") + ": " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The read, write and method lists of a client interface in the project.</summary>
+        private static string ListsOf(CoreObject client) =>
+            string.Join(", ", client.Descendants().Where(d => (d.GetAttribute("Subtype") as string ?? string.Empty).EndsWith("List", StringComparison.Ordinal)).Select(d => d.Name));
+
+        private static string Name(object row) => ((Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(row, "DataNode"))?.GetPropertyValue("NodeName") ?? row.GetType().Name;
+
+        private static System.Collections.Generic.IEnumerable<object> Children(object row) => ((IEnumerable)Call(row, "GetChildren", row)).Cast<object>();
+
+        /// <summary>The rows of a tree (the names of their nodes), the children of a row that has any in brackets after it.</summary>
+        private static string TreeRows(IEnumerable rows)
+        {
+            return string.Join(", ", rows.Cast<object>().Where(r => r != null).Select(r =>
+            {
+                var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(r, "DataNode");
+                string children = node != null && node.HasChildren && node.CreateListHandler() != null ? " [" + TreeRows(Children(r)) + "]" : string.Empty;
+                return Name(r) + children;
+            }));
+        }
     }
 }

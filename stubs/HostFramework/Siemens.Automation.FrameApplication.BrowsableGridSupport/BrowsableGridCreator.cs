@@ -3,14 +3,23 @@
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     /// <summary>
-    /// Creates the grid of a view. The stand-in's grid shows no rows of its own: the supports the
-    /// provider offers (browsing, columns, ...) are not asked, so the view's rows stay in its model.
+    /// Creates the grid of a view. The stand-in's grid shows no rows of its own: of the supports the
+    /// provider offers only the initialization is asked, so the view's rows stay in its model.
     /// </summary>
     public static class BrowsableGridCreator
     {
         public static Siemens.Automation.UI.Controls.Grid.Grid CreateGrid(params object[] args)
         {
-            return new Siemens.Automation.UI.Controls.Grid.Grid();
+            var grid = new Siemens.Automation.UI.Controls.Grid.Grid();
+            // the provider's initialization support lays the grid out and hooks the view's handlers
+            foreach (object arg in args)
+            {
+                if ((arg as AbstractSupportCreatorProvider)?.GetService(typeof(IInitializationSupport)) is IInitializationSupport initialization)
+                {
+                    initialization.SetLayout(grid);
+                }
+            }
+            return grid;
         }
 
         public static dynamic UpdateGrid(params object[] args) { return null; }

@@ -10,7 +10,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public System.Windows.Forms.Control BaseControl => Body.BaseControl;
 
-        public dynamic RowHeader { get; set; }
+        public dynamic RowHeader { get; set; } = new GridRowHeader();
 
         public SelectionManager SelectionManager => Body.SelectionManager;
 
@@ -28,7 +28,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public bool AllowDrag { get; set; }
 
-        public dynamic ColumnHeader { get; set; }
+        public dynamic ColumnHeader { get; set; } = new GridColumnHeader();
 
         /// <summary>Services the grid offers: registered ones (copy and paste handlers, ...), else itself.</summary>
         public System.Collections.Generic.Dictionary<Type, object> Services { get; } = new System.Collections.Generic.Dictionary<Type, object>();

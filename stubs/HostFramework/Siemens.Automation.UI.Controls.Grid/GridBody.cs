@@ -9,7 +9,7 @@ namespace Siemens.Automation.UI.Controls.Grid
     /// The body of a grid: its rows (from the grid data), their expanded state, the selection and
     /// the layout; the base control shows the rows in a list.
     /// </summary>
-    public class GridBody
+    public class GridBody : IGridStockLayout
     {
         private readonly HashSet<object> m_Expanded = new HashSet<object>();
 

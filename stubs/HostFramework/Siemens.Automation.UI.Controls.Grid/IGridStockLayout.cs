@@ -4,6 +4,6 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridStockLayout
     {
-        dynamic GridViewMode { get; set; }
+        ViewMode GridViewMode { get; set; }
     }
 }
