@@ -152,5 +152,51 @@ namespace Welrator.Tests
                 System.IO.File.Delete(export);
             }
         }
+
+        [Fact]
+        public void U7_TheInterfaceFromPlcDataOpensItsEditorAndElementViewerAndRunsTheirCommands()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.Contains("AddNewRow: DoneAutoSave", result);
+            Assert.Contains("ConsistencyCheck: DoneAutoSave", result);
+        }
+
+        [Fact]
+        public void U8_TheCompanionSpecificationEditorOpensWhereTheControllerAllowsEditing()
+        {
+            string project = Project.Replace("</object></object></project>",
+                "</object><object type='Plc' name='PLC_2'><attribute name='OpcUaFeatures' value='903'/><object type='Folder' name='OpcUaServerFolderData'/></object></object></project>");
+            string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData");
+            Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
+            Assert.EndsWith("RefreshGrid: Ok" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: Ok" + System.Environment.NewLine + "ConsistencyCheck: Done", result);
+        }
+    
+        [Fact]
+        public void U14_TheClientInspectorShowsTheConnectionPagesWithTheClientProperties()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U14", "Client_1");
+            Assert.StartsWith("client pages (OpcUaClientViewDlc, OpcUaClientViewControllerDlc) of Client_1", result);
+            Assert.Contains("pages: treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
+            Assert.Contains("tag_SecurityMsgMode = UASMM_BestAvailable", result);
+        }
+    
+        [Fact]
+        public void U8_WithoutEditingOnTheControllerTheInterfaceOpensInTheReferenceEditor()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U8", "P/PLC_1/OpcUaServerFolderData");
+            Assert.StartsWith("frame OpcUaSimaticReferenceEditorView_1 (OpcUaServerEditorView, ServerInterfaceEditorDomainLogic)", result);
+            Assert.DoesNotContain("CompanionSpecEditorView", result);
+        }
+    
+        [Fact]
+        public void U12_TheClientTreeAddsAListOnADoubleClickAndDeletesIt()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U12", "P/PLC_1/OpcUaClientFolderData", "Read");
+            Assert.Contains("new list: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1]", result);
+            Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
+            Assert.EndsWith("lists of Client Interface: ", result);
+        }
     }
 }

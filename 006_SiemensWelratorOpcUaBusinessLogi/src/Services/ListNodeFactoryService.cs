@@ -83,7 +83,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (serviceType == typeof(IServerInterfaceService))
                 return new ServerInterfaceService(configurationId, m_OpcUaService);
             if (serviceType == typeof(IDragDropNodeService))
-                return new NodeServices.DragDropNodeService(configurationId, m_OpcUaService);
+                return new DragDropNodeService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(ITreeNodeService))
+                return new TreeNodeService(configurationId, m_OpcUaService);
+            if (serviceType == typeof(ICopyPasteListNodeService))
+                return new CopyPasteListNodeService(m_OpcUaService);
+            if (serviceType == typeof(INodeAttributeWriterService))
+                return new NodeAttributeWriterService(configurationId, m_OpcUaService);
             return null;
         }
     }

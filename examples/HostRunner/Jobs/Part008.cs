@@ -428,5 +428,140 @@ namespace HostRunner.Jobs
             return "export " + result.ReturnCode + ", pressed " + string.Join(", ", pressed) + Environment.NewLine
                 + (written == null ? "no file " + file : file + ": " + System.Xml.Linq.XDocument.Parse(written).Root.Name.LocalName + " of " + written.Length + " characters");
         }
+
+        [Job("U7", "<server folder> [command ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer, run editor commands on it (AddNewRow, RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        private static object WelratorEditor(Host host, string[] args)
+        {
+            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" };
+            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
+            try
+            {
+                Display(host, "Application.EditObject", configuration);
+            }
+            finally
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
+            }
+            var lines = new System.Collections.Generic.List<string> { Frames(host) };
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            // the user clicks into the editor: its view becomes the active one
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaSimaticEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target != null && target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("U8", "<server folder> [command ...]   add a server interface (OpcUa.ServerConfiguration), open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        private static object CompanionSpecEditor(Host host, string[] args)
+        {
+            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
+            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            DefineViews();
+            // the companion-specification editor is the interface editor whose command target is the companion-specification one
+            ViewManagerStandIn.DefineView("OpcUaSimaticCompanionSpecEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic");
+            Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-Companion-Specification-Interfaces-UI");
+            try
+            {
+                var displayer = (ICommandTarget)host.WorkingContext.DlcManager.Load(Ui + "ViewManagement.EditorManager.OpcUaEditorDisplayer");
+                host.CommandProcessor.Execute(host.CommandProcessor.CreateCommand("Application.EditObject", new ArrayList { configuration }, new NameObjectCollection(), displayer), CommandProcessingStrategy.Synchronous);
+            }
+            finally
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-Companion-Specification-Interfaces-UI");
+            }
+            var lines = new System.Collections.Generic.List<string> { Frames(host) };
+            ViewFrame frame = ViewFrames(host).First().Item2;
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
+            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
+            foreach (string command in commands)
+            {
+                ICommand cmd = host.CommandProcessor.CreateCommand((command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, new ArrayList { configuration }, new NameObjectCollection(), target);
+                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("U14", "<client configuration>   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read")]
+        private static object ClientInspector(Host host, string[] args)
+        {
+            CoreObject configuration = host.Object(args[0]);
+            Part();
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
+            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
+            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
+            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            var lines = new System.Collections.Generic.List<string>
+            {
+                "client pages (" + frame.View.GetType().Name + ", " + group.DomainLogics[frame].GetType().Name + ") of " + configuration.Name + ": " + Lay(frame.FrameControl, "Properties")
+            };
+            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
+            lines.Add("pages: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Name)));
+            IPropertyContainer container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
+            foreach (string property in new[] { "tag_ServerIpAddress", "tag_ServerPort", "tag_ServerPath", "tag_SecurityMsgMode" })
+            {
+                lines.Add(property + " = " + container?[property]?.PropertyValue);
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+    
+        [Job("U12", "<client folder> [Read|Write|Method]   add a client interface and open its editor; in its tree the user adds a list (double click on the creation row), then deletes it (Common.Delete): the tree's rows and the interface's lists after each step")]
+        private static object ClientClipboard(Host host, string[] args)
+        {
+            Part();
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            string view = Ui + "Editors.ClientInterfaceEditor.View.";
+            string controller = Ui + "Editors.ClientInterfaceEditor.Controller.ClientInterfaceEditorDomainLogic";
+            ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", controller);
+            ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaTreeView", controller);
+            ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", controller);
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            Display(host, "Application.EditObject", client);
+            ViewFrame tree = ViewFrames(host).Select(f => f.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            Lay(tree.FrameControl, tree.Id);
+            var grid = (Siemens.Automation.UI.Controls.Grid.IGrid)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            var rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
+            string kind = args.Length > 1 ? args[1] : "Read";
+            Func<object> folder = () => Children(rows.Cast<object>().First()).First(r => NodeName(r) == kind + "Lists");
+            var lines = new System.Collections.Generic.List<string> { "client " + client.Name + ": " + TreeRows(rows) };
+            // the user double-clicks the creation row of the folder
+            grid.Body.RaiseGridMouseDoubleClick(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = Children(folder()).First(r => NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)) });
+            lines.Add("new list: " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
+            var target = (ICommandTarget)tree.View.GetService(typeof(ICommandTarget));
+            Func<int, object> list = i => Children(folder()).Where(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)).ElementAt(i);
+            object row = list(0);
+            ICommand delete = host.CommandProcessor.CreateCommand("Common.Delete", new ArrayList { row }, new NameObjectCollection(), target);
+            lines.Add("Delete " + NodeName(row) + ": " + (target.IsResponsible(delete) ? host.CommandProcessor.Execute(delete, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered") + ": " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The read, write and method lists of a client interface in the project.</summary>
+        private static string ListsOf(CoreObject client) =>
+            string.Join(", ", client.Descendants().Where(d => (d.GetAttribute("Subtype") as string ?? string.Empty).EndsWith("List", StringComparison.Ordinal)).Select(d => d.Name));
+
+        private static string NodeName(object row) => ((Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(row, "DataNode"))?.GetPropertyValue("NodeName") ?? row.GetType().Name;
+
+        /// <summary>The rows of a tree (the names of their nodes), the children of a row that has any in brackets after it.</summary>
+        private static string TreeRows(IEnumerable rows)
+        {
+            return string.Join(", ", rows.Cast<object>().Where(r => r != null).Select(r =>
+            {
+                var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(r, "DataNode");
+                string children = node != null && node.HasChildren && node.CreateListHandler() != null ? " [" + TreeRows(Children(r)) + "]" : string.Empty;
+                return NodeName(r) + children;
+            }));
+        }
     }
 }

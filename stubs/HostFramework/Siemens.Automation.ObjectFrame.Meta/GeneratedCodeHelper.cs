@@ -36,9 +36,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
         /// <summary>A new object of the type under the parent, its attributes set from the create params.</summary>
         public static ICoreObject CreateInstance(ICoreContext context, TypeId typeId, ICoreObject parent, ICreateParams createParams)
         {
-            // of the model's class for the type (PE.<type>Implementation) where the stand-in has one, as the project file's objects
-            Type modelClass = typeId?.FullName == null ? null : typeof(CoreObject).Assembly.GetType("PE." + typeId.FullName + "Implementation", false);
-            var created = modelClass != null ? (CoreObject)Activator.CreateInstance(modelClass, typeId.FullName, null) : new CoreObject(typeId?.FullName, null);
+            var created = CoreProject.NewModelObject(typeId?.FullName, null);
             if (createParams?.Initializer is IDictionary initializer)
             {
                 foreach (object attributes in initializer.Values)
