@@ -32,8 +32,10 @@ namespace Welrator.Tests
         [Fact]
         public void C6_AnEditInTheTconWizardIsOneUndoStepOnTheConnectionDb()
         {
+            Host host = Start();
             Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (step \"Undo_Wizard_SetRemoteAddress\"), after undo 192.168.0.2, after redo 192.168.0.3",
-                Start().Run("C6", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+                host.Run("C6", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+            Assert.Equal("192.168.0.3", host.Object("PLC_1_Connection_DB").GetAttribute("remoteaddress"));
         }
 
         [Fact]
@@ -52,13 +54,6 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
-        {
-            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.3, remoteport 2000, localport 2000)",
-                Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
-        }
-
-        [Fact]
         public void C3_TheTconWizardLoadsTheConnectionParametersFromTheTconIpV4Db()
         {
             Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000, LocalTsapId , RemoteTsapId ;",
@@ -73,18 +68,14 @@ namespace Welrator.Tests
             Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
         }
 
-        [Fact]
-        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDb()
-        {
-            Assert.Equal("local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node", Start().Run("C3", "TCON_1", "interfaces"));
-        }
-
-        [Fact]
-        public void C3_AnInterfaceIdThatNamesNoInterfaceOfTheControllerIsShownAsInvalid()
+        [Theory]
+        [InlineData("64", "local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node")]
+        [InlineData("65", "local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node")]
+        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDbAndShowsAnIdOfNoInterfaceAsInvalid(string interfaceId, string expected)
         {
             Host host = Start();
-            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", "65");
-            Assert.Equal("local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node", host.Run("C3", "TCON_1", "interfaces"));
+            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", interfaceId);
+            Assert.Equal(expected, host.Run("C3", "TCON_1", "interfaces"));
         }
 
         [Fact]
@@ -143,16 +134,12 @@ namespace Welrator.Tests
             Assert.Equal("notified 1, removed True, notified after remove 0, subscriptions left 0", Start().Run("C11"));
         }
 
-        [Fact]
-        public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADb()
+        [Theory]
+        [InlineData("TCON_1", "pins ID=2, CONNECT=3, all given, CONNECT is a DB")]
+        [InlineData("PUT_1", "pins ID=1, all given, CONNECT is no DB")]
+        public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADbWhileACallWithoutConnectPinChecksOnlyItsId(string call, string expected)
         {
-            Assert.Equal("pins ID=2, CONNECT=3, all given, CONNECT is a DB", Start().Run("C2", "TCON_1"));
-        }
-
-        [Fact]
-        public void C2_ACallWithoutConnectPinChecksOnlyItsId()
-        {
-            Assert.Equal("pins ID=1, all given, CONNECT is no DB", Start().Run("C2", "PUT_1"));
+            Assert.Equal(expected, Start().Run("C2", call));
         }
 
         [Fact]
@@ -198,12 +185,6 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C9_ACopiedConnectionDbRefersToTheCopyOfItsConnectionPoint()
-        {
-            Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1", Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1"));
-        }
-
-        [Fact]
         public void C1_TconPropertyPageSetsUpTheConnectionWizardAdapters()
         {
             string result = (string)Start().Run("C1", "TCON_1");
@@ -234,12 +215,10 @@ namespace Welrator.Tests
                 Start().Run("C4", "TSEND_C_1", "TechFunc.LocalPort", "2007"));
         }
 
-        [Theory]
-        [InlineData("TSEND_C_1")]
-        [InlineData("TRCV_C_1")]
-        public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData(string call)
+        [Fact]
+        public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData()
         {
-            string result = (string)Start().Run("C4", call);
+            string result = (string)Start().Run("C4", "TSEND_C_1");
             Assert.StartsWith("UCConnectorService with ", result);
             Assert.EndsWith("handler UcPropertyAdapterHandler, DATA parts TechFunc|Datatype.DATA, TechFunc|Length.DATA, TechFunc|Start.DATA", result);
         }

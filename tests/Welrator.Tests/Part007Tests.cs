@@ -4,18 +4,12 @@ namespace Welrator.Tests
 {
     public class Part007Tests
     {
-        [Fact]
-        public void O8R_TheServerRestartConditionIsEnabledWithOneMessage()
+        [Theory]
+        [InlineData("OpcUaServerRestartRequiredLoadCondition", "Enable, 1 message(s)")]
+        [InlineData("opcUaServerRestartRequiredLoadCondition", "NotVisible, 0 message(s)")]
+        public void O8R_TheServerRestartConditionIsEnabledWithOneMessageAndAnotherConditionIsHiddenWithoutMessage(string condition, string expected)
         {
-            Assert.Equal("OpcUaServerRestartRequiredLoadCondition: Enable, 1 message(s), action Ok",
-                HostFixture.Start().Run("O8R", "OpcUaServerRestartRequiredLoadCondition"));
-        }
-
-        [Fact]
-        public void O8R_AnotherConditionIsHiddenWithoutMessage()
-        {
-            Assert.Equal("opcUaServerRestartRequiredLoadCondition: NotVisible, 0 message(s), action Ok",
-                HostFixture.Start().Run("O8R", "opcUaServerRestartRequiredLoadCondition"));
+            Assert.Equal(condition + ": " + expected + ", action Ok", HostFixture.Start().Run("O8R", condition));
         }
     }
 }

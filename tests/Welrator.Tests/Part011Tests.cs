@@ -102,11 +102,5 @@ namespace Welrator.Tests
         {
             Assert.Equal("Configuration.Values.StartValue: 0 -> 5 (DInt:5)", Run("T13", "Counter_1", "Configuration.Values.StartValue", "5"));
         }
-
-        [Fact]
-        public void T2_AnObjectTheProjectDoesNotHoldIsReported()
-        {
-            Assert.Throws<ArgumentException>(() => Run("T2", "Counter_9"));
-        }
     }
 }

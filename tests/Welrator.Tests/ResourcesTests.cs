@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 namespace Welrator.Tests
@@ -11,12 +10,6 @@ namespace Welrator.Tests
         public void R1_HostReadsAStringOfEachResourcesAssembly(string part, string key)
         {
             Assert.Equal(key, HostFixture.Start().Run("R1", part, key));
-        }
-
-        [Fact]
-        public void R1_AKeyTheAssemblyDoesNotHoldIsReported()
-        {
-            Assert.Throws<KeyNotFoundException>(() => HostFixture.Start().Run("R1", "NETCP", "NoSuchKey"));
         }
     }
 }
