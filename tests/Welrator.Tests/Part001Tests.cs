@@ -161,11 +161,13 @@ namespace Welrator.Tests
         [Fact]
         public void C8_AnUploadWhoseDestinationIsNoDeviceLeavesTheLoadListAsItIs()
         {
-            Host host = Start();
+            // The destination links the controller as a device does, but is no device.
+            Host host = HostFixture.Start(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "part001.project.xml"))
+                .Replace("<object type=\"Plc\" name=\"PLC_1\">", "<object type=\"Rack\" name=\"Rack_1\"><link relation=\"153\" to=\"PLC_1\"/></object><object type=\"Plc\" name=\"PLC_1\">"));
             host.Run("C11");
             var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.Upload.WizardUploadService");
             ICommand load = host.CommandProcessor.CreateCommand("Upload");
-            load.Arguments["Destination4Load"] = host.Object("PLC_1");
+            load.Arguments["Destination4Load"] = host.Object("Rack_1");
             upload.Init(1, load, null, null, null, null, null);
             Assert.True(upload.Upload(1));
             Assert.Equal("DB", host.Object("PLC_1_Upload_DB").GetAttribute("Subtype"));
