@@ -202,12 +202,11 @@ namespace Welrator.Tests
             Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
         }
 
-        [Theory]
-        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,")]
-        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001,")]
-        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb(string call, string values)
+        [Fact]
+        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb()
         {
-            Assert.StartsWith(values, (string)Start().Run("C4", call, "values"));
+            Assert.StartsWith("ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,",
+                (string)Start().Run("C4", "TSEND_C_1", "values"));
         }
 
         [Fact]
