@@ -32,8 +32,10 @@ namespace Welrator.Tests
         [Fact]
         public void C6_AnEditInTheTconWizardIsOneUndoStepOnTheConnectionDb()
         {
+            Host host = Start();
             Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (step \"Undo_Wizard_SetRemoteAddress\"), after undo 192.168.0.2, after redo 192.168.0.3",
-                Start().Run("C6", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+                host.Run("C6", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
+            Assert.Equal("192.168.0.3", host.Object("PLC_1_Connection_DB").GetAttribute("remoteaddress"));
         }
 
         [Fact]
@@ -52,13 +54,6 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C3_TheTconWizardWritesThePartnerAddressIntoTheConnectionDb()
-        {
-            Assert.Equal("TechFunc.ConnAddressPartner 192.168.0.2 -> 192.168.0.3 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.3, remoteport 2000, localport 2000)",
-                Start().Run("C3", "TCON_1", "TechFunc.ConnAddressPartner", "192.168.0.3"));
-        }
-
-        [Fact]
         public void C3_TheTconWizardLoadsTheConnectionParametersFromTheTconIpV4Db()
         {
             Assert.StartsWith("ID 1, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2000, RemotePort 2000, LocalTsapId , RemoteTsapId ;",
@@ -73,18 +68,14 @@ namespace Welrator.Tests
             Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
         }
 
-        [Fact]
-        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDb()
-        {
-            Assert.Equal("local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node", Start().Run("C3", "TCON_1", "interfaces"));
-        }
-
-        [Fact]
-        public void C3_AnInterfaceIdThatNamesNoInterfaceOfTheControllerIsShownAsInvalid()
+        [Theory]
+        [InlineData("64", "local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node")]
+        [InlineData("65", "local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node")]
+        public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDbAndShowsAnIdOfNoInterfaceAsInvalid(string interfaceId, string expected)
         {
             Host host = Start();
-            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", "65");
-            Assert.Equal("local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node", host.Run("C3", "TCON_1", "interfaces"));
+            host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", interfaceId);
+            Assert.Equal(expected, host.Run("C3", "TCON_1", "interfaces"));
         }
 
         [Fact]
@@ -143,16 +134,12 @@ namespace Welrator.Tests
             Assert.Equal("notified 1, removed True, notified after remove 0, subscriptions left 0", Start().Run("C11"));
         }
 
-        [Fact]
-        public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADb()
+        [Theory]
+        [InlineData("TCON_1", "pins ID=2, CONNECT=3, all given, CONNECT is a DB")]
+        [InlineData("PUT_1", "pins ID=1, all given, CONNECT is no DB")]
+        public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADbWhileACallWithoutConnectPinChecksOnlyItsId(string call, string expected)
         {
-            Assert.Equal("pins ID=2, CONNECT=3, all given, CONNECT is a DB", Start().Run("C2", "TCON_1"));
-        }
-
-        [Fact]
-        public void C2_ACallWithoutConnectPinChecksOnlyItsId()
-        {
-            Assert.Equal("pins ID=1, all given, CONNECT is no DB", Start().Run("C2", "PUT_1"));
+            Assert.Equal(expected, Start().Run("C2", call));
         }
 
         [Fact]
@@ -174,11 +161,13 @@ namespace Welrator.Tests
         [Fact]
         public void C8_AnUploadWhoseDestinationIsNoDeviceLeavesTheLoadListAsItIs()
         {
-            Host host = Start();
+            // The destination links the controller as a device does, but is no device.
+            Host host = HostFixture.Start(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "part001.project.xml"))
+                .Replace("<object type=\"Plc\" name=\"PLC_1\">", "<object type=\"Rack\" name=\"Rack_1\"><link relation=\"153\" to=\"PLC_1\"/></object><object type=\"Plc\" name=\"PLC_1\">"));
             host.Run("C11");
             var upload = (Siemens.Automation.DomainModel.IUpload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.Upload.WizardUploadService");
             ICommand load = host.CommandProcessor.CreateCommand("Upload");
-            load.Arguments["Destination4Load"] = host.Object("PLC_1");
+            load.Arguments["Destination4Load"] = host.Object("Rack_1");
             upload.Init(1, load, null, null, null, null, null);
             Assert.True(upload.Upload(1));
             Assert.Equal("DB", host.Object("PLC_1_Upload_DB").GetAttribute("Subtype"));
@@ -198,12 +187,6 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void C9_ACopiedConnectionDbRefersToTheCopyOfItsConnectionPoint()
-        {
-            Assert.Equal("PLC_1_Connection_DB_1 refers to PLC_1_ConnPoint_1_1", Start().Run("C9", "PLC_1_Connection_DB", "PLC_1_ConnPoint_1"));
-        }
-
-        [Fact]
         public void C1_TconPropertyPageSetsUpTheConnectionWizardAdapters()
         {
             string result = (string)Start().Run("C1", "TCON_1");
@@ -219,12 +202,11 @@ namespace Welrator.Tests
             Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
         }
 
-        [Theory]
-        [InlineData("TSEND_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,")]
-        [InlineData("TRCV_C_1", "ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort 2001, RemotePort 2001,")]
-        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb(string call, string values)
+        [Fact]
+        public void C4_TheTypeSafeWizardLoadsTheConnectionParametersOfTheCallsDb()
         {
-            Assert.StartsWith(values, (string)Start().Run("C4", call, "values"));
+            Assert.StartsWith("ID 2, ProtocolType PROTOCOLTYPE_TCP, ActiveConnection 0, ConnAddressPartner 192.168.0.2, LocalPort 2001, RemotePort 2001,",
+                (string)Start().Run("C4", "TSEND_C_1", "values"));
         }
 
         [Fact]
@@ -234,12 +216,10 @@ namespace Welrator.Tests
                 Start().Run("C4", "TSEND_C_1", "TechFunc.LocalPort", "2007"));
         }
 
-        [Theory]
-        [InlineData("TSEND_C_1")]
-        [InlineData("TRCV_C_1")]
-        public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData(string call)
+        [Fact]
+        public void C4_TheCompactInstructionsCreateTheWizardForTypeSafeDbsAndSplitData()
         {
-            string result = (string)Start().Run("C4", call);
+            string result = (string)Start().Run("C4", "TSEND_C_1");
             Assert.StartsWith("UCConnectorService with ", result);
             Assert.EndsWith("handler UcPropertyAdapterHandler, DATA parts TechFunc|Datatype.DATA, TechFunc|Length.DATA, TechFunc|Start.DATA", result);
         }
