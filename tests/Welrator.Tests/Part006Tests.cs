@@ -253,15 +253,6 @@ namespace Welrator.Tests
             Assert.Equal("not imported: InvalidNodeSet", HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("broken.xml", "<UANodeSet><broken")));
         }
 
-        [Fact]
-        public void O13_ServerNodesDroppedIntoAListTakeTheControllersTypeAndPassTheEditorsCheck()
-        {
-            string[] result = ((string)HostFixture.Start(ClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed"))
-                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            Assert.Equal("Read list holds Speed (Int)", result[0]);
-            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
-        }
-
         private const string CompileProject =
             "<project><object type='Plc' name='A'><attribute name='OpcUaFeatures' value='4'/>" +
             "<attribute name='MaxModelSizeDetermination' value='64'/><attribute name='OpcUaMaxMappingSizeDetermination' value='64'/>" +
@@ -329,6 +320,9 @@ namespace Welrator.Tests
         {
             string result = (string)HostFixture.Start(CompileClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", NodeSet), "Speed");
             string[] lines = result.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            // the dropped node takes the controller's type and passes the editor's check
+            Assert.Equal("Read list holds Speed (Int)", lines[0]);
+            Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", lines[1]);
             Assert.Equal("compile OK: Compile Client Interface", lines[2]);
             Assert.Contains("ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
                             "ReadLists.Read list.Nodes.Nodes[0].Identifier = WSTRING#'2', ReadLists.Read list.Nodes.Nodes[0].IdentifierType = 0", lines[3]);
