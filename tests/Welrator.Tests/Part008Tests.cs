@@ -183,6 +183,19 @@ namespace Welrator.Tests
         }
     
         [Fact]
+        public void U14_TheInspectorPagesOfAReadListCallChooseTheClientInterfaceAndItsListForTheOperands()
+        {
+            const string project = "<project><object type='Plc' name='PLC_1'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
+                "<object type='FolderData' name='Clients'><attribute name='Subtype' value='OpcUaClientFolderData'/></object></object>" +
+                "<object type='Folder' name='Program blocks'><object type='Call' name='Read'/></object></object></project>";
+            string result = (string)HostFixture.Start(project).Run("U14", "PLC_1/UA/Clients", "PLC_1/Program blocks/Read", "ReadList", "Read");
+            Assert.Contains("pages: treeNode_ClientInterface, treeNode_DataAccess, treeNode_BlockParameter", result);
+            Assert.Contains("client interfaces: Client Interface" + System.Environment.NewLine + "chosen: Client Interface, tag_ReadList Read list", result);
+            Assert.Contains("tag_ConnectionHdl = \"Client Interface_Configuration\".Connection.ConnectionHdl", result);
+            Assert.Contains("tag_NodeHdls = \"Client Interface_Configuration\".ReadLists.\"Read list\".NodeHdls", result);
+        }
+    
+        [Fact]
         public void U8_WithoutEditingOnTheControllerTheInterfaceOpensInTheReferenceEditor()
         {
             string result = (string)HostFixture.Start(Project).Run("U8", "P/PLC_1/OpcUaServerFolderData");

@@ -488,9 +488,13 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
     
-        [Job("U14", "<client configuration>   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read")]
+        [Job("U14", "<client configuration> | <client folder> <call> <instruction> [Read|Write]   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read; or of an OPC UA client instruction call (ReadList, WriteList, Connect, ...) of a new client interface (with a list of the kind): the user chooses the client interface and the list on the pages, the operands follow")]
         private static object ClientInspector(Host host, string[] args)
         {
+            if (args.Length > 2)
+            {
+                return InstructionInspector(host, args);
+            }
             CoreObject configuration = host.Object(args[0]);
             Part();
             DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
@@ -514,6 +518,59 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
     
+        /// <summary>
+        /// The inspector pages of an instruction call, as the program editor selects it: the call's properties hold the
+        /// instruction's data handler (reading and writing the call's operands through its page support).
+        /// </summary>
+        private static string InstructionInspector(Host host, string[] args)
+        {
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            CommandResult created = Part006.Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
+            var client = created.ReturnValue as CoreObject ?? throw new InvalidOperationException("no client interface added: " + Describe(created));
+            var list = args.Length > 3 ? (CoreObject)Part006.Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
+            CoreObject call = host.Object(args[1]);
+            Assembly logic = Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
+            var pageSupport = new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, null, null, host.WorkingContext);
+            object adapter = Activator.CreateInstance(logic.GetType("Siemens.Welrator.OpcUa.BusinessLogic.LanguageEditorSupport.PropertyPageSupportAdapter", true), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new object[] { pageSupport }, null);
+            object handler = Activator.CreateInstance(logic.GetType("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.Ua" + args[2] + "DataHandler", true), adapter);
+            var callProperties = new PropertyContainer();
+            callProperties.AddPropertyAdapter(new PropertyAdapter<object>("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IPropertyPageSupportDataHandler", handler));
+            call.AddService(typeof(IPropertyContainer), callProperties);
+
+            Part();
+            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
+            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(call, call);
+            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
+            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
+            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            var lines = new System.Collections.Generic.List<string> { "instruction pages (" + frame.View.GetType().Name + ") of " + call.Name + " (" + args[2] + "): " + Lay(frame.FrameControl, "Properties") };
+            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
+            lines.Add("pages: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Name)));
+            var container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
+            IPropertyAdapter clientInterface = container["tag_SelectClientInterface"];
+            var choices = clientInterface.TypeConverter.GetStandardValues().Cast<object>().ToList();
+            lines.Add("client interfaces: " + string.Join(", ", choices.Select(c => clientInterface.TypeConverter.ConvertToString(c))));
+            // the user chooses the new client interface, then its list
+            object chosen = choices.FirstOrDefault(c => clientInterface.TypeConverter.ConvertToString(c) == client.Name);
+            if (chosen == null)
+            {
+                return string.Join(Environment.NewLine, lines) + Environment.NewLine + client.Name + " is no client interface of the call's controller";
+            }
+            clientInterface.PropertyValue = chosen;
+            string listTag = container.Properties.FirstOrDefault(p => p.EndsWith("List", StringComparison.Ordinal) && p != "tag_StatusList" && p != "tag_NodeStatusList");
+            if (list != null && listTag != null)
+            {
+                container[listTag].PropertyValue = list.Name;
+            }
+            lines.Add("chosen: " + client.Name + (list != null && listTag != null ? ", " + listTag + " " + list.Name : string.Empty));
+            container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
+            lines.AddRange(container.Properties.Skip(1).Where(p => !string.IsNullOrEmpty(container[p].PropertyValue as string)).Select(p => p + " = " + container[p].PropertyValue));
+            return string.Join(Environment.NewLine, lines);
+        }
+
         [Job("U12", "<client folder> [Read|Write|Method]   add a client interface and open its editor; in its tree the user adds a list (double click on the creation row), then deletes it (Common.Delete): the tree's rows and the interface's lists after each step")]
         private static object ClientClipboard(Host host, string[] args)
         {
