@@ -211,5 +211,12 @@ namespace Welrator.Tests
             Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
             Assert.EndsWith("lists of Client Interface: ", result);
         }
+
+        [Fact]
+        public void U2_ShowClientPropertiesShowsTheClientsPagesInTheInspector()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U2", "P/PLC_1/OpcUaClientFolderData");
+            Assert.EndsWith("ShowClientProperties: Ok, inspector of Client Interface (control_ServerIpAddress): OpcUaClientViewDlc, OpcUaClientViewControllerDlc, pages treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
+        }
     }
 }

@@ -300,7 +300,26 @@ namespace HostRunner.Jobs
             lines.Add("GoToList: " + goTo.ReturnCode + Selected(host));
             CommandResult duplicate = Display(host, "OpcUaClientEditor.GoToDuplicateList", new ArrayList { configuration }, new NameObjectCollection { ["ListName"] = list.Name });
             lines.Add("GoToDuplicateList: " + duplicate.ReturnCode + Selected(host));
+            lines.Add(ShowClientProperties(host, configuration));
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>
+        /// The error list's go-to of a client property (OpcUa.ShowClientProperties with the property's id): the editor
+        /// displayer opens the client's editor and has the inspector (Application.ShowProperties) show the client's pages.
+        /// </summary>
+        private static string ShowClientProperties(Host host, CoreObject configuration, string propertyId = "ServerIpAddress")
+        {
+            const string inspectorId = "Siemens.Automation.FrameApplication.PropertyEditor.Inspector";
+            CommandProcessor.RegisterTarget(inspectorId);
+            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
+            Siemens.Automation.FrameApplication.PropertyEditor.Inspector.DefineTab("OpcUaClientView");
+            CommandResult shown = Display(host, "OpcUa.ShowClientProperties", new ArrayList { configuration }, new NameObjectCollection { ["PropertyId"] = propertyId });
+            var inspector = (Siemens.Automation.FrameApplication.PropertyEditor.Inspector)host.WorkingContext.DlcManager.Load(inspectorId);
+            return "ShowClientProperties: " + shown.ReturnCode + ", inspector of " + (inspector.ShownObject as CoreObject)?.Name
+                + " (" + Get(inspector.ShownInfo?.SelectionInfo, "ControlId") + "): " + string.Join("; ", inspector.Frames.Select(f =>
+                    f.View.GetType().Name + ", " + inspector.FrameGroup.DomainLogics[f].GetType().Name + ", pages "
+                    + string.Join(", ", f.FrameControl.Controls.Find("PVCTree", true).OfType<TreeView>().SelectMany(t => t.Nodes.Cast<TreeNode>()).Select(n => n.Name))));
         }
 
         /// <summary>The rows selected in the client editor's list tree, and the tree's groups with their lists.</summary>
