@@ -198,5 +198,26 @@ namespace Welrator.Tests
             Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
             Assert.EndsWith("lists of Client Interface: ", result);
         }
+        [Fact]
+        public void U10_TheInputDialogRenamesAListNodeMakesADuplicateUniqueAndRefusesAnEmptyName()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(nodeset,
+                "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
+                "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject>" +
+                "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable>" +
+                "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Speed' DataType='i=4' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>Speed</DisplayName></UAVariable></UANodeSet>");
+            try
+            {
+                string result = (string)HostFixture.Start(Project).Run("U10", "P/PLC_1/OpcUaClientFolderData", nodeset, "MotorOn");
+                Assert.Contains("rename MotorOn to 'Speed': Failed, InputDialogViewDlc pressed OK: Speed_1", result);
+                Assert.Contains("rename Speed_1 to '': Failed, InputDialogViewDlc pressed OK (disabled), refused: ", result);
+                Assert.EndsWith("rename Speed_1 to 'MotorStarted': Failed, InputDialogViewDlc pressed OK: MotorStarted", result);
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+            }
+        }
     }
 }

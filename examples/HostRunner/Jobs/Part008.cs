@@ -563,5 +563,93 @@ namespace HostRunner.Jobs
                 return NodeName(r) + children;
             }));
         }
+        [Job("U10", "<client folder> <nodeset.xml> <server node> [new name ...]   add a client with a read list holding the nodeset's nodes (the server's nodes dropped into it), rename the named node in the list's read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
+        private static object RenameNode(Host host, string[] args)
+        {
+            Part();
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            var list = (CoreObject)Part006.Execute(host, "AddNewClientReadList", client).ReturnValue;
+            OpenClientEditor(host, client);
+            IEnumerable nodes = DropServerNodes(host, client, list, args[1]);
+            // the input dialog the rename opens, as the host's view definitions name it
+            ViewManagerStandIn.DefineView("Siemens.Welrator.OpcUaClientInterface.UserInterface.Dialogs.InputDialog", Ui + "Dialogs.InputDialog.View.InputDialogViewDlc", null);
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
+            Lay(frame.FrameControl, frame.Id);
+            var grid = (Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)frame.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid));
+            var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)nodes.Cast<object>().First(n => ((Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)n).GetPropertyValue("NodeName") == args[2]);
+            // the node's row in the list's read/write grid, as the grid makes it
+            object row = Call(grid, "CreateBrowsableRow", node, grid);
+            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+            var lines = new System.Collections.Generic.List<string> { list.Name + " holds " + string.Join(", ", nodes.Cast<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode>().Select(n => n.GetPropertyValue("NodeName"))) };
+            foreach (string name in args.Length > 3 ? args.Skip(3) : new[] { "Speed", string.Empty, "MotorStarted" })
+            {
+                string before = node.GetPropertyValue("NodeName");
+                string typed = null;
+                // the user enables the name cell (the dialog's command) and types the name into it
+                DialogFrame.User = control =>
+                {
+                    var dialog = (IServiceProvider)All(control).Prepend(control).First(c => c.GetType().Name == "InputDialogView");
+                    var dialogTarget = (ICommandTarget)dialog.GetService(typeof(ICommandTarget));
+                    ICommand enable = host.CommandProcessor.CreateCommand("InputDialog.EnableBodyCell", new ArrayList(), new NameObjectCollection(), dialogTarget);
+                    dialogTarget.UpdateCommandUI(enable, new Siemens.Automation.CommonServices.CommandUIUpdate());
+                    typed = ((Siemens.Automation.UI.Controls.Grid.IGridStructure)dialog.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid))).Body.TypeIntoEditedCell(name);
+                };
+                DialogFrame.Answer = "OK";
+                CommandResult result;
+                try
+                {
+                    ICommand rename = host.CommandProcessor.CreateCommand("Application.Rename", new ArrayList { row }, new NameObjectCollection(), target);
+                    result = host.CommandProcessor.Execute(rename, CommandProcessingStrategy.Synchronous).CommandResult;
+                }
+                finally
+                {
+                    DialogFrame.User = null;
+                }
+                var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+                DialogFrame shown = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
+                lines.Add("rename " + before + " to '" + name + "': " + result.ReturnCode + ", " + (shown == null ? "no dialog" : shown.View.GetType().Name + " pressed " + string.Join(", ", shown.Pressed))
+                    + (typed == null ? string.Empty : ", refused: " + typed) + ": " + node.GetPropertyValue("NodeName"));
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>
+        /// As the client editor does (see job O13): the list is selected, the server's nodeset imported and its nodes dropped into the
+        /// list; the list's nodes.
+        /// </summary>
+        private static IEnumerable DropServerNodes(Host host, CoreObject client, CoreObject list, string nodeSet)
+        {
+            Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
+            const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
+            var opcUa = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
+            Func<string, object> service = name => opcUa.GetService(part.GetType(Services + name, true));
+            Func<string, string, object[], object> call = (name, method, values) => part.GetType(Services + name, true).GetMethod(method).Invoke(service(name), values);
+            ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)opcUa.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
+            object factory = service("IListNodeFactoryService");
+            call("IListNodeFactoryService", "SetConfigurationId", new object[] { client.Id.ToString() });
+            Func<string, object> listNodeService = name => part.GetType(Services + "IListNodeFactoryService", true).GetMethod("GetService").MakeGenericMethod(part.GetType(Services + name, true)).Invoke(factory, new object[] { client.Id.ToString() });
+            object listHandler = call("IClientInterfaceListHandlerService", "GetClientInterfaceListHandler", new object[] { list.Id.ToString() });
+            object treeNode = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ReadList", true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { list.Name, client.Id.ToString(), null }, null);
+            treeNode.GetType().GetProperty("CorrespondingConfigurationObjectId").SetValue(treeNode, Get(listHandler, "Id"));
+            treeNode.GetType().GetProperty("CoreObjectId").SetValue(treeNode, list.Id.ToString());
+            call("INodeSelectionProviderService", "SetSelection", new[] { treeNode });
+            object importer = listNodeService("IServerInterfaceService");
+            object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
+            var roots = ((IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import) ?? new object[0]).Cast<object>().ToList();
+            var dropped = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode", true)));
+            foreach (object node in roots.SelectMany(r => ((IEnumerable)Get(r, "Children") ?? new object[0]).Cast<object>()))
+            {
+                dropped.Add(node);
+            }
+            if (roots.Count > 0)
+            {
+                call("INodeDatabaseService", "Add", new[] { client.Id.ToString(), Get(roots[0], "UaNodeSet") });
+            }
+            object listNodes = listNodeService("IListNodeService");
+            part.GetType(Services + "IListNodeService", true).GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(listNodes, new object[] { dropped, -1, null });
+            return (IEnumerable)listHandler.GetType().GetMethod("GetListNodes").Invoke(listHandler, null);
+        }
     }
 }

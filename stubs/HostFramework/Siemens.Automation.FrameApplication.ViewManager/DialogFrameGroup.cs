@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System.Collections.Generic;
+using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
@@ -24,12 +25,24 @@ namespace Siemens.Automation.FrameApplication.ViewManager
 
         public DialogFrame Show(string viewId, object payload)
         {
-            var view = (IView)WorkingContext.DlcManager.Load(ViewManagerStandIn.IsDefined(viewId) ? ViewManagerStandIn.ViewClassOf(viewId) : viewId);
+            var view = (IView)(ViewManagerStandIn.IsDefined(viewId) ? NewView(ViewManagerStandIn.ViewClassOf(viewId)) : WorkingContext.DlcManager.Load(viewId));
             var frame = new DialogFrame(viewId) { Visible = true, View = view, WorkingContext = WorkingContext };
             Frames.Add(frame);
             view.SetPayload(payload);
             view.ShowIn(frame);
             return frame;
+        }
+        /// <summary>A view of a defined view id is new for each dialog frame, as the host's view definitions make it.</summary>
+        private object NewView(string className)
+        {
+            System.Type type = System.AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className, false)).FirstOrDefault(t => t != null)
+                ?? throw new System.ArgumentException("No class " + className);
+            object view = System.Activator.CreateInstance(type, true);
+            if (view is IDlc dlc && dlc.Attach(WorkingContext))
+            {
+                dlc.PostAttach();
+            }
+            return view;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 
@@ -50,6 +51,12 @@ namespace Siemens.Automation.FrameApplication.WindowManager
             control.Size = new System.Drawing.Size(600, 450);
             control.PerformLayout();
             User?.Invoke(control);
+            if (DialogButtons is IEnumerable<DialogFrameButton> buttons && buttons.Any(b => Equals(b.ButtonType, Answer) && Equals(b.ButtonEnabled, false)))
+            {
+                // a disabled button cannot be pressed: the dialog stays open and the user closes it
+                Pressed.Add(Answer + " (disabled)");
+                return System.Windows.Forms.DialogResult.Cancel;
+            }
             var e = new DialogFrameButtonEventArgs { DialogFrameButton = new DialogFrameButton(Answer) };
             Pressed.Add(Answer);
             ButtonPressed?.Invoke(this, e);

@@ -9,7 +9,7 @@ namespace Siemens.Automation.UI.Controls.Grid
     /// The body of a grid: its rows (from the grid data), their expanded state, the selection and
     /// the layout; the base control shows the rows in a list.
     /// </summary>
-    public class GridBody : IGridStockLayout
+    public class GridBody : IGridStockLayout, IGridEdit
     {
         private readonly HashSet<object> m_Expanded = new HashSet<object>();
 
@@ -136,5 +136,36 @@ namespace Siemens.Automation.UI.Controls.Grid
         public event Siemens.Welrator.HwConfiguration.Basics.Basics.DeleteRequestedEventHandler DeleteRequested;
 
         public void RaiseDeleteRequested(SelectEventArgs args) => DeleteRequested?.Invoke(this, args);
+        dynamic IGridEdit.EditCell(params object[] args)
+        {
+            EditCell(args[0] as string, args[1], args.Length > 2 && args[2] is EditModes mode ? mode : default(EditModes));
+            return null;
+        }
+
+        /// <summary>
+        /// The user types text into the cell being edited and leaves it, as the grid's cell editor takes it: the cell's
+        /// property validates the text and takes it when valid. Returns null when taken, else the error the property reports.
+        /// </summary>
+        public string TypeIntoEditedCell(string text)
+        {
+            if (EditedCell == null)
+            {
+                return "no cell in edit";
+            }
+            Siemens.Automation.Basics.DataBinding.IPropertyAdapter property = Siemens.Automation.Basics.Browsing.BrowsableAccess.PropertyAdapter(EditedCell.Item2 as Siemens.Automation.Basics.Browsing.IBrowsable, EditedCell.Item1);
+            if (property == null)
+            {
+                return "no property " + EditedCell.Item1;
+            }
+            var validator = property as Siemens.Automation.Basics.DataBinding.IPropertyValidateValue
+                ?? (property as IServiceProvider)?.GetService(typeof(Siemens.Automation.Basics.DataBinding.IPropertyValidateValue)) as Siemens.Automation.Basics.DataBinding.IPropertyValidateValue;
+            var error = new Siemens.Automation.Basics.DataBinding.ErrorInfo();
+            if (validator != null && !validator.ValidateValue(text, null, System.Globalization.CultureInfo.CurrentUICulture, error))
+            {
+                return error.ErrorState + ": " + error.ErrorDescription;
+            }
+            property.PropertyValue = text;
+            return null;
+        }
     }
 }

@@ -120,6 +120,7 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                 if (node is UaInstance instance)
                 {
                     instance.UaParentId = Resolve((string)element.Attribute("ParentNodeId"), namespaceMap);
+                    instance.DisplayUaParentId = instance.UaParentId?.ToString();
                     instance.UaDataTypeId = Resolve((string)element.Attribute("DataType"), namespaceMap);
                     instance.IsProperty = node.TypeDefinitionRef?.RefNodeId?.Equals(s_PropertyType) == true;
                     if (instance.UaParentId != null)
