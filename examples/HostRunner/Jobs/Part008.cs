@@ -563,26 +563,38 @@ namespace HostRunner.Jobs
                 return NodeName(r) + children;
             }));
         }
-        [Job("U10", "<client folder> <nodeset.xml> <server node> [new name ...]   add a client with a read list holding the nodeset's nodes (the server's nodes dropped into it), rename the named node in the list's read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
+        [Job("U10", "<client folder> <nodeset.xml> <server node> [new name ...]   add a client, in its editor's tree add a read list and click it, drop the nodeset's variables into it (shown in the read/write view), rename the named node in the read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
         private static object RenameNode(Host host, string[] args)
         {
             Part();
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            var list = (CoreObject)Part006.Execute(host, "AddNewClientReadList", client).ReturnValue;
             OpenClientEditor(host, client);
-            IEnumerable nodes = DropServerNodes(host, client, list, args[1]);
+            // the editor's views are shown (their controls made and laid out)
+            foreach (ViewFrame shown in ViewFrames(host).Select(gf => gf.Item2))
+            {
+                Lay(shown.FrameControl, shown.Id);
+            }
+            // in the editor's tree the user adds a read list (a double click on its creation row) and clicks it: the list is selected and its nodes shown in the read/write view
+            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            var treeGrid = (Siemens.Automation.UI.Controls.Grid.IGridStructure)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            IEnumerable treeRows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
+            Func<System.Collections.Generic.IEnumerable<object>> readLists = () => Children(Children(treeRows.Cast<object>().First()).First(r => NodeName(r) == "ReadLists"));
+            treeGrid.Body.RaiseGridMouseDoubleClick(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = readLists().First(r => NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)) });
+            Func<object> list = () => readLists().First(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal));
+            treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
+            DropServerNodes(host, client, args[1]);
+            treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
             // the input dialog the rename opens, as the host's view definitions name it
             ViewManagerStandIn.DefineView("Siemens.Welrator.OpcUaClientInterface.UserInterface.Dialogs.InputDialog", Ui + "Dialogs.InputDialog.View.InputDialogViewDlc", null);
             ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
-            Lay(frame.FrameControl, frame.Id);
-            var grid = (Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)frame.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid));
-            var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)nodes.Cast<object>().First(n => ((Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)n).GetPropertyValue("NodeName") == args[2]);
-            // the node's row in the list's read/write grid, as the grid makes it
-            object row = Call(grid, "CreateBrowsableRow", node, grid);
+            var rows = ((IEnumerable)Get(frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => r?.GetType().GetProperty("DataNode", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && Get(r, "DataNode") != null).ToList();
+            // the node's row in the list's read/write grid
+            object row = rows.First(r => NodeName(r) == args[2]);
+            var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(row, "DataNode");
             var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            var lines = new System.Collections.Generic.List<string> { list.Name + " holds " + string.Join(", ", nodes.Cast<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode>().Select(n => n.GetPropertyValue("NodeName"))) };
+            var lines = new System.Collections.Generic.List<string> { NodeName(list()) + " holds " + string.Join(", ", rows.Select(NodeName)) };
             foreach (string name in args.Length > 3 ? args.Skip(3) : new[] { "Speed", string.Empty, "MotorStarted" })
             {
                 string before = node.GetPropertyValue("NodeName");
@@ -616,10 +628,10 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>
-        /// As the client editor does (see job O13): the list is selected, the server's nodeset imported and its nodes dropped into the
-        /// list; the list's nodes.
+        /// As the client editor does (see job O13): the server's nodeset is imported and its nodes dropped into the list selected in
+        /// the editor.
         /// </summary>
-        private static IEnumerable DropServerNodes(Host host, CoreObject client, CoreObject list, string nodeSet)
+        private static void DropServerNodes(Host host, CoreObject client, string nodeSet)
         {
             Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
             const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
@@ -630,11 +642,6 @@ namespace HostRunner.Jobs
             object factory = service("IListNodeFactoryService");
             call("IListNodeFactoryService", "SetConfigurationId", new object[] { client.Id.ToString() });
             Func<string, object> listNodeService = name => part.GetType(Services + "IListNodeFactoryService", true).GetMethod("GetService").MakeGenericMethod(part.GetType(Services + name, true)).Invoke(factory, new object[] { client.Id.ToString() });
-            object listHandler = call("IClientInterfaceListHandlerService", "GetClientInterfaceListHandler", new object[] { list.Id.ToString() });
-            object treeNode = Activator.CreateInstance(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ReadList", true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { list.Name, client.Id.ToString(), null }, null);
-            treeNode.GetType().GetProperty("CorrespondingConfigurationObjectId").SetValue(treeNode, Get(listHandler, "Id"));
-            treeNode.GetType().GetProperty("CoreObjectId").SetValue(treeNode, list.Id.ToString());
-            call("INodeSelectionProviderService", "SetSelection", new[] { treeNode });
             object importer = listNodeService("IServerInterfaceService");
             object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
             var roots = ((IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import) ?? new object[0]).Cast<object>().ToList();
@@ -649,7 +656,6 @@ namespace HostRunner.Jobs
             }
             object listNodes = listNodeService("IListNodeService");
             part.GetType(Services + "IListNodeService", true).GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(listNodes, new object[] { dropped, -1, null });
-            return (IEnumerable)listHandler.GetType().GetMethod("GetListNodes").Invoke(listHandler, null);
         }
     }
 }
