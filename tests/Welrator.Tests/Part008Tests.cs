@@ -85,11 +85,11 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void U2_GoToListRunsInTheOpenClientEditorOnItsListTree()
+        public void U2_GoToListSelectsTheListInTheClientEditorsTree()
         {
             string result = (string)HostFixture.Start(Project).Run("U2", "P/PLC_1/OpcUaClientFolderData");
-            Assert.Contains("GoToList: Ok, selected: ; tree: ReadLists [", result);
-            Assert.Contains("GoToDuplicateList: Normal", result);
+            Assert.Contains("GoToList: Ok, selected: Read list; tree: ReadLists [Add_New_Readlist, Read list]", result);
+            Assert.Contains("GoToDuplicateList: Normal, selected: Read list;", result);
         }
 
         private const string NodeSet =

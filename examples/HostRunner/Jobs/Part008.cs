@@ -287,17 +287,21 @@ namespace HostRunner.Jobs
             return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
         }
 
-        [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, go from the error list to the list (GoToList, GoToDuplicateList) in its editor, then show the client's properties in the inspector")]
+        [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, open its editor and go from the error list to the list (GoToList, GoToDuplicateList): the row selected in the editor's list tree")]
         private static object GoToList(Host host, string[] args)
         {
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
             var list = (CoreObject)Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration).ReturnValue;
-            lines.Add("list " + CoreProject.PathOf(list));
+            var lines = new System.Collections.Generic.List<string> { "list " + CoreProject.PathOf(list) };
+            lines.Add("edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode);
+            // the frame shows the editor's views: their grids are made and show their rows
+            Frames(host);
             CommandResult goTo = Display(host, "OpcUaClientEditor.GoToList", new ArrayList { configuration, list }, new NameObjectCollection { ["ErrorNode"] = string.Empty });
             lines.Add("GoToList: " + goTo.ReturnCode + Selected(host));
+            // the user clicks elsewhere: the selection is gone before the next jump
+            ((Siemens.Automation.UI.Controls.Grid.IGridStructure)ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView").View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid))).Body.SelectionManager.ClearSelection();
             CommandResult duplicate = Display(host, "OpcUaClientEditor.GoToDuplicateList", new ArrayList { configuration }, new NameObjectCollection { ["ListName"] = list.Name });
             lines.Add("GoToDuplicateList: " + duplicate.ReturnCode + Selected(host));
             return string.Join(Environment.NewLine, lines);

@@ -7,5 +7,8 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
     {
     
         protected virtual IViewData OnCreate(IColumnSupport columnSupport, IBrowsingSupport browsingSupport) { return default; }
+
+        /// <summary>The grid asks the support for its view data when it is created.</summary>
+        public IViewData Create(IColumnSupport columnSupport, IBrowsingSupport browsingSupport) => OnCreate(columnSupport, browsingSupport);
     }
 }

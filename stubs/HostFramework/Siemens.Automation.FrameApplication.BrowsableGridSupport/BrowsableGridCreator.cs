@@ -3,8 +3,8 @@
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
     /// <summary>
-    /// Creates the grid of a view. The stand-in's grid shows no rows of its own: of the supports the
-    /// provider offers only the initialization is asked, so the view's rows stay in its model.
+    /// Creates the grid of a view: its view data (the custom view data support's, else a standard one over the
+    /// browsing support's rows), then the provider's initialization lays it out.
     /// </summary>
     public static class BrowsableGridCreator
     {
@@ -14,6 +14,13 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
             // the provider's initialization support lays the grid out and hooks the view's handlers
             foreach (object arg in args)
             {
+                if (arg is AbstractSupportCreatorProvider provider)
+                {
+                    var columns = provider.GetService(typeof(IColumnSupport)) as IColumnSupport;
+                    var browsing = provider.GetService(typeof(IBrowsingSupport)) as IBrowsingSupport;
+                    grid.Body.GridData = (provider.GetService(typeof(ICustomViewDataSupport)) as AbstractCustomViewDataSupport)?.Create(columns, browsing)
+                        ?? (Siemens.Automation.UI.Controls.Grid.IViewData)Siemens.Automation.UI.Controls.Grid.StandardViewDataFactory.Create(columns, browsing, null);
+                }
                 if ((arg as AbstractSupportCreatorProvider)?.GetService(typeof(IInitializationSupport)) is IInitializationSupport initialization)
                 {
                     initialization.SetLayout(grid);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
-    public class StandardColumnSupport
+    public class StandardColumnSupport : IColumnSupport
     {
         public StandardColumnSupport()
         {

@@ -9,7 +9,7 @@ namespace Siemens.Automation.UI.Controls.Grid
     /// The body of a grid: its rows (from the grid data), their expanded state, the selection and
     /// the layout; the base control shows the rows in a list.
     /// </summary>
-    public class GridBody : IGridStockLayout
+    public class GridBody : IGridStockLayout, IGridTreeListView
     {
         private readonly HashSet<object> m_Expanded = new HashSet<object>();
 
@@ -68,11 +68,13 @@ namespace Siemens.Automation.UI.Controls.Grid
         public void ExpandRow(object row)
         {
             m_Expanded.Add(row);
+            (GridData as StandardViewData)?.ExpandRow(row);
         }
 
         public void CollapseRow(object row)
         {
             m_Expanded.Remove(row);
+            (GridData as StandardViewData)?.CollapseRow(row);
         }
 
         public bool IsRowExpanded(object row)
@@ -93,6 +95,7 @@ namespace Siemens.Automation.UI.Controls.Grid
         public void CollapseAllRows()
         {
             m_Expanded.Clear();
+            GridData?.CollapseAllRows();
             Rebuild();
         }
 
@@ -136,5 +139,17 @@ namespace Siemens.Automation.UI.Controls.Grid
         public event Siemens.Welrator.HwConfiguration.Basics.Basics.DeleteRequestedEventHandler DeleteRequested;
 
         public void RaiseDeleteRequested(SelectEventArgs args) => DeleteRequested?.Invoke(this, args);
+    
+        dynamic IGridTreeListView.ExpandRow(params object[] args)
+        {
+            ExpandRow(args.Length > 0 ? args[0] : null);
+            return null;
+        }
+
+        dynamic IGridTreeListView.ExpandAllRows(params object[] args)
+        {
+            ExpandAllRows();
+            return null;
+        }
     }
 }
