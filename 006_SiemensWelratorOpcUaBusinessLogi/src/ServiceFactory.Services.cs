@@ -100,6 +100,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return new NodeSelectionProviderService();
             if(serviceType == typeof(IClientConsistencyCheckService))
                 return new ClientInterfaceConsistencyCheckService(opcUaService as IServiceProvider, (opcUaService as OpcUaService)?.WorkingContext);
+            if(serviceType == typeof(IRenamingService))
+                return new RenamingService((opcUaService as OpcUaService)?.WorkingContext?.DlcManager?.Load("Siemens.Automation.ObjectFrame.NameService.UniqueNameService") as Siemens.Automation.ObjectFrame.NameService.INameService);
             return null;
         }
 

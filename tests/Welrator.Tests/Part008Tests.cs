@@ -191,12 +191,14 @@ namespace Welrator.Tests
         }
     
         [Fact]
-        public void U12_TheClientTreeAddsAListOnADoubleClickAndDeletesIt()
+        public void U12_TheClientTreeAddsAListOnADoubleClickCopiesAndPastesItAndDeletesIt()
         {
             string result = (string)HostFixture.Start(Project).Run("U12", "P/PLC_1/OpcUaClientFolderData", "Read");
             Assert.Contains("new list: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1]", result);
-            Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
-            Assert.EndsWith("lists of Client Interface: ", result);
+            Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Copy Read list_1: Ok", result);
+            Assert.Contains("Paste ReadLists: Ok: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1, Read list_2]", result);
+            Assert.Contains("lists of Client Interface: Read list_1, Read list_2" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
+            Assert.EndsWith("lists of Client Interface: Read list_2", result);
         }
     }
 }

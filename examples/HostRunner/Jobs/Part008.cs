@@ -315,7 +315,7 @@ namespace HostRunner.Jobs
             var grid = (Siemens.Automation.UI.Controls.Grid.IGridStructure)frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
             var manager = (Siemens.Automation.UI.Controls.Grid.SelectionManager)grid.Body.SelectionManager;
             var areas = (IEnumerable)manager.Selection.SelectionAreaList ?? new object[0];
-            var rows = areas.OfType<object[]>().SelectMany(r => r).Select(Name);
+            var rows = areas.OfType<Siemens.Automation.UI.Controls.Grid.SelectionDescription>().SelectMany(a => (object[])a.RowIdentifiers).Select(Name);
             object root = ((IEnumerable)frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection))).Cast<object>().First();
             string tree = string.Join(", ", Children(root).Select(g => Name(g) + " [" + string.Join(", ", Children(g).Select(Name)) + "]"));
             return ", selected: " + string.Join(", ", rows) + "; tree: " + tree;
@@ -518,7 +518,7 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
     
-        [Job("U12", "<client folder> [Read|Write|Method]   add a client interface and open its editor; in its tree the user adds a list (double click on the creation row), then deletes it (Common.Delete): the tree's rows and the interface's lists after each step")]
+        [Job("U12", "<client folder> [Read|Write|Method]   add a client interface and open its editor; in its tree the user adds a list (double click on the creation row), selects it and copies it (Common.Copy; Common.Cut of a tree node does nothing), selects the list folder and pastes (Common.Paste), then deletes the first list (Common.Delete): the tree's rows and the interface's lists after each step")]
         private static object ClientClipboard(Host host, string[] args)
         {
             Part();
@@ -543,12 +543,32 @@ namespace HostRunner.Jobs
             lines.Add("new list: " + TreeRows(rows));
             lines.Add("lists of " + client.Name + ": " + ListsOf(client));
             var target = (ICommandTarget)tree.View.GetService(typeof(ICommandTarget));
+            // the user selects the list in the grid and copies it, then selects the list folder and pastes
+            lines.Add("Copy " + GridCommand(host, grid, target, "Common.Copy", r => NodeName(r) == "Read list_1".Replace("Read", kind)));
+            lines.Add("Cut " + GridCommand(host, grid, target, "Common.Cut", r => NodeName(r) == "Read list_1".Replace("Read", kind)));
+            lines.Add("Paste " + GridCommand(host, grid, target, "Common.Paste", r => NodeName(r) == kind + "Lists") + ": " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
             Func<int, object> list = i => Children(folder()).Where(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)).ElementAt(i);
             object row = list(0);
             ICommand delete = host.CommandProcessor.CreateCommand("Common.Delete", new ArrayList { row }, new NameObjectCollection(), target);
             lines.Add("Delete " + NodeName(row) + ": " + (target.IsResponsible(delete) ? host.CommandProcessor.Execute(delete, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered") + ": " + TreeRows(rows));
             lines.Add("lists of " + client.Name + ": " + ListsOf(client));
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>The user selects the first row of a grid that matches (a click on it) and runs a command on it: the row and what the command returned.</summary>
+        private static string GridCommand(Host host, Siemens.Automation.UI.Controls.Grid.IGrid grid, ICommandTarget target, string command, Func<object, bool> match)
+        {
+            grid.Body.Rebuild();
+            object row = grid.Body.Rows.FirstOrDefault(match);
+            if (row == null)
+            {
+                return "no row";
+            }
+            grid.SelectionManager.ClearSelection();
+            grid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, new[] { row }, true);
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, new ArrayList { row }, new NameObjectCollection(), target);
+            return NodeName(row) + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered");
         }
 
         /// <summary>The read, write and method lists of a client interface in the project.</summary>

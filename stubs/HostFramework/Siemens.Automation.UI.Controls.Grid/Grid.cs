@@ -16,7 +16,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public IViewData GridData => Body.GridData;
 
-        public dynamic Columns { get; set; }
+        public IColumnAccess Columns { get; set; }
 
         public dynamic Rows { get; set; }
 
@@ -44,6 +44,11 @@ namespace Siemens.Automation.UI.Controls.Grid
                 return service;
             }
             return serviceType.IsInstanceOfType(this) ? this : base.GetService(serviceType);
+        }
+    
+        public Grid()
+        {
+            Columns = new GridColumnAccess(Body);
         }
     }
 }

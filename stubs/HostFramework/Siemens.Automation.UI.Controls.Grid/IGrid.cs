@@ -8,7 +8,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         SelectionManager SelectionManager { get; }
 
-        dynamic Columns { get; set; }
+        IColumnAccess Columns { get; set; }
 
         IViewData GridData { get; }
 

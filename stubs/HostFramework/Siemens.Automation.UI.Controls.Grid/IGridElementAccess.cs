@@ -4,7 +4,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 {
     public interface IGridElementAccess
     {
-        dynamic Columns { get; set; }
+        IColumnAccess Columns { get; set; }
         dynamic ReferenceCell { get; set; }
         dynamic HitTest(params object[] args);
     }

@@ -32,7 +32,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     }
 
     /// <summary>A site of the clipboard: reads (or, for a copy, fills) the objects on it.</summary>
-    public sealed class DestinationSiteUtility : IClipboardUtility
+    public sealed class DestinationSiteUtility : IClipboardUtility, Siemens.Automation.UI.Controls.Grid.ICommonCopy
     {
         private readonly ClipboardFormatter m_Formatter;
 
@@ -63,6 +63,9 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
         public void Dispose()
         {
         }
+
+        /// <summary>The copy service of the site: a command with objects can be copied.</summary>
+        public bool CanCopy(Siemens.Automation.CommonServices.ICommand command) => command?.CommandObjects?.Count > 0;
     }
 
     public sealed class ClipboardFormatterCache : IFormatterCache
