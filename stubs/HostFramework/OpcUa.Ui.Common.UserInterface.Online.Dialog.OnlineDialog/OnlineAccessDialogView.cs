@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 // Part of the stand-in for the host framework.
-using System.Collections.Generic;
 
 namespace Siemens.Automation.UI.Controls.Grid
 {
