@@ -8,7 +8,7 @@ namespace Siemens.Automation.Basics
     /// The stand-in of the host's licence manager (DLC id "Siemens.Automation.Basics.LicenseManager"). No licence
     /// key is installed here, so every request is refused: a negative error code and no licence taken.
     /// </summary>
-    public class LicenseManager : IDlc, ILicenseManager
+    public class LicenseManager : StandInDlc, ILicenseManager
     {
         /// <summary>The error code of a refused request: no licence key is installed.</summary>
         public const int NoLicenseKey = -1;
@@ -24,25 +24,5 @@ namespace Siemens.Automation.Basics
         {
             CommonServices.FeedbackService.Add("MissingLicense", CommonServices.DisplayStrategy.MessagePane, new object[] { licenseId });
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

@@ -9,7 +9,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
     /// The packages installed with the host (DLC id "Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService"):
     /// none until the installation registers them with <see cref="Install"/>.
     /// </summary>
-    public class PackageContainerService : IDlc, IPackageContainerService
+    public class PackageContainerService : StandInDlc, IPackageContainerService
     {
         private static readonly List<IPackageContainer> s_Installed = new List<IPackageContainer>();
 
@@ -30,26 +30,6 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
         {
             return s_Installed.FirstOrDefault(c => c.Name == name && Equals(c.Version, version));
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         private class PackageContainer : IPackageContainer
         {

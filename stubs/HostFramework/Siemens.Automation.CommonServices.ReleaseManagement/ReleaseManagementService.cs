@@ -11,7 +11,7 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
     /// Knows the installed products: a target needs the products its "RequiredProducts" attribute
     /// names (comma separated); only products installed through <see cref="Install"/> are installed.
     /// </summary>
-    public class ReleaseManagementService : IReleaseManagementService, IPackageContainerService, IDlc
+    public class ReleaseManagementService : StandInDlc, IReleaseManagementService, IPackageContainerService
     {
         private static readonly HashSet<string> s_Installed = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
@@ -44,27 +44,6 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public IPackageContainer GetPackageContainer(string package, PackageVersion version) => new PackageContainerService().GetPackageContainer(package, version);
 
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
-
         public dynamic ProjectCompatibilityVersion { get; set; }
-
     }
 }

@@ -8,7 +8,7 @@ namespace Siemens.Automation.CommonServices.SettingsService
     /// The settings service (the host's DLC Siemens.Automation.CommonServices.SettingsService, registered with
     /// <see cref="Register"/>): settings by id, kept in memory; every template exists.
     /// </summary>
-    public class SettingsStore : IDlc, ISettingsService
+    public class SettingsStore : StandInDlc, ISettingsService
     {
         public const string DlcId = "Siemens.Automation.CommonServices.SettingsService";
 
@@ -58,25 +58,5 @@ namespace Siemens.Automation.CommonServices.SettingsService
         }
 
         public dynamic TemplateExists(params object[] args) => true;
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

@@ -10,7 +10,7 @@ namespace Siemens.Automation.CommonServices
     /// Hands a command to the command targets that accept its id. The host registers the targets by
     /// their DLC id; each is loaded through the DLC manager of the processor's working context.
     /// </summary>
-    public class CommandProcessor : IDlc, ICommandProcessor
+    public class CommandProcessor : StandInDlc, ICommandProcessor
     {
         private static readonly List<string> s_TargetIds = new List<string>();
 
@@ -112,25 +112,5 @@ namespace Siemens.Automation.CommonServices
             Execute(command);
             return command as Command;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

@@ -7,7 +7,7 @@ using System.Linq;
 namespace Siemens.Automation.CommonServices
 {
     /// <summary>Browses the project tree: parents and children of the project's objects.</summary>
-    public class GenericBrowserService : IGenericBrowser, IDlc
+    public class GenericBrowserService : StandInDlc, IGenericBrowser
     {
         public string BrowserId { get; private set; }
 
@@ -23,25 +23,5 @@ namespace Siemens.Automation.CommonServices
         {
             return new BrowsableCollection((parent as CoreObject)?.Children ?? Enumerable.Empty<CoreObject>());
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

@@ -5,9 +5,8 @@ using System.Drawing.Imaging;
 
 namespace Siemens.Automation.CommonServices
 {
-    public class IconService : IIconService, IDlc
+    public class IconService : StandInDlc, IIconService
     {
-
         public ImageResourceBitmap Inactive(ImageResource image)
         {
             Image source = image?.Image as Image ?? (image?.Image as Icon)?.ToBitmap();
@@ -31,26 +30,6 @@ namespace Siemens.Automation.CommonServices
             }
             return new ImageResourceBitmap(gray);
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         public dynamic Merge(params object[] args) => default;
 

@@ -13,7 +13,7 @@ namespace Siemens.Automation.CommonServices
     /// Undo and redo of commands: while a command runs, the changes of the in-memory project are
     /// collected into one step named by the command's description; Undo and Redo replay them.
     /// </summary>
-    public class UndoManager : IDlc, IUndoManager
+    public class UndoManager : StandInDlc, IUndoManager
     {
         private static Step s_OpenStep;
         private readonly Stack<Step> m_Undo = new Stack<Step>();
@@ -93,32 +93,6 @@ namespace Siemens.Automation.CommonServices
             }
             Executed?.Invoke(this, args);
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach()
-        {
-        }
-
-        public void PreDetach()
-        {
-        }
-
-        public void Detach()
-        {
-        }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         private class Step
         {

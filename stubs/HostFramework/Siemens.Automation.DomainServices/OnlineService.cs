@@ -11,7 +11,7 @@ namespace Siemens.Automation.DomainServices
     /// The online connections of the controllers: a controller is online when the host connected it
     /// (<see cref="GoOnline"/>) or its project object says "Online" = "true".
     /// </summary>
-    public class OnlineService : IOnlineService, IDlc
+    public class OnlineService : StandInDlc, IOnlineService
     {
         private readonly HashSet<ICoreObject> m_OnlineTargets = new HashSet<ICoreObject>();
 
@@ -43,26 +43,6 @@ namespace Siemens.Automation.DomainServices
                 OnlineStateChanged?.Invoke(this, new OnlineStateChangedEventArgs { StateTransition = OnlineStateTransition.GoOffline });
             }
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         TargetOnlineState IOnlineService.GetOnlineState(ICoreObject coreObject) => GetOnlineState(coreObject);
 

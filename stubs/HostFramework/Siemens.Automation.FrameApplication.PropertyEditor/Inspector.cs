@@ -15,7 +15,7 @@ namespace Siemens.Automation.FrameApplication.PropertyEditor
     /// frame of an own frame group, updated to a selection of the object, and selects in it what the command's
     /// <see cref="ShowPropertyViewInfo"/> names.
     /// </summary>
-    public class Inspector : IDlc, ICommandTarget
+    public class Inspector : StandInDlc, ICommandTarget
     {
         public const string ShowPropertiesCommandId = "Application.ShowProperties";
 
@@ -83,25 +83,5 @@ namespace Siemens.Automation.FrameApplication.PropertyEditor
             detailedDescription = null;
             tooltipText = null;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

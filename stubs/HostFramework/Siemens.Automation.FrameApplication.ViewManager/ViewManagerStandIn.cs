@@ -10,7 +10,7 @@ namespace Siemens.Automation.FrameApplication.ViewManager
     /// The view manager: makes the frame group of an editor. The frame group shows a view by loading
     /// its DLC, putting it into a visible view frame and handing it the payload.
     /// </summary>
-    public class ViewManagerStandIn : IViewManager, IDlc
+    public class ViewManagerStandIn : StandInDlc, IViewManager
     {
         private readonly List<EditorFrameGroup> m_Groups = new List<EditorFrameGroup>();
 
@@ -25,26 +25,6 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         }
 
         public IViewManager GetViewManagerForOnlineReadonlyAwareEditorsV14Hack() => this;
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         /// <summary>The dialog frame groups made so far.</summary>
         public IList<DialogFrameGroup> DialogGroups { get; } = new List<DialogFrameGroup>();

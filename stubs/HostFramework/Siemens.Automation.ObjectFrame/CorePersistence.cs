@@ -8,7 +8,7 @@ using Siemens.Automation.ObjectFrame.Notification;
 namespace Siemens.Automation.ObjectFrame
 {
     /// <summary>The persistence of the in-memory project: the context of its objects, serving the notification service.</summary>
-    public class CorePersistence : IDlc, IServiceProvider, ICorePersistence
+    public class CorePersistence : StandInDlc, IServiceProvider, ICorePersistence
     {
         public virtual NotificationService NotificationService { get; } = new NotificationService();
 
@@ -20,26 +20,6 @@ namespace Siemens.Automation.ObjectFrame
             }
             return serviceType.IsInstanceOfType(this) ? this : null;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         private readonly Dictionary<ICoreObject, object> m_BusinessLogics = new Dictionary<ICoreObject, object>();
 

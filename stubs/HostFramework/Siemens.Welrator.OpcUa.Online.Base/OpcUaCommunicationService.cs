@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.Online.Base
     /// endpoint, a connection is made to it, and a browse reads the nodes of the server's interfaces (the nodesets the
     /// project holds under it) into the current nodeset. No network is used.
     /// </summary>
-    public class OpcUaCommunicationService : IOpcUaCommunicationService, IDlc
+    public class OpcUaCommunicationService : StandInDlc, IOpcUaCommunicationService
     {
         /// <summary>The endpoint of the last Connect.</summary>
         public IEndpointDescription Endpoint { get; private set; }
@@ -95,26 +95,6 @@ namespace Siemens.Welrator.OpcUa.Online.Base
                 }
             };
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         private CoreObject m_Server;
 

@@ -16,7 +16,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// The blocks of a controller of the in-memory project: a data block has the block class DB and
     /// its number in the Number attribute.
     /// </summary>
-    public class BlockService : IDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy, IBlockFactoryLegacy
+    public class BlockService : StandInDlc, IBlockService, IBlockEventsLegacy, IBlockLookupLegacy, IBlockFactoryLegacy
     {
         /// <summary>The block of the controller (or folder) with this name; a data block for the class DB, any block for Unspecific.</summary>
         public ICoreObject FindBlockByName(object parent, object blockClass, object name)
@@ -89,32 +89,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
                 handlers?.Invoke(this, new CoreObjectCollectionEventArgs());
             }
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach()
-        {
-        }
-
-        public void PreDetach()
-        {
-        }
-
-        public void Detach()
-        {
-        }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         public dynamic CreateUserDataType(params object[] args) => args.Length >= 2 ? CreateUserDataType(args[0], args[1], args.Length > 2 ? args[2] as NameObjectCollection : null) : default;
 

@@ -7,7 +7,7 @@ using Siemens.Automation.CommonServices;
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     /// <summary>The block logic's facade giving the block (IEC PL object) of a core object.</summary>
-    public class IecplUtilitiesFacade : IIecplInfoPublicFacade, IDlc
+    public class IecplUtilitiesFacade : StandInDlc, IIecplInfoPublicFacade
     {
         private readonly Dictionary<ICoreObject, IecplBlock> m_Blocks = new Dictionary<ICoreObject, IecplBlock>();
 
@@ -21,25 +21,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             }
             return block;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

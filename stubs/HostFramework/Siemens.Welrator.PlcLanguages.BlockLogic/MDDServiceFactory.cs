@@ -7,7 +7,7 @@ using Siemens.Automation.ObjectFrame.Events;
 namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     /// <summary>The block logic's library service: tells when a library element (of a controller) is deleted or about to be.</summary>
-    public class MDDServiceFactory : IMDDServiceFactory, IDlc
+    public class MDDServiceFactory : StandInDlc, IMDDServiceFactory
     {
         public event EventHandler<LibElementDeletedArgs> LibElementDeletedEvent;
 
@@ -20,25 +20,5 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             OnLibElementDeletedEvent?.Invoke(this, args);
             LibElementDeletedEvent?.Invoke(this, args);
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }

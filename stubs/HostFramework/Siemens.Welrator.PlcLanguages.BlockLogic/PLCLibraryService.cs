@@ -12,7 +12,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
     /// controller offers the types its attribute PlcTypes lists (ids separated by commas), and each type for
     /// which it holds the attribute "Library.&lt;type id&gt;", whose value is the version shown for it (for example "V1.0").
     /// </summary>
-    public class PLCLibraryService : IPLCLibraryService, IDlc, IPLCLibraryServiceInternal
+    public class PLCLibraryService : StandInDlc, IPLCLibraryService, IPLCLibraryServiceInternal
     {
         public object FindPlcType(Guid typeObject, ICoreObject target)
         {
@@ -40,26 +40,6 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         {
             return typeObjectId == null ? null : (target as CoreObject)?.GetAttribute("Library." + typeObjectId) as string;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         public IPLCLibraryElement FindPlcLibraryElement(string name, ICoreObject target, LibraryElementNamespace libraryNamespace)
         {

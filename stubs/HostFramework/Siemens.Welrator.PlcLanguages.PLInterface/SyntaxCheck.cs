@@ -11,7 +11,7 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
     /// Parses S7 literals of the simple types (TRUE/FALSE, integers with an optional 16#/8#/2#
     /// radix, reals, T# times) into their values.
     /// </summary>
-    public class SyntaxCheck : ISyntaxCheck, IDlc, IDisposable
+    public class SyntaxCheck : StandInDlc, ISyntaxCheck, IDisposable
     {
         public bool InitValue(string literal, TypeClass operandType, out IInitInfo initInfo)
         {
@@ -66,26 +66,6 @@ namespace Siemens.Welrator.PlcLanguages.PLInterface
             errorInfo = new ErrorInfo();
             return initInfo != null;
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         public void Dispose() { }
 

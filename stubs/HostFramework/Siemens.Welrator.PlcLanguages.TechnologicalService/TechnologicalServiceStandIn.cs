@@ -10,7 +10,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
     /// The technological service: knows, by subtype, the DLC that serves a technology object
     /// (registered by the host for the parts it loads) and the command that opens its editor.
     /// </summary>
-    public class TechnologicalServiceStandIn : ITechnologicalService, IDlc
+    public class TechnologicalServiceStandIn : StandInDlc, ITechnologicalService
     {
         private static readonly Dictionary<string, string> s_ServiceIds = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
@@ -24,25 +24,5 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
         }
 
         public string GetPortalViewCommandId(ICoreObject coreObject) => "Tech.Editor.Configuration.Open";
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
     }
 }
