@@ -210,7 +210,7 @@ namespace Welrator.Tests
             Assert.Contains("new list: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1]", result);
             Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Copy Read list_1: Ok", result);
             Assert.Contains("Paste ReadLists: Ok: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1, Read list_2]", result);
-            Assert.Contains("lists of Client Interface: Read list_1, Read list_2" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
+            Assert.Contains("lists of Client Interface: Read list_1, Read list_2" + System.Environment.NewLine + "Delete Read list_1: Ok: DataAccessNode [ReadLists [Add_New_Readlist, Read list_2], WriteLists", result);
             Assert.EndsWith("lists of Client Interface: Read list_2", result);
         }
 

@@ -13,7 +13,7 @@ namespace Siemens.Automation.ObjectFrame.Notification
         ATTRIBUTES = 1,
         Add = 2,
         Added = 4,
-        All = 8,
+        All = New | Deleted | Particle | ObjectName | AttributeChanged | Attributes | Change | DERIVEDTYPE | LinkAdded | LinkChanged | LinkDeleted | ModelReinitialized | NewObjectAdded | ObjectChanged | ObjectDeleted | ObjectInserted | ObjectRemoved | Relations | RemoveLastReference | SimpleAttributeChanged | SimpleAttributeDeleted | UndoRedoDelete | UndoRedoFinished | VARIABLETYPE | GetChildren,
         AttributeChanged = 16,
         Attributes = 32,
         Change = 64,

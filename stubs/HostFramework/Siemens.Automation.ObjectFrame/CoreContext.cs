@@ -75,6 +75,7 @@ namespace Siemens.Automation.ObjectFrame
             foreach (ICoreObject coreObject in objects ?? new ICoreObject[0])
             {
                 coreObject.Delete();
+                Project.Notifications.Notify(Notification.NotificationType.SomethingChanged, Notification.ModelChangeTypes.ObjectDeleted, coreObject);
             }
         }
 

@@ -436,7 +436,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
             // The folder's id is reported even when no node with objectId lies below it.
             clientInterfaceId = rootForReadList.Id;
-            rootForReadList.RemoveNode(objectId);
+            rootForReadList.RemoveNode(rootForReadList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
             return true;
         }
 
@@ -456,7 +456,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return false;
             }
             clientInterfaceId = rootForWriteList.Id;
-            rootForWriteList.RemoveNode(objectId);
+            rootForWriteList.RemoveNode(rootForWriteList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
             return true;
         }
 
@@ -476,7 +476,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return false;
             }
             clientInterfaceId = rootForMethodList.Id;
-            rootForMethodList.RemoveNode(objectId);
+            rootForMethodList.RemoveNode(rootForMethodList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
             return true;
         }
 
