@@ -215,6 +215,25 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            // the object holds a variable: an object without variables makes no list
+            System.IO.File.WriteAllText(nodeset, NodeSet.Replace("</UANodeSet>",
+                "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable></UANodeSet>"));
+            try
+            {
+                string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
+                Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
+                Assert.EndsWith("lists of Client Interface: Machine", result);
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+            }
+        }
+
+        [Fact]
         public void U2_ShowClientPropertiesShowsTheClientsPagesInTheInspector()
         {
             string result = (string)HostFixture.Start(Project).Run("U2", "P/PLC_1/OpcUaClientFolderData");

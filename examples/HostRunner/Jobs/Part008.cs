@@ -632,6 +632,67 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
 
+        [Job("U12D", "<client folder> <server folder> <nodeset.xml> [server node]   add a server interface from the nodeset and a client interface, open the client's editor and go online (as U11); the user drags the server node (Machine by default) from the editor's server-interface view and drops it on the tree's read-list folder: the drag, the drop's effect, the tree's rows and the interface's lists")]
+        private static object ClientDragDrop(Host host, string[] args)
+        {
+            Part();
+            CoreObject serverFolder = host.Object(args[1]);
+            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) });
+            CoreObject server = serverFolder;
+            while (server != null && server.GetAttribute("OpcUaServerAddress") == null)
+            {
+                server = server.Parent;
+            }
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            OpenClientEditor(host, client);
+            // the user goes online with the controller's server: the server-interface view shows its nodes
+            ViewFrame source = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            Lay(source.FrameControl, source.Id);
+            All(source.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
+            DialogFrame.Answer = "OK";
+            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = server?.GetAttribute("OpcUaServerAddress") as string;
+            try
+            {
+                Press(source.FrameControl, "OnlineAccessButton");
+            }
+            finally
+            {
+                DialogFrame.User = null;
+            }
+            string name = args.Length > 3 ? args[3] : "Machine";
+            object node = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>()
+                .FirstOrDefault(r => Get(r, "DataNode") != null && (string)Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") == name);
+            if (node == null)
+            {
+                return "no server node " + name;
+            }
+            // the user selects the node's row and drags it
+            var sourceGrid = (Siemens.Automation.UI.Controls.Grid.Grid)source.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            sourceGrid.SelectionManager.ClearSelection();
+            sourceGrid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, new[] { node }, true);
+            // the frame hands the active view's selection on to the host's selection
+            ((Siemens.Automation.FrameApplication.SelectionProvider)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SelectionProvider")).SetSelectedComponents(new[] { node });
+            var begin = new Siemens.Automation.UI.Controls.Grid.BeginDragEventArgs();
+            sourceGrid.RaiseBeginDrag(begin);
+            var data = begin.DataObject as IDataObject;
+            // ... over the tree, and lets it go on the read-list folder's row
+            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            Lay(tree.FrameControl, tree.Id);
+            var treeGrid = (Siemens.Automation.UI.Controls.Grid.Grid)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            IEnumerable rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
+            treeGrid.Body.Rebuild();
+            int index = treeGrid.Body.Rows.FindIndex(r => r != null && NodeName(r) == "ReadLists");
+            var list = (ListBox)treeGrid.BaseControl;
+            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(4, (index - list.TopIndex) * list.ItemHeight + list.ItemHeight / 2));
+            var drop = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move);
+            treeGrid.RaiseDragDrop(drop);
+            return "drag " + name + ": " + (data == null ? "no data" : string.Join(", ", data.GetFormats())) + Environment.NewLine
+                + "drop on ReadLists: " + drop.Effect + ": " + TreeRows(rows) + Environment.NewLine
+                + "lists of " + client.Name + ": " + ListsOf(client);
+        }
+
         /// <summary>The user selects the first row of a grid that matches (a click on it) and runs a command on it: the row and what the command returned.</summary>
         private static string GridCommand(Host host, Siemens.Automation.UI.Controls.Grid.IGrid grid, ICommandTarget target, string command, Func<object, bool> match)
         {

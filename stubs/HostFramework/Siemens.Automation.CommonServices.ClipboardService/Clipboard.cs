@@ -25,5 +25,11 @@ namespace Siemens.Automation.CommonServices.ClipboardService
         public string ClassName => GetType().FullName;
 
         public IWorkingContext WorkingContext { get; private set; }
+
+        /// <summary>A formatter cache reading the clipboard objects a data object holds.</summary>
+        public Siemens.Welrator.OpcUa.Base.Transformation.DataObjectFormatterCache CreateFormatterCache(System.Windows.Forms.IDataObject dataObject)
+        {
+            return new Siemens.Welrator.OpcUa.Base.Transformation.DataObjectFormatterCache(dataObject);
+        }
     }
 }

@@ -4,5 +4,6 @@ namespace Siemens.Automation.CommonServices.ClipboardService
 {
     public interface IObjectResolver
     {
+        object ResolveObject(Siemens.Automation.Basics.IWorkingContext workingContext, IClipboardFormattable sourceObject, IClipboardTypeDescriptor clipboardType);
     }
 }

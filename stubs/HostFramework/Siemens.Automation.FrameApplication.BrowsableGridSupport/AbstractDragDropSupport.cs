@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
 {
-    public abstract class AbstractDragDropSupport
+    public abstract class AbstractDragDropSupport : IDragDropSupport
     {
     
         protected virtual void OnBodyDragLeave(IGrid body, EventArgs args) { }
@@ -27,5 +27,12 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
         protected virtual void OnBodyBeginDrag(IGrid body, BeginDragEventArgs args) { }
         protected virtual void OnBodyDragDrop(IGrid body, DragEventArgs args) { }
         protected virtual void OnBodyDragEnter(IGrid body, DragEventArgs args) { }
+
+        /// <summary>The grid's body hands a drag entering it, and the drop, to the support.</summary>
+        public void BodyDragEnter(IGrid body, DragEventArgs args) => OnBodyDragEnter(body, args);
+
+        public void BodyDragDrop(IGrid body, DragEventArgs args) => OnBodyDragDrop(body, args);
+
+        public void BodyBeginDrag(IGrid body, BeginDragEventArgs args) => OnBodyBeginDrag(body, args);
     }
 }

@@ -14,8 +14,13 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
             // the provider's initialization support lays the grid out and hooks the view's handlers
             foreach (object arg in args)
             {
+                if (arg is Siemens.Automation.Basics.IWorkingContext workingContext)
+                {
+                    grid.Services[typeof(Siemens.Automation.Basics.IWorkingContext)] = workingContext;
+                }
                 if (arg is AbstractSupportCreatorProvider provider)
                 {
+                    grid.DragDropSupport = provider.GetService(typeof(IDragDropSupport)) as IDragDropSupport;
                     var columns = provider.GetService(typeof(IColumnSupport)) as IColumnSupport;
                     var browsing = provider.GetService(typeof(IBrowsingSupport)) as IBrowsingSupport;
                     grid.Body.GridData = (provider.GetService(typeof(ICustomViewDataSupport)) as AbstractCustomViewDataSupport)?.Create(columns, browsing)

@@ -3,7 +3,7 @@
 using System;
 namespace Siemens.Automation.UI.Controls.Grid
 {
-    public class Grid : System.Windows.Forms.Control, IGrid, IGridStructure, IGridOperation
+    public class Grid : System.Windows.Forms.Control, IGrid, IGridStructure, IGridOperation, IServiceProvider
     {
         public GridBody Body { get; } = new GridBody();
         public virtual void AddService(object p0, object p1) { }
@@ -24,7 +24,7 @@ namespace Siemens.Automation.UI.Controls.Grid
 
         public dynamic DoOperation(params object[] args) { return null; }
 
-        public dynamic HitTest(params object[] args) { return null; }
+        public dynamic HitTest(params object[] args) { return args.Length == 1 && args[0] is System.Drawing.Point point ? HitTest(point) : null; }
 
         public bool AllowDrag { get; set; }
 
@@ -49,6 +49,34 @@ namespace Siemens.Automation.UI.Controls.Grid
         public Grid()
         {
             Columns = new GridColumnAccess(Body);
+        }
+
+        /// <summary>The grid's drag-and-drop support (the one its support creator provider gives).</summary>
+        public Siemens.Automation.FrameApplication.BrowsableGridSupport.IDragDropSupport DragDropSupport { get; set; }
+
+        /// <summary>The cell at a point of the body (client coordinates): the row shown there, null below the last row.</summary>
+        public Cell HitTest(System.Drawing.Point point)
+        {
+            var list = Body.BaseControl as System.Windows.Forms.ListBox;
+            int index = list == null || point.Y < 0 ? -1 : list.TopIndex + point.Y / Math.Max(1, list.ItemHeight);
+            return index >= 0 && index < Body.Rows.Count ? new Cell { AssociatedRow = new Row { Identifier = Body.Rows[index] } } : null;
+        }
+
+        /// <summary>The user starts dragging the selected rows of the body: the support fills the drag's data object.</summary>
+        public void RaiseBeginDrag(BeginDragEventArgs args)
+        {
+            (DragDropSupport as Siemens.Automation.FrameApplication.BrowsableGridSupport.AbstractDragDropSupport)?.BodyBeginDrag(this, args);
+        }
+
+        /// <summary>Data dragged onto the body and let go: the support hears the drag enter, then, unless it refused, the drop.</summary>
+        public void RaiseDragDrop(System.Windows.Forms.DragEventArgs args)
+        {
+            var support = DragDropSupport as Siemens.Automation.FrameApplication.BrowsableGridSupport.AbstractDragDropSupport;
+            support?.BodyDragEnter(this, args);
+            if (support != null && args.Effect != System.Windows.Forms.DragDropEffects.None)
+            {
+                support.BodyDragDrop(this, args);
+            }
         }
     }
 }

@@ -21,7 +21,22 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
             s_Objects = objects?.ToList();
         }
 
-        public static DestinationSiteUtility CreateDestinationSiteUtility(params object[] args) => new DestinationSiteUtility(s_Objects);
+        /// <summary>The paste side: with a working context, each object is read as its resolver (the DLC its ObjectResolver names) makes it for the target.</summary>
+        public static DestinationSiteUtility CreateDestinationSiteUtility(params object[] args) => new DestinationSiteUtility(Resolve(s_Objects, args.Length > 0 ? args[0] as Siemens.Automation.Basics.IWorkingContext : null));
+
+        private static List<object> Resolve(List<object> objects, Siemens.Automation.Basics.IWorkingContext workingContext)
+        {
+            if (objects == null || workingContext?.DlcManager == null)
+            {
+                return objects;
+            }
+            return objects.Select(o =>
+            {
+                string resolverId = o?.GetType().GetProperty("ObjectResolver", typeof(string))?.GetValue(o) as string;
+                var resolver = string.IsNullOrEmpty(resolverId) ? null : workingContext.DlcManager.Load(resolverId) as IObjectResolver;
+                return resolver == null || !(o is IClipboardFormattable formattable) ? o : resolver.ResolveObject(workingContext, formattable, new ClipboardTypeDescriptor(o));
+            }).Where(o => o != null).ToList();
+        }
 
         /// <summary>The copy side: what its formatter is given goes on the clipboard.</summary>
         public static DestinationSiteUtility CreateSourceSiteUtility(params object[] args)
@@ -44,7 +59,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 
         public IFormatterCache FormatterCache { get; }
 
-        dynamic IClipboardUtility.ClipboardService => null;
+        dynamic IClipboardUtility.ClipboardService => new Siemens.Automation.CommonServices.ClipboardService.Clipboard();
 
         IIndependentFormatter IClipboardUtility.Formatter
         {
@@ -138,6 +153,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 
         public dynamic RealObject { get; set; }
 
-        public dynamic TypeDescriptor => RealObject?.GetType().FullName;
+        public dynamic TypeDescriptor => new ClipboardTypeDescriptor(RealObject);
     }
 }
