@@ -210,8 +210,27 @@ namespace Welrator.Tests
             Assert.Contains("new list: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1]", result);
             Assert.Contains("lists of Client Interface: Read list_1" + System.Environment.NewLine + "Copy Read list_1: Ok", result);
             Assert.Contains("Paste ReadLists: Ok: DataAccessNode [ReadLists [Add_New_Readlist, Read list_1, Read list_2]", result);
-            Assert.Contains("lists of Client Interface: Read list_1, Read list_2" + System.Environment.NewLine + "Delete Read list_1: Ok", result);
+            Assert.Contains("lists of Client Interface: Read list_1, Read list_2" + System.Environment.NewLine + "Delete Read list_1: Ok: DataAccessNode [ReadLists [Add_New_Readlist, Read list_2], WriteLists", result);
             Assert.EndsWith("lists of Client Interface: Read list_2", result);
+        }
+
+        [Fact]
+        public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
+        {
+            string nodeset = System.IO.Path.GetTempFileName();
+            // the object holds a variable: an object without variables makes no list
+            System.IO.File.WriteAllText(nodeset, NodeSet.Replace("</UANodeSet>",
+                "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable></UANodeSet>"));
+            try
+            {
+                string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
+                Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
+                Assert.EndsWith("lists of Client Interface: Machine", result);
+            }
+            finally
+            {
+                System.IO.File.Delete(nodeset);
+            }
         }
 
         [Fact]
