@@ -106,7 +106,12 @@ namespace Welrator.Tests
                 string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
                 Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
                 Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
-                Assert.EndsWith("connect: online True, server nodes: Machine (ns=1;i=1)", result);
+                Assert.Contains("connect: online True, server nodes: Machine (ns=1;i=1)" + System.Environment.NewLine, result);
+                // the configuration names certificate 1: the connect takes it from the store with its private key; where the
+                // runtime could make none (Mono lacks CertificateRequest) the store holds none and the connect goes on without
+                string certificates = result.Substring(result.LastIndexOf("certificates (", System.StringComparison.Ordinal));
+                Assert.Contains(certificates.StartsWith("certificates (certificate 1 made)") ? "client CN=Client Interface, thumbprint " : "client none;", certificates);
+                Assert.Contains(certificates.StartsWith("certificates (certificate 1 made)") ? ", private key True; server certificate none offered" : "; server certificate none offered", certificates);
             }
             finally
             {
@@ -124,7 +129,7 @@ namespace Welrator.Tests
                 Siemens.Automation.CommonServices.FeedbackService.Clear();
                 string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset, "opc.tcp://127.0.0.1:4841");
                 Assert.Contains("endpoints found 0, left open, closed by the user: opc.tcp://127.0.0.1:4841, endpoint : online False", result);
-                Assert.EndsWith("connect: online False, server nodes: ", result);
+                Assert.Contains("connect: online False, server nodes: " + System.Environment.NewLine, result);
                 Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("Online_SecurityCheckFailed"));
             }
             finally

@@ -359,6 +359,19 @@ namespace HostRunner.Jobs
             DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            // the client configuration names its client certificate: one the project's certificate store holds under id 1, made now
+            string made;
+            try
+            {
+                ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
+                made = "certificate 1 made";
+            }
+            catch (TypeLoadException e)
+            {
+                // Mono's class library has no CertificateRequest: no certificate can be made, the store holds none under the id
+                made = "certificate 1 not made: " + e.Message;
+            }
+            configuration.SetAttribute("CertificateIdentifier", "1");
             var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
             // the button panel sits on the editor's server-interface view
             ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
@@ -384,7 +397,23 @@ namespace HostRunner.Jobs
             lines.Add("disconnect" + Online(frame, panel));
             Press(frame.FrameControl, "ConnectButton");
             lines.Add("connect" + Online(frame, panel));
+            // what the last connect used
+            var communication = (Siemens.Welrator.OpcUa.Online.Base.OpcUaCommunicationService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.Online.Base.OpcUaCommunicationService");
+            var used = communication.Endpoint?.ClientCertificate as System.Security.Cryptography.X509Certificates.X509Certificate2;
+            lines.Add("certificates (" + made + "): client " + (used == null ? "none" : used.Subject + ", thumbprint " + used.Thumbprint + ", private key " + used.HasPrivateKey)
+                + "; server certificate " + (communication.Endpoint?.ServerCertificate == null ? "none offered" : (bool)communication.AcceptServerCertificate ? "trusted" : "not trusted"));
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>A self-signed client certificate with its private key, made at run time.</summary>
+        private static System.Security.Cryptography.X509Certificates.X509Certificate2 ClientCertificate(string subject)
+        {
+            using (var key = System.Security.Cryptography.RSA.Create())
+            {
+                key.KeySize = 2048;
+                var request = new System.Security.Cryptography.X509Certificates.CertificateRequest(subject, key, System.Security.Cryptography.HashAlgorithmName.SHA256, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
+                return request.CreateSelfSigned(DateTimeOffset.UtcNow.AddMinutes(-5), DateTimeOffset.UtcNow.AddDays(1));
+            }
         }
 
         /// <summary>Clicks a button of a control, as the user does.</summary>

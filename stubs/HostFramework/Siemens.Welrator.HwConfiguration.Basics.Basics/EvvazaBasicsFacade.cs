@@ -111,7 +111,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public IDictionary<string, object> Arguments { get; } = new Dictionary<string, object>();
 
-            public object ReturnValue => null;
+            public object ReturnValue { get; set; }
 
         public object Result { get; set; }
 
@@ -244,7 +244,18 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode) => m_Core.SetAttribute(attributeName, value);
 
-            public bool CallMethod(IMethodData method) => false;
+            /// <summary>"GetCertificateById" returns the certificate registered for the id (without its private key unless includePrivateKey); other methods are not found.</summary>
+            public bool CallMethod(IMethodData method)
+            {
+                if (method?.Name != "GetCertificateById" || !(method is MethodData data) || !data.Arguments.TryGetValue("certificateID", out object id)
+                    || !m_Facade.m_Certificates.TryGetValue(Convert.ToUInt32(id), out System.Security.Cryptography.X509Certificates.X509Certificate2 certificate))
+                {
+                    return false;
+                }
+                data.Arguments.TryGetValue("includePrivateKey", out object withKey);
+                data.ReturnValue = true.Equals(withKey) ? certificate : new System.Security.Cryptography.X509Certificates.X509Certificate2(certificate.RawData);
+                return true;
+            }
 
             public IConfigBase ParentObject => m_Core.Parent == null ? null : (IConfigBase)m_Facade.GetConfigObject(m_Core.Parent);
 
@@ -353,5 +364,10 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         OperationalMode IConfigBase.OperationalMode { get { return OperationalMode; } }
         }
+
+        private readonly Dictionary<uint, System.Security.Cryptography.X509Certificates.X509Certificate2> m_Certificates = new Dictionary<uint, System.Security.Cryptography.X509Certificates.X509Certificate2>();
+
+        /// <summary>Registers a certificate of the project's certificate store under its id.</summary>
+        public void RegisterCertificate(uint certificateId, System.Security.Cryptography.X509Certificates.X509Certificate2 certificate) => m_Certificates[certificateId] = certificate;
     }
 }

@@ -25,6 +25,8 @@ namespace Siemens.Welrator.OpcUa.Online.DataBinding.OnlineDialog
             {
                 data.ServerAddress = coreObject.GetAttribute("ServerAddress") as string;
                 data.CertificateIdentifier = coreObject.GetAttribute("CertificateIdentifier") as string;
+                // an identifier names a certificate of the project's certificate store
+                data.CertificateLocation = string.IsNullOrEmpty(data.CertificateIdentifier) ? CertificateLocation.None : CertificateLocation.WithName;
             }
             OnlineAccessData = data;
             return null;
