@@ -107,11 +107,8 @@ namespace Welrator.Tests
                 Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
                 Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
                 Assert.Contains("connect: online True, server nodes: Machine (ns=1;i=1)" + System.Environment.NewLine, result);
-                // the configuration names certificate 1: the connect takes it from the store with its private key; where the
-                // runtime could make none (Mono lacks CertificateRequest) the store holds none and the connect goes on without
-                string certificates = result.Substring(result.LastIndexOf("certificates (", System.StringComparison.Ordinal));
-                Assert.Contains(certificates.StartsWith("certificates (certificate 1 made)") ? "client CN=Client Interface, thumbprint " : "client none;", certificates);
-                Assert.Contains(certificates.StartsWith("certificates (certificate 1 made)") ? ", private key True; server certificate none offered" : "; server certificate none offered", certificates);
+                // the configuration names certificate 1: the connect takes it from the store with its private key
+                Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate none offered$", result);
             }
             finally
             {

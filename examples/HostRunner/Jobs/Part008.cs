@@ -360,17 +360,8 @@ namespace HostRunner.Jobs
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             // the client configuration names its client certificate: one the project's certificate store holds under id 1, made now
-            string made;
-            try
-            {
-                ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
-                made = "certificate 1 made";
-            }
-            catch (TypeLoadException e)
-            {
-                // Mono's class library has no CertificateRequest: no certificate can be made, the store holds none under the id
-                made = "certificate 1 not made: " + e.Message;
-            }
+            // the user's client certificate, in the host's certificate store under the id the configuration names
+            ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
             configuration.SetAttribute("CertificateIdentifier", "1");
             var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
             // the button panel sits on the editor's server-interface view
@@ -400,7 +391,7 @@ namespace HostRunner.Jobs
             // what the last connect used
             var communication = (Siemens.Welrator.OpcUa.Online.Base.OpcUaCommunicationService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.Online.Base.OpcUaCommunicationService");
             var used = communication.Endpoint?.ClientCertificate as System.Security.Cryptography.X509Certificates.X509Certificate2;
-            lines.Add("certificates (" + made + "): client " + (used == null ? "none" : used.Subject + ", thumbprint " + used.Thumbprint + ", private key " + used.HasPrivateKey)
+            lines.Add("certificates: client " + (used == null ? "none" : used.Subject + ", thumbprint " + used.Thumbprint + ", private key " + used.HasPrivateKey)
                 + "; server certificate " + (communication.Endpoint?.ServerCertificate == null ? "none offered" : (bool)communication.AcceptServerCertificate ? "trusted" : "not trusted"));
             return string.Join(Environment.NewLine, lines);
         }
@@ -408,11 +399,26 @@ namespace HostRunner.Jobs
         /// <summary>A self-signed client certificate with its private key, made at run time.</summary>
         private static System.Security.Cryptography.X509Certificates.X509Certificate2 ClientCertificate(string subject)
         {
-            using (var key = System.Security.Cryptography.RSA.Create())
+            var random = new Org.BouncyCastle.Security.SecureRandom();
+            var keys = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(random, 2048));
+            Org.BouncyCastle.Crypto.AsymmetricCipherKeyPair pair = keys.GenerateKeyPair();
+            var name = new Org.BouncyCastle.Asn1.X509.X509Name(subject);
+            var generator = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            generator.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.ValueOf(DateTime.UtcNow.Ticks));
+            generator.SetIssuerDN(name);
+            generator.SetSubjectDN(name);
+            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
+            generator.SetNotAfter(DateTime.UtcNow.AddDays(1));
+            generator.SetPublicKey(pair.Public);
+            Org.BouncyCastle.X509.X509Certificate certificate = generator.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", pair.Private, random));
+            // the certificate with its key as the host's store hands it out: a PKCS#12 container read back
+            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("client", new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(pair.Private), new[] { new Org.BouncyCastle.Pkcs.X509CertificateEntry(certificate) });
+            using (var stream = new System.IO.MemoryStream())
             {
-                key.KeySize = 2048;
-                var request = new System.Security.Cryptography.X509Certificates.CertificateRequest(subject, key, System.Security.Cryptography.HashAlgorithmName.SHA256, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
-                return request.CreateSelfSigned(DateTimeOffset.UtcNow.AddMinutes(-5), DateTimeOffset.UtcNow.AddDays(1));
+                store.Save(stream, "client".ToCharArray(), random);
+                return new System.Security.Cryptography.X509Certificates.X509Certificate2(stream.ToArray(), "client", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
             }
         }
 
