@@ -4,27 +4,8 @@ using Siemens.Automation.Basics;
 namespace Siemens.Automation.CommonServices.ClipboardService
 {
     /// <summary>The clipboard service DLC (Siemens.Automation.CommonServices.ClipboardService.Clipboard).</summary>
-    public class Clipboard : IDlc, IClipboardService
+    public class Clipboard : StandInDlc, IClipboardService
     {
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         /// <summary>A formatter cache reading the clipboard objects a data object holds.</summary>
         public Siemens.Welrator.OpcUa.Base.Transformation.DataObjectFormatterCache CreateFormatterCache(System.Windows.Forms.IDataObject dataObject)

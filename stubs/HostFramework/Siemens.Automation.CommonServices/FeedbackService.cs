@@ -7,7 +7,7 @@ using Siemens.Automation.Basics;
 namespace Siemens.Automation.CommonServices
 {
     /// <summary>Keeps every feedback message the parts write and prints it on the console.</summary>
-    public class FeedbackService : IDlc, IFeedbackService
+    public class FeedbackService : StandInDlc, IFeedbackService
     {
         private static readonly List<string> s_Messages = new List<string>();
 
@@ -43,26 +43,6 @@ namespace Siemens.Automation.CommonServices
             Add(messageId, DisplayStrategy.Dialog, parameters?.Parameters);
             return new MessageCell(messageId, null);
         }
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         /// <summary>A logged message; a dialog is answered with Answer (Ok unless a run sets another).</summary>
         private class MessageCell : IMessageCell

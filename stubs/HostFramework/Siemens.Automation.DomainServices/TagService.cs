@@ -13,7 +13,7 @@ namespace Siemens.Automation.DomainServices
     /// The tag service of the PLC languages: the tags of a controller are the objects of type "Tag" in
     /// its tag tables (with their attributes DataTypeName and LogicalAddress).
     /// </summary>
-    public class TagService : IDlc, IServiceProvider, ITagService
+    public class TagService : StandInDlc, IServiceProvider, ITagService
     {
         public object GetService(Type serviceType) => serviceType != null && serviceType.IsInstanceOfType(this) ? this : null;
 
@@ -34,26 +34,6 @@ namespace Siemens.Automation.DomainServices
         public bool IsDefaultTagTable(ICoreObject tagTable) => tagTable is CoreObject table && table.IsTypeOf("TagTable") && table.Name == "Default tag table";
 
         public IBLTag GetRelatedCoreTag(ICoreObject tag) => tag is CoreObject coreObject ? new Tag(coreObject) : null;
-
-        public bool Attach(IWorkingContext workingContext)
-        {
-            WorkingContext = workingContext;
-            return true;
-        }
-
-        public void PostAttach() { }
-
-        public void PreDetach() { }
-
-        public void Detach() { }
-
-        public PreDetachResults CanUnload => PreDetachResults.CanUnload;
-
-        public IDlc Clone(IWorkingContext workingContext) => null;
-
-        public string ClassName => GetType().FullName;
-
-        public IWorkingContext WorkingContext { get; private set; }
 
         private static IEnumerable<Tag> Tags(ICoreObject controllerTarget)
         {
