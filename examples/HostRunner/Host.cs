@@ -30,6 +30,9 @@ namespace HostRunner
             DlcManager.Register("IECPL.Classic.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));
             DlcManager.Register("IECPL.Plus.DataBlockCompiler", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.DataBlockCompiler));
             DlcManager.Register("Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalService", typeof(Siemens.Welrator.PlcLanguages.TechnologicalService.TechnologicalServiceStandIn));
+            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
+            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
+            DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn));
             LoadParts();
         }
 

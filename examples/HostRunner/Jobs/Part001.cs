@@ -21,10 +21,8 @@ namespace HostRunner.Jobs
         {
             host.Project.WorkingContext = host.WorkingContext;
             // The part's assembly is loaded as the host loads an add-in before it runs its DLCs.
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(BlockService));
             DlcManager.Register("BlockLogic.PLCLibraryService", typeof(PLCLibraryService));
             DlcManager.Register("Siemens.Automation.CommonServices.SettingsService", typeof(Siemens.Automation.CommonServices.SettingsService.ProjectSettingsService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             Siemens.Welrator.PlcLanguages.Public.BlockInterface.DataBlockInterface.ServeAll(host.Project.AllObjects);
             DlcManager.Register("PlcLanguages.BlockInterface.MemberValueCommandTarget", typeof(Siemens.Welrator.PlcLanguages.Public.BlockInterface.MemberValueCommandTarget));
             CommandProcessor.RegisterTarget("PlcLanguages.BlockInterface.MemberValueCommandTarget");

@@ -260,8 +260,6 @@ namespace HostRunner.Jobs
         /// <summary>The host's block services the client interfaces create and read their data blocks with.</summary>
         private static void PrepareBlocks()
         {
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
         }
 
         /// <summary>The data blocks made for a client interface, with their first-level members (and those of the lists sections).</summary>

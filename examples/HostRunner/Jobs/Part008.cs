@@ -102,7 +102,6 @@ namespace HostRunner.Jobs
         private static void DefineViews()
         {
             Part();
-            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
             string serverView = Ui + "Editors.ServerInterfaceEditor.View.OpcUaServerEditorView";
             string serverLogic = Ui + "Editors.ServerInterfaceEditor.Controller.ServerInterfaceEditorDomainLogic";
             foreach (string id in new[] { "OpcUaServerEditorView", "OpcUaSimaticReferenceEditorView_1", "OpcUaSimaticCompanionSpecEditorView_1", "OpcUaSimaticImportEditorView" })
@@ -154,7 +153,6 @@ namespace HostRunner.Jobs
         private static object NewServerInterfaceDialog(Host host, string[] args)
         {
             CoreObject folder = host.Object(args[0]);
-            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
             DialogFrame.Answer = args.Length > 1 ? args[1] : "OK";
             // the user picks the vendor interface (the dialog's icon button of the Advanced type) before pressing the button
             DialogFrame.User = control =>
@@ -194,7 +192,6 @@ namespace HostRunner.Jobs
         private static object GeneralTab(Host host, string[] args)
         {
             var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0])).ReturnValue;
-            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
             ViewManagerStandIn.DefineView("OpcUaGeneralTab", Ui + "PropertyViewControl.GeneralTab.View.GeneralTabViewDlc", Ui + "PropertyViewControl.GeneralTab.Controller.GeneralTabViewControllerDlc");
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
@@ -290,8 +287,6 @@ namespace HostRunner.Jobs
         [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, open its editor and go from the error list to the list (GoToList, GoToDuplicateList): the row selected in the editor's list tree")]
         private static object GoToList(Host host, string[] args)
         {
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             var list = (CoreObject)Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration).ReturnValue;
             var lines = new System.Collections.Generic.List<string> { "list " + CoreProject.PathOf(list) };
@@ -356,8 +351,6 @@ namespace HostRunner.Jobs
                 server = server.Parent;
             }
             string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             // the client configuration names its client certificate: one the project's certificate store holds under id 1, made now
             // the user's client certificate, in the host's certificate store under the id the configuration names
@@ -555,7 +548,6 @@ namespace HostRunner.Jobs
             }
             CoreObject configuration = host.Object(args[0]);
             Part();
-            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
             ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
@@ -582,8 +574,6 @@ namespace HostRunner.Jobs
         /// </summary>
         private static string InstructionInspector(Host host, string[] args)
         {
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             CommandResult created = Part006.Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
             var client = created.ReturnValue as CoreObject ?? throw new InvalidOperationException("no client interface added: " + Describe(created));
             var list = args.Length > 3 ? (CoreObject)Part006.Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
@@ -597,7 +587,6 @@ namespace HostRunner.Jobs
             call.AddService(typeof(IPropertyContainer), callProperties);
 
             Part();
-            DlcManager.Register(ViewManagerId, typeof(ViewManagerStandIn));
             ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             var selection = new Siemens.Automation.FrameApplication.SelectionProvider(call, call);
@@ -633,8 +622,6 @@ namespace HostRunner.Jobs
         private static object ClientClipboard(Host host, string[] args)
         {
             Part();
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             string view = Ui + "Editors.ClientInterfaceEditor.View.";
             string controller = Ui + "Editors.ClientInterfaceEditor.Controller.ClientInterfaceEditorDomainLogic";
             ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", controller);
@@ -678,8 +665,6 @@ namespace HostRunner.Jobs
             {
                 server = server.Parent;
             }
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
             // the user goes online with the controller's server: the server-interface view shows its nodes
@@ -763,8 +748,6 @@ namespace HostRunner.Jobs
         private static object RenameNode(Host host, string[] args)
         {
             Part();
-            DlcManager.Register("PlcLanguages.BlockLogic.BlockService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.BlockService));
-            DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
             // the editor's views are shown (their controls made and laid out)

@@ -50,7 +50,6 @@ namespace HostRunner.Jobs
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
             DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
-            DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(ViewManagerStandIn));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
             // The version-3 output views are the output views, registered under a second id.
