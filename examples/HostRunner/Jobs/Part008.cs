@@ -547,19 +547,12 @@ namespace HostRunner.Jobs
                 return InstructionInspector(host, args);
             }
             CoreObject configuration = host.Object(args[0]);
-            Part();
-            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
-            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
-            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
-            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
-            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
-            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            (EditorFrameGroup group, ViewFrame frame) = ShowClientView(host, configuration);
             var lines = new System.Collections.Generic.List<string>
             {
                 "client pages (" + frame.View.GetType().Name + ", " + group.DomainLogics[frame].GetType().Name + ") of " + configuration.Name + ": " + Lay(frame.FrameControl, "Properties")
             };
-            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
-            lines.Add("pages: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Name)));
+            lines.Add(Pages(frame));
             IPropertyContainer container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
             foreach (string property in new[] { "tag_ServerIpAddress", "tag_ServerPort", "tag_ServerPath", "tag_SecurityMsgMode" })
             {
@@ -568,6 +561,23 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
     
+        /// <summary>The inspector's client view (with its controller) in a frame, updated to the selected object.</summary>
+        private static (EditorFrameGroup, ViewFrame) ShowClientView(Host host, CoreObject selected)
+        {
+            Part();
+            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
+            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
+            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(selected, selected);
+            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
+            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
+            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            return (group, frame);
+        }
+
+        /// <summary>The pages of a property view: the nodes of its page tree.</summary>
+        private static string Pages(ViewFrame frame) =>
+            "pages: " + string.Join(", ", ((TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First()).Nodes.Cast<TreeNode>().Select(n => n.Name));
+
         /// <summary>
         /// The inspector pages of an instruction call, as the program editor selects it: the call's properties hold the
         /// instruction's data handler (reading and writing the call's operands through its page support).
@@ -586,16 +596,9 @@ namespace HostRunner.Jobs
             callProperties.AddPropertyAdapter(new PropertyAdapter<object>("Siemens.Welrator.OpcUa.BusinessLogic.DataHandler.IPropertyPageSupportDataHandler", handler));
             call.AddService(typeof(IPropertyContainer), callProperties);
 
-            Part();
-            ViewManagerStandIn.DefineView("OpcUaClientView", Ui + "PropertyViewControl.View.OpcUaClientViewDlc", Ui + "PropertyViewControl.Controller.OpcUaClientViewControllerDlc");
-            var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
-            var selection = new Siemens.Automation.FrameApplication.SelectionProvider(call, call);
-            EditorFrameGroup group = (EditorFrameGroup)manager.CreateEditorFrameGroup();
-            var frame = (ViewFrame)group.Show("OpcUaClientView", selection);
-            ((Siemens.Automation.FrameApplication.PropertyEditor.IPropertyPageTab)frame.View).UpdatePropertyPage(selection, host.WorkingContext);
+            (EditorFrameGroup group, ViewFrame frame) = ShowClientView(host, call);
             var lines = new System.Collections.Generic.List<string> { "instruction pages (" + frame.View.GetType().Name + ") of " + call.Name + " (" + args[2] + "): " + Lay(frame.FrameControl, "Properties") };
-            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
-            lines.Add("pages: " + string.Join(", ", tree.Nodes.Cast<TreeNode>().Select(n => n.Name)));
+            lines.Add(Pages(frame));
             var container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
             IPropertyAdapter clientInterface = container["tag_SelectClientInterface"];
             var choices = clientInterface.TypeConverter.GetStandardValues().Cast<object>().ToList();
