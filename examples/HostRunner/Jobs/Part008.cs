@@ -345,33 +345,16 @@ namespace HostRunner.Jobs
             CoreObject serverFolder = host.Object(args[1]);
             var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) };
             Part006.Execute(host, "AddServerInterfaceFile", serverFolder, nodeset);
-            CoreObject server = serverFolder;
-            while (server != null && server.GetAttribute("OpcUaServerAddress") == null)
-            {
-                server = server.Parent;
-            }
+            CoreObject server = ServerOf(serverFolder);
             string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            // the client configuration names its client certificate: one the project's certificate store holds under id 1, made now
             // the user's client certificate, in the host's certificate store under the id the configuration names
             ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
             configuration.SetAttribute("CertificateIdentifier", "1");
             var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
+            ViewFrame frame = GoOnlineInEditor(host, address);
             // the button panel sits on the editor's server-interface view
-            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
-            Lay(frame.FrameControl, frame.Id);
             object panel = frame.View.GetService(PartType("ButtonPanel.IButtonPanel"));
-            All(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
-            DialogFrame.Answer = "OK";
-            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
-            try
-            {
-                Press(frame.FrameControl, "OnlineAccessButton");
-            }
-            finally
-            {
-                DialogFrame.User = null;
-            }
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
             var access = (Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessDialogPayload)Get(panel, "OnlineAccessDialogPayload");
@@ -413,6 +396,39 @@ namespace HostRunner.Jobs
                 store.Save(stream, "client".ToCharArray(), random);
                 return new System.Security.Cryptography.X509Certificates.X509Certificate2(stream.ToArray(), "client", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
             }
+        }
+
+        /// <summary>The controller at or above a folder that is an OPC UA server (its attribute OpcUaServerAddress); null if none is.</summary>
+        private static CoreObject ServerOf(CoreObject folder)
+        {
+            CoreObject server = folder;
+            while (server != null && server.GetAttribute("OpcUaServerAddress") == null)
+            {
+                server = server.Parent;
+            }
+            return server;
+        }
+
+        /// <summary>
+        /// The user goes online in the open client editor's server-interface view: data source Online, then the online-access
+        /// dialog with the address typed and OK pressed. Gives the view's frame.
+        /// </summary>
+        private static ViewFrame GoOnlineInEditor(Host host, string address)
+        {
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            Lay(frame.FrameControl, frame.Id);
+            All(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
+            DialogFrame.Answer = "OK";
+            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
+            try
+            {
+                Press(frame.FrameControl, "OnlineAccessButton");
+            }
+            finally
+            {
+                DialogFrame.User = null;
+            }
+            return frame;
         }
 
         /// <summary>Clicks a button of a control, as the user does.</summary>
@@ -663,27 +679,11 @@ namespace HostRunner.Jobs
             Part();
             CoreObject serverFolder = host.Object(args[1]);
             Part006.Execute(host, "AddServerInterfaceFile", serverFolder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) });
-            CoreObject server = serverFolder;
-            while (server != null && server.GetAttribute("OpcUaServerAddress") == null)
-            {
-                server = server.Parent;
-            }
+            CoreObject server = ServerOf(serverFolder);
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
             // the user goes online with the controller's server: the server-interface view shows its nodes
-            ViewFrame source = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
-            Lay(source.FrameControl, source.Id);
-            All(source.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
-            DialogFrame.Answer = "OK";
-            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = server?.GetAttribute("OpcUaServerAddress") as string;
-            try
-            {
-                Press(source.FrameControl, "OnlineAccessButton");
-            }
-            finally
-            {
-                DialogFrame.User = null;
-            }
+            ViewFrame source = GoOnlineInEditor(host, server?.GetAttribute("OpcUaServerAddress") as string);
             string name = args.Length > 3 ? args[3] : "Machine";
             object node = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>()
                 .FirstOrDefault(r => Get(r, "DataNode") != null && (string)Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") == name);
