@@ -35,7 +35,7 @@ namespace Siemens.Automation.ObjectFrame.Meta
         /// <summary>A new object of the type under the parent, its attributes set from the create params.</summary>
         public static ICoreObject CreateInstance(ICoreContext context, TypeId typeId, ICoreObject parent, ICreateParams createParams)
         {
-            var created = CoreProject.NewModelObject(typeId?.FullName, null);
+            var created = CoreProject.NewObject(typeId?.FullName, null);
             if (createParams?.Initializer is IDictionary initializer)
             {
                 foreach (object attributes in initializer.Values)

@@ -102,8 +102,11 @@ namespace Siemens.Automation.ObjectFrame
             return coreObject.Parent == null ? coreObject.Name : PathOf(coreObject.Parent) + "/" + coreObject.Name;
         }
 
-        /// <summary>An object of the type: of the model's class for the type (PE.&lt;type&gt;Implementation) where the stand-in has one.</summary>
-        private static CoreObject NewObject(string typeName, string name)
+        /// <summary>
+        /// An object of the type: of the model's class for the type (PE.&lt;type&gt;Implementation) where the stand-in has one;
+        /// the project file's objects and the objects the parts create are made so.
+        /// </summary>
+        internal static CoreObject NewObject(string typeName, string name)
         {
             Type modelClass = typeName == null ? null : typeof(CoreProject).Assembly.GetType("PE." + typeName + "Implementation", false);
             // else a type the stand-in has a class of core objects for (a device, for example) is made as that class
@@ -156,8 +159,5 @@ namespace Siemens.Automation.ObjectFrame
 
         /// <summary>The project read last on this thread: the one the host (or a test) has open.</summary>
         public static CoreProject Current { get { return s_Current; } private set { s_Current = value; } }
-
-        /// <summary>A new object of the type, of the model's class where the stand-in has one (as the project file's objects are made).</summary>
-        public static CoreObject NewModelObject(string typeName, string name) => NewObject(typeName, name);
     }
 }
