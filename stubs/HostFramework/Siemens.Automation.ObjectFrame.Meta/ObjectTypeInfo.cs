@@ -28,15 +28,20 @@ namespace Siemens.Automation.ObjectFrame.Meta
         /// <summary>True if the object type is the given type or derives from it.</summary>
         public bool IsDerivedFrom(Type type) => Type != null && type.IsAssignableFrom(Type);
 
-        /// <summary>The host type of the given full name, or of the given short name in any namespace.</summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> s_HostTypes = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
+
+        /// <summary>The host type of the given full name, or of the given short name in any namespace (looked up once per name).</summary>
         public static Type FindHostType(string name)
         {
             if (string.IsNullOrEmpty(name))
             {
                 return null;
             }
-            Type[] types = typeof(ObjectTypeInfo).Assembly.GetTypes();
-            return types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name);
+            return s_HostTypes.GetOrAdd(name, n =>
+            {
+                Type[] types = typeof(ObjectTypeInfo).Assembly.GetTypes();
+                return types.FirstOrDefault(t => t.FullName == n) ?? types.FirstOrDefault(t => t.Name == n);
+            });
         }
 
         /// <summary>True if the object type is the given type (a Type or a type name) or derives from it.</summary>

@@ -388,13 +388,11 @@ namespace Siemens.Automation.ObjectFrame
             return TypeName == typeName || TypeName == typeName.Substring(typeName.LastIndexOf('.') + 1) || DerivesFrom(TypeName, typeName);
         }
 
-        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Type> s_HostTypes = new System.Collections.Concurrent.ConcurrentDictionary<string, Type>();
-
         /// <summary>Whether the stand-in's class of the object's type derives from the class of the other type name (e.g. S7ControllerTargetData is a Plc).</summary>
         private static bool DerivesFrom(string typeName, string baseTypeName)
         {
-            Type type = s_HostTypes.GetOrAdd(typeName, ObjectTypeInfo.FindHostType);
-            Type baseType = type == null ? null : s_HostTypes.GetOrAdd(baseTypeName, ObjectTypeInfo.FindHostType);
+            Type type = ObjectTypeInfo.FindHostType(typeName);
+            Type baseType = type == null ? null : ObjectTypeInfo.FindHostType(baseTypeName);
             return baseType != null && baseType != type && baseType.IsAssignableFrom(type);
         }
 
