@@ -3,8 +3,30 @@ using Xunit;
 namespace Welrator.Tests
 {
     /// <summary>The jobs of part 008 (OPC UA user interface), run through the start.</summary>
-    public class Part008Tests
+    public class Part008Tests : System.IDisposable
     {
+        private readonly string m_Folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "part008-" + System.Guid.NewGuid().ToString("N"));
+
+        public Part008Tests()
+        {
+            System.IO.Directory.CreateDirectory(m_Folder);
+        }
+
+        public void Dispose()
+        {
+            System.IO.Directory.Delete(m_Folder, true);
+        }
+
+        private string File(string name, string content = null)
+        {
+            string path = System.IO.Path.Combine(m_Folder, name);
+            if (content != null)
+            {
+                System.IO.File.WriteAllText(path, content);
+            }
+            return path;
+        }
+
         private const string Project =
             "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'>" +
             "<attribute name='MaxServerInterfacesDetermination' value='2'/><attribute name='OpcUaServerAddress' value='opc.tcp://127.0.0.1:4840'/>" +
@@ -99,60 +121,35 @@ namespace Welrator.Tests
         [Fact]
         public void U11_TheClientGoesOnlineWithTheControllersServerDisconnectsAndConnectsAgain()
         {
-            string nodeset = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(nodeset, NodeSet);
-            try
-            {
-                string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
-                Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
-                Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
-                Assert.Contains("connect: online True, server nodes: Machine (ns=1;i=1)" + System.Environment.NewLine, result);
-                // the configuration names certificate 1: the connect takes it from the store with its private key
-                Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate none offered$", result);
-            }
-            finally
-            {
-                System.IO.File.Delete(nodeset);
-            }
+            string nodeset = File("nodeset.xml", NodeSet);
+            string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
+            Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
+            Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
+            Assert.Contains("connect: online True, server nodes: Machine (ns=1;i=1)" + System.Environment.NewLine, result);
+            // the configuration names certificate 1: the connect takes it from the store with its private key
+            Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate none offered$", result);
         }
 
         [Fact]
         public void U11_NoServerAtTheAddressKeepsTheClientOfflineAndTheConnectReportsTheSecurityCheck()
         {
-            string nodeset = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(nodeset, NodeSet);
-            try
-            {
-                Siemens.Automation.CommonServices.FeedbackService.Clear();
-                string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset, "opc.tcp://127.0.0.1:4841");
-                Assert.Contains("endpoints found 0, left open, closed by the user: opc.tcp://127.0.0.1:4841, endpoint : online False", result);
-                Assert.Contains("connect: online False, server nodes: " + System.Environment.NewLine, result);
-                Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("Online_SecurityCheckFailed"));
-            }
-            finally
-            {
-                System.IO.File.Delete(nodeset);
-            }
+            string nodeset = File("nodeset.xml", NodeSet);
+            Siemens.Automation.CommonServices.FeedbackService.Clear();
+            string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset, "opc.tcp://127.0.0.1:4841");
+            Assert.Contains("endpoints found 0, left open, closed by the user: opc.tcp://127.0.0.1:4841, endpoint : online False", result);
+            Assert.Contains("connect: online False, server nodes: " + System.Environment.NewLine, result);
+            Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("Online_SecurityCheckFailed"));
         }
 
         [Fact]
         public void U5_TheServerInterfaceEditorExportsTheInterfaceToTheFileTheUserNames()
         {
-            string nodeset = System.IO.Path.GetTempFileName();
-            string export = System.IO.Path.ChangeExtension(System.IO.Path.GetTempFileName(), ".xml");
-            System.IO.File.WriteAllText(nodeset, NodeSet);
-            try
-            {
-                string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", nodeset, export);
-                Assert.StartsWith("export Ok, pressed ", result);
-                Assert.Contains(export + ": UANodeSet of ", result);
-                Assert.Contains("ns=1;i=1", System.IO.File.ReadAllText(export));
-            }
-            finally
-            {
-                System.IO.File.Delete(nodeset);
-                System.IO.File.Delete(export);
-            }
+            string export = File("export.xml");
+            string nodeset = File("nodeset.xml", NodeSet);
+            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", nodeset, export);
+            Assert.StartsWith("export Ok, pressed ", result);
+            Assert.Contains(export + ": UANodeSet of ", result);
+            Assert.Contains("ns=1;i=1", System.IO.File.ReadAllText(export));
         }
 
         [Fact]
@@ -219,20 +216,12 @@ namespace Welrator.Tests
         [Fact]
         public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
         {
-            string nodeset = System.IO.Path.GetTempFileName();
             // the object holds a variable: an object without variables makes no list
-            System.IO.File.WriteAllText(nodeset, NodeSet.Replace("</UANodeSet>",
+            string nodeset = File("nodeset.xml", NodeSet.Replace("</UANodeSet>",
                 "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable></UANodeSet>"));
-            try
-            {
-                string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
-                Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
-                Assert.EndsWith("lists of Client Interface: Machine", result);
-            }
-            finally
-            {
-                System.IO.File.Delete(nodeset);
-            }
+            string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
+            Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
+            Assert.EndsWith("lists of Client Interface: Machine", result);
         }
 
         [Fact]
@@ -245,23 +234,15 @@ namespace Welrator.Tests
         [Fact]
         public void U10_TheInputDialogRenamesAListNodeMakesADuplicateUniqueAndRefusesAnEmptyName()
         {
-            string nodeset = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(nodeset,
+            string nodeset = File("nodeset.xml",
                 "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
                 "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject>" +
                 "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable>" +
                 "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Speed' DataType='i=4' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>Speed</DisplayName></UAVariable></UANodeSet>");
-            try
-            {
-                string result = (string)HostFixture.Start(Project).Run("U10", "P/PLC_1/OpcUaClientFolderData", nodeset, "MotorOn");
-                Assert.Contains("rename MotorOn to 'Speed': Failed, InputDialogViewDlc pressed OK: Speed_1", result);
-                Assert.Contains("rename Speed_1 to '': Failed, InputDialogViewDlc pressed OK (disabled), refused: ", result);
-                Assert.EndsWith("rename Speed_1 to 'MotorStarted': Failed, InputDialogViewDlc pressed OK: MotorStarted", result);
-            }
-            finally
-            {
-                System.IO.File.Delete(nodeset);
-            }
+            string result = (string)HostFixture.Start(Project).Run("U10", "P/PLC_1/OpcUaClientFolderData", nodeset, "MotorOn");
+            Assert.Contains("rename MotorOn to 'Speed': Failed, InputDialogViewDlc pressed OK: Speed_1", result);
+            Assert.Contains("rename Speed_1 to '': Failed, InputDialogViewDlc pressed OK (disabled), refused: ", result);
+            Assert.EndsWith("rename Speed_1 to 'MotorStarted': Failed, InputDialogViewDlc pressed OK: MotorStarted", result);
         }
     }
 }
