@@ -87,6 +87,17 @@ namespace HostRunner
             }
         }
 
+        /// <summary>
+        /// Binds a printed page to the parameter model of its object, as the host's print service does before it
+        /// prints: the page's controls show the model's values.
+        /// </summary>
+        public static Siemens.Welrator.Tech.Framework.Editor.TfpControlBinder BindPrintedPage(Control page, Siemens.Welrator.Tech.Framework.Domain.DomainClass model)
+        {
+            var binder = new Siemens.Welrator.Tech.Framework.Editor.TfpControlBinder(model);
+            binder.Bind(page);
+            return binder;
+        }
+
         private static int CountControls(Control control)
         {
             return control.Controls.Cast<Control>().Sum(c => 1 + CountControls(c));
