@@ -27,7 +27,21 @@ namespace Welrator.Tests
       <attribute name='I_SEL' value='true'/>
       <attribute name='D_SEL' value='false'/>
       <attribute name='MAN_ON' value='true'/>
+      <attribute name='LMN_LLM' value='10.0'/>
+      <attribute name='I_ITL_ON' value='false'/>
+      <attribute name='I_ITLVAL' value='5.0'/>
     </object>
+    <object type='TechnologicalDataBlock' name='PID_ITL_ON'>
+      <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
+      <attribute name='TypeObjectId' value='564CE672-F54B-4188-9BB9-FB0B4BC0E843'/>
+      <attribute name='CYCLE' value='T#1s'/>
+      <attribute name='TD' value='T#10s'/>
+      <attribute name='TM_LAG' value='T#2s'/>
+      <attribute name='LMN_LLM' value='10.0'/>
+      <attribute name='I_ITL_ON' value='true'/>
+      <attribute name='I_ITLVAL' value='5.0'/>
+    </object>
+    <object type='DataBlock' name='PLAIN_DB'/>
     <object type='TechnologicalDataBlock' name='PID_ZERO_CYCLE'>
       <attribute name='Subtype' value='DB.TO.PID.Basic.CONT_C'/>
       <attribute name='TypeObjectId' value='564CE672-F54B-4188-9BB9-FB0B4BC0E843'/>
@@ -66,10 +80,24 @@ namespace Welrator.Tests
             Assert.Equal("CONT_C on PLC_1: NotLicensed", Start().Run("P1", "PLC_1", "CONT_C"));
         }
 
+        /// <summary>PID_C's init value lies below the output limit, but I_ITL_ON is false: no error.</summary>
         [Fact]
         public void P2_ACreatedInstanceIsStampedWithThePackageOfItsLibraryVersion()
         {
             Assert.Equal("PID_C: Siemens.Welrator.Tech.PidClassicControl.V12 2.0.0.0.1; compiled", Start().Run("P2", "PID_C"));
+        }
+
+        [Fact]
+        public void P2_AnInitValueBelowTheOutputLimitIsACompileErrorOnlyWhileInitializationIsOn()
+        {
+            Assert.EndsWith("; not compiled", (string)Start().Run("P2", "PID_ITL_ON"));
+            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (I_ITLVAL)" }, FeedbackService.AllMessages);
+        }
+
+        [Fact]
+        public void P2_APlainDataBlockIsNoPidObject()
+        {
+            Assert.Equal("PLAIN_DB: no package; compiled", Start().Run("P2", "PLAIN_DB"));
         }
 
         [Fact]
@@ -147,8 +175,15 @@ namespace Welrator.Tests
         {
             Assert.EndsWith("GAIN?Online = 3.5; may close: True",
                 (string)Start().Run("P6", "PID_C", "CompositeControl", "monitor", "textBoxGain=3.5", "SendOptimizationValuesToCPUButton=true", "@GAIN?Online"));
-            Assert.EndsWith("GAIN?Online = (none)",
+            Assert.EndsWith("; not edited: textBoxGain = 2 \"P-Rate:\" read-only; not edited: SendOptimizationValuesToCPUButton = False \"Send PID Parameters to CPU\" disabled; GAIN?Online = (none)",
                 (string)Start().Run("P6", "PID_C", "CompositeControl", "textBoxGain=3.5", "SendOptimizationValuesToCPUButton=true", "@GAIN?Online"));
+        }
+
+        [Fact]
+        public void P6_AnInvalidResetTimeDisablesTheSendButton()
+        {
+            Assert.EndsWith("; not edited: SendOptimizationValuesToCPUButton = False \"Send PID Parameters to CPU\" disabled; TI?Online = (none); may close: True",
+                (string)Start().Run("P6", "PID_C", "CompositeControl", "monitor", "textBoxTi=-1", "SendOptimizationValuesToCPUButton=true", "@TI?Online"));
         }
 
         [Fact]
@@ -161,11 +196,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void P8_PrintingGivesTheThreeConfigurationPages()
+        public void P8_PrintingGivesTheThreeConfigurationPagesBoundToTheParameters()
         {
             Assert.Equal("ViewFrameCaptionErrorSignalCreation: Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.ErrorSignalCreation\r\n"
-                + "ViewFrameCaptionController: Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.Controller\r\n"
-                + "ViewFrameCaptionManipulatedValue: Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.ManipulatedValue",
+                + "ViewFrameCaptionController: Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.Controller, TM_LAG?Configuration 2, TD?Configuration 10, "
+                + "DT1?Configuration 5, I_ITLVAL?Configuration 5, TI?Configuration 20, GAIN?Configuration 2\r\n"
+                + "ViewFrameCaptionManipulatedValue: Siemens.Welrator.Tech.PIDClassic.FB.ContC.Configuration.ManipulatedValue, LMN_LLM?Configuration 10",
                 ((string)Start().Run("P8", "PID_C")).Replace(System.Environment.NewLine, "\r\n"));
         }
     }

@@ -90,9 +90,7 @@ namespace HostRunner.Jobs
         {
             Prepare(host);
             DomainClass domainClass = CreateDomainClass(host, host.Object(args[0]));
-            string name = args.Length > 1 ? args[1] : "GAIN";
-            ITfpProperty property = domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)
-                ?? throw new ArgumentException("The parameter model holds no parameter " + name);
+            ITfpProperty property = Parameter(domainClass, args.Length > 1 ? args[1] : "GAIN");
             if (args.Length > 2)
             {
                 property.Value = TfpProperty.ConvertValue(args[2], property.ValueType);
@@ -141,7 +139,22 @@ namespace HostRunner.Jobs
             Prepare(host);
             CoreObject instance = host.Object(args[0]);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load(Fb + (args.Contains("pnv") ? "PrintingStarterPnv" : "PrintingStarter"));
-            return string.Join(Environment.NewLine, extractor.GetPrintingItems(instance).Select(i => i.Caption + ": " + (i.control?.GetType().FullName ?? "none")));
+            IList<IGrapicalPrintingItem> items = extractor.GetPrintingItems(instance);
+            // The host's print service binds each page to the instance's parameter model before it prints.
+            DomainClass domainClass = items.Any(i => i.control != null) ? CreateDomainClass(host, instance) : null;
+            return string.Join(Environment.NewLine, items.Select(i => i.Caption + ": " + (i.control == null ? "none" : Printed(i.control, domainClass))));
+        }
+
+        /// <summary>A page bound to the parameter model: its type and the values its text boxes show.</summary>
+        private static string Printed(Control page, DomainClass domainClass)
+        {
+            Host.BindPrintedPage(page, domainClass);
+            return page.GetType().FullName + string.Concat(Descendants(page).OfType<TextBoxBase>().Where(t => t.Tag is string && t.Text.Length > 0).Select(t => ", " + t.Tag + " " + t.Text));
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         /// <summary>
@@ -189,6 +202,13 @@ namespace HostRunner.Jobs
             return (DomainClass)factory.CreateBusinessLogicObject(instance, 0);
         }
 
+        /// <summary>A parameter by its plain name (the configuration property of that name) or its full name.</summary>
+        private static ITfpProperty Parameter(DomainClass domainClass, string name)
+        {
+            return domainClass.GetPublicProperty(name + ToConfigurationProperty<object>.AspectSuffix) ?? domainClass.GetPublicProperty(name)
+                ?? throw new ArgumentException("The parameter model holds no parameter " + name);
+        }
+
         private static string Describe(ITfpProperty property)
         {
             var tfpProperty = property as TfpProperty;
@@ -212,16 +232,23 @@ namespace HostRunner.Jobs
             {
                 domainClass.StartMonitoring();
             }
+            var refused = new List<string>();
             foreach (string edit in edits.Where(e => e.Contains("=")))
             {
-                // What the user does on the view: a value typed or a button pressed ("textBoxGain=3.5").
-                ITfpProperty edited = domainClass.GetPublicProperty(edit.Substring(0, edit.IndexOf('=')));
+                // What the user does on the view: a value typed or a button pressed ("textBoxGain=3.5"); a disabled
+                // or read-only control takes no edit and a disabled button is not pressed.
+                ITfpProperty edited = Parameter(domainClass, edit.Substring(0, edit.IndexOf('=')));
+                if (!edited.Enable || edited.ReadOnly)
+                {
+                    refused.Add("; not edited: " + Describe(edited));
+                    continue;
+                }
                 edited.Value = TfpProperty.ConvertValue(edit.Substring(edit.IndexOf('=') + 1), edited.ValueType);
             }
-            string shown = host.Show(control, viewId.Substring(Fb.Length));
+            string shown = host.Show(control, viewId.Substring(Fb.Length)) + string.Concat(refused);
             foreach (string watched in edits.Where(e => e.StartsWith("@")))
             {
-                shown += "; " + Describe(domainClass.GetPublicProperty(watched.Substring(1)));
+                shown += "; " + Describe(Parameter(domainClass, watched.Substring(1)));
             }
             var presenter = domainClass.GetService(typeof(ITracePresenter)) as ITracePresenter;
             IList<ISignal> signals = presenter?.CurrentSignalContainer?.Signals;

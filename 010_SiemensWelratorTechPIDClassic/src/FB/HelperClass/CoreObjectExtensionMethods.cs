@@ -17,12 +17,12 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.HelperClass
             if (coreObject != null && coreObject.IsDeleted == false && coreObject.IsValid == true)
             {
                 // get the core object's subtype in lower case
-                string sub = ((string)Util.GetSubtype(coreObject)).ToLowerInvariant();
+                string sub = (string)Util.GetSubtype(coreObject);
                 if (sub != null)
                 {
                     // Both sides are lowercased, so "DB.TO.PID.Basic.X" and "db.to.pid.basic.x"
                     // both match.
-                    return sub.StartsWith("DB.TO.PID.Basic.".ToLowerInvariant()) == true;
+                    return sub.ToLowerInvariant().StartsWith("DB.TO.PID.Basic.".ToLowerInvariant()) == true;
                 }
             }
             // Null, deleted, invalid and non-matching objects all yield false.

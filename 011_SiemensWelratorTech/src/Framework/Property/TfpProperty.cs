@@ -92,7 +92,8 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public object DefaultValue { get; set; }
 
-    public bool HasError => HasValue && (!IsWithinLimits(Value) || ErrorInfo != null);
+    /// <summary>True when the value has an error: the error calculator's answer where there is one, else whether the value is out of its limits.</summary>
+    public bool HasError => HasValue && (ErrorInfoCalculator != null ? ErrorInfo != null : !IsWithinLimits(Value));
 
     /// <summary>The error of the current value; null when it has none.</summary>
     public IErrorInfo ErrorInfo => ErrorInfoCalculator?.Invoke();
@@ -383,7 +384,7 @@ namespace Siemens.Welrator.Tech.Framework.Property
 
     public Func<bool> BrowsableCalculator { get; set; }
 
-    /// <summary>True when the value is out of its limits, could not be calculated, or an error calculator reports an error.</summary>
+    /// <summary>True when the value has an error (see HasError) or could not be calculated.</summary>
     public bool IsErroneous => HasError || CalculationError != null;
 
     /// <summary>The name the value is kept under in the object's data.</summary>
