@@ -88,13 +88,6 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void P2_AnInitValueBelowTheOutputLimitIsACompileErrorOnlyWhileInitializationIsOn()
-        {
-            Assert.EndsWith("; not compiled", (string)Start().Run("P2", "PID_ITL_ON"));
-            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (I_ITLVAL)" }, FeedbackService.AllMessages);
-        }
-
-        [Fact]
         public void P2_APlainDataBlockIsNoPidObject()
         {
             Assert.Equal("PLAIN_DB: no package; compiled", Start().Run("P2", "PLAIN_DB"));
@@ -106,11 +99,14 @@ namespace Welrator.Tests
             Assert.Equal("PID_S: Siemens.Welrator.Tech.PidClassicControl 2.0.0.0.0; compiled", Start().Run("P2", "PID_S"));
         }
 
-        [Fact]
-        public void P2_ASampleTimeOfZeroIsACompileError()
+        /// <summary>A sample time of zero is out of its limit; an init value below the output limit is an error while I_ITL_ON is true.</summary>
+        [Theory]
+        [InlineData("PID_ZERO_CYCLE", "CYCLE")]
+        [InlineData("PID_ITL_ON", "I_ITLVAL")]
+        public void P2_AParameterInErrorIsACompileError(string instance, string parameter)
         {
-            Assert.EndsWith("; not compiled", (string)Start().Run("P2", "PID_ZERO_CYCLE"));
-            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (CYCLE)" }, FeedbackService.AllMessages);
+            Assert.EndsWith("; not compiled", (string)Start().Run("P2", instance));
+            Assert.Equal(new[] { "FEEDBACK_ID_TFP_COMPILE_ERROR (" + parameter + ")" }, FeedbackService.AllMessages);
         }
 
         [Fact]

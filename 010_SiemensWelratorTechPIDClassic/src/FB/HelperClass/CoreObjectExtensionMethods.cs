@@ -16,7 +16,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.HelperClass
             // Deleted or invalid objects are rejected before their subtype is read.
             if (coreObject != null && coreObject.IsDeleted == false && coreObject.IsValid == true)
             {
-                // get the core object's subtype in lower case
+                // get the core object's subtype; a DB without one is no PID object
                 string sub = (string)Util.GetSubtype(coreObject);
                 if (sub != null)
                 {
