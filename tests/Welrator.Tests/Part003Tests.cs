@@ -49,6 +49,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void M2_AnOutOfRangeOctetOverANonZeroOneStaysAndIsFlagged()
+        {
+            Assert.Contains("short_ip_2_0A?Configuration = 300   [ERROR: ip_0_error]", Run("M2", "CLIENT_DB", "short_ip_2_0A=5", "short_ip_2_0A=300"));
+        }
+
+        [Fact]
         public void M2_OverlappingDataAreasOfOneTypeAreAnError()
         {
             string result = Run("M2", "SERVER_DB", "OperatingMode_1=1", "int_start_1=0", "int_end_1=10", "int_db_number_1=5",
@@ -66,7 +72,7 @@ namespace Welrator.Tests
         [Fact]
         public void M3_TheConfigurationEditorMayOpenOnItsController()
         {
-            Assert.EndsWith("may open", Run("M3", "SERVER_DB"));
+            Assert.EndsWith("may open, opened: Ok TechnologicalFeatureData SERVER_DB", Run("M3", "SERVER_DB"));
         }
 
         [Fact]
@@ -100,16 +106,26 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void M6_TheConfigurationButtonSitsOnTheInstanceDb()
+        public void M6_TheConfigurationButtonIsHandledByTheInstructionsOwnStarter()
         {
-            Assert.Contains("on _Instance_DB", Run("M6", "CLIENT_DB"));
+            Assert.Contains("on _Instance_DB, icon 16x16, pressed: Normal, MB_RED_SERVER.OpenEditorFromPNV.Configuration by Siemens.Welrator.Lang.Modbus.MB_RED_SERVER.EditorStarter: Ok",
+                Run("M6", "SERVER_DB"));
             Assert.EndsWith("shows no editor button", Run("M6", "CP_DB"));
+        }
+
+        [Fact]
+        public void M6_TheServersOwnStarterRefusesOnceOnAControllerWithoutTheInstruction()
+        {
+            FeedbackService.Clear();
+            Assert.EndsWith("MB_RED_SERVER.EditorStarter: Cancel", Run("M6", "SERVER_DB3"));
+            Assert.Single(FeedbackService.AllMessages, m => m.StartsWith("MSG_NO_START_FOR_CURR_PLC"));
         }
 
         [Fact]
         public void M7_TheEditorReadsItsStrings()
         {
-            Assert.Contains("Coils (Read & Write)", Run("M7", "MB_PN_PARAM", "OperatingModeCoils"));
+            Assert.Contains("MB_PN_PARAM.Resource: Coils (Read & Write)", Run("M7", "MB_PN_PARAM", "OperatingModeCoils"));
+            Assert.Contains("MB_PN_PARAM.Resource holds no string no_such_key", Run("M7", "MB_PN_PARAM", "no_such_key"));
         }
     }
 }

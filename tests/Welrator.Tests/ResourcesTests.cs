@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace Welrator.Tests
@@ -10,6 +11,7 @@ namespace Welrator.Tests
         public void R1_HostReadsAStringOfEachResourcesAssembly(string part, string key)
         {
             Assert.Equal(key, HostFixture.Start().Run("R1", part, key));
+            Assert.Throws<KeyNotFoundException>(() => HostFixture.Start().Run("R1", part, "no_such_key"));
         }
     }
 }

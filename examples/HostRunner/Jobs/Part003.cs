@@ -71,11 +71,12 @@ namespace HostRunner.Jobs
             CoreObject db = Db(host, args[0]);
             string instruction = InstructionOf(db);
             string editor = args.Length > 1 ? args[1] : "Configuration";
-            var starter = (ICommandTarget)host.WorkingContext.DlcManager.Load(Namespace + instruction + ".EditorStarter");
+            RegisterEditorStarters();
+            var starter = (ICommandTarget)host.WorkingContext.DlcManager.Load(EditorStarterId(instruction));
             ICommand command = host.CommandProcessor.CreateCommand(instruction + ".OpenEditor." + editor, new List<ICoreObject> { db });
             var ui = new CommandUIUpdate();
             starter.UpdateCommandUI(command, ui);
-            return db.Name + ": the " + editor + " editor " + (ui.Enabled ? "may open" : "is refused");
+            return db.Name + ": the " + editor + " editor " + (ui.Enabled ? "may open, opened: " + host.CommandProcessor.Execute(command) : "is refused");
         }
 
         [Job("M4", "<instance DB> <page>   a configuration page of the DB's editor in a window (General, Connection_0A ..., DataAreas, ModbusSettings)")]
@@ -134,7 +135,18 @@ namespace HostRunner.Jobs
                     + " on " + parameter + ", icon " + button.GetButtonEnabledBitmap().Width + "x" + button.GetButtonEnabledBitmap().Height);
                 if (button.CanInvokeButtonCommand(parameter, db))
                 {
-                    text.Append(", pressed: " + button.InvokeButtonCommand(db).ReturnCode);
+                    var executed = new List<CommandExecutionResult>();
+                    var processor = (CommandProcessor)host.CommandProcessor;
+                    processor.CommandExecuted += executed.Add;
+                    try
+                    {
+                        text.Append(", pressed: " + button.InvokeButtonCommand(db).ReturnCode);
+                    }
+                    finally
+                    {
+                        processor.CommandExecuted -= executed.Add;
+                    }
+                    text.Append(string.Concat(executed.Select(e => ", " + e.CommandID + " by " + e.CommandTarget?.GetType().FullName + ": " + e)));
                 }
             }
             return text.ToString();
@@ -151,7 +163,8 @@ namespace HostRunner.Jobs
                 Type resource = assembly.GetType(className);
                 if (resource != null)
                 {
-                    text.Append((text.Length > 0 ? " | " : string.Empty) + className + ": " + new MultiLanguageString(args[1], resource));
+                    var value = new MultiLanguageString(args[1], resource);
+                    text.Append((text.Length > 0 ? " | " : string.Empty) + className + (value.IsValid ? ": " + value : " holds no string " + args[1]));
                 }
             }
             var icons = (Siemens.Welrator.Tech.Framework.SPL.PnvIconProvider)host.WorkingContext.DlcManager.Load(Namespace + "ModbusIconProvider");
@@ -197,13 +210,18 @@ namespace HostRunner.Jobs
             return (IPropertyContainer)((IServiceProvider)Domain(host, db)).GetService(typeof(IPropertyContainer));
         }
 
-        /// <summary>The host registers each instruction's editor starter as the target of its open commands.</summary>
+        /// <summary>The host registers each instruction's editor starter as the target of that instruction's commands.</summary>
         private static void RegisterEditorStarters()
         {
             foreach (string instruction in Instructions)
             {
-                CommandProcessor.RegisterTarget(Namespace + instruction + ".EditorStarter");
+                CommandProcessor.RegisterTarget(EditorStarterId(instruction), instruction + ".");
             }
+        }
+
+        private static string EditorStarterId(string instruction)
+        {
+            return Namespace + instruction + ".EditorStarter";
         }
 
         /// <summary>The property page of a call, as the host gives it to an instruction's editor support.</summary>

@@ -22,6 +22,17 @@ namespace Siemens.Automation.CommonServices
             }
         }
 
+        private static readonly Dictionary<string, string> s_TargetsByCommandPrefix = new Dictionary<string, string>();
+
+        /// <summary>Registers the target of the commands whose id begins with the prefix, as the host's command definitions name it.</summary>
+        public static void RegisterTarget(string dlcId, string commandIdPrefix)
+        {
+            s_TargetsByCommandPrefix[commandIdPrefix] = dlcId;
+        }
+
+        /// <summary>Raised with each executed command and the result its target gave.</summary>
+        public event System.Action<CommandExecutionResult> CommandExecuted;
+
         public ICommand CreateCommand(string commandId, IList commandObjects = null)
         {
             return new Command(commandId, commandObjects, WorkingContext);
@@ -71,11 +82,20 @@ namespace Siemens.Automation.CommonServices
             {
                 undoManager?.EndStep();
             }
-            return new CommandExecutionResult(command, command.CommandResult);
+            var result = new CommandExecutionResult(command, command.CommandResult);
+            CommandExecuted?.Invoke(result);
+            return result;
         }
 
         private ICommandTarget FindTarget(ICommand command)
         {
+            foreach (KeyValuePair<string, string> registered in s_TargetsByCommandPrefix)
+            {
+                if (command.CommandID != null && command.CommandID.StartsWith(registered.Key, System.StringComparison.Ordinal))
+                {
+                    return WorkingContext.DlcManager.Load(registered.Value) as ICommandTarget;
+                }
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))

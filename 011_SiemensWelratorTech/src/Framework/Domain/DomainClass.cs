@@ -277,7 +277,8 @@ namespace Siemens.Welrator.Tech.Framework.Domain
         TfpProperty source = queue.Dequeue();
         foreach (TfpProperty target in m_AllProperties.ToList())
         {
-          if (!target.Dependencies.Any(d => ReferenceEquals(d.Source, source) && d.Recalculates && !d.InitOnly && d.Holds()))
+          // The property the user changed keeps the entry: it is no target of its own propagation.
+          if (ReferenceEquals(target, changed) || !target.Dependencies.Any(d => ReferenceEquals(d.Source, source) && d.Recalculates && !d.InitOnly && d.Holds()))
           {
             continue;
           }
