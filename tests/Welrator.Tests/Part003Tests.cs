@@ -72,7 +72,7 @@ namespace Welrator.Tests
         [Fact]
         public void M3_TheConfigurationEditorMayOpenOnItsController()
         {
-            Assert.EndsWith("may open, opened: Ok TechnologicalFeatureData SERVER_DB", Run("M3", "SERVER_DB"));
+            Assert.StartsWith("SERVER_DB: the Configuration editor may open, opened: Ok", Run("M3", "SERVER_DB"));
         }
 
         [Fact]

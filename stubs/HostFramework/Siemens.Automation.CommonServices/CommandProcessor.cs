@@ -8,7 +8,8 @@ namespace Siemens.Automation.CommonServices
 {
     /// <summary>
     /// Hands a command to the command targets that accept its id. The host registers the targets by
-    /// their DLC id; each is loaded through the DLC manager of the processor's working context.
+    /// their DLC id, or as the target of the commands whose id begins with a prefix; each is loaded
+    /// through the DLC manager of the processor's working context.
     /// </summary>
     public class CommandProcessor : StandInDlc, ICommandProcessor
     {
