@@ -8,7 +8,8 @@ namespace Siemens.Automation.CommonServices
 {
     /// <summary>
     /// Hands a command to the command targets that accept its id. The host registers the targets by
-    /// their DLC id; each is loaded through the DLC manager of the processor's working context.
+    /// their DLC id, or as the target of the commands whose id begins with a prefix; each is loaded
+    /// through the DLC manager of the processor's working context.
     /// </summary>
     public class CommandProcessor : StandInDlc, ICommandProcessor
     {
@@ -21,6 +22,17 @@ namespace Siemens.Automation.CommonServices
                 s_TargetIds.Add(dlcId);
             }
         }
+
+        private static readonly Dictionary<string, string> s_TargetsByCommandPrefix = new Dictionary<string, string>();
+
+        /// <summary>Registers the target of the commands whose id begins with the prefix, as the host's command definitions name it.</summary>
+        public static void RegisterTarget(string dlcId, string commandIdPrefix)
+        {
+            s_TargetsByCommandPrefix[commandIdPrefix] = dlcId;
+        }
+
+        /// <summary>Raised with each executed command and the result its target gave.</summary>
+        public event System.Action<CommandExecutionResult> CommandExecuted;
 
         public ICommand CreateCommand(string commandId, IList commandObjects = null)
         {
@@ -71,11 +83,20 @@ namespace Siemens.Automation.CommonServices
             {
                 undoManager?.EndStep();
             }
-            return new CommandExecutionResult(command, command.CommandResult);
+            var result = new CommandExecutionResult(command, command.CommandResult);
+            CommandExecuted?.Invoke(result);
+            return result;
         }
 
         private ICommandTarget FindTarget(ICommand command)
         {
+            foreach (KeyValuePair<string, string> registered in s_TargetsByCommandPrefix)
+            {
+                if (command.CommandID != null && command.CommandID.StartsWith(registered.Key, System.StringComparison.Ordinal))
+                {
+                    return WorkingContext.DlcManager.Load(registered.Value) as ICommandTarget;
+                }
+            }
             foreach (string id in s_TargetIds)
             {
                 if (WorkingContext.DlcManager.Load(id) is ICommandTarget target && target.IsResponsible(command))
