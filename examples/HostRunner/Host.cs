@@ -34,6 +34,7 @@ namespace HostRunner
             DlcManager.Register("PlcLanguages.Blocklogic.SystemfolderService", typeof(Siemens.Welrator.PlcLanguages.BlockLogic.SystemfolderService));
             DlcManager.Register("Siemens.Automation.FrameApplication.ViewManager", typeof(Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn));
             LoadParts();
+            DefineEditors();
         }
 
         public CoreProject Project { get; }
@@ -144,5 +145,33 @@ namespace HostRunner
         }
 
         private static readonly object s_PartsLock = new object();
+
+        /// <summary>
+        /// The host's editor definitions of the parts' editor starters: the views (DLC ids) that each kind of editor
+        /// shows, by the starter's namespace and the kind.
+        /// </summary>
+        private static void DefineEditors()
+        {
+            const string emc = "Siemens.Welrator.Tech.EasyMotionControl";
+            DefineEditor(emc, "Configuration", "Viewer.Configuration.", HostRunner.Jobs.Part009.ConfigurationViews);
+            DefineEditor(emc, "Commissioning", "Viewer.Commissioning.", HostRunner.Jobs.Part009.CommissioningViews);
+            DefineEditor(emc, "Diagnostics", "Viewer.Diagnostics.", HostRunner.Jobs.Part009.DiagnosticsViews);
+            const string modbus = "Siemens.Welrator.Lang.Modbus.";
+            DefineEditor(modbus + "MB_RED_CLIENT", "Configuration", string.Empty, "General", "Connection_0A", "Connection_1A", "Connection_0B", "Connection_1B");
+            DefineEditor(modbus + "MB_RED_SERVER", "Configuration", string.Empty, "General", "Connection_0A", "Connection_1A", "Connection_0B", "Connection_1B", "DataAreas");
+            DefineEditor(modbus + "MB_CP_PARAM", "Configuration", string.Empty, "General", "ModbusSettings", "DataAreas");
+            DefineEditor(modbus + "MB_PN_PARAM", "Configuration", string.Empty, "General", "ModbusSettings", "DataAreas");
+            foreach (string block in new[] { "ContC", "ContS", "TContCP", "TContS" })
+            {
+                string pid = "Siemens.Welrator.Tech.PIDClassic.FB." + block;
+                DefineEditor(pid, "Configuration", "Configuration.", "ErrorSignalCreationView", "ControllerView", "ManipulatedValueView");
+                DefineEditor(pid, "Commissioning", "Commissioning.", "HeaderView", "CompositeControlView");
+            }
+        }
+
+        private static void DefineEditor(string starterNamespace, string kind, string folder, params string[] views)
+        {
+            Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn.DefineEditor(starterNamespace + "." + kind, views.Select(v => starterNamespace + "." + folder + v));
+        }
     }
 }

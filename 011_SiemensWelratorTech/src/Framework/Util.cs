@@ -42,6 +42,13 @@ namespace Siemens.Welrator.Tech.Framework
       return command?.CommandObjects != null && command.CommandObjects.Count > 0 ? command.CommandObjects[0] as ICoreObject : null;
     }
 
+    /// <summary>The parameter model of the object, as the host's business-logic manager keeps it.</summary>
+    public static Domain.DomainClass GetDomainClass(IWorkingContext workingContext, ICoreObject coreObject)
+    {
+      var manager = workingContext?.DlcManager.Load(Common.ConstantStrings.Tech.TOBusinessLogicManagerId) as BusinessLogic.TOBusinessLogicManager;
+      return coreObject == null ? null : manager?.GetTOBusinessLogic(coreObject, true) as Domain.DomainClass;
+    }
+
     /// <summary>The subtype of a technology object (for example "DB.TO.PID.Basic.CONT_C"); null when it has none.</summary>
     public static string GetSubtype(ICoreObject coreObject)
     {

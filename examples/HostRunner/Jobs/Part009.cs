@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.ReleaseManagement;
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -26,19 +27,19 @@ namespace HostRunner.Jobs
         private const string EditorStarterId = Part + ".EditorStarter";
         private const string AxisSubtype = "DB.TO.EMC.Axis";
 
-        private static readonly string[] ConfigurationViews =
+        internal static readonly string[] ConfigurationViews =
         {
             "BasicView", "InputInterfaceView", "OutputInterfaceView", "EncoderView", "ControllerView",
             "MotorView", "PositionLimitsView", "DynamicsGeneralView", "DynamicsEmergencyView", "MonitorsView"
         };
 
-        private static readonly string[] CommissioningViews =
+        internal static readonly string[] CommissioningViews =
         {
             "ControlPanelView", "WiringTestView", "WiringTestResultView", "VelocityTestView", "VelocityTestResultView",
             "HomingTestView", "HomingTestResultView", "StartPositionView", "EndPositionView", "DistanceTestView", "DistanceTestResultView"
         };
 
-        private static readonly string[] DiagnosticsViews = { "AxisStatusView", "AxisErrorsView", "ParameterAssignmentErrorsView" };
+        internal static readonly string[] DiagnosticsViews = { "AxisStatusView", "AxisErrorsView", "ParameterAssignmentErrorsView" };
 
         [Job("E1", "<controller> <new axis name>   add an axis: add-new support, create hook (package stamp)")]
         private static object AddAxis(Host host, string[] args)
@@ -90,8 +91,18 @@ namespace HostRunner.Jobs
             Install(host);
             string commandId = args.Length > 1 ? args[1] : "EasyMotionControl.OpenEditorFromPNV.Configuration";
             ICommand command = host.CommandProcessor.CreateCommand(commandId, new object[] { axis });
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            int editors = viewManager.FrameGroups.Count;
             CommandResult result = host.CommandProcessor.Execute(command);
-            return commandId + " on " + axis.Name + ": " + result.ReturnCode;
+            var lines = new List<string> { commandId + " on " + axis.Name + ": " + result.ReturnCode };
+            foreach (EditorFrameGroup editor in viewManager.FrameGroups.Skip(editors))
+            {
+                lines.Add(editor.EditorFrame.Id + " with " + editor.ViewFrames.Count + " views, background logic of "
+                          + ((editor.BackgroundLogic as EditorBackgroundLogic)?.DomainClass?.GetType().Name ?? "none"));
+                lines.AddRange(editor.ViewFrames.Select(f => "  " + f.ViewId.Substring(Part.Length + 1) + ": " + f.FrameControl.GetType().Name
+                                                             + " on " + (f.View.AccessService<DomainClass>()?.GetType().Name ?? "no domain class")));
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("E4", "<axis> [view]   the configuration views, each in a window (all ten without a view name)")]

@@ -2,6 +2,7 @@
 using System;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Facade;
 using System.Collections.Generic;
+using System.Linq;
 using Siemens.Automation.Basics;
 
 namespace Siemens.Automation.FrameApplication.ViewManager
@@ -46,5 +47,12 @@ namespace Siemens.Automation.FrameApplication.ViewManager
         public static string ViewClassOf(string viewId) => s_Views[viewId].Item1;
 
         public static string DomainLogicOf(string viewId) => s_Views[viewId].Item2;
+
+        private static readonly Dictionary<string, string[]> s_Editors = new Dictionary<string, string[]>();
+
+        /// <summary>Defines an editor as the host's editor definitions do: the ids of the views it shows.</summary>
+        public static void DefineEditor(string editorId, IEnumerable<string> viewIds) => s_Editors[editorId] = viewIds.ToArray();
+
+        public IList<string> GetEditorViewIds(string editorId) => s_Editors.TryGetValue(editorId, out string[] viewIds) ? viewIds : new string[0];
     }
 }

@@ -10,6 +10,9 @@ namespace Siemens.Automation.FrameApplication
 
         IFrameGroup CreateFrameGroup(object p0 = null);
 
+        /// <summary>The ids of the views the editor of the id shows (none for an editor the host does not define).</summary>
+        System.Collections.Generic.IList<string> GetEditorViewIds(string editorId);
+
 
     }
 }

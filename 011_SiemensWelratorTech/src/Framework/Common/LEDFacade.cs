@@ -62,7 +62,8 @@ namespace Siemens.Welrator.Tech.Framework.Common
 
     private void ShowValue()
     {
-      var on = Control.GetType().GetProperty("On", typeof(bool)) ?? Control.GetType().GetProperty("Checked", typeof(bool));
+      var on = Control.GetType().GetProperty("On", typeof(bool)) ?? Control.GetType().GetProperty("Checked", typeof(bool))
+        ?? Control.GetType().GetProperty("State", typeof(bool));
       if (on != null && on.CanWrite)
       {
         on.SetValue(Control, IsOn);

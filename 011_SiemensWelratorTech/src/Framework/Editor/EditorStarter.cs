@@ -1,3 +1,4 @@
+using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
@@ -35,7 +36,30 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       {
         return new CommandResult(CommandReturnCodes.Cancel);
       }
-      return new CommandResult(CommandReturnCodes.Ok, Util.GetCoreObjectFromCmd(command));
+      ICoreObject coreObject = Util.GetCoreObjectFromCmd(command);
+      OpenEditor(command.CommandID, coreObject);
+      return new CommandResult(CommandReturnCodes.Ok, coreObject);
+    }
+
+    /// <summary>
+    /// Opens an editor frame group that shows, each with the object's domain class, the views the
+    /// host's editor definition names for the editor kind (the last part of the command id) of this
+    /// starter's add-in, and runs the editor's background logic.
+    /// </summary>
+    private void OpenEditor(string commandId, ICoreObject coreObject)
+    {
+      var viewManager = (IViewManager)WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+      Domain.DomainClass domainClass = Util.GetDomainClass(WorkingContext, coreObject);
+      IEditorFrameGroup frameGroup = viewManager.CreateEditorFrameGroup();
+      frameGroup.BeginInit();
+      string editorKind = commandId.Substring(commandId.LastIndexOf('.') + 1);
+      foreach (string viewId in viewManager.GetEditorViewIds(GetType().Namespace + "." + editorKind))
+      {
+        frameGroup.Show(viewId, domainClass);
+      }
+      frameGroup.RegisterEditorBackgroundLogic(GetEditorBackgroundLogic(domainClass));
+      frameGroup.EndInit();
+      OnEditorCreated(frameGroup.GetFrames<IEditorFrame>().First(), coreObject);
     }
 
     public virtual object GetService(System.Type serviceType)

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.DataBinding;
+using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Domain;
 using Siemens.Welrator.Tech.Framework.Property;
 
@@ -24,6 +25,7 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     private readonly DomainClass m_DomainClass;
     private readonly List<KeyValuePair<IPropertyAdapter, EventHandler<PropertyAdapterUpdateEventArgs>>> m_Subscriptions =
       new List<KeyValuePair<IPropertyAdapter, EventHandler<PropertyAdapterUpdateEventArgs>>>();
+    private readonly List<LEDFacade> m_Facades = new List<LEDFacade>();
     private bool m_Updating;
 
     public TfpControlBinder(DomainClass domainClass)
@@ -53,6 +55,11 @@ namespace Siemens.Welrator.Tech.Framework.Editor
         subscription.Key.PropertyChanged -= subscription.Value;
       }
       m_Subscriptions.Clear();
+      foreach (LEDFacade led in m_Facades)
+      {
+        led.Adapter = null;
+      }
+      m_Facades.Clear();
     }
 
     private void BindControl(Control control, string tag)
@@ -72,6 +79,18 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       }
       IPropertyAdapter adapter = property.GetPropertyAdapter(TfpPropertyAspect.Value);
       BoundControls++;
+      // A control with a facade factory of its own is bound by the facade it makes.
+      var facadeFactory = (control as IServiceProvider)?.GetService(typeof(Siemens.Automation.UI.Controls.ICustomFacadeFactory)) as Siemens.Automation.UI.Controls.ICustomFacadeFactory;
+      Siemens.Automation.UI.Controls.IControlFacade facade = facadeFactory?.ControlFacade(control, adapter);
+      if (facade != null)
+      {
+        if (facade is LEDFacade led)
+        {
+          led.Adapter = adapter;
+          m_Facades.Add(led);
+        }
+        return;
+      }
       Show(control, property, adapter, expected);
       EventHandler<PropertyAdapterUpdateEventArgs> handler = (s, e) => Show(control, property, adapter, expected);
       adapter.PropertyChanged += handler;

@@ -68,7 +68,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     {
       bool success = true;
       var domainClass = (m_Block as System.IServiceProvider)?.GetService(typeof(DomainClass)) as DomainClass ?? m_Block as DomainClass
-        ?? DomainClassOf((m_Block as IIECPLObject)?.CoreObject);
+        ?? Util.GetDomainClass(WorkingContext, (m_Block as IIECPLObject)?.CoreObject);
       if (domainClass != null)
       {
         ResetPropertyValuesBeforeCompile(domainClass);
@@ -83,7 +83,7 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     /// <summary>Compiles the parameter model of the object; true when it holds no error.</summary>
     public bool Compile(ICoreObject coreObject)
     {
-      DomainClass domainClass = DomainClassOf(coreObject);
+      DomainClass domainClass = Util.GetDomainClass(WorkingContext, coreObject);
       return domainClass != null && Compile(domainClass);
     }
 
@@ -92,13 +92,6 @@ namespace Siemens.Welrator.Tech.Framework.SPL
     {
       ResetPropertyValuesBeforeCompile(domainClass);
       return Check(domainClass);
-    }
-
-    /// <summary>The parameter model of the object, as the host's business-logic manager keeps it.</summary>
-    private DomainClass DomainClassOf(ICoreObject coreObject)
-    {
-      var manager = WorkingContext?.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId) as TOBusinessLogicManager;
-      return coreObject == null ? null : manager?.GetTOBusinessLogic(coreObject, true) as DomainClass;
     }
 
     public virtual bool PostCompile() => StandardCompiler?.PostCompile() ?? true;
