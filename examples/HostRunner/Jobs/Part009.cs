@@ -130,7 +130,14 @@ namespace HostRunner.Jobs
         [Job("E6", "<axis> [view]   the diagnostics views (status, errors, parameter assignment errors)")]
         private static object Diagnose(Host host, string[] args)
         {
-            return ShowViews(host, args, "Diagnostics", DiagnosticsViews);
+            return ShowViews(host, args, "Diagnostics", DiagnosticsViews, LitLeds);
+        }
+
+        /// <summary>The LEDs of a view that are on, by name.</summary>
+        private static string LitLeds(Control view)
+        {
+            List<Siemens.Automation.UI.Controls.LED> leds = Descendants(view).OfType<Siemens.Automation.UI.Controls.LED>().ToList();
+            return "  " + leds.Count(l => l.State) + " of " + leds.Count + " LEDs on" + string.Concat(leds.Where(l => l.State).Select(l => ", " + l.Name));
         }
 
         [Job("E7", "<axis>   compile the axis parameters into its data")]
@@ -176,10 +183,14 @@ namespace HostRunner.Jobs
             Install(host);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load(Part + ".EditorPrintExtractor");
             IList<IGrapicalPrintingItem> items = extractor.GetPrintingItems(axis);
+            DomainClass model = Model(host, axis);
             var lines = new List<string> { items.Count + " printed pages" };
             foreach (IGrapicalPrintingItem item in items)
             {
-                lines.Add(host.Show(item.control, item.Caption));
+                TfpControlBinder binder = Host.BindPrintedPage(item.control, model);
+                Control shown = Descendants(item.control).FirstOrDefault(c => c is TextBoxBase && c.Text.Length > 0 && c.Tag is string tag && model.GetPublicProperty(tag) != null);
+                string value = shown == null ? "no value shown" : shown.Tag + " shows " + shown.Text;
+                lines.Add(host.Show(item.control, item.Caption) + ", " + binder.BoundControls + " bound, " + value);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -205,7 +216,7 @@ namespace HostRunner.Jobs
             return logic as DomainClass ?? throw new InvalidOperationException(axis.Name + " has no parameter model");
         }
 
-        private static string ShowViews(Host host, string[] args, string folder, string[] views)
+        private static string ShowViews(Host host, string[] args, string folder, string[] views, Func<Control, string> describe = null)
         {
             DomainClass model = Model(host, host.Object(args[0]));
             IEnumerable<string> names = args.Length > 1 ? new[] { args[1] } : views;
@@ -216,10 +227,20 @@ namespace HostRunner.Jobs
                 var view = host.WorkingContext.DlcManager.Load(id) as ITfpViewDlc ?? throw new ArgumentException("No view " + name);
                 view.SetDomainClass(model);
                 Control control = view.CreateViewControl();
+                string shown = describe?.Invoke(control);
                 lines.Add(host.Show(control, name));
+                if (shown != null)
+                {
+                    lines.Add(shown);
+                }
                 view.SetVisible(false);
             }
             return string.Join(Environment.NewLine, lines);
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static string Describe(ITfpProperty property, string name)

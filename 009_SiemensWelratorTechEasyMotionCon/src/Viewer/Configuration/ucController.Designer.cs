@@ -55,7 +55,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.labelControllerGain.TabIndex = 0;
             this.labelControllerGain.Text = "labelControllerGain";
             this.labelControllerGain.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.labelControllerGain.Tag = "Ax.FactorP\\\\Configuration\\\\PlainLabel";
+            this.labelControllerGain.Tag = "Ax.FactorP?Configuration?PlainLabel";
             // 
             // labelManualSetPointVelocity
             // 
@@ -69,7 +69,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.labelManualSetPointVelocity.TabIndex = 1;
             this.labelManualSetPointVelocity.Text = "labelManualSetPointVelocity";
             this.labelManualSetPointVelocity.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.labelManualSetPointVelocity.Tag = "Ax.ManVelocity\\\\Configuration\\\\PlainLabel";
+            this.labelManualSetPointVelocity.Tag = "Ax.ManVelocity?Configuration?PlainLabel";
             // 
             // tbControllerGain
             // 
@@ -80,7 +80,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbControllerGain.Size = new System.Drawing.Size(180, 18);
             this.tbControllerGain.TabIndex = 2;
             this.tbControllerGain.Text = global::Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
-            this.tbControllerGain.Tag = "Ax.FactorP\\\\Configuration";
+            this.tbControllerGain.Tag = "Ax.FactorP?Configuration";
             // 
             // tbManualSetPointVelocity
             // 
@@ -91,7 +91,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             this.tbManualSetPointVelocity.Size = new System.Drawing.Size(180, 18);
             this.tbManualSetPointVelocity.TabIndex = 3;
             this.tbManualSetPointVelocity.Text = global::Siemens.Welrator.Tech.EasyMotionControl.BusinessLogic.Resources.WiringTestResources.labelWiringTestResultsToolTip;
-            this.tbManualSetPointVelocity.Tag = "Ax.ManVelocity\\\\Configuration";
+            this.tbManualSetPointVelocity.Tag = "Ax.ManVelocity?Configuration";
             // 
             // gbGroupBox
             // 

@@ -203,10 +203,11 @@ namespace Siemens.Welrator.Tech.Framework.Editor
     /// <summary>The control the host shows: created (and bound) on first use.</summary>
     Control Siemens.Automation.FrameApplication.IView.Control => CreateViewControl();
 
-    /// <summary>Shows the view in the host's frame.</summary>
+    /// <summary>Shows the view in the host's frame: its control is made before it becomes visible.</summary>
     void Siemens.Automation.FrameApplication.IView.ShowIn(Siemens.Automation.FrameApplication.IViewFrame viewFrame)
     {
       m_HostViewFrame = viewFrame;
+      CreateViewControl();
       SetVisible(true);
     }
 
