@@ -66,7 +66,10 @@ namespace Welrator.Tests
         public void E3_EditorOpensOnASupportedControllerOnly()
         {
             Host host = Start();
-            Assert.EndsWith("Ok", (string)host.Run("E3", "Axis_1"));
+            string[] lines = ((string)host.Run("E3", "Axis_1", "EasyMotionControl.OpenEditorFromPNV.Diagnostics")).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("EasyMotionControl.OpenEditorFromPNV.Diagnostics on Axis_1: Ok", lines[0]);
+            Assert.Equal("EditorFrame with 3 views, background logic of EmcDomainClass", lines[1]);
+            Assert.Equal("  Viewer.Diagnostics.AxisErrorsView: ucAxisError on EmcDomainClass", lines[3]);
             int messages = FeedbackService.AllMessages.Count;
             Assert.EndsWith("Cancel", (string)host.Run("E3", "Axis_2"));
             Assert.Contains(FeedbackService.AllMessages.Skip(messages), m => m.Contains("FEEDBACK_ID_NO_START_ON_THIS_CPU"));
@@ -103,12 +106,10 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void E6_DiagnosticsViewsOpen()
+        public void E6_DriveErrorLightsItsLed()
         {
-            string result = (string)Start().Run("E6", "Axis_1");
-            Assert.Contains("AxisStatusView: ucAxisStatus", result);
-            Assert.Contains("AxisErrorsView: ucAxisError", result);
-            Assert.Contains("ParameterAssignmentErrorsView: ucParameterAssignmentErrors", result);
+            string result = (string)Start(d => SetStartValue(d, "Axis_1", "Ax.Err.DriveErr", "true")).Run("E6", "Axis_1", "AxisErrorsView");
+            Assert.Contains("1 of 18 LEDs on, AxErrDriveErr", result);
         }
 
         [Fact]
@@ -138,11 +139,11 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void E9_PrintingGivesTenPages()
+        public void E9_TenPrintedPagesShowTheAxisValues()
         {
             string result = (string)Start().Run("E9", "Axis_1");
             Assert.StartsWith("10 printed pages", result);
-            Assert.Contains("ExtendedParams - Monitors: UCMonitors", result);
+            Assert.Contains("ExtendedParams - Mechanics - Controller: ucController with 5 controls, 4 bound, Ax.ManVelocity?Configuration shows 10", result);
         }
     }
 }
