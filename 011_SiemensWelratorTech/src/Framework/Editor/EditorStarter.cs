@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
@@ -28,7 +29,8 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     /// <summary>
     /// Opens the editor of the command's object: Ok with the object as return value, or Cancel
-    /// when the editor may not open.
+    /// when the editor may not open, the object has no domain class or the host defines no views
+    /// for the editor.
     /// </summary>
     public virtual CommandResult OnExecute(ICommand command)
     {
@@ -37,23 +39,27 @@ namespace Siemens.Welrator.Tech.Framework.Editor
         return new CommandResult(CommandReturnCodes.Cancel);
       }
       ICoreObject coreObject = Util.GetCoreObjectFromCmd(command);
-      OpenEditor(command.CommandID, coreObject);
+      Domain.DomainClass domainClass = Util.GetDomainClass(WorkingContext, coreObject);
+      var viewManager = (IViewManager)WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+      // the editor kind is the last part of the command id ("...OpenEditorFromPNV.Configuration")
+      string editorKind = command.CommandID.Substring(command.CommandID.LastIndexOf('.') + 1);
+      IList<string> viewIds = viewManager.GetEditorViewIds(GetType().Namespace + "." + editorKind);
+      if (domainClass == null || viewIds.Count == 0)
+      {
+        return new CommandResult(CommandReturnCodes.Cancel);
+      }
+      OpenEditor(viewManager.CreateEditorFrameGroup(), viewIds, coreObject, domainClass);
       return new CommandResult(CommandReturnCodes.Ok, coreObject);
     }
 
     /// <summary>
-    /// Opens an editor frame group that shows, each with the object's domain class, the views the
-    /// host's editor definition names for the editor kind (the last part of the command id) of this
-    /// starter's add-in, and runs the editor's background logic.
+    /// Shows the editor's views in its frame group, each with the object's domain class, and runs
+    /// the editor's background logic.
     /// </summary>
-    private void OpenEditor(string commandId, ICoreObject coreObject)
+    private void OpenEditor(IEditorFrameGroup frameGroup, IList<string> viewIds, ICoreObject coreObject, Domain.DomainClass domainClass)
     {
-      var viewManager = (IViewManager)WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-      Domain.DomainClass domainClass = Util.GetDomainClass(WorkingContext, coreObject);
-      IEditorFrameGroup frameGroup = viewManager.CreateEditorFrameGroup();
       frameGroup.BeginInit();
-      string editorKind = commandId.Substring(commandId.LastIndexOf('.') + 1);
-      foreach (string viewId in viewManager.GetEditorViewIds(GetType().Namespace + "." + editorKind))
+      foreach (string viewId in viewIds)
       {
         frameGroup.Show(viewId, domainClass);
       }
