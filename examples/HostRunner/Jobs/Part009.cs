@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.CommonServices.ReleaseManagement;
+using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
@@ -26,19 +27,19 @@ namespace HostRunner.Jobs
         private const string EditorStarterId = Part + ".EditorStarter";
         private const string AxisSubtype = "DB.TO.EMC.Axis";
 
-        private static readonly string[] ConfigurationViews =
+        internal static readonly string[] ConfigurationViews =
         {
             "BasicView", "InputInterfaceView", "OutputInterfaceView", "EncoderView", "ControllerView",
             "MotorView", "PositionLimitsView", "DynamicsGeneralView", "DynamicsEmergencyView", "MonitorsView"
         };
 
-        private static readonly string[] CommissioningViews =
+        internal static readonly string[] CommissioningViews =
         {
             "ControlPanelView", "WiringTestView", "WiringTestResultView", "VelocityTestView", "VelocityTestResultView",
             "HomingTestView", "HomingTestResultView", "StartPositionView", "EndPositionView", "DistanceTestView", "DistanceTestResultView"
         };
 
-        private static readonly string[] DiagnosticsViews = { "AxisStatusView", "AxisErrorsView", "ParameterAssignmentErrorsView" };
+        internal static readonly string[] DiagnosticsViews = { "AxisStatusView", "AxisErrorsView", "ParameterAssignmentErrorsView" };
 
         [Job("E1", "<controller> <new axis name>   add an axis: add-new support, create hook (package stamp)")]
         private static object AddAxis(Host host, string[] args)
@@ -90,8 +91,18 @@ namespace HostRunner.Jobs
             Install(host);
             string commandId = args.Length > 1 ? args[1] : "EasyMotionControl.OpenEditorFromPNV.Configuration";
             ICommand command = host.CommandProcessor.CreateCommand(commandId, new object[] { axis });
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            int editors = viewManager.FrameGroups.Count;
             CommandResult result = host.CommandProcessor.Execute(command);
-            return commandId + " on " + axis.Name + ": " + result.ReturnCode;
+            var lines = new List<string> { commandId + " on " + axis.Name + ": " + result.ReturnCode };
+            foreach (EditorFrameGroup editor in viewManager.FrameGroups.Skip(editors))
+            {
+                lines.Add(editor.EditorFrame.Id + " with " + editor.ViewFrames.Count + " views, background logic of "
+                          + ((editor.BackgroundLogic as EditorBackgroundLogic)?.DomainClass?.GetType().Name ?? "none"));
+                lines.AddRange(editor.ViewFrames.Select(f => "  " + f.ViewId.Substring(Part.Length + 1) + ": " + f.FrameControl.GetType().Name
+                                                             + " on " + (f.View.AccessService<DomainClass>()?.GetType().Name ?? "no domain class")));
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("E4", "<axis> [view]   the configuration views, each in a window (all ten without a view name)")]
@@ -119,7 +130,14 @@ namespace HostRunner.Jobs
         [Job("E6", "<axis> [view]   the diagnostics views (status, errors, parameter assignment errors)")]
         private static object Diagnose(Host host, string[] args)
         {
-            return ShowViews(host, args, "Diagnostics", DiagnosticsViews);
+            return ShowViews(host, args, "Diagnostics", DiagnosticsViews, LitLeds);
+        }
+
+        /// <summary>The LEDs of a view that are on, by name.</summary>
+        private static string LitLeds(Control view)
+        {
+            List<Siemens.Automation.UI.Controls.LED> leds = Descendants(view).OfType<Siemens.Automation.UI.Controls.LED>().ToList();
+            return "  " + leds.Count(l => l.State) + " of " + leds.Count + " LEDs on" + string.Concat(leds.Where(l => l.State).Select(l => ", " + l.Name));
         }
 
         [Job("E7", "<axis>   compile the axis parameters into its data")]
@@ -165,10 +183,14 @@ namespace HostRunner.Jobs
             Install(host);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load(Part + ".EditorPrintExtractor");
             IList<IGrapicalPrintingItem> items = extractor.GetPrintingItems(axis);
+            DomainClass model = Model(host, axis);
             var lines = new List<string> { items.Count + " printed pages" };
             foreach (IGrapicalPrintingItem item in items)
             {
-                lines.Add(host.Show(item.control, item.Caption));
+                TfpControlBinder binder = Host.BindPrintedPage(item.control, model);
+                Control shown = Descendants(item.control).FirstOrDefault(c => c is TextBoxBase && c.Text.Length > 0 && c.Tag is string tag && model.GetPublicProperty(tag) != null);
+                string value = shown == null ? "no value shown" : shown.Tag + " shows " + shown.Text;
+                lines.Add(host.Show(item.control, item.Caption) + ", " + binder.BoundControls + " bound, " + value);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -194,7 +216,7 @@ namespace HostRunner.Jobs
             return logic as DomainClass ?? throw new InvalidOperationException(axis.Name + " has no parameter model");
         }
 
-        private static string ShowViews(Host host, string[] args, string folder, string[] views)
+        private static string ShowViews(Host host, string[] args, string folder, string[] views, Func<Control, string> describe = null)
         {
             DomainClass model = Model(host, host.Object(args[0]));
             IEnumerable<string> names = args.Length > 1 ? new[] { args[1] } : views;
@@ -205,10 +227,20 @@ namespace HostRunner.Jobs
                 var view = host.WorkingContext.DlcManager.Load(id) as ITfpViewDlc ?? throw new ArgumentException("No view " + name);
                 view.SetDomainClass(model);
                 Control control = view.CreateViewControl();
+                string shown = describe?.Invoke(control);
                 lines.Add(host.Show(control, name));
+                if (shown != null)
+                {
+                    lines.Add(shown);
+                }
                 view.SetVisible(false);
             }
             return string.Join(Environment.NewLine, lines);
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static string Describe(ITfpProperty property, string name)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Siemens.Automation.Basics;
 using Siemens.Automation.CommonServices;
 using Siemens.Automation.FrameApplication;
@@ -27,7 +29,8 @@ namespace Siemens.Welrator.Tech.Framework.Editor
 
     /// <summary>
     /// Opens the editor of the command's object: Ok with the object as return value, or Cancel
-    /// when the editor may not open.
+    /// when the editor may not open, the object has no domain class or the host defines no views
+    /// for the editor.
     /// </summary>
     public virtual CommandResult OnExecute(ICommand command)
     {
@@ -35,7 +38,34 @@ namespace Siemens.Welrator.Tech.Framework.Editor
       {
         return new CommandResult(CommandReturnCodes.Cancel);
       }
-      return new CommandResult(CommandReturnCodes.Ok, Util.GetCoreObjectFromCmd(command));
+      ICoreObject coreObject = Util.GetCoreObjectFromCmd(command);
+      Domain.DomainClass domainClass = Util.GetDomainClass(WorkingContext, coreObject);
+      var viewManager = (IViewManager)WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+      // the editor kind is the last part of the command id ("...OpenEditorFromPNV.Configuration")
+      string editorKind = command.CommandID.Substring(command.CommandID.LastIndexOf('.') + 1);
+      IList<string> viewIds = viewManager.GetEditorViewIds(GetType().Namespace + "." + editorKind);
+      if (domainClass == null || viewIds.Count == 0)
+      {
+        return new CommandResult(CommandReturnCodes.Cancel);
+      }
+      OpenEditor(viewManager.CreateEditorFrameGroup(), viewIds, coreObject, domainClass);
+      return new CommandResult(CommandReturnCodes.Ok, coreObject);
+    }
+
+    /// <summary>
+    /// Shows the editor's views in its frame group, each with the object's domain class, and runs
+    /// the editor's background logic.
+    /// </summary>
+    private void OpenEditor(IEditorFrameGroup frameGroup, IList<string> viewIds, ICoreObject coreObject, Domain.DomainClass domainClass)
+    {
+      frameGroup.BeginInit();
+      foreach (string viewId in viewIds)
+      {
+        frameGroup.Show(viewId, domainClass);
+      }
+      frameGroup.RegisterEditorBackgroundLogic(GetEditorBackgroundLogic(domainClass));
+      frameGroup.EndInit();
+      OnEditorCreated(frameGroup.GetFrames<IEditorFrame>().First(), coreObject);
     }
 
     public virtual object GetService(System.Type serviceType)
