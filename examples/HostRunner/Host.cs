@@ -48,6 +48,27 @@ namespace HostRunner
 
         public IFeedbackService FeedbackService => (IFeedbackService)WorkingContext.DlcManager.Load(typeof(FeedbackService).FullName);
 
+        public Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn ViewManager =>
+            (Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn)WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+
+        /// <summary>
+        /// The editors that opened after the view manager held the given number of frame groups: each editor frame with its
+        /// views (their ids after the given namespace) and the parameter model each view shows.
+        /// </summary>
+        public IEnumerable<string> OpenedEditors(int before, string viewNamespace)
+        {
+            foreach (Siemens.Automation.FrameApplication.ViewManager.EditorFrameGroup editor in ViewManager.FrameGroups.Skip(before))
+            {
+                yield return editor.EditorFrame.Id + " with " + editor.ViewFrames.Count + " views, background logic of "
+                             + ((editor.BackgroundLogic as Siemens.Welrator.Tech.Framework.Editor.EditorBackgroundLogic)?.DomainClass?.GetType().Name ?? "none");
+                foreach (var frame in editor.ViewFrames)
+                {
+                    yield return "  " + frame.ViewId.Substring(viewNamespace.Length + 1) + ": " + frame.FrameControl.GetType().Name + " on "
+                                 + (frame.View.AccessService<Siemens.Welrator.Tech.Framework.Domain.DomainClass>()?.GetType().Name ?? "no domain class");
+                }
+            }
+        }
+
         /// <summary>The project object of the given name or path; an error if there is none.</summary>
         public CoreObject Object(string nameOrPath)
         {

@@ -72,7 +72,10 @@ namespace Welrator.Tests
         [Fact]
         public void M3_TheConfigurationEditorMayOpenOnItsController()
         {
-            Assert.StartsWith("SERVER_DB: the Configuration editor may open, opened: Ok", Run("M3", "SERVER_DB"));
+            string opened = Run("M3", "SERVER_DB");
+            Assert.StartsWith("SERVER_DB: the Configuration editor may open, opened: Ok", opened);
+            Assert.Contains("EditorFrame with 6 views, background logic of ModbusDomainClass", opened);
+            Assert.Contains("  DataAreas: DataAreas_Controll on ModbusDomainClass", opened);
         }
 
         [Fact]
@@ -108,8 +111,9 @@ namespace Welrator.Tests
         [Fact]
         public void M6_TheConfigurationButtonIsHandledByTheInstructionsOwnStarter()
         {
-            Assert.Contains("on _Instance_DB, icon 16x16, pressed: Normal, MB_RED_SERVER.OpenEditorFromPNV.Configuration by Siemens.Welrator.Lang.Modbus.MB_RED_SERVER.EditorStarter: Ok",
-                Run("M6", "SERVER_DB"));
+            string pressed = Run("M6", "SERVER_DB");
+            Assert.Contains("on _Instance_DB, icon 16x16, pressed: Normal, MB_RED_SERVER.OpenEditorFromPNV.Configuration by Siemens.Welrator.Lang.Modbus.MB_RED_SERVER.EditorStarter: Ok", pressed);
+            Assert.Contains("EditorFrame with 6 views, background logic of ModbusDomainClass", pressed);
             Assert.EndsWith("shows no editor button", Run("M6", "CP_DB"));
         }
 

@@ -76,7 +76,13 @@ namespace HostRunner.Jobs
             ICommand command = host.CommandProcessor.CreateCommand(instruction + ".OpenEditor." + editor, new List<ICoreObject> { db });
             var ui = new CommandUIUpdate();
             starter.UpdateCommandUI(command, ui);
-            return db.Name + ": the " + editor + " editor " + (ui.Enabled ? "may open, opened: " + host.CommandProcessor.Execute(command) : "is refused");
+            if (!ui.Enabled)
+            {
+                return db.Name + ": the " + editor + " editor is refused";
+            }
+            int editors = host.ViewManager.FrameGroups.Count;
+            string opened = db.Name + ": the " + editor + " editor may open, opened: " + host.CommandProcessor.Execute(command);
+            return string.Join(Environment.NewLine, new[] { opened }.Concat(host.OpenedEditors(editors, Namespace + instruction)));
         }
 
         [Job("M4", "<instance DB> <page>   a configuration page of the DB's editor in a window (General, Connection_0A ..., DataAreas, ModbusSettings)")]
@@ -136,6 +142,7 @@ namespace HostRunner.Jobs
                 if (button.CanInvokeButtonCommand(parameter, db))
                 {
                     var executed = new List<CommandExecutionResult>();
+                    int editors = host.ViewManager.FrameGroups.Count;
                     var processor = (CommandProcessor)host.CommandProcessor;
                     processor.CommandExecuted += executed.Add;
                     try
@@ -147,6 +154,7 @@ namespace HostRunner.Jobs
                         processor.CommandExecuted -= executed.Add;
                     }
                     text.Append(string.Concat(executed.Select(e => ", " + e.CommandID + " by " + e.CommandTarget?.GetType().FullName + ": " + e)));
+                    text.Append(string.Concat(host.OpenedEditors(editors, Namespace + instruction).Select(line => Environment.NewLine + line)));
                 }
             }
             return text.ToString();
@@ -210,12 +218,16 @@ namespace HostRunner.Jobs
             return (IPropertyContainer)((IServiceProvider)Domain(host, db)).GetService(typeof(IPropertyContainer));
         }
 
-        /// <summary>The host registers each instruction's editor starter as the target of that instruction's commands.</summary>
+        /// <summary>
+        /// The host registers each instruction's editor starter as the target of that instruction's commands, and the
+        /// instruction's main service provider as the service of its instance DBs (by the instruction's type object).
+        /// </summary>
         private static void RegisterEditorStarters()
         {
             foreach (string instruction in Instructions)
             {
                 CommandProcessor.RegisterTarget(EditorStarterId(instruction), instruction + ".");
+                TechnologicalServiceStandIn.RegisterService(TypeObjectIds[Array.IndexOf(Instructions, instruction)], Namespace + instruction + ".MainServiceProvider");
             }
         }
 

@@ -91,17 +91,10 @@ namespace HostRunner.Jobs
             Install(host);
             string commandId = args.Length > 1 ? args[1] : "EasyMotionControl.OpenEditorFromPNV.Configuration";
             ICommand command = host.CommandProcessor.CreateCommand(commandId, new object[] { axis });
-            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-            int editors = viewManager.FrameGroups.Count;
+            int editors = host.ViewManager.FrameGroups.Count;
             CommandResult result = host.CommandProcessor.Execute(command);
             var lines = new List<string> { commandId + " on " + axis.Name + ": " + result.ReturnCode };
-            foreach (EditorFrameGroup editor in viewManager.FrameGroups.Skip(editors))
-            {
-                lines.Add(editor.EditorFrame.Id + " with " + editor.ViewFrames.Count + " views, background logic of "
-                          + ((editor.BackgroundLogic as EditorBackgroundLogic)?.DomainClass?.GetType().Name ?? "none"));
-                lines.AddRange(editor.ViewFrames.Select(f => "  " + f.ViewId.Substring(Part.Length + 1) + ": " + f.FrameControl.GetType().Name
-                                                             + " on " + (f.View.AccessService<DomainClass>()?.GetType().Name ?? "no domain class")));
-            }
+            lines.AddRange(host.OpenedEditors(editors, Part));
             return string.Join(Environment.NewLine, lines);
         }
 

@@ -7,8 +7,9 @@ using Siemens.Automation.ObjectFrame;
 namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 {
     /// <summary>
-    /// The technological service: knows, by subtype, the DLC that serves a technology object
-    /// (registered by the host for the parts it loads) and the command that opens its editor.
+    /// The technological service: knows, by subtype (or, for an instance of a library block, by the
+    /// block's type object), the DLC that serves a technology object (registered by the host for the
+    /// parts it loads) and the command that opens its editor.
     /// </summary>
     public class TechnologicalServiceStandIn : StandInDlc, ITechnologicalService
     {
@@ -18,7 +19,8 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
 
         public string GetServiceId(ICoreObject coreObject)
         {
-            string subtype = (coreObject as CoreObject)?.GetAttribute("Subtype") as string;
+            var core = coreObject as CoreObject;
+            string subtype = core?.GetAttribute("Subtype") as string ?? core?.GetAttribute("TypeObjectId") as string;
             string serviceId;
             return subtype != null && s_ServiceIds.TryGetValue(subtype, out serviceId) ? serviceId : null;
         }
