@@ -199,7 +199,15 @@ namespace Welrator.Tests
         [Fact]
         public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
         {
-            Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
+            Assert.Equal("20 wizard adapters, ID W#16#100 -> 7: InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal , ConnectionIdLocal , "
+                + "EndPointNamePartner , ConnAddressLocal , ConnAddressPartner , ConnectionActiveConnection False", Start().Run("C5", "PUT_1", "7"));
+        }
+
+        [Fact]
+        public void C1_ThePutPageShowsTheConnectionItsIdNamesWithThePartner()
+        {
+            Assert.EndsWith("; InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal S7_Connection_1, ConnectionIdLocal 100, EndPointNamePartner PLC_2, "
+                + "ConnAddressLocal 192.168.0.1, ConnAddressPartner 192.168.0.2, ConnectionActiveConnection True", (string)Start().Run("C1", "PUT_1"));
         }
 
         [Fact]

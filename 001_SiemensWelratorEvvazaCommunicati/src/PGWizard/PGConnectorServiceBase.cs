@@ -38,6 +38,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
             }
 
             Service = new PGService(EditorSupport, connector, WorkingContext);
+            Service.SetConnectionService(WizardUtilities.GetConnService(WorkingContext));
             PropertyAdapterHandler = new PGPropertyAdapterHandler(Service);
             if (Service.EvvazaBasicsFacade == null)
             {

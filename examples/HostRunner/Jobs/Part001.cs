@@ -119,7 +119,15 @@ namespace HostRunner.Jobs
             var names = container.Properties.OrderBy(n => n, StringComparer.Ordinal).ToList();
             var states = names.Select(n => container[n]).OfType<IValidationPropertyAdapter>().Count(a => !a.IsValid);
             return supportClass + ": " + names.Count + " adapters (" + string.Join(", ", names.Take(12)) + (names.Count > 12 ? ", ..." : string.Empty) + "), "
-                + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons";
+                + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons"
+                + (support is Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.PgBaseSupport pg ? "; " + PutGetConnection(pg.PgtConService) : string.Empty);
+        }
+
+        /// <summary>The connection the PUT/GET page shows (the one the call's ID names), read through the page's adapters; the local interface first, which reloads the page.</summary>
+        private static string PutGetConnection(Siemens.Welrator.Evvaza.Communications.PGWizard.PGConnectorService connector)
+        {
+            var names = new[] { "InterfaceListLocal", "EndPointNameLocal", "ConnectionNameLocal", "ConnectionIdLocal", "EndPointNamePartner", "ConnAddressLocal", "ConnAddressPartner", "ConnectionActiveConnection" };
+            return string.Join(", ", names.Select(n => n + " " + Convert.ToString(connector.PropertyAdapterContainer["TechFunc." + n].PropertyValue)));
         }
 
         [Job("C2", "<call>   syntax check of the CONNECT and ID pins of a call")]
@@ -313,8 +321,7 @@ namespace HostRunner.Jobs
             var connector = support.PgtConService;
             string before = (string)call.GetAttribute("ID");
             connector.Service.SetParam_ID(args[1]);
-            return "local end point " + Convert.ToString(connector.Service.Adapter_EndPointNameLocal?.PropertyValue)
-                + ", " + connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID");
+            return connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID") + ": " + PutGetConnection(connector);
         }
 
         [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]

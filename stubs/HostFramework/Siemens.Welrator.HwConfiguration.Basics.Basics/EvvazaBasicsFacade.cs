@@ -105,7 +105,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public void AddPropertyAdapterRequest(string name, object value) => m_ConfigObject.AttributeAccess.SetAnyAttribute(name, value);
         }
 
-        private class MethodData : IMethodData
+        public class MethodData : IMethodData
         {
             public string Name { get; set; }
 
@@ -157,7 +157,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public dynamic CreateLocationNavigator(object p0, object p1, object p2) => default;
 
-        public dynamic EvvazaMetaService { get; set; }
+        public dynamic EvvazaMetaService { get; set; } = new Siemens.Welrator.HwConfiguration.Basics.Meta.EvvazaMetaService();
 
         /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
         public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
@@ -287,7 +287,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public IEvvazaNotification SubscribeObjectNotification(Siemens.Automation.ObjectFrame.Notification.NotificationType notificationType, Siemens.Automation.ObjectFrame.Notification.ModelChangeTypes modelChangeTypes, Action<Siemens.Automation.ObjectFrame.Notification.NotificationType, IObjectChangesEvvaza> handler) => new Subscription();
 
-        public dynamic AcfManager { get; set; }
+        /// <summary>The object answers the method calls made through its ACF manager itself.</summary>
+        public dynamic AcfManager => this;
 
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
 

@@ -31,7 +31,12 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public ICoreObject RemoteConnPointCoreObject { get; set; }
 
-        public IConfigBase RemoteConnPoint => RemoteConnPointCoreObject == null ? null : new ConnPointConfig(RemoteConnPointCoreObject);
+        /// <summary>The facade that gives the configuration objects of the connection's points and targets (none: plain views of the points).</summary>
+        public IEvvazaBasicsFacade Facade { get; set; }
+
+        public IConfigBase RemoteConnPoint => Config(RemoteConnPointCoreObject);
+
+        private IConfigBase Config(ICoreObject coreObject) => coreObject == null ? null : Facade?.GetConfigObject(coreObject) ?? new ConnPointConfig(coreObject);
 
         /// <summary>The configuration object of a connection point.</summary>
         private sealed class ConnPointConfig : IConfigBase
@@ -43,7 +48,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public ICoreObject CoreObject { get; }
 
-            public IAttributeAccess AttributeAccess => null;
+            public IAttributeAccess AttributeAccess => new CoreObjectAttributeAccess(CoreObject);
 
             public ILinkAccess LinkAccess => null;
 
@@ -78,7 +83,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         /// <summary>The configuration object of the local connection point (unless one was set).</summary>
         public dynamic LocalConnPoint
         {
-            get { return m_LocalConnPoint ?? (LocalConnPointCoreObject == null ? null : new ConnPointConfig(LocalConnPointCoreObject)); }
+            get { return m_LocalConnPoint ?? Config(LocalConnPointCoreObject); }
             set { m_LocalConnPoint = value; }
         }
 
@@ -86,9 +91,9 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
         public dynamic RemoteNode { get; set; }
 
-        dynamic IConnInfo.RemoteTarget { get { return RemoteTarget; } set { RemoteTarget = value; } }
+        dynamic IConnInfo.RemoteTarget { get { return Facade == null ? RemoteTarget : Facade.GetConfigObject(RemoteTarget); } set { RemoteTarget = value; } }
 
-        dynamic IConnInfo.LocalTarget { get { return LocalTarget; } set { LocalTarget = value; } }
+        dynamic IConnInfo.LocalTarget { get { return Facade == null ? LocalTarget : Facade.GetConfigObject(LocalTarget); } set { LocalTarget = value; } }
 
         public dynamic LocalTargetCoreObject { get; set; }
 

@@ -5,6 +5,7 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.Basics;
 using System.Linq;
 using System.Collections;
+using System.Collections.Generic;
 using System;
 using Siemens.Automation.ObjectFrame;
 
@@ -35,7 +36,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         /// <summary>The connection a connection point belongs to: its target, and the partner point it is linked to with that point's target.</summary>
         public IConnInfo GetConnInfoForConnPoint(object connPoint)
         {
-            var point = connPoint as ICoreObject;
+            var point = (connPoint as IConfigBase)?.CoreObject ?? connPoint as ICoreObject;
             if (point == null || point.IsDeleted)
             {
                 return null;
@@ -45,6 +46,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             {
                 LocalConnPointCoreObject = point,
                 RemoteConnPointCoreObject = partner,
+                Facade = EvvazaBasicsFacade,
             };
         }
 
@@ -119,7 +121,22 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public IEnumerable GetConnsFromCpu(object cpu, object partner) => new ArrayList();
 
-            public dynamic GetConnsFromTarget(object target, object flags) => new ArrayList();
+            /// <summary>
+            /// The connection points below a target (of the given type; any connection point without one), in the form the
+            /// target is given: configuration objects (with their attributes) for a configuration object, else core objects.
+            /// </summary>
+            public dynamic GetConnsFromTarget(object target, object connPointType)
+            {
+                var config = target as IConfigBase;
+                var core = (config?.CoreObject ?? target as ICoreObject) as CoreObject;
+                string type = (connPointType as IConfigObjectTypeInfo)?.Name;
+                var points = core == null ? new List<CoreObject>() : core.Children.Where(c => !c.IsDeleted && (type == null ? c.TypeName.Contains("ConnectionPoint") : c.IsTypeOf(type))).ToList();
+                if (config == null)
+                {
+                    return new CoreObjectCollection(points);
+                }
+                return new ConfigObjectCollection(points.Select(p => config.EvvazaBasicsFacade.GetConfigObject(p)));
+            }
 
             public dynamic GetRemoteNode(object connPoint) => null;
 
@@ -158,9 +175,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public string BuildInterfaceAccName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
 
-            public void SetOneWayAdapter(params object[] arguments)
-            {
-            }
+            /// <summary>Whether a connection point may be one-way (its attribute OneWayPossible).</summary>
+            public bool SetOneWayAdapter(object connPoint) => Flag(connPoint, "OneWayPossible");
         }
 
         /// <summary>Display names of interfaces.</summary>

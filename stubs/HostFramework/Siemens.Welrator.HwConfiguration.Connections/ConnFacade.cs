@@ -5,12 +5,13 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Welrator.HwConfiguration.Basics.Meta;
 using Siemens.Welrator.HwConfiguration.Connections.Block.Base;
 using Siemens.Welrator.HwConfiguration.Connections.Constants;
+using Siemens.Welrator.HwConfiguration.Connections.Model;
 
 namespace Siemens.Welrator.HwConfiguration.Connections
 {
     /// <summary>
     /// Creates a connection as a connection point of the given type below the local target, and one below the
-    /// remote target if there is one. A point with a partner starts KNOWN, one without UNKNOWN and UNSPECIFIC.
+    /// remote target if there is one, the two linked to each other. A point with a partner starts KNOWN, one without UNKNOWN and UNSPECIFIC.
     /// </summary>
     public class ConnFacade : IConnFacade
     {
@@ -34,6 +35,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections
             if (info.RemoteTarget != null)
             {
                 info.RemoteConnPointCoreObject = CreateConnPoint(info.RemoteTarget, info.ConnPointType, flags);
+                ((CoreObject)info.LocalConnPointCoreObject).Link(BlockConnectionPointData.Conn2Conn, info.RemoteConnPointCoreObject);
+                ((CoreObject)info.RemoteConnPointCoreObject).Link(BlockConnectionPointData.Conn2Conn, info.LocalConnPointCoreObject);
             }
             return true;
         }
