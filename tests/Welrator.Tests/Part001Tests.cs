@@ -87,7 +87,7 @@ namespace Welrator.Tests
         [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
-            Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes", Start().Run("C7", "TCON_1"));
+            Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes shown", Start().Run("C7", "TCON_1"));
         }
 
         [Fact]

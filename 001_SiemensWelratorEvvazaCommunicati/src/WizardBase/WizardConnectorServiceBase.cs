@@ -157,6 +157,12 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             LoadData();
         }
 
+        /// <summary>Property-view callback of the overview's button bar (the layout names it under "CommOverviewBar"): handed to the editor support.</summary>
+        public void CommOverviewBarCustomLayoutUserControlCallBack(Control control) => EditorSupport?.CommOverviewBarCustomLayoutUserControlCallBack(control);
+
+        /// <summary>Property-view callback of the grid of configured connections (the layout names it under CALLBACKCOMMOVERVIEW): handed to the editor support.</summary>
+        public void CommGridOverviewCustomLayoutUserControlCallBack(Control control) => EditorSupport?.CommGridOverviewCustomLayoutUserControlCallBack(control);
+
         /// <summary>Reads the wizard's values from the connection DBs into the adapters.</summary>
         internal virtual void LoadData()
         {

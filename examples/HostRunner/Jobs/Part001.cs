@@ -351,44 +351,48 @@ namespace HostRunner.Jobs
             var view = new Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView();
             view.UpdatePropertyPage(new Siemens.Automation.FrameApplication.SelectionProvider(support, call), host.WorkingContext);
             var control = view.CommPropertyViewControl;
-            if (view.PropertyView != null && !control.Controls.Contains(view.PropertyView))
-            {
-                control.Controls.Add(view.PropertyView);
-            }
             if (args.Length > 1 && args[1] == "grid")
             {
                 return ConnectionOverview(host, support, view, args);
             }
+            if (view.PropertyView == null)
+            {
+                return host.Show(control, "Communication: " + call.Name);
+            }
+            bool pageShown = false;
+            view.PropertyView.VisibleChanged += (sender, e) => pageShown |= view.PropertyView.Visible;
             string shown = host.Show(control, "Communication: " + call.Name);
-            return view.PropertyView == null ? shown : shown + ", page of " + view.PropertyView.NodesCount + " nodes";
+            return shown + ", page of " + view.PropertyView.NodesCount + " nodes " + (pageShown ? "shown" : "hidden");
         }
 
         /// <summary>
-        /// C7's overview of configured connections: the tab in its frame, the layout's two custom controls handed to the
-        /// support's callbacks (as the property view calls them by name), the grid's rows; then a row deleted through the
-        /// sub-view's command target and undone.
+        /// C7's overview of configured connections: the tab in its frame, where the Overview node's page is opened (the property
+        /// view fills the page's custom controls through the callbacks its layout names), the grid's rows; then a row deleted
+        /// through the sub-view's command target and undone.
         /// </summary>
         private static string ConnectionOverview(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support,
             Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView view, string[] args)
         {
             var frame = new Siemens.Automation.FrameApplication.WindowManager.ViewFrame("CommPropertyView") { View = view };
             view.ShowIn(frame);
-            var bar = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "CommOverviewBar" };
-            var area = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "ConfiguredConnectionsOverview", Dock = System.Windows.Forms.DockStyle.Fill };
-            const System.Reflection.BindingFlags Callback = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
-            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommOverviewBarCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { bar });
-            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommGridOverviewCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { area });
+            var tree = view.PropertyView?.Controls["PVCTree"] as System.Windows.Forms.TreeView;
+            if (tree?.Nodes["Overview"] == null)
+            {
+                return "the tab has no Overview node";
+            }
+            view.PropertyView.FireUpdateContentArea("Overview");
             var controller = support.GridOverviewController;
+            if (controller == null)
+            {
+                return "the Overview page has no grid";
+            }
             var grid = (Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableGrid)((IServiceProvider)controller).GetService(typeof(ILocalSelectionProvider));
             Func<string> rows = () => grid.Rows.Count + " row(s)" + (grid.Rows.Count > 0 ? " (" + string.Join(", ", grid.Rows.Select(r => r.Name + " -> " + r.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn)?.Name)) + ")" : string.Empty);
             var registry = frame.GetService(typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry)) as Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry;
             string shown = "overview " + rows() + (registry != null && registry.SubViews.Contains(controller) ? ", registered as sub-view" : string.Empty);
             if (args.Length < 3)
             {
-                var window = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill };
-                window.Controls.Add(area);
-                window.Controls.Add(bar);
-                return shown + "; " + host.Show(window, "Configured connections");
+                return shown + "; " + host.Show(view.CommPropertyViewControl, "Configured connections");
             }
             CoreObject connPoint = host.Object(args[2]);
             grid.SetSelection(null, connPoint, new[] { connPoint });

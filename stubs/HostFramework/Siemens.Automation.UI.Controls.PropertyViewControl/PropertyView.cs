@@ -77,17 +77,58 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             m_Container = container;
         }
 
-        /// <summary>Adds the nodes of a layout (its TreeNode elements with a nodeID attribute).</summary>
+        /// <summary>
+        /// Adds the nodes of a layout (its TreeNode elements with a nodeID attribute) and keeps the custom controls each node's
+        /// page holds, with the callbacks (objects by name) that fill them when the page is shown.
+        /// </summary>
         public void AddXml(System.Xml.XmlDocument layout, object callbacks)
         {
             if (layout?.DocumentElement == null)
             {
                 return;
             }
+            if (m_Callbacks == null)
+            {
+                m_Tree.AfterSelect += (sender, e) => ShowPage(e.Node.Name);
+            }
+            m_Callbacks = callbacks as IDictionary<string, object> ?? new Dictionary<string, object>();
             foreach (XElement node in XDocument.Parse(layout.OuterXml).Descendants().Where(e => e.Name.LocalName == "TreeNode"))
             {
                 string id = (string)node.Attribute("nodeID") ?? string.Empty;
                 m_Tree.Nodes.Add(id, id);
+                m_PageControls[id] = node.Elements().Where(e => e.Name.LocalName == "CustomLayoutUserControl").ToList();
+            }
+        }
+
+        private IDictionary<string, object> m_Callbacks;
+
+        private readonly Dictionary<string, List<XElement>> m_PageControls = new Dictionary<string, List<XElement>>();
+
+        private readonly List<Control> m_PageShown = new List<Control>();
+
+        /// <summary>
+        /// The page of a selected node: the custom controls of the page shown before are removed; each custom control the
+        /// node's layout names is made and handed to its callback, the method (callbackMethod) of the object registered under
+        /// the callback's name (callbackObject).
+        /// </summary>
+        private void ShowPage(string nodeId)
+        {
+            foreach (Control shown in m_PageShown)
+            {
+                Controls.Remove(shown);
+            }
+            m_PageShown.Clear();
+            List<XElement> pageControls;
+            m_PageControls.TryGetValue(nodeId, out pageControls);
+            foreach (XElement element in pageControls ?? new List<XElement>())
+            {
+                var control = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = (string)element.Attribute("accessibleName"), Dock = DockStyle.Top, Height = 200 };
+                m_PageShown.Add(control);
+                Controls.Add(control);
+                control.BringToFront();
+                object target;
+                m_Callbacks.TryGetValue((string)element.Attribute("callbackObject") ?? string.Empty, out target);
+                target?.GetType().GetMethod((string)element.Attribute("callbackMethod") ?? string.Empty, new[] { typeof(Control) })?.Invoke(target, new object[] { control });
             }
         }
 
@@ -115,7 +156,12 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         public dynamic GetTreeNode(params object[] args) { return null; }
 
-        public dynamic FireUpdateContentArea(params object[] args) { return null; }
+        /// <summary>Updates the content area of a node (by its id): its page is shown.</summary>
+        public dynamic FireUpdateContentArea(params object[] args)
+        {
+            ShowPage(args.FirstOrDefault() as string ?? string.Empty);
+            return null;
+        }
 
         public dynamic PropertyTreeBeginUpdate(params object[] args) { return null; }
 
