@@ -65,7 +65,7 @@ namespace Welrator.Tests
         {
             Assert.StartsWith("ID 5, ProtocolType PROTOCOLTYPE_ISOONTCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort , RemotePort , LocalTsapId E0.02, RemoteTsapId E0.03.01;",
                 (string)Start().Run("C3", "TCON_2", "values"));
-            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
+            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#01.B#16#05.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.01.05"));
         }
 
         [Theory]
@@ -76,6 +76,14 @@ namespace Welrator.Tests
             Host host = Start();
             host.Object("PLC_1_Connection_DB").SetAttribute("interfaceID", interfaceId);
             Assert.Equal(expected, host.Run("C3", "TCON_1", "interfaces"));
+        }
+
+        [Fact]
+        public void C3_APortTheWizardsValidationRefusesIsReportedAndNotWritten()
+        {
+            Host host = Start();
+            Assert.StartsWith("TechFunc.LocalPort 2000: 70000 refused (ERROR: Msg_Port_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.LocalPort", "70000"));
+            Assert.Equal("2000", host.Object("PLC_1_Connection_DB").GetAttribute("localport"));
         }
 
         [Fact]

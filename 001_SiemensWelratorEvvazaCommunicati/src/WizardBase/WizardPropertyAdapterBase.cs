@@ -12,7 +12,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     /// </summary>
     internal class WizardPropertyAdapterBase<T> : LanguageEditorSupport.NotifyBindingPropertyAdapter,
                                                               IWizardPropertyAdapterBase,
-                                                              IValidationPropertyAdapter
+                                                              IValidationPropertyAdapter,
+                                                              IPropertyValidateValue
     {
         #region Members
 

@@ -98,7 +98,11 @@ namespace HostRunner.Jobs
             var adapter = support.GetPropertyContainer()[args[1]];
             var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
             string before = Convert.ToString(adapter.PropertyValue);
-            adapter.PropertyValue = args[2];
+            string refused = WriteValidated(adapter, args[2]);
+            if (refused != null)
+            {
+                return args[1] + " " + before + ": " + args[2] + " " + refused + ", " + (undoManager.UndoDescriptions.Any() ? "an undo step" : "no undo step") + ", " + args[1] + " " + Convert.ToString(adapter.PropertyValue);
+            }
             string edited = Convert.ToString(adapter.PropertyValue);
             string step = undoManager.UndoDescriptions.FirstOrDefault();
             undoManager.Undo();
@@ -304,11 +308,28 @@ namespace HostRunner.Jobs
             }
             var adapter = container[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
-            if (args.Length > 2)
+            if (args.Length < 3)
             {
-                adapter.PropertyValue = args[2];
+                return args[1] + " " + before;
             }
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members() + ")" : string.Empty);
+            string refused = WriteValidated(adapter, args[2]);
+            return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")";
+        }
+
+        /// <summary>
+        /// Writes a value into an adapter as the host's property page does: the adapter's own validation first (its
+        /// IPropertyValidateValue service); a refused value is not written. Returns the part's message for a refused value, else null.
+        /// </summary>
+        private static string WriteValidated(Siemens.Automation.Basics.DataBinding.IPropertyAdapter adapter, object value)
+        {
+            var validator = adapter.GetService(typeof(Siemens.Automation.Basics.DataBinding.IPropertyValidateValue)) as Siemens.Automation.Basics.DataBinding.IPropertyValidateValue;
+            var error = new Siemens.Automation.Basics.DataBinding.ErrorInfo();
+            if (validator != null && !validator.ValidateValue(value, null, System.Globalization.CultureInfo.CurrentUICulture, error))
+            {
+                return "refused (" + error.ErrorState + ": " + error.ErrorDescription + ")";
+            }
+            adapter.PropertyValue = value;
+            return null;
         }
 
         [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
