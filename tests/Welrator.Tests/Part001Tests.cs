@@ -151,6 +151,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C2_C3_AConnectDbTheProjectLacksIsNoDbAndTheWizardLoadsNothing()
+        {
+            Host host = Start();
+            host.Object("TCON_1").SetAttribute("CONNECT", "NO_SUCH_DB");
+            Assert.Equal("pins ID=2, CONNECT=3, all given, CONNECT is no DB", host.Run("C2", "TCON_1"));
+            Assert.Equal("ID , ProtocolType , ActiveConnection True, ConnAddressPartner , LocalPort , RemotePort , LocalTsapId , RemoteTsapId ; no DB", host.Run("C3", "TCON_1", "values"));
+        }
+
+        [Fact]
         public void C8_UnSubstituteLoadListRepairsTheDbsOfTheUploadedLoadList()
         {
             Assert.Equal("UnSubstituteLoadList: CommandExecuted; PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to ProgConnectionPoint_1 of PLC_2; "

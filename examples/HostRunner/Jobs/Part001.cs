@@ -292,9 +292,10 @@ namespace HostRunner.Jobs
             var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
             var container = support.GetPropertyContainer();
-            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
+            // The DB the wizard works on: none for a call whose CONNECT names no DB of the project.
+            var db = support.DataContainer.DataObjectLocal?.CoreObject as CoreObject;
             string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
-            Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
+            Func<string> members = () => db == null ? "no DB" : "DB " + db.Name + ": " + string.Join(", ", memberNames.Where(m => db.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
             if (args[1] == "interfaces")
             {
                 // The interface the DB's InterfaceID names, and the interfaces the wizard offers for the local controller.

@@ -1,37 +1,28 @@
 // Part of the stand-in for the host framework.
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
-using Siemens.Automation.ObjectFrame;
 
 namespace Siemens.Welrator.Lang.IdentManager.DOLExternal.Ident
 {
-    /// <summary>An operand of the in-memory project: a data block when one is found under its name, else undefined.</summary>
-    public class Ident : IDBBlock
+    /// <summary>An operand of the in-memory project: undefined unless it names a data block of the project (a DbIdent).</summary>
+    public class Ident : IIdent
     {
-        private readonly ICoreObject m_Block;
-
-        public Ident(string name, IdentStates identState, ICoreObject block)
+        public Ident(string name, IdentStates identState)
         {
             Name = name;
             IdentState = identState;
-            m_Block = block;
         }
 
         public string Name { get; }
 
         public IdentStates IdentState { get; }
 
-        public OperandScope Scope => m_Block != null ? OperandScope.Global : OperandScope.Invalid;
+        public virtual OperandScope Scope => OperandScope.Invalid;
 
-        public IDBBlock IdentManager => this;
-
-        public ICoreObject GetBlock() => m_Block;
-
-        public IDBBlock Get(object nameOrNumber) => Equals(nameOrNumber?.ToString(), Name) ? this : null;
+        /// <summary>The ident manager that resolves names: the data block itself for a data block operand, none for another.</summary>
+        public IDBBlock IdentManager => this as IDBBlock;
 
         public override string ToString() => Name;
 
         public string Display() => default;
-
-        Siemens.Welrator.PlcLanguages.TechnologicalService.OperandScope IIdent.Scope { get { return Scope; } }
     }
 }

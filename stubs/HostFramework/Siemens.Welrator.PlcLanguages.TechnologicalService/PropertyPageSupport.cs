@@ -51,7 +51,7 @@ namespace Siemens.Welrator.PlcLanguages.TechnologicalService
                     return null;
                 }
                 ICoreObject block = FindBlock(operand);
-                return block != null ? new Ident.Ident(operand, IdentStates.ReferenceToConstantData, block) : new Ident.Ident(operand, IdentStates.Undefined, null);
+                return block != null ? new Ident.DbIdent(operand, IdentStates.ReferenceToConstantData, block) : new Ident.Ident(operand, IdentStates.Undefined);
             }
             return operand == null ? null : new Operand(operand, m_FindObject(operand) != null);
         }
