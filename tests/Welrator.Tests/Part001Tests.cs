@@ -221,6 +221,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C5_APartnerWithoutConnectionGetsANewLinkedOneWhoseIdIsWritten()
+        {
+            Host host = Start();
+            host.Object("PLC_1_S7_Connection").Delete();
+            Assert.EndsWith("ID W#16#100 -> W#16#1: InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal , ConnectionIdLocal 1, EndPointNamePartner PLC_2, "
+                + "ConnAddressLocal , ConnAddressPartner , ConnectionActiveConnection False; S7ConnectionPoint_1 of PLC_1 linked to S7ConnectionPoint_2 of PLC_2", (string)host.Run("C5", "PUT_1", "PLC_2"));
+        }
+
+        [Fact]
         public void C1_ThePutPageShowsTheConnectionItsIdNamesWithThePartner()
         {
             Assert.EndsWith("; InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal S7_Connection_1, ConnectionIdLocal 100, EndPointNamePartner PLC_2, "

@@ -333,7 +333,7 @@ namespace HostRunner.Jobs
             return null;
         }
 
-        [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
+        [Job("C5", "<PUT or GET call> <connection id | partner controller>   PUT/GET connection wizard: the ID parameter written (the ID given, or that of the connection to the partner chosen, new if there is none), then the page of the connection")]
         private static object PutGetWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -342,8 +342,29 @@ namespace HostRunner.Jobs
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
             var connector = support.PgtConService;
             string before = (string)call.GetAttribute("ID");
-            connector.Service.SetParam_ID(args[1]);
-            return connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID") + ": " + PutGetConnection(connector);
+            CoreObject partner = host.Project.Find(args[1]);
+            if (partner != null && partner.IsTypeOf("Plc"))
+            {
+                // The user chooses the partner on the page: the connection to it, or a new one, names the ID.
+                string refused = WriteValidated(connector.PropertyAdapterContainer["TechFunc.EndPointNamePartner"], new Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes.WizardListElementTarget(partner));
+                if (refused != null)
+                {
+                    return "partner " + partner.Name + " " + refused;
+                }
+            }
+            else
+            {
+                connector.Service.SetParam_ID(args[1]);
+            }
+            string page = connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID") + ": " + PutGetConnection(connector);
+            Siemens.Welrator.HwConfiguration.Connections.Block.Base.IConnInfo shown;
+            if (partner == null || !connector.Service.ConnInfoUtilites.GetConnInfo(out shown))
+            {
+                return page;
+            }
+            ICoreObject remote = shown.RemoteConnPointCoreObject;
+            return page + "; " + shown.LocalConnPointCoreObject.Name + " of " + shown.LocalConnPointCoreObject.GetParent()?.Name
+                + (remote != null ? " linked to " + remote.Name + " of " + remote.GetParent()?.Name : " without partner point");
         }
 
         [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]

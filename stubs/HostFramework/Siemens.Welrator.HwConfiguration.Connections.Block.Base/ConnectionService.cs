@@ -60,13 +60,39 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         {
         }
 
-        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => null;
+        /// <summary>A connection of the given connection point type between the local and the remote target (nodes are not chosen).</summary>
+        public IConnInfo CreateConnInfo(object connPointType, object localTarget, object localNode, object remoteTarget, object remoteNode, object flags)
+        {
+            return new ConnInfo(connPointType as NameVersion, (localTarget as IConfigBase)?.CoreObject ?? localTarget as ICoreObject, (remoteTarget as IConfigBase)?.CoreObject ?? remoteTarget as ICoreObject)
+            {
+                Facade = EvvazaBasicsFacade,
+            };
+        }
 
         public void ChangeConnection(object connPoint, object flags, object value)
         {
         }
 
-        public bool CreateConnection(object connInfo, object checkOnly) => false;
+        /// <summary>
+        /// Creates the connection's points through the connection facade (a check only answers whether it could); the new local
+        /// point gets the next connection ID free among its target's connection points of that type (ConnId, shown as ConnIdVirtual)
+        /// and the name of the partner's end point (ConnPartnerEndPointNameVirtual).
+        /// </summary>
+        public bool CreateConnection(object connInfo, object checkOnly)
+        {
+            var info = connInfo as ConnInfo;
+            if (info?.LocalTarget == null || true.Equals(checkOnly))
+            {
+                return info?.LocalTarget != null;
+            }
+            new ConnFacade().CreateConnection(info, false);
+            var point = (CoreObject)info.LocalConnPointCoreObject;
+            long id = point.Parent.Children.Where(c => c != point && c.IsTypeOf(point.TypeName)).Select(c => Convert.ToInt64(c.GetAttribute("ConnId") ?? 0L)).DefaultIfEmpty(0L).Max() + 1;
+            point.SetAttribute("ConnId", id);
+            point.SetAttribute("ConnIdVirtual", id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            point.SetAttribute("ConnPartnerEndPointNameVirtual", info.RemoteTarget?.Name ?? string.Empty);
+            return true;
+        }
 
         public dynamic ConnUtilities { get; set; } = new Utilities();
 
