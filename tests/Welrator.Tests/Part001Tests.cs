@@ -65,7 +65,7 @@ namespace Welrator.Tests
         {
             Assert.StartsWith("ID 5, ProtocolType PROTOCOLTYPE_ISOONTCP, ActiveConnection 1, ConnAddressPartner 192.168.0.1, LocalPort , RemotePort , LocalTsapId E0.02, RemoteTsapId E0.03.01;",
                 (string)Start().Run("C3", "TCON_2", "values"));
-            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#05.B#16#01.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.05.01"));
+            Assert.Contains("localtselector.TSelLength 3, localtselector.TSel B#16#E0.B#16#01.B#16#05.B#16#0.", (string)Start().Run("C3", "TCON_2", "TechFunc.LocalTsapId", "E0.01.05"));
         }
 
         [Theory]
@@ -79,6 +79,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_APortTheWizardsValidationRefusesIsReportedAndNotWritten()
+        {
+            Host host = Start();
+            Assert.StartsWith("TechFunc.LocalPort 2000: 70000 refused (ERROR: Msg_Port_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.LocalPort", "70000"));
+            Assert.Equal("2000", host.Object("PLC_1_Connection_DB").GetAttribute("localport"));
+        }
+
+        [Fact]
         public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
         {
             Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));
@@ -87,7 +95,7 @@ namespace Welrator.Tests
         [Fact]
         public void C7_TheCommunicationTabOfACallShowsItsPropertyPageInAWindow()
         {
-            Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes", Start().Run("C7", "TCON_1"));
+            Assert.Equal("Communication: TCON_1: CommPropertyViewControl with 3 controls, page of 3 nodes shown", Start().Run("C7", "TCON_1"));
         }
 
         [Fact]
@@ -140,6 +148,15 @@ namespace Welrator.Tests
         public void C2_TheConnectAndIdPinsOfATconCallAreCheckedAndConnectNamesADbWhileACallWithoutConnectPinChecksOnlyItsId(string call, string expected)
         {
             Assert.Equal(expected, Start().Run("C2", call));
+        }
+
+        [Fact]
+        public void C2_C3_AConnectDbTheProjectLacksIsNoDbAndTheWizardLoadsNothing()
+        {
+            Host host = Start();
+            host.Object("TCON_1").SetAttribute("CONNECT", "NO_SUCH_DB");
+            Assert.Equal("pins ID=2, CONNECT=3, all given, CONNECT is no DB", host.Run("C2", "TCON_1"));
+            Assert.Equal("ID , ProtocolType , ActiveConnection True, ConnAddressPartner , LocalPort , RemotePort , LocalTsapId , RemoteTsapId ; no DB", host.Run("C3", "TCON_1", "values"));
         }
 
         [Fact]
@@ -199,7 +216,24 @@ namespace Welrator.Tests
         [Fact]
         public void C5_ThePutGetWizardWritesTheIdParameterOfTheCall()
         {
-            Assert.Equal("local end point PLC_1, 20 wizard adapters, ID W#16#100 -> 7", Start().Run("C5", "PUT_1", "7"));
+            Assert.Equal("20 wizard adapters, ID W#16#100 -> 7: InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal , ConnectionIdLocal , "
+                + "EndPointNamePartner , ConnAddressLocal , ConnAddressPartner , ConnectionActiveConnection False", Start().Run("C5", "PUT_1", "7"));
+        }
+
+        [Fact]
+        public void C5_APartnerWithoutConnectionGetsANewLinkedOneWhoseIdIsWritten()
+        {
+            Host host = Start();
+            host.Object("PLC_1_S7_Connection").Delete();
+            Assert.EndsWith("ID W#16#100 -> W#16#1: InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal , ConnectionIdLocal 1, EndPointNamePartner PLC_2, "
+                + "ConnAddressLocal , ConnAddressPartner , ConnectionActiveConnection False; S7ConnectionPoint_1 of PLC_1 linked to S7ConnectionPoint_2 of PLC_2", (string)host.Run("C5", "PUT_1", "PLC_2"));
+        }
+
+        [Fact]
+        public void C1_ThePutPageShowsTheConnectionItsIdNamesWithThePartner()
+        {
+            Assert.EndsWith("; InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal S7_Connection_1, ConnectionIdLocal 100, EndPointNamePartner PLC_2, "
+                + "ConnAddressLocal 192.168.0.1, ConnAddressPartner 192.168.0.2, ConnectionActiveConnection True", (string)Start().Run("C1", "PUT_1"));
         }
 
         [Fact]

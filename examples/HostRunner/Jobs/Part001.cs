@@ -98,7 +98,11 @@ namespace HostRunner.Jobs
             var adapter = support.GetPropertyContainer()[args[1]];
             var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
             string before = Convert.ToString(adapter.PropertyValue);
-            adapter.PropertyValue = args[2];
+            string refused = WriteValidated(adapter, args[2]);
+            if (refused != null)
+            {
+                return args[1] + " " + before + ": " + args[2] + " " + refused + ", " + (undoManager.UndoDescriptions.Any() ? "an undo step" : "no undo step") + ", " + args[1] + " " + Convert.ToString(adapter.PropertyValue);
+            }
             string edited = Convert.ToString(adapter.PropertyValue);
             string step = undoManager.UndoDescriptions.FirstOrDefault();
             undoManager.Undo();
@@ -119,7 +123,15 @@ namespace HostRunner.Jobs
             var names = container.Properties.OrderBy(n => n, StringComparer.Ordinal).ToList();
             var states = names.Select(n => container[n]).OfType<IValidationPropertyAdapter>().Count(a => !a.IsValid);
             return supportClass + ": " + names.Count + " adapters (" + string.Join(", ", names.Take(12)) + (names.Count > 12 ? ", ..." : string.Empty) + "), "
-                + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons";
+                + states + " invalid, layout " + support.GetXmlFileName() + ", " + support.GetEditorOpenCmdInfos(call).Count + " editor buttons"
+                + (support is Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.PgBaseSupport pg ? "; " + PutGetConnection(pg.PgtConService) : string.Empty);
+        }
+
+        /// <summary>The connection the PUT/GET page shows (the one the call's ID names), read through the page's adapters; the local interface first, which reloads the page.</summary>
+        private static string PutGetConnection(Siemens.Welrator.Evvaza.Communications.PGWizard.PGConnectorService connector)
+        {
+            var names = new[] { "InterfaceListLocal", "EndPointNameLocal", "ConnectionNameLocal", "ConnectionIdLocal", "EndPointNamePartner", "ConnAddressLocal", "ConnAddressPartner", "ConnectionActiveConnection" };
+            return string.Join(", ", names.Select(n => n + " " + Convert.ToString(connector.PropertyAdapterContainer["TechFunc." + n].PropertyValue)));
         }
 
         [Job("C2", "<call>   syntax check of the CONNECT and ID pins of a call")]
@@ -280,9 +292,10 @@ namespace HostRunner.Jobs
             var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext).GetIdent("CONNECT"));
             var container = support.GetPropertyContainer();
-            CoreObject db = host.Object((string)call.GetAttribute("CONNECT"));
+            // The DB the wizard works on: none for a call whose CONNECT names no DB of the project.
+            var db = support.DataContainer.DataObjectLocal?.CoreObject as CoreObject;
             string[] memberNames = { "id", "interfaceID", "connectiontype", "activeestablished", "remoteaddress", "remoteport", "localport", "localtselector.TSelLength", "localtselector.TSel", "remotetselector.TSelLength", "remotetselector.TSel" };
-            Func<string> members = () => "DB " + db?.Name + ": " + string.Join(", ", memberNames.Where(m => db?.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
+            Func<string> members = () => db == null ? "no DB" : "DB " + db.Name + ": " + string.Join(", ", memberNames.Where(m => db.GetAttribute(m) != null).Select(m => m + " " + db.GetAttribute(m)));
             if (args[1] == "interfaces")
             {
                 // The interface the DB's InterfaceID names, and the interfaces the wizard offers for the local controller.
@@ -296,14 +309,31 @@ namespace HostRunner.Jobs
             }
             var adapter = container[args[1]];
             string before = Convert.ToString(adapter.PropertyValue);
-            if (args.Length > 2)
+            if (args.Length < 3)
             {
-                adapter.PropertyValue = args[2];
+                return args[1] + " " + before;
             }
-            return args[1] + " " + before + (args.Length > 2 ? " -> " + Convert.ToString(adapter.PropertyValue) + " (" + members() + ")" : string.Empty);
+            string refused = WriteValidated(adapter, args[2]);
+            return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")";
         }
 
-        [Job("C5", "<PUT or GET call> <connection id>   PUT/GET connection wizard: the page of the connection, the ID parameter written")]
+        /// <summary>
+        /// Writes a value into an adapter as the host's property page does: the adapter's own validation first (its
+        /// IPropertyValidateValue service); a refused value is not written. Returns the part's message for a refused value, else null.
+        /// </summary>
+        private static string WriteValidated(Siemens.Automation.Basics.DataBinding.IPropertyAdapter adapter, object value)
+        {
+            var validator = adapter.GetService(typeof(Siemens.Automation.Basics.DataBinding.IPropertyValidateValue)) as Siemens.Automation.Basics.DataBinding.IPropertyValidateValue;
+            var error = new Siemens.Automation.Basics.DataBinding.ErrorInfo();
+            if (validator != null && !validator.ValidateValue(value, null, System.Globalization.CultureInfo.CurrentUICulture, error))
+            {
+                return "refused (" + error.ErrorState + ": " + error.ErrorDescription + ")";
+            }
+            adapter.PropertyValue = value;
+            return null;
+        }
+
+        [Job("C5", "<PUT or GET call> <connection id | partner controller>   PUT/GET connection wizard: the ID parameter written (the ID given, or that of the connection to the partner chosen, new if there is none), then the page of the connection")]
         private static object PutGetWizard(Host host, string[] args)
         {
             Prepare(host);
@@ -312,9 +342,29 @@ namespace HostRunner.Jobs
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
             var connector = support.PgtConService;
             string before = (string)call.GetAttribute("ID");
-            connector.Service.SetParam_ID(args[1]);
-            return "local end point " + Convert.ToString(connector.Service.Adapter_EndPointNameLocal?.PropertyValue)
-                + ", " + connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID");
+            CoreObject partner = host.Project.Find(args[1]);
+            if (partner != null && partner.IsTypeOf("Plc"))
+            {
+                // The user chooses the partner on the page: the connection to it, or a new one, names the ID.
+                string refused = WriteValidated(connector.PropertyAdapterContainer["TechFunc.EndPointNamePartner"], new Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes.WizardListElementTarget(partner));
+                if (refused != null)
+                {
+                    return "partner " + partner.Name + " " + refused;
+                }
+            }
+            else
+            {
+                connector.Service.SetParam_ID(args[1]);
+            }
+            string page = connector.PropertyAdapterContainer.Count + " wizard adapters, ID " + before + " -> " + call.GetAttribute("ID") + ": " + PutGetConnection(connector);
+            Siemens.Welrator.HwConfiguration.Connections.Block.Base.IConnInfo shown;
+            if (partner == null || !connector.Service.ConnInfoUtilites.GetConnInfo(out shown))
+            {
+                return page;
+            }
+            ICoreObject remote = shown.RemoteConnPointCoreObject;
+            return page + "; " + shown.LocalConnPointCoreObject.Name + " of " + shown.LocalConnPointCoreObject.GetParent()?.Name
+                + (remote != null ? " linked to " + remote.Name + " of " + remote.GetParent()?.Name : " without partner point");
         }
 
         [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]
@@ -344,44 +394,48 @@ namespace HostRunner.Jobs
             var view = new Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView();
             view.UpdatePropertyPage(new Siemens.Automation.FrameApplication.SelectionProvider(support, call), host.WorkingContext);
             var control = view.CommPropertyViewControl;
-            if (view.PropertyView != null && !control.Controls.Contains(view.PropertyView))
-            {
-                control.Controls.Add(view.PropertyView);
-            }
             if (args.Length > 1 && args[1] == "grid")
             {
                 return ConnectionOverview(host, support, view, args);
             }
+            if (view.PropertyView == null)
+            {
+                return host.Show(control, "Communication: " + call.Name);
+            }
+            bool pageShown = false;
+            view.PropertyView.VisibleChanged += (sender, e) => pageShown |= view.PropertyView.Visible;
             string shown = host.Show(control, "Communication: " + call.Name);
-            return view.PropertyView == null ? shown : shown + ", page of " + view.PropertyView.NodesCount + " nodes";
+            return shown + ", page of " + view.PropertyView.NodesCount + " nodes " + (pageShown ? "shown" : "hidden");
         }
 
         /// <summary>
-        /// C7's overview of configured connections: the tab in its frame, the layout's two custom controls handed to the
-        /// support's callbacks (as the property view calls them by name), the grid's rows; then a row deleted through the
-        /// sub-view's command target and undone.
+        /// C7's overview of configured connections: the tab in its frame, where the Overview node's page is opened (the property
+        /// view fills the page's custom controls through the callbacks its layout names), the grid's rows; then a row deleted
+        /// through the sub-view's command target and undone.
         /// </summary>
         private static string ConnectionOverview(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support,
             Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView view, string[] args)
         {
             var frame = new Siemens.Automation.FrameApplication.WindowManager.ViewFrame("CommPropertyView") { View = view };
             view.ShowIn(frame);
-            var bar = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "CommOverviewBar" };
-            var area = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = "ConfiguredConnectionsOverview", Dock = System.Windows.Forms.DockStyle.Fill };
-            const System.Reflection.BindingFlags Callback = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
-            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommOverviewBarCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { bar });
-            typeof(Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase).GetMethod("CommGridOverviewCustomLayoutUserControlCallBack", Callback).Invoke(support, new object[] { area });
+            var tree = view.PropertyView?.Controls["PVCTree"] as System.Windows.Forms.TreeView;
+            if (tree?.Nodes["Overview"] == null)
+            {
+                return "the tab has no Overview node";
+            }
+            view.PropertyView.FireUpdateContentArea("Overview");
             var controller = support.GridOverviewController;
+            if (controller == null)
+            {
+                return "the Overview page has no grid";
+            }
             var grid = (Siemens.Welrator.HwConfiguration.Application.UserInterface.TableViews.ConnectionTable.ConnectionTableGrid)((IServiceProvider)controller).GetService(typeof(ILocalSelectionProvider));
             Func<string> rows = () => grid.Rows.Count + " row(s)" + (grid.Rows.Count > 0 ? " (" + string.Join(", ", grid.Rows.Select(r => r.Name + " -> " + r.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn)?.Name)) + ")" : string.Empty);
             var registry = frame.GetService(typeof(Siemens.Automation.FrameApplication.ViewManager.SubView.ISubViewRegistry)) as Siemens.Automation.FrameApplication.ViewManager.SubView.SubViewRegistry;
             string shown = "overview " + rows() + (registry != null && registry.SubViews.Contains(controller) ? ", registered as sub-view" : string.Empty);
             if (args.Length < 3)
             {
-                var window = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill };
-                window.Controls.Add(area);
-                window.Controls.Add(bar);
-                return shown + "; " + host.Show(window, "Configured connections");
+                return shown + "; " + host.Show(view.CommPropertyViewControl, "Configured connections");
             }
             CoreObject connPoint = host.Object(args[2]);
             grid.SetSelection(null, connPoint, new[] { connPoint });

@@ -5,6 +5,7 @@ using Siemens.Welrator.HwConfiguration.Basics.Basics;
 using Siemens.Automation.Basics;
 using System.Linq;
 using System.Collections;
+using System.Collections.Generic;
 using System;
 using Siemens.Automation.ObjectFrame;
 
@@ -35,7 +36,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         /// <summary>The connection a connection point belongs to: its target, and the partner point it is linked to with that point's target.</summary>
         public IConnInfo GetConnInfoForConnPoint(object connPoint)
         {
-            var point = connPoint as ICoreObject;
+            var point = (connPoint as IConfigBase)?.CoreObject ?? connPoint as ICoreObject;
             if (point == null || point.IsDeleted)
             {
                 return null;
@@ -45,6 +46,7 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
             {
                 LocalConnPointCoreObject = point,
                 RemoteConnPointCoreObject = partner,
+                Facade = EvvazaBasicsFacade,
             };
         }
 
@@ -58,13 +60,39 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
         {
         }
 
-        public IConnInfo CreateConnInfo(object p0, object p1, object p2, object p3, object p4, object p5) => null;
+        /// <summary>A connection of the given connection point type between the local and the remote target (nodes are not chosen).</summary>
+        public IConnInfo CreateConnInfo(object connPointType, object localTarget, object localNode, object remoteTarget, object remoteNode, object flags)
+        {
+            return new ConnInfo(connPointType as NameVersion, (localTarget as IConfigBase)?.CoreObject ?? localTarget as ICoreObject, (remoteTarget as IConfigBase)?.CoreObject ?? remoteTarget as ICoreObject)
+            {
+                Facade = EvvazaBasicsFacade,
+            };
+        }
 
         public void ChangeConnection(object connPoint, object flags, object value)
         {
         }
 
-        public bool CreateConnection(object connInfo, object checkOnly) => false;
+        /// <summary>
+        /// Creates the connection's points through the connection facade (a check only answers whether it could); the new local
+        /// point gets the next connection ID free among its target's connection points of that type (ConnId, shown as ConnIdVirtual)
+        /// and the name of the partner's end point (ConnPartnerEndPointNameVirtual).
+        /// </summary>
+        public bool CreateConnection(object connInfo, object checkOnly)
+        {
+            var info = connInfo as ConnInfo;
+            if (info?.LocalTarget == null || true.Equals(checkOnly))
+            {
+                return info?.LocalTarget != null;
+            }
+            new ConnFacade().CreateConnection(info, false);
+            var point = (CoreObject)info.LocalConnPointCoreObject;
+            long id = point.Parent.Children.Where(c => c != point && c.IsTypeOf(point.TypeName)).Select(c => Convert.ToInt64(c.GetAttribute("ConnId") ?? 0L)).DefaultIfEmpty(0L).Max() + 1;
+            point.SetAttribute("ConnId", id);
+            point.SetAttribute("ConnIdVirtual", id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            point.SetAttribute("ConnPartnerEndPointNameVirtual", info.RemoteTarget?.Name ?? string.Empty);
+            return true;
+        }
 
         public dynamic ConnUtilities { get; set; } = new Utilities();
 
@@ -119,7 +147,22 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public IEnumerable GetConnsFromCpu(object cpu, object partner) => new ArrayList();
 
-            public dynamic GetConnsFromTarget(object target, object flags) => new ArrayList();
+            /// <summary>
+            /// The connection points below a target (of the given type; any connection point without one), in the form the
+            /// target is given: configuration objects (with their attributes) for a configuration object, else core objects.
+            /// </summary>
+            public dynamic GetConnsFromTarget(object target, object connPointType)
+            {
+                var config = target as IConfigBase;
+                var core = (config?.CoreObject ?? target as ICoreObject) as CoreObject;
+                string type = (connPointType as IConfigObjectTypeInfo)?.Name;
+                var points = core == null ? new List<CoreObject>() : core.Children.Where(c => !c.IsDeleted && (type == null ? c.TypeName.Contains("ConnectionPoint") : c.IsTypeOf(type))).ToList();
+                if (config == null)
+                {
+                    return new CoreObjectCollection(points);
+                }
+                return new ConfigObjectCollection(points.Select(p => config.EvvazaBasicsFacade.GetConfigObject(p)));
+            }
 
             public dynamic GetRemoteNode(object connPoint) => null;
 
@@ -158,9 +201,8 @@ namespace Siemens.Welrator.HwConfiguration.Connections.Block.Base
 
             public string BuildInterfaceAccName(params object[] arguments) => ((arguments.FirstOrDefault() as IConfigBase)?.CoreObject ?? arguments.FirstOrDefault() as ICoreObject)?.Name ?? string.Empty;
 
-            public void SetOneWayAdapter(params object[] arguments)
-            {
-            }
+            /// <summary>Whether a connection point may be one-way (its attribute OneWayPossible).</summary>
+            public bool SetOneWayAdapter(object connPoint) => Flag(connPoint, "OneWayPossible");
         }
 
         /// <summary>Display names of interfaces.</summary>
