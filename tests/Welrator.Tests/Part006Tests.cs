@@ -92,6 +92,13 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), export);
             Assert.Equal("Ok: " + export + " holds 2 nodes", result);
         }
+
+        [Fact]
+        public void O3_AnExportIntoAMissingFolderIsRefusedByThePart()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), File("missing/export.xml"));
+            Assert.StartsWith("TargetError: ", result);
+        }
     
         [Fact]
         public void O17_TheCrossReferenceListShowsTheServerInterfaceInItsFolder()
@@ -299,9 +306,10 @@ namespace Welrator.Tests
             const string project = "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
                 "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
                 "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
-                "</object></object><object type='DataBlock' name='DB'/></object></project>";
-            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
-            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
+                "</object></object><object type='DataBlock' name='DB'/><object type='DataBlock' name='DB_old'/></object></project>";
+            string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Old' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>Old</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", nodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=\"DB_old\".Speed");
+            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".\"Speed\", ns=1;i=3 -> \"DB_old\".Speed", result);
         }
 
         /// <summary>The client project with the controller's system types the compile fills (the session's connect info, the node id).</summary>

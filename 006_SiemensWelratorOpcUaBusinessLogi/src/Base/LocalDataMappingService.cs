@@ -22,13 +22,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Base
     }
 
     /// <summary>
-    /// a data block was renamed: the paths that start with the old name start with the new one
+    /// a data block was renamed: the paths into the block start with its new name
     /// </summary>
     public void AdjustLocalDataMappingForDatablocks(string newDbName, string oldDbName, string dataBlockId, string configurationObjectId)
     {
-      foreach (UaDataNode node in MappedNodes(configurationObjectId))
+      foreach (UaDataNode node in MappedNodes(configurationObjectId).Where(n => StartsWithBlock(n.LocalData, oldDbName)))
       {
-        node.ChangeDataBlock(oldDbName, newDbName);
+        node.ChangeDataBlock(newDbName);
       }
     }
 

@@ -109,6 +109,10 @@ namespace HostRunner.Jobs
             CoreObject created = folder.Children.Except(before).FirstOrDefault() ?? throw new InvalidOperationException("no server interface was added");
             var export = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
             CommandResult result = Execute(host, "ExportServerInterfaceFile", created, export);
+            if (result.ReturnCode != CommandReturnCodes.Ok)
+            {
+                return Describe(result);
+            }
             var written = System.Xml.Linq.XDocument.Load(args[2]);
             return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
@@ -643,15 +647,10 @@ namespace HostRunner.Jobs
             CoreObject dataBlock = host.Object(args[2]);
             string oldName = dataBlock.Name;
             dataBlock.SetName(args[3]);
-            // the rename of a block reaches the interface through its adapter, which issues the part's command
-            var factory = service.ServiceFactory;
-            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.Adapter.ServerConfigurationObjectAdapter(
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService>(),
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
+            // the rename of a block reaches the interface's data handler, whose adapter issues the part's command
             CommandProcessor.RegisterTarget(CommonCommandTarget);
             host.WorkingContext.DlcManager.Load(CommonCommandTarget);
-            adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
+            service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService>().TryAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
             return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
         }
 
