@@ -193,6 +193,13 @@ namespace Welrator.Tests
                          "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
         }
 
+        [Fact]
+        public void O8_ASoftwareDownloadOfInterfacesTheDeviceAlreadyHoldsReportsThemUpToDate()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "SOFTWARE_CHANGES");
+            Assert.EndsWith("load conditions: MessageSwIsUpToDate (UpToDateLoadType SOFTWARE_CHANGES)", result);
+        }
+
         private const string ClientProject =
             "<project><object type='Plc' name='PLC_1'><object type='Folder' name='Program blocks'/>" +
             "<object type='FolderData' name='Clients'><attribute name='Subtype' value='OpcUaClientFolderData'/></object></object></project>";

@@ -251,14 +251,24 @@ namespace HostRunner.Jobs
             var arguments = new NameObjectCollection();
             if (args.Length > 1) arguments["AdditionalLoadInfo"] = args[1];
             ICommand download = host.CommandProcessor.CreateCommand("Download", new ArrayList { host.Object(args[0]) }, arguments);
-            check.Init(1, download, null, null, null, null, null);
+            // the host's download gives the check its connection to the controller and the load data with the load type
+            check.Init(1, download, null, null, new Siemens.Automation.DomainServices.LoadConnection(host.Object(args[0])), new LoadData { LoadType = args.Length > 1 ? args[1] : null }, null);
             var toCompile = new System.Collections.Generic.List<Siemens.Automation.DomainServices.NeedCompile>();
             bool compile = check.CheckForNeedCompile(1, toCompile);
             check.CheckBeforeDownload(1);
             check.Dispose();
             var conditions = (Siemens.Automation.DomainServices.LoadConditionService)host.WorkingContext.DlcManager.Load("Siemens.Automation.DomainServices.LoadConditionService");
             return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
-                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
+                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key +
+                (c.Value.ElementAtOrDefault(3) is NameObjectCollection named ? " (" + string.Join(", ", named.Select(a => a.Key + " " + a.Value)) + ")" : string.Empty)));
+        }
+
+        /// <summary>The host's load data of one download: the load type.</summary>
+        private sealed class LoadData : Siemens.Automation.DomainServices.ILoadData
+        {
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToLoad { get; } = new System.Collections.Generic.List<ICoreObject>();
+
+            public dynamic LoadType { get; set; }
         }
 
         /// <summary>The host's block services the client interfaces create and read their data blocks with.</summary>

@@ -4,6 +4,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class ROOTRIDS
     {
-        public static dynamic DEVICE_RID { get; set; }
+        /// <summary>The root object of the device (that of the stand-in's ClientSession.Device).</summary>
+        public static dynamic DEVICE_RID { get; set; } = 0u;
     }
 }

@@ -4,6 +4,7 @@ namespace Siemens.Automation.OMSPlus.Managed
 {
     public class SSAPIRIDS
     {
-        public static dynamic AddonContainer_RID { get; set; }
+        /// <summary>The OPC UA add-on container, which holds the downloaded server interfaces.</summary>
+        public static dynamic AddonContainer_RID { get; set; } = 133u;
     }
 }
