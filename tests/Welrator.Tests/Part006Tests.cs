@@ -294,6 +294,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O9_AFailedCompileStopsTheDownload()
+        {
+            string project = CompileProject.Replace("<attribute name='OpcUaFeatures' value='4'/>", "<attribute name='OpcUaFeatures' value='4'/><attribute name='AsmMaxNodesDetermination' value='1'/>");
+            Assert.Equal("compile ERROR: S not compiled", HostFixture.Start(project).Run("O9", "A", "S", File("machine.xml", NodeSet)));
+        }
+
+        [Fact]
         public void O10_TheUploadRecreatesTheServerInterfaceFromTheDevice()
         {
             string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));

@@ -505,9 +505,13 @@ namespace HostRunner.Jobs
         }
 
         [Job("O7", "<controller> [<server interface> <nodeset.xml>] [rebuild]   compile the server interfaces of a controller (a nodeset file is imported into the interface first)")]
-        private static object CompileServerInterfaces(Host host, string[] args)
+        private static object CompileServerInterfaces(Host host, string[] args) => CompileServerInterfaces(host, args, out _);
+
+        /// <summary>O7's compile; the compile's result (an error where the import failed).</summary>
+        private static string CompileServerInterfaces(Host host, string[] args, out Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue result)
         {
             CoreObject controller = host.Object(args[0]);
+            result = Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue.ERROR;
             if (args.Length > 2 && ImportNodeSet(host, host.Object(args[1]), args[2]) is string failed)
             {
                 return failed;
@@ -519,7 +523,7 @@ namespace HostRunner.Jobs
             ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { controller }, new NameObjectCollection());
             var messages = new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Compile"));
             request.Init(compile, messages, null, new CompileData(controller, interfaces), new CompileData(args.Last() == "rebuild"));
-            var result = request.Compile();
+            result = request.Compile();
             return "compile " + result + ": " + string.Join(", ", interfaces.Cast<CoreObject>().Select(i => i.Name + " " + DescribeCompiled(i)));
         }
 
@@ -562,7 +566,12 @@ namespace HostRunner.Jobs
         [Job("O9", "<controller> [<server interface> <nodeset.xml>]   compile the server interfaces of a controller, then download them to its device; shows what the device holds")]
         private static object DownloadServerInterfaces(Host host, string[] args)
         {
-            string compiled = (string)CompileServerInterfaces(host, args);
+            string compiled = CompileServerInterfaces(host, args, out Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue result);
+            if (result == Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue.ERROR)
+            {
+                // the host's download stops at a failed compile
+                return compiled;
+            }
             CoreObject controller = host.Object(args[0]);
             var download = (Siemens.Automation.DomainServices.IDownload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.ServerInterfaceDownload");
             var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
