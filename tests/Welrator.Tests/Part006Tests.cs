@@ -303,7 +303,8 @@ namespace Welrator.Tests
         [Fact]
         public void O10_TheUploadRecreatesTheServerInterfaceFromTheDevice()
         {
-            string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));
+            // a controller of type S7ControllerTargetData: the upload asks it for its unit container
+            string result = (string)HostFixture.Start(CompileProject.Replace("type='Plc'", "type='S7ControllerTargetData'")).Run("O10", "A", "S", File("machine.xml", NodeSet));
             Assert.EndsWith("upload Ok: A/UA/Servers/S (new) (OpcUa.ServerConfiguration, author W, nodeset of " + NodeSet.Length + " bytes)", result);
         }
 

@@ -180,6 +180,10 @@ namespace Siemens.Automation.ObjectFrame
             {
                 return m_OfflineOnlineStatus ?? (m_OfflineOnlineStatus = new Siemens.Automation.DomainModel.OfflineOnlineStatus(this));
             }
+            if (serviceType == typeof(Siemens.Welrator.Lang.Model.ProgUnit.IUnitContainer) && IsTypeOf(Siemens.Automation.DomainModel.ControllerTargetData.FullName))
+            {
+                return new Siemens.Welrator.Lang.Model.ProgUnit.UnitContainer(this);
+            }
             var businessLogic = (Context as CorePersistence)?.GetBusinessLogic(this) as IServiceProvider;
             if (serviceType == typeof(Siemens.Automation.Basics.DataBinding.IPropertyContainer))
             {
