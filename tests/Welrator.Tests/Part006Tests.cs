@@ -214,6 +214,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O11_ASecondListOfAKindGetsAUniqueNameAndAControllerWithoutProgramBlocksFolderGetsItsDataBlocks()
+        {
+            string project = ClientProject.Replace("<object type='Folder' name='Program blocks'/>", string.Empty);
+            string result = (string)HostFixture.Start(project).Run("O11", "PLC_1/Clients", "Write", "Write", "Read");
+            Assert.EndsWith("lists left: Write list, Write list_1" + Environment.NewLine +
+                            "data block Client Interface_Configuration (DB.TO.OpcUa.Config, DB1): Connection, Namespaces, WriteLists [Write list, Write list_1], ReadLists [Read list]" + Environment.NewLine +
+                            "data block Client Interface_Data (DB.TO.OpcUa.Data, DB2): ", result);
+        }
+
+        [Fact]
         public void O12_AServersNodesetGivesTheClientInterfaceItsNodesWithTheirAccess()
         {
             string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=4' AccessLevel='3'");

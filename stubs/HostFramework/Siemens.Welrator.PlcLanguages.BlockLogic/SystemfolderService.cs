@@ -8,17 +8,23 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 {
     /// <summary>
     /// The system folders of a controller: its first folder (the program blocks) stands for every
-    /// system folder. The host registers it under the DLC id PlcLanguages.Blocklogic.SystemfolderService.
+    /// system folder but those of data types; a folder the project file lacks is made on first request,
+    /// as the host's controller always has its system folders. The host registers it under the DLC id
+    /// PlcLanguages.Blocklogic.SystemfolderService.
     /// </summary>
     public class SystemfolderService : ServiceDlc, IIECPLSystemfolderService
     {
         public dynamic GetSystemfolder(object target, object folderKind)
         {
-            if ((folderKind as string)?.EndsWith("DataTypeFolder", System.StringComparison.Ordinal) == true && target is CoreObject controller)
+            if (!(target is CoreObject controller))
+            {
+                return null;
+            }
+            if ((folderKind as string)?.EndsWith("DataTypeFolder", System.StringComparison.Ordinal) == true)
             {
                 return DataTypeFolder(controller, (string)folderKind);
             }
-            return (target as CoreObject)?.Children.FirstOrDefault(c => c.IsTypeOf("Folder"));
+            return controller.Children.FirstOrDefault(c => c.IsTypeOf("Folder")) ?? Added(controller, new CoreObject("Folder", "Program blocks"));
         }
 
         public dynamic GetSystemfolder(params object[] args) => default;
@@ -29,10 +35,15 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             CoreObject folder = controller.Children.FirstOrDefault(c => (c.IsTypeOf("Folder") || c.IsTypeOf("FolderData")) && c.GetAttribute("Subtype") as string == folderKind);
             if (folder == null)
             {
-                folder = new CoreObject("FolderData", "PLC data types");
+                folder = Added(controller, new CoreObject("FolderData", "PLC data types"));
                 folder.SetAttribute("Subtype", folderKind);
-                controller.AddChild(folder);
             }
+            return folder;
+        }
+
+        private static CoreObject Added(CoreObject controller, CoreObject folder)
+        {
+            controller.AddChild(folder);
             return folder;
         }
     }
