@@ -228,7 +228,7 @@ namespace Welrator.Tests
         {
             string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=4' AccessLevel='3'");
             string result = (string)HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("machine.xml", nodeSet));
-            Assert.Equal("imported: Machine (ns=1;i=1, - - -) [Speed (ns=1;i=2, RD/WR)]", result);
+            Assert.Equal("imported: Machine (http://welrator.example/Test/;i=1, - - -) [Speed (http://welrator.example/Test/;i=2, RD/WR)]", result);
         }
 
         [Fact]
@@ -321,8 +321,8 @@ namespace Welrator.Tests
         [Fact]
         public void O6_ANodeMappedToPlcDataTheControllerLacksIsAFault()
         {
-            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "ns=1;i=2=Missing_Tag");
-            Assert.Equal("checked 1 mapped nodes: ns=1;i=2 -> Missing_Tag (fault)", result);
+            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "http://welrator.example/Test/;i=2=Missing_Tag");
+            Assert.Equal("checked 1 mapped nodes: http://welrator.example/Test/;i=2 -> Missing_Tag (fault)", result);
         }
 
         [Fact]
@@ -333,8 +333,8 @@ namespace Welrator.Tests
                 "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
                 "</object></object><object type='DataBlock' name='DB'/><object type='DataBlock' name='DB_old'/></object></project>";
             string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Old' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>Old</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", nodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=\"DB_old\".Speed");
-            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".\"Speed\", ns=1;i=3 -> \"DB_old\".Speed", result);
+            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", nodeSet), "DB", "Line", "http://welrator.example/Test/;i=2=\"DB\".Speed", "http://welrator.example/Test/;i=3=\"DB_old\".Speed");
+            Assert.Equal("DB renamed Line: http://welrator.example/Test/;i=2 -> \"Line\".\"Speed\", http://welrator.example/Test/;i=3 -> \"DB_old\".Speed", result);
         }
 
         /// <summary>The client project with the controller's system types the compile fills (the session's connect info, the node id).</summary>
@@ -357,7 +357,8 @@ namespace Welrator.Tests
             Assert.Equal("Read list holds Speed (Int)", lines[0]);
             Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", lines[1]);
             Assert.Equal("compile OK: Compile Client Interface", lines[2]);
-            Assert.Contains("ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
+            Assert.Contains("Namespaces.NamespaceURIs.NamespaceURIs[0] = WSTRING#'http://welrator.example/Test/', Namespaces.NamespaceCount = 1, " +
+                            "ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
                             "ReadLists.Read list.Nodes.Nodes[0].Identifier = WSTRING#'2', ReadLists.Read list.Nodes.Nodes[0].IdentifierType = 0", lines[3]);
             Assert.Equal("data type PLC_1/PLC data types/Client Interface.Read list: Speed Int", lines[5]);
             Assert.Equal("Client Interface_Data variables: Read list [Variable Client Interface.Read list, NodeStatusList Array[0..0] of DWord, TimeStamps Array[0..0] of LDT]", lines[6]);
@@ -395,8 +396,8 @@ namespace Welrator.Tests
             // the structure provider finds the PLC data in a controller of type S7ControllerTargetData
             string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration");
             string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:On' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>On</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");
-            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> \"DB\".Speed (ok), ns=1;i=3 -> Motor_On (fault)", result);
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "http://welrator.example/Test/;i=2=\"DB\".Speed", "http://welrator.example/Test/;i=3=Motor_On");
+            Assert.Equal("checked 2 mapped nodes: http://welrator.example/Test/;i=2 -> \"DB\".Speed (ok), http://welrator.example/Test/;i=3 -> Motor_On (fault)", result);
         }
 
         [Fact]
@@ -416,8 +417,8 @@ namespace Welrator.Tests
                          "<attribute name='ExternalWritable' value='false'/></object></object><object type='DataBlock'");
             string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=1' AccessLevel='3'").Replace("</UANodeSet>",
                 "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Lock' DataType='i=1' AccessLevel='3' ParentNodeId='ns=1;i=1'><DisplayName>Lock</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=Motor_On", "ns=1;i=3=Locked");
-            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> Motor_On (ok), ns=1;i=3 -> Locked (fault)", result);
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "http://welrator.example/Test/;i=2=Motor_On", "http://welrator.example/Test/;i=3=Locked");
+            Assert.Equal("checked 2 mapped nodes: http://welrator.example/Test/;i=2 -> Motor_On (ok), http://welrator.example/Test/;i=3 -> Locked (fault)", result);
         }
 }
 }

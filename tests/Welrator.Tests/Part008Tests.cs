@@ -123,9 +123,9 @@ namespace Welrator.Tests
         {
             string nodeset = File("nodeset.xml", NodeSet);
             string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
-            Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (ns=1;i=1)", result);
+            Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (http://welrator.example/Test/;i=1)", result);
             Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
-            Assert.Contains("connect: online True, server nodes: Machine (ns=1;i=1)" + System.Environment.NewLine, result);
+            Assert.Contains("connect: online True, server nodes: Machine (http://welrator.example/Test/;i=1)" + System.Environment.NewLine, result);
             // the configuration names certificate 1: the connect takes it from the store with its private key
             Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate none offered$", result);
         }

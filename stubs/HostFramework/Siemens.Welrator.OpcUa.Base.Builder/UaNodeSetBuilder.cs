@@ -202,7 +202,7 @@ namespace Siemens.Welrator.OpcUa.Base.Builder
             var parent = Nodes.Lookup(parentId) as UaInstance;
             NodeId referenceType = parent == null || (parent as UaObject)?.IsFolder == true ? s_Organizes : s_HasComponent;
             node.FilterId = m_FilterId;
-            node.DisplayId = node.NodeId.ToString();
+            node.DisplayId = Nodes.GlobalNamespaces.DisplayIdOf(node.NodeId);
             node.UaParentId = parentId;
             node.References.Add(new UaReference { ReferenceType = referenceType, RefNodeId = parentId, IsForward = false });
             if (node.TypeDefinitionRef != null)

@@ -101,7 +101,7 @@ namespace Siemens.Welrator.OpcUa.Base.Parser
                 node.BrowseName = BrowseName((string)element.Attribute("BrowseName"), namespaceMap);
                 node.DisplayName = element.Element(ns + "DisplayName")?.Value ?? node.BrowseName?.Name;
                 node.Description = element.Element(ns + "Description")?.Value;
-                node.DisplayId = node.NodeId.ToString();
+                node.DisplayId = UaNodeSet.GlobalNamespaces.DisplayIdOf(node.NodeId);
                 node.FilterId = filterId;
                 foreach (XElement reference in element.Element(ns + "References")?.Elements(ns + "Reference") ?? Enumerable.Empty<XElement>())
                 {

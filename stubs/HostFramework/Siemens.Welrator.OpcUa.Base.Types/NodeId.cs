@@ -77,17 +77,25 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public override string ToString()
         {
-            string prefix = GlobalNSIndex != 0 ? "ns=" + GlobalNSIndex.ToString(CultureInfo.InvariantCulture) + ";" : string.Empty;
-            switch (IdType)
+            return (GlobalNSIndex != 0 ? "ns=" + GlobalNSIndex.ToString(CultureInfo.InvariantCulture) + ";" : string.Empty) + Identifier;
+        }
+
+        /// <summary>The identifier with its type, without the namespace ("i=5", "s=Name").</summary>
+        public string Identifier
+        {
+            get
             {
-                case IdentifierType.Numeric:
-                    return prefix + "i=" + Value;
-                case IdentifierType.Guid:
-                    return prefix + "g=" + Value;
-                case IdentifierType.Opaque:
-                    return prefix + "b=" + Convert.ToBase64String(Value as byte[] ?? new byte[0]);
-                default:
-                    return prefix + "s=" + Value;
+                switch (IdType)
+                {
+                    case IdentifierType.Numeric:
+                        return "i=" + Value;
+                    case IdentifierType.Guid:
+                        return "g=" + Value;
+                    case IdentifierType.Opaque:
+                        return "b=" + Convert.ToBase64String(Value as byte[] ?? new byte[0]);
+                    default:
+                        return "s=" + Value;
+                }
             }
         }
 

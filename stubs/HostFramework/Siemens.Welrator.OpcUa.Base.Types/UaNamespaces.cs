@@ -67,6 +67,9 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 
         public UaNamespaceUsage FindGlobalNamespace(int index) => index >= 0 && index < m_Uris.Count ? new UaNamespaceUsage((ushort)index, m_Uris[index], m_Uris) : null;
 
+        /// <summary>The id a node is shown with: the uri of its namespace, then its identifier ("http://example/;i=5").</summary>
+        public string DisplayIdOf(NodeId id) => FindGlobalNamespace(id.GlobalNSIndex)?.Uri + ";" + id.Identifier;
+
         /// <summary>The index of the uri, added to the table when it is new.</summary>
         public ushort AddNamespace(string uri)
         {
