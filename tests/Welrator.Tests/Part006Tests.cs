@@ -186,6 +186,18 @@ namespace Welrator.Tests
         }
     
         [Fact]
+        public void O15_APastedClientInterfaceFindsTheDataBlocksItNamesByTheirGuids()
+        {
+            string project = TwoControllers.Replace("</object></object></object><object type='Plc' name='B'>",
+                "</object><object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C' guid='00000000-0000-4000-8000-000000000001'>" +
+                "<attribute name='ConfigDbGuid' value='00000000-0000-4000-8000-000000000002'/><attribute name='StorageDbGuid' value='00000000-0000-4000-8000-000000000003'/></object>" +
+                "</object><object type='DataBlock' name='C_Configuration' guid='00000000-0000-4000-8000-000000000002'/>" +
+                "<object type='DataBlock' name='C_Data' guid='00000000-0000-4000-8000-000000000003'/></object><object type='Plc' name='B'>");
+            string result = (string)HostFixture.Start(project).Run("O15", "A/UA/C", "B/UA");
+            Assert.Equal("ClientInterfacePaste Ok: Servers (OpcUaServerFolderData, nodeset of 0 bytes), C (Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData, nodeset of 0 bytes)", result);
+        }
+
+        [Fact]
         public void O8_ACompleteDownloadCompilesTheInterfacesAndAsksForTheServerRestart()
         {
             string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "COMPLETE");

@@ -123,6 +123,10 @@ namespace Siemens.Automation.ObjectFrame
             {
                 coreObject.Id = ObjectId.Parse((string)element.Attribute("id"));
             }
+            if (element.Attribute("guid") != null)
+            {
+                coreObject.Guid = Guid.Parse((string)element.Attribute("guid"));
+            }
             foreach (XElement attribute in element.Elements("attribute"))
             {
                 coreObject.SetAttribute((string)attribute.Attribute("name"), (string)attribute.Attribute("value"));
