@@ -108,6 +108,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O17_AServerInterfaceOverTheControllersLimitIsRefusedByTheCreate()
+        {
+            // a server interface of subtype OpcUa.ServerConfiguration counts against the controller's limit of companion specifications
+            Host host = HostFixture.Start(Project.Replace("MaxServerInterfacesDetermination", "MaxCompanionSpecFilesDetermination"));
+            host.Run("O17", Folder, "A");
+            Assert.StartsWith("TargetError: ", (string)host.Run("O17", Folder, "B"));
+        }
+
+        [Fact]
         public void O20_ConvertsANodesetIntoTheBinaryRecord()
         {
             string result = (string)HostFixture.Start(Project).Run("O20", File("machine.xml", NodeSet), "FixNodeIdWarning");

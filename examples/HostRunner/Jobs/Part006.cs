@@ -144,7 +144,11 @@ namespace HostRunner.Jobs
         {
             var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
             if (args.Length > 1) arguments["ServerInterfaceName"] = args[1];
-            var serverInterface = (CoreObject)Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments).ReturnValue;
+            CommandResult created = Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments);
+            if (!(created.ReturnValue is CoreObject serverInterface))
+            {
+                return Describe(created);
+            }
             var factory = (Siemens.Automation.XRef.ExtensionContract.XRefSupport.IXRefSupportFactory)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.XRef.XRefFactoryDlc");
             var supports = factory.CreateXRefSupports().ToList();
             var lines = new System.Collections.Generic.List<string> { "supports: " + string.Join(", ", supports.Select(x => x.GetType().Name)) };
