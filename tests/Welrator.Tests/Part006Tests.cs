@@ -151,6 +151,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O19_AMasterCopyOfTwoServerInterfacesTakesTheCountedNameAndTheMergedIcon()
+        {
+            string project = ModelProject.Replace("<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C'/>",
+                "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='T'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>");
+            Assert.Equal("master copy MasterCopy_MultipleServerInterfaces with image 16x16", HostFixture.Start(project).Run("O19", "PLC_1/S", "PLC_1/T"));
+        }
+
+        [Fact]
         public void O19_ASelectionMixingClientAndServerInterfacesGetsNoInitializerData()
         {
             Assert.Equal("no initializer data", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S", "PLC_1/C"));

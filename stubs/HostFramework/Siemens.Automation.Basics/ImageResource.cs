@@ -1,6 +1,8 @@
 // Part of the stand-in for the host framework.
 
 using System.Drawing;
+using System.Reflection;
+using System.Resources;
 namespace Siemens.Automation.Basics
 {
     public class ImageResource
@@ -36,6 +38,14 @@ namespace Siemens.Automation.Basics
 
         public ImageResource(params object[] args)
         {
+        }
+
+        /// <summary>The image of the id in the resources of the type (a generated resource class, through its ResourceManager).</summary>
+        public ImageResource(System.Type resourceType, string imageId)
+        {
+            var manager = resourceType.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(null) as ResourceManager
+                ?? new ResourceManager(resourceType);
+            Image = manager.GetObject(imageId);
         }
 
         public ImageResource(object p0, object p1, object p2) { }

@@ -1,5 +1,6 @@
 // Part of the stand-in for the host framework.
 using System.Drawing;
+using System.Linq;
 using Siemens.Automation.Basics;
 using System.Drawing.Imaging;
 
@@ -31,7 +32,24 @@ namespace Siemens.Automation.CommonServices
             return new ImageResourceBitmap(gray);
         }
 
-        public dynamic Merge(params object[] args) => default;
+        /// <summary>The images drawn one over the other, on the size of the first.</summary>
+        public dynamic Merge(params object[] args)
+        {
+            var images = args.OfType<ImageResource>().Select(i => i.Bitmap()).Where(b => b != null).ToList();
+            if (images.Count == 0)
+            {
+                return new ImageResourceBitmap(null);
+            }
+            var merged = new Bitmap(images[0].Width, images[0].Height);
+            using (var graphics = Graphics.FromImage(merged))
+            {
+                foreach (Bitmap image in images)
+                {
+                    graphics.DrawImage(image, 0, 0, merged.Width, merged.Height);
+                }
+            }
+            return new ImageResourceBitmap(merged);
+        }
 
         public virtual dynamic Inactive(object p0) { return default(dynamic); }
     }
