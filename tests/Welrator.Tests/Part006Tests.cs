@@ -97,7 +97,7 @@ namespace Welrator.Tests
         public void O3_AnExportIntoAMissingFolderIsRefusedByThePart()
         {
             string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), File("missing/export.xml"));
-            Assert.StartsWith("TargetError: ", result);
+            Assert.StartsWith("TargetError: BlankMessage (", result);
         }
     
         [Fact]
@@ -113,7 +113,7 @@ namespace Welrator.Tests
             // a server interface of subtype OpcUa.ServerConfiguration counts against the controller's limit of companion specifications
             Host host = HostFixture.Start(Project.Replace("MaxServerInterfacesDetermination", "MaxCompanionSpecFilesDetermination"));
             host.Run("O17", Folder, "A");
-            Assert.StartsWith("TargetError: ", (string)host.Run("O17", Folder, "B"));
+            Assert.Equal("TargetError: FailedToCreateServerInterface_MaxLimitExceeded", host.Run("O17", Folder, "B"));
         }
 
         [Fact]

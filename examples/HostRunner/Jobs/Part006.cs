@@ -40,6 +40,10 @@ namespace HostRunner.Jobs
             {
                 text += ": " + result.Exception.Message;
             }
+            if (result.Exception is RecoverableException error && error.MessageParameters?.Length > 0)
+            {
+                text += " (" + string.Join(", ", error.MessageParameters) + ")";
+            }
             return text;
         }
 

@@ -7,7 +7,7 @@ namespace Siemens.Automation.Basics
     public class UserException : RecoverableException
     {
 
-        public UserException(string feedbackServiceId, string messageId, params object[] parameters) : base(messageId)
+        public UserException(string feedbackServiceId, string messageId, params object[] parameters) : base(feedbackServiceId, messageId, parameters)
         {
             FeedbackServiceId = feedbackServiceId;
             MessageId = messageId;
