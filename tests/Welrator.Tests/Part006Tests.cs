@@ -92,12 +92,28 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), export);
             Assert.Equal("Ok: " + export + " holds 2 nodes", result);
         }
+
+        [Fact]
+        public void O3_AnExportIntoAMissingFolderIsRefusedByThePart()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), File("missing/export.xml"));
+            Assert.StartsWith("TargetError: BlankMessage (", result);
+        }
     
         [Fact]
         public void O17_TheCrossReferenceListShowsTheServerInterfaceInItsFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("O17", Folder, "Machine");
             Assert.EndsWith("Machine in Server interfaces: OK", result);
+        }
+
+        [Fact]
+        public void O17_AServerInterfaceOverTheControllersLimitIsRefusedByTheCreate()
+        {
+            // a server interface of subtype OpcUa.ServerConfiguration counts against the controller's limit of companion specifications
+            Host host = HostFixture.Start(Project.Replace("MaxServerInterfacesDetermination", "MaxCompanionSpecFilesDetermination"));
+            host.Run("O17", Folder, "A");
+            Assert.Equal("TargetError: FailedToCreateServerInterface_MaxLimitExceeded", host.Run("O17", Folder, "B"));
         }
 
         [Fact]
@@ -132,6 +148,14 @@ namespace Welrator.Tests
         public void O19_AMasterCopyOfAServerInterfaceTakesItsNameAndTheIconOfItsSubtype()
         {
             Assert.Equal("master copy S with image ICO_PE_OPC_UA_ServerInterface2", HostFixture.Start(ModelProject).Run("O19", "PLC_1/S"));
+        }
+
+        [Fact]
+        public void O19_AMasterCopyOfTwoServerInterfacesTakesTheCountedNameAndTheMergedIcon()
+        {
+            string project = ModelProject.Replace("<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C'/>",
+                "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='T'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>");
+            Assert.Equal("master copy MasterCopy_MultipleServerInterfaces with image 16x16", HostFixture.Start(project).Run("O19", "PLC_1/S", "PLC_1/T"));
         }
 
         [Fact]
@@ -179,11 +203,30 @@ namespace Welrator.Tests
         }
     
         [Fact]
+        public void O15_APastedClientInterfaceFindsTheDataBlocksItNamesByTheirGuids()
+        {
+            string project = TwoControllers.Replace("</object></object></object><object type='Plc' name='B'>",
+                "</object><object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='C' guid='00000000-0000-4000-8000-000000000001'>" +
+                "<attribute name='ConfigDbGuid' value='00000000-0000-4000-8000-000000000002'/><attribute name='StorageDbGuid' value='00000000-0000-4000-8000-000000000003'/></object>" +
+                "</object><object type='DataBlock' name='C_Configuration' guid='00000000-0000-4000-8000-000000000002'/>" +
+                "<object type='DataBlock' name='C_Data' guid='00000000-0000-4000-8000-000000000003'/></object><object type='Plc' name='B'>");
+            string result = (string)HostFixture.Start(project).Run("O15", "A/UA/C", "B/UA");
+            Assert.Equal("ClientInterfacePaste Ok: Servers (OpcUaServerFolderData, nodeset of 0 bytes), C (Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData, nodeset of 0 bytes)", result);
+        }
+
+        [Fact]
         public void O8_ACompleteDownloadCompilesTheInterfacesAndAsksForTheServerRestart()
         {
             string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "COMPLETE");
             Assert.Equal("compile first: True (S by OPCUA_SERVERSW_COMPILE)" + Environment.NewLine +
                          "load conditions: OpcUaServerRestartRequiredLoadCondition", result);
+        }
+
+        [Fact]
+        public void O8_ASoftwareDownloadOfInterfacesTheDeviceAlreadyHoldsReportsThemUpToDate()
+        {
+            string result = (string)HostFixture.Start(TwoControllers).Run("O8", "A", "SOFTWARE_CHANGES");
+            Assert.EndsWith("load conditions: MessageSwIsUpToDate (UpToDateLoadType SOFTWARE_CHANGES)", result);
         }
 
         private const string ClientProject =
@@ -200,11 +243,21 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O11_ASecondListOfAKindGetsAUniqueNameAndAControllerWithoutProgramBlocksFolderGetsItsDataBlocks()
+        {
+            string project = ClientProject.Replace("<object type='Folder' name='Program blocks'/>", string.Empty);
+            string result = (string)HostFixture.Start(project).Run("O11", "PLC_1/Clients", "Write", "Write", "Read");
+            Assert.EndsWith("lists left: Write list, Write list_1" + Environment.NewLine +
+                            "data block Client Interface_Configuration (DB.TO.OpcUa.Config, DB1): Connection, Namespaces, WriteLists [Write list, Write list_1], ReadLists [Read list]" + Environment.NewLine +
+                            "data block Client Interface_Data (DB.TO.OpcUa.Data, DB2): ", result);
+        }
+
+        [Fact]
         public void O12_AServersNodesetGivesTheClientInterfaceItsNodesWithTheirAccess()
         {
             string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=4' AccessLevel='3'");
             string result = (string)HostFixture.Start(ModelProject).Run("O12", "PLC_1/C", File("machine.xml", nodeSet));
-            Assert.Equal("imported: Machine (ns=1;i=1, - - -) [Speed (ns=1;i=2, RD/WR)]", result);
+            Assert.Equal("imported: Machine (http://welrator.example/Test/;i=1, - - -) [Speed (http://welrator.example/Test/;i=2, RD/WR)]", result);
         }
 
         [Fact]
@@ -280,17 +333,25 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O9_AFailedCompileStopsTheDownload()
+        {
+            string project = CompileProject.Replace("<attribute name='OpcUaFeatures' value='4'/>", "<attribute name='OpcUaFeatures' value='4'/><attribute name='AsmMaxNodesDetermination' value='1'/>");
+            Assert.Equal("compile ERROR: S not compiled", HostFixture.Start(project).Run("O9", "A", "S", File("machine.xml", NodeSet)));
+        }
+
+        [Fact]
         public void O10_TheUploadRecreatesTheServerInterfaceFromTheDevice()
         {
-            string result = (string)HostFixture.Start(CompileProject).Run("O10", "A", "S", File("machine.xml", NodeSet));
+            // a controller of type S7ControllerTargetData: the upload asks it for its unit container
+            string result = (string)HostFixture.Start(CompileProject.Replace("type='Plc'", "type='S7ControllerTargetData'")).Run("O10", "A", "S", File("machine.xml", NodeSet));
             Assert.EndsWith("upload Ok: A/UA/Servers/S (new) (OpcUa.ServerConfiguration, author W, nodeset of " + NodeSet.Length + " bytes)", result);
         }
 
         [Fact]
         public void O6_ANodeMappedToPlcDataTheControllerLacksIsAFault()
         {
-            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "ns=1;i=2=Missing_Tag");
-            Assert.Equal("checked 1 mapped nodes: ns=1;i=2 -> Missing_Tag (fault)", result);
+            string result = (string)HostFixture.Start(CompileProject).Run("O6", "S", File("machine.xml", NodeSet), "http://welrator.example/Test/;i=2=Missing_Tag");
+            Assert.Equal("checked 1 mapped nodes: http://welrator.example/Test/;i=2 -> Missing_Tag (fault)", result);
         }
 
         [Fact]
@@ -299,9 +360,10 @@ namespace Welrator.Tests
             const string project = "<project><object type='Plc' name='A'><object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/>" +
                 "<object type='FolderData' name='Servers'><attribute name='Subtype' value='OpcUaServerFolderData'/>" +
                 "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
-                "</object></object><object type='DataBlock' name='DB'/></object></project>";
-            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", NodeSet), "DB", "Line", "ns=1;i=2=\"DB\".Speed");
-            Assert.Equal("DB renamed Line: ns=1;i=2 -> \"Line\".Speed", result);
+                "</object></object><object type='DataBlock' name='DB'/><object type='DataBlock' name='DB_old'/></object></project>";
+            string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Old' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>Old</DisplayName></UAVariable></UANodeSet>");
+            string result = (string)HostFixture.Start(project).Run("O5", "S", File("machine.xml", nodeSet), "DB", "Line", "http://welrator.example/Test/;i=2=\"DB\".Speed", "http://welrator.example/Test/;i=3=\"DB_old\".Speed");
+            Assert.Equal("DB renamed Line: http://welrator.example/Test/;i=2 -> \"Line\".\"Speed\", http://welrator.example/Test/;i=3 -> \"DB_old\".Speed", result);
         }
 
         /// <summary>The client project with the controller's system types the compile fills (the session's connect info, the node id).</summary>
@@ -324,7 +386,8 @@ namespace Welrator.Tests
             Assert.Equal("Read list holds Speed (Int)", lines[0]);
             Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", lines[1]);
             Assert.Equal("compile OK: Compile Client Interface", lines[2]);
-            Assert.Contains("ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
+            Assert.Contains("Namespaces.NamespaceURIs.NamespaceURIs[0] = WSTRING#'http://welrator.example/Test/', Namespaces.NamespaceCount = 1, " +
+                            "ReadLists.Read list.NodeCount = 1, ReadLists.Read list.Nodes.Nodes[0].NamespaceIndex = 0, " +
                             "ReadLists.Read list.Nodes.Nodes[0].Identifier = WSTRING#'2', ReadLists.Read list.Nodes.Nodes[0].IdentifierType = 0", lines[3]);
             Assert.Equal("data type PLC_1/PLC data types/Client Interface.Read list: Speed Int", lines[5]);
             Assert.Equal("Client Interface_Data variables: Read list [Variable Client Interface.Read list, NodeStatusList Array[0..0] of DWord, TimeStamps Array[0..0] of LDT]", lines[6]);
@@ -362,8 +425,8 @@ namespace Welrator.Tests
             // the structure provider finds the PLC data in a controller of type S7ControllerTargetData
             string project = TagProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("OpcUa.WelratorInterface", "OpcUa.ServerConfiguration");
             string nodeSet = NodeSet.Replace("</UANodeSet>", "<UAVariable NodeId='ns=1;i=3' BrowseName='1:On' DataType='i=4' ParentNodeId='ns=1;i=1'><DisplayName>On</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=\"DB\".Speed", "ns=1;i=3=Motor_On");
-            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> \"DB\".Speed (ok), ns=1;i=3 -> Motor_On (fault)", result);
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "http://welrator.example/Test/;i=2=\"DB\".Speed", "http://welrator.example/Test/;i=3=Motor_On");
+            Assert.Equal("checked 2 mapped nodes: http://welrator.example/Test/;i=2 -> \"DB\".Speed (ok), http://welrator.example/Test/;i=3 -> Motor_On (fault)", result);
         }
 
         [Fact]
@@ -383,8 +446,8 @@ namespace Welrator.Tests
                          "<attribute name='ExternalWritable' value='false'/></object></object><object type='DataBlock'");
             string nodeSet = NodeSet.Replace("DataType='i=4'", "DataType='i=1' AccessLevel='3'").Replace("</UANodeSet>",
                 "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Lock' DataType='i=1' AccessLevel='3' ParentNodeId='ns=1;i=1'><DisplayName>Lock</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "ns=1;i=2=Motor_On", "ns=1;i=3=Locked");
-            Assert.Equal("checked 2 mapped nodes: ns=1;i=2 -> Motor_On (ok), ns=1;i=3 -> Locked (fault)", result);
+            string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "http://welrator.example/Test/;i=2=Motor_On", "http://welrator.example/Test/;i=3=Locked");
+            Assert.Equal("checked 2 mapped nodes: http://welrator.example/Test/;i=2 -> Motor_On (ok), http://welrator.example/Test/;i=3 -> Locked (fault)", result);
         }
 }
 }

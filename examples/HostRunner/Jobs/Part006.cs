@@ -40,6 +40,10 @@ namespace HostRunner.Jobs
             {
                 text += ": " + result.Exception.Message;
             }
+            if (result.Exception is RecoverableException error && error.MessageParameters?.Length > 0)
+            {
+                text += " (" + string.Join(", ", error.MessageParameters) + ")";
+            }
             return text;
         }
 
@@ -109,6 +113,10 @@ namespace HostRunner.Jobs
             CoreObject created = folder.Children.Except(before).FirstOrDefault() ?? throw new InvalidOperationException("no server interface was added");
             var export = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
             CommandResult result = Execute(host, "ExportServerInterfaceFile", created, export);
+            if (result.ReturnCode != CommandReturnCodes.Ok)
+            {
+                return Describe(result);
+            }
             var written = System.Xml.Linq.XDocument.Load(args[2]);
             return Describe(result) + ": " + args[2] + " holds " + written.Root.Elements().Count(e => e.Name.LocalName.StartsWith("UA")) + " nodes";
         }
@@ -140,7 +148,11 @@ namespace HostRunner.Jobs
         {
             var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
             if (args.Length > 1) arguments["ServerInterfaceName"] = args[1];
-            var serverInterface = (CoreObject)Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments).ReturnValue;
+            CommandResult created = Execute(host, "AddNewServerConfiguration", host.Object(args[0]), arguments);
+            if (!(created.ReturnValue is CoreObject serverInterface))
+            {
+                return Describe(created);
+            }
             var factory = (Siemens.Automation.XRef.ExtensionContract.XRefSupport.IXRefSupportFactory)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.XRef.XRefFactoryDlc");
             var supports = factory.CreateXRefSupports().ToList();
             var lines = new System.Collections.Generic.List<string> { "supports: " + string.Join(", ", supports.Select(x => x.GetType().Name)) };
@@ -247,14 +259,24 @@ namespace HostRunner.Jobs
             var arguments = new NameObjectCollection();
             if (args.Length > 1) arguments["AdditionalLoadInfo"] = args[1];
             ICommand download = host.CommandProcessor.CreateCommand("Download", new ArrayList { host.Object(args[0]) }, arguments);
-            check.Init(1, download, null, null, null, null, null);
+            // the host's download gives the check its connection to the controller and the load data with the load type
+            check.Init(1, download, null, null, new Siemens.Automation.DomainServices.LoadConnection(host.Object(args[0])), new LoadData { LoadType = args.Length > 1 ? args[1] : null }, null);
             var toCompile = new System.Collections.Generic.List<Siemens.Automation.DomainServices.NeedCompile>();
             bool compile = check.CheckForNeedCompile(1, toCompile);
             check.CheckBeforeDownload(1);
             check.Dispose();
             var conditions = (Siemens.Automation.DomainServices.LoadConditionService)host.WorkingContext.DlcManager.Load("Siemens.Automation.DomainServices.LoadConditionService");
             return "compile first: " + compile + " (" + string.Join(", ", toCompile.Select(c => ((CoreObject)c.ObjectToCompile).Name + " by " + c.CompileId)) + ")" +
-                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key));
+                Environment.NewLine + "load conditions: " + string.Join(", ", conditions.Conditions.Select(c => c.Key +
+                (c.Value.ElementAtOrDefault(3) is NameObjectCollection named ? " (" + string.Join(", ", named.Select(a => a.Key + " " + a.Value)) + ")" : string.Empty)));
+        }
+
+        /// <summary>The host's load data of one download: the load type.</summary>
+        private sealed class LoadData : Siemens.Automation.DomainServices.ILoadData
+        {
+            public System.Collections.Generic.IList<ICoreObject> ObjectsToLoad { get; } = new System.Collections.Generic.List<ICoreObject>();
+
+            public dynamic LoadType { get; set; }
         }
 
         /// <summary>The host's block services the client interfaces create and read their data blocks with.</summary>
@@ -491,9 +513,13 @@ namespace HostRunner.Jobs
         }
 
         [Job("O7", "<controller> [<server interface> <nodeset.xml>] [rebuild]   compile the server interfaces of a controller (a nodeset file is imported into the interface first)")]
-        private static object CompileServerInterfaces(Host host, string[] args)
+        private static object CompileServerInterfaces(Host host, string[] args) => CompileServerInterfaces(host, args, out _);
+
+        /// <summary>O7's compile; the compile's result (an error where the import failed).</summary>
+        private static string CompileServerInterfaces(Host host, string[] args, out Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue result)
         {
             CoreObject controller = host.Object(args[0]);
+            result = Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue.ERROR;
             if (args.Length > 2 && ImportNodeSet(host, host.Object(args[1]), args[2]) is string failed)
             {
                 return failed;
@@ -505,7 +531,7 @@ namespace HostRunner.Jobs
             ICommand compile = host.CommandProcessor.CreateCommand("Compile", new ArrayList { controller }, new NameObjectCollection());
             var messages = new MessagePathFactory(host.FeedbackService.CreateFeedbackContext("Compile"));
             request.Init(compile, messages, null, new CompileData(controller, interfaces), new CompileData(args.Last() == "rebuild"));
-            var result = request.Compile();
+            result = request.Compile();
             return "compile " + result + ": " + string.Join(", ", interfaces.Cast<CoreObject>().Select(i => i.Name + " " + DescribeCompiled(i)));
         }
 
@@ -548,7 +574,12 @@ namespace HostRunner.Jobs
         [Job("O9", "<controller> [<server interface> <nodeset.xml>]   compile the server interfaces of a controller, then download them to its device; shows what the device holds")]
         private static object DownloadServerInterfaces(Host host, string[] args)
         {
-            string compiled = (string)CompileServerInterfaces(host, args);
+            string compiled = CompileServerInterfaces(host, args, out Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue result);
+            if (result == Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.CompileReturnValue.ERROR)
+            {
+                // the host's download stops at a failed compile
+                return compiled;
+            }
             CoreObject controller = host.Object(args[0]);
             var download = (Siemens.Automation.DomainServices.IDownload)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices.ServerInterfaceDownload");
             var connection = new Siemens.Automation.DomainServices.LoadConnection(controller);
@@ -643,15 +674,10 @@ namespace HostRunner.Jobs
             CoreObject dataBlock = host.Object(args[2]);
             string oldName = dataBlock.Name;
             dataBlock.SetName(args[3]);
-            // the rename of a block reaches the interface through its adapter, which issues the part's command
-            var factory = service.ServiceFactory;
-            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.Adapter.ServerConfigurationObjectAdapter(
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IObjectFrameNavigationService>(),
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.ICommandHelper>(), id,
-                factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.MultiUserHelper>());
+            // the rename of a block reaches the interface's data handler, whose adapter issues the part's command
             CommandProcessor.RegisterTarget(CommonCommandTarget);
             host.WorkingContext.DlcManager.Load(CommonCommandTarget);
-            adapter.WelratorInterfaceAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
+            service.ServiceFactory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IServerInterfaceListNodeService>().TryAdjustLocalData(dataBlock.Name, oldName, dataBlock.Id.ToString());
             return oldName + " renamed " + dataBlock.Name + ": " + string.Join(", ", mapped.Select(n => n.NodeId + " -> " + n.LocalData));
         }
 
