@@ -18,11 +18,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T1_AddNewSupportKnowsTheCounterAndTheCopyHookKeepsItsSubtype()
+        public void T1_TheCreateHookStampsThePackageAndTheCopyHookClearsTheHardwareLink()
         {
             string result = Run("T1", "Counter_1");
             Assert.Contains("type High_Speed_Counter", result);
-            Assert.Contains("copied to Counter_1_1 (DB.TO.TM.HSC1500)", result);
+            Assert.Contains("packages Siemens.Welrator.Tech.TechModules.V12.0.1.0 1.0.1.0.0", result);
+            Assert.Contains("Counter_1_1 Configuration.HWID: HW_SUBMODULE:0 -> HW_SUBMODULE:" + Environment.NewLine, result);
         }
 
         [Fact]
@@ -98,9 +99,10 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T13_SetPropertyWritesTheMember()
+        public void T13_SetPropertyWritesAnEnumMemberUndoablyAndRedoably()
         {
-            Assert.Equal("Configuration.Values.StartValue: 0 -> 5 (DInt:5)", Run("T13", "Counter_1", "Configuration.Values.StartValue", "5"));
+            Assert.Equal(string.Join(Environment.NewLine, "Configuration.CounterInputs.SignalType: 0 (USInt:0)", "set: 3 (USInt:3)", "undo: 0 (USInt:0)", "redo: 3 (USInt:3)"),
+                Run("T13", "Counter_1", "Configuration.CounterInputs.SignalType", "3"));
         }
     }
 }

@@ -6,6 +6,7 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
@@ -48,6 +49,7 @@ namespace HostRunner.Jobs
         {
             TechnologicalServiceStandIn.RegisterService(HscSubtype, HscService);
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
+            PackageContainerService.Install("Siemens.Welrator.Tech.TechModules.V12.0.1.0", "1.0.1.0.0");
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
             DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
@@ -77,7 +79,8 @@ namespace HostRunner.Jobs
             string mainId = Subtype(module) == HscSubtype ? HscMain : SsiMain;
             var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(mainId);
             var addNew = (IAddNewTOSupport)main.GetService(typeof(IAddNewTOSupport));
-            var element = new FilterElement(s_TypeGuids[Subtype(module)]);
+            s_TypeGuids.TryGetValue(Subtype(module) ?? string.Empty, out Guid typeGuid);
+            var element = new FilterElement(typeGuid);
             var lines = new List<string>
             {
                 "type " + addNew.GetTOType(element),
@@ -87,8 +90,10 @@ namespace HostRunner.Jobs
             };
             if (main is IIECPLCreateHook createHook)
             {
+                var packages = new PackageContainerSupport();
+                module.AddService(typeof(IPackageContainerSupport), packages);
                 createHook.OnCreate(new IecplBlock(module, host.FeedbackService.DefaultContext), HookingContext.Creating);
-                lines.Add("created " + module.Name);
+                lines.Add("packages " + (packages.PackageContainers.Count == 0 ? "none" : string.Join(", ", packages.PackageContainers)));
             }
             string copyName = args.Length > 1 ? args[1] : module.Name + "_1";
             var copy = new CoreObject(module.TypeName, copyName);
@@ -97,8 +102,11 @@ namespace HostRunner.Jobs
                 copy.SetAttribute(attribute.Key, attribute.Value);
             }
             module.Parent.AddChild(copy);
-            ((IIECPLCopyHook)main).OnCopy(Action.Copy, module, copy, new CopyContext(Action.Copy));
-            lines.Add("copied to " + copy.Name + " (" + Subtype(copy) + ")");
+            ((IIECPLCopyHook)main).OnCopy(Action.CopyAndPaste, module, copy, new CopyContext(Action.CopyAndPaste));
+            foreach (string member in new[] { "Configuration.HWID", "Configuration.ChannelNo" })
+            {
+                lines.Add(copy.Name + " " + member + ": " + module.GetAttribute(member) + " -> " + copy.GetAttribute(member));
+            }
             return string.Join(Environment.NewLine, lines);
         }
 
@@ -293,12 +301,19 @@ namespace HostRunner.Jobs
             var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
             var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
             IPropertyAdapter adapter = offline[args[1]] ?? throw new ArgumentException("No property " + args[1]);
-            object before = adapter.PropertyValue;
             object value = adapter.TypeConverter != null && adapter.TypeConverter.CanConvertFrom(typeof(string))
-                ? adapter.TypeConverter.ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, args[2])
+                ? adapter.TypeConverter.ConvertFrom(new PETypeDescriptorContext(offline, adapter), System.Globalization.CultureInfo.InvariantCulture, args[2])
                 : Convert.ChangeType(args[2], adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+            string Member() => Describe(adapter) + " (" + module.GetAttribute(args[1]) + ")";
+            var lines = new List<string> { args[1] + ": " + Member() };
             adapter.PropertyValue = value;
-            return args[1] + ": " + before + " -> " + Describe(adapter) + " (" + module.GetAttribute(args[1]) + ")";
+            lines.Add("set: " + Member());
+            var undoManager = (UndoManager)host.WorkingContext.DlcManager.Load(typeof(UndoManager).FullName);
+            undoManager.Undo();
+            lines.Add("undo: " + Member());
+            undoManager.Redo();
+            lines.Add("redo: " + Member());
+            return string.Join(Environment.NewLine, lines);
         }
 
         /// <summary>The filter element of a technology-object type in the add-new dialog.</summary>

@@ -55,7 +55,9 @@ namespace Siemens.Automation.CommonServices
                 return new CommandExecutionResult(command, command.CommandResult);
             }
             command.CommandTarget = target;
-            UndoManager undoManager = m_Depth == 1 && target.GetUndoBehavior(command) == TargetUndoBehavior.StartNew
+            // A command at the top level opens an undo step unless its target asks for no undo.
+            TargetUndoBehavior undoBehavior = target.GetUndoBehavior(command);
+            UndoManager undoManager = m_Depth == 1 && undoBehavior != TargetUndoBehavior.IgnoreUndoRedo && undoBehavior != TargetUndoBehavior.None
                 ? WorkingContext.DlcManager.Load(typeof(UndoManager).FullName) as UndoManager
                 : null;
             if (undoManager != null)

@@ -18,7 +18,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             CoreObject = coreObject;
             FeedbackContext = feedbackContext;
             Header = new BlockHeader(coreObject);
-            PLC = new PlcInfo();
+            PLC = new PlcInfo(coreObject);
         }
 
         public ICoreObject CoreObject { get; }
@@ -47,13 +47,30 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             public string Version => (m_CoreObject as CoreObject)?.GetAttribute("HeaderVersion") as string ?? "1.0";
         }
 
+        /// <summary>
+        /// The controller of the block as the block logic sees it: its environment (the accessible devices or a
+        /// card reader), whether it is a classic controller, and its scope, from the family of the controller.
+        /// </summary>
         private class PlcInfo : IPLCInfo
         {
-            public Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment => Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.None;
+            private readonly ICoreObject m_CoreObject;
 
-            public bool IsClassicPLC => false;
+            public PlcInfo(ICoreObject coreObject)
+            {
+                m_CoreObject = coreObject;
+            }
 
-            public PlcScope PlcScope => PlcScope.Unknown;
+            public Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment Environment =>
+                m_CoreObject.IsScopeCardReader() ? Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFCR
+                : m_CoreObject.IsScopeLifeList() ? Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.OFOP
+                : Siemens.Welrator.Lang.Blocks.DOLExternal.TargetEnvironment.None;
+
+            public bool IsClassicPLC => m_CoreObject.IsClassicPLC();
+
+            public PlcScope PlcScope =>
+                IecplUtilities.Family(m_CoreObject) == "S7-300" ? PlcScope.S7_300_D7SC_S71500
+                : IecplUtilities.Family(m_CoreObject) == "S7-400" ? PlcScope.S7_400_S71500
+                : PlcScope.Unknown;
         }
 
         public dynamic SetExpandoBlockAttribute(object p0, object p1) => default;

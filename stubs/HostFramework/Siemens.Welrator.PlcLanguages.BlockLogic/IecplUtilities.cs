@@ -21,7 +21,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
         }
 
         /// <summary>The controller family, as the controller's attribute Family gives it (e.g. S7-1500).</summary>
-        private static string Family(ICoreObject coreObject)
+        internal static string Family(ICoreObject coreObject)
         {
             var controller = CoreObjectNavigation.GetTarget(coreObject) as CoreObject;
             return controller?.GetAttribute("Family") as string ?? string.Empty;
