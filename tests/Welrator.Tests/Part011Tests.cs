@@ -54,9 +54,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T6_TheCommissioningViewShowsWhileMonitoring()
+        public void T6_TheEditorGoesOnlineShowsTheOnlineValuesAndWritesOne()
         {
-            Assert.Contains("InterfaceView: IntrfaceControl with", Run("T6", "Encoder_1"));
+            string result = Run("T6", "Counter_1", "SwGate", "true");
+            Assert.Contains("Counter_1 monitoring True, editor Online", result);
+            Assert.Contains("  CountValue = 1234", result);
+            Assert.Contains("  SwGate = True", result);
         }
 
         [Fact]
@@ -72,10 +75,11 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T9_ThreeEditorButtonsInOrder()
+        public void T9_EachEditorButtonOpensItsEditor()
         {
             string result = Run("T9", "Encoder_1");
-            Assert.True(result.IndexOf("100 Text_Configuration", StringComparison.Ordinal) < result.IndexOf("300 Text_Diagnostics", StringComparison.Ordinal));
+            Assert.Contains("200 Text_Commissioning (icon): Success, editor Encoder_1 with InterfaceView", result);
+            Assert.Contains("300 Text_Diagnostics (icon): Success, editor Encoder_1 with StatusView", result);
         }
 
         [Fact]

@@ -50,7 +50,9 @@ namespace HostRunner.Jobs
             TechnologicalServiceStandIn.RegisterService(HscSubtype, HscService);
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
             PackageContainerService.Install("Siemens.Welrator.Tech.TechModules.V12.0.1.0", "1.0.1.0.0");
+            CommandProcessor.RegisterTarget("Siemens.Welrator.Tech.TmBase.Editor.EditorController");
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
+            DlcManager.Register("PlcLanguages.BlockLogic.DebugService", typeof(DebugService));
             DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
@@ -201,16 +203,37 @@ namespace HostRunner.Jobs
             return ShowEditor(host, OpenEditor(host, module, "Configuration"), module.Name + " configuration");
         }
 
-        [Job("T6", "<module>   commission the module: monitor its online values in the commissioning view")]
+        [Job("T6", "<module> [member value]   commission the module: go online with the editor's monitoring command, show its online values (and write one)")]
         private static object Commission(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
             var group = OpenEditor(host, module, "Commissioning");
-            var blockInterface = BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module);
-            blockInterface.StartMonitoring();
-            string shown = ShowEditor(host, group, module.Name + " commissioning");
-            blockInterface.StopMonitoring();
-            return shown;
+            var backgroundLogic = (ICommandTarget)((IServiceProvider)group.BackgroundLogic).GetService(typeof(ICommandTarget));
+            ICommand toggle = host.CommandProcessor.CreateCommand("Siemens.Welrator.Tech.TmBase.ToggleMonitoring", new object[] { module });
+            toggle.CommandTarget = backgroundLogic;
+            var ui = new CommandUIUpdate();
+            if (backgroundLogic.UpdateCommandUI(toggle, ui) && ui.Enabled)
+            {
+                host.CommandProcessor.Execute(toggle);
+            }
+            backgroundLogic.UpdateCommandUI(toggle, ui);
+            var lines = new List<string> { module.Name + " monitoring " + ui.Checked + ", editor " + group.EditorFrame.EditorState };
+            Control view = group.ViewFrames[0].View.Control;
+            if (args.Length > 2)
+            {
+                var checkBox = (CheckBox)TaggedControls(view).First(c => c is CheckBox && (string)c.Tag == args[1]);
+                checkBox.Checked = bool.Parse(args[2]);
+                BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module).RunCycle();
+            }
+            lines.AddRange(TaggedControls(view).Where(c => c is TextBoxBase && c.Text.Length > 0 || c is CheckBox && (string)c.Tag == args.ElementAtOrDefault(1))
+                .Select(c => "  " + c.Tag + " = " + (c is CheckBox box ? box.Checked.ToString() : c.Text)));
+            lines.Add(ShowEditor(host, group, module.Name + " commissioning"));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        private static IEnumerable<Control> TaggedControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(TaggedControls(c))).Where(c => !string.IsNullOrEmpty(c.Tag as string));
         }
 
         [Job("T7", "<module>   diagnose the module: its diagnostics view in a window")]
@@ -239,9 +262,17 @@ namespace HostRunner.Jobs
             CoreObject module = Module(host, args);
             var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(Subtype(module) == HscSubtype ? HscMain : SsiMain);
             var support = (ILanguageEditorSupport)main.GetService(typeof(ILanguageEditorSupport));
-            List<IEditorOpenCmdInfo> buttons = support.GetEditorOpenCmdInfos(module);
-            return string.Join(Environment.NewLine, buttons.OrderBy(b => b.GetButtonPosition())
-                .Select(b => b.GetButtonPosition() + " " + b.GetButtonLabelText() + (b.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)));
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            var lines = new List<string>();
+            foreach (IEditorOpenCmdInfo button in support.GetEditorOpenCmdInfos(module).OrderBy(b => b.GetButtonPosition()))
+            {
+                int opened = viewManager.FrameGroups.Count;
+                CommandResult result = button.InvokeButtonCommand(module);
+                EditorFrameGroup group = viewManager.FrameGroups.Skip(opened).FirstOrDefault();
+                lines.Add(button.GetButtonPosition() + " " + button.GetButtonLabelText().ToString().Trim() + (button.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)
+                          + ": " + result.ReturnCode + ", " + (group == null ? "no editor" : "editor " + group.EditorFrame.ShortCaption + " with " + string.Join(", ", group.ViewFrames.Select(f => f.Id.Substring(f.Id.LastIndexOf('.') + 1)))));
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("T10", "<module>   print the module: the pages of its configuration")]
