@@ -69,8 +69,11 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T8_ACounterWithoutHardwareDoesNotCompile()
+        public void T8_TheCounterOnAHardwareChannelCompilesAndTheOneWithoutDoesNot()
         {
+            string connected = Run("T8", "Counter_2");
+            Assert.Contains("Counter_2: attached True, compiled True", connected);
+            Assert.Contains("Compile Counter_2, PostCompile Counter_2", connected);
             Assert.Contains("attached True, compiled False", Run("T8", "Counter_1"));
         }
 

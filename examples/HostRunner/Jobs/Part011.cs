@@ -253,7 +253,8 @@ namespace HostRunner.Jobs
             bool attached = compiler.Attach(block);
             bool compiled = compiler.PreCompile() && compiler.Compile() && compiler.PostCompile();
             compiler.Detach();
-            return module.Name + ": attached " + attached + ", compiled " + compiled;
+            return module.Name + ": attached " + attached + ", compiled " + compiled + Environment.NewLine
+                   + "steps: " + string.Join(", ", DataBlockCompiler.Steps.Where(s => s.EndsWith(" " + module.Name, StringComparison.Ordinal)));
         }
 
         [Job("T9", "<module>   the editor-open buttons on the instance parameter of a call")]

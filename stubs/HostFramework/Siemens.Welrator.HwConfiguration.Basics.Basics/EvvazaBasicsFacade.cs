@@ -84,25 +84,86 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             public ActionReturnCode Execute(IEditActionData editActionData) => ActionReturnCode.Success;
         }
 
+        /// <summary>
+        /// The attributes an edit action asks for: after the action, its property container holds an adapter of each
+        /// requested attribute that the hardware object has, under the name the request gave it.
+        /// </summary>
         private class EditActionData : IEditActionData
         {
-            public IActionDataEditItem AddItemToEdit(IConfigObject configObject) => new EditItem(configObject);
+            private readonly List<EditItem> m_Items = new List<EditItem>();
+
+            public IActionDataEditItem AddItemToEdit(IConfigObject configObject)
+            {
+                var item = new EditItem((CoreObject)configObject.CoreObject);
+                m_Items.Add(item);
+                return item;
+            }
 
             public void Init(IFeedbackContext feedbackContext, string name) { }
 
-            public Siemens.Automation.Basics.DataBinding.IPropertyContainer PropertyContainer => null;
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer PropertyContainer
+            {
+                get
+                {
+                    var container = new PropertyContainer();
+                    foreach (EditItem item in m_Items)
+                    {
+                        AddAttributeAdapters(container, item.Core, item.Requests);
+                    }
+                    return container;
+                }
+            }
         }
 
         private class EditItem : IActionDataEditItem
         {
-            private readonly IConfigObject m_ConfigObject;
-
-            public EditItem(IConfigObject configObject)
+            public EditItem(CoreObject core)
             {
-                m_ConfigObject = configObject;
+                Core = core;
             }
 
-            public void AddPropertyAdapterRequest(string name, object value) => m_ConfigObject.AttributeAccess.SetAnyAttribute(name, value);
+            public CoreObject Core { get; }
+
+            public Dictionary<string, string> Requests { get; } = new Dictionary<string, string>();
+
+            public void AddPropertyAdapterRequest(string name, object value) => Requests[name] = Convert.ToString(value);
+        }
+
+        /// <summary>Adds an adapter of each requested attribute (name, adapter name) that the hardware object has.</summary>
+        private static PropertyContainer AddAttributeAdapters(PropertyContainer container, CoreObject core, IEnumerable<KeyValuePair<string, string>> requests)
+        {
+            foreach (var request in requests.Where(r => core.GetAttribute(r.Key) != null))
+            {
+                container.AddPropertyAdapter(new AttributeAdapter(core, request.Key, request.Value));
+            }
+            return container;
+        }
+
+        /// <summary>An attribute of a hardware object, as the text the project gives it.</summary>
+        private class AttributeAdapter : PropertyAdapter<string>
+        {
+            private readonly CoreObject m_Core;
+            private readonly string m_Attribute;
+
+            public AttributeAdapter(CoreObject core, string attribute, string propertyName)
+                : base(propertyName)
+            {
+                m_Core = core;
+                m_Attribute = attribute;
+                PropertyOwner = core;
+            }
+
+            public override object PropertyValue
+            {
+                get { return Convert.ToString(m_Core.GetAttribute(m_Attribute), System.Globalization.CultureInfo.InvariantCulture); }
+                set { SetValueWithoutCommand(value); }
+            }
+
+            public override void SetValueWithoutCommand(object value)
+            {
+                m_Core.SetAttribute(m_Attribute, Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+                OnPropertyChanged(new PropertyAdapterUpdateEventArgs(PropertyChangedReason.Value, false, true));
+            }
         }
 
         private class MethodData : IMethodData
@@ -200,7 +261,8 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
             /// <summary>An attribute read in the light-weight view: the same attribute of the core object.</summary>
             public T GetAttributeLean<T>(string attributeName, AttributeAccessCode accessCode, T defaultValue) => GetAnyAttribute(attributeName, accessCode, defaultValue);
 
-            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => null;
+            /// <summary>Adapters of the object's attributes named by the keys, each under the name its value gives.</summary>
+            public Siemens.Automation.Basics.DataBinding.IPropertyContainer GetMddPropertyAdapters(IDictionary<string, string> nameAssociation) => AddAttributeAdapters(new PropertyContainer(), m_Core, nameAssociation);
 
             public T GetAnyAttribute<T>(string name, AttributeAccessCode accessCode) => GetAnyAttribute(name, accessCode, default(T));
 
@@ -226,10 +288,33 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
                 return value;
             }
 
+            /// <summary>An array attribute: the attributes NAME[0], NAME[1], ... of the object, as far as they go.</summary>
             public IArrayAccess<T> GetArrayAttribute<T>(string name, AttributeAccessCode accessCode)
             {
-                accessCode.IsOkay = false;
-                return null;
+                int length = 0;
+                while (m_Core.GetAttribute(name + "[" + length + "]") != null)
+                {
+                    length++;
+                }
+                accessCode.IsOkay = length > 0;
+                return length > 0 ? new ArrayAttribute<T>(this, name, length) : null;
+            }
+
+            private class ArrayAttribute<T> : IArrayAccess<T>
+            {
+                private readonly HardwareObject m_Owner;
+                private readonly string m_Name;
+
+                public ArrayAttribute(HardwareObject owner, string name, int length)
+                {
+                    m_Owner = owner;
+                    m_Name = name;
+                    Length = length;
+                }
+
+                public int Length { get; }
+
+                public T this[int index] => m_Owner.GetAnyAttribute(m_Name + "[" + index + "]", null, default(T));
             }
 
             public ITypeAttributeInfo GetTypeAttribute(string name) => new TypeAttribute(m_Core.GetAttribute(name) as string);
@@ -244,9 +329,20 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
             public void SetAnyAttribute<T>(string attributeName, T value, AttributeAccessCode accessCode) => m_Core.SetAttribute(attributeName, value);
 
-            /// <summary>"GetCertificateById" returns the certificate registered for the id (without its private key unless includePrivateKey); other methods are not found.</summary>
+            /// <summary>
+            /// "LAddressGetObjectByAddress" returns the hardware object below this one whose Laddr is the address;
+            /// "GetCertificateById" returns the certificate registered for the id (without its private key unless includePrivateKey);
+            /// other methods are not found.
+            /// </summary>
             public bool CallMethod(IMethodData method)
             {
+                if (method?.Name == "LAddressGetObjectByAddress" && method is MethodData byAddress)
+                {
+                    string address = Convert.ToString(byAddress.Arguments["Address"], System.Globalization.CultureInfo.InvariantCulture);
+                    CoreObject found = m_Core.Descendants().Skip(1).FirstOrDefault(d => Convert.ToString(d.GetAttribute("Laddr"), System.Globalization.CultureInfo.InvariantCulture) == address);
+                    byAddress.ReturnValue = found == null ? null : m_Facade.GetConfigObject(found);
+                    return found != null;
+                }
                 if (method?.Name != "GetCertificateById" || !(method is MethodData data) || !data.Arguments.TryGetValue("certificateID", out object id)
                     || !m_Facade.m_Certificates.TryGetValue(Convert.ToUInt32(id), out System.Security.Cryptography.X509Certificates.X509Certificate2 certificate))
                 {
