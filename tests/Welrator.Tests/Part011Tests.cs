@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Siemens.Automation.CommonServices;
 using Xunit;
 
 namespace Welrator.Tests
@@ -33,12 +34,21 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3()
+        public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3AndGoesToAProperty()
         {
-            string result = Run("T3", "Counter_1", "Configuration");
+            string result = Run("T3", "Counter_1", "Configuration", "Configuration.Values.StartValue");
             Assert.Contains("9 views", result);
             Assert.Contains("BehaviorDQ0View_V3", result);
             Assert.DoesNotContain("HysteresisView", result);
+            Assert.Contains("go to Configuration.Values.StartValue: TextBox Configuration.Values.StartValue showing 0", result);
+        }
+
+        [Fact]
+        public void T3_AModuleInTheAccessibleDevicesDoesNotOpen()
+        {
+            FeedbackService.Clear();
+            Assert.Equal("Counter_online Configuration editor: none opened", Run("T3", "Counter_online", "Configuration"));
+            Assert.Contains(FeedbackService.AllMessages, m => m.StartsWith("MSG_NO_START_FROM_LIFELIST", StringComparison.Ordinal));
         }
 
         [Fact]

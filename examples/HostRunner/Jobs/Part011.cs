@@ -144,31 +144,29 @@ namespace HostRunner.Jobs
             }
         }
 
-        /// <summary>Opens an editor through the editor controller, as the host does on the editor-open command.</summary>
+        /// <summary>
+        /// Hands the editor-open command to the command processor, as the host does; the editor controller takes it.
+        /// The frame group of the editor the command opened, or null when it opened none.
+        /// </summary>
         private static EditorFrameGroup OpenEditor(Host host, CoreObject module, string kind, string gotoProperty = null)
         {
-            var controller = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TmBase.Editor.EditorController");
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            int opened = viewManager.FrameGroups.Count;
             ICommand command = host.CommandProcessor.CreateCommand("Tech.Editor." + kind + ".Open", new object[] { module });
             if (gotoProperty != null)
             {
                 command.Arguments["GotoPropertyName"] = gotoProperty;
             }
-            if (!controller.IsResponsible(command))
-            {
-                throw new InvalidOperationException("The editor controller does not answer " + command.CommandID);
-            }
-            CommandResult result = controller.Execute(command);
-            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-            var group = viewManager.FrameGroups.LastOrDefault();
-            if (group == null)
-            {
-                throw new InvalidOperationException("No editor opened: " + result);
-            }
-            return group;
+            host.CommandProcessor.Execute(command);
+            return viewManager.FrameGroups.Skip(opened).FirstOrDefault();
         }
 
         private static string ShowEditor(Host host, EditorFrameGroup group, string title)
         {
+            if (group == null)
+            {
+                return title + ": no editor opened";
+            }
             var lines = new List<string>();
             foreach (ViewFrame frame in group.ViewFrames)
             {
@@ -184,9 +182,25 @@ namespace HostRunner.Jobs
         {
             CoreObject module = Module(host, args);
             string kind = args.Length > 1 ? args[1] : "Configuration";
-            var group = OpenEditor(host, module, kind, args.Length > 2 ? args[2] : null);
-            return module.Name + " " + kind + " editor: " + group.ViewFrames.Count + " views, caption " + group.EditorFrame.ShortCaption
-                   + Environment.NewLine + string.Join(Environment.NewLine, group.ViewFrames.Select(f => "  " + f.Id));
+            var group = OpenEditor(host, module, kind);
+            if (group == null)
+            {
+                return module.Name + " " + kind + " editor: none opened";
+            }
+            var lines = new List<string> { module.Name + " " + kind + " editor: " + group.ViewFrames.Count + " views, caption " + group.EditorFrame.ShortCaption };
+            lines.AddRange(group.ViewFrames.Select(f => "  " + f.Id));
+            if (args.Length > 2)
+            {
+                // The host's frame shows the views in the editor's window; the go-to then runs on the open editor.
+                var forms = group.ViewFrames.Select(f => new Form { Controls = { f.View.Control } }).ToList();
+                forms.ForEach(f => f.Show());
+                Application.DoEvents();
+                OpenEditor(host, module, kind, args[2]);
+                Control focused = forms.SelectMany(f => TaggedControls(f)).FirstOrDefault(c => c.Focused);
+                lines.Add("go to " + args[2] + ": " + (focused == null ? "nothing focused" : focused.GetType().Name + " " + focused.Tag + " showing " + focused.Text));
+                forms.ForEach(f => f.Close());
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("T4", "[counter]   configure the high-speed counter: its configuration views in windows")]
@@ -208,6 +222,10 @@ namespace HostRunner.Jobs
         {
             CoreObject module = Module(host, args);
             var group = OpenEditor(host, module, "Commissioning");
+            if (group == null)
+            {
+                return ShowEditor(host, null, module.Name + " commissioning");
+            }
             var backgroundLogic = (ICommandTarget)((IServiceProvider)group.BackgroundLogic).GetService(typeof(ICommandTarget));
             ICommand toggle = host.CommandProcessor.CreateCommand("Siemens.Welrator.Tech.TmBase.ToggleMonitoring", new object[] { module });
             toggle.CommandTarget = backgroundLogic;
