@@ -96,10 +96,11 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T10_TheCounterPrintsWithoutTheHysteresisPageFromVersion3()
+        public void T10_TheCounterPrintsItsValuesWithoutTheHysteresisPageFromVersion3()
         {
             string result = Run("T10", "Counter_1");
-            Assert.Contains("Text_Basic_Parameters: HardwareInterface", result);
+            Assert.Contains("9 printed pages", result);
+            Assert.Contains("Text_Measuring_Value: Measurement with 9 controls, Configuration.Measuring.SpeedUnit = 3", result);
             Assert.DoesNotContain("Hysteresis", result);
         }
 

@@ -12,6 +12,7 @@ using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.SearchReplace.BL;
+using ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -294,18 +295,30 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
 
-        [Job("T10", "<module>   print the module: the pages of its configuration")]
+        [Job("T10", "<module>   print the module: its printed pages, each bound to the module's values and laid out in a window")]
         private static object Print(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
             var manager = (Siemens.Welrator.Tech.Framework.BusinessLogic.TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(
                 Siemens.Welrator.Tech.Framework.Common.ConstantStrings.Tech.TOBusinessLogicManagerId);
-            manager.GetTOBusinessLogic(module, true);
+            var logic = manager.GetTOBusinessLogic(module, true);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
             var items = extractor.GetPrintingItems(module);
+            IPropertyContainer values = extractor.GetToPropertyContainer(logic);
+            var lines = new List<string> { items.Count + " printed pages" };
+            foreach (IGrapicalPrintingItem item in items)
+            {
+                // The host's print service binds each page to the extractor's property container, as the editors bind their views.
+                using (var binding = (ViewAdapter)ViewAdapter.Create())
+                {
+                    binding.CreateFacades(item.control, values);
+                    Control shown = TaggedControls(item.control).FirstOrDefault(c => (c is TextBoxBase || c is ComboBox) && c.Text.Length > 0 && binding.BoundProperties.Contains(c.Tag));
+                    lines.Add(host.Show(item.control, item.Caption) + ", " + (shown == null ? "no value shown" : shown.Tag + " = " + shown.Text));
+                }
+            }
             var status = extractor.GetErrorWaringAddInfoData(module);
-            return string.Join(Environment.NewLine, items.Select(i => i.Caption + ": " + i.control.GetType().Name))
-                   + Environment.NewLine + (status == null ? "no status" : status.Errors.Count + " error(s), " + status.Warnings.Count + " warning(s)");
+            lines.Add(status == null ? "no status" : status.Errors.Count + " error(s), " + status.Warnings.Count + " warning(s)");
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("T11", "<text>   global search over the parameters of the modules in the project")]

@@ -66,7 +66,8 @@ namespace Siemens.Automation.UI.Controls
             Show(control, adapter);
             if (control is System.Windows.Forms.TextBox textBox)
             {
-                textBox.Validated += (sender, args) => Write(adapter, textBox.Text);
+                // only a text the user edited is written back
+                textBox.Validated += (sender, args) => { if (textBox.Modified) Write(adapter, textBox.Text); };
             }
             else if (control is System.Windows.Forms.CheckBox checkBox)
             {
@@ -112,7 +113,7 @@ namespace Siemens.Automation.UI.Controls
             Show(control, adapter, context);
             if (control is System.Windows.Forms.TextBox textBox)
             {
-                textBox.Validated += (sender, args) => Write(adapter, textBox.Text, context);
+                textBox.Validated += (sender, args) => { if (textBox.Modified) Write(adapter, textBox.Text, context); };
             }
             else if (control is System.Windows.Forms.CheckBox checkBox)
             {
@@ -129,6 +130,14 @@ namespace Siemens.Automation.UI.Controls
             }
             else if (control is System.Windows.Forms.TextBox || control is System.Windows.Forms.Label || control is System.Windows.Forms.ComboBox)
             {
+                // a list offers the property's standard values
+                if (control is System.Windows.Forms.ComboBox comboBox && comboBox.Items.Count == 0 && adapter.TypeConverter != null && adapter.TypeConverter.GetStandardValuesSupported(context))
+                {
+                    foreach (object item in adapter.TypeConverter.GetStandardValues(context))
+                    {
+                        comboBox.Items.Add(Convert.ToString(adapter.TypeConverter.ConvertTo(context, CultureInfo.CurrentCulture, item, typeof(string)), CultureInfo.CurrentCulture));
+                    }
+                }
                 control.Text = adapter.TypeConverter != null && value != null && adapter.TypeConverter.CanConvertTo(typeof(string))
                     ? Convert.ToString(adapter.TypeConverter.ConvertTo(context, CultureInfo.CurrentCulture, value, typeof(string)), CultureInfo.CurrentCulture)
                     : Convert.ToString(value, CultureInfo.CurrentCulture);
