@@ -117,6 +117,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void T12_ScriptingRefusesAValueOfTheWrongType()
+        {
+            Assert.Equal("Configuration.Values.StartValue refused: Msg_InvalidParameterValue", Run("T12", "Counter_1", "Configuration.Values.StartValue", "abc"));
+        }
+
+        [Fact]
         public void T13_SetPropertyWritesAnEnumMemberUndoablyAndRedoably()
         {
             Assert.Equal(string.Join(Environment.NewLine, "Configuration.CounterInputs.SignalType: 0 (USInt:0)", "set: 3 (USInt:3)", "undo: 0 (USInt:0)", "redo: 3 (USInt:3)"),

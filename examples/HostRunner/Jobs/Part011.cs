@@ -10,6 +10,7 @@ using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.SearchReplace.BL;
 using ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter;
@@ -17,6 +18,8 @@ using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Printing;
 using Action = Siemens.Automation.ObjectFrame.Meta.Action;
 
@@ -117,15 +120,28 @@ namespace HostRunner.Jobs
         private static object ParameterModel(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
-            if (root == null)
+            IPropertyContainer offline = OfflineProperties(host, module);
+            if (offline == null)
             {
-                throw new InvalidOperationException(module.Name + " has no parameter model");
+                return module.Name + ": no parameter model";
             }
-            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
             IEnumerable<string> names = args.Length > 1 ? new[] { args[1] } : offline.Properties;
             return module.Name + ": " + offline.Properties.Count + " configuration properties" + Environment.NewLine
                    + string.Join(Environment.NewLine, names.Select(n => n + " = " + Describe(offline[n])));
+        }
+
+        /// <summary>The parameter model the part's business-logic manager makes for the module; null when it makes none.</summary>
+        private static IBusinessLogicObject Model(Host host, CoreObject module)
+        {
+            var manager = (TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId);
+            return manager.GetTOBusinessLogic(module, true);
+        }
+
+        /// <summary>The offline configuration properties of the module's parameter model; null without a model.</summary>
+        private static IPropertyContainer OfflineProperties(Host host, CoreObject module)
+        {
+            var root = (Model(host, module) as IServiceProvider)?.GetService(typeof(IPropertyContainer)) as IPropertyContainer;
+            return root?["ConfigurationProperties\\OfflineProperties"] as IPropertyContainer;
         }
 
         private static string Describe(IPropertyAdapter adapter)
@@ -299,9 +315,7 @@ namespace HostRunner.Jobs
         private static object Print(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var manager = (Siemens.Welrator.Tech.Framework.BusinessLogic.TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(
-                Siemens.Welrator.Tech.Framework.Common.ConstantStrings.Tech.TOBusinessLogicManagerId);
-            var logic = manager.GetTOBusinessLogic(module, true);
+            var logic = Model(host, module);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
             var items = extractor.GetPrintingItems(module);
             IPropertyContainer values = extractor.GetToPropertyContainer(logic);
@@ -351,7 +365,16 @@ namespace HostRunner.Jobs
             if (args.Length > 2)
             {
                 var parameter = parameters.First(p => p.PropertyName == args[1]);
-                parameter.PropertyValue = Convert.ChangeType(args[2], parameter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+                // A scripting client hands over a value of the parameter's type; a text that is none goes to the part as it is.
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(parameter.PropertyType);
+                try
+                {
+                    parameter.PropertyValue = converter.IsValid(args[2]) ? converter.ConvertFromInvariantString(args[2]) : args[2];
+                }
+                catch (UserException refusal)
+                {
+                    return args[1] + " refused: " + refusal.MessageId;
+                }
                 return args[1] + " = " + Describe(parameter);
             }
             return parameters.Count + " parameters" + Environment.NewLine + string.Join(Environment.NewLine, parameters.Select(p => p.PropertyName + " = " + Describe(p)));
@@ -361,8 +384,11 @@ namespace HostRunner.Jobs
         private static object SetProperty(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
-            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
+            IPropertyContainer offline = OfflineProperties(host, module);
+            if (offline == null)
+            {
+                return module.Name + ": no parameter model";
+            }
             IPropertyAdapter adapter = offline[args[1]] ?? throw new ArgumentException("No property " + args[1]);
             object value = adapter.TypeConverter != null && adapter.TypeConverter.CanConvertFrom(typeof(string))
                 ? adapter.TypeConverter.ConvertFrom(new PETypeDescriptorContext(offline, adapter), System.Globalization.CultureInfo.InvariantCulture, args[2])

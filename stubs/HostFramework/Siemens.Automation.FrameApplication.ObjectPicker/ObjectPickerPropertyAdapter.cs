@@ -12,6 +12,7 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
         {
             ObjectPickerContext = objectPickerContext;
             Services = services;
+            TypeConverter = new PickedObjectConverter();
         }
 
         public IObjectPickerContext ObjectPickerContext { get; }
@@ -19,5 +20,14 @@ namespace Siemens.Automation.FrameApplication.ObjectPicker
         public IServiceProvider Services { get; }
 
         public override object GetService(Type serviceType) => base.GetService(serviceType) ?? Services?.GetService(serviceType);
+
+        /// <summary>Shows the picked object by its name.</summary>
+        private class PickedObjectConverter : System.ComponentModel.TypeConverter
+        {
+            public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+            {
+                return destinationType == typeof(string) && value is Siemens.Automation.ObjectFrame.CoreObject picked ? picked.Name : base.ConvertTo(context, culture, value, destinationType);
+            }
+        }
     }
 }
