@@ -13,7 +13,6 @@ using Siemens.Automation.ObjectFrame;
 using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.SearchReplace.BL;
-using ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
@@ -22,6 +21,7 @@ using Siemens.Welrator.Tech.Framework.BusinessLogic;
 using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Printing;
 using Action = Siemens.Automation.ObjectFrame.Meta.Action;
+using ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter;
 
 namespace HostRunner.Jobs
 {
@@ -167,14 +167,20 @@ namespace HostRunner.Jobs
         /// </summary>
         private static EditorFrameGroup OpenEditor(Host host, CoreObject module, string kind, string gotoProperty = null)
         {
-            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-            int opened = viewManager.FrameGroups.Count;
             ICommand command = host.CommandProcessor.CreateCommand("Tech.Editor." + kind + ".Open", new object[] { module });
             if (gotoProperty != null)
             {
                 command.Arguments["GotoPropertyName"] = gotoProperty;
             }
-            host.CommandProcessor.Execute(command);
+            return EditorOpenedBy(host, () => host.CommandProcessor.Execute(command));
+        }
+
+        /// <summary>The frame group of the editor that the given step opened; null when it opened none.</summary>
+        private static EditorFrameGroup EditorOpenedBy(Host host, System.Action step)
+        {
+            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            int opened = viewManager.FrameGroups.Count;
+            step();
             return viewManager.FrameGroups.Skip(opened).FirstOrDefault();
         }
 
@@ -256,8 +262,12 @@ namespace HostRunner.Jobs
             Control view = group.ViewFrames[0].View.Control;
             if (args.Length > 2)
             {
-                var checkBox = (CheckBox)TaggedControls(view).First(c => c is CheckBox && (string)c.Tag == args[1]);
-                checkBox.Checked = bool.Parse(args[2]);
+                var checkBox = (CheckBox)TaggedControls(view).FirstOrDefault(c => c is CheckBox && (string)c.Tag == args[1]);
+                if (checkBox == null)
+                {
+                    return module.Name + " commissioning: the view has no check box " + args[1];
+                }
+                checkBox.Checked = string.Equals(args[2], "true", StringComparison.OrdinalIgnoreCase);
                 BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module).RunCycle();
             }
             lines.AddRange(TaggedControls(view).Where(c => c is TextBoxBase && c.Text.Length > 0 || c is CheckBox && (string)c.Tag == args.ElementAtOrDefault(1))
@@ -298,13 +308,11 @@ namespace HostRunner.Jobs
             CoreObject module = Module(host, args);
             var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(Subtype(module) == HscSubtype ? HscMain : SsiMain);
             var support = (ILanguageEditorSupport)main.GetService(typeof(ILanguageEditorSupport));
-            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
             var lines = new List<string>();
             foreach (IEditorOpenCmdInfo button in support.GetEditorOpenCmdInfos(module).OrderBy(b => b.GetButtonPosition()))
             {
-                int opened = viewManager.FrameGroups.Count;
-                CommandResult result = button.InvokeButtonCommand(module);
-                EditorFrameGroup group = viewManager.FrameGroups.Skip(opened).FirstOrDefault();
+                CommandResult result = null;
+                EditorFrameGroup group = EditorOpenedBy(host, () => result = button.InvokeButtonCommand(module));
                 lines.Add(button.GetButtonPosition() + " " + button.GetButtonLabelText().ToString().Trim() + (button.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)
                           + ": " + result.ReturnCode + ", " + (group == null ? "no editor" : "editor " + group.EditorFrame.ShortCaption + " with " + string.Join(", ", group.ViewFrames.Select(f => f.Id.Substring(f.Id.LastIndexOf('.') + 1)))));
             }
