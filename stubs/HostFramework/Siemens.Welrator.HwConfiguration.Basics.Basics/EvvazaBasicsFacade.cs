@@ -220,7 +220,7 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         public dynamic EvvazaMetaService { get; set; }
 
-        /// <summary>A hardware object: its core object's attributes and children; methods answer "not found".</summary>
+        /// <summary>A hardware object: its core object's attributes and children, and the methods <see cref="CallMethod"/> names.</summary>
         public class HardwareObject : IConfigBase, ILeanConfigObject, IAttributeAccess, IBaseActions, ILinkAccess, ITypeAttributes, IEvvazaEvents
         {
             private readonly CoreObject m_Core;
