@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Siemens.Automation.CommonServices;
 using Xunit;
 
 namespace Welrator.Tests
@@ -18,11 +19,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T1_AddNewSupportKnowsTheCounterAndTheCopyHookKeepsItsSubtype()
+        public void T1_TheCreateHookStampsThePackageAndTheCopyHookClearsTheHardwareLink()
         {
             string result = Run("T1", "Counter_1");
             Assert.Contains("type High_Speed_Counter", result);
-            Assert.Contains("copied to Counter_1_1 (DB.TO.TM.HSC1500)", result);
+            Assert.Contains("packages Siemens.Welrator.Tech.TechModules.V12.0.1.0 1.0.1.0.0", result);
+            Assert.Contains("Counter_1_1 Configuration.HWID: HW_SUBMODULE:0 -> HW_SUBMODULE:" + Environment.NewLine, result);
         }
 
         [Fact]
@@ -32,12 +34,21 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3()
+        public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3AndGoesToAProperty()
         {
-            string result = Run("T3", "Counter_1", "Configuration");
+            string result = Run("T3", "Counter_1", "Configuration", "Configuration.Values.StartValue");
             Assert.Contains("9 views", result);
             Assert.Contains("BehaviorDQ0View_V3", result);
             Assert.DoesNotContain("HysteresisView", result);
+            Assert.Contains("go to Configuration.Values.StartValue: TextBox Configuration.Values.StartValue showing 0", result);
+        }
+
+        [Fact]
+        public void T3_AModuleInTheAccessibleDevicesDoesNotOpen()
+        {
+            FeedbackService.Clear();
+            Assert.Equal("Counter_online Configuration editor: none opened", Run("T3", "Counter_online", "Configuration"));
+            Assert.Contains(FeedbackService.AllMessages, m => m.StartsWith("MSG_NO_START_FROM_LIFELIST", StringComparison.Ordinal));
         }
 
         [Fact]
@@ -53,9 +64,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T6_TheCommissioningViewShowsWhileMonitoring()
+        public void T6_TheEditorGoesOnlineShowsTheOnlineValuesAndWritesOne()
         {
-            Assert.Contains("InterfaceView: IntrfaceControl with", Run("T6", "Encoder_1"));
+            string result = Run("T6", "Counter_1", "SwGate", "true");
+            Assert.Contains("Counter_1 monitoring True, editor Online", result);
+            Assert.Contains("  CountValue = 1234", result);
+            Assert.Contains("  SwGate = True", result);
         }
 
         [Fact]
@@ -65,23 +79,28 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T8_ACounterWithoutHardwareDoesNotCompile()
+        public void T8_TheCounterOnAHardwareChannelCompilesAndTheOneWithoutDoesNot()
         {
+            string connected = Run("T8", "Counter_2");
+            Assert.Contains("Counter_2: attached True, compiled True", connected);
+            Assert.Contains("Compile Counter_2, PostCompile Counter_2", connected);
             Assert.Contains("attached True, compiled False", Run("T8", "Counter_1"));
         }
 
         [Fact]
-        public void T9_ThreeEditorButtonsInOrder()
+        public void T9_EachEditorButtonOpensItsEditor()
         {
             string result = Run("T9", "Encoder_1");
-            Assert.True(result.IndexOf("100 Text_Configuration", StringComparison.Ordinal) < result.IndexOf("300 Text_Diagnostics", StringComparison.Ordinal));
+            Assert.Contains("200 Text_Commissioning (icon): Success, editor Encoder_1 with InterfaceView", result);
+            Assert.Contains("300 Text_Diagnostics (icon): Success, editor Encoder_1 with StatusView", result);
         }
 
         [Fact]
-        public void T10_TheCounterPrintsWithoutTheHysteresisPageFromVersion3()
+        public void T10_TheCounterPrintsItsValuesWithoutTheHysteresisPageFromVersion3()
         {
             string result = Run("T10", "Counter_1");
-            Assert.Contains("Text_Basic_Parameters: HardwareInterface", result);
+            Assert.Contains("9 printed pages", result);
+            Assert.Contains("Text_Measuring_Value: Measurement with 9 controls, Configuration.Measuring.SpeedUnit = 3", result);
             Assert.DoesNotContain("Hysteresis", result);
         }
 
@@ -98,9 +117,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T13_SetPropertyWritesTheMember()
+        public void T12_ScriptingRefusesAValueOfTheWrongType()
         {
-            Assert.Equal("Configuration.Values.StartValue: 0 -> 5 (DInt:5)", Run("T13", "Counter_1", "Configuration.Values.StartValue", "5"));
+            Assert.Equal("Configuration.Values.StartValue refused: Msg_InvalidParameterValue", Run("T12", "Counter_1", "Configuration.Values.StartValue", "abc"));
+        }
+
+        [Fact]
+        public void T13_SetPropertyWritesAnEnumMemberUndoablyAndRedoably()
+        {
+            Assert.Equal(string.Join(Environment.NewLine, "Configuration.CounterInputs.SignalType: 0 (USInt:0)", "set: 3 (USInt:3)", "undo: 0 (USInt:0)", "redo: 3 (USInt:3)"),
+                Run("T13", "Counter_1", "Configuration.CounterInputs.SignalType", "3"));
         }
     }
 }

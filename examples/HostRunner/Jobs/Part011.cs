@@ -6,17 +6,22 @@ using Siemens.Automation.Basics;
 using Siemens.Automation.Basics.Browsing;
 using Siemens.Automation.Basics.DataBinding;
 using Siemens.Automation.CommonServices;
+using Siemens.Automation.CommonServices.ReleaseManagement;
 using Siemens.Automation.FrameApplication.ViewManager;
 using Siemens.Automation.FrameApplication.WindowManager;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Automation.ObjectFrame.BusinessLogic;
 using Siemens.Automation.ObjectFrame.Meta;
 using Siemens.Automation.SearchReplace.BL;
 using Siemens.Welrator.PlcLanguages.BlockLogic;
 using Siemens.Welrator.PlcLanguages.PLInterface;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 using Siemens.Welrator.PlcLanguages.TechnologicalService;
+using Siemens.Welrator.Tech.Framework.BusinessLogic;
+using Siemens.Welrator.Tech.Framework.Common;
 using Siemens.Welrator.Tech.Framework.Printing;
 using Action = Siemens.Automation.ObjectFrame.Meta.Action;
+using ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter;
 
 namespace HostRunner.Jobs
 {
@@ -48,7 +53,10 @@ namespace HostRunner.Jobs
         {
             TechnologicalServiceStandIn.RegisterService(HscSubtype, HscService);
             TechnologicalServiceStandIn.RegisterService(SsiSubtype, SsiMain);
+            PackageContainerService.Install("Siemens.Welrator.Tech.TechModules.V12.0.1.0", "1.0.1.0.0");
+            CommandProcessor.RegisterTarget("Siemens.Welrator.Tech.TmBase.Editor.EditorController");
             DlcManager.Register("BlockLogic.SyntaxCheck", typeof(SyntaxCheck));
+            DlcManager.Register("PlcLanguages.BlockLogic.DebugService", typeof(DebugService));
             DlcManager.Register("Siemens.Welrator.Lang.Utilities.IecplUtilities", typeof(IecplUtilitiesFacade));
             DlcManager.Register("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService", typeof(Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService));
             BlockInterfaceUtility.Factory = block => new BlockInterface((CoreObject)block);
@@ -77,7 +85,8 @@ namespace HostRunner.Jobs
             string mainId = Subtype(module) == HscSubtype ? HscMain : SsiMain;
             var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(mainId);
             var addNew = (IAddNewTOSupport)main.GetService(typeof(IAddNewTOSupport));
-            var element = new FilterElement(s_TypeGuids[Subtype(module)]);
+            s_TypeGuids.TryGetValue(Subtype(module) ?? string.Empty, out Guid typeGuid);
+            var element = new FilterElement(typeGuid);
             var lines = new List<string>
             {
                 "type " + addNew.GetTOType(element),
@@ -87,8 +96,10 @@ namespace HostRunner.Jobs
             };
             if (main is IIECPLCreateHook createHook)
             {
+                var packages = new PackageContainerSupport();
+                module.AddService(typeof(IPackageContainerSupport), packages);
                 createHook.OnCreate(new IecplBlock(module, host.FeedbackService.DefaultContext), HookingContext.Creating);
-                lines.Add("created " + module.Name);
+                lines.Add("packages " + (packages.PackageContainers.Count == 0 ? "none" : string.Join(", ", packages.PackageContainers)));
             }
             string copyName = args.Length > 1 ? args[1] : module.Name + "_1";
             var copy = new CoreObject(module.TypeName, copyName);
@@ -97,8 +108,11 @@ namespace HostRunner.Jobs
                 copy.SetAttribute(attribute.Key, attribute.Value);
             }
             module.Parent.AddChild(copy);
-            ((IIECPLCopyHook)main).OnCopy(Action.Copy, module, copy, new CopyContext(Action.Copy));
-            lines.Add("copied to " + copy.Name + " (" + Subtype(copy) + ")");
+            ((IIECPLCopyHook)main).OnCopy(Action.CopyAndPaste, module, copy, new CopyContext(Action.CopyAndPaste));
+            foreach (string member in new[] { "Configuration.HWID", "Configuration.ChannelNo" })
+            {
+                lines.Add(copy.Name + " " + member + ": " + module.GetAttribute(member) + " -> " + copy.GetAttribute(member));
+            }
             return string.Join(Environment.NewLine, lines);
         }
 
@@ -106,15 +120,28 @@ namespace HostRunner.Jobs
         private static object ParameterModel(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
-            if (root == null)
+            IPropertyContainer offline = OfflineProperties(host, module);
+            if (offline == null)
             {
-                throw new InvalidOperationException(module.Name + " has no parameter model");
+                return module.Name + ": no parameter model";
             }
-            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
             IEnumerable<string> names = args.Length > 1 ? new[] { args[1] } : offline.Properties;
             return module.Name + ": " + offline.Properties.Count + " configuration properties" + Environment.NewLine
                    + string.Join(Environment.NewLine, names.Select(n => n + " = " + Describe(offline[n])));
+        }
+
+        /// <summary>The parameter model the part's business-logic manager makes for the module; null when it makes none.</summary>
+        private static IBusinessLogicObject Model(Host host, CoreObject module)
+        {
+            var manager = (TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(ConstantStrings.Tech.TOBusinessLogicManagerId);
+            return manager.GetTOBusinessLogic(module, true);
+        }
+
+        /// <summary>The offline configuration properties of the module's parameter model; null without a model.</summary>
+        private static IPropertyContainer OfflineProperties(Host host, CoreObject module)
+        {
+            var root = (Model(host, module) as IServiceProvider)?.GetService(typeof(IPropertyContainer)) as IPropertyContainer;
+            return root?["ConfigurationProperties\\OfflineProperties"] as IPropertyContainer;
         }
 
         private static string Describe(IPropertyAdapter adapter)
@@ -134,31 +161,35 @@ namespace HostRunner.Jobs
             }
         }
 
-        /// <summary>Opens an editor through the editor controller, as the host does on the editor-open command.</summary>
+        /// <summary>
+        /// Hands the editor-open command to the command processor, as the host does; the editor controller takes it.
+        /// The frame group of the editor the command opened, or null when it opened none.
+        /// </summary>
         private static EditorFrameGroup OpenEditor(Host host, CoreObject module, string kind, string gotoProperty = null)
         {
-            var controller = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TmBase.Editor.EditorController");
             ICommand command = host.CommandProcessor.CreateCommand("Tech.Editor." + kind + ".Open", new object[] { module });
             if (gotoProperty != null)
             {
                 command.Arguments["GotoPropertyName"] = gotoProperty;
             }
-            if (!controller.IsResponsible(command))
-            {
-                throw new InvalidOperationException("The editor controller does not answer " + command.CommandID);
-            }
-            CommandResult result = controller.Execute(command);
+            return EditorOpenedBy(host, () => host.CommandProcessor.Execute(command));
+        }
+
+        /// <summary>The frame group of the editor that the given step opened; null when it opened none.</summary>
+        private static EditorFrameGroup EditorOpenedBy(Host host, System.Action step)
+        {
             var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-            var group = viewManager.FrameGroups.LastOrDefault();
-            if (group == null)
-            {
-                throw new InvalidOperationException("No editor opened: " + result);
-            }
-            return group;
+            int opened = viewManager.FrameGroups.Count;
+            step();
+            return viewManager.FrameGroups.Skip(opened).FirstOrDefault();
         }
 
         private static string ShowEditor(Host host, EditorFrameGroup group, string title)
         {
+            if (group == null)
+            {
+                return title + ": no editor opened";
+            }
             var lines = new List<string>();
             foreach (ViewFrame frame in group.ViewFrames)
             {
@@ -174,9 +205,25 @@ namespace HostRunner.Jobs
         {
             CoreObject module = Module(host, args);
             string kind = args.Length > 1 ? args[1] : "Configuration";
-            var group = OpenEditor(host, module, kind, args.Length > 2 ? args[2] : null);
-            return module.Name + " " + kind + " editor: " + group.ViewFrames.Count + " views, caption " + group.EditorFrame.ShortCaption
-                   + Environment.NewLine + string.Join(Environment.NewLine, group.ViewFrames.Select(f => "  " + f.Id));
+            var group = OpenEditor(host, module, kind);
+            if (group == null)
+            {
+                return module.Name + " " + kind + " editor: none opened";
+            }
+            var lines = new List<string> { module.Name + " " + kind + " editor: " + group.ViewFrames.Count + " views, caption " + group.EditorFrame.ShortCaption };
+            lines.AddRange(group.ViewFrames.Select(f => "  " + f.Id));
+            if (args.Length > 2)
+            {
+                // The host's frame shows the views in the editor's window; the go-to then runs on the open editor.
+                var forms = group.ViewFrames.Select(f => new Form { Controls = { f.View.Control } }).ToList();
+                forms.ForEach(f => f.Show());
+                Application.DoEvents();
+                OpenEditor(host, module, kind, args[2]);
+                Control focused = forms.SelectMany(f => TaggedControls(f)).FirstOrDefault(c => c.Focused);
+                lines.Add("go to " + args[2] + ": " + (focused == null ? "nothing focused" : focused.GetType().Name + " " + focused.Tag + " showing " + focused.Text));
+                forms.ForEach(f => f.Close());
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("T4", "[counter]   configure the high-speed counter: its configuration views in windows")]
@@ -193,16 +240,45 @@ namespace HostRunner.Jobs
             return ShowEditor(host, OpenEditor(host, module, "Configuration"), module.Name + " configuration");
         }
 
-        [Job("T6", "<module>   commission the module: monitor its online values in the commissioning view")]
+        [Job("T6", "<module> [member value]   commission the module: go online with the editor's monitoring command, show its online values (and write one)")]
         private static object Commission(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
             var group = OpenEditor(host, module, "Commissioning");
-            var blockInterface = BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module);
-            blockInterface.StartMonitoring();
-            string shown = ShowEditor(host, group, module.Name + " commissioning");
-            blockInterface.StopMonitoring();
-            return shown;
+            if (group == null)
+            {
+                return ShowEditor(host, null, module.Name + " commissioning");
+            }
+            var backgroundLogic = (ICommandTarget)((IServiceProvider)group.BackgroundLogic).GetService(typeof(ICommandTarget));
+            ICommand toggle = host.CommandProcessor.CreateCommand("Siemens.Welrator.Tech.TmBase.ToggleMonitoring", new object[] { module });
+            toggle.CommandTarget = backgroundLogic;
+            var ui = new CommandUIUpdate();
+            if (backgroundLogic.UpdateCommandUI(toggle, ui) && ui.Enabled)
+            {
+                host.CommandProcessor.Execute(toggle);
+            }
+            backgroundLogic.UpdateCommandUI(toggle, ui);
+            var lines = new List<string> { module.Name + " monitoring " + ui.Checked + ", editor " + group.EditorFrame.EditorState };
+            Control view = group.ViewFrames[0].View.Control;
+            if (args.Length > 2)
+            {
+                var checkBox = (CheckBox)TaggedControls(view).FirstOrDefault(c => c is CheckBox && (string)c.Tag == args[1]);
+                if (checkBox == null)
+                {
+                    return module.Name + " commissioning: the view has no check box " + args[1];
+                }
+                checkBox.Checked = string.Equals(args[2], "true", StringComparison.OrdinalIgnoreCase);
+                BlockInterfaceUtility.GetBlockInterfaceService<BlockInterface>(module).RunCycle();
+            }
+            lines.AddRange(TaggedControls(view).Where(c => c is TextBoxBase && c.Text.Length > 0 || c is CheckBox && (string)c.Tag == args.ElementAtOrDefault(1))
+                .Select(c => "  " + c.Tag + " = " + (c is CheckBox box ? box.Checked.ToString() : c.Text)));
+            lines.Add(ShowEditor(host, group, module.Name + " commissioning"));
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        private static IEnumerable<Control> TaggedControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(TaggedControls(c))).Where(c => !string.IsNullOrEmpty(c.Tag as string));
         }
 
         [Job("T7", "<module>   diagnose the module: its diagnostics view in a window")]
@@ -222,7 +298,8 @@ namespace HostRunner.Jobs
             bool attached = compiler.Attach(block);
             bool compiled = compiler.PreCompile() && compiler.Compile() && compiler.PostCompile();
             compiler.Detach();
-            return module.Name + ": attached " + attached + ", compiled " + compiled;
+            return module.Name + ": attached " + attached + ", compiled " + compiled + Environment.NewLine
+                   + "steps: " + string.Join(", ", DataBlockCompiler.Steps.Where(s => s.EndsWith(" " + module.Name, StringComparison.Ordinal)));
         }
 
         [Job("T9", "<module>   the editor-open buttons on the instance parameter of a call")]
@@ -231,23 +308,39 @@ namespace HostRunner.Jobs
             CoreObject module = Module(host, args);
             var main = (IServiceProvider)host.WorkingContext.DlcManager.Load(Subtype(module) == HscSubtype ? HscMain : SsiMain);
             var support = (ILanguageEditorSupport)main.GetService(typeof(ILanguageEditorSupport));
-            List<IEditorOpenCmdInfo> buttons = support.GetEditorOpenCmdInfos(module);
-            return string.Join(Environment.NewLine, buttons.OrderBy(b => b.GetButtonPosition())
-                .Select(b => b.GetButtonPosition() + " " + b.GetButtonLabelText() + (b.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)));
+            var lines = new List<string>();
+            foreach (IEditorOpenCmdInfo button in support.GetEditorOpenCmdInfos(module).OrderBy(b => b.GetButtonPosition()))
+            {
+                CommandResult result = null;
+                EditorFrameGroup group = EditorOpenedBy(host, () => result = button.InvokeButtonCommand(module));
+                lines.Add(button.GetButtonPosition() + " " + button.GetButtonLabelText().ToString().Trim() + (button.GetButtonEnabledBitmap() != null ? " (icon)" : string.Empty)
+                          + ": " + result.ReturnCode + ", " + (group == null ? "no editor" : "editor " + group.EditorFrame.ShortCaption + " with " + string.Join(", ", group.ViewFrames.Select(f => f.Id.Substring(f.Id.LastIndexOf('.') + 1)))));
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
-        [Job("T10", "<module>   print the module: the pages of its configuration")]
+        [Job("T10", "<module>   print the module: its printed pages, each bound to the module's values and laid out in a window")]
         private static object Print(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var manager = (Siemens.Welrator.Tech.Framework.BusinessLogic.TOBusinessLogicManager)host.WorkingContext.DlcManager.Load(
-                Siemens.Welrator.Tech.Framework.Common.ConstantStrings.Tech.TOBusinessLogicManagerId);
-            manager.GetTOBusinessLogic(module, true);
+            var logic = Model(host, module);
             var extractor = (PrintExtractor)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Tech.TechModules.EditorPrintExtractor");
             var items = extractor.GetPrintingItems(module);
+            IPropertyContainer values = extractor.GetToPropertyContainer(logic);
+            var lines = new List<string> { items.Count + " printed pages" };
+            foreach (IGrapicalPrintingItem item in items)
+            {
+                // The host's print service binds each page to the extractor's property container, as the editors bind their views.
+                using (var binding = (ViewAdapter)ViewAdapter.Create())
+                {
+                    binding.CreateFacades(item.control, values);
+                    Control shown = TaggedControls(item.control).FirstOrDefault(c => (c is TextBoxBase || c is ComboBox) && c.Text.Length > 0 && binding.BoundProperties.Contains(c.Tag));
+                    lines.Add(host.Show(item.control, item.Caption) + ", " + (shown == null ? "no value shown" : shown.Tag + " = " + shown.Text));
+                }
+            }
             var status = extractor.GetErrorWaringAddInfoData(module);
-            return string.Join(Environment.NewLine, items.Select(i => i.Caption + ": " + i.control.GetType().Name))
-                   + Environment.NewLine + (status == null ? "no status" : status.Errors.Count + " error(s), " + status.Warnings.Count + " warning(s)");
+            lines.Add(status == null ? "no status" : status.Errors.Count + " error(s), " + status.Warnings.Count + " warning(s)");
+            return string.Join(Environment.NewLine, lines);
         }
 
         [Job("T11", "<text>   global search over the parameters of the modules in the project")]
@@ -280,7 +373,16 @@ namespace HostRunner.Jobs
             if (args.Length > 2)
             {
                 var parameter = parameters.First(p => p.PropertyName == args[1]);
-                parameter.PropertyValue = Convert.ChangeType(args[2], parameter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+                // A scripting client hands over a value of the parameter's type; a text that is none goes to the part as it is.
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(parameter.PropertyType);
+                try
+                {
+                    parameter.PropertyValue = converter.IsValid(args[2]) ? converter.ConvertFromInvariantString(args[2]) : args[2];
+                }
+                catch (UserException refusal)
+                {
+                    return args[1] + " refused: " + refusal.MessageId;
+                }
                 return args[1] + " = " + Describe(parameter);
             }
             return parameters.Count + " parameters" + Environment.NewLine + string.Join(Environment.NewLine, parameters.Select(p => p.PropertyName + " = " + Describe(p)));
@@ -290,15 +392,25 @@ namespace HostRunner.Jobs
         private static object SetProperty(Host host, string[] args)
         {
             CoreObject module = Module(host, args);
-            var root = (IPropertyContainer)module.GetService(typeof(IPropertyContainer));
-            var offline = (IPropertyContainer)root["ConfigurationProperties\\OfflineProperties"];
+            IPropertyContainer offline = OfflineProperties(host, module);
+            if (offline == null)
+            {
+                return module.Name + ": no parameter model";
+            }
             IPropertyAdapter adapter = offline[args[1]] ?? throw new ArgumentException("No property " + args[1]);
-            object before = adapter.PropertyValue;
             object value = adapter.TypeConverter != null && adapter.TypeConverter.CanConvertFrom(typeof(string))
-                ? adapter.TypeConverter.ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, args[2])
+                ? adapter.TypeConverter.ConvertFrom(new PETypeDescriptorContext(offline, adapter), System.Globalization.CultureInfo.InvariantCulture, args[2])
                 : Convert.ChangeType(args[2], adapter.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+            string Member() => Describe(adapter) + " (" + module.GetAttribute(args[1]) + ")";
+            var lines = new List<string> { args[1] + ": " + Member() };
             adapter.PropertyValue = value;
-            return args[1] + ": " + before + " -> " + Describe(adapter) + " (" + module.GetAttribute(args[1]) + ")";
+            lines.Add("set: " + Member());
+            var undoManager = (UndoManager)host.WorkingContext.DlcManager.Load(typeof(UndoManager).FullName);
+            undoManager.Undo();
+            lines.Add("undo: " + Member());
+            undoManager.Redo();
+            lines.Add("redo: " + Member());
+            return string.Join(Environment.NewLine, lines);
         }
 
         /// <summary>The filter element of a technology-object type in the add-new dialog.</summary>
