@@ -39,9 +39,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         #region Public functions
 
         /// <summary>
-        /// Returns the business-layer result only when the export did not end in EException; a
-        /// cancelled dialog, a caught path error or an exception result all yield a new EFailed
-        /// result.
+        /// Returns the business-layer result only when the export succeeded; a cancelled dialog, a
+        /// caught path error or a failed result all yield a new EFailed result.
         /// </summary>
         public CommandResult ExportServerInterfaceFile(ICommand command)
         {
@@ -84,16 +83,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 
                     CommandResult result = m_BlCommandHelper.Execute(exportCommand).CommandResult;
 
-                    // Any return code other than EException, including EFailed, is treated as
-                    // success here.
-                    if (result.ReturnCode != CommandReturnCodes.Exception)
+                    // Only an Ok result is a successful export.
+                    if (result.ReturnCode == CommandReturnCodes.Ok)
                     {
                         displayer?.LogMessage("ServerInterfaceExportSuccess", null);
                         ShowMessageBoxExportSucceeded(fileDialog);
                         return result;
                     }
 
-                    // An exception result that is not an IOException shows no message at all and
+                    // A failed result whose value is not an IOException shows no message at all and
                     // falls through to the EFailed return.
                     if (result.ReturnValue is IOException)
                     {

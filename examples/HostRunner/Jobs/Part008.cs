@@ -144,7 +144,10 @@ namespace HostRunner.Jobs
         private static object OpenEditor(Host host, string[] args)
         {
             CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
-            var configuration = (CoreObject)created.ReturnValue;
+            if (!(created.ReturnValue is CoreObject configuration))
+            {
+                return Describe(created);
+            }
             CommandResult shown = Display(host, "Application.EditObject", configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
@@ -202,23 +205,90 @@ namespace HostRunner.Jobs
                 + Lay(frame.FrameControl, "General");
         }
 
-        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid by default)")]
+        [Job("U6", "<server folder> <nodeset.xml> [command ...]   add a server interface from a nodeset file, open its editor, click into its grid and run editor commands on it as the host does (RefreshGrid, ExpandCollapseServerInterfaceGrid by default): the grid's rows after each")]
         private static object ServerEditor(Host host, string[] args)
         {
-            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
-            var configuration = (CoreObject)created.ReturnValue;
+            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            if (configuration == null)
+            {
+                return "no server interface added: " + Describe(added);
+            }
             Display(host, "Application.EditObject", configuration);
             ViewFrame frame = ViewFrames(host).First().Item2;
-            Lay(frame.FrameControl, frame.Id);
-            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            var lines = new System.Collections.Generic.List<string> { "editor " + frame.Id + " of " + configuration.Name };
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" };
-            foreach (string command in commands)
+            var lines = new System.Collections.Generic.List<string>();
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaServerEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                lines.Add("editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
+                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+                foreach (string command in args.Length > 2 ? args.Skip(2) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" })
+                {
+                    lines.Add(command + ": " + Run(host, target, "OpcUaServerEditor." + command, configuration) + ": " + GridRows(frame));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>
+        /// Adds a server interface from a nodeset file through the business logic's command, as the user's import does: the
+        /// interface added (null if none) and the command's result.
+        /// </summary>
+        private static CoreObject ImportServerInterface(Host host, CoreObject folder, string nodeSet, out CommandResult result)
+        {
+            var existing = folder.Children.ToList();
+            result = Part006.Execute(host, "AddServerInterfaceFile", folder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSet), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(nodeSet) });
+            return folder.Children.Except(existing).LastOrDefault();
+        }
+
+        /// <summary>
+        /// The host's editor window shows the frame's view and the user clicks into its grid: the view becomes the active one
+        /// and its control has the focus.
+        /// </summary>
+        private static Form ShowActive(Host host, ViewFrame frame)
+        {
+            var window = new Form { Text = frame.Id, Width = 900, Height = 650 };
+            frame.FrameControl.Dock = DockStyle.Fill;
+            window.Controls.Add(frame.FrameControl);
+            window.Show();
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            ((frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid)) as Siemens.Automation.UI.Controls.Grid.Grid)?.BaseControl ?? frame.FrameControl).Focus();
+            Application.DoEvents();
+            return window;
+        }
+
+        /// <summary>Closes the editor window, or, where a user runs the job, leaves it to the user to close.</summary>
+        private static void Close(Host host, Form window)
+        {
+            if (host.Interactive)
+            {
+                Application.Run(window);
+            }
+            window.Close();
+        }
+
+        /// <summary>
+        /// Runs a command as the host does: the target must take it and, asked to update the command's UI first, enable it; a
+        /// disabled command is not run.
+        /// </summary>
+        private static string Run(Host host, ICommandTarget target, string command, object commandObject)
+        {
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, new ArrayList { commandObject }, new NameObjectCollection(), target);
+            if (target == null || !target.IsResponsible(cmd))
+            {
+                return "not offered";
+            }
+            var ui = new CommandUIUpdate();
+            target.UpdateCommandUI(cmd, ui);
+            return ui.Enabled ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "disabled";
+        }
+
+        /// <summary>The rows the grid of a view shows, read again from its view data: the cells' text of each.</summary>
+        private static string GridRows(ViewFrame frame)
+        {
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.Body.Rebuild();
+            var rows = ((ListBox)grid.BaseControl).Items.Cast<string>().ToList();
+            return rows.Count + " rows: " + string.Join("; ", rows.Select(r => string.Join(" | ", r.Split('\t').Where(c => c.Length > 0))));
         }
 
         [Job("U16", "[steps]   a progress window with steps, and the two-option feedback control answering with the second option")]
@@ -236,8 +306,10 @@ namespace HostRunner.Jobs
                 {
                     Call(progress, "Update", new MultilingualText("Step " + i), new object[0]);
                 }
-                lines.Add("progress: " + steps + " steps, cancelable " + (Get(progress, "Cancelable") != null));
             }
+            // the steps the progress window went through, as the host's progress service showed them
+            ProgressService.Progress shown = ((ProgressService)host.WorkingContext.DlcManager.Load(typeof(ProgressService).FullName)).Progresses.Last();
+            lines.Add("progress " + shown.Parameters.Caption + ": steps " + string.Join(", ", shown.Steps) + " of " + shown.Parameters.Steps + ", cancelable " + shown.Parameters.Cancelable + ", ended " + shown.IsEnded);
             object feedback = Create("CustomerMessageBox.FeedbackMessageCustomControlDlc");
             var panel = (Control)Get(feedback, "Control");
             lines.Add(Lay(panel, "Feedback"));
@@ -287,8 +359,16 @@ namespace HostRunner.Jobs
         [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, open its editor and go from the error list to the list (GoToList, GoToDuplicateList): the row selected in the editor's list tree")]
         private static object GoToList(Host host, string[] args)
         {
-            var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            var list = (CoreObject)Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration).ReturnValue;
+            CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
+            if (!(created.ReturnValue is CoreObject configuration))
+            {
+                return Describe(created);
+            }
+            CommandResult added = Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration);
+            if (!(added.ReturnValue is CoreObject list))
+            {
+                return "list: " + Describe(added);
+            }
             var lines = new System.Collections.Generic.List<string> { "list " + CoreProject.PathOf(list) };
             lines.Add("edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode);
             // the frame shows the editor's views: their grids are made and show their rows
@@ -343,8 +423,7 @@ namespace HostRunner.Jobs
         private static object GoOnline(Host host, string[] args)
         {
             CoreObject serverFolder = host.Object(args[1]);
-            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) };
-            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, nodeset);
+            ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
@@ -449,11 +528,11 @@ namespace HostRunner.Jobs
         [Job("U5", "<server folder> <nodeset.xml> <export file>   add a server interface from a nodeset file, open its editor and export it (the part's export command, handled by the editor): the user types the file name into the save dialog and presses Save")]
         private static object ExportServerInterface(Host host, string[] args)
         {
-            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[1]) };
-            CoreObject folder = host.Object(args[0]);
-            var existing = folder.Children.ToList();
-            CommandResult added = Part006.Execute(host, "AddServerInterfaceFile", folder, nodeset);
-            CoreObject configuration = folder.Children.Except(existing).LastOrDefault() ?? throw new InvalidOperationException("no server interface added: " + added.ReturnCode);
+            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            if (configuration == null)
+            {
+                return "no server interface added: " + Describe(added);
+            }
             string file = System.IO.Path.GetFullPath(args[2]);
             var pressed = new System.Collections.Generic.List<string>();
             // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save
@@ -512,14 +591,14 @@ namespace HostRunner.Jobs
             }
             var lines = new System.Collections.Generic.List<string> { Frames(host) };
             ViewFrame frame = ViewFrames(host).First().Item2;
-            // the user clicks into the editor: its view becomes the active one
-            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
-            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
-            foreach (string command in commands)
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaSimaticEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target != null && target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
+                {
+                    lines.Add(command + ": " + Run(host, target, "OpcUaSimaticEditor." + command, configuration) + ": " + GridRows(frame));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -544,13 +623,14 @@ namespace HostRunner.Jobs
             }
             var lines = new System.Collections.Generic.List<string> { Frames(host) };
             ViewFrame frame = ViewFrames(host).First().Item2;
-            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
-            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
-            foreach (string command in commands)
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand((command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
+                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
+                {
+                    lines.Add(command + ": " + Run(host, target, (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, configuration));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -678,7 +758,7 @@ namespace HostRunner.Jobs
         {
             Part();
             CoreObject serverFolder = host.Object(args[1]);
-            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) });
+            ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);

@@ -74,6 +74,9 @@ namespace Siemens.Automation.CommonServices
 
             public int Step { get; private set; }
 
+            /// <summary>The step of each update, in order.</summary>
+            public List<int> Steps { get; } = new List<int>();
+
             public List<string> Texts { get; } = new List<string>();
 
             public bool IsEnded { get; private set; }
@@ -84,6 +87,7 @@ namespace Siemens.Automation.CommonServices
             public void Update(UpdateParameters parameters)
             {
                 Step = parameters?.Step ?? Step;
+                Steps.Add(Step);
                 Texts.Add(parameters?.DetailedText?.ToString() ?? parameters?.Text?.ToString());
             }
 

@@ -25,6 +25,10 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
                     var browsing = provider.GetService(typeof(IBrowsingSupport)) as IBrowsingSupport;
                     grid.Body.GridData = (provider.GetService(typeof(ICustomViewDataSupport)) as AbstractCustomViewDataSupport)?.Create(columns, browsing)
                         ?? (Siemens.Automation.UI.Controls.Grid.IViewData)Siemens.Automation.UI.Controls.Grid.StandardViewDataFactory.Create(columns, browsing, null);
+                    foreach (BrowsableGridColumnInfo info in (columns as StandardColumnSupport)?.ColumnInfos() ?? new BrowsableGridColumnInfo[0])
+                    {
+                        grid.Body.Columns.Add(new Siemens.Automation.UI.Controls.Grid.Column { Identifier = info.ColumnName, Width = info.ColumnWidth, Visible = true });
+                    }
                 }
                 if ((arg as AbstractSupportCreatorProvider)?.GetService(typeof(IInitializationSupport)) is IInitializationSupport initialization)
                 {

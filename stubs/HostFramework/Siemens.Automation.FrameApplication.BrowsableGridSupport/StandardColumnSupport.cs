@@ -14,7 +14,9 @@ namespace Siemens.Automation.FrameApplication.BrowsableGridSupport
         {
         }
 
-    
+        /// <summary>The columns the grid shows, as the support creates them.</summary>
+        public IList<BrowsableGridColumnInfo> ColumnInfos() => OnCreateColumnInfos() ?? new List<BrowsableGridColumnInfo>();
+
         protected virtual IList<BrowsableGridColumnInfo> OnCreateColumnInfos() { return default; }
         protected virtual CellEditor OnCreateEditor(BrowsableGridColumnInfo columnInfo) { return default; }
         protected virtual CellPainter OnCreatePainter(BrowsableGridColumnInfo columnInfo) { return default; }

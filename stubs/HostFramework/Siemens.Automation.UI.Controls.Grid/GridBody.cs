@@ -1,6 +1,7 @@
 // Part of the stand-in for the host framework.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Siemens.Automation.UI.Controls.Grid
@@ -59,10 +60,18 @@ namespace Siemens.Automation.UI.Controls.Grid
                 list.Items.Clear();
                 foreach (object row in Rows)
                 {
-                    list.Items.Add(row?.ToString() ?? string.Empty);
+                    list.Items.Add(string.Join("\t", Columns.Select(column => CellText(row, column.Identifier as string))));
                 }
                 list.EndUpdate();
             }
+        }
+
+        /// <summary>The text a cell shows: the value of the row's property named after the column, a value not a text as its type converter writes it.</summary>
+        private static string CellText(object row, string column)
+        {
+            Siemens.Automation.Basics.DataBinding.IPropertyAdapter property = IBrowsableExtender.PropertyAdapter(row as Siemens.Automation.Basics.Browsing.IBrowsable, column);
+            object value = property?.PropertyValue;
+            return value as string ?? (value == null ? string.Empty : property.TypeConverter?.ConvertToString(value) ?? value.ToString());
         }
 
         public void ExpandRow(object row)

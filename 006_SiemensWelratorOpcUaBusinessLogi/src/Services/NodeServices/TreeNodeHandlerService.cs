@@ -71,9 +71,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         string ITreeNodeHandlerService.RemoveNode(string objectId)
         {
             // The folders are tried in the order read, write, method. Each Remove* helper returns
-            // true whenever its folder exists, whether or not objectId was below it. So the write
-            // and method folders are only reached when the folders before them are missing, and
-            // the id returned is that folder's id.
+            // true only when it found and removed the node below its folder, and the id returned
+            // is that folder's id.
             string nodeId;
             if (RemoveReadList(objectId, out nodeId))
                 return nodeId;
@@ -81,7 +80,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return nodeId;
             if (RemoveMethodList(objectId, out nodeId))
                 return nodeId;
-            // Empty means no list folder exists under the root, or the root itself is missing.
+            // Empty means no list folder holds the node, or the root itself is missing.
             return string.Empty;
         }
 
@@ -434,10 +433,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 return false;
             }
-            // The folder's id is reported even when no node with objectId lies below it.
-            clientInterfaceId = rootForReadList.Id;
-            rootForReadList.RemoveNode(rootForReadList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
-            return true;
+            return RemoveListNode(rootForReadList, objectId, out clientInterfaceId);
         }
 
         /// <summary>
@@ -455,9 +451,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 return false;
             }
-            clientInterfaceId = rootForWriteList.Id;
-            rootForWriteList.RemoveNode(rootForWriteList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
-            return true;
+            return RemoveListNode(rootForWriteList, objectId, out clientInterfaceId);
         }
 
         /// <summary>
@@ -475,8 +469,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 return false;
             }
-            clientInterfaceId = rootForMethodList.Id;
-            rootForMethodList.RemoveNode(rootForMethodList.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId));
+            return RemoveListNode(rootForMethodList, objectId, out clientInterfaceId);
+        }
+
+        /// <summary>Removes the list node of the given id from a list folder; the folder's id if it was there.</summary>
+        private static bool RemoveListNode(AbstractTreeViewNode folder, string objectId, out string clientInterfaceId)
+        {
+            clientInterfaceId = string.Empty;
+            AbstractTreeViewNode node = folder.GetListNodes().OfType<AbstractTreeViewNode>().FirstOrDefault(n => n.CoreObjectId == objectId);
+            if (node == null)
+            {
+                return false;
+            }
+            clientInterfaceId = folder.Id;
+            folder.RemoveNode(node);
             return true;
         }
 
