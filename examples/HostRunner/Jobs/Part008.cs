@@ -643,6 +643,11 @@ namespace HostRunner.Jobs
                 return InstructionInspector(host, args);
             }
             CoreObject configuration = host.Object(args[0]);
+            // the host's inspector shows the client tab for client configurations (and client instruction calls) only
+            if (!configuration.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData"))
+            {
+                return "no client pages: " + configuration.Name + " (" + configuration.TypeName + ") is no client configuration";
+            }
             (EditorFrameGroup group, ViewFrame frame) = ShowClientView(host, configuration);
             var lines = new System.Collections.Generic.List<string>
             {
@@ -681,7 +686,10 @@ namespace HostRunner.Jobs
         private static string InstructionInspector(Host host, string[] args)
         {
             CommandResult created = Part006.Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
-            var client = created.ReturnValue as CoreObject ?? throw new InvalidOperationException("no client interface added: " + Describe(created));
+            if (!(created.ReturnValue is CoreObject client))
+            {
+                return "no client interface added: " + Describe(created);
+            }
             var list = args.Length > 3 ? (CoreObject)Part006.Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
             CoreObject call = host.Object(args[1]);
             Assembly logic = Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
@@ -771,29 +779,41 @@ namespace HostRunner.Jobs
             {
                 return "no server node " + name;
             }
-            // the user selects the node's row and drags it
-            var sourceGrid = (Siemens.Automation.UI.Controls.Grid.Grid)source.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
-            sourceGrid.SelectionManager.ClearSelection();
-            sourceGrid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, new[] { node }, true);
-            // the frame hands the active view's selection on to the host's selection
-            ((Siemens.Automation.FrameApplication.SelectionProvider)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SelectionProvider")).SetSelectedComponents(new[] { node });
-            var begin = new Siemens.Automation.UI.Controls.Grid.BeginDragEventArgs();
-            sourceGrid.RaiseBeginDrag(begin);
-            var data = begin.DataObject as IDataObject;
+            IDataObject data = Drag(host, source, new[] { node });
             // ... over the tree, and lets it go on the read-list folder's row
             ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
-            Lay(tree.FrameControl, tree.Id);
-            var treeGrid = (Siemens.Automation.UI.Controls.Grid.Grid)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            DragEventArgs drop = Drop(tree, data, shown => shown.FindIndex(r => r != null && NodeName(r) == "ReadLists"));
             IEnumerable rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
-            treeGrid.Body.Rebuild();
-            int index = treeGrid.Body.Rows.FindIndex(r => r != null && NodeName(r) == "ReadLists");
-            var list = (ListBox)treeGrid.BaseControl;
-            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(4, (index - list.TopIndex) * list.ItemHeight + list.ItemHeight / 2));
-            var drop = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move);
-            treeGrid.RaiseDragDrop(drop);
             return "drag " + name + ": " + (data == null ? "no data" : string.Join(", ", data.GetFormats())) + Environment.NewLine
                 + "drop on ReadLists: " + drop.Effect + ": " + TreeRows(rows) + Environment.NewLine
                 + "lists of " + client.Name + ": " + ListsOf(client);
+        }
+
+        /// <summary>The user selects rows of a view's grid and starts dragging them: the data object the grid's drag carries.</summary>
+        private static IDataObject Drag(Host host, ViewFrame source, object[] rows)
+        {
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)source.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.SelectionManager.ClearSelection();
+            grid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, rows, true);
+            // the frame hands the active view's selection on to the host's selection
+            ((Siemens.Automation.FrameApplication.SelectionProvider)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SelectionProvider")).SetSelectedComponents(rows);
+            var begin = new Siemens.Automation.UI.Controls.Grid.BeginDragEventArgs();
+            grid.RaiseBeginDrag(begin);
+            return begin.DataObject as IDataObject;
+        }
+
+        /// <summary>The user drags the data over a view's grid and lets it go on a row it shows (the grid's drag enter and drop): the drop.</summary>
+        private static DragEventArgs Drop(ViewFrame target, IDataObject data, Func<System.Collections.Generic.List<object>, int> row)
+        {
+            Lay(target.FrameControl, target.Id);
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)target.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.Body.Rebuild();
+            int index = row(grid.Body.Rows);
+            var list = (ListBox)grid.BaseControl;
+            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(4, (index - list.TopIndex) * list.ItemHeight + list.ItemHeight / 2));
+            var drop = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move);
+            grid.RaiseDragDrop(drop);
+            return drop;
         }
 
         /// <summary>The user selects the first row of a grid that matches (a click on it) and runs a command on it: the row and what the command returned.</summary>
@@ -827,10 +847,12 @@ namespace HostRunner.Jobs
                 return NodeName(r) + children;
             }));
         }
-        [Job("U10", "<client folder> <nodeset.xml> <server node> [new name ...]   add a client, in its editor's tree add a read list and click it, drop the nodeset's variables into it (shown in the read/write view), rename the named node in the read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
+        [Job("U10", "<client folder> <server folder> <nodeset.xml> <server node> [new name ...]   add a server interface from the nodeset and a client, in the client editor's tree add a read list and click it, go online with the server (as U11) and drag its objects' variables from the server-interface view into the list's read/write view (the editor's drop), rename the named node in the read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
         private static object RenameNode(Host host, string[] args)
         {
             Part();
+            CoreObject serverFolder = host.Object(args[1]);
+            ImportServerInterface(host, serverFolder, args[2], out _);
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
             // the editor's views are shown (their controls made and laid out)
@@ -846,18 +868,25 @@ namespace HostRunner.Jobs
             treeGrid.Body.RaiseGridMouseDoubleClick(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = readLists().First(r => NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)) });
             Func<object> list = () => readLists().First(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal));
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
-            DropServerNodes(host, client, args[1]);
+            // the user goes online with the server, expands its objects in the server-interface view and drags their variables into the list's read/write view
+            ViewFrame source = GoOnlineInEditor(host, ServerOf(serverFolder)?.GetAttribute("OpcUaServerAddress") as string);
+            object[] variables = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null).SelectMany(Children).ToArray();
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
+            DragEventArgs drop = Drop(frame, Drag(host, source, variables), shown => shown.Count - 1);
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
             // the input dialog the rename opens, as the host's view definitions name it
             ViewManagerStandIn.DefineView("Siemens.Welrator.OpcUaClientInterface.UserInterface.Dialogs.InputDialog", Ui + "Dialogs.InputDialog.View.InputDialogViewDlc", null);
-            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
             var rows = ((IEnumerable)Get(frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => r?.GetType().GetProperty("DataNode", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && Get(r, "DataNode") != null).ToList();
             // the node's row in the list's read/write grid
-            object row = rows.First(r => NodeName(r) == args[2]);
+            object row = rows.FirstOrDefault(r => NodeName(r) == args[3]);
+            var lines = new System.Collections.Generic.List<string> { "drop on " + NodeName(list()) + ": " + drop.Effect + ", it holds " + string.Join(", ", rows.Select(NodeName)) };
+            if (row == null)
+            {
+                return lines[0] + Environment.NewLine + "no node " + args[3] + " in the list";
+            }
             var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(row, "DataNode");
             var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            var lines = new System.Collections.Generic.List<string> { NodeName(list()) + " holds " + string.Join(", ", rows.Select(NodeName)) };
-            foreach (string name in args.Length > 3 ? args.Skip(3) : new[] { "Speed", string.Empty, "MotorStarted" })
+            foreach (string name in args.Length > 4 ? args.Skip(4) : new[] { "Speed", string.Empty, "MotorStarted" })
             {
                 string before = node.GetPropertyValue("NodeName");
                 string typed = null;
@@ -887,37 +916,6 @@ namespace HostRunner.Jobs
                     + (typed == null ? string.Empty : ", refused: " + typed) + ": " + node.GetPropertyValue("NodeName"));
             }
             return string.Join(Environment.NewLine, lines);
-        }
-
-        /// <summary>
-        /// As the client editor does (see job O13): the server's nodeset is imported and its nodes dropped into the list selected in
-        /// the editor.
-        /// </summary>
-        private static void DropServerNodes(Host host, CoreObject client, string nodeSet)
-        {
-            Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
-            const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
-            var opcUa = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
-            Func<string, object> service = name => opcUa.GetService(part.GetType(Services + name, true));
-            Func<string, string, object[], object> call = (name, method, values) => part.GetType(Services + name, true).GetMethod(method).Invoke(service(name), values);
-            ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)opcUa.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
-            object factory = service("IListNodeFactoryService");
-            call("IListNodeFactoryService", "SetConfigurationId", new object[] { client.Id.ToString() });
-            Func<string, object> listNodeService = name => part.GetType(Services + "IListNodeFactoryService", true).GetMethod("GetService").MakeGenericMethod(part.GetType(Services + name, true)).Invoke(factory, new object[] { client.Id.ToString() });
-            object importer = listNodeService("IServerInterfaceService");
-            object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
-            var roots = ((IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import) ?? new object[0]).Cast<object>().ToList();
-            var dropped = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode", true)));
-            foreach (object node in roots.SelectMany(r => ((IEnumerable)Get(r, "Children") ?? new object[0]).Cast<object>()))
-            {
-                dropped.Add(node);
-            }
-            if (roots.Count > 0)
-            {
-                call("INodeDatabaseService", "Add", new[] { client.Id.ToString(), Get(roots[0], "UaNodeSet") });
-            }
-            object listNodes = listNodeService("IListNodeService");
-            part.GetType(Services + "IListNodeService", true).GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(listNodes, new object[] { dropped, -1, null });
         }
     }
 }
