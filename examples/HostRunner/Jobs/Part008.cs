@@ -188,7 +188,15 @@ namespace HostRunner.Jobs
         {
             CoreObject configuration = host.Object(args[0]);
             CommandResult shown = OpenClientEditor(host, configuration);
-            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+            string frames = Frames(host);
+            // the tree of the editor's lists, shown in the host's editor window
+            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            using (Form window = ShowActive(host, tree))
+            {
+                frames += Environment.NewLine + "tree: " + GridRows(tree);
+                Close(host, window);
+            }
+            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + frames;
         }
 
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]

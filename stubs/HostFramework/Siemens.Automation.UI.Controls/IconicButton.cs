@@ -11,7 +11,18 @@ namespace Siemens.Automation.UI.Controls
 
         public bool SwitchState { get; set; }
 
-        public Siemens.Automation.Basics.MultiLanguageString MultiLanguageText { get; set; }
+        private Siemens.Automation.Basics.MultiLanguageString m_MultiLanguageText;
+
+        /// <summary>The button's text, shown on it.</summary>
+        public Siemens.Automation.Basics.MultiLanguageString MultiLanguageText
+        {
+            get => m_MultiLanguageText;
+            set
+            {
+                m_MultiLanguageText = value;
+                Text = value?.ToString();
+            }
+        }
 
         public Image IconNormal { get; set; }
 
