@@ -60,6 +60,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U1_AnObjectOfTheWrongKindIsNotHandled()
+        {
+            Assert.Equal("NotHandled", HostFixture.Start(Project).Run("U1", "P/PLC_1/Default tag table"));
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");
@@ -67,11 +73,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void U6_TheServerEditorRefreshesAndExpandsItsGrid()
+        public void U6_TheServerEditorRefreshesAndExpandsTheRowsOfItsGrid()
         {
-            string result = (string)HostFixture.Start(Project).Run("U6", "P/PLC_1/OpcUaServerFolderData");
-            Assert.Contains("RefreshGrid: SUCCESS", result);
-            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS", result);
+            string nodeset = File("nodeset.xml", NodeSetWithVariable);
+            // the editor finds the interface in the controller's OPC UA folder by the folders' subtypes
+            const string project = "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'><attribute name='MaxServerInterfacesDetermination' value='2'/>" +
+                "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/><object type='Folder' name='OpcUaServerFolderData'>" +
+                "<attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></object></project>";
+            string result = (string)HostFixture.Start(project).Run("U6", "P/PLC_1/UA/OpcUaServerFolderData", nodeset);
+            Assert.Contains("RefreshGrid: SUCCESS: 1 rows: Machine | ns=1;i=1 | Machine | Object", result);
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS: 2 rows: Machine | ns=1;i=1 | Machine | Object | - - -; MotorOn | ns=1;i=2 | MotorOn | Bool | RD/WR", result);
         }
 
         [Fact]
@@ -81,6 +92,7 @@ namespace Welrator.Tests
             Assert.Contains("frame OpcUaEditorView (OpcUaTreeView, ClientInterfaceEditorDomainLogic): Client_1", result);
             Assert.Contains("frame OpcUaEditorView_2 (OpcUaEditorView, ClientInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaEditorView_3 (OpcUaReadWriterView, ClientInterfaceEditorDomainLogic)", result);
+            Assert.EndsWith("tree: 7 rows: DataAccessNode; ReadLists; Add_New_Readlist; WriteLists; Add_New_Writelist; MethodLists; Add_New_Methodlist", result);
         }
 
         [Fact]
@@ -102,7 +114,7 @@ namespace Welrator.Tests
         public void U16_TheFeedbackControlAnswersWithTheOptionChecked()
         {
             string result = (string)HostFixture.Start(Project).Run("U16", "2");
-            Assert.Contains("progress: 2 steps, cancelable True", result);
+            Assert.StartsWith("progress Export: steps 1, 2 of 2, cancelable True, ended True", result);
             Assert.EndsWith("answer: Button2", result);
         }
 
@@ -117,6 +129,11 @@ namespace Welrator.Tests
         private const string NodeSet =
             "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
             "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject></UANodeSet>";
+
+        private const string NodeSetWithVariable =
+            "<UANodeSet xmlns='http://opcfoundation.org/UA/2011/03/UANodeSet.xsd'><NamespaceUris><Uri>http://welrator.example/Test/</Uri></NamespaceUris>" +
+            "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject>" +
+            "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable></UANodeSet>";
 
         [Fact]
         public void U11_TheClientGoesOnlineWithTheControllersServerDisconnectsAndConnectsAgain()
@@ -153,13 +170,23 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U5_AnExportIntoAFolderThatDoesNotExistFails()
+        {
+            string export = File("missing/export.xml");
+            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", NodeSet), export);
+            Assert.StartsWith("export Failed, pressed ", result);
+            Assert.EndsWith("no file " + export, result);
+        }
+
+        [Fact]
         public void U7_TheInterfaceFromPlcDataOpensItsEditorAndElementViewerAndRunsTheirCommands()
         {
             string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
-            Assert.Contains("AddNewRow: DoneAutoSave", result);
-            Assert.Contains("ConsistencyCheck: DoneAutoSave", result);
+            Assert.Contains("AddNewRow: DoneAutoSave: 0 rows: ", result);
+            // the check of an empty grid is disabled, and not run
+            Assert.EndsWith("ConsistencyCheck: disabled: 0 rows: ", result);
         }
 
         [Fact]
@@ -169,7 +196,7 @@ namespace Welrator.Tests
                 "</object><object type='Plc' name='PLC_2'><attribute name='OpcUaFeatures' value='903'/><object type='Folder' name='OpcUaServerFolderData'/></object></object></project>");
             string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
-            Assert.EndsWith("RefreshGrid: Ok" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: Ok" + System.Environment.NewLine + "ConsistencyCheck: Done", result);
+            Assert.EndsWith("RefreshGrid: disabled" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: disabled" + System.Environment.NewLine + "ConsistencyCheck: disabled", result);
         }
     
         [Fact]
@@ -214,11 +241,18 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U12_ADeletedWriteListLeavesTheTree()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U12", "P/PLC_1/OpcUaClientFolderData", "Write");
+            Assert.Contains("Delete Write list_1: Ok: DataAccessNode [ReadLists [Add_New_Readlist], WriteLists [Add_New_Writelist, Write list_2], MethodLists", result);
+            Assert.EndsWith("lists of Client Interface: Write list_2", result);
+        }
+
+        [Fact]
         public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
         {
             // the object holds a variable: an object without variables makes no list
-            string nodeset = File("nodeset.xml", NodeSet.Replace("</UANodeSet>",
-                "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable></UANodeSet>"));
+            string nodeset = File("nodeset.xml", NodeSetWithVariable);
             string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
             Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
             Assert.EndsWith("lists of Client Interface: Machine", result);
@@ -239,7 +273,8 @@ namespace Welrator.Tests
                 "<UAObject NodeId='ns=1;i=1' BrowseName='1:Machine'><DisplayName>Machine</DisplayName></UAObject>" +
                 "<UAVariable NodeId='ns=1;i=2' BrowseName='1:MotorOn' DataType='i=1' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>MotorOn</DisplayName></UAVariable>" +
                 "<UAVariable NodeId='ns=1;i=3' BrowseName='1:Speed' DataType='i=4' ParentNodeId='ns=1;i=1' AccessLevel='3'><DisplayName>Speed</DisplayName></UAVariable></UANodeSet>");
-            string result = (string)HostFixture.Start(Project).Run("U10", "P/PLC_1/OpcUaClientFolderData", nodeset, "MotorOn");
+            string result = (string)HostFixture.Start(Project).Run("U10", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset, "MotorOn");
+            Assert.StartsWith("drop on Read list_1: Move, it holds MotorOn, Speed", result);
             Assert.Contains("rename MotorOn to 'Speed': Failed, InputDialogViewDlc pressed OK: Speed_1", result);
             Assert.Contains("rename Speed_1 to '': Failed, InputDialogViewDlc pressed OK (disabled), refused: ", result);
             Assert.EndsWith("rename Speed_1 to 'MotorStarted': Failed, InputDialogViewDlc pressed OK: MotorStarted", result);
