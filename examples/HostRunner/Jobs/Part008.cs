@@ -543,23 +543,22 @@ namespace HostRunner.Jobs
             }
             string file = System.IO.Path.GetFullPath(args[2]);
             var pressed = new System.Collections.Generic.List<string>();
-            // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save
+            // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save (and Yes where the file exists)
             var user = new Timer { Interval = 200 };
             user.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                // the window on top; the click comes after the tick, as a window the click opens (the question whether to overwrite) is answered at the next
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                Button save = form == null ? null : All(form).OfType<Button>().FirstOrDefault(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text.Replace("&", string.Empty)));
+                if (save != null && !pressed.Contains(form.Text + ": " + save.Text.Replace("&", string.Empty)))
                 {
                     ComboBox name = All(form).OfType<ComboBox>().LastOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button save = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == "Save" || b.Text == "OK");
-                    if (save != null)
+                    if (name != null)
                     {
-                        if (name != null)
-                        {
-                            name.Text = file;
-                        }
-                        pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
-                        save.PerformClick();
+                        name.Text = file;
                     }
+                    pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
+                    form.BeginInvoke(new Action(save.PerformClick));
                 }
             };
             // the export runs in the interface's editor: its command target handles the part's export command
