@@ -144,7 +144,10 @@ namespace HostRunner.Jobs
         private static object OpenEditor(Host host, string[] args)
         {
             CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
-            var configuration = (CoreObject)created.ReturnValue;
+            if (!(created.ReturnValue is CoreObject configuration))
+            {
+                return Describe(created);
+            }
             CommandResult shown = Display(host, "Application.EditObject", configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
@@ -185,7 +188,15 @@ namespace HostRunner.Jobs
         {
             CoreObject configuration = host.Object(args[0]);
             CommandResult shown = OpenClientEditor(host, configuration);
-            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
+            string frames = Frames(host);
+            // the tree of the editor's lists, shown in the host's editor window
+            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            using (Form window = ShowActive(host, tree))
+            {
+                frames += Environment.NewLine + "tree: " + GridRows(tree);
+                Close(host, window);
+            }
+            return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + frames;
         }
 
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]
@@ -202,23 +213,90 @@ namespace HostRunner.Jobs
                 + Lay(frame.FrameControl, "General");
         }
 
-        [Job("U6", "<server folder> [command ...]   open a server configuration's editor and run editor commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid by default)")]
+        [Job("U6", "<server folder> <nodeset.xml> [command ...]   add a server interface from a nodeset file, open its editor, click into its grid and run editor commands on it as the host does (RefreshGrid, ExpandCollapseServerInterfaceGrid by default): the grid's rows after each")]
         private static object ServerEditor(Host host, string[] args)
         {
-            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
-            var configuration = (CoreObject)created.ReturnValue;
+            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            if (configuration == null)
+            {
+                return "no server interface added: " + Describe(added);
+            }
             Display(host, "Application.EditObject", configuration);
             ViewFrame frame = ViewFrames(host).First().Item2;
-            Lay(frame.FrameControl, frame.Id);
-            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            var lines = new System.Collections.Generic.List<string> { "editor " + frame.Id + " of " + configuration.Name };
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" };
-            foreach (string command in commands)
+            var lines = new System.Collections.Generic.List<string>();
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaServerEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                lines.Add("editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
+                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+                foreach (string command in args.Length > 2 ? args.Skip(2) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" })
+                {
+                    lines.Add(command + ": " + Run(host, target, "OpcUaServerEditor." + command, configuration) + ": " + GridRows(frame));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>
+        /// Adds a server interface from a nodeset file through the business logic's command, as the user's import does: the
+        /// interface added (null if none) and the command's result.
+        /// </summary>
+        private static CoreObject ImportServerInterface(Host host, CoreObject folder, string nodeSet, out CommandResult result)
+        {
+            var existing = folder.Children.ToList();
+            result = Part006.Execute(host, "AddServerInterfaceFile", folder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSet), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(nodeSet) });
+            return folder.Children.Except(existing).LastOrDefault();
+        }
+
+        /// <summary>
+        /// The host's editor window shows the frame's view and the user clicks into its grid: the view becomes the active one
+        /// and its control has the focus.
+        /// </summary>
+        private static Form ShowActive(Host host, ViewFrame frame)
+        {
+            var window = new Form { Text = frame.Id, Width = 900, Height = 650 };
+            frame.FrameControl.Dock = DockStyle.Fill;
+            window.Controls.Add(frame.FrameControl);
+            window.Show();
+            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
+            ((frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid)) as Siemens.Automation.UI.Controls.Grid.Grid)?.BaseControl ?? frame.FrameControl).Focus();
+            Application.DoEvents();
+            return window;
+        }
+
+        /// <summary>Closes the editor window, or, where a user runs the job, leaves it to the user to close.</summary>
+        private static void Close(Host host, Form window)
+        {
+            if (host.Interactive)
+            {
+                Application.Run(window);
+            }
+            window.Close();
+        }
+
+        /// <summary>
+        /// Runs a command as the host does: the target must take it and, asked to update the command's UI first, enable it; a
+        /// disabled command is not run.
+        /// </summary>
+        private static string Run(Host host, ICommandTarget target, string command, object commandObject)
+        {
+            ICommand cmd = host.CommandProcessor.CreateCommand(command, new ArrayList { commandObject }, new NameObjectCollection(), target);
+            if (target == null || !target.IsResponsible(cmd))
+            {
+                return "not offered";
+            }
+            var ui = new CommandUIUpdate();
+            target.UpdateCommandUI(cmd, ui);
+            return ui.Enabled ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "disabled";
+        }
+
+        /// <summary>The rows the grid of a view shows, read again from its view data: the cells' text of each.</summary>
+        private static string GridRows(ViewFrame frame)
+        {
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)frame.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.Body.Rebuild();
+            var rows = ((ListBox)grid.BaseControl).Items.Cast<string>().ToList();
+            return rows.Count + " rows: " + string.Join("; ", rows.Select(r => string.Join(" | ", r.Split('\t').Where(c => c.Length > 0))));
         }
 
         [Job("U16", "[steps]   a progress window with steps, and the two-option feedback control answering with the second option")]
@@ -236,8 +314,10 @@ namespace HostRunner.Jobs
                 {
                     Call(progress, "Update", new MultilingualText("Step " + i), new object[0]);
                 }
-                lines.Add("progress: " + steps + " steps, cancelable " + (Get(progress, "Cancelable") != null));
             }
+            // the steps the progress window went through, as the host's progress service showed them
+            ProgressService.Progress shown = ((ProgressService)host.WorkingContext.DlcManager.Load(typeof(ProgressService).FullName)).Progresses.Last();
+            lines.Add("progress " + shown.Parameters.Caption + ": steps " + string.Join(", ", shown.Steps) + " of " + shown.Parameters.Steps + ", cancelable " + shown.Parameters.Cancelable + ", ended " + shown.IsEnded);
             object feedback = Create("CustomerMessageBox.FeedbackMessageCustomControlDlc");
             var panel = (Control)Get(feedback, "Control");
             lines.Add(Lay(panel, "Feedback"));
@@ -287,8 +367,16 @@ namespace HostRunner.Jobs
         [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, open its editor and go from the error list to the list (GoToList, GoToDuplicateList): the row selected in the editor's list tree")]
         private static object GoToList(Host host, string[] args)
         {
-            var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
-            var list = (CoreObject)Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration).ReturnValue;
+            CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
+            if (!(created.ReturnValue is CoreObject configuration))
+            {
+                return Describe(created);
+            }
+            CommandResult added = Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration);
+            if (!(added.ReturnValue is CoreObject list))
+            {
+                return "list: " + Describe(added);
+            }
             var lines = new System.Collections.Generic.List<string> { "list " + CoreProject.PathOf(list) };
             lines.Add("edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode);
             // the frame shows the editor's views: their grids are made and show their rows
@@ -343,8 +431,7 @@ namespace HostRunner.Jobs
         private static object GoOnline(Host host, string[] args)
         {
             CoreObject serverFolder = host.Object(args[1]);
-            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) };
-            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, nodeset);
+            ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
             var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
@@ -449,30 +536,29 @@ namespace HostRunner.Jobs
         [Job("U5", "<server folder> <nodeset.xml> <export file>   add a server interface from a nodeset file, open its editor and export it (the part's export command, handled by the editor): the user types the file name into the save dialog and presses Save")]
         private static object ExportServerInterface(Host host, string[] args)
         {
-            var nodeset = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[1]) };
-            CoreObject folder = host.Object(args[0]);
-            var existing = folder.Children.ToList();
-            CommandResult added = Part006.Execute(host, "AddServerInterfaceFile", folder, nodeset);
-            CoreObject configuration = folder.Children.Except(existing).LastOrDefault() ?? throw new InvalidOperationException("no server interface added: " + added.ReturnCode);
+            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            if (configuration == null)
+            {
+                return "no server interface added: " + Describe(added);
+            }
             string file = System.IO.Path.GetFullPath(args[2]);
             var pressed = new System.Collections.Generic.List<string>();
-            // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save
+            // the user answers the save dialog (a form of its own while it is shown): types the name, presses Save (and Yes where the file exists)
             var user = new Timer { Interval = 200 };
             user.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                // the window on top; the click comes after the tick, as a window the click opens (the question whether to overwrite) is answered at the next
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                Button save = form == null ? null : All(form).OfType<Button>().FirstOrDefault(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text.Replace("&", string.Empty)));
+                if (save != null && !pressed.Contains(form.Text + ": " + save.Text.Replace("&", string.Empty)))
                 {
                     ComboBox name = All(form).OfType<ComboBox>().LastOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button save = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", string.Empty) == "Save" || b.Text == "OK");
-                    if (save != null)
+                    if (name != null)
                     {
-                        if (name != null)
-                        {
-                            name.Text = file;
-                        }
-                        pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
-                        save.PerformClick();
+                        name.Text = file;
                     }
+                    pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
+                    form.BeginInvoke(new Action(save.PerformClick));
                 }
             };
             // the export runs in the interface's editor: its command target handles the part's export command
@@ -512,14 +598,14 @@ namespace HostRunner.Jobs
             }
             var lines = new System.Collections.Generic.List<string> { Frames(host) };
             ViewFrame frame = ViewFrames(host).First().Item2;
-            // the user clicks into the editor: its view becomes the active one
-            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
-            var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
-            foreach (string command in commands)
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand("OpcUaSimaticEditor." + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target != null && target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
+                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
+                {
+                    lines.Add(command + ": " + Run(host, target, "OpcUaSimaticEditor." + command, configuration) + ": " + GridRows(frame));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -544,13 +630,14 @@ namespace HostRunner.Jobs
             }
             var lines = new System.Collections.Generic.List<string> { Frames(host) };
             ViewFrame frame = ViewFrames(host).First().Item2;
-            ((Siemens.Automation.FrameApplication.ActiveViewService)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ActiveViewService")).ActiveView = frame.View;
-            var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
-            string[] commands = args.Length > 1 ? args.Skip(1).ToArray() : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" };
-            foreach (string command in commands)
+            using (Form window = ShowActive(host, frame))
             {
-                ICommand cmd = host.CommandProcessor.CreateCommand((command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, new ArrayList { configuration }, new NameObjectCollection(), target);
-                lines.Add(command + ": " + (target.IsResponsible(cmd) ? host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult.ReturnCode.ToString() : "not offered"));
+                var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
+                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
+                {
+                    lines.Add(command + ": " + Run(host, target, (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, configuration));
+                }
+                Close(host, window);
             }
             return string.Join(Environment.NewLine, lines);
         }
@@ -563,6 +650,11 @@ namespace HostRunner.Jobs
                 return InstructionInspector(host, args);
             }
             CoreObject configuration = host.Object(args[0]);
+            // the host's inspector shows the client tab for client configurations (and client instruction calls) only
+            if (!configuration.IsTypeOf("Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData"))
+            {
+                return "no client pages: " + configuration.Name + " (" + configuration.TypeName + ") is no client configuration";
+            }
             (EditorFrameGroup group, ViewFrame frame) = ShowClientView(host, configuration);
             var lines = new System.Collections.Generic.List<string>
             {
@@ -601,7 +693,10 @@ namespace HostRunner.Jobs
         private static string InstructionInspector(Host host, string[] args)
         {
             CommandResult created = Part006.Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
-            var client = created.ReturnValue as CoreObject ?? throw new InvalidOperationException("no client interface added: " + Describe(created));
+            if (!(created.ReturnValue is CoreObject client))
+            {
+                return "no client interface added: " + Describe(created);
+            }
             var list = args.Length > 3 ? (CoreObject)Part006.Execute(host, "AddNewClient" + args[3] + "List", client).ReturnValue : null;
             CoreObject call = host.Object(args[1]);
             Assembly logic = Assembly.Load("Siemens.Welrator.OpcUa.BusinessLogic");
@@ -678,7 +773,7 @@ namespace HostRunner.Jobs
         {
             Part();
             CoreObject serverFolder = host.Object(args[1]);
-            Part006.Execute(host, "AddServerInterfaceFile", serverFolder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(args[2]) });
+            ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
@@ -691,29 +786,41 @@ namespace HostRunner.Jobs
             {
                 return "no server node " + name;
             }
-            // the user selects the node's row and drags it
-            var sourceGrid = (Siemens.Automation.UI.Controls.Grid.Grid)source.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
-            sourceGrid.SelectionManager.ClearSelection();
-            sourceGrid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, new[] { node }, true);
-            // the frame hands the active view's selection on to the host's selection
-            ((Siemens.Automation.FrameApplication.SelectionProvider)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SelectionProvider")).SetSelectedComponents(new[] { node });
-            var begin = new Siemens.Automation.UI.Controls.Grid.BeginDragEventArgs();
-            sourceGrid.RaiseBeginDrag(begin);
-            var data = begin.DataObject as IDataObject;
+            IDataObject data = Drag(host, source, new[] { node });
             // ... over the tree, and lets it go on the read-list folder's row
             ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
-            Lay(tree.FrameControl, tree.Id);
-            var treeGrid = (Siemens.Automation.UI.Controls.Grid.Grid)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            DragEventArgs drop = Drop(tree, data, shown => shown.FindIndex(r => r != null && NodeName(r) == "ReadLists"));
             IEnumerable rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
-            treeGrid.Body.Rebuild();
-            int index = treeGrid.Body.Rows.FindIndex(r => r != null && NodeName(r) == "ReadLists");
-            var list = (ListBox)treeGrid.BaseControl;
-            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(4, (index - list.TopIndex) * list.ItemHeight + list.ItemHeight / 2));
-            var drop = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move);
-            treeGrid.RaiseDragDrop(drop);
             return "drag " + name + ": " + (data == null ? "no data" : string.Join(", ", data.GetFormats())) + Environment.NewLine
                 + "drop on ReadLists: " + drop.Effect + ": " + TreeRows(rows) + Environment.NewLine
                 + "lists of " + client.Name + ": " + ListsOf(client);
+        }
+
+        /// <summary>The user selects rows of a view's grid and starts dragging them: the data object the grid's drag carries.</summary>
+        private static IDataObject Drag(Host host, ViewFrame source, object[] rows)
+        {
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)source.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.SelectionManager.ClearSelection();
+            grid.SelectionManager.CreateSelection(Siemens.Automation.UI.Controls.Grid.AreaDescription.AllColumns, rows, true);
+            // the frame hands the active view's selection on to the host's selection
+            ((Siemens.Automation.FrameApplication.SelectionProvider)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SelectionProvider")).SetSelectedComponents(rows);
+            var begin = new Siemens.Automation.UI.Controls.Grid.BeginDragEventArgs();
+            grid.RaiseBeginDrag(begin);
+            return begin.DataObject as IDataObject;
+        }
+
+        /// <summary>The user drags the data over a view's grid and lets it go on a row it shows (the grid's drag enter and drop): the drop.</summary>
+        private static DragEventArgs Drop(ViewFrame target, IDataObject data, Func<System.Collections.Generic.List<object>, int> row)
+        {
+            Lay(target.FrameControl, target.Id);
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)target.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid.Body.Rebuild();
+            int index = row(grid.Body.Rows);
+            var list = (ListBox)grid.BaseControl;
+            System.Drawing.Point at = list.PointToScreen(new System.Drawing.Point(4, (index - list.TopIndex) * list.ItemHeight + list.ItemHeight / 2));
+            var drop = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move);
+            grid.RaiseDragDrop(drop);
+            return drop;
         }
 
         /// <summary>The user selects the first row of a grid that matches (a click on it) and runs a command on it: the row and what the command returned.</summary>
@@ -747,10 +854,12 @@ namespace HostRunner.Jobs
                 return NodeName(r) + children;
             }));
         }
-        [Job("U10", "<client folder> <nodeset.xml> <server node> [new name ...]   add a client, in its editor's tree add a read list and click it, drop the nodeset's variables into it (shown in the read/write view), rename the named node in the read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
+        [Job("U10", "<client folder> <server folder> <nodeset.xml> <server node> [new name ...]   add a server interface from the nodeset and a client, in the client editor's tree add a read list and click it, go online with the server (as U11) and drag its objects' variables from the server-interface view into the list's read/write view (the editor's drop), rename the named node in the read/write view (Application.Rename: the input dialog), the run's user typing each new name into the dialog and pressing OK: the node's name before and after, what the dialog refuses")]
         private static object RenameNode(Host host, string[] args)
         {
             Part();
+            CoreObject serverFolder = host.Object(args[1]);
+            ImportServerInterface(host, serverFolder, args[2], out _);
             var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
             OpenClientEditor(host, client);
             // the editor's views are shown (their controls made and laid out)
@@ -766,18 +875,25 @@ namespace HostRunner.Jobs
             treeGrid.Body.RaiseGridMouseDoubleClick(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = readLists().First(r => NodeName(r).StartsWith("Add_New", StringComparison.Ordinal)) });
             Func<object> list = () => readLists().First(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal));
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
-            DropServerNodes(host, client, args[1]);
+            // the user goes online with the server, expands its objects in the server-interface view and drags their variables into the list's read/write view
+            ViewFrame source = GoOnlineInEditor(host, ServerOf(serverFolder)?.GetAttribute("OpcUaServerAddress") as string);
+            object[] variables = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null).SelectMany(Children).ToArray();
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
+            DragEventArgs drop = Drop(frame, Drag(host, source, variables), shown => shown.Count - 1);
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
             // the input dialog the rename opens, as the host's view definitions name it
             ViewManagerStandIn.DefineView("Siemens.Welrator.OpcUaClientInterface.UserInterface.Dialogs.InputDialog", Ui + "Dialogs.InputDialog.View.InputDialogViewDlc", null);
-            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
             var rows = ((IEnumerable)Get(frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => r?.GetType().GetProperty("DataNode", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && Get(r, "DataNode") != null).ToList();
             // the node's row in the list's read/write grid
-            object row = rows.First(r => NodeName(r) == args[2]);
+            object row = rows.FirstOrDefault(r => NodeName(r) == args[3]);
+            var lines = new System.Collections.Generic.List<string> { "drop on " + NodeName(list()) + ": " + drop.Effect + ", it holds " + string.Join(", ", rows.Select(NodeName)) };
+            if (row == null)
+            {
+                return lines[0] + Environment.NewLine + "no node " + args[3] + " in the list";
+            }
             var node = (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.IDataNode)Get(row, "DataNode");
             var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-            var lines = new System.Collections.Generic.List<string> { NodeName(list()) + " holds " + string.Join(", ", rows.Select(NodeName)) };
-            foreach (string name in args.Length > 3 ? args.Skip(3) : new[] { "Speed", string.Empty, "MotorStarted" })
+            foreach (string name in args.Length > 4 ? args.Skip(4) : new[] { "Speed", string.Empty, "MotorStarted" })
             {
                 string before = node.GetPropertyValue("NodeName");
                 string typed = null;
@@ -807,37 +923,6 @@ namespace HostRunner.Jobs
                     + (typed == null ? string.Empty : ", refused: " + typed) + ": " + node.GetPropertyValue("NodeName"));
             }
             return string.Join(Environment.NewLine, lines);
-        }
-
-        /// <summary>
-        /// As the client editor does (see job O13): the server's nodeset is imported and its nodes dropped into the list selected in
-        /// the editor.
-        /// </summary>
-        private static void DropServerNodes(Host host, CoreObject client, string nodeSet)
-        {
-            Assembly part = typeof(Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl.OpcUaMasterCopyInitSupport).Assembly;
-            const string Services = "Siemens.Welrator.OpcUa.BusinessLogic.Services.";
-            var opcUa = (IServiceProvider)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc");
-            Func<string, object> service = name => opcUa.GetService(part.GetType(Services + name, true));
-            Func<string, string, object[], object> call = (name, method, values) => part.GetType(Services + name, true).GetMethod(method).Invoke(service(name), values);
-            ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)opcUa.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService))).GetDataHandler(client.Id.ToString());
-            object factory = service("IListNodeFactoryService");
-            call("IListNodeFactoryService", "SetConfigurationId", new object[] { client.Id.ToString() });
-            Func<string, object> listNodeService = name => part.GetType(Services + "IListNodeFactoryService", true).GetMethod("GetService").MakeGenericMethod(part.GetType(Services + name, true)).Invoke(factory, new object[] { client.Id.ToString() });
-            object importer = listNodeService("IServerInterfaceService");
-            object[] import = { System.IO.Path.GetFullPath(nodeSet), null, null };
-            var roots = ((IEnumerable)importer.GetType().GetMethod("ImportInterface", new[] { typeof(string), typeof(Siemens.Welrator.OpcUa.Base.Parser.ICancelable), typeof(Siemens.Welrator.OpcUa.Base.Types.UaNodeSet.ErrorInformation).MakeByRefType() }).Invoke(importer, import) ?? new object[0]).Cast<object>().ToList();
-            var dropped = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(part.GetType("Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataNode", true)));
-            foreach (object node in roots.SelectMany(r => ((IEnumerable)Get(r, "Children") ?? new object[0]).Cast<object>()))
-            {
-                dropped.Add(node);
-            }
-            if (roots.Count > 0)
-            {
-                call("INodeDatabaseService", "Add", new[] { client.Id.ToString(), Get(roots[0], "UaNodeSet") });
-            }
-            object listNodes = listNodeService("IListNodeService");
-            part.GetType(Services + "IListNodeService", true).GetMethods().First(m => m.Name == "Insert" && m.GetParameters().Length == 3).Invoke(listNodes, new object[] { dropped, -1, null });
         }
     }
 }
