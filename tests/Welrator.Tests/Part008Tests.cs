@@ -81,8 +81,8 @@ namespace Welrator.Tests
                 "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/><object type='Folder' name='OpcUaServerFolderData'>" +
                 "<attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></object></project>";
             string result = (string)HostFixture.Start(project).Run("U6", "P/PLC_1/UA/OpcUaServerFolderData", nodeset);
-            Assert.Contains("RefreshGrid: SUCCESS: 1 rows: Machine | ns=1;i=1 | Machine | Object", result);
-            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS: 2 rows: Machine | ns=1;i=1 | Machine | Object | - - -; MotorOn | ns=1;i=2 | MotorOn | Bool | RD/WR", result);
+            Assert.Contains("RefreshGrid: SUCCESS: 1 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object", result);
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS: 2 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object | - - -; MotorOn | http://welrator.example/Test/;i=2 | MotorOn | Bool | RD/WR", result);
         }
 
         [Fact]
