@@ -172,6 +172,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O16_AScriptImportsItsNodesetIntoTheServerConfigurationItCreated()
+        {
+            string result = (string)HostFixture.Start(Project).Run("O16", Folder, "Machine", "OpcUa.ServerConfiguration", File("machine.xml", NodeSet));
+            Assert.Equal("Ok: " + Folder + "/Machine (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData, subtype OpcUa.ServerConfiguration); import Ok; nodeset of " + NodeSet.Length + " bytes", result);
+        }
+
+        [Fact]
         public void O16_AScriptGivingABlankNameCreatesNothing()
         {
             Host host = HostFixture.Start(Project);

@@ -218,13 +218,29 @@ namespace HostRunner.Jobs
             CommandProcessor.RegisterTarget(CommonCommandTarget);
             var handler = (ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Openness.CommandHandler");
             var folder = host.Object(args[0]);
+            string subtype = args.Length > 2 ? args[2] : "OpcUa.ServerConfiguration";
+            // a script creates a server configuration by the older call, which takes the name alone, then imports the file into it
+            bool importAfter = args.Length > 3 && subtype == "OpcUa.ServerConfiguration";
             var initializer = new System.Collections.Generic.Dictionary<string, object> { ["Siemens.Automation.ObjectFrame.ICoreAttributes.Name"] = args[1] };
-            if (args.Length > 3) initializer["XMLFilePath"] = System.IO.Path.GetFullPath(args[3]);
-            var arguments = new NameObjectCollection { ["Subtype"] = args.Length > 2 ? args[2] : "OpcUa.ServerConfiguration", ["Initializer"] = initializer };
+            if (args.Length > 3 && !importAfter) initializer["XMLFilePath"] = System.IO.Path.GetFullPath(args[3]);
+            var arguments = new NameObjectCollection { ["Subtype"] = subtype, ["Initializer"] = initializer };
             ICommand create = host.CommandProcessor.CreateCommand("Common.Create", new ArrayList { folder }, arguments, handler);
-            CommandResult result = host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult;
+            string result = Describe(host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult);
             var created = folder.Children.FirstOrDefault(c => c.Name == args[1]);
-            return Describe(result) + (created == null ? "; no interface " + args[1] : "; nodeset of " + (((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes");
+            if (importAfter && created != null)
+            {
+                var parameters = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>> { new System.Collections.Generic.KeyValuePair<string, object>("path", args[3]) };
+                ICommand import = host.CommandProcessor.CreateCommand("Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling.ImportServerInterface", new ArrayList { created },
+                    new NameObjectCollection { ["Parameters"] = parameters, ["Mapper"] = new ScriptMapper() }, handler);
+                result += "; import " + Describe(host.CommandProcessor.Execute(import, CommandProcessingStrategy.Synchronous).CommandResult);
+            }
+            return result + (created == null ? "; no interface " + args[1] : "; nodeset of " + (((created.GetAttribute("ServerInterfaceFile") as CoreBlob)?.Length) ?? 0) + " bytes");
+        }
+
+        /// <summary>The scripting mapper: resolves a script's path against the working folder.</summary>
+        private sealed class ScriptMapper : Siemens.Welrator.OpcUa.Base.Bl.Model.ObjectModel.IMapper
+        {
+            public dynamic GetAbsolutePath(params object[] args) => System.IO.Path.GetFullPath((string)args[0]);
         }
     
         [Job("O15", "<object> <destination folder> [nodeset.xml]   copy an object (server interface, reference namespace, client interface) and paste it into a folder; a nodeset file is imported into the object first")]
