@@ -97,8 +97,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 			IDataNode parent) :
 			base(dataNode, serviceFactory, configurationObjectId, parent) {
 			var node = dataNode as UaDataSimaticNode;
-			if (node == null)
+			if (node == null) {
+				NodeInformation = UaNodeInformationFactory.Create(this);
 				return;
+			}
 
 			m_PathOfStructuredItem = node.LocalData;
 			HasChildren = node.HasChildren;

@@ -196,7 +196,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
 
             // Only a plain server interface gets a root row here. Other interface types leave the
             // grid as it is.
-            if (interfaceType == ServerInterfaceTypes.ServerInterface)
+            if (interfaceType == ServerInterfaceTypes.WelratorInterface)
             {
                 CommonGridRow first = rowfactory.CreateRootRow();
                 // The root row goes at index 0 and a null entry at index 1. Expanding it requires
