@@ -31,7 +31,7 @@ namespace Welrator.Tests
             "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'>" +
             "<attribute name='MaxServerInterfacesDetermination' value='2'/><attribute name='OpcUaServerAddress' value='opc.tcp://127.0.0.1:4840'/>" +
             "<object type='Folder' name='OpcUaServerFolderData'/><object type='Folder' name='OpcUaClientFolderData'>" +
-            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_1'/></object>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_1'><attribute name='DNSServerAddress' value='127.0.0.1'/></object></object>" +
             "<object type='TagTable' name='Default tag table'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
             "</object></object></project>";
 
@@ -184,9 +184,11 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
-            Assert.Contains("AddNewRow: DoneAutoSave: 0 rows: ", result);
-            // the check of an empty grid is disabled, and not run
-            Assert.EndsWith("ConsistencyCheck: disabled: 0 rows: ", result);
+            // the new row lies below the interface's root row, with the row that adds a new one after it
+            Assert.Contains("AddNewRow: DoneAutoSave: 3 rows: Server Interface | ", result);
+            Assert.Contains("RefreshGrid: Ok: 1 rows: ServerInterfaces", result);
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: Ok: 3 rows: ", result);
+            Assert.Contains("ConsistencyCheck: DoneAutoSave: 3 rows: ", result);
         }
 
         [Fact]
@@ -205,6 +207,7 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U14", "Client_1");
             Assert.StartsWith("client pages (OpcUaClientViewDlc, OpcUaClientViewControllerDlc) of Client_1", result);
             Assert.Contains("pages: treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
+            Assert.Contains("tag_ServerIpAddress = 127.0.0.1", result);
             Assert.Contains("tag_SecurityMsgMode = UASMM_BestAvailable", result);
         }
     

@@ -240,10 +240,10 @@ namespace Siemens.Automation.ObjectFrame
             return CoreServices.TryGetValue(serviceType, out object service) ? service : null;
         }
 
-        /// <summary>The attribute Subtype.</summary>
+        /// <summary>The attribute Subtype: empty where the object has none.</summary>
         public string Subtype
         {
-            get { return GetAttribute("Subtype") as string; }
+            get { return GetAttribute("Subtype") as string ?? string.Empty; }
             set { SetAttribute("Subtype", value); }
         }
 
