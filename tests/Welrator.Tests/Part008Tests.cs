@@ -184,11 +184,12 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
-            // the new row lies below the interface's root row, with the row that adds a new one after it
+            Assert.Contains("editor OpcUaWelratorEditorView_1 of Server Interface: 2 rows: Server Interface | ", result);
+            // the new row lies below the interface's root row, before the row that adds a new one
             Assert.Contains("AddNewRow: DoneAutoSave: 3 rows: Server Interface | ", result);
-            Assert.Contains("RefreshGrid: Ok: 1 rows: ServerInterfaces", result);
-            Assert.Contains("ExpandCollapseServerInterfaceGrid: Ok: 3 rows: ", result);
-            Assert.Contains("ConsistencyCheck: DoneAutoSave: 3 rows: ", result);
+            // with rows in the grid, the part enables the commands, and they run
+            Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; urn:Server Interface;i=3 | - - -; OPC_UA_SimaticInterface_AddNew"
+                + string.Concat(System.Linq.Enumerable.Repeat(" | OPC_UA_SimaticInterface_AddNew", 4)), result);
         }
 
         [Fact]

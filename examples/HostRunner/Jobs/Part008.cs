@@ -600,6 +600,7 @@ namespace HostRunner.Jobs
             ViewFrame frame = ViewFrames(host).First().Item2;
             using (Form window = ShowActive(host, frame))
             {
+                lines.Add("editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
                 var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
                 foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
                 {

@@ -46,7 +46,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
 
         /// <summary>
         /// Repeats the root-row setup. It adds nothing for interface types other than
-        /// ServerInterface or when any needed service is missing.
+        /// WelratorInterface or when any needed service is missing.
         /// </summary>
         public void RebuildGrid()
         {
@@ -194,8 +194,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.V
 
             SimaticEditorRowFactory rowfactory = new SimaticEditorRowFactory(this);
 
-            // Only a plain server interface gets a root row here. Other interface types leave the
-            // grid as it is.
+            // Only an interface built from PLC data gets a root row here. Other interface types
+            // leave the grid as it is.
             if (interfaceType == ServerInterfaceTypes.WelratorInterface)
             {
                 CommonGridRow first = rowfactory.CreateRootRow();
