@@ -585,8 +585,11 @@ namespace HostRunner.Jobs
         [Job("U7", "<server folder> [command ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer, run editor commands on it (AddNewRow, RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
         private static object WelratorEditor(Host host, string[] args)
         {
-            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" };
-            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            CommandResult added = Execute(host, "AddServerInterfaceFile", host.Object(args[0]), new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" });
+            if (!(added.ReturnValue is CoreObject configuration))
+            {
+                return Describe(added);
+            }
             Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
             try
             {
@@ -614,8 +617,11 @@ namespace HostRunner.Jobs
         [Job("U8", "<server folder> [command ...]   add a server interface (OpcUa.ServerConfiguration), open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
         private static object CompanionSpecEditor(Host host, string[] args)
         {
-            var arguments = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
-            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0]), arguments).ReturnValue;
+            CommandResult added = Execute(host, "AddServerInterfaceFile", host.Object(args[0]), new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" });
+            if (!(added.ReturnValue is CoreObject configuration))
+            {
+                return Describe(added);
+            }
             DefineViews();
             // the companion-specification editor is the interface editor whose command target is the companion-specification one
             ViewManagerStandIn.DefineView("OpcUaSimaticCompanionSpecEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic");
