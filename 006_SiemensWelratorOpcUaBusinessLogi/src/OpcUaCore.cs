@@ -153,7 +153,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     ReferenceServerInterface,
     RemoteInterfaceNamespace,
     Server,
-    ServerInterface,
     Standard,
   }
 
