@@ -1,4 +1,4 @@
-// Part of the stand-in for the host framework.
+// Part of the stand-in for the host framework: a plain stand-in of the controller's online access (no device is reached).
 using System;
 using System.Collections.Generic;
 using Siemens.Automation.Basics;
