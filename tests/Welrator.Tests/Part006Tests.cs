@@ -99,6 +99,12 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(Project).Run("O3", Folder, File("machine.xml", NodeSet), File("missing/export.xml"));
             Assert.StartsWith("TargetError: BlankMessage (", result);
         }
+
+        [Fact]
+        public void O3_ANodesetThePartRefusesToAddIsAnsweredWithTheAddsResult()
+        {
+            Assert.Equal("add InternalError", HostFixture.Start(Project).Run("O3", Folder, File("broken.xml", "<UANodeSet><broken"), File("export.xml")));
+        }
     
         [Fact]
         public void O17_TheCrossReferenceListShowsTheServerInterfaceInItsFolder()
@@ -179,6 +185,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O16_AScriptImportsIntoTheInterfaceItCreatedNotIntoASiblingOfTheNameItGave()
+        {
+            Host host = HostFixture.Start(Project.Replace("value='1'", "value='2'"));
+            host.Run("O16", Folder, "Machine", "OpcUa.ServerConfiguration");
+            string result = (string)host.Run("O16", Folder, "Machine", "OpcUa.ServerConfiguration", File("machine.xml", NodeSet));
+            Assert.Equal("Ok: " + Folder + "/Machine_1 (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData, subtype OpcUa.ServerConfiguration); import Ok; nodeset of " + NodeSet.Length + " bytes", result);
+            Assert.Null(host.Object(Folder + "/Machine").GetAttribute("ServerInterfaceFile"));
+        }
+
+        [Fact]
         public void O16_AScriptGivingABlankNameCreatesNothing()
         {
             Host host = HostFixture.Start(Project);
@@ -209,6 +225,13 @@ namespace Welrator.Tests
             Assert.Empty(host.Object("B/UA/Servers").Children);
         }
     
+        [Fact]
+        public void O15_AReferenceNamespacePastedIntoItsOwnFolderGetsANameOfItsOwn()
+        {
+            string result = (string)HostFixture.Start(TwoControllers.Replace("OpcUa.WelratorInterface", "OpcUa.ReferenceNamespace")).Run("O15", "A/UA/Servers/S", "A/UA/Servers");
+            Assert.Equal("ReferenceNamespacePaste Ok: S (OpcUa.ReferenceNamespace, nodeset of 0 bytes), S_1 (OpcUa.ReferenceNamespace, nodeset of 0 bytes)", result);
+        }
+
         [Fact]
         public void O15_APastedClientInterfaceFindsTheDataBlocksItNamesByTheirGuids()
         {
@@ -274,7 +297,7 @@ namespace Welrator.Tests
             Assert.Equal("Read list holds ", result[0]);
             Assert.StartsWith("check Read list: ClientInterface_ConsistencyCheck_Started; ", result[1]);
             Assert.EndsWith("(Read list); ClientInterface_ConsistencyCheck_Completed (0, 0)", result[1]);
-            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (False, Read list)", result[2]);
+            Assert.Equal("compile ERROR: Compile Client Interface; CompileError_EmptyNodeList (Read list)", result[2]);
         }
 
         [Fact]
@@ -407,7 +430,7 @@ namespace Welrator.Tests
             string nodeSet = NodeSet.Replace("<DisplayName>Speed</DisplayName>", "<DisplayName>" + name + "</DisplayName>");
             string[] lines = ((string)HostFixture.Start(CompileClientProject).Run("O13", "PLC_1/Clients", "Read", "check", File("machine.xml", nodeSet), name))
                 .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            Assert.Equal("compile ERROR: Compile Client Interface; ClientError_DisplayNameExceedsMaxLength (False, Read list)", lines[2]);
+            Assert.Equal("compile ERROR: Compile Client Interface; ClientError_DisplayNameExceedsMaxLength (Read list)", lines[2]);
         }
 
         private const string TagProject =
@@ -422,7 +445,7 @@ namespace Welrator.Tests
         {
             string n = Environment.NewLine;
             string result = (string)HostFixture.Start(TagProject).Run("O4", "A/UA/Servers/S", "A/Tags/Motor_On", "A/DB");
-            Assert.Equal("saved 2 nodes:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
+            Assert.Equal("dragged 2 nodes, saved:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
                          "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"" + n + "  UAVariable 1:Speed (ns=1;i=4, Int16) -> \"DB\".\"Speed\"", result);
         }
 
@@ -441,7 +464,7 @@ namespace Welrator.Tests
         {
             string n = Environment.NewLine;
             string result = (string)HostFixture.Start(TagProject).Run("O5R", "A/UA/Servers/S", "Line", "A/Tags/Motor_On");
-            Assert.StartsWith("saved 1 nodes in namespace urn:S" + n + "S renamed Line, namespace urn:Line:" + n, result);
+            Assert.StartsWith("dragged 1 nodes, saved in namespace urn:S" + n + "S renamed Line, namespace urn:Line:" + n, result);
             Assert.EndsWith(n + "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"", result);
         }
 

@@ -109,8 +109,12 @@ namespace HostRunner.Jobs
             var folder = host.Object(args[0]);
             var before = folder.Children.ToList();
             var arguments = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[1]), ["XMLFileName"] = "Imported" };
-            Execute(host, "AddServerInterfaceFile", folder, arguments);
-            CoreObject created = folder.Children.Except(before).FirstOrDefault() ?? throw new InvalidOperationException("no server interface was added");
+            CommandResult added = Execute(host, "AddServerInterfaceFile", folder, arguments);
+            CoreObject created = folder.Children.Except(before).FirstOrDefault();
+            if (created == null)
+            {
+                return "add " + Describe(added);
+            }
             var export = new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(args[2]) };
             CommandResult result = Execute(host, "ExportServerInterfaceFile", created, export);
             if (result.ReturnCode != CommandReturnCodes.Ok)
@@ -225,8 +229,9 @@ namespace HostRunner.Jobs
             if (args.Length > 3 && !importAfter) initializer["XMLFilePath"] = System.IO.Path.GetFullPath(args[3]);
             var arguments = new NameObjectCollection { ["Subtype"] = subtype, ["Initializer"] = initializer };
             ICommand create = host.CommandProcessor.CreateCommand("Common.Create", new ArrayList { folder }, arguments, handler);
-            string result = Describe(host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult);
-            var created = folder.Children.FirstOrDefault(c => c.Name == args[1]);
+            CommandResult done = host.CommandProcessor.Execute(create, CommandProcessingStrategy.Synchronous).CommandResult;
+            string result = Describe(done);
+            var created = done.ReturnValue as CoreObject;
             if (importAfter && created != null)
             {
                 var parameters = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>> { new System.Collections.Generic.KeyValuePair<string, object>("path", args[3]) };
@@ -742,7 +747,7 @@ namespace HostRunner.Jobs
             // dropped on the empty grid: the nodes go to the interface's list, which is saved
             var dragDrop = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IDragDropNodeService>(id);
             dragDrop.DragDrop(dragged, 0, (Siemens.Automation.Basics.Browsing.IBrowsable)null, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList, null);
-            return serverInterface.GetAttribute("ServerInterfaceFile") is CoreBlob ? "saved " + dragged.Count + " nodes:" + DescribeSaved(service, serverInterface) : "dragged " + dragged.Count + " nodes; nothing saved";
+            return serverInterface.GetAttribute("ServerInterfaceFile") is CoreBlob ? "dragged " + dragged.Count + " nodes, saved:" + DescribeSaved(service, serverInterface) : "dragged " + dragged.Count + " nodes; nothing saved";
         }
 
         /// <summary>The nodes of the nodeset stored on a server interface, with the PLC data each is mapped to.</summary>

@@ -9,6 +9,12 @@ namespace Siemens.Automation.CommonServices
             Parameters = parameters ?? new object[0];
         }
 
+        /// <summary>A message's parameters given after a text and a flag, which the stand-in does not show.</summary>
+        public MessageCellParameters(object source, string text, bool flag, params object[] parameters)
+            : this(source, parameters)
+        {
+        }
+
         public object Source { get; }
 
         public object[] Parameters { get; }

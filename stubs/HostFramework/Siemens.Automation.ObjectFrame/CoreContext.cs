@@ -57,7 +57,7 @@ namespace Siemens.Automation.ObjectFrame
 
         public ICoreObject EnvironmentRootObject => Project.Roots.FirstOrDefault();
 
-        /// <summary>Copies the objects with their attributes and children under the target; returns the copies.</summary>
+        /// <summary>Copies the objects with their attributes and children under the target, each named uniquely among its new siblings; returns the copies.</summary>
         public ICoreObject[] CopyObjects(ICoreObject[] objects, ICoreObject target)
         {
             var copies = new List<ICoreObject>();
@@ -65,6 +65,7 @@ namespace Siemens.Automation.ObjectFrame
             {
                 CoreObject copy = Copy(source);
                 (target as CoreObject)?.AddChild(copy);
+                new NameService.UniqueNameService().SetUniqueValue(copy, "Name", copy.Name);
                 copies.Add(copy);
             }
             return copies.ToArray();
