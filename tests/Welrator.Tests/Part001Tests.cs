@@ -87,6 +87,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_AnIdOutOfRangeIsRefusedForAConnectionPointWithAPartner()
+        {
+            Host host = Start();
+            host.Object("PLC_1_Connection_DB").SetAttribute("ConnPointGuid", host.Object("PLC_1_TCON_Connection").Guid.ToString());
+            Assert.StartsWith("TechFunc.ID 1: 5000 refused (ERROR: Msg_ConnectionId_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.ID", "5000"));
+        }
+
+        [Fact]
         public void C3_ALocalPortEditedInTheTconWizardIsWrittenIntoTheDbAsANumber()
         {
             Assert.EndsWith("remoteport 2000, localport 2005)", (string)Start().Run("C3", "TCON_1", "TechFunc.LocalPort", "2005"));

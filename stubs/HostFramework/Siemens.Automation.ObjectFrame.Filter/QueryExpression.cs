@@ -14,6 +14,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
     /// USING ns ... SELECT t.OBJECTS FROM DERIVED(Type) t [WHERE t.ISet.Attribute = 'value']
     /// USING ns ... SELECT b.OBJECTS FROM OBJECTS (DERIVED(Type)) t, t->Relation&lt;Type2&gt; b [WHERE b.ISet.Attribute = 'value']
     /// </code>
+    /// A value may also be an enum member, <c>Enum(EnumType.Member)</c>, which the attribute holds by its name.
     /// A type is a full name or a short name in one of the USING namespaces; an object is of a type when its own
     /// type derives from it. A relation from a target leads to the objects below it (the stand-in keeps the
     /// software objects of a target as its children).
@@ -24,7 +25,7 @@ namespace Siemens.Automation.ObjectFrame.Filter
             @"^\s*(?<using>(?:USING\s+[\w.]+\s+)*)SELECT\s+(?<select>\w+)\.OBJECTS\s+FROM\s+" +
             @"(?:DERIVED\((?<type>[\w.]+)\)\s+(?<alias>\w+)" +
             @"|OBJECTS\s*\(\s*DERIVED\((?<type>[\w.]+)\)\s*\)\s+(?<alias>\w+)\s*,\s*(?<from>\w+)->\w+<(?<type2>[\w.]+)>\s+(?<alias2>\w+))" +
-            @"(?:\s+WHERE\s+(?<where>\w+)\.\w+\.(?<attribute>\w+)\s*=\s*'(?<value>[^']*)')?\s*$");
+            @"(?:\s+WHERE\s+(?<where>\w+)\.\w+\.(?<attribute>\w+)\s*=\s*(?:'(?<value>[^']*)'|Enum\(\w+\.(?<value>\w+)\)))?\s*$");
 
         private readonly CoreContext m_Context;
         private readonly string m_QueryText;
