@@ -96,6 +96,10 @@ namespace HostRunner.Jobs
             var handler = (Siemens.Welrator.Evvaza.Communications.WizardBase.WizardPropertyAdapterHandler)support.ConnectorService.PropertyAdapterHandler;
             handler.OnPropertyPageSupportPropertyChanged("CONNECT", pageSupport.GetIdent("CONNECT"));
             var adapter = support.GetPropertyContainer()[args[1]];
+            if (adapter == null)
+            {
+                return NoAdapter(args[1]);
+            }
             var undoManager = (Siemens.Automation.CommonServices.Undo.IUndoManager)host.WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.UndoManager");
             string before = Convert.ToString(adapter.PropertyValue);
             string refused = WriteValidated(adapter, args[2]);
@@ -308,6 +312,10 @@ namespace HostRunner.Jobs
                 return string.Join(", ", names.Select(n => n.Substring("TechFunc.".Length) + " " + Convert.ToString(container[n].PropertyValue))) + "; " + members();
             }
             var adapter = container[args[1]];
+            if (adapter == null)
+            {
+                return NoAdapter(args[1]);
+            }
             string before = Convert.ToString(adapter.PropertyValue);
             if (args.Length < 3)
             {
@@ -315,6 +323,12 @@ namespace HostRunner.Jobs
             }
             string refused = WriteValidated(adapter, args[2]);
             return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")";
+        }
+
+        /// <summary>The answer of a page whose property container holds no adapter of the name (its indexer gives none).</summary>
+        private static string NoAdapter(string name)
+        {
+            return name + ": the page has no adapter of this name";
         }
 
         /// <summary>
