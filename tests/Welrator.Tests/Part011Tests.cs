@@ -44,6 +44,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void T3_AGoToToAPropertyOfNoControlFocusesNothing()
+        {
+            Assert.Contains("go to NoSuchProperty: nothing focused", Run("T3", "Counter_1", "Configuration", "NoSuchProperty"));
+        }
+
+        [Fact]
         public void T3_AModuleInTheAccessibleDevicesDoesNotOpen()
         {
             FeedbackService.Clear();

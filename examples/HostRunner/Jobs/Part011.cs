@@ -218,8 +218,12 @@ namespace HostRunner.Jobs
                 var forms = group.ViewFrames.Select(f => new Form { Controls = { f.View.Control } }).ToList();
                 forms.ForEach(f => f.Show());
                 Application.DoEvents();
+                Func<Control> focusedControl = () => forms.SelectMany(f => TaggedControls(f)).FirstOrDefault(c => c.Focused);
+                Control shownFocused = focusedControl();
                 OpenEditor(host, module, kind, args[2]);
-                Control focused = forms.SelectMany(f => TaggedControls(f)).FirstOrDefault(c => c.Focused);
+                Control focused = focusedControl();
+                // A window focuses a control when shown; a focus the go-to left in place is its own only on the control it was asked for.
+                focused = focused == shownFocused && !Equals(focused?.Tag, args[2]) ? null : focused;
                 lines.Add("go to " + args[2] + ": " + (focused == null ? "nothing focused" : focused.GetType().Name + " " + focused.Tag + " showing " + focused.Text));
                 forms.ForEach(f => f.Close());
             }
