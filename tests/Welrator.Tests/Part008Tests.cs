@@ -66,6 +66,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U9_U12_AnObjectOfTheWrongKindGetsThePartsAnswer()
+        {
+            var host = HostFixture.Start(Project);
+            Assert.Equal("NotHandled", host.Run("U12", "P/PLC_1/Default tag table"));
+            Assert.Equal("edit Default tag table: Ok", host.Run("U9", "P/PLC_1/Default tag table"));
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");

@@ -90,6 +90,14 @@ namespace HostRunner.Jobs
             return text;
         }
 
+        /// <summary>Adds a configuration to a folder through the user interface's command target: the one added, or null and the part's answer.</summary>
+        private static CoreObject Add(Host host, string command, string folder, out string answer)
+        {
+            CommandResult created = Execute(host, command, host.Object(folder));
+            answer = Describe(created);
+            return created.ReturnValue as CoreObject;
+        }
+
         [Job("U4", "<client or server folder>   add a client configuration (or a plain server configuration) through the user interface's command target")]
         private static object AddConfiguration(Host host, string[] args)
         {
@@ -190,7 +198,11 @@ namespace HostRunner.Jobs
             CommandResult shown = OpenClientEditor(host, configuration);
             string frames = Frames(host);
             // the tree of the editor's lists, shown in the host's editor window
-            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
+            ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).FirstOrDefault(f => f.Id == "OpcUaEditorView");
+            if (tree == null)
+            {
+                return "edit " + configuration.Name + ": " + shown.ReturnCode;
+            }
             using (Form window = ShowActive(host, tree))
             {
                 frames += Environment.NewLine + "tree: " + GridRows(tree);
@@ -202,7 +214,11 @@ namespace HostRunner.Jobs
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]
         private static object GeneralTab(Host host, string[] args)
         {
-            var configuration = (CoreObject)Execute(host, "AddServerInterfaceFile", host.Object(args[0])).ReturnValue;
+            CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer);
+            if (configuration == null)
+            {
+                return answer;
+            }
             ViewManagerStandIn.DefineView("OpcUaGeneralTab", Ui + "PropertyViewControl.GeneralTab.View.GeneralTabViewDlc", Ui + "PropertyViewControl.GeneralTab.Controller.GeneralTabViewControllerDlc");
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             var selection = new Siemens.Automation.FrameApplication.SelectionProvider(configuration, configuration);
@@ -433,8 +449,12 @@ namespace HostRunner.Jobs
             CoreObject serverFolder = host.Object(args[1]);
             ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
-            string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string ?? throw new ArgumentException("no OpcUaServerAddress above " + args[1]);
-            var configuration = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string;
+            CoreObject configuration = Add(host, "AddNewClientConfiguration", args[0], out string answer);
+            if (configuration == null)
+            {
+                return answer;
+            }
             // the user's client certificate, in the host's certificate store under the id the configuration names
             ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
             configuration.SetAttribute("CertificateIdentifier", "1");
@@ -748,7 +768,11 @@ namespace HostRunner.Jobs
             ViewManagerStandIn.DefineView("OpcUaEditorView", view + "OpcUaEditorView", controller);
             ViewManagerStandIn.DefineView("OpcUaEditorView_2", view + "OpcUaTreeView", controller);
             ViewManagerStandIn.DefineView("OpcUaEditorView_3", view + "OpcUaReadWriterView", controller);
-            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            CoreObject client = Add(host, "AddNewClientConfiguration", args[0], out string answer);
+            if (client == null)
+            {
+                return answer;
+            }
             Display(host, "Application.EditObject", client);
             ViewFrame tree = ViewFrames(host).Select(f => f.Item2).First(f => f.Id == "OpcUaEditorView_2");
             Lay(tree.FrameControl, tree.Id);
@@ -782,7 +806,11 @@ namespace HostRunner.Jobs
             CoreObject serverFolder = host.Object(args[1]);
             ImportServerInterface(host, serverFolder, args[2], out _);
             CoreObject server = ServerOf(serverFolder);
-            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            CoreObject client = Add(host, "AddNewClientConfiguration", args[0], out string answer);
+            if (client == null)
+            {
+                return answer;
+            }
             OpenClientEditor(host, client);
             // the user goes online with the controller's server: the server-interface view shows its nodes
             ViewFrame source = GoOnlineInEditor(host, server?.GetAttribute("OpcUaServerAddress") as string);
@@ -867,7 +895,11 @@ namespace HostRunner.Jobs
             Part();
             CoreObject serverFolder = host.Object(args[1]);
             ImportServerInterface(host, serverFolder, args[2], out _);
-            var client = (CoreObject)Execute(host, "AddNewClientConfiguration", host.Object(args[0])).ReturnValue;
+            CoreObject client = Add(host, "AddNewClientConfiguration", args[0], out string answer);
+            if (client == null)
+            {
+                return answer;
+            }
             OpenClientEditor(host, client);
             // the editor's views are shown (their controls made and laid out)
             foreach (ViewFrame shown in ViewFrames(host).Select(gf => gf.Item2))
