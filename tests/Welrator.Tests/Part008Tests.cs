@@ -178,6 +178,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U5_AMalformedNodesetAddsNoInterfaceAndThePartSaysWhy()
+        {
+            Siemens.Automation.CommonServices.FeedbackService.Clear();
+            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", "<UANodeSet><UAObject>"), File("export.xml"));
+            Assert.Equal("no server interface added: InternalError", result);
+            Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("ServerInterfaceGenericError"));
+        }
+
+        [Fact]
         public void U5_AnExportIntoAFolderThatDoesNotExistFails()
         {
             string export = File("missing/export.xml");

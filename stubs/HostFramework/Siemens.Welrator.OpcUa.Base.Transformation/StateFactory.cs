@@ -4,6 +4,6 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
 {
     public class StateFactory
     {
-        public static dynamic CreateEngineeringStateInstance(params object[] args) => null;
+        public static dynamic CreateEngineeringStateInstance(params object[] args) => new EngineeringState();
     }
 }
