@@ -66,6 +66,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U9_U12_AnObjectOfTheWrongKindGetsThePartsAnswer()
+        {
+            var host = HostFixture.Start(Project);
+            Assert.Equal("NotHandled", host.Run("U12", "P/PLC_1/Default tag table"));
+            Assert.Equal("edit Default tag table: Ok", host.Run("U9", "P/PLC_1/Default tag table"));
+        }
+
+        [Fact]
         public void U4_AddsAServerConfigurationInTheServerFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("U4", "P/PLC_1/OpcUaServerFolderData");
@@ -167,6 +175,15 @@ namespace Welrator.Tests
             Assert.StartsWith("export Ok, pressed ", result);
             Assert.Contains(export + ": UANodeSet of ", result);
             Assert.Contains("ns=1;i=1", System.IO.File.ReadAllText(export));
+        }
+
+        [Fact]
+        public void U5_AMalformedNodesetAddsNoInterfaceAndThePartSaysWhy()
+        {
+            Siemens.Automation.CommonServices.FeedbackService.Clear();
+            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", "<UANodeSet><UAObject>"), File("export.xml"));
+            Assert.Equal("no server interface added: InternalError", result);
+            Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("ServerInterfaceGenericError"));
         }
 
         [Fact]
