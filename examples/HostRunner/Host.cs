@@ -109,6 +109,9 @@ namespace HostRunner
             }
         }
 
+        /// <summary>A control's controls, theirs and so on, each before its own.</summary>
+        public static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
         /// <summary>
         /// Binds a printed page to the parameter model of its object, as the host's print service does before it
         /// prints: the page's controls show the model's values.

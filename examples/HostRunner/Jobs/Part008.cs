@@ -63,9 +63,7 @@ namespace HostRunner.Jobs
             return title + ": " + control.GetType().Name + " with " + Count(control) + " controls";
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-        private static int Count(Control control) => control.Controls.Cast<Control>().Sum(c => 1 + Count(c));
+        private static int Count(Control control) => Host.Descendants(control).Count();
 
         /// <summary>Runs a command of the part's common command target on a project object.</summary>
         private static CommandResult Execute(Host host, string command, ICoreObject commandObject, NameObjectCollection arguments = null)
@@ -168,10 +166,10 @@ namespace HostRunner.Jobs
             // the user picks the vendor interface (the dialog's icon button of the Advanced type) before pressing the button
             DialogFrame.User = control =>
             {
-                Control button = All(control).FirstOrDefault(c => c.GetType().Name == "ServerInterfaceIconButton" && c.Name == "iconicButtonSI");
+                Control button = Host.Descendants(control).FirstOrDefault(c => c.GetType().Name == "ServerInterfaceIconButton" && c.Name == "iconicButtonSI");
                 if (button != null)
                 {
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+                    Click(button);
                 }
             };
             Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
@@ -524,9 +522,9 @@ namespace HostRunner.Jobs
         {
             ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
             Lay(frame.FrameControl, frame.Id);
-            All(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
+            Host.Descendants(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
             DialogFrame.Answer = "OK";
-            DialogFrame.User = control => All(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
+            DialogFrame.User = control => Host.Descendants(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
             try
             {
                 Press(frame.FrameControl, "OnlineAccessButton");
@@ -539,11 +537,9 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>Clicks a button of a control, as the user does.</summary>
-        private static void Press(Control control, string name)
-        {
-            Control button = All(control).First(c => c.Name == name);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
-        }
+        private static void Press(Control control, string name) => Click(Host.Descendants(control).First(c => c.Name == name));
+
+        private static void Click(Control button) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
 
         /// <summary>The panel's online state and the server nodes the server-interface view shows.</summary>
         private static string Online(ViewFrame frame, object panel)
@@ -569,12 +565,18 @@ namespace HostRunner.Jobs
             {
                 // the window on top; the click comes after the tick, as a window the click opens (the question whether to overwrite) is answered at the next
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                Button save = form == null ? null : All(form).OfType<Button>().FirstOrDefault(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text.Replace("&", string.Empty)));
+                Button save = form == null ? null : Host.Descendants(form).OfType<Button>().FirstOrDefault(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text.Replace("&", string.Empty)));
                 if (save != null && !pressed.Contains(form.Text + ": " + save.Text.Replace("&", string.Empty)))
                 {
-                    ComboBox name = All(form).OfType<ComboBox>().LastOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    ComboBox name = Host.Descendants(form).OfType<ComboBox>().LastOrDefault(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
                     if (name != null)
                     {
+                        // first to the home folder: the dialog opens in its last folder or on the desktop, and refuses any name while that folder is missing
+                        Control home = Host.Descendants(form).FirstOrDefault(c => c.Text == "Personal");
+                        if (home != null)
+                        {
+                            Click(home);
+                        }
                         name.Text = file;
                     }
                     pressed.Add(form.Text + ": " + save.Text.Replace("&", string.Empty));
@@ -939,7 +941,7 @@ namespace HostRunner.Jobs
                 // the user enables the name cell (the dialog's command) and types the name into it
                 DialogFrame.User = control =>
                 {
-                    var dialog = (IServiceProvider)All(control).Prepend(control).First(c => c.GetType().Name == "InputDialogView");
+                    var dialog = (IServiceProvider)Host.Descendants(control).Prepend(control).First(c => c.GetType().Name == "InputDialogView");
                     var dialogTarget = (ICommandTarget)dialog.GetService(typeof(ICommandTarget));
                     ICommand enable = host.CommandProcessor.CreateCommand("InputDialog.EnableBodyCell", new ArrayList(), new NameObjectCollection(), dialogTarget);
                     dialogTarget.UpdateCommandUI(enable, new Siemens.Automation.CommonServices.CommandUIUpdate());

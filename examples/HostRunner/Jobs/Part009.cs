@@ -129,7 +129,7 @@ namespace HostRunner.Jobs
         /// <summary>The LEDs of a view that are on, by name.</summary>
         private static string LitLeds(Control view)
         {
-            List<Siemens.Automation.UI.Controls.LED> leds = Descendants(view).OfType<Siemens.Automation.UI.Controls.LED>().ToList();
+            List<Siemens.Automation.UI.Controls.LED> leds = Host.Descendants(view).OfType<Siemens.Automation.UI.Controls.LED>().ToList();
             return "  " + leds.Count(l => l.State) + " of " + leds.Count + " LEDs on" + string.Concat(leds.Where(l => l.State).Select(l => ", " + l.Name));
         }
 
@@ -181,7 +181,7 @@ namespace HostRunner.Jobs
             foreach (IGrapicalPrintingItem item in items)
             {
                 TfpControlBinder binder = Host.BindPrintedPage(item.control, model);
-                Control shown = Descendants(item.control).FirstOrDefault(c => c is TextBoxBase && c.Text.Length > 0 && c.Tag is string tag && model.GetPublicProperty(tag) != null);
+                Control shown = Host.Descendants(item.control).FirstOrDefault(c => c is TextBoxBase && c.Text.Length > 0 && c.Tag is string tag && model.GetPublicProperty(tag) != null);
                 string value = shown == null ? "no value shown" : shown.Tag + " shows " + shown.Text;
                 lines.Add(host.Show(item.control, item.Caption) + ", " + binder.BoundControls + " bound, " + value);
             }
@@ -229,11 +229,6 @@ namespace HostRunner.Jobs
                 view.SetVisible(false);
             }
             return string.Join(Environment.NewLine, lines);
-        }
-
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static string Describe(ITfpProperty property, string name)

@@ -149,12 +149,7 @@ namespace HostRunner.Jobs
         private static string Printed(Control page, DomainClass domainClass)
         {
             Host.BindPrintedPage(page, domainClass);
-            return page.GetType().FullName + string.Concat(Descendants(page).OfType<TextBoxBase>().Where(t => t.Tag is string && t.Text.Length > 0).Select(t => ", " + t.Tag + " " + t.Text));
-        }
-
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+            return page.GetType().FullName + string.Concat(Host.Descendants(page).OfType<TextBoxBase>().Where(t => t.Tag is string && t.Text.Length > 0).Select(t => ", " + t.Tag + " " + t.Text));
         }
 
         /// <summary>

@@ -282,7 +282,7 @@ namespace HostRunner.Jobs
 
         private static IEnumerable<Control> TaggedControls(Control parent)
         {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(TaggedControls(c))).Where(c => !string.IsNullOrEmpty(c.Tag as string));
+            return Host.Descendants(parent).Where(c => !string.IsNullOrEmpty(c.Tag as string));
         }
 
         [Job("T7", "<module>   diagnose the module: its diagnostics view in a window")]
