@@ -89,9 +89,9 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>Adds a configuration to a folder through the user interface's command target: the one added, or null and the part's answer.</summary>
-        private static CoreObject Add(Host host, string command, string folder, out string answer)
+        private static CoreObject Add(Host host, string command, string folder, out string answer, NameObjectCollection arguments = null)
         {
-            CommandResult created = Execute(host, command, host.Object(folder));
+            CommandResult created = Execute(host, command, host.Object(folder), arguments);
             answer = Describe(created);
             return created.ReturnValue as CoreObject;
         }
@@ -149,10 +149,10 @@ namespace HostRunner.Jobs
         [Job("U1", "<server folder>   add a server configuration and open its editor (Application.EditObject)")]
         private static object OpenEditor(Host host, string[] args)
         {
-            CommandResult created = Execute(host, "AddServerInterfaceFile", host.Object(args[0]));
-            if (!(created.ReturnValue is CoreObject configuration))
+            CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer);
+            if (configuration == null)
             {
-                return Describe(created);
+                return answer;
             }
             CommandResult shown = Display(host, "Application.EditObject", configuration);
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
@@ -381,10 +381,10 @@ namespace HostRunner.Jobs
         [Job("U2", "<client folder> [Read|Write|Method]   add a client configuration with a list, open its editor and go from the error list to the list (GoToList, GoToDuplicateList): the row selected in the editor's list tree")]
         private static object GoToList(Host host, string[] args)
         {
-            CommandResult created = Execute(host, "AddNewClientConfiguration", host.Object(args[0]));
-            if (!(created.ReturnValue is CoreObject configuration))
+            CoreObject configuration = Add(host, "AddNewClientConfiguration", args[0], out string answer);
+            if (configuration == null)
             {
-                return Describe(created);
+                return answer;
             }
             CommandResult added = Part006.Execute(host, "AddNewClient" + (args.Length > 1 ? args[1] : "Read") + "List", configuration);
             if (!(added.ReturnValue is CoreObject list))
@@ -607,10 +607,10 @@ namespace HostRunner.Jobs
         [Job("U7", "<server folder> [command ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer, run editor commands on it (AddNewRow, RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
         private static object WelratorEditor(Host host, string[] args)
         {
-            CommandResult added = Execute(host, "AddServerInterfaceFile", host.Object(args[0]), new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" });
-            if (!(added.ReturnValue is CoreObject configuration))
+            CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer, new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" });
+            if (configuration == null)
             {
-                return Describe(added);
+                return answer;
             }
             Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
             try
@@ -639,10 +639,10 @@ namespace HostRunner.Jobs
         [Job("U8", "<server folder> [command ...]   add a server interface (OpcUa.ServerConfiguration), open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
         private static object CompanionSpecEditor(Host host, string[] args)
         {
-            CommandResult added = Execute(host, "AddServerInterfaceFile", host.Object(args[0]), new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" });
-            if (!(added.ReturnValue is CoreObject configuration))
+            CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer, new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" });
+            if (configuration == null)
             {
-                return Describe(added);
+                return answer;
             }
             DefineViews();
             // the companion-specification editor is the interface editor whose command target is the companion-specification one

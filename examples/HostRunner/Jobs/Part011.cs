@@ -178,10 +178,9 @@ namespace HostRunner.Jobs
         /// <summary>The frame group of the editor that the given step opened; null when it opened none.</summary>
         private static EditorFrameGroup EditorOpenedBy(Host host, System.Action step)
         {
-            var viewManager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
-            int opened = viewManager.FrameGroups.Count;
+            int opened = host.ViewManager.FrameGroups.Count;
             step();
-            return viewManager.FrameGroups.Skip(opened).FirstOrDefault();
+            return host.ViewManager.FrameGroups.Skip(opened).FirstOrDefault();
         }
 
         private static string ShowEditor(Host host, EditorFrameGroup group, string title)

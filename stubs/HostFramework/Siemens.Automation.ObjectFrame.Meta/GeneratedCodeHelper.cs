@@ -1,10 +1,7 @@
 // Part of the stand-in for the host framework.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
-using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace Siemens.Automation.ObjectFrame.Meta
@@ -52,14 +49,9 @@ namespace Siemens.Automation.ObjectFrame.Meta
                     }
                 }
             }
-            // a name another object of the parent holds is made unique with the first free "_n" appended, as the host does
-            string name = created.Name;
-            var taken = new HashSet<string>((parent as CoreObject)?.Children.Select(c => c.Name) ?? Enumerable.Empty<string>(), StringComparer.OrdinalIgnoreCase);
-            for (int i = 1; name != null && taken.Contains(created.Name); i++)
-            {
-                created.Name = name + "_" + i.ToString(CultureInfo.InvariantCulture);
-            }
             (parent as CoreObject)?.AddChild(created);
+            // a name another object of the parent holds is made unique, as the host does
+            new NameService.UniqueNameService().SetUniqueValue(created, "Name", created.Name);
             return created;
         }
 
