@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Siemens.Automation.ObjectFrame;
+using Siemens.Welrator.OpcUa.Base.Types;
 using Siemens.Welrator.PlcLanguages.Public.BlockInterface;
 
 namespace Siemens.Automation.DomainServices.StructureProvider.TypeSystem
@@ -69,7 +70,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider.TypeSystem
         public override string ToString() => Name;
 
         /// <summary>A type known by its name.</summary>
-        public class NamedType
+        public class NamedType : ICtsDataType
         {
             public NamedType(string name)
             {

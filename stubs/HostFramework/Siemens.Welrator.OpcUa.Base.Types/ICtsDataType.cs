@@ -4,6 +4,6 @@ namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface ICtsDataType
     {
-        dynamic Name { get; set; }
+        string Name { get; }
     }
 }
