@@ -439,16 +439,17 @@ namespace Welrator.Tests
             "<object type='Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData' name='S'><attribute name='Subtype' value='OpcUa.WelratorInterface'/></object>" +
             "</object></object><object type='TagTable' name='Tags'><object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object>" +
             "<object type='DataBlock' name='DB'><object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object>" +
-            "<object type='Member' name='Recipe'><attribute name='DataTypeName' value='String[20]'/></object></object></object></project>";
+            "<object type='Member' name='Recipe'><attribute name='DataTypeName' value='String[20]'/></object>" +
+            "<object type='Member' name='Table'><attribute name='DataTypeName' value='Array[1..2] of Int'/></object></object></object></project>";
 
         [Fact]
         public void O4_DraggedTagsAndDataBlockMembersAreSavedAsMappedVariablesOfTheInterface()
         {
             string n = Environment.NewLine;
             string result = (string)HostFixture.Start(TagProject).Run("O4", "A/UA/Servers/S", "A/Tags/Motor_On", "A/DB");
-            Assert.Equal("dragged 3 nodes, saved:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
+            Assert.Equal("dragged 4 nodes, saved:" + n + "  UAObject 1:ServerInterfaces (ns=1;i=2)" + n + "  UAObject 1:S (ns=1;i=1)" + n +
                          "  UAVariable 1:Motor_On (ns=1;i=3, Boolean) -> \"Motor_On\"" + n + "  UAVariable 1:Speed (ns=1;i=4, Int16) -> \"DB\".\"Speed\"" + n +
-                         "  UAVariable 1:Recipe (ns=1;i=5, String) -> \"DB\".\"Recipe\"", result);
+                         "  UAVariable 1:Recipe (ns=1;i=5, String) -> \"DB\".\"Recipe\"" + n + "  UAVariable 1:Table (ns=1;i=6, Int16) -> \"DB\".\"Table\"", result);
         }
 
         [Fact]

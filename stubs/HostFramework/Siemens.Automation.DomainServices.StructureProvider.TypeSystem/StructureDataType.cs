@@ -83,7 +83,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider.TypeSystem
         }
 
         /// <summary>The element type and the bounds of an array.</summary>
-        public class ArrayType
+        public class ArrayType : IArrayDataType
         {
             public ArrayType(StructureDataType type, IReadOnlyList<ArrayRankBound> bounds)
             {

@@ -1,9 +1,11 @@
 // Part of the stand-in for the host framework.
 
+using Siemens.Automation.DomainServices.StructureProvider.TypeSystem;
+
 namespace Siemens.Welrator.OpcUa.Base.Types
 {
     public interface IArrayDataType
     {
-        dynamic Type { get; set; }
+        StructureDataType Type { get; }
     }
 }
