@@ -60,9 +60,13 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void U1_AnObjectOfTheWrongKindIsNotHandled()
+        public void U1_U5_AnObjectOfTheWrongKindIsNotHandled()
         {
-            Assert.Equal("NotHandled", HostFixture.Start(Project).Run("U1", "P/PLC_1/Default tag table"));
+            var host = HostFixture.Start(Project);
+            Assert.Equal("NotHandled", host.Run("U1", "P/PLC_1/Default tag table"));
+            // a tag table in place of the server folder: the part adds no interface, so nothing is imported or exported
+            Assert.Equal("NotHandled", host.Run("U5", "P/PLC_1/Default tag table", File("nodeset.xml", NodeSet), File("export.xml")));
+            Assert.Equal("Motor_On", Assert.Single(host.Object("P/PLC_1/Default tag table").Children).Name);
         }
 
         [Fact]
@@ -80,15 +84,17 @@ namespace Welrator.Tests
             Assert.EndsWith(": P/PLC_1/OpcUaServerFolderData/Server Interface (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData)", result);
         }
 
+        /// <summary>The editors find an interface in the controller's OPC UA folder by the folders' subtypes.</summary>
+        private const string UaProject = "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'><attribute name='MaxServerInterfacesDetermination' value='2'/>" +
+            "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/><object type='Folder' name='OpcUaServerFolderData'>" +
+            "<attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></object></project>";
+
         [Fact]
         public void U6_TheServerEditorRefreshesAndExpandsTheRowsOfItsGrid()
         {
             string nodeset = File("nodeset.xml", NodeSetWithVariable);
-            // the editor finds the interface in the controller's OPC UA folder by the folders' subtypes
-            const string project = "<project><object type='Project' name='P'><object type='Plc' name='PLC_1'><attribute name='MaxServerInterfacesDetermination' value='2'/>" +
-                "<object type='FolderData' name='UA'><attribute name='Subtype' value='OpcUaFolderData'/><object type='Folder' name='OpcUaServerFolderData'>" +
-                "<attribute name='Subtype' value='OpcUaServerFolderData'/></object></object></object></object></project>";
-            string result = (string)HostFixture.Start(project).Run("U6", "P/PLC_1/UA/OpcUaServerFolderData", nodeset);
+            string result = (string)HostFixture.Start(UaProject).Run("U6", "P/PLC_1/UA/OpcUaServerFolderData", nodeset);
+            Assert.StartsWith("import Ok, editor OpcUaSimaticReferenceEditorView_1 of Server Interface: 1 rows: Machine", result);
             Assert.Contains("RefreshGrid: SUCCESS: 1 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object", result);
             Assert.Contains("ExpandCollapseServerInterfaceGrid: SUCCESS: 2 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object | - - -; MotorOn | http://welrator.example/Test/;i=2 | MotorOn | Bool | RD/WR", result);
         }
@@ -172,18 +178,19 @@ namespace Welrator.Tests
             string export = File("export.xml");
             string nodeset = File("nodeset.xml", NodeSet);
             string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", nodeset, export);
-            Assert.StartsWith("export Ok, pressed ", result);
+            Assert.StartsWith("import Ok" + System.Environment.NewLine + "export Ok, pressed ", result);
             Assert.Contains(export + ": UANodeSet of ", result);
             Assert.Contains("ns=1;i=1", System.IO.File.ReadAllText(export));
         }
 
         [Fact]
-        public void U5_AMalformedNodesetAddsNoInterfaceAndThePartSaysWhy()
+        public void U5_AMalformedNodesetIsNotImportedAndThePartSaysWhy()
         {
-            Siemens.Automation.CommonServices.FeedbackService.Clear();
-            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", "<UANodeSet><UAObject>"), File("export.xml"));
-            Assert.Equal("no server interface added: InternalError", result);
-            Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m.StartsWith("ServerInterfaceGenericError"));
+            string export = File("export.xml");
+            string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", "<UANodeSet><UAObject>"), export);
+            // the interface added stays empty: the import's answer carries the parser's error, and the part exports no empty interface
+            Assert.StartsWith("import InternalError: ServerInterfaceGenericError (1, 22, , Unexpected end of file", result);
+            Assert.EndsWith("no file " + export, result);
         }
 
         [Fact]
@@ -191,22 +198,23 @@ namespace Welrator.Tests
         {
             string export = File("missing/export.xml");
             string result = (string)HostFixture.Start(Project).Run("U5", "P/PLC_1/OpcUaServerFolderData", File("nodeset.xml", NodeSet), export);
-            Assert.StartsWith("export Failed, pressed ", result);
+            Assert.StartsWith("import Ok" + System.Environment.NewLine + "export Failed, pressed ", result);
             Assert.EndsWith("no file " + export, result);
         }
 
         [Fact]
         public void U7_TheInterfaceFromPlcDataOpensItsEditorAndElementViewerAndRunsTheirCommands()
         {
-            string result = (string)HostFixture.Start(Project).Run("U7", "P/PLC_1/OpcUaServerFolderData");
+            string result = (string)HostFixture.Start(UaProject).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("editor OpcUaWelratorEditorView_1 of Server Interface: 2 rows: Server Interface | ", result);
             // the new row lies below the interface's root row, before the row that adds a new one
             Assert.Contains("AddNewRow: DoneAutoSave: 3 rows: Server Interface | ", result);
-            // with rows in the grid, the part enables the commands, and they run
-            Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; urn:Server Interface;i=3 | - - -; OPC_UA_SimaticInterface_AddNew"
-                + string.Concat(System.Linq.Enumerable.Repeat(" | OPC_UA_SimaticInterface_AddNew", 4)), result);
+            // with rows in the grid, the part enables the commands, and they run: the refresh shows the interface as the part stored it
+            Assert.Contains("RefreshGrid: Ok: 1 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -" + System.Environment.NewLine, result);
+            Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -; "
+                + "Server Interface | Server Interface | urn:Server Interface;i=1 | Folder | - - -; urn:Server Interface;i=3 | Object | - - -", result);
         }
 
         [Fact]
@@ -214,9 +222,12 @@ namespace Welrator.Tests
         {
             string project = Project.Replace("</object></object></project>",
                 "</object><object type='Plc' name='PLC_2'><attribute name='OpcUaFeatures' value='903'/><object type='Folder' name='OpcUaServerFolderData'/></object></object></project>");
-            string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData");
+            string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData", File("nodeset.xml", NodeSetWithVariable), "ExpandCollapseServerInterfaceGrid");
             Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
-            Assert.EndsWith("RefreshGrid: disabled" + System.Environment.NewLine + "ExpandCollapseServerInterfaceGrid: disabled" + System.Environment.NewLine + "ConsistencyCheck: disabled", result);
+            // the interface holds the nodeset's nodes, yet the editor's view takes a companion interface for no interface type of
+            // its own and reads none of them: its grid stays empty and the part disables the command
+            Assert.EndsWith("import Ok, editor OpcUaSimaticCompanionSpecEditorView_1 of Server Interface: 0 rows: " + System.Environment.NewLine
+                + "ExpandCollapseServerInterfaceGrid: disabled: 0 rows: ", result);
         }
     
         [Fact]

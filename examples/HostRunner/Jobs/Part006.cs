@@ -27,7 +27,7 @@ namespace HostRunner.Jobs
             return host.CommandProcessor.Execute(cmd, CommandProcessingStrategy.Synchronous).CommandResult;
         }
 
-        private static string Describe(CommandResult result)
+        internal static string Describe(CommandResult result)
         {
             var created = result.ReturnValue as CoreObject;
             // Ok has a second name (Succeeded) in the host; it is always shown as Ok

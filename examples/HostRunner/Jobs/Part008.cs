@@ -230,17 +230,17 @@ namespace HostRunner.Jobs
         [Job("U6", "<server folder> <nodeset.xml> [command ...]   add a server interface from a nodeset file, open its editor, click into its grid and run editor commands on it as the host does (RefreshGrid, ExpandCollapseServerInterfaceGrid by default): the grid's rows after each")]
         private static object ServerEditor(Host host, string[] args)
         {
-            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            CoreObject configuration = ImportServerInterface(host, args[0], args[1], out string answer);
             if (configuration == null)
             {
-                return "no server interface added: " + Describe(added);
+                return answer;
             }
             Display(host, "Application.EditObject", configuration);
             ViewFrame frame = ViewFrames(host).First().Item2;
             var lines = new System.Collections.Generic.List<string>();
             using (Form window = ShowActive(host, frame))
             {
-                lines.Add("editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
+                lines.Add("import " + answer + ", editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
                 var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
                 foreach (string command in args.Length > 2 ? args.Skip(2) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" })
                 {
@@ -252,14 +252,18 @@ namespace HostRunner.Jobs
         }
 
         /// <summary>
-        /// Adds a server interface from a nodeset file through the business logic's command, as the user's import does: the
-        /// interface added (null if none) and the command's result.
+        /// Adds a server interface from a nodeset file as the part's new-interface dialog does: the interface is added through the
+        /// user interface's command target, then the file is imported into it (ImportServerInterfaceFile). The interface added
+        /// (null if none) and the part's answer: the add's where nothing was added, else the import's.
         /// </summary>
-        private static CoreObject ImportServerInterface(Host host, CoreObject folder, string nodeSet, out CommandResult result)
+        private static CoreObject ImportServerInterface(Host host, string folder, string nodeSet, out string answer, NameObjectCollection arguments = null)
         {
-            var existing = folder.Children.ToList();
-            result = Part006.Execute(host, "AddServerInterfaceFile", folder, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSet), ["XMLFileName"] = System.IO.Path.GetFileNameWithoutExtension(nodeSet) });
-            return folder.Children.Except(existing).LastOrDefault();
+            CoreObject configuration = Add(host, "AddServerInterfaceFile", folder, out answer, arguments);
+            if (configuration != null)
+            {
+                answer = Part006.Describe(Part006.Execute(host, "ImportServerInterfaceFile", configuration, new NameObjectCollection { ["XMLFilePath"] = System.IO.Path.GetFullPath(nodeSet) }));
+            }
+            return configuration;
         }
 
         /// <summary>
@@ -445,7 +449,7 @@ namespace HostRunner.Jobs
         private static object GoOnline(Host host, string[] args)
         {
             CoreObject serverFolder = host.Object(args[1]);
-            ImportServerInterface(host, serverFolder, args[2], out _);
+            ImportServerInterface(host, args[1], args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             string address = args.Length > 3 ? args[3] : server?.GetAttribute("OpcUaServerAddress") as string;
             CoreObject configuration = Add(host, "AddNewClientConfiguration", args[0], out string answer);
@@ -552,10 +556,10 @@ namespace HostRunner.Jobs
         [Job("U5", "<server folder> <nodeset.xml> <export file>   add a server interface from a nodeset file, open its editor and export it (the part's export command, handled by the editor): the user types the file name into the save dialog and presses Save")]
         private static object ExportServerInterface(Host host, string[] args)
         {
-            CoreObject configuration = ImportServerInterface(host, host.Object(args[0]), args[1], out CommandResult added);
+            CoreObject configuration = ImportServerInterface(host, args[0], args[1], out string answer);
             if (configuration == null)
             {
-                return "no server interface added: " + Describe(added);
+                return answer;
             }
             string file = System.IO.Path.GetFullPath(args[2]);
             var pressed = new System.Collections.Generic.List<string>();
@@ -600,7 +604,7 @@ namespace HostRunner.Jobs
                 user.Dispose();
             }
             string written = System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : null;
-            return "export " + result.ReturnCode + ", pressed " + string.Join(", ", pressed) + Environment.NewLine
+            return "import " + answer + Environment.NewLine + "export " + result.ReturnCode + ", pressed " + string.Join(", ", pressed) + Environment.NewLine
                 + (written == null ? "no file " + file : file + ": " + System.Xml.Linq.XDocument.Parse(written).Root.Name.LocalName + " of " + written.Length + " characters");
         }
 
@@ -636,10 +640,13 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
     
-        [Job("U8", "<server folder> [command ...]   add a server interface (OpcUa.ServerConfiguration), open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        [Job("U8", "<server folder> [nodeset.xml] [command ...]   add a server interface (OpcUa.ServerConfiguration) and import the nodeset into it as the new-interface dialog imports a companion specification, open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default): the grid's rows after each")]
         private static object CompanionSpecEditor(Host host, string[] args)
         {
-            CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer, new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" });
+            var subtype = new NameObjectCollection { ["Subtype"] = "OpcUa.ServerConfiguration" };
+            bool nodeSet = args.Length > 1 && args[1].EndsWith(".xml", StringComparison.OrdinalIgnoreCase);
+            string answer;
+            CoreObject configuration = nodeSet ? ImportServerInterface(host, args[0], args[1], out answer, subtype) : Add(host, "AddServerInterfaceFile", args[0], out answer, subtype);
             if (configuration == null)
             {
                 return answer;
@@ -661,10 +668,12 @@ namespace HostRunner.Jobs
             ViewFrame frame = ViewFrames(host).First().Item2;
             using (Form window = ShowActive(host, frame))
             {
+                lines.Add((nodeSet ? "import " + answer + ", " : string.Empty) + "editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
                 var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
-                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
+                int first = nodeSet ? 2 : 1;
+                foreach (string command in args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
                 {
-                    lines.Add(command + ": " + Run(host, target, (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, configuration));
+                    lines.Add(command + ": " + Run(host, target, (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, configuration) + ": " + GridRows(frame));
                 }
                 Close(host, window);
             }
@@ -806,7 +815,7 @@ namespace HostRunner.Jobs
         {
             Part();
             CoreObject serverFolder = host.Object(args[1]);
-            ImportServerInterface(host, serverFolder, args[2], out _);
+            ImportServerInterface(host, args[1], args[2], out _);
             CoreObject server = ServerOf(serverFolder);
             CoreObject client = Add(host, "AddNewClientConfiguration", args[0], out string answer);
             if (client == null)
@@ -896,7 +905,7 @@ namespace HostRunner.Jobs
         {
             Part();
             CoreObject serverFolder = host.Object(args[1]);
-            ImportServerInterface(host, serverFolder, args[2], out _);
+            ImportServerInterface(host, args[1], args[2], out _);
             CoreObject client = Add(host, "AddNewClientConfiguration", args[0], out string answer);
             if (client == null)
             {
