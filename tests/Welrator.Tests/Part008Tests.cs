@@ -224,10 +224,9 @@ namespace Welrator.Tests
                 "</object><object type='Plc' name='PLC_2'><attribute name='OpcUaFeatures' value='903'/><object type='Folder' name='OpcUaServerFolderData'/></object></object></project>");
             string result = (string)HostFixture.Start(project).Run("U8", "P/PLC_2/OpcUaServerFolderData", File("nodeset.xml", NodeSetWithVariable), "ExpandCollapseServerInterfaceGrid");
             Assert.Contains("frame OpcUaSimaticCompanionSpecEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
-            // the interface holds the nodeset's nodes, yet the editor's view takes a companion interface for no interface type of
-            // its own and reads none of them: its grid stays empty and the part disables the command
-            Assert.EndsWith("import Ok, editor OpcUaSimaticCompanionSpecEditorView_1 of Server Interface: 0 rows: " + System.Environment.NewLine
-                + "ExpandCollapseServerInterfaceGrid: disabled: 0 rows: ", result);
+            // the editor reads the imported interface: the command expands its object
+            Assert.EndsWith("import Ok, editor OpcUaSimaticCompanionSpecEditorView_1 of Server Interface: 1 rows: Machine | Machine | http://welrator.example/Test/;i=1 | Object | - - -" + System.Environment.NewLine
+                + "ExpandCollapseServerInterfaceGrid: Ok: 2 rows: Machine | Machine | http://welrator.example/Test/;i=1 | Object | - - -; MotorOn | MotorOn | http://welrator.example/Test/;i=2 | Bool | RD/WR", result);
         }
     
         [Fact]

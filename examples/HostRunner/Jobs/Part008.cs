@@ -669,7 +669,7 @@ namespace HostRunner.Jobs
             using (Form window = ShowActive(host, frame))
             {
                 lines.Add((nodeSet ? "import " + answer + ", " : string.Empty) + "editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
-                var target = (ICommandTarget)host.WorkingContext.DlcManager.Load(CommandPrefix + "CompanionSpecCommandTarget");
+                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
                 int first = nodeSet ? 2 : 1;
                 foreach (string command in args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
                 {

@@ -207,8 +207,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 		protected abstract RowCreator CreateRow(IBrowsable browsable);
 
 		/// <summary>
-		/// Maps the payload's interface type name; only "OpcUa.WelratorInterface" yields Welrator,
-		/// and a missing, non-string, empty or other value yields NotExisting.
+		/// Maps the payload's interface type name: an imported interface ("OpcUa.ServerConfiguration",
+		/// "OpcUa.ReferenceNamespace") yields CompanionSpecification, "OpcUa.WelratorInterface" yields
+		/// WelratorInterface, and a missing, non-string, empty or other value yields NotExisting.
 		/// </summary>
 		private ServerInterfaceTypes GetServerInterfaceType(Dictionary<string, object> dictionary)
 		{
@@ -222,7 +223,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 			}
 			if (text.Equals("OpcUa.ServerConfiguration") || text.Equals("OpcUa.ReferenceNamespace"))
 			{
-				return ServerInterfaceTypes.NotExisting;
+				return ServerInterfaceTypes.CompanionSpecification;
 			}
 			if (text.Equals("OpcUa.WelratorInterface"))
 			{
