@@ -236,15 +236,25 @@ namespace HostRunner.Jobs
                 return answer;
             }
             Display(host, "Application.EditObject", configuration);
+            return RunInEditor(host, configuration, "import " + answer + ", ", command => "OpcUaServerEditor." + command,
+                args.Length > 2 ? args.Skip(2) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" });
+        }
+
+        /// <summary>
+        /// The editor's first frame shown as the active window; the commands run on the interface through the view's own command
+        /// target as the host does (the command's id from its name): the grid's rows on opening (after the given start) and after each.
+        /// </summary>
+        private static string RunInEditor(Host host, CoreObject configuration, string start, Func<string, string> commandId, System.Collections.Generic.IEnumerable<string> commands)
+        {
             ViewFrame frame = ViewFrames(host).First().Item2;
             var lines = new System.Collections.Generic.List<string>();
             using (Form window = ShowActive(host, frame))
             {
-                lines.Add("import " + answer + ", editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
+                lines.Add(start + "editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
                 var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-                foreach (string command in args.Length > 2 ? args.Skip(2) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid" })
+                foreach (string command in commands)
                 {
-                    lines.Add(command + ": " + Run(host, target, "OpcUaServerEditor." + command, configuration) + ": " + GridRows(frame));
+                    lines.Add(command + ": " + Run(host, target, commandId(command), configuration) + ": " + GridRows(frame));
                 }
                 Close(host, window);
             }
@@ -625,19 +635,8 @@ namespace HostRunner.Jobs
             {
                 Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
             }
-            var lines = new System.Collections.Generic.List<string> { Frames(host) };
-            ViewFrame frame = ViewFrames(host).First().Item2;
-            using (Form window = ShowActive(host, frame))
-            {
-                lines.Add("editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
-                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-                foreach (string command in args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
-                {
-                    lines.Add(command + ": " + Run(host, target, "OpcUaSimaticEditor." + command, configuration) + ": " + GridRows(frame));
-                }
-                Close(host, window);
-            }
-            return string.Join(Environment.NewLine, lines);
+            return Frames(host) + Environment.NewLine + RunInEditor(host, configuration, string.Empty, command => "OpcUaSimaticEditor." + command,
+                args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" });
         }
     
         [Job("U8", "<server folder> [nodeset.xml] [command ...]   add a server interface (OpcUa.ServerConfiguration) and import the nodeset into it as the new-interface dialog imports a companion specification, open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default): the grid's rows after each")]
@@ -664,20 +663,10 @@ namespace HostRunner.Jobs
             {
                 Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-Companion-Specification-Interfaces-UI");
             }
-            var lines = new System.Collections.Generic.List<string> { Frames(host) };
-            ViewFrame frame = ViewFrames(host).First().Item2;
-            using (Form window = ShowActive(host, frame))
-            {
-                lines.Add((nodeSet ? "import " + answer + ", " : string.Empty) + "editor " + frame.Id + " of " + configuration.Name + ": " + GridRows(frame));
-                var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
-                int first = nodeSet ? 2 : 1;
-                foreach (string command in args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" })
-                {
-                    lines.Add(command + ": " + Run(host, target, (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command, configuration) + ": " + GridRows(frame));
-                }
-                Close(host, window);
-            }
-            return string.Join(Environment.NewLine, lines);
+            int first = nodeSet ? 2 : 1;
+            return Frames(host) + Environment.NewLine + RunInEditor(host, configuration, nodeSet ? "import " + answer + ", " : string.Empty,
+                command => (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command,
+                args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" });
         }
     
         [Job("U14", "<client configuration> | <client folder> <call> <instruction> [Read|Write]   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read; or of an OPC UA client instruction call (ReadList, WriteList, Connect, ...) of a new client interface (with a list of the kind): the user chooses the client interface and the list on the pages, the operands follow")]
