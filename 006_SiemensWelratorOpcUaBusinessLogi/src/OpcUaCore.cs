@@ -142,18 +142,18 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     ServerConfiguration,
     CompanionSpecificationReferenceNamespace,
     CompanionSpecificationInterface,
-    Advanced,
-    CompanionSpecificationReferenceServerInterface,
     Custom,
     LocalServer,
     None,
     NotExisting,
     OpcUaWhichWillBeComing,
-    ReferenceNamespaceServerInterface,
     ReferenceServerInterface,
     RemoteInterfaceNamespace,
     Server,
-    Standard,
+    Standard = CompanionSpecification,
+    Advanced = WelratorInterface,
+    CompanionSpecificationReferenceServerInterface = RemoteInterfaceNamespace,
+    ReferenceNamespaceServerInterface = ReferenceServerInterface,
   }
 
   /// <summary>

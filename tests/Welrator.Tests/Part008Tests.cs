@@ -60,6 +60,32 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U3_TheCompanionSpecificationPathAddsTheInterfaceWithTheNodesetImported()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U3", "P/PLC_1/OpcUaServerFolderData", File("Pumps.xml", NodeSet));
+            Assert.Contains("entry Client Interface (Reference), import Pumps.xml: name Pumps", result);
+            Assert.Contains("/Pumps (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData), subtype OpcUa.ReferenceNamespace", result);
+            Assert.EndsWith("of Pumps: 1 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object | - - -", result);
+        }
+
+        [Fact]
+        public void U3_TheReferenceEntryPickedAgainAddsAReferenceNamespace()
+        {
+            string result = (string)HostFixture.Start(Project).Run("U3", "P/PLC_1/OpcUaServerFolderData", File("Pumps.xml", NodeSet), "CompanionSpec", "Reference");
+            Assert.Contains("/Pumps (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData), subtype OpcUa.ReferenceNamespace", result);
+        }
+
+        [Fact]
+        public void U3_AMissingNodesetIsRefusedByTheImportBoxAndNothingIsAdded()
+        {
+            var host = HostFixture.Start(Project);
+            string result = (string)host.Run("U3", "P/PLC_1/OpcUaServerFolderData", File("Missing.xml"));
+            Assert.Equal("dialog NewServerInterfaceDialogView, pressed OK (disabled)" + System.Environment.NewLine
+                + "entry Client Interface (Reference), import Missing.xml: The selected path is invalid." + System.Environment.NewLine + "Cancel", result);
+            Assert.Empty(host.Object("P/PLC_1/OpcUaServerFolderData").Children);
+        }
+
+        [Fact]
         public void U1_U5_AnObjectOfTheWrongKindIsNotHandled()
         {
             var host = HostFixture.Start(Project);

@@ -97,8 +97,8 @@ namespace Welrator.Tests
         public void T9_EachEditorButtonOpensItsEditor()
         {
             string result = Run("T9", "Encoder_1");
-            Assert.Contains("200 Text_Commissioning (icon): Success, editor Encoder_1 with InterfaceView", result);
-            Assert.Contains("300 Text_Diagnostics (icon): Success, editor Encoder_1 with StatusView", result);
+            Assert.Contains("200 Text_Commissioning (icon): Ok, editor Encoder_1 with InterfaceView", result);
+            Assert.Contains("300 Text_Diagnostics (icon): Ok, editor Encoder_1 with StatusView", result);
         }
 
         [Fact]

@@ -158,35 +158,84 @@ namespace HostRunner.Jobs
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + Frames(host);
         }
 
-        [Job("U3", "<server folder> [OK|Cancel]   the new-server-interface dialog (with the subtype interfaces of the user interface switched on): the dialog, the button pressed, the interface it adds")]
+        [Job("U3", "<server folder> [nodeset.xml [entry ...]] [OK|Cancel]   the new-server-interface dialog (with the subtype interfaces of the user interface switched on): the dialog, the button pressed, the interface it adds; given a nodeset, the user picks the companion specification, the combo's entries named (CompanionSpec, Reference), types the file's path into the import box and leaves it: the box's message or the interface's subtype and its rows in the editor")]
         private static object NewServerInterfaceDialog(Host host, string[] args)
         {
             CoreObject folder = host.Object(args[0]);
-            DialogFrame.Answer = args.Length > 1 ? args[1] : "OK";
-            // the user picks the vendor interface (the dialog's icon button of the Advanced type) before pressing the button
+            string nodeSet = args.Length > 1 && args[1].EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? args[1] : null;
+            DialogFrame.Answer = args.Length > 1 && (args.Last() == "OK" || args.Last() == "Cancel") ? args.Last() : "OK";
+            string[] entries = nodeSet == null ? new string[0] : args.Skip(2).Where(a => a != "OK" && a != "Cancel").ToArray();
+            string companion = null;
+            // the user picks the vendor interface (the dialog's icon button of the Advanced type) before pressing the button;
+            // given a nodeset, the companion specification (of the Standard type), its entries and the file
             DialogFrame.User = control =>
             {
-                Control button = Host.Descendants(control).FirstOrDefault(c => c.GetType().Name == "ServerInterfaceIconButton" && c.Name == "iconicButtonSI");
+                Control button = Host.Descendants(control).FirstOrDefault(c => c.GetType().Name == "ServerInterfaceIconButton" && c.Name == (nodeSet == null ? "iconicButtonSI" : "iconicButtonCS"));
                 if (button != null)
                 {
                     Click(button);
                 }
+                if (nodeSet != null)
+                {
+                    companion = ImportInDialog(control, entries, System.IO.Path.GetFullPath(nodeSet));
+                }
             };
             Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-WELRATOR-Interfaces-UI");
+            if (nodeSet != null)
+            {
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Enable("OpcUa-Companion-Specification-Interfaces-UI");
+            }
+            string lines;
+            CommandResult result;
             try
             {
-                CommandResult result = Execute(host, "AddServerInterfaceFile", folder);
+                result = Execute(host, "AddServerInterfaceFile", folder);
                 var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
                 DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
-                return (dialog == null ? "no dialog" : "dialog " + dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed))
-                    + Environment.NewLine + Describe(result);
+                lines = (dialog == null ? "no dialog" : "dialog " + dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed))
+                    + (companion == null ? string.Empty : Environment.NewLine + companion) + Environment.NewLine + Describe(result);
             }
             finally
             {
                 Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
+                Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-Companion-Specification-Interfaces-UI");
                 DialogFrame.Answer = "OK";
                 DialogFrame.User = null;
             }
+            if (nodeSet == null || !(result.ReturnValue is CoreObject configuration))
+            {
+                return lines;
+            }
+            // the interface added, opened in the companion-specification editor: its rows
+            OpenCompanionSpecEditor(host, configuration);
+            return lines + ", subtype " + configuration.GetAttribute("Subtype") + Environment.NewLine
+                + RunInEditor(host, configuration, string.Empty, command => command, new string[0]);
+        }
+
+        /// <summary>
+        /// In the dialog's companion-specification panel the user picks the combo's entries in turn (the first whose text holds
+        /// each name), types the path into the import box and leaves it: the entry, the path and the box's message, or the name
+        /// the dialog gives the interface (and the name box's message).
+        /// </summary>
+        private static string ImportInDialog(Control dialog, string[] entries, string path)
+        {
+            var combo = (ComboBox)Host.Descendants(dialog).First(c => c.Name == "m_TypeComboBox");
+            foreach (string entry in entries)
+            {
+                int index = combo.Items.Cast<object>().ToList().FindIndex(i => i.ToString().IndexOf(entry, StringComparison.OrdinalIgnoreCase) >= 0);
+                if (index < 0)
+                {
+                    return "no entry " + entry;
+                }
+                combo.SelectedIndex = index;
+            }
+            Control box = Host.Descendants(dialog).First(c => c.Name == "m_ImportFileTextBox");
+            box.Text = path;
+            Raise(box, "OnLostFocus");
+            Control name = Host.Descendants(dialog).First(c => c.Name == "panelName").Controls.OfType<TextBox>().First();
+            Func<Control, string> tip = c => Siemens.Automation.Basics.DataBinding.RolloutInfo.ShownAt(c)?.ErrorText;
+            return "entry " + combo.SelectedItem + ", import " + System.IO.Path.GetFileName(path) + ": "
+                + (tip(box) ?? "name " + name.Text + (tip(name) == null ? string.Empty : ": " + tip(name)));
         }
 
         [Job("U9", "<client configuration>   open the client interface editor of a client configuration (Application.EditObject): its interface, tree and read/write views")]
@@ -553,7 +602,10 @@ namespace HostRunner.Jobs
         /// <summary>Clicks a button of a control, as the user does.</summary>
         private static void Press(Control control, string name) => Click(Host.Descendants(control).First(c => c.Name == name));
 
-        private static void Click(Control button) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+        private static void Click(Control button) => Raise(button, "OnClick");
+
+        /// <summary>Raises a control's event as the user's action does (OnClick, OnLostFocus).</summary>
+        private static void Raise(Control control, string on) => typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
 
         /// <summary>The panel's online state and the server nodes the server-interface view shows.</summary>
         private static string Online(ViewFrame frame, object panel)
@@ -650,6 +702,16 @@ namespace HostRunner.Jobs
             {
                 return answer;
             }
+            OpenCompanionSpecEditor(host, configuration);
+            int first = nodeSet ? 2 : 1;
+            return Frames(host) + Environment.NewLine + RunInEditor(host, configuration, nodeSet ? "import " + answer + ", " : string.Empty,
+                command => (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command,
+                args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" });
+        }
+
+        /// <summary>Opens an interface in the companion-specification editor (Application.EditObject, the feature of companion specifications on).</summary>
+        private static void OpenCompanionSpecEditor(Host host, CoreObject configuration)
+        {
             DefineViews();
             // the companion-specification editor is the interface editor whose command target is the companion-specification one
             ViewManagerStandIn.DefineView("OpcUaSimaticCompanionSpecEditorView_1", Ui + "Editors.WelratorInterfaceEditor.View.OpcUaWelratorEditorView", Ui + "Editors.SimaticInterfaceEditor.Controller.SimaticInterfaceEditorDomainLogic");
@@ -663,12 +725,8 @@ namespace HostRunner.Jobs
             {
                 Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-Companion-Specification-Interfaces-UI");
             }
-            int first = nodeSet ? 2 : 1;
-            return Frames(host) + Environment.NewLine + RunInEditor(host, configuration, nodeSet ? "import " + answer + ", " : string.Empty,
-                command => (command.Contains(".") ? string.Empty : "OpcUaCompanionSpecEditor.") + command,
-                args.Length > first ? args.Skip(first) : new[] { "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" });
         }
-    
+
         [Job("U14", "<client configuration> | <client folder> <call> <instruction> [Read|Write]   the inspector pages of a client configuration: the view and its controller, updated to the selection, with the client properties the pages read; or of an OPC UA client instruction call (ReadList, WriteList, Connect, ...) of a new client interface (with a list of the kind): the user chooses the client interface and the list on the pages, the operands follow")]
         private static object ClientInspector(Host host, string[] args)
         {

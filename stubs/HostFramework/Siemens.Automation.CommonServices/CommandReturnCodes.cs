@@ -8,6 +8,7 @@ namespace Siemens.Automation.CommonServices
 
         /// <summary>Declared after its other name so that the value prints as Ok (Mono picks one name of a value by the names' order).</summary>
         Ok = Succeeded,
+        Success = Ok,
         Done,
         DoneAutoSave,
         InternalError,
@@ -24,7 +25,6 @@ namespace Siemens.Automation.CommonServices
         SUCCESS,
         CommandAborted,
         Failed,
-        Success,
 
         UnspecifiedError,
 
