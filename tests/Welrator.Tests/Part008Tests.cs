@@ -110,6 +110,14 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void U9_TheClientEditorImportsANodesetOfflineAndShowsItsServerNodes()
+        {
+            string nodeset = File("nodeset.xml", NodeSetWithVariable);
+            string result = (string)HostFixture.Start(Project).Run("U9", "Client_1", nodeset);
+            Assert.EndsWith("import nodeset.xml in OpcUaEditorView_2 (data source From file): Ok, ImportOpenDialog pressed ImportOk: online False, server nodes: Machine (http://welrator.example/Test/;i=1)", result);
+        }
+
+        [Fact]
         public void U13_TheDataServiceAndTheResolversAreOffered()
         {
             string result = (string)HostFixture.Start(Project).Run("U13");
@@ -280,13 +288,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
+        public void U12D_AServerNodeDroppedOnTheReadListFolderBecomesAReadListAndOnAListsReadWriteViewTheUsersAnswerAddsAnother()
         {
             // the object holds a variable: an object without variables makes no list
             string nodeset = File("nodeset.xml", NodeSetWithVariable);
             string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
             Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
-            Assert.EndsWith("lists of Client Interface: Machine", result);
+            Assert.Contains("lists of Client Interface: Machine" + System.Environment.NewLine, result);
+            // the object dropped on the list's read/write view: the part asks, the user chooses the second option (a new list)
+            Assert.Contains("drop on Machine's read/write view: Move, prompt with Button1, Button2, the user chose Button2; the view then shows MotorOn", result);
+            Assert.EndsWith("lists of Client Interface: Machine, Machine_1", result);
         }
 
         [Fact]

@@ -7,8 +7,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         /// </summary>
         Ordinary = 1,
         Complex = 2,
-        CustomMessageBox,
-        MessageBox
+        CustomMessageBox = Complex,
+        MessageBox = Complex
     }
 
 }

@@ -30,6 +30,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Views
         /// </summary>
         None,
 
-        ReaderWriterMethod
+        ReaderWriterMethod = ReaderWriter
     }
 }

@@ -189,7 +189,7 @@ namespace HostRunner.Jobs
             }
         }
 
-        [Job("U9", "<client configuration>   open the client interface editor of a client configuration (Application.EditObject): its interface, tree and read/write views")]
+        [Job("U9", "<client configuration> [nodeset.xml]   open the client interface editor of a client configuration (Application.EditObject): its interface, tree and read/write views; with a nodeset, the user clicks into the server-interface view (data source offline) and imports the nodeset there (OpcUaEditor.ImportOpcUaDescription: the file typed into the import dialog): the server nodes the view shows")]
         private static object ClientEditor(Host host, string[] args)
         {
             CoreObject configuration = host.Object(args[0]);
@@ -206,7 +206,59 @@ namespace HostRunner.Jobs
                 frames += Environment.NewLine + "tree: " + GridRows(tree);
                 Close(host, window);
             }
+            if (args.Length > 1)
+            {
+                frames += Environment.NewLine + ImportOffline(host, configuration, System.IO.Path.GetFullPath(args[1]));
+            }
             return "edit " + configuration.Name + ": " + shown.ReturnCode + Environment.NewLine + frames;
+        }
+
+        /// <summary>
+        /// In the open client editor the user clicks into the server-interface view, whose data source is the imported interface
+        /// (offline), and imports a file there: the import dialog, where the user types the file and presses its OK button, and the
+        /// server nodes the view then shows.
+        /// </summary>
+        private static string ImportOffline(Host host, CoreObject configuration, string file)
+        {
+            ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
+            object panel = frame.View.GetService(PartType("ButtonPanel.IButtonPanel"));
+            string pressed = "no dialog";
+            // the user answers the import dialog (a form of its own while it is shown): types the file, presses its OK button
+            var user = new Timer { Interval = 200 };
+            user.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (form != null)
+                {
+                    user.Stop();
+                    Host.Descendants(form).OfType<TextBox>().First(t => t.Name == "m_ImportFile").Text = file;
+                    // a disabled OK (no such file) cannot be pressed: the user cancels the dialog
+                    Button ok = Host.Descendants(form).OfType<Button>().First(b => b.Name == "m_OkButton");
+                    if (!ok.Enabled)
+                    {
+                        ok = Host.Descendants(form).OfType<Button>().First(b => b.Name == "m_CancelButton");
+                    }
+                    pressed = form.GetType().Name + " pressed " + ok.Text;
+                    form.BeginInvoke(new Action(ok.PerformClick));
+                }
+            };
+            string result;
+            string source;
+            using (Form window = ShowActive(host, frame))
+            {
+                source = Host.Descendants(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").Text;
+                user.Start();
+                try
+                {
+                    result = Run(host, (ICommandTarget)frame.View.GetService(typeof(ICommandTarget)), "OpcUaEditor.ImportOpcUaDescription", configuration);
+                }
+                finally
+                {
+                    user.Dispose();
+                }
+                Close(host, window);
+            }
+            return "import " + System.IO.Path.GetFileName(file) + " in " + frame.Id + " (data source " + source + "): " + result + ", " + pressed + Online(frame, panel);
         }
 
         [Job("U15", "<server folder>   the inspector's General tab of a new server configuration: the tab's view and its controller, updated to the selection")]
@@ -799,7 +851,7 @@ namespace HostRunner.Jobs
             return string.Join(Environment.NewLine, lines);
         }
 
-        [Job("U12D", "<client folder> <server folder> <nodeset.xml> [server node]   add a server interface from the nodeset and a client interface, open the client's editor and go online (as U11); the user drags the server node (Machine by default) from the editor's server-interface view and drops it on the tree's read-list folder: the drag, the drop's effect, the tree's rows and the interface's lists")]
+        [Job("U12D", "<client folder> <server folder> <nodeset.xml> [server node] [option]   add a server interface from the nodeset and a client interface, open the client's editor and go online (as U11); the user drags the server node (Machine by default) from the editor's server-interface view and drops it on the tree's read-list folder: the drag, the drop's effect, the tree's rows and the interface's lists; then drops it on the first read list's read/write view and answers the part's prompt with the option (Button2, a new list, by default; Button1, into the list): the prompt, the view's rows, the tree and the lists")]
         private static object ClientDragDrop(Host host, string[] args)
         {
             Part();
@@ -826,10 +878,46 @@ namespace HostRunner.Jobs
             ViewFrame tree = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView");
             DragEventArgs drop = Drop(tree, data, shown => shown.FindIndex(r => r != null && NodeName(r) == "ReadLists"));
             IEnumerable rows = ((Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid)tree.View.GetService(typeof(Siemens.Welrator.OpcUa.BusinessLogic.Grid.IBrowsableGrid))).GetCollection();
-            return "drag " + name + ": " + (data == null ? "no data" : string.Join(", ", data.GetFormats())) + Environment.NewLine
-                + "drop on ReadLists: " + drop.Effect + ": " + TreeRows(rows) + Environment.NewLine
-                + "lists of " + client.Name + ": " + ListsOf(client);
+            var lines = new System.Collections.Generic.List<string> { "drag " + name + ": " + (data == null ? "no data" : string.Join(", ", data.GetFormats())),
+                "drop on ReadLists: " + drop.Effect + ": " + TreeRows(rows), "lists of " + client.Name + ": " + ListsOf(client) };
+            // the user clicks the first read list in the tree and drops the node again, onto the list's read/write view
+            object list = Children(Children(rows.Cast<object>().First()).First(r => NodeName(r) == "ReadLists")).FirstOrDefault(r => !NodeName(r).StartsWith("Add_New", StringComparison.Ordinal));
+            if (list == null)
+            {
+                return string.Join(Environment.NewLine, lines);
+            }
+            ViewFrame readWrite = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
+            Lay(readWrite.FrameControl, readWrite.Id);
+            ((Siemens.Automation.UI.Controls.Grid.IGridStructure)tree.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid))).Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list });
+            string option = args.Length > 4 ? args[4] : "Button2";
+            string shown = "no prompt";
+            // the part's prompt shows its options: the user clicks the one the run names and answers
+            FeedbackService.User = control =>
+            {
+                Control chosen = Host.Descendants(control).OfType<RadioButton>().FirstOrDefault(b => b.Name == option);
+                shown = "prompt with " + string.Join(", ", Host.Descendants(control).OfType<RadioButton>().Select(b => b.Name)) + (chosen == null ? ", no option " + option + ", the user answers as it stands" : ", the user chose " + option);
+                if (chosen != null)
+                {
+                    Click(chosen);
+                }
+            };
+            try
+            {
+                drop = Drop(readWrite, Drag(host, source, new[] { node }), grid => grid.Count - 1);
+            }
+            finally
+            {
+                FeedbackService.User = null;
+            }
+            lines.Add("drop on " + NodeName(list) + "'s read/write view: " + drop.Effect + ", " + shown + "; the view then shows " + string.Join(", ", NodeRows(readWrite).Select(NodeName)));
+            lines.Add("tree: " + TreeRows(rows));
+            lines.Add("lists of " + client.Name + ": " + ListsOf(client));
+            return string.Join(Environment.NewLine, lines);
         }
+
+        /// <summary>The rows of a view that show a node.</summary>
+        private static System.Collections.Generic.List<object> NodeRows(ViewFrame frame) =>
+            ((IEnumerable)Get(frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => r?.GetType().GetProperty("DataNode", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && Get(r, "DataNode") != null).ToList();
 
         /// <summary>The user selects rows of a view's grid and starts dragging them: the data object the grid's drag carries.</summary>
         private static IDataObject Drag(Host host, ViewFrame source, object[] rows)
@@ -922,7 +1010,7 @@ namespace HostRunner.Jobs
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
             // the input dialog the rename opens, as the host's view definitions name it
             ViewManagerStandIn.DefineView("Siemens.Welrator.OpcUaClientInterface.UserInterface.Dialogs.InputDialog", Ui + "Dialogs.InputDialog.View.InputDialogViewDlc", null);
-            var rows = ((IEnumerable)Get(frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => r?.GetType().GetProperty("DataNode", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null && Get(r, "DataNode") != null).ToList();
+            System.Collections.Generic.List<object> rows = NodeRows(frame);
             // the node's row in the list's read/write grid
             object row = rows.FirstOrDefault(r => NodeName(r) == args[3]);
             var lines = new System.Collections.Generic.List<string> { "drop on " + NodeName(list()) + ": " + drop.Effect + ", it holds " + string.Join(", ", rows.Select(NodeName)) };

@@ -87,8 +87,9 @@ namespace Siemens.Automation.CommonServices
             {
                 if (ShallAddToMessageList)
                 {
-                    Add(messageId, displayStrategy, parameters?.Parameters);
+                    Add(messageId, displayStrategy, parameters?.Parameters.Where(p => !(p is FrameApplication.IMessageCellUIControl)));
                 }
+                Show(messageId, parameters);
                 return new MessageCell(messageId, parentMessageCell);
             }
 
@@ -118,6 +119,26 @@ namespace Siemens.Automation.CommonServices
             public bool GetShallDisplayMessageBox(MessageClass messageClass) => m_DisplayMessageBox.TryGetValue(messageClass, out bool shall) && shall;
 
             public void SetShallDisplayMessageBox(MessageClass messageClass, bool shallDisplay) => m_DisplayMessageBox[messageClass] = shallDisplay;
+        }
+
+        /// <summary>What the stand-in's user does on a message's own control before answering (nothing unless a run sets it).</summary>
+        public static Action<System.Windows.Forms.Control> User { get; set; }
+
+        /// <summary>A message that brings its own control (a message cell's UI) is shown in a window with that control, where the user acts on it.</summary>
+        private static void Show(string messageId, MessageCellParameters parameters)
+        {
+            foreach (FrameApplication.IMessageCellUIControl cell in (parameters?.Parameters ?? new object[0]).OfType<FrameApplication.IMessageCellUIControl>())
+            {
+                System.Windows.Forms.Control control = cell.Control;
+                using (var window = new System.Windows.Forms.Form { Text = messageId, Width = 400, Height = 150 })
+                {
+                    window.Controls.Add(control);
+                    window.Show();
+                    System.Windows.Forms.Application.DoEvents();
+                    User?.Invoke(control);
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            }
         }
 
         /// <summary>The answer the stand-in's user gives to a question; Ok unless a run sets another.</summary>

@@ -1,8 +1,10 @@
 // Part of the stand-in for the host framework.
+using System.Windows.Forms;
 
 namespace Siemens.Automation.FrameApplication
 {
     public interface IMessageCellUIControl
     {
+        Control Control { get; }
     }
 }

@@ -32,7 +32,8 @@ namespace Siemens.Automation.UI.Controls
 
         public const string LabelReadWriteList = "label_ReadWriteList";
 
-    
-        public dynamic Theme { get; set; }
+
+        /// <summary>The theme of the user interface.</summary>
+        public Siemens.Automation.UI.Theming.Theme Theme => Siemens.Automation.UI.Theming.ThemeManager.Instance.GetTheme();
     }
 }

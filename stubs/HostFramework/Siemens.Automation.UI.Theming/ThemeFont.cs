@@ -14,5 +14,7 @@ namespace Siemens.Automation.UI.Theming
         public Font PVCHeadlineLV1 => new Font(SystemFonts.DefaultFont, FontStyle.Bold);
 
         public Font PVCHeadlineLV2 => SystemFonts.DefaultFont;
+
+        public Font DialogHeadlineLV1 => new Font(SystemFonts.DefaultFont, FontStyle.Bold);
     }
 }
