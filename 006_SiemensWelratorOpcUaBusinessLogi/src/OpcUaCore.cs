@@ -148,12 +148,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     LocalServer,
     None,
     NotExisting,
-    OpcUaWhichWillBeComing,
     ReferenceNamespaceServerInterface,
     ReferenceServerInterface,
-    RemoteInterfaceNamespace,
-    Server,
     Standard,
+    OpcUaWhichWillBeComing = CompanionSpecification,
+    RemoteInterfaceNamespace = CompanionSpecification,
+    Server = CompanionSpecification,
   }
 
   /// <summary>

@@ -35,7 +35,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             Collectif = 131,
             LocalDescription = 132,
             ServerInterface = 133,
-            ServerMethod = 134
+            ServerMethod = Method
         }
     }
     public class OpcUaFeatures

@@ -127,11 +127,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         /// None comes last, so its numeric value grows whenever a code is added before it.
         /// </summary>
         None,
-        Ok,
-        ClientInterfaceHasInvalidSignatureWarning,
-        ClientInterfaceMissesMethodWarning,
+        Ok = None,
         FirstCreateNewNode,
-        InvalidNodesStructure,
         ModuleAttributesCanNotBeRenamed,
         Online_ConnectionFailed,
         Online_InvalidCredentials,
@@ -140,6 +137,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         Online_UntrustedServerCertificateMessage,
         Q_20722_UNTRUSTED_SERVER_CERTIFICATE,
         Success,
-        TypeOfRootNodeIsInvalid
+        TypeOfRootNodeIsInvalid = ClientInterfaceConsistencyCheckInvalidDataType,
+        ClientInterfaceHasInvalidSignatureWarning = ClientInterfaceConsistencyCheckInvalidMethod,
+        ClientInterfaceMissesMethodWarning = ClientInterfaceConsistencyCheckInvalidNodeId,
+        InvalidNodesStructure = ClientInterfaceConsistencyCheckInvalidStructure
     }
 }

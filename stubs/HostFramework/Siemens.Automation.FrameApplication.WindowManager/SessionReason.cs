@@ -10,6 +10,6 @@ namespace Siemens.Automation.FrameApplication.WindowManager
         BeginRestoreFromEndSession,
         RecomputationRestoration,
         Creation,
-        Create
+        Create = Creation
     }
 }
