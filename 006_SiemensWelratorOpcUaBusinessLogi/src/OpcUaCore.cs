@@ -146,14 +146,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     LocalServer,
     None,
     NotExisting,
-    OpcUaWhichWillBeComing,
     ReferenceServerInterface,
-    RemoteInterfaceNamespace,
-    Server,
     Standard = CompanionSpecification,
     Advanced = WelratorInterface,
-    CompanionSpecificationReferenceServerInterface = RemoteInterfaceNamespace,
     ReferenceNamespaceServerInterface = ReferenceServerInterface,
+    OpcUaWhichWillBeComing = CompanionSpecification,
+    RemoteInterfaceNamespace = CompanionSpecification,
+    CompanionSpecificationReferenceServerInterface = RemoteInterfaceNamespace,
+    Server = CompanionSpecification,
   }
 
   /// <summary>

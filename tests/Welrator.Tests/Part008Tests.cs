@@ -63,8 +63,8 @@ namespace Welrator.Tests
         public void U3_TheCompanionSpecificationPathAddsTheInterfaceWithTheNodesetImported()
         {
             string result = (string)HostFixture.Start(Project).Run("U3", "P/PLC_1/OpcUaServerFolderData", File("Pumps.xml", NodeSet));
-            Assert.Contains("entry Client Interface (Reference), import Pumps.xml: name Pumps", result);
-            Assert.Contains("/Pumps (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData), subtype OpcUa.ReferenceNamespace", result);
+            Assert.Contains("entry Client Interface (CompanionSpec), import Pumps.xml: name Pumps", result);
+            Assert.Contains("/Pumps (Siemens.Welrator.OpcUa.Model.OpcUaServerConfigurationData), subtype OpcUa.ServerConfiguration", result);
             Assert.EndsWith("of Pumps: 1 rows: Machine | http://welrator.example/Test/;i=1 | Machine | Object | - - -", result);
         }
 
@@ -81,7 +81,7 @@ namespace Welrator.Tests
             var host = HostFixture.Start(Project);
             string result = (string)host.Run("U3", "P/PLC_1/OpcUaServerFolderData", File("Missing.xml"));
             Assert.Equal("dialog NewServerInterfaceDialogView, pressed OK (disabled)" + System.Environment.NewLine
-                + "entry Client Interface (Reference), import Missing.xml: The selected path is invalid." + System.Environment.NewLine + "Cancel", result);
+                + "entry Client Interface (CompanionSpec), import Missing.xml: The selected path is invalid." + System.Environment.NewLine + "Cancel", result);
             Assert.Empty(host.Object("P/PLC_1/OpcUaServerFolderData").Children);
         }
 
@@ -133,6 +133,14 @@ namespace Welrator.Tests
             Assert.Contains("frame OpcUaEditorView_2 (OpcUaEditorView, ClientInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaEditorView_3 (OpcUaReadWriterView, ClientInterfaceEditorDomainLogic)", result);
             Assert.EndsWith("tree: 7 rows: DataAccessNode; ReadLists; Add_New_Readlist; WriteLists; Add_New_Writelist; MethodLists; Add_New_Methodlist", result);
+        }
+
+        [Fact]
+        public void U9_TheClientEditorImportsANodesetOfflineAndShowsItsServerNodes()
+        {
+            string nodeset = File("nodeset.xml", NodeSetWithVariable);
+            string result = (string)HostFixture.Start(Project).Run("U9", "Client_1", nodeset);
+            Assert.EndsWith("import nodeset.xml in OpcUaEditorView_2 (data source From file): Ok, ImportOpenDialog pressed ImportOk: online False, server nodes: Machine (http://welrator.example/Test/;i=1)", result);
         }
 
         [Fact]
@@ -306,13 +314,16 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void U12D_AServerNodeDraggedFromTheServerViewOntoTheReadListFolderBecomesAReadList()
+        public void U12D_AServerNodeDroppedOnTheReadListFolderBecomesAReadListAndOnAListsReadWriteViewTheUsersAnswerAddsAnother()
         {
             // the object holds a variable: an object without variables makes no list
             string nodeset = File("nodeset.xml", NodeSetWithVariable);
             string result = (string)HostFixture.Start(Project).Run("U12D", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
             Assert.Contains("drop on ReadLists: Move: DataAccessNode [ReadLists [Add_New_Readlist, Machine], WriteLists", result);
-            Assert.EndsWith("lists of Client Interface: Machine", result);
+            Assert.Contains("lists of Client Interface: Machine" + System.Environment.NewLine, result);
+            // the object dropped on the list's read/write view: the part asks, the user chooses the second option (a new list)
+            Assert.Contains("drop on Machine's read/write view: Move, prompt with Button1, Button2, the user chose Button2; the view then shows MotorOn", result);
+            Assert.EndsWith("lists of Client Interface: Machine, Machine_1", result);
         }
 
         [Fact]
