@@ -70,7 +70,7 @@ namespace Welrator.Tests
 
         [Theory]
         [InlineData("64", "local interface PLC_1_IE_node (interfaceID 64), offered: PLC_1_IE_node")]
-        [InlineData("65", "local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node")]
+        [InlineData("65", "local interface PP_Interface_InvalidInterfaceId (interfaceID 65), offered: PLC_1_IE_node, PP_Interface_InvalidInterfaceId")]
         public void C3_TheTconWizardFindsTheLocalInterfaceByTheInterfaceIdOfTheDbAndShowsAnIdOfNoInterfaceAsInvalid(string interfaceId, string expected)
         {
             Host host = Start();
@@ -79,10 +79,17 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_TheUnspecifiedEntryOfThePartnerListKeepsAnUnspecifiedPartner()
+        {
+            Assert.Equal("TechFunc.EndPointNamePartner Unspecified -> Unspecified (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.2, remoteport 2000, localport 2000)",
+                Start().Run("C3", "TCON_1", "TechFunc.EndPointNamePartner", "Unspecified"));
+        }
+
+        [Fact]
         public void C3_APortTheWizardsValidationRefusesIsReportedAndNotWritten()
         {
             Host host = Start();
-            Assert.StartsWith("TechFunc.LocalPort 2000: 70000 refused (ERROR: Msg_Port_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.LocalPort", "70000"));
+            Assert.StartsWith("TechFunc.LocalPort 2000: 70000 refused (Error: Msg_Port_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.LocalPort", "70000"));
             Assert.Equal("2000", host.Object("PLC_1_Connection_DB").GetAttribute("localport"));
         }
 
@@ -91,7 +98,7 @@ namespace Welrator.Tests
         {
             Host host = Start();
             host.Object("PLC_1_Connection_DB").SetAttribute("ConnPointGuid", host.Object("PLC_1_TCON_Connection").Guid.ToString());
-            Assert.StartsWith("TechFunc.ID 1: 5000 refused (ERROR: Msg_ConnectionId_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.ID", "5000"));
+            Assert.StartsWith("TechFunc.ID 1: 5000 refused (Error: Msg_ConnectionId_OutOfRange)", (string)host.Run("C3", "TCON_1", "TechFunc.ID", "5000"));
         }
 
         [Fact]
@@ -226,6 +233,13 @@ namespace Welrator.Tests
         {
             Assert.Equal("20 wizard adapters, ID W#16#100 -> 7: InterfaceListLocal PP_Interface_NoInterface, EndPointNameLocal PLC_1, ConnectionNameLocal , ConnectionIdLocal , "
                 + "EndPointNamePartner , ConnAddressLocal , ConnAddressPartner , ConnectionActiveConnection False", Start().Run("C5", "PUT_1", "7"));
+        }
+
+        [Fact]
+        public void C5_ThePagesButtonOpensTheConnectionDialogWithTheControllersConnectionTable()
+        {
+            Assert.Equal("dialog \"PGConnectionView_Title\": 2 row(s); PLC_1_TCON_Connection, PLC_2_TCON_Connection, PLC_2; PLC_1_TSEND_Connection, PLC_2_TRCV_Connection, PLC_2",
+                Start().Run("C5", "PUT_1", "table"));
         }
 
         [Fact]

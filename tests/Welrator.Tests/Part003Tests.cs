@@ -51,7 +51,7 @@ namespace Welrator.Tests
         [Fact]
         public void M2_AnOutOfRangeOctetOverANonZeroOneStaysAndIsFlagged()
         {
-            Assert.Contains("short_ip_2_0A?Configuration = 300   [ERROR: ip_0_error]", Run("M2", "CLIENT_DB", "short_ip_2_0A=5", "short_ip_2_0A=300"));
+            Assert.Contains("short_ip_2_0A?Configuration = 300   [Error: ip_0_error]", Run("M2", "CLIENT_DB", "short_ip_2_0A=5", "short_ip_2_0A=300"));
         }
 
         [Fact]

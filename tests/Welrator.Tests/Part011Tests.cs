@@ -50,6 +50,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void T3_TheChannelOfAnEncoderWithoutModuleIsDisabledSoTheGoToFocusesNothing()
+        {
+            Assert.Contains("go to Configuration.ChannelNo: nothing focused", Run("T3", "Encoder_1", "Configuration", "Configuration.ChannelNo"));
+        }
+
+        [Fact]
         public void T3_AModuleInTheAccessibleDevicesDoesNotOpen()
         {
             FeedbackService.Clear();

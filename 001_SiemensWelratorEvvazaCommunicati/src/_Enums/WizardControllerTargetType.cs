@@ -34,11 +34,11 @@ namespace Siemens.Welrator.Evvaza.Communications._Enums
         /// </summary>
         Multicast,
         Partner,
-        DynamicDevice,
         AnyComputingStation,
         PlannedDevice,
         None = Nullable,
-        NotSelected = Nullable
+        NotSelected = Nullable,
+        DynamicDevice = Unspecific
     }
 
 }

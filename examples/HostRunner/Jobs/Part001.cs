@@ -321,7 +321,9 @@ namespace HostRunner.Jobs
             {
                 return args[1] + " " + before;
             }
-            string refused = WriteValidated(adapter, args[2]);
+            // A partner is picked from the page's list of partners, the entry showing the text given, as the user picks it.
+            object value = args[1] == "TechFunc.EndPointNamePartner" ? handler.GetRemotePartnerList(null).Cast<object>().FirstOrDefault(e => Convert.ToString(e) == args[2]) ?? args[2] : args[2];
+            string refused = WriteValidated(adapter, value);
             return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")";
         }
 
@@ -347,13 +349,17 @@ namespace HostRunner.Jobs
             return null;
         }
 
-        [Job("C5", "<PUT or GET call> <connection id | partner controller>   PUT/GET connection wizard: the ID parameter written (the ID given, or that of the connection to the partner chosen, new if there is none), then the page of the connection")]
+        [Job("C5", "<PUT or GET call> <connection id | partner controller | table>   PUT/GET connection wizard: the ID parameter written (the ID given, or that of the connection to the partner chosen, new if there is none), then the page of the connection; or the table of the connection dialog that the page's button opens")]
         private static object PutGetWizard(Host host, string[] args)
         {
             Prepare(host);
             CoreObject call = host.Object(args[0]);
             var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load(Ns + "LanguageEditorSupport." + call.GetAttribute("Instruction") + "_Support");
             support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(call, host.WorkingContext));
+            if (args[1] == "table")
+            {
+                return ConnectionDialog(host, support, call);
+            }
             var connector = support.PgtConService;
             string before = (string)call.GetAttribute("ID");
             CoreObject partner = host.Project.Find(args[1]);
@@ -379,6 +385,55 @@ namespace HostRunner.Jobs
             ICoreObject remote = shown.RemoteConnPointCoreObject;
             return page + "; " + shown.LocalConnPointCoreObject.Name + " of " + shown.LocalConnPointCoreObject.GetParent()?.Name
                 + (remote != null ? " linked to " + remote.Name + " of " + remote.GetParent()?.Name : " without partner point");
+        }
+
+        /// <summary>
+        /// C5's connection dialog: the call's communication tab in a window, on its Connection page, whose button the user
+        /// presses; the dialog it opens shows the table of the controller's connections, read as the user sees it (its title,
+        /// then each row's cells), and the user closes it.
+        /// </summary>
+        private static string ConnectionDialog(Host host, Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase support, CoreObject call)
+        {
+            var view = new Siemens.Welrator.Evvaza.Communications.PropertyPages.CommPropertyView();
+            view.UpdatePropertyPage(new Siemens.Automation.FrameApplication.SelectionProvider(support, call), host.WorkingContext);
+            if (view.PropertyView == null)
+            {
+                return "the part shows no page for " + call.Name;
+            }
+            using (var form = new System.Windows.Forms.Form { Text = "Communication: " + call.Name, Width = 900, Height = 650 })
+            using (var user = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                view.CommPropertyViewControl.Dock = System.Windows.Forms.DockStyle.Fill;
+                form.Controls.Add(view.CommPropertyViewControl);
+                form.Show();
+                view.PropertyView.FireUpdateContentArea("Connection");
+                var button = Host.Descendants(view.PropertyView).OfType<System.Windows.Forms.Button>().FirstOrDefault();
+                if (button == null)
+                {
+                    return "the Connection page has no button";
+                }
+                string table = "the button opens no dialog";
+                user.Tick += (sender, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Modal);
+                    if (dialog == null)
+                    {
+                        return;
+                    }
+                    user.Stop();
+                    var grid = Host.Descendants(dialog).OfType<System.Windows.Forms.DataGridView>().FirstOrDefault();
+                    table = "dialog \"" + dialog.Text + "\": " + (grid == null ? "no table" : grid.Rows.Count + " row(s)"
+                        + string.Concat(grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => "; " + string.Join(", ", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.Value))))));
+                    if (!host.Interactive)
+                    {
+                        dialog.Close();
+                    }
+                };
+                user.Start();
+                button.PerformClick();
+                form.Close();
+                return table;
+            }
         }
 
         [Job("C4", "<TSEND_C or TRCV_C call> [values | <adapter> [<value>]]   connection wizard for type-safe DBs created by the compact instructions: the values it loads from the CONNECT DB, or read (and set) one")]

@@ -9,7 +9,7 @@ namespace Siemens.Automation.Basics.DataBinding
         Information = 1,
         Warning = 2,
         Error = 3,
-        Invalid = 4,
+        Invalid = Error,
         Hide,
         Info,
         OK,

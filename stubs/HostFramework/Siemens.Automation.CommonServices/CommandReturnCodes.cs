@@ -8,6 +8,7 @@ namespace Siemens.Automation.CommonServices
 
         /// <summary>Declared after its other name so that the value prints as Ok (Mono picks one name of a value by the names' order).</summary>
         Ok = Succeeded,
+        OK = Ok,
         Done,
         DoneAutoSave,
         InternalError,
@@ -31,7 +32,6 @@ namespace Siemens.Automation.CommonServices
         Normal,
 
         NeedToGenerateConfigChangedEvent,
-        OK,
         Unknown,
         CommandExecuted,
         Exception,

@@ -12,12 +12,12 @@ namespace Siemens.Automation.DomainServices
 
         OfflineOnly,
 
-        WentOnline,
+        WentOnline = GoOnline,
 
-        WentOffline,
+        WentOffline = GoOffline,
 
-        FromOfflineToOnline,
+        FromOfflineToOnline = GoOnline,
 
-        FromOnlineToOffline
+        FromOnlineToOffline = GoOffline
     }
 }

@@ -78,8 +78,9 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         }
 
         /// <summary>
-        /// Adds the nodes of a layout (its TreeNode elements with a nodeID attribute) and keeps the custom controls each node's
-        /// page holds, with the callbacks (objects by name) that fill them when the page is shown.
+        /// Adds the nodes of a layout (its TreeNode elements with a nodeID attribute) and keeps the custom controls and buttons
+        /// each node's page holds, with the callbacks (objects by name) that fill them when the page is shown or that a button
+        /// calls when it is pressed.
         /// </summary>
         public void AddXml(System.Xml.XmlDocument layout, object callbacks)
         {
@@ -96,7 +97,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             {
                 string id = (string)node.Attribute("nodeID") ?? string.Empty;
                 m_Tree.Nodes.Add(id, id);
-                m_PageControls[id] = node.Elements().Where(e => e.Name.LocalName == "CustomLayoutUserControl").ToList();
+                m_PageControls[id] = node.Elements().Where(e => e.Name.LocalName == "CustomLayoutUserControl" || e.Name.LocalName == "Button").ToList();
             }
         }
 
@@ -109,7 +110,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
         /// <summary>
         /// The page of a selected node: the custom controls of the page shown before are removed; each custom control the
         /// node's layout names is made and handed to its callback, the method (callbackMethod) of the object registered under
-        /// the callback's name (callbackObject).
+        /// the callback's name (callbackObject); a button hands itself to its callback when it is pressed.
         /// </summary>
         private void ShowPage(string nodeId)
         {
@@ -122,13 +123,23 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             m_PageControls.TryGetValue(nodeId, out pageControls);
             foreach (XElement element in pageControls ?? new List<XElement>())
             {
-                var control = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = (string)element.Attribute("accessibleName"), Dock = DockStyle.Top, Height = 200 };
+                Control control = element.Name.LocalName == "Button"
+                    ? new Button { AccessibleName = (string)element.Attribute("accessibleName"), Text = (string)element.Attribute("text"), Dock = DockStyle.Top }
+                    : (Control)new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl { AccessibleName = (string)element.Attribute("accessibleName"), Dock = DockStyle.Top, Height = 200 };
                 m_PageShown.Add(control);
                 Controls.Add(control);
                 control.BringToFront();
                 object target;
                 m_Callbacks.TryGetValue((string)element.Attribute("callbackObject") ?? string.Empty, out target);
-                target?.GetType().GetMethod((string)element.Attribute("callbackMethod") ?? string.Empty, new[] { typeof(Control) })?.Invoke(target, new object[] { control });
+                var callback = target?.GetType().GetMethod((string)element.Attribute("callbackMethod") ?? string.Empty, new[] { typeof(Control) });
+                if (control is Button)
+                {
+                    control.Click += (sender, e) => callback?.Invoke(target, new object[] { control });
+                }
+                else
+                {
+                    callback?.Invoke(target, new object[] { control });
+                }
             }
         }
 

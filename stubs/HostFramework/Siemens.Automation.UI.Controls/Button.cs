@@ -6,7 +6,8 @@ namespace Siemens.Automation.UI.Controls
 {
     public class Button : System.Windows.Forms.Button
     {
-        private MultiLanguageString m_MultiLanguageText;
+        /// <summary>A button without a multilingual text has an empty one.</summary>
+        private MultiLanguageString m_MultiLanguageText = new MultiLanguageString(string.Empty);
 
         public Bitmap IconDisabled { get; set; }
 

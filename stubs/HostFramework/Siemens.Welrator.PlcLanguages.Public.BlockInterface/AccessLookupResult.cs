@@ -6,7 +6,7 @@ namespace Siemens.Welrator.PlcLanguages.Public.BlockInterface
     {
         Found,
         Failed,
-        Valid,
+        Valid = Found,
         Ok = Valid
     }
 }

@@ -50,18 +50,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                 case WizardInterfaceStatusType.Valid:
                     throw new InvalidOperationException("Valid interface must also have a node.");
                 case WizardInterfaceStatusType.None:
-                case WizardInterfaceStatusType.CreationIgnored:
-                case WizardInterfaceStatusType.Keep:
-                case WizardInterfaceStatusType.WL:
                     accName = InterfaceDisplayNone.ToString();
                     break;
-                // The statuses of an interface the DB names but the project does not hold are
-                // shown as an invalid interface id.
                 case WizardInterfaceStatusType.InvalidId:
-                case WizardInterfaceStatusType.NotFound:
-                case WizardInterfaceStatusType.NoNodeFound:
-                case WizardInterfaceStatusType.InterfaceUnavailable:
-                case WizardInterfaceStatusType.KeepInterfaceError:
                     accName = InterfaceDisplayInvalidId.ToString();
                     break;
                 default:
