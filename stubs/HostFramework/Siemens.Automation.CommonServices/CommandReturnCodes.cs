@@ -31,7 +31,6 @@ namespace Siemens.Automation.CommonServices
         Normal,
 
         NeedToGenerateConfigChangedEvent,
-        OK,
         Unknown,
         CommandExecuted,
         Exception,
@@ -41,6 +40,7 @@ namespace Siemens.Automation.CommonServices
         FileActionRead,
         Error,
         Enabled,
-        None
+        None,
+        OK = Ok
     }
 }
