@@ -145,7 +145,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     Advanced,
     CompanionSpecificationReferenceServerInterface,
     Custom,
-    LocalServer,
     None,
     NotExisting,
     OpcUaWhichWillBeComing,
@@ -154,6 +153,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     RemoteInterfaceNamespace,
     Server,
     Standard,
+    LocalServer = WelratorInterface,
   }
 
   /// <summary>
@@ -210,20 +210,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     TECH_High_Speed_Counter,
     TECH_SSI_Absolute_Encoder,
     NotSpecified,
-    Data,
     DataBlockFolder,
     EnCoDe,
-    Opc_Ua,
-    ProgramBlock,
     ProgramUnitFolder,
     Root,
     Server,
-    SoftwareUnit,
     SystemConstantsTable,
-    Systems,
-    TagFolders,
-    TechObjects,
     UserConstantsTable,
-    UserInterface
+    Data = TagFolder,
+    Opc_Ua = ProgramBlockFolder,
+    ProgramBlock = ProgramBlockFolder,
+    SoftwareUnit = SoftwareUnitsFolder,
+    Systems = TechnologyObjectFolder,
+    TagFolders = TagFolder,
+    TechObjects = TechnologyObjectFolder,
+    UserInterface = SoftwareUnitsFolder
   }
 }

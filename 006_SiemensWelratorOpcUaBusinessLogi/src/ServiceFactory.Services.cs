@@ -47,7 +47,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return m_ObjectFrameNavigationService ?? (m_ObjectFrameNavigationService = new ObjectFrameNavigationService(m_ProjectContext));
             if(serviceType == typeof(IDatablockNotificationService))
                 return m_DatablockNotificationService ?? (m_DatablockNotificationService = new SimaticInterfaceNotificationService(this));
-            if(serviceType == typeof(IOpcUaClientInterfaceNotificationService))
+            if(serviceType == typeof(IOpcUaClientInterfaceNotificationService) || serviceType == typeof(IOpcUaServerInterfaceNotificationService))
                 return m_ClientInterfaceNotificationService ?? (m_ClientInterfaceNotificationService = new ClientInterfaceNotificationService(this));
             if(serviceType == typeof(IOpcUaClientInterfaceValidationService))
                 return m_ClientValidationService ?? (m_ClientValidationService = new ClientInterfaceValidationService(this));
@@ -61,7 +61,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
                 return m_DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
             if(serviceType == typeof(ICoreObjectFactory))
                 return m_CoreObjectFactory ?? (m_CoreObjectFactory = new CoreObjectFactory(GetService<IOpcUaClientInterfaceNotificationService>(),
-                                                                                            m_OpcUaServerInterfaceNotification,
+                                                                                            GetService<IOpcUaServerInterfaceNotificationService>(),
                                                                                             GetService<IEvvazaBasicsFacade>()));
             if(serviceType == typeof(IOpcUaFeatureService))
                 return new OpcUaFeatureService();

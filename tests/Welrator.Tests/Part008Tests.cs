@@ -208,13 +208,36 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(UaProject).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData");
             Assert.Contains("frame OpcUaWelratorEditorView_1 (OpcUaWelratorEditorView, SimaticInterfaceEditorDomainLogic)", result);
             Assert.Contains("frame OpcUaWelratorEditorView_2 (OpcUaSimaticElementsView, SimaticInterfaceEditorDomainLogic)", result);
+            // a controller without program blocks, tags, technology objects or software units: the element viewer has no folder to show
+            Assert.Contains("element viewer OpcUaWelratorEditorView_2: 0 rows", result);
             Assert.Contains("editor OpcUaWelratorEditorView_1 of Server Interface: 2 rows: Server Interface | ", result);
             // the new row lies below the interface's root row, before the row that adds a new one
             Assert.Contains("AddNewRow: DoneAutoSave: 3 rows: Server Interface | ", result);
+            Assert.Contains("Drop:Speed: no element Speed: 3 rows: ", result);
             // with rows in the grid, the part enables the commands, and they run: the refresh shows the interface as the part stored it
             Assert.Contains("RefreshGrid: Ok: 1 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -" + System.Environment.NewLine, result);
-            Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -; "
+            Assert.Contains("ConsistencyCheck: DoneAutoSave: 3 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -; "
                 + "Server Interface | Server Interface | urn:Server Interface;i=1 | Folder | - - -; urn:Server Interface;i=3 | Object | - - -", result);
+        }
+
+        [Fact]
+        public void U7_TheElementViewerShowsThePlcDataAndAMemberDroppedOnTheEditorBecomesAMappedVariable()
+        {
+            string project = UaProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("</object></object></object></project>",
+                "</object><object type='FolderData' name='ProgramBlocksFolder'><object type='DataBlock' name='DB_Motor'>" +
+                "<object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object>" +
+                "<object type='FolderData' name='ControllerTagsFolder'><object type='TagTable' name='Default tag table'/></object>" +
+                "<object type='FolderData' name='TechnologicalParamFolder'/></object></object></project>");
+            string result = (string)HostFixture.Start(project).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Speed", "RefreshGrid", "ConsistencyCheck");
+            // the element viewer's root rows are the controller's folders (no software units folder: no row), the data block's member below it
+            Assert.Contains("element viewer OpcUaWelratorEditorView_2: 5 rows: Program blocks; DB_Motor; Speed | Int; Technology objects; PLC tags", result);
+            // the member dragged onto the editor's name column is added as a variable mapped to it
+            Assert.Contains("Drop:Speed: Move: 3 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; "
+                + "Speed | urn:Server Interface;i=3 | Int | RD/WR | \"DB_Motor\".\"Speed\"; ", result);
+            // the consistency check's result reaches the editor, which opens all its rows (the refresh before closed them)
+            Assert.Contains("RefreshGrid: Ok: 1 rows: ", result);
+            Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -; "
+                + "Server Interface | Server Interface | urn:Server Interface;i=1 | Folder | - - -; Speed | Speed | urn:Server Interface;i=3 | Int | RD/WR | \"DB_Motor\".\"Speed\"", result);
         }
 
         [Fact]

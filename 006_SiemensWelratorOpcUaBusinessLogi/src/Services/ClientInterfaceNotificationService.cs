@@ -15,7 +15,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
   /// Keeps one subscription per core object id and notification kind, and forwards each change to
   /// the responsible subscribers on the thread of the synchronizer.
   /// </summary>
-  internal class ClientInterfaceNotificationService : IOpcUaClientInterfaceNotificationService
+  internal class ClientInterfaceNotificationService : IOpcUaClientInterfaceNotificationService, IOpcUaServerInterfaceNotificationService
   {
     private static ModelChangeTypes ModelChangeTypes
     {
@@ -97,7 +97,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
     /// Adds the <paramref name="serverInterface"/> for business and reading updates in the watcher list
     /// </summary>
     /// <param name="serverInterface">The server interface core object</param>
-    void IOpcUaClientInterfaceNotificationService.AddServerInterface(ICoreObject serverInterface)
+    public void AddServerInterface(ICoreObject serverInterface)
     {
       // If the business subscription exists, the reading subscription is never checked or added
       // here, so both are expected to be added together.
@@ -122,7 +122,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
     /// Only the client list handler entry for the id is removed; the server interface subscriptions
     /// stay in their dictionaries.
     /// </summary>
-    void IOpcUaClientInterfaceNotificationService.RemoveServerInterface(string objectId)
+    public void RemoveServerInterface(string objectId)
     {
       RemoveClientInterfaceListHandler(objectId);
     }
@@ -156,7 +156,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
     /// Notify the process of a notification
     /// </summary>
     /// <param name="notification">The notification</param>
-    void IOpcUaClientInterfaceNotificationService.Notify(IOpcUaNotification notification)
+    public void Notify(IOpcUaNotification notification)
     {
       SendNotification(notification);
     }

@@ -242,9 +242,11 @@ namespace HostRunner.Jobs
 
         /// <summary>
         /// The editor's first frame shown as the active window; the commands run on the interface through the view's own command
-        /// target as the host does (the command's id from its name): the grid's rows on opening (after the given start) and after each.
+        /// target as the host does (the command's id from its name), or, where the user step answers for it, as the user does it: the grid's
+        /// rows on opening (after the given start) and after each.
         /// </summary>
-        private static string RunInEditor(Host host, CoreObject configuration, string start, Func<string, string> commandId, System.Collections.Generic.IEnumerable<string> commands)
+        private static string RunInEditor(Host host, CoreObject configuration, string start, Func<string, string> commandId, System.Collections.Generic.IEnumerable<string> commands,
+            Func<ViewFrame, string, string> userStep = null)
         {
             ViewFrame frame = ViewFrames(host).First().Item2;
             var lines = new System.Collections.Generic.List<string>();
@@ -254,7 +256,7 @@ namespace HostRunner.Jobs
                 var target = (ICommandTarget)frame.View.GetService(typeof(ICommandTarget));
                 foreach (string command in commands)
                 {
-                    lines.Add(command + ": " + Run(host, target, commandId(command), configuration) + ": " + GridRows(frame));
+                    lines.Add(command + ": " + (userStep?.Invoke(frame, command) ?? Run(host, target, commandId(command), configuration)) + ": " + GridRows(frame));
                 }
                 Close(host, window);
             }
@@ -618,7 +620,7 @@ namespace HostRunner.Jobs
                 + (written == null ? "no file " + file : file + ": " + System.Xml.Linq.XDocument.Parse(written).Root.Name.LocalName + " of " + written.Length + " characters");
         }
 
-        [Job("U7", "<server folder> [command ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer, run editor commands on it (AddNewRow, RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default)")]
+        [Job("U7", "<server folder> [command | Drop:<element> ...]   add an interface built from PLC data (OpcUa.WelratorInterface), open its editor and element viewer (its rows, folders opened), run editor commands on it or drag an element viewer row onto the editor's grid (AddNewRow, Drop:Speed, RefreshGrid, ConsistencyCheck, ExpandCollapseServerInterfaceGrid by default)")]
         private static object WelratorEditor(Host host, string[] args)
         {
             CoreObject configuration = Add(host, "AddServerInterfaceFile", args[0], out string answer, new NameObjectCollection { ["Subtype"] = "OpcUa.WelratorInterface" });
@@ -635,8 +637,33 @@ namespace HostRunner.Jobs
             {
                 Siemens.Automation.Basics.Goto.FeatureSet.Current.Disable("OpcUa-WELRATOR-Interfaces-UI");
             }
-            return Frames(host) + Environment.NewLine + RunInEditor(host, configuration, string.Empty, command => "OpcUaSimaticEditor." + command,
-                args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "RefreshGrid", "ExpandCollapseServerInterfaceGrid", "ConsistencyCheck" });
+            string frames = Frames(host);
+            // the user opens the folders of the element viewer
+            ViewFrame elements = ViewFrames(host).Select(gf => gf.Item2).FirstOrDefault(f => f.Id == "OpcUaWelratorEditorView_2");
+            var viewerGrid = (Siemens.Automation.UI.Controls.Grid.Grid)elements?.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            viewerGrid?.Body.ExpandAllRows();
+            string viewer = viewerGrid == null ? "no element viewer" : "element viewer " + elements.Id + ": " + GridRows(elements);
+            return frames + Environment.NewLine + viewer + Environment.NewLine + RunInEditor(host, configuration, string.Empty, command => "OpcUaSimaticEditor." + command,
+                args.Length > 1 ? args.Skip(1) : new[] { "AddNewRow", "Drop:Speed", "RefreshGrid", "ConsistencyCheck", "ExpandCollapseServerInterfaceGrid" },
+                (editor, step) => step.StartsWith("Drop:", StringComparison.Ordinal) ? DropElement(host, elements, editor, step.Substring(5)) : null);
+        }
+
+        /// <summary>
+        /// The user drags the element viewer's row of that name (a data block, a member, a tag, ...) and lets it go on the last row
+        /// of the editor's grid, in its first column (the name): the drop's effect, or that the viewer shows no such row.
+        /// </summary>
+        private static string DropElement(Host host, ViewFrame elements, ViewFrame editor, string name)
+        {
+            var grid = (Siemens.Automation.UI.Controls.Grid.Grid)elements?.View.GetService(typeof(Siemens.Automation.UI.Controls.Grid.IGrid));
+            grid?.Body.Rebuild();
+            // the row whose name (its first cell) the user sees
+            int index = grid == null ? -1 : ((ListBox)grid.BaseControl).Items.Cast<string>().ToList().FindIndex(r => r.Split('\t')[0] == name);
+            object row = index < 0 ? null : grid.Body.Rows[index];
+            if (row == null)
+            {
+                return "no element " + name;
+            }
+            return Drop(editor, Drag(host, elements, new[] { row }), shown => shown.Count - 1).Effect.ToString();
         }
     
         [Job("U8", "<server folder> [nodeset.xml] [command ...]   add a server interface (OpcUa.ServerConfiguration) and import the nodeset into it as the new-interface dialog imports a companion specification, open it in the companion-specification editor and run the companion-specification command target's commands on it (RefreshGrid, ExpandCollapseServerInterfaceGrid, ConsistencyCheck by default): the grid's rows after each")]

@@ -250,7 +250,7 @@ namespace Siemens.Automation.ObjectFrame
         /// <summary>The controller the object belongs to: the nearest object of type Plc above it (or itself).</summary>
         public ICoreObject Target => CoreObjectNavigation.GetTarget(this);
 
-        public dynamic IsConstant { get; set; }
+        public dynamic IsConstant { get; set; } = false;
 
         public dynamic IsInternal { get; set; }
 

@@ -59,7 +59,22 @@ namespace Siemens.Automation.UI.Controls.Grid
         {
             var list = Body.BaseControl as System.Windows.Forms.ListBox;
             int index = list == null || point.Y < 0 ? -1 : list.TopIndex + point.Y / Math.Max(1, list.ItemHeight);
-            return index >= 0 && index < Body.Rows.Count ? new Cell { AssociatedRow = new Row { Identifier = Body.Rows[index] } } : null;
+            return index >= 0 && index < Body.Rows.Count ? new Cell { AssociatedRow = new Row { Identifier = Body.Rows[index] }, AssociatedColumn = ColumnAt(point.X) } : null;
+        }
+
+        /// <summary>The visible column at the x position: the columns lie side by side, each as wide as its width.</summary>
+        private Column ColumnAt(int x)
+        {
+            int right = 0;
+            foreach (Column column in Body.Columns)
+            {
+                right += Equals(column.Visible, false) ? 0 : column.Width as int? ?? 0;
+                if (x < right)
+                {
+                    return column;
+                }
+            }
+            return null;
         }
 
         /// <summary>The user starts dragging the selected rows of the body: the support fills the drag's data object.</summary>

@@ -21,7 +21,7 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
             s_Objects = objects?.ToList();
         }
 
-        /// <summary>The paste side: with a working context, each object is read as its resolver (the DLC its ObjectResolver names) makes it for the target.</summary>
+        /// <summary>The paste side: with a working context, each object is read as its resolver (the DLC its ObjectResolver names) makes it for the target, under the type it was put on the clipboard with.</summary>
         public static DestinationSiteUtility CreateDestinationSiteUtility(params object[] args) => new DestinationSiteUtility(Resolve(s_Objects, args.Length > 0 ? args[0] as Siemens.Automation.Basics.IWorkingContext : null));
 
         private static List<object> Resolve(List<object> objects, Siemens.Automation.Basics.IWorkingContext workingContext)
@@ -34,7 +34,8 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
             {
                 string resolverId = o?.GetType().GetProperty("ObjectResolver", typeof(string))?.GetValue(o) as string;
                 var resolver = string.IsNullOrEmpty(resolverId) ? null : workingContext.DlcManager.Load(resolverId) as IObjectResolver;
-                return resolver == null || !(o is IClipboardFormattable formattable) ? o : resolver.ResolveObject(workingContext, formattable, new ClipboardTypeDescriptor(o));
+                object resolved = resolver == null || !(o is IClipboardFormattable formattable) ? o : resolver.ResolveObject(workingContext, formattable, new ClipboardTypeDescriptor(o));
+                return resolved == null || resolved == o ? resolved : new ClipboardObject(resolved, new ClipboardTypeDescriptor(o));
             }).Where(o => o != null).ToList();
         }
 
@@ -114,13 +115,13 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
         /// <summary>The types of the objects on the clipboard.</summary>
         public IList<object> ClipboardTypeDescriptors
         {
-            get { return m_Objects.Select(o => (object)o.GetType().FullName).Distinct().ToList(); }
+            get { return m_Objects.Select(o => (object)((o as ClipboardObject)?.TypeDescriptor.Type ?? o.GetType().FullName)).Distinct().ToList(); }
             set { }
         }
 
         public dynamic GetVersionIndependentReadAccess(params object[] args) => this;
 
-        public ITargetClipboardObjectList GetClipboardObjects(params object[] args) => new ClipboardObjectList(m_Objects.Select(o => new ClipboardObject(o)));
+        public ITargetClipboardObjectList GetClipboardObjects(params object[] args) => new ClipboardObjectList(m_Objects.Select(o => o as ClipboardObject ?? new ClipboardObject(o)));
 
         /// <summary>Puts one object on the clipboard (a copy).</summary>
         public void Add(object formattable, object role, object extendedRoleData)
@@ -146,13 +147,17 @@ namespace Siemens.Welrator.OpcUa.Base.Transformation
     /// <summary>An object on the clipboard.</summary>
     public sealed class ClipboardObject : ITargetClipboardObject
     {
-        public ClipboardObject(object realObject)
+        public ClipboardObject(object realObject, ClipboardTypeDescriptor typeDescriptor = null)
         {
             RealObject = realObject;
+            m_TypeDescriptor = typeDescriptor;
         }
+
+        private readonly ClipboardTypeDescriptor m_TypeDescriptor;
 
         public dynamic RealObject { get; set; }
 
-        public dynamic TypeDescriptor => new ClipboardTypeDescriptor(RealObject);
+        /// <summary>The type the object was put on the clipboard with (a resolved object keeps its source's type).</summary>
+        public dynamic TypeDescriptor => m_TypeDescriptor ?? new ClipboardTypeDescriptor(RealObject);
     }
 }

@@ -40,7 +40,7 @@ using IDragDropNodeService = Siemens.Welrator.OpcUa.BusinessLogic.Services.IDrag
 
 namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Controller
 {
-	internal class SimaticInterfaceEditorDomainLogic : DlcBase, IViewDomainLogic, ISubscriber, IWelratorInterfaceEditorDomainLogic, IServiceProvider
+	internal class SimaticInterfaceEditorDomainLogic : DlcBase, IViewDomainLogic, ISubscriber, IWelratorInterfaceEditorDomainLogic, IWelratorElementViewerDomainLogic, IServiceProvider
 	{
 		private string m_ConfigurationObjectId;
 		private IOpcUaService m_OpcUaService;
@@ -316,6 +316,53 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 		{
 			OnHandleReplaceLocalData(dragDropTarget, uaDataSimaticNode);
 		}
+
+		#endregion
+
+		#region IWelratorElementViewerDomainLogic
+
+		string IWelratorElementViewerDomainLogic.ConfigurationObjectId => m_ConfigurationObjectId;
+
+		object IWelratorElementViewerDomainLogic.FindDataBlocks()
+		{
+			return StructureItemParser?.FindDataBlocks(m_ConfigurationObjectId);
+		}
+
+		object IWelratorElementViewerDomainLogic.FindTagTables()
+		{
+			return StructureItemParser?.FindTagTables(m_ConfigurationObjectId);
+		}
+
+		object IWelratorElementViewerDomainLogic.FindTechnologyObjects()
+		{
+			return StructureItemParser?.FindTechnologieObjects(m_ConfigurationObjectId);
+		}
+
+		IBrowsable IWelratorElementViewerDomainLogic.FindProgramBlockFolder()
+		{
+			return StructureItemParser?.FindProgramBlockFolder(m_ConfigurationObjectId);
+		}
+
+		IBrowsable IWelratorElementViewerDomainLogic.FindTagTablesFolder()
+		{
+			return StructureItemParser?.FindTagTablesFolder(m_ConfigurationObjectId);
+		}
+
+		IBrowsable IWelratorElementViewerDomainLogic.FindTechnologyObjectsFolder()
+		{
+			return StructureItemParser?.FindTechnologieObjectsFolder(m_ConfigurationObjectId);
+		}
+
+		IBrowsable IWelratorElementViewerDomainLogic.FindSoftwareUnitsFolder()
+		{
+			return StructureItemParser?.FindSoftwareUnitsFolder(m_ConfigurationObjectId);
+		}
+
+		/// <summary>
+		/// Finds the folders and elements of the controller that holds the configuration object.
+		/// </summary>
+		[CanBeNull]
+		private IStructureItemParserService StructureItemParser => m_OpcUaService?.ServiceFactory?.GetService<IStructureItemParserService>();
 
 		#endregion
 

@@ -236,11 +236,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.B
                 return null;
             }
 
-            // Each root type maps to one folder lookup; a missing folder gives a null element node
-            // that is still wrapped in a row for all types except software units.
+            // Each root type maps to one folder lookup; a controller without the folder gets no row.
             switch (nodeType)
             {
                 case WelratorInterfaceNodeTypes.ProgramBlock:
+                    if (CreateProgramBlockFolder(configurationObjectId) == null)
+                    {
+                        break;
+                    }
                     return new OpcUaElementGridRow(
                             new UaDataWelratorElementNode(configurationObjectId, CreateProgramBlockFolder(configurationObjectId), false),
                             browsableGrid,
@@ -249,6 +252,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.B
                             m_ServiceProvider);
 
                 case WelratorInterfaceNodeTypes.TechObjects:
+                    if (CreateTechnologyObjectFolder(configurationObjectId) == null)
+                    {
+                        break;
+                    }
                     return new OpcUaElementGridRow(
                             new UaDataWelratorElementNode(configurationObjectId, CreateTechnologyObjectFolder(configurationObjectId), false),
                             browsableGrid,
@@ -257,6 +264,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.B
                             m_ServiceProvider);
 
                 case WelratorInterfaceNodeTypes.TagFolders:
+                    if (CreateTagTableFolder(configurationObjectId) == null)
+                    {
+                        break;
+                    }
                     return new OpcUaElementGridRow(
                             new UaDataWelratorElementNode(configurationObjectId,
                                 CreateTagTableFolder(configurationObjectId), false),
