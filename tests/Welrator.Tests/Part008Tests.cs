@@ -224,13 +224,15 @@ namespace Welrator.Tests
         public void U7_TheElementViewerShowsThePlcDataAndAMemberDroppedOnTheEditorBecomesAMappedVariable()
         {
             string project = UaProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("</object></object></object></project>",
-                "</object><object type='FolderData' name='ProgramBlocksFolder'><object type='DataBlock' name='DB_Motor'>" +
+                "</object><object type='FolderData' name='ProgramBlocksFolder'><attribute name='Subtype' value='ProgramBlocksFolder'/><object type='DataBlock' name='DB_Motor'>" +
                 "<object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object>" +
                 "<object type='FolderData' name='ControllerTagsFolder'><object type='TagTable' name='Default tag table'/></object>" +
                 "<object type='FolderData' name='TechnologicalParamFolder'/></object></object></project>");
-            string result = (string)HostFixture.Start(project).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Speed", "RefreshGrid", "ConsistencyCheck");
+            string result = (string)HostFixture.Start(project).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Program blocks", "Drop:Speed", "RefreshGrid", "ConsistencyCheck");
             // the element viewer's root rows are the controller's folders (no software units folder: no row), the data block's member below it
             Assert.Contains("element viewer OpcUaWelratorEditorView_2: 5 rows: Program blocks; DB_Motor; Speed | Int; Technology objects; PLC tags", result);
+            // a folder dropped on the editor is refused, nothing is added
+            Assert.Contains("Drop:Program blocks: None: 2 rows: ", result);
             // the member dragged onto the editor's name column is added as a variable mapped to it
             Assert.Contains("Drop:Speed: Move: 3 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; "
                 + "Speed | urn:Server Interface;i=3 | Int | RD/WR | \"DB_Motor\".\"Speed\"; ", result);
