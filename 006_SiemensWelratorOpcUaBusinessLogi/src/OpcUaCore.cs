@@ -143,7 +143,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     CompanionSpecificationReferenceNamespace,
     CompanionSpecificationInterface,
     Custom,
-    LocalServer,
     None,
     NotExisting,
     ReferenceServerInterface,
@@ -154,6 +153,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     RemoteInterfaceNamespace = CompanionSpecification,
     CompanionSpecificationReferenceServerInterface = RemoteInterfaceNamespace,
     Server = CompanionSpecification,
+    LocalServer = WelratorInterface,
   }
 
   /// <summary>
@@ -210,20 +210,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
     TECH_High_Speed_Counter,
     TECH_SSI_Absolute_Encoder,
     NotSpecified,
-    Data,
     DataBlockFolder,
     EnCoDe,
-    Opc_Ua,
-    ProgramBlock,
     ProgramUnitFolder,
     Root,
     Server,
-    SoftwareUnit,
     SystemConstantsTable,
-    Systems,
-    TagFolders,
-    TechObjects,
     UserConstantsTable,
-    UserInterface
+    Data = TagFolder,
+    Opc_Ua = ProgramBlockFolder,
+    ProgramBlock = ProgramBlockFolder,
+    SoftwareUnit = SoftwareUnitsFolder,
+    Systems = TechnologyObjectFolder,
+    TagFolders = TagFolder,
+    TechObjects = TechnologyObjectFolder,
+    UserInterface = SoftwareUnitsFolder
   }
 }
