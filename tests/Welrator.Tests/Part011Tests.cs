@@ -56,8 +56,9 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void T3_AModuleInTheAccessibleDevicesDoesNotOpen()
+        public void T3_AModuleInTheAccessibleDevicesOrAnObjectThatIsNoModuleDoesNotOpen()
         {
+            Assert.Equal("PLC_1 Configuration editor: none opened", Run("T3", "PLC_1", "Configuration"));
             FeedbackService.Clear();
             Assert.Equal("Counter_online Configuration editor: none opened", Run("T3", "Counter_online", "Configuration"));
             Assert.Contains(FeedbackService.AllMessages, m => m.StartsWith("MSG_NO_START_FROM_LIFELIST", StringComparison.Ordinal));

@@ -41,6 +41,11 @@ namespace Siemens.Automation.Basics
 
         public object Load(string id)
         {
+            // No id names no DLC: nothing is loaded.
+            if (id == null)
+            {
+                return null;
+            }
             if (m_Loaded.TryGetValue(id, out object loaded))
             {
                 return loaded;
