@@ -153,12 +153,15 @@ namespace Welrator.Tests
         public void U11_TheClientGoesOnlineWithTheControllersServerDisconnectsAndConnectsAgain()
         {
             string nodeset = File("nodeset.xml", NodeSet);
+            Siemens.Automation.CommonServices.FeedbackService.Clear();
             string result = (string)HostFixture.Start(Project).Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset);
-            Assert.Contains("pressed OK, endpoints found 1, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840: online True, server nodes: Machine (http://welrator.example/Test/;i=1)", result);
+            Assert.Contains("pressed OK, endpoints found 2, OK: opc.tcp://127.0.0.1:4840, endpoint opc.tcp://127.0.0.1:4840 SignEncrypt: online True, server nodes: Machine (http://welrator.example/Test/;i=1)", result);
             Assert.Contains("disconnect: online False, server nodes: " + System.Environment.NewLine, result);
             Assert.Contains("connect: online True, server nodes: Machine (http://welrator.example/Test/;i=1)" + System.Environment.NewLine, result);
-            // the configuration names certificate 1: the connect takes it from the store with its private key
-            Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate none offered$", result);
+            // the configuration names certificate 1: the connect takes it from the store with its private key; the server's
+            // certificate is trusted at the part's prompt
+            Assert.Matches("certificates: client CN=Client Interface, thumbprint [0-9A-F]+, private key True; server certificate trusted$", result);
+            Assert.Contains(Siemens.Automation.CommonServices.FeedbackService.AllMessages, m => m == "TrustServerCertificateMessage (LinkCertificateDetails CN=PLC_1, PLC_1)");
         }
 
         [Fact]
@@ -229,14 +232,29 @@ namespace Welrator.Tests
                 + "ExpandCollapseServerInterfaceGrid: Ok: 2 rows: Machine | Machine | http://welrator.example/Test/;i=1 | Object | - - -; MotorOn | MotorOn | http://welrator.example/Test/;i=2 | Bool | RD/WR", result);
         }
     
+        /// <summary>A controller (with its CPU common element) with a client without message security and one with it.</summary>
+        private const string ClientsProject =
+            "<project><object type='Plc' name='PLC_1'><object type='DeviceItem' name='PLC_1 common'><attribute name='Subtype' value='CpuCommon'/></object>" +
+            "<object type='Folder' name='Clients'><object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_None'>" +
+            "<attribute name='DNSServerAddress' value='127.0.0.1'/><attribute name='SecurityMsgMode' value='UASMM_None'/><attribute name='UserIdentityTokenType' value='UAUITT_Anonymous'/></object>" +
+            "<object type='Siemens.Welrator.OpcUa.Model.OpcUaClientConfigurationData' name='Client_Secure'>" +
+            "<attribute name='SecurityMsgMode' value='UASMM_SignEncrypt'/><attribute name='UserIdentityTokenType' value='UAUITT_Username'/></object></object></object></project>";
+
         [Fact]
-        public void U14_TheClientInspectorShowsTheConnectionPagesWithTheClientProperties()
+        public void U14_AClientWithoutMessageSecurityAndAnonymousNeedsNoCertificateNorUserName()
         {
-            string result = (string)HostFixture.Start(Project).Run("U14", "Client_1");
-            Assert.StartsWith("client pages (OpcUaClientViewDlc, OpcUaClientViewControllerDlc) of Client_1", result);
+            string result = (string)HostFixture.Start(ClientsProject).Run("U14", "Client_None");
+            Assert.StartsWith("client pages (OpcUaClientViewDlc, OpcUaClientViewControllerDlc) of Client_None", result);
             Assert.Contains("pages: treeNode_ConnectionParameter, treeNode_Security, treeNode_Languages", result);
             Assert.Contains("tag_ServerIpAddress = 127.0.0.1", result);
-            Assert.Contains("tag_SecurityMsgMode = UASMM_BestAvailable", result);
+            Assert.EndsWith("Security page: status icon 0, client certificate box '0', user name disabled, password disabled", result);
+        }
+
+        [Fact]
+        public void U14_ASecureClientWithoutCertificateIsMarkedOpenAndAsksForUserNameAndPassword()
+        {
+            string result = (string)HostFixture.Start(ClientsProject).Run("U14", "Client_Secure");
+            Assert.EndsWith("Security page: status icon 2 (open), client certificate box '0' marked missing, user name enabled, password enabled", result);
         }
     
         [Fact]

@@ -137,9 +137,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         Online_InvalidCredentials,
         Online_SecurityCheckFailed,
         Online_UntrustedServerCertificateCanceled,
-        Online_UntrustedServerCertificateMessage,
-        Q_20722_UNTRUSTED_SERVER_CERTIFICATE,
         Success,
-        TypeOfRootNodeIsInvalid
+        TypeOfRootNodeIsInvalid,
+        Online_UntrustedServerCertificateMessage = TrustServerCertificateMessage,
+        Q_20722_UNTRUSTED_SERVER_CERTIFICATE = TrustServerCertificateMessage
     }
 }

@@ -468,17 +468,18 @@ namespace HostRunner.Jobs
                 return answer;
             }
             // the user's client certificate, in the host's certificate store under the id the configuration names
-            ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, ClientCertificate("CN=" + configuration.Name));
+            ((Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade)host.WorkingContext.DlcManager.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade")).RegisterCertificate(1, Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade.MakeCertificate("CN=" + configuration.Name));
             configuration.SetAttribute("CertificateIdentifier", "1");
             var lines = new System.Collections.Generic.List<string> { "edit " + configuration.Name + ": " + OpenClientEditor(host, configuration).ReturnCode };
-            ViewFrame frame = GoOnlineInEditor(host, address);
+            // the user picks the server's secure endpoint
+            ViewFrame frame = GoOnlineInEditor(host, address, "SignEncrypt");
             // the button panel sits on the editor's server-interface view
             object panel = frame.View.GetService(PartType("ButtonPanel.IButtonPanel"));
             var manager = (ViewManagerStandIn)host.WorkingContext.DlcManager.Load(ViewManagerId);
             DialogFrame dialog = manager.DialogGroups.SelectMany(g => g.Frames).LastOrDefault();
             var access = (Siemens.Welrator.OpcUa.Online.Interfaces.IOnlineAccessDialogPayload)Get(panel, "OnlineAccessDialogPayload");
             lines.Add("online access " + (dialog == null ? "no dialog" : dialog.View.GetType().Name + ", pressed " + string.Join(", ", dialog.Pressed) + ", endpoints found " + ((ICollection)Get(dialog.View, "Endpoints")).Count + ", " + (dialog.DialogResult ?? "left open, closed by the user"))
-                + ": " + access.OnlineAccessData.ServerAddress + ", endpoint " + access.OnlineAccessData.EndpointDescription?.EndpointUrl + Online(frame, panel));
+                + ": " + access.OnlineAccessData.ServerAddress + ", endpoint " + access.OnlineAccessData.EndpointDescription?.EndpointUrl + (" " + access.OnlineAccessData.EndpointDescription?.SecurityMode).TrimEnd() + Online(frame, panel));
             Press(frame.FrameControl, "DisconnectButton");
             lines.Add("disconnect" + Online(frame, panel));
             Press(frame.FrameControl, "ConnectButton");
@@ -489,32 +490,6 @@ namespace HostRunner.Jobs
             lines.Add("certificates: client " + (used == null ? "none" : used.Subject + ", thumbprint " + used.Thumbprint + ", private key " + used.HasPrivateKey)
                 + "; server certificate " + (communication.Endpoint?.ServerCertificate == null ? "none offered" : (bool)communication.AcceptServerCertificate ? "trusted" : "not trusted"));
             return string.Join(Environment.NewLine, lines);
-        }
-
-        /// <summary>A self-signed client certificate with its private key, made at run time.</summary>
-        private static System.Security.Cryptography.X509Certificates.X509Certificate2 ClientCertificate(string subject)
-        {
-            var random = new Org.BouncyCastle.Security.SecureRandom();
-            var keys = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
-            keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(random, 2048));
-            Org.BouncyCastle.Crypto.AsymmetricCipherKeyPair pair = keys.GenerateKeyPair();
-            var name = new Org.BouncyCastle.Asn1.X509.X509Name(subject);
-            var generator = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
-            generator.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            generator.SetIssuerDN(name);
-            generator.SetSubjectDN(name);
-            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
-            generator.SetNotAfter(DateTime.UtcNow.AddDays(1));
-            generator.SetPublicKey(pair.Public);
-            Org.BouncyCastle.X509.X509Certificate certificate = generator.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", pair.Private, random));
-            // the certificate with its key as the host's store hands it out: a PKCS#12 container read back
-            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
-            store.SetKeyEntry("client", new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(pair.Private), new[] { new Org.BouncyCastle.Pkcs.X509CertificateEntry(certificate) });
-            using (var stream = new System.IO.MemoryStream())
-            {
-                store.Save(stream, "client".ToCharArray(), random);
-                return new System.Security.Cryptography.X509Certificates.X509Certificate2(stream.ToArray(), "client", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
-            }
         }
 
         /// <summary>The controller at or above a folder that is an OPC UA server (its attribute OpcUaServerAddress); null if none is.</summary>
@@ -530,15 +505,25 @@ namespace HostRunner.Jobs
 
         /// <summary>
         /// The user goes online in the open client editor's server-interface view: data source Online, then the online-access
-        /// dialog with the address typed and OK pressed. Gives the view's frame.
+        /// dialog with the address typed (and, where a security mode is given, searched and the endpoint of that mode picked)
+        /// and OK pressed. Gives the view's frame.
         /// </summary>
-        private static ViewFrame GoOnlineInEditor(Host host, string address)
+        private static ViewFrame GoOnlineInEditor(Host host, string address, string securityMode = null)
         {
             ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_2");
             Lay(frame.FrameControl, frame.Id);
             Host.Descendants(frame.FrameControl).OfType<ComboBox>().First(c => c.AccessibleName == "control_DataSourceComboBox").SelectedIndex = 0;
             DialogFrame.Answer = "OK";
-            DialogFrame.User = control => Host.Descendants(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
+            DialogFrame.User = control =>
+            {
+                Host.Descendants(control).OfType<TextBox>().First(t => t.Name == "ServerAddress").Text = address;
+                if (securityMode != null)
+                {
+                    Click(Host.Descendants(control).First(c => c.Name == "Search"));
+                    ListBox endpoints = Host.Descendants(control).OfType<ListBox>().First(l => l.Name == "Endpoints");
+                    endpoints.SelectedIndex = endpoints.Items.Cast<string>().ToList().FindIndex(e => e.Contains(" " + securityMode + " "));
+                }
+            };
             try
             {
                 Press(frame.FrameControl, "OnlineAccessButton");
@@ -689,11 +674,33 @@ namespace HostRunner.Jobs
             };
             lines.Add(Pages(frame));
             IPropertyContainer container = (IPropertyContainer)Call(group.DomainLogics[frame], "GetPropertyContainer");
-            foreach (string property in new[] { "tag_ServerIpAddress", "tag_ServerPort", "tag_ServerPath", "tag_SecurityMsgMode" })
+            foreach (string property in new[] { "tag_ServerIpAddress", "tag_ServerPort", "tag_ServerPath", "tag_SecurityMsgMode", "tag_UserIdentityTokenType" })
             {
                 lines.Add(property + " = " + container?[property]?.PropertyValue);
             }
+            lines.Add(SecurityPage(frame));
             return string.Join(Environment.NewLine, lines);
+        }
+
+        /// <summary>
+        /// The user selects the Security page in the page tree: its status icon (0 default, 1 done, 2 open, as the part's
+        /// icon list orders them), the client certificate box (its text, marked when its colour is the page's colour of
+        /// missing input) and whether user name and password can be typed.
+        /// </summary>
+        private static string SecurityPage(ViewFrame frame)
+        {
+            var tree = (TreeView)frame.FrameControl.Controls.Find("PVCTree", true).First();
+            var node = (Siemens.Automation.UI.Controls.TreeNode)tree.Nodes.Find("treeNode_Security", true).First();
+            // the user clicks the node in the tree shown on the screen
+            IntPtr shown = tree.Handle;
+            tree.SelectedNode = node;
+            Control page = frame.FrameControl.Controls.Find("page_Security", true).First();
+            Control certificate = page.Controls.Find("m_OpcUaServerCertificateTextbox", true).FirstOrDefault();
+            Func<string, string> enabled = name => page.Controls.Find(name, true).FirstOrDefault()?.Enabled == true ? "enabled" : "disabled";
+            int? status = node.Style?.StatusIconIndex;
+            return "Security page: status icon " + status + (status == 2 ? " (open)" : status == 1 ? " (done)" : string.Empty)
+                + ", client certificate box " + (certificate == null ? "missing" : "'" + certificate.Text + "'" + (certificate.BackColor.ToArgb() == System.Drawing.Color.FromArgb(255, 193, 207).ToArgb() ? " marked missing" : string.Empty))
+                + ", user name " + enabled("control_UserName") + ", password " + enabled("control_Password");
         }
     
         /// <summary>The inspector's client view (with its controller) in a frame, updated to the selected object.</summary>

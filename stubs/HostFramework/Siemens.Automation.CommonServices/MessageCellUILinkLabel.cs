@@ -2,6 +2,7 @@
 
 namespace Siemens.Automation.CommonServices
 {
+    /// <summary>A link in a message: its data container (the link's text and what it opens).</summary>
     public class MessageCellUILinkLabel
     {
         public MessageCellUILinkLabel()
@@ -10,6 +11,12 @@ namespace Siemens.Automation.CommonServices
 
         public MessageCellUILinkLabel(params object[] args)
         {
+            DataContainer = args != null && args.Length > 0 ? args[0] : null;
         }
+
+        public object DataContainer { get; }
+
+        /// <summary>The link as the message shows it: its data container's text.</summary>
+        public override string ToString() => DataContainer?.ToString() ?? base.ToString();
     }
 }

@@ -63,6 +63,18 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         private IPropertyContainer m_Container;
 
+        /// <summary>The pages declared through BeginPage (shown from the first one on), each built and shown when its node is selected.</summary>
+        private readonly Panel m_Content = new Panel { Dock = DockStyle.Bottom, Height = 300, AutoScroll = true, Name = "ContentArea" };
+
+        /// <summary>Each page's node id and the steps that build it (page, sections, controls), as declared.</summary>
+        private readonly Dictionary<string, KeyValuePair<string, List<Action>>> m_Pages = new Dictionary<string, KeyValuePair<string, List<Action>>>();
+
+        /// <summary>The steps of the page being declared (null outside BeginPage ... EndPage).</summary>
+        private List<Action> m_Declaring;
+
+        /// <summary>The page and the sections being built: controls go into the innermost.</summary>
+        private readonly Stack<Control> m_Building = new Stack<Control>();
+
         public PropertyView()
         {
             m_Properties.Columns.Add("Property", 260);
@@ -70,6 +82,7 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             Controls.Add(m_Properties);
             Controls.Add(m_Tree);
             ControlRemoved += (sender, e) => PVCChildControlRemoved?.Invoke(this, e);
+            m_Tree.AfterSelect += (sender, e) => FireUpdateContentArea(e.Node.Name);
         }
 
         public void InitializePropertyContainer(IPropertyContainer container)
@@ -86,10 +99,6 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             if (layout?.DocumentElement == null)
             {
                 return;
-            }
-            if (m_Callbacks == null)
-            {
-                m_Tree.AfterSelect += (sender, e) => ShowPage(e.Node.Name);
             }
             m_Callbacks = callbacks as IDictionary<string, object> ?? new Dictionary<string, object>();
             foreach (XElement node in XDocument.Parse(layout.OuterXml).Descendants().Where(e => e.Name.LocalName == "TreeNode"))
@@ -154,12 +163,27 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
 
         public dynamic TreeSelectedNode { get; set; }
 
-        public dynamic GetTreeNode(params object[] args) { return null; }
+        /// <summary>The node of the tree with the id.</summary>
+        public dynamic GetTreeNode(params object[] args) => m_Tree.Nodes.Find(args?.FirstOrDefault() as string ?? string.Empty, true).FirstOrDefault();
 
-        /// <summary>Updates the content area of a node (by its id): its page is shown.</summary>
+        /// <summary>
+        /// Updates the content area of a node (by its id): the view is asked to declare the node's page again
+        /// (UpdateContentAreaForNode), the page is built as declared and shown, the others hidden.
+        /// </summary>
         public dynamic FireUpdateContentArea(params object[] args)
         {
-            ShowPage(args.FirstOrDefault() as string ?? string.Empty);
+            string nodeId = args?.FirstOrDefault() as string ?? string.Empty;
+            UpdateContentAreaForNode?.Invoke(this, new UpdateContentAreaEventArgs { TreeNodeIds = new[] { nodeId } });
+            foreach (var page in m_Pages.Where(p => p.Value.Key == nodeId && m_Content.Controls[p.Key] == null).ToList())
+            {
+                page.Value.Value.ForEach(step => step());
+                m_Building.Clear();
+            }
+            foreach (Control page in m_Content.Controls)
+            {
+                page.Visible = nodeId.Equals(page.Tag);
+            }
+            ShowPage(nodeId);
             return null;
         }
 
@@ -176,19 +200,109 @@ namespace Siemens.Automation.UI.Controls.PropertyViewControl
             return node;
         }
 
-        public dynamic BeginPage(params object[] args) { return null; }
+        /// <summary>
+        /// Begins declaring the page (id, title, node id): it is built when its node is selected. A page built before
+        /// under the id is dropped.
+        /// </summary>
+        public dynamic BeginPage(params object[] args)
+        {
+            string id = args.FirstOrDefault() as string ?? string.Empty;
+            object nodeId = args.Length > 2 ? args[2] : null;
+            if (m_Content.Parent == null)
+            {
+                Controls.Add(m_Content);
+            }
+            m_Content.Controls[id]?.Dispose();
+            m_Declaring = new List<Action>();
+            m_Pages[id] = new KeyValuePair<string, List<Action>>(nodeId as string, m_Declaring);
+            Declare(() => m_Building.Push(Add(new Panel { Name = id, Tag = nodeId, Dock = DockStyle.Top, AutoSize = true, Visible = false })));
+            return null;
+        }
 
-        public dynamic EndPage(params object[] args) { return null; }
+        public dynamic EndPage(params object[] args)
+        {
+            m_Declaring = null;
+            return null;
+        }
 
-        public dynamic BeginSection(params object[] args) { return null; }
+        /// <summary>A step of the page being declared; outside a page nothing is built.</summary>
+        private void Declare(Action step) => m_Declaring?.Add(step);
+
+        /// <summary>Adds a control to the page or section being built.</summary>
+        private Control Add(Control control)
+        {
+            (m_Building.Count > 0 ? m_Building.Peek() : m_Content).Controls.Add(control);
+            return control;
+        }
+
+        /// <summary>Begins a section (id, title) in the page or section being declared.</summary>
+        public dynamic BeginSection(params object[] args)
+        {
+            string id = args.FirstOrDefault() as string;
+            Declare(() => m_Building.Push(Add(new Panel { Name = id, Dock = DockStyle.Top, AutoSize = true })));
+            return null;
+        }
 
         public void BeginControlUnit(bool resizeHandling = false) { }
 
-        public dynamic AddControl(params object[] args) { return null; }
+        /// <summary>
+        /// Adds a control (type, id, parameters) to the page or section being declared: when the page is built, the control
+        /// is made after its type, named (and accessibly named) by its id and handed to the parameters' delegate, which fills it.
+        /// </summary>
+        public dynamic AddControl(params object[] args)
+        {
+            Declare(() => MakeControl(args));
+            return null;
+        }
+
+        private void MakeControl(object[] args)
+        {
+            ControlType type = args.Length > 0 && args[0] is ControlType given ? given : ControlType.None;
+            Control control;
+            switch (type)
+            {
+                case ControlType.Label:
+                case ControlType.CustomLayout:
+                    control = new Siemens.Automation.FrameApplication.ViewManager.SubView.CustomLayoutUserControl();
+                    break;
+                case ControlType.DescriptiveLabel:
+                case ControlType.LABEL:
+                    control = new Siemens.Automation.UI.Controls.Label();
+                    break;
+                case ControlType.ComboBox:
+                case ControlType.COMBOBOX:
+                    control = new Siemens.Automation.UI.Controls.ComboBox();
+                    break;
+                case ControlType.CheckBox:
+                case ControlType.CHECKBOX:
+                    control = new Siemens.Automation.UI.Controls.CheckBox();
+                    break;
+                case ControlType.GraphicsContainer:
+                    control = new GraphicsContainer();
+                    break;
+                case ControlType.ControlFacade:
+                case ControlType.TextBox:
+                case ControlType.TEXTBOX:
+                    control = new Siemens.Automation.UI.Controls.TextBox();
+                    break;
+                default:
+                    control = new Control();
+                    break;
+            }
+            control.Name = control.AccessibleName = args.Length > 1 ? args[1] as string : null;
+            var parameters = args.Length > 2 ? args[2] as ControlInfoParameters : null;
+            control.Tag = parameters?.Tag;
+            Add(control);
+            parameters?.DelegateToRetrieveInformation?.Invoke(control);
+        }
 
         public dynamic EndControlUnit(params object[] args) { return null; }
 
-        public dynamic EndSection(params object[] args) { return null; }
+        public dynamic EndSection(params object[] args)
+        {
+            Declare(() => m_Building.Pop());
+            return null;
+        }
 
         public dynamic AddSpace(params object[] args) { return null; }
 

@@ -464,6 +464,32 @@ namespace Siemens.Welrator.HwConfiguration.Basics.Basics
 
         private readonly Dictionary<uint, System.Security.Cryptography.X509Certificates.X509Certificate2> m_Certificates = new Dictionary<uint, System.Security.Cryptography.X509Certificates.X509Certificate2>();
 
+        /// <summary>A self-signed certificate of the subject with its private key, made at run time (Mono's class library has no CertificateRequest).</summary>
+        public static System.Security.Cryptography.X509Certificates.X509Certificate2 MakeCertificate(string subject)
+        {
+            var random = new Org.BouncyCastle.Security.SecureRandom();
+            var keys = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(random, 2048));
+            Org.BouncyCastle.Crypto.AsymmetricCipherKeyPair pair = keys.GenerateKeyPair();
+            var name = new Org.BouncyCastle.Asn1.X509.X509Name(subject);
+            var generator = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            generator.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.ValueOf(DateTime.UtcNow.Ticks));
+            generator.SetIssuerDN(name);
+            generator.SetSubjectDN(name);
+            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
+            generator.SetNotAfter(DateTime.UtcNow.AddDays(1));
+            generator.SetPublicKey(pair.Public);
+            Org.BouncyCastle.X509.X509Certificate certificate = generator.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", pair.Private, random));
+            // the certificate with its key as the host's store hands it out: a PKCS#12 container read back
+            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("certificate", new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(pair.Private), new[] { new Org.BouncyCastle.Pkcs.X509CertificateEntry(certificate) });
+            using (var stream = new System.IO.MemoryStream())
+            {
+                store.Save(stream, "certificate".ToCharArray(), random);
+                return new System.Security.Cryptography.X509Certificates.X509Certificate2(stream.ToArray(), "certificate", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            }
+        }
+
         /// <summary>Registers a certificate of the project's certificate store under its id.</summary>
         public void RegisterCertificate(uint certificateId, System.Security.Cryptography.X509Certificates.X509Certificate2 certificate) => m_Certificates[certificateId] = certificate;
     }

@@ -38,6 +38,14 @@ namespace Siemens.Welrator.OpcUa.Online.Base
                 // Bad_CommunicationError: no server answers at the address
                 throw new Siemens.Welrator.OpcUa.Base.Exceptions.OpcUaCommunicationException { StatusCode = 0x80050000u };
             }
+            // a secure channel to the server is opened only with the server's certificate trusted
+            if (endpointDescription.ServerCertificate != null && !AcceptServerCertificate)
+            {
+                m_Server = null;
+                Endpoint = null;
+                // Bad_CertificateUntrusted
+                throw new Siemens.Welrator.OpcUa.Base.Exceptions.OpcUaCommunicationException { StatusCode = 0x801A0000u };
+            }
             Endpoint = endpointDescription;
             LastUsedUri = endpointDescription.EndpointUrl;
         }
@@ -73,7 +81,10 @@ namespace Siemens.Welrator.OpcUa.Online.Base
 
         public dynamic LastUsedUri { get; set; } = string.Empty;
 
-        /// <summary>The endpoint of the server at the address (none where the project has no server there).</summary>
+        /// <summary>
+        /// The endpoints of the server at the address (none where the project has no server there): one without security,
+        /// one signed and encrypted that offers the server's certificate.
+        /// </summary>
         public IEnumerable<IEndpointDescription> SearchEndpoints(string serverUri, out bool hostNameOrIpAddressWasReplaced, out string discoveryUrl)
         {
             LastUsedUri = serverUri;
@@ -92,8 +103,28 @@ namespace Siemens.Welrator.OpcUa.Online.Base
                     ApplicationName = server.Name,
                     SecurityMode = "None",
                     SecurityPolicyUri = "http://opcfoundation.org/UA/SecurityPolicy#None"
+                },
+                new EndpointDescription
+                {
+                    EndpointUrl = server.GetAttribute("OpcUaServerAddress") as string,
+                    ApplicationName = server.Name,
+                    SecurityMode = "SignEncrypt",
+                    SecurityPolicyUri = "http://opcfoundation.org/UA/SecurityPolicy#Basic256Sha256",
+                    ServerCertificate = CertificateOf(server)
                 }
             };
+        }
+
+        private readonly Dictionary<CoreObject, byte[]> m_ServerCertificates = new Dictionary<CoreObject, byte[]>();
+
+        /// <summary>The server's certificate (DER), self-signed, made when the server is first asked for it.</summary>
+        private byte[] CertificateOf(CoreObject server)
+        {
+            if (!m_ServerCertificates.TryGetValue(server, out byte[] certificate))
+            {
+                m_ServerCertificates[server] = certificate = Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade.MakeCertificate("CN=" + server.Name).RawData;
+            }
+            return certificate;
         }
 
         private CoreObject m_Server;

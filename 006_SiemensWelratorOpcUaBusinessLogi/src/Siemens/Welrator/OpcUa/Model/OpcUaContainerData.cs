@@ -13,11 +13,11 @@ namespace Siemens.Welrator.OpcUa.Model
         UAUITT_IssuedToken = 3,
         UAUITT_WELRATORUser = 42,
         
-        Anonymous,
+        Anonymous = UAUITT_Anonymous,
         
-        Username,
+        Username = UAUITT_Username,
         
-        WelratorUserFederation
+        WelratorUserFederation = UAUITT_WELRATORUser
     }
     
     [GeneratedCode("Siemens.Automation.ObjectFrame.CodeGenerator", "16.0.0.0")]
@@ -47,7 +47,7 @@ namespace Siemens.Welrator.OpcUa.Model
         UASMM_Sign = 2,
         UASMM_SignEncrypt = 3,
         
-        None
+        None = UASMM_None
     }
     
     [GeneratedCode("Siemens.Automation.ObjectFrame.CodeGenerator", "16.0.0.0")]
