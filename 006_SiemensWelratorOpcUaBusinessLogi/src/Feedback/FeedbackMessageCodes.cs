@@ -134,12 +134,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         Online_InvalidCredentials,
         Online_SecurityCheckFailed,
         Online_UntrustedServerCertificateCanceled,
-        Online_UntrustedServerCertificateMessage,
-        Q_20722_UNTRUSTED_SERVER_CERTIFICATE,
         Success,
         TypeOfRootNodeIsInvalid = ClientInterfaceConsistencyCheckInvalidDataType,
         ClientInterfaceHasInvalidSignatureWarning = ClientInterfaceConsistencyCheckInvalidMethod,
         ClientInterfaceMissesMethodWarning = ClientInterfaceConsistencyCheckInvalidNodeId,
-        InvalidNodesStructure = ClientInterfaceConsistencyCheckInvalidStructure
+        InvalidNodesStructure = ClientInterfaceConsistencyCheckInvalidStructure,
+        Online_UntrustedServerCertificateMessage = TrustServerCertificateMessage,
+        Q_20722_UNTRUSTED_SERVER_CERTIFICATE = TrustServerCertificateMessage
     }
 }
