@@ -649,9 +649,7 @@ namespace HostRunner.Jobs
         /// <summary>The panel's online state and the server nodes the server-interface view shows.</summary>
         private static string Online(ViewFrame frame, object panel)
         {
-            object collection = frame.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection));
-            var roots = ((IEnumerable)Get(collection, "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null);
-            return ": online " + Get(panel, "IsOnline") + ", server nodes: " + string.Join(", ", roots.Select(r => Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") + " (" + Call(Get(r, "DataNode"), "GetPropertyValue", "NodeId") + ")"));
+            return ": online " + Get(panel, "IsOnline") + ", server nodes: " + string.Join(", ", NodeRows(frame).Select(r => Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") + " (" + Call(Get(r, "DataNode"), "GetPropertyValue", "NodeId") + ")"));
         }
 
         [Job("U5", "<server folder> <nodeset.xml> <export file>   add a server interface from a nodeset file, open its editor and export it (the part's export command, handled by the editor): the user types the file name into the save dialog and presses Save")]
@@ -959,8 +957,7 @@ namespace HostRunner.Jobs
             // the user goes online with the controller's server: the server-interface view shows its nodes
             ViewFrame source = GoOnlineInEditor(host, server?.GetAttribute("OpcUaServerAddress") as string);
             string name = args.Length > 3 ? args[3] : "Machine";
-            object node = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>()
-                .FirstOrDefault(r => Get(r, "DataNode") != null && (string)Call(Get(r, "DataNode"), "GetPropertyValue", "NodeName") == name);
+            object node = NodeRows(source).FirstOrDefault(r => NodeName(r) == name);
             if (node == null)
             {
                 return "no server node " + name;
@@ -1096,7 +1093,7 @@ namespace HostRunner.Jobs
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
             // the user goes online with the server, expands its objects in the server-interface view and drags their variables into the list's read/write view
             ViewFrame source = GoOnlineInEditor(host, ServerOf(serverFolder)?.GetAttribute("OpcUaServerAddress") as string);
-            object[] variables = ((IEnumerable)Get(source.View.GetService(typeof(Siemens.Automation.Basics.Browsing.IBrowsableCollection)), "Items")).Cast<object>().Where(r => Get(r, "DataNode") != null).SelectMany(Children).ToArray();
+            object[] variables = NodeRows(source).SelectMany(Children).ToArray();
             ViewFrame frame = ViewFrames(host).Select(gf => gf.Item2).First(f => f.Id == "OpcUaEditorView_3");
             DragEventArgs drop = Drop(frame, Drag(host, source, variables), shown => shown.Count - 1);
             treeGrid.Body.RaiseGridMouseDown(new Siemens.Automation.UI.Controls.Grid.GridMouseEventArgs { RowIdentifier = list() });
