@@ -257,17 +257,21 @@ namespace Welrator.Tests
                 + "Server Interface | Server Interface | urn:Server Interface;i=1 | Folder | - - -; urn:Server Interface;i=3 | Object | - - -", result);
         }
 
+        /// <summary>A controller with its system folders: a data block with a member, a tag table with a tag.</summary>
+        private static readonly string PlcDataProject = UaProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("</object></object></object></project>",
+            "</object><object type='FolderData' name='ProgramBlocksFolder'><attribute name='Subtype' value='ProgramBlocksFolder'/><object type='DataBlock' name='DB_Motor'>" +
+            "<object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object>" +
+            "<object type='FolderData' name='ControllerTagsFolder'><attribute name='Subtype' value='ControllerTagsFolder'/><object type='TagTable' name='Default tag table'>" +
+            "<object type='Tag' name='Motor_On'><attribute name='DataTypeName' value='Bool'/></object></object></object>" +
+            "<object type='FolderData' name='TechnologicalParamFolder'><attribute name='Subtype' value='TechnologicalParamFolder'/></object></object></object></project>");
+
         [Fact]
         public void U7_TheElementViewerShowsThePlcDataAndAMemberDroppedOnTheEditorBecomesAMappedVariable()
         {
-            string project = UaProject.Replace("type='Plc'", "type='S7ControllerTargetData'").Replace("</object></object></object></project>",
-                "</object><object type='FolderData' name='ProgramBlocksFolder'><attribute name='Subtype' value='ProgramBlocksFolder'/><object type='DataBlock' name='DB_Motor'>" +
-                "<object type='Member' name='Speed'><attribute name='DataTypeName' value='Int'/></object></object></object>" +
-                "<object type='FolderData' name='ControllerTagsFolder'><object type='TagTable' name='Default tag table'/></object>" +
-                "<object type='FolderData' name='TechnologicalParamFolder'/></object></object></project>");
-            string result = (string)HostFixture.Start(project).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Program blocks", "Drop:Speed", "RefreshGrid", "ConsistencyCheck");
-            // the element viewer's root rows are the controller's folders (no software units folder: no row), the data block's member below it
-            Assert.Contains("element viewer OpcUaWelratorEditorView_2: 5 rows: Program blocks; DB_Motor; Speed | Int; Technology objects; PLC tags", result);
+            string result = (string)HostFixture.Start(PlcDataProject).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Program blocks", "Drop:Speed", "RefreshGrid", "ConsistencyCheck");
+            // the element viewer's root rows are the controller's folders (no software units folder: no row), the data block's member below it,
+            // the tag table's tags in its tags folder
+            Assert.Contains("element viewer OpcUaWelratorEditorView_2: 8 rows: Program blocks; DB_Motor [DB]; Speed | Int; Technology objects; PLC tags; Default tag table; Tags; Motor_On | Bool", result);
             // a folder dropped on the editor is refused, nothing is added
             Assert.Contains("Drop:Program blocks: None: 2 rows: ", result);
             // the member dragged onto the editor's name column is added as a variable mapped to it
@@ -277,6 +281,19 @@ namespace Welrator.Tests
             Assert.Contains("RefreshGrid: Ok: 1 rows: ", result);
             Assert.EndsWith("ConsistencyCheck: DoneAutoSave: 3 rows: ServerInterfaces | ServerInterfaces | urn:Server Interface;i=2 | Folder | - - -; "
                 + "Server Interface | Server Interface | urn:Server Interface;i=1 | Folder | - - -; Speed | Speed | urn:Server Interface;i=3 | Int | RD/WR | \"DB_Motor\".\"Speed\"", result);
+        }
+
+        [Fact]
+        public void U7_ATagAndAWholeDataBlockDroppedOnTheEditorAreAdded()
+        {
+            string result = (string)HostFixture.Start(PlcDataProject).Run("U7", "P/PLC_1/UA/OpcUaServerFolderData", "Drop:Motor_On", "Drop:DB_Motor [DB]", "ExpandCollapseServerInterfaceGrid");
+            // the tag becomes a variable mapped to it
+            Assert.Contains("Drop:Motor_On: Move: 3 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; "
+                + "Motor_On | urn:Server Interface;i=3 | Bool | RD/WR | \"Motor_On\"; ", result);
+            // the data block becomes an object with its members as variables
+            Assert.Contains("ExpandCollapseServerInterfaceGrid: Ok: 5 rows: Server Interface | Server Interface | WelratorInterface_NodeType | - - -; "
+                + "DB_Motor | urn:Server Interface;i=3 | Object | - - -; Speed | urn:Server Interface;i=4 | Int | RD/WR | \"DB_Motor\".\"Speed\"; "
+                + "Motor_On | urn:Server Interface;i=5 | Bool | RD/WR | \"Motor_On\"; ", result);
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider.TypeSystem
     {
         private static readonly Regex s_Array = new Regex(@"^Array\s*\[(?<bounds>[^\]]*)\]\s+of\s+(?<type>.+)$", RegexOptions.IgnoreCase);
 
-        public StructureDataType(string name, CoreObject controller)
+        public StructureDataType(string name, CoreObject controller, bool structure = false)
         {
             Name = name.Trim();
             Match array = s_Array.Match(Name);
@@ -36,7 +36,7 @@ namespace Siemens.Automation.DomainServices.StructureProvider.TypeSystem
                 String = new NamedType(Name);
                 return;
             }
-            if (controller?.Descendants().Any(d => d.IsTypeOf("DataType") && d.Name == baseName) == true)
+            if (structure || controller?.Descendants().Any(d => d.IsTypeOf("DataType") && d.Name == baseName) == true)
             {
                 IsStruct = true;
                 Struct = new NamedType(baseName);

@@ -50,12 +50,16 @@ namespace Siemens.Automation.DomainServices.StructureProvider
 
         public List<IStructureItem> Children => m_CoreObject.Children.Where(c => c.IsTypeOf("Member")).Select(c => (IStructureItem)new CoreStructureItem(c)).ToList();
 
-        /// <summary>The data type named by the attribute DataTypeName (a user data type of the controller is a structure); none for a block.</summary>
+        /// <summary>The data type named by the attribute DataTypeName (a user data type of the controller is a structure); a data block's is the structure of its members, named after it.</summary>
         public dynamic DataType
         {
             get
             {
                 string name = m_CoreObject.GetAttribute("DataTypeName") as string;
+                if (m_CoreObject.IsTypeOf("DataBlock"))
+                {
+                    return new StructureDataType(string.IsNullOrEmpty(name) ? m_CoreObject.Name : name, m_CoreObject.GetTarget() as CoreObject, true);
+                }
                 return string.IsNullOrEmpty(name) ? null : new StructureDataType(name, m_CoreObject.GetTarget() as CoreObject);
             }
             set { m_CoreObject.SetAttribute("DataTypeName", Convert.ToString(value)); }

@@ -11,7 +11,7 @@ namespace Siemens.Automation.DomainServices
 {
     /// <summary>
     /// The tag service of the PLC languages: the tags of a controller are the objects of type "Tag" in
-    /// its tag tables (with their attributes DataTypeName and LogicalAddress).
+    /// its tag tables (with their attributes DataTypeName, LogicalAddress, ExternalAccessible and ExternalWritable).
     /// </summary>
     public class TagService : StandInDlc, IServiceProvider, ITagService
     {
@@ -51,13 +51,18 @@ namespace Siemens.Automation.DomainServices
                 m_Tag = tag;
             }
 
-            public dynamic DataType { get => m_Tag.GetAttribute("DataTypeName"); set => m_Tag.SetAttribute("DataTypeName", value); }
+            /// <summary>The tag's data type, named by its attribute DataTypeName.</summary>
+            public dynamic DataType { get => new TagDataType(m_Tag); set => m_Tag.SetAttribute("DataTypeName", value); }
 
             public dynamic DataTypeName { get => m_Tag.GetAttribute("DataTypeName"); set => m_Tag.SetAttribute("DataTypeName", value); }
 
-            public dynamic HmiReadOnly { get => m_Tag.GetAttribute("HmiReadOnly"); set => m_Tag.SetAttribute("HmiReadOnly", value); }
+            /// <summary>Read-only for the HMI where the attribute ExternalWritable is false (writable when not given).</summary>
+            public dynamic HmiReadOnly { get => IsFalse("ExternalWritable"); set => m_Tag.SetAttribute("ExternalWritable", !(bool)value); }
 
-            public dynamic HmiVisible { get => m_Tag.GetAttribute("HmiVisible"); set => m_Tag.SetAttribute("HmiVisible", value); }
+            /// <summary>Visible to the HMI unless the attribute ExternalAccessible is false.</summary>
+            public dynamic HmiVisible { get => !IsFalse("ExternalAccessible"); set => m_Tag.SetAttribute("ExternalAccessible", (bool)value); }
+
+            private bool IsFalse(string attribute) => "false".Equals(Convert.ToString(m_Tag.GetAttribute(attribute)), StringComparison.OrdinalIgnoreCase);
 
             public dynamic IsStructured { get => false; set { } }
 
@@ -78,6 +83,21 @@ namespace Siemens.Automation.DomainServices
             public bool IsStructureReadOnly => false;
 
             public string Comment => m_Tag.GetAttribute("Comment") as string ?? string.Empty;
+        }
+
+        /// <summary>The data type of a tag: its name is the tag's attribute DataTypeName.</summary>
+        public class TagDataType : IBLDataType
+        {
+            private readonly CoreObject m_Tag;
+
+            public TagDataType(CoreObject tag)
+            {
+                m_Tag = tag;
+            }
+
+            public dynamic Name { get => m_Tag.GetAttribute("DataTypeName"); set => m_Tag.SetAttribute("DataTypeName", value); }
+
+            public override string ToString() => Name as string;
         }
     }
 }

@@ -109,12 +109,22 @@ namespace Siemens.Automation.ObjectFrame
         internal static CoreObject NewObject(string typeName, string name)
         {
             Type modelClass = typeName == null ? null : typeof(CoreProject).Assembly.GetType("PE." + typeName + "Implementation", false);
+            // the project file's folders, data blocks, tag tables and tags keep their type name and are of the model's class
+            modelClass = modelClass ?? (typeName != null && s_ModelClasses.TryGetValue(typeName, out Type named) ? named : null);
             // else a type the stand-in has a class of core objects for (a device, for example) is made as that class
             modelClass = modelClass ?? Meta.ObjectTypeInfo.FindHostType(typeName);
             return modelClass != null && typeof(CoreObject).IsAssignableFrom(modelClass)
                 ? (CoreObject)Activator.CreateInstance(modelClass, typeName, name)
                 : new CoreObject(typeName, name);
         }
+
+        private static readonly Dictionary<string, Type> s_ModelClasses = new Dictionary<string, Type>
+        {
+            ["DataBlock"] = typeof(PE.Siemens.Welrator.Lang.Model.Blocks.DataBlockDataImplementation),
+            ["TagTable"] = typeof(PE.Siemens.Automation.DomainModel.EAMTZTagTableDataImplementation),
+            ["Tag"] = typeof(PE.Siemens.Automation.DomainModel.EAMTZTagDataImplementation),
+            ["FolderData"] = typeof(PE.Siemens.Automation.DomainModel.FolderDataImplementation),
+        };
 
         private static CoreObject Read(XElement element, List<Tuple<CoreObject, RelationId, string>> links)
         {

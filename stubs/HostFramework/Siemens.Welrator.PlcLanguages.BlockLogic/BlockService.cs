@@ -151,7 +151,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
             {
                 blockNumber = GetNextFreeBlockNumber(parent, BlockClass.DB, 1);
             }
-            var block = new CoreObject("DataBlock", (string)name);
+            var block = CoreProject.NewObject("DataBlock", (string)name);
             block.SetAttribute("Number", blockNumber.ToString(CultureInfo.InvariantCulture));
             block.SetAttribute("ProgrammingLanguage", language?.ToString());
             parent.AddChild(block);

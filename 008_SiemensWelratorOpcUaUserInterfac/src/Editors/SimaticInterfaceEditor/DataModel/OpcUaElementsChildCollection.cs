@@ -201,7 +201,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
 
             // Creates exactly one row of type TagTable for the root folder; the subfolders
             // themselves appear only once that row is expanded.
-            Add(rowFactory.CreateTagSubFolder(WelratorInterfaceNodeTypes.TagTable, dataNode, parent, rootNode, parent));
+            Add(rowFactory.CreateTagSubFolder(WelratorInterfaceNodeTypes.TagSubFolder, dataNode, parent, rootNode, parent));
         }
 
         /// <summary>

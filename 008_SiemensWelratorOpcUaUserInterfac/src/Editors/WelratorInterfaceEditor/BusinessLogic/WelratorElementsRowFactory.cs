@@ -202,7 +202,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.B
                 // affect matching, so tag folders still reach their own case.
                 default:
                     return null;
-                case WelratorInterfaceNodeTypes.TagFolder:
+                case WelratorInterfaceNodeTypes.TagSubFolder:
                     return new OpcUaElementGridRow(
                             new UaDataWelratorElementNode(configurationObjectId,
                                 CreateTagTableSubFolder(folder, rootNode, parent, dataNode, DataNode(parent), configurationObjectId), true),
@@ -211,7 +211,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.WelratorInterfaceEditor.B
                             nodeType,
                             m_ServiceProvider)
                     {
-                        NodeType = WelratorInterfaceNodeTypes.TagFolder
+                        NodeType = WelratorInterfaceNodeTypes.TagSubFolder
                     };
             }
             
