@@ -129,7 +129,7 @@ namespace Siemens.Automation.ObjectFrame
             }
             foreach (XElement attribute in element.Elements("attribute"))
             {
-                coreObject.SetAttribute((string)attribute.Attribute("name"), (string)attribute.Attribute("value"));
+                coreObject.SetAttribute((string)attribute.Attribute("name"), ValueOf((string)attribute.Attribute("name"), (string)attribute.Attribute("value")));
             }
             foreach (XElement link in element.Elements("link"))
             {
@@ -140,6 +140,15 @@ namespace Siemens.Automation.ObjectFrame
                 coreObject.AddChild(Read(child, links));
             }
             return coreObject;
+        }
+
+        /// <summary>
+        /// An attribute's value as the host's model holds it: a connection point's characteristics (its connection flags, given
+        /// by number or by names such as "UNKNOWN, UNSPECIFIC") as a number, as the points the stand-in makes hold them; else the text.
+        /// </summary>
+        private static object ValueOf(string name, string value)
+        {
+            return name == "ConnCharacteristics" ? (object)(long)Enum.Parse(typeof(Siemens.Welrator.HwConfiguration.Connections.Constants.ConnFlags), value) : value;
         }
 
         /// <summary>The core context of the project's objects.</summary>
