@@ -241,12 +241,12 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             Add<WizardListElementConfigurationMode>(WizardStringConstants.ConfigurationMode, h.GetConfigurationMode, h.SetConfigurationMode, v.ValidateConfigurationMode);
             Add<WizardListElementStorage>(WizardStringConstants.StorageLocal, h.GetLocalStorage, h.SetLocalStorage, v.ValidateLocalStorage);
             Add(WizardStringConstants.EndPointNameLocal, typeof(string), h.GetLocalTarget, null, null);
-            Add(WizardStringConstants.EndPointNamePartner, typeof(WizardListElementTarget), h.GetRemotePartner, h.SetRemotePartner, v.ValidateRemoteTarget);
+            Add(WizardStringConstants.EndPointNamePartner, typeof(WizardListElementTarget), h.GetRemotePartner, h.SetRemotePartner, v.ValidateRemoteTarget, h.GetRemotePartnerList);
             Add(WizardStringConstants.EndPointImageLocal, typeof(object), h.GetLocalTargetImage, null, null);
             Add(WizardStringConstants.EndPointImagePartner, typeof(object), h.GetRemoteTargetImage, null, null);
             Add(WizardStringConstants.ConnLineImage, typeof(object), h.GetConnLineImage, null, null);
-            Add(WizardStringConstants.InterfaceListLocal, typeof(WizardListElementInterface), h.GetLocalInterface, h.SetLocalInterface, v.ValidateLocalInterfaceModule);
-            Add(WizardStringConstants.InterfaceListPartner, typeof(WizardListElementInterface), h.GetRemoteInterface, h.SetRemoteInterface, v.ValidateRemoteInterfaceModule);
+            Add(WizardStringConstants.InterfaceListLocal, typeof(WizardListElementInterface), h.GetLocalInterface, h.SetLocalInterface, v.ValidateLocalInterfaceModule, h.GetLocalInterfaceList);
+            Add(WizardStringConstants.InterfaceListPartner, typeof(WizardListElementInterface), h.GetRemoteInterface, h.SetRemoteInterface, v.ValidateRemoteInterfaceModule, h.GetRemoteInterfaceList);
             Add(WizardStringConstants.ConnSubnetImageLocal, typeof(object), h.GetLocalSubnetImage, null, null);
             Add(WizardStringConstants.ConnSubnetLocal, typeof(string), h.GetLocalSubnet, null, v.ValidateLocalSubnet);
             Add(WizardStringConstants.SubnetImagePartner, typeof(object), h.GetRemoteSubnetImage, null, null);
@@ -269,9 +269,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             Add(WizardStringConstants.UseClusterIpRemote, typeof(object), h.GetUseClusterIpRemote, h.SetUseClusterIpRemote, null);
         }
 
-        private void Add(string name, Type type, AdapterWizardGetHandler<object> getter, AdapterWizardSetHandler<object> setter, SecondLevelValidation validation)
+        /// <summary>Adds an adapter; one of a list value (partner, interface) offers the handler's list as its standard values, as the page's box shows them.</summary>
+        private void Add(string name, Type type, AdapterWizardGetHandler<object> getter, AdapterWizardSetHandler<object> setter, SecondLevelValidation validation, Func<System.ComponentModel.ITypeDescriptorContext, System.ComponentModel.TypeConverter.StandardValuesCollection> list = null)
         {
-            var adapter = new WizardPropertyAdapterBase<object>(WizardService, name, type, setter == null, getter, setter, validation);
+            var adapter = new WizardPropertyAdapterBase<object>(WizardService, name, type, setter == null, getter, setter, validation, list == null ? null : new ListConverter(list));
             adapter.SetOnlineService(EditorSupport.WizardOnlineService);
             PropertyAdapterContainer[name] = adapter;
         }
@@ -281,6 +282,21 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             var adapter = new WizardPropertyAdapterBase<T>(WizardService, name, typeof(T), setter == null, getter, setter, validation);
             adapter.SetOnlineService(EditorSupport.WizardOnlineService);
             PropertyAdapterContainer[name] = adapter;
+        }
+
+        /// <summary>The converter of a list adapter: its standard values are the entries the handler lists.</summary>
+        private class ListConverter : System.ComponentModel.TypeConverter
+        {
+            private readonly Func<System.ComponentModel.ITypeDescriptorContext, StandardValuesCollection> m_List;
+
+            public ListConverter(Func<System.ComponentModel.ITypeDescriptorContext, StandardValuesCollection> list)
+            {
+                m_List = list;
+            }
+
+            public override bool GetStandardValuesSupported(System.ComponentModel.ITypeDescriptorContext context) => true;
+
+            public override StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context) => m_List(context);
         }
 
         #endregion
