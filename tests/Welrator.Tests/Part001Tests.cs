@@ -86,6 +86,23 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_PickingTheOtherControllerOfTheListSetsItAsPartnerWithItsAddress()
+        {
+            Host host = Start();
+            host.Object("PLC_1_Connection_DB").SetAttribute("remoteaddress", "0.0.0.0");
+            Assert.Equal("TechFunc.EndPointNamePartner Unspecified -> PLC_2 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 192.168.0.2, remoteport 2000, localport 0); connection point ProgConnectionPoint_1 of PLC_1 [UNKNOWN] to PLC_2",
+                host.Run("C3", "TCON_1", "TechFunc.EndPointNamePartner", "PLC_2"));
+        }
+
+        [Fact]
+        public void C3_APartnerPickedForADbWhoseConnectionPointIsInTheProjectFileRelinksThatPoint()
+        {
+            Host host = Start();
+            host.Object("PLC_1_Connection_DB").SetAttribute("ConnPointGuid", host.Object("PLC_1_TCON_Connection").Guid.ToString());
+            Assert.EndsWith("; connection point PLC_1_TCON_Connection of PLC_1 [KNOWN] to PLC_2", (string)host.Run("C3", "TCON_1", "TechFunc.EndPointNamePartner", "PLC_2"));
+        }
+
+        [Fact]
         public void C3_APortTheWizardsValidationRefusesIsReportedAndNotWritten()
         {
             Host host = Start();

@@ -317,14 +317,38 @@ namespace HostRunner.Jobs
                 return NoAdapter(args[1]);
             }
             string before = Convert.ToString(adapter.PropertyValue);
+            // The partner's entries the page offers: its box lists the adapter's standard values.
+            var partners = args[1] == "TechFunc.EndPointNamePartner" ? adapter.TypeConverter.GetStandardValues().Cast<object>().ToList() : null;
+            string entries = partners == null ? string.Empty : ", offered: " + string.Join(", ", partners);
             if (args.Length < 3)
             {
-                return args[1] + " " + before;
+                return args[1] + " " + before + entries;
             }
             // A partner is picked from the page's list of partners, the entry showing the text given, as the user picks it.
-            object value = args[1] == "TechFunc.EndPointNamePartner" ? handler.GetRemotePartnerList(null).Cast<object>().FirstOrDefault(e => Convert.ToString(e) == args[2]) ?? args[2] : args[2];
+            object value = partners == null ? args[2] : partners.FirstOrDefault(e => Convert.ToString(e) == args[2]);
+            if (value == null)
+            {
+                return args[1] + " " + before + ": " + args[2] + " is no entry of the list" + entries + " (" + members() + ")";
+            }
             string refused = WriteValidated(adapter, value);
-            return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")";
+            // A controller picked: also the DB's connection point as the part links it.
+            bool controller = (value as Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes.WizardListElementTarget)?.Target != null && db != null;
+            return args[1] + " " + before + (refused != null ? ": " + args[2] + " " + refused : " -> " + Convert.ToString(adapter.PropertyValue)) + " (" + members() + ")"
+                + (controller ? "; " + ConnPointOf(host, db) : string.Empty);
+        }
+
+        /// <summary>The connection point a DB refers to (its ConnPointGuid): its characteristics, the partner target and the partner's point it is linked to.</summary>
+        private static string ConnPointOf(Host host, CoreObject db)
+        {
+            CoreObject connPoint = host.Project.AllObjects.FirstOrDefault(o => !o.IsDeleted && o.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
+            if (connPoint == null)
+            {
+                return "no connection point";
+            }
+            ICoreObject target = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2RemoteTargets);
+            ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+            return "connection point " + connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
+                + (target != null ? " to " + target.Name : string.Empty) + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
         }
 
         /// <summary>The answer of a page whose property container holds no adapter of the name (its indexer gives none).</summary>
