@@ -20,7 +20,7 @@ namespace HostRunner
         public Host(CoreProject project)
         {
             Project = project;
-            WorkingContext = new WorkingContext();
+            WorkingContext = new WorkingContext { Scope = "Project" }; // the working context of an opened project
             // A new host starts without the block interfaces that an earlier job registered.
             Siemens.Welrator.PlcLanguages.Public.BlockInterface.BlockInterfaceUtility.Factory = null;
             project.Context.Attach(WorkingContext);

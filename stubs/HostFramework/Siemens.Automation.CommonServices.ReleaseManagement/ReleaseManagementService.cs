@@ -44,6 +44,17 @@ namespace Siemens.Automation.CommonServices.ReleaseManagement
 
         public IPackageContainer GetPackageContainer(string package, PackageVersion version) => new PackageContainerService().GetPackageContainer(package, version);
 
-        public dynamic ProjectCompatibilityVersion { get; set; }
+        private dynamic m_ProjectCompatibilityVersion;
+
+        /// <summary>The compatibility version of the project: as set, else the one the root of the project opened in the working context names (attribute CompatibilityVersion, e.g. "V13").</summary>
+        public dynamic ProjectCompatibilityVersion
+        {
+            get
+            {
+                string named = CoreProject.Of(WorkingContext)?.Roots.FirstOrDefault()?.GetAttribute("CompatibilityVersion") as string;
+                return m_ProjectCompatibilityVersion ?? (named == null ? null : Version.Parse(named.TrimStart('V') + (named.Contains(".") ? string.Empty : ".0")));
+            }
+            set { m_ProjectCompatibilityVersion = value; }
+        }
     }
 }
