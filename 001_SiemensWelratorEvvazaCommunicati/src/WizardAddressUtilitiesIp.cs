@@ -11,9 +11,13 @@ namespace Siemens.Welrator.Evvaza.Communications
     /// </summary>
     internal static class WizardAddressUtilitiesIp
     {
-        /// <summary>"192.168.0.1" as four bytes; null for text that is no IPv4 address.</summary>
+        /// <summary>"192.168.0.1" as four bytes; an empty text as the empty address 0.0.0.0; null for other text that is no IPv4 address.</summary>
         public static byte[] ConvertToByteArray(string address)
         {
+            if (address?.Trim().Length == 0)
+            {
+                return new byte[4];
+            }
             string[] octets = ConvertToStringArray(address);
             if (octets == null)
             {

@@ -95,6 +95,15 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C3_APartnerWithoutANetworkNodeGivesTheEmptyAddress()
+        {
+            Host host = Start();
+            host.Object("PLC_2_IE_node").Delete();
+            Assert.Contains("-> PLC_2 (DB PLC_1_Connection_DB: id 1, interfaceID 64, connectiontype 11, activeestablished true, remoteaddress 0.0.0.0,",
+                (string)host.Run("C3", "TCON_1", "TechFunc.EndPointNamePartner", "PLC_2"));
+        }
+
+        [Fact]
         public void C3_APartnerPickedForADbWhoseConnectionPointIsInTheProjectFileRelinksThatPoint()
         {
             Host host = Start();
