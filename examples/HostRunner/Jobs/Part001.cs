@@ -196,10 +196,17 @@ namespace HostRunner.Jobs
             return result + "; " + string.Join("; ", dbs.Select(db =>
             {
                 CoreObject connPoint = created.First(c => c.Guid.ToString() == (string)db.GetAttribute("ConnPointGuid"));
-                ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
-                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
-                    + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
+                return db.Name + " " + db.GetAttribute("Subtype") + " -> " + PointText(connPoint, false);
             }));
+        }
+
+        /// <summary>A connection point: its name, its controller, its characteristics, (with <paramref name="withTarget"/> the partner target,) and the partner's point it is linked to.</summary>
+        private static string PointText(CoreObject connPoint, bool withTarget)
+        {
+            ICoreObject target = withTarget ? connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2RemoteTargets) : null;
+            ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
+            return connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
+                + (target != null ? " to " + target.Name : string.Empty) + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
         }
 
         /// <summary>The kind of partner a connection point's characteristics (connection flags) name.</summary>
@@ -345,10 +352,7 @@ namespace HostRunner.Jobs
             {
                 return "no connection point";
             }
-            ICoreObject target = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2RemoteTargets);
-            ICoreObject partner = connPoint.GetLinkedObject(Siemens.Welrator.HwConfiguration.Connections.Model.BlockConnectionPointData.Conn2Conn);
-            return "connection point " + connPoint.Name + " of " + connPoint.GetParent()?.Name + " " + Characteristics(connPoint)
-                + (target != null ? " to " + target.Name : string.Empty) + (partner != null ? " linked to " + partner.Name + " of " + partner.GetParent()?.Name : string.Empty);
+            return "connection point " + PointText(connPoint, true);
         }
 
         /// <summary>The answer of a page whose property container holds no adapter of the name (its indexer gives none).</summary>
