@@ -234,7 +234,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 			{
 				return;
 			}
-			// Only core objects of subtype OpcUa.SimaticInterface have an entry in the server
+			// Only core objects of subtype OpcUa.WelratorInterface have an entry in the server
 			// configuration.
 			if (coreObject.GetSubType() != "OpcUa.WelratorInterface")
 			{

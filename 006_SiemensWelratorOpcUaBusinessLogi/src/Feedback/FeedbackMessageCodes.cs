@@ -124,7 +124,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Feedback
         FailedToPasteServerInterface,
         ServerInterfaceConsistencyCheckValueRankPlcArrayMismatch,
         /// <summary>
-        /// None comes last, so its numeric value grows whenever a code is added before it.
+        /// None follows the codes above, so its numeric value grows whenever a code is inserted before
+        /// it; the codes and second names after it (Ok, FirstCreateNewNode, the Online_* codes, Success, ...)
+        /// leave it unchanged.
         /// </summary>
         None,
         Ok = None,

@@ -199,7 +199,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
         {
             var rowFactory = new WelratorElementsRowFactory(View);
 
-            // Creates exactly one row of type TagTable for the root folder; the subfolders
+            // Creates exactly one row of type TagSubFolder for the root folder; the subfolders
             // themselves appear only once that row is expanded.
             Add(rowFactory.CreateTagSubFolder(WelratorInterfaceNodeTypes.TagSubFolder, dataNode, parent, rootNode, parent));
         }
