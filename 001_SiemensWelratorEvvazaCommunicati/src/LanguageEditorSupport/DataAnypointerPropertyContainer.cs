@@ -47,7 +47,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         private static readonly Regex s_Regex =
             new Regex(c_RegStrStart + " *" + c_RegStrType + " *" + c_RegStrLen);
         private readonly Regex m_IdentRegex = new Regex(c_OneIdent);
-        private readonly Regex m_LenRegex = new Regex(c_RegStrLen); // for test dimension
+        private readonly Regex m_LenRegex = new Regex("^" + c_RegStrLen + "\\z"); // for test dimension
         private readonly Dictionary<string, IPropertyAdapter> m_PropertyAdapter = new Dictionary<string, IPropertyAdapter>();
         private readonly Dictionary<AnyPointerAdapterType, IDataAnyPointerPropertyAdapter> m_PropertyAdapterByType = new Dictionary<AnyPointerAdapterType, IDataAnyPointerPropertyAdapter>();
 
