@@ -122,8 +122,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 
         protected virtual bool ValidateValue(object value)
         {
-            // Checks the field's current text, not the argument.
-            return !string.IsNullOrEmpty(Value);
+            // Checks the given value, not the field's current text.
+            return !string.IsNullOrEmpty(value as string);
         }
         #endregion
 
