@@ -431,7 +431,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 				return true;
 			}
 
-			// With no errors counted, m_Valid and errorInfo are left unchanged, but
+			// With no errors counted, the value is treated as valid and the state is Normal;
 			// PropertyValidated still fires.
 			if (messageCell.ErrorCount > 0)
 			{
@@ -464,6 +464,14 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 						m_Valid = true;
 						break;
 				}
+			}
+			else
+			{
+				if (errorInfo != null)
+				{
+					errorInfo.ErrorState = ErrorState.Normal;
+				}
+				m_Valid = true;
 			}
 
 			if (PropertyValidated != null)
