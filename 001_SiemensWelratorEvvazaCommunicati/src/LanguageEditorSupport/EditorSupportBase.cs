@@ -934,7 +934,11 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
         protected bool RemoveTreeNodeValidatationManager(string id)
         {
             ITreeNodeValidationManager validationManager;
-            // This throws if m_ValidationManagerDict was nulled by Unload and not yet recreated.
+            // Nothing is removed if m_ValidationManagerDict was nulled by Unload and not yet recreated.
+            if (m_ValidationManagerDict == null)
+            {
+                return false;
+            }
             m_ValidationManagerDict.TryGetValue(id, out validationManager);
             if (validationManager == null)
             {
