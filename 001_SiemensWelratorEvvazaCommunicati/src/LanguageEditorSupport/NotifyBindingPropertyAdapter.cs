@@ -181,6 +181,7 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 					// hash code of its name.
 					if (
 						string.IsNullOrEmpty(notifyPropertyPair.PropertyName) ||
+						string.IsNullOrEmpty(eventArgs.PropertyName) ||
 						Equals(eventArgs.PropertyName.GetHashCode(), notifyPropertyPair.GetHashCode())
 						)
 					{
