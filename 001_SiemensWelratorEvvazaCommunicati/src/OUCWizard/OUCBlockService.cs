@@ -476,10 +476,9 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
 			}
 
 			var tmp = this.Service.SettingsService.DefaultPortHex(this.Service.EditorSupport.DataContainer.LocalTarget, null);
-			// The string is passed to the port helper and then returned. The result is whatever
-			// the settings service produced in tmp, together with any change the helper makes to
-			// it.
-			GetNextFreePortHex(tmp, this.Service.EditorSupport.DataContainer.LocalTarget, this.Service.RemoteTarget?.Target, this.Service.LocalUdt, this, "0.0.0.0");
+			// The default port is passed to the port helper, and the free port it returns is
+			// returned.
+			tmp = GetNextFreePortHex(tmp, this.Service.EditorSupport.DataContainer.LocalTarget, this.Service.RemoteTarget?.Target, this.Service.LocalUdt, this, "0.0.0.0");
 			return tmp;
 		}
 
