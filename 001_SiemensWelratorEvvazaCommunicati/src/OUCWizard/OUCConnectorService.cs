@@ -98,10 +98,13 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
                     this.SetPropertyReadOnlyState();
                     break;
 
-                // The wizard service must be an OUCService here, as SetUpPropertyAdapter creates
+                // When set, the wizard service must be an OUCService here, as SetUpPropertyAdapter creates
                 // it.
                 case OnlineStateTransition.ConnectedConfigChanged:
-                    ((OUCService)WizardService).UpdatePropertyPage();
+                    if (WizardService != null)
+                    {
+                        ((OUCService)WizardService).UpdatePropertyPage();
+                    }
                     break;
             }
         }
