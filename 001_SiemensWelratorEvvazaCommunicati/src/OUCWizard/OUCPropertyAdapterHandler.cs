@@ -165,7 +165,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
             string localPort = string.Empty;
             if (Service.AdapterUtilities.ShouldLocalPortAdapterBeEnabled())
             {
-                string localTsapId = (string)Service.EditorSupport.DataContainer.DataObjectLocal.GetValue("local_tsap_id");
+                string localTsapId = (string)Service.EditorSupport.DataContainer.DataObjectLocal.GetValue("local_tsap_id") ?? string.Empty;
                 // With integer TSAPs, a value that is not a hex string is already the decimal port
                 // and is shown unchanged. Otherwise the hex TSAP is converted to a port number.
                 if (Service.BlockService.UseTSapAsInt(true) 
