@@ -78,6 +78,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
                 // For TCP, whether the remote port is editable depends on the establishment mode
                 // and CPU type, as decided in ShouldRemotePortAdapterBeEnabled.
                 this["TechFunc.RemotePort"].ReadOnlyInternal = !ShouldRemotePortAdapterBeEnabled();
+                this["TechFunc.LocalPort"].ReadOnlyInternal = false;
 
                 IWizardPropertyAdapterBase localAscTsapProp = this["TechFunc.LocalTsapAsc"];
                 localAscTsapProp.Value = string.Empty;
