@@ -293,7 +293,18 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
 
             CancelButton.Location = new Point(InnerPanel.Width - CancelButton.Width, 0);
             OkButton.Location = new Point(CancelButton.Location.X - OkButton.Width - 6, 0);
-            NewButton.Location = new Point(0, 0);
+            int newXLocation = 0;
+            if ((Checkbox1.CheckableOption != null) && Checkbox1.CheckableOption.Visible)
+            {
+                newXLocation = Checkbox1.Location.X + Checkbox1.Width + 6;
+            }
+
+            if ((Checkbox2.CheckableOption != null) && Checkbox2.CheckableOption.Visible)
+            {
+                newXLocation = Checkbox2.Location.X + Checkbox2.Width + 6;
+            }
+
+            NewButton.Location = new Point(newXLocation, 0);
 
             this.ResumeLayout(false);
             this.PerformLayout();
