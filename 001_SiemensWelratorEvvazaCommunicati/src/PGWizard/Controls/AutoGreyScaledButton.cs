@@ -53,10 +53,12 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
         /// <param name="buttonImageResource">Image resource to set</param>
         public void SetImageResource(ImageResource buttonImageResource)
         {
-            // Both images are created once here at 16 by 16, so toggling Enabled needs no new
-            // lookup.
+            // The images are created once here at 16 by 16, so toggling Enabled needs no new
+            // lookup. Without an icon service no inactive image is derived.
             this.m_ActiveButtonImage = buttonImageResource.Bitmap(new Size(16, 16));
-            this.m_InactiveButtonImage = this.m_IconService.Inactive(buttonImageResource).Bitmap(new Size(16, 16));
+            this.m_InactiveButtonImage = this.m_IconService != null
+                ? this.m_IconService.Inactive(buttonImageResource).Bitmap(new Size(16, 16))
+                : null;
 
             this.UpdateIcon();
         }
