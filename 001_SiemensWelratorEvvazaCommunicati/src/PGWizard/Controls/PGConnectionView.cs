@@ -274,9 +274,12 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
                                               typeof(ILocalSelectionProvider)) as ILocalSelectionProvider
                                           : null;
 
-                // Subscribed before the null checks below; when the grid is not an
-                // IServiceProvider, m_SelectionProvider is null and this line throws.
-                m_SelectionProvider.SelectionChanged += new EventHandler(OnSelChanged);
+                // Subscribed before the null checks below, and only when the grid provides a
+                // local selection provider.
+                if (m_SelectionProvider != null)
+                {
+                    m_SelectionProvider.SelectionChanged += new EventHandler(OnSelChanged);
+                }
 
                 if (m_DomainGrid == null)
                 {
@@ -399,10 +402,11 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
 
             var connIdStr = (cfgObject as IConfigObject).AttributeAccess.GetAnyAttribute<String>("ConnIdVirtual", new AttributeAccessCode(), String.Empty);
 
-            // Convert.ToInt64 returns 0 for a null string but throws FormatException for an empty
-            // one, so a selected object without a "ConnIdVirtual" value makes this throw rather
-            // than return 0.
-            connId = Convert.ToInt64(connIdStr);
+            // A selected object without a "ConnIdVirtual" value leaves the result at 0.
+            if (!String.IsNullOrEmpty(connIdStr))
+            {
+                connId = Convert.ToInt64(connIdStr);
+            }
 
             return connId;
         }
