@@ -542,10 +542,11 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
                 throw new ArgumentNullException("connector");
 
             EditorSupport = editorSupport;
+            m_Connector = connector;
 
 
             // When no context is passed and none can be resolved, construction stops here. The
-            // connector, validation states, connection info utilities, icon service and online
+            // validation states, connection info utilities, icon service and online
             // helper are then left unset.
             if( targetWorkingContext == null )
             {
