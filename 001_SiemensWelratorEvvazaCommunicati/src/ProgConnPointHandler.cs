@@ -235,12 +235,12 @@ namespace Siemens.Welrator.Evvaza.Communications
             }
 
             // Clears the unspecific, broadcast and multicast flags from the new partner's current
-            // flags. The result is written through the local info's RemoteConnPoint.
+            // flags. The result is written through the remote info's LocalConnPoint.
             localFlags = ConnPointHandler.GetConnFlags(remoteConnPoint) &
                          ~(ConnFlags.UnspecificConnPoint | ConnFlags.BroadcastTarget | ConnFlags.MulticastTarget);
             
             // this connection is no longer UnspecificConnPoint
-            connService.AddConnCharacteristics(connInfo.RemoteConnPoint, localFlags);
+            connService.AddConnCharacteristics(remoteConnInfo.LocalConnPoint, localFlags);
             
             // The new partner's own links are removed so the link added below is its only
             // Conn2Conn relation.
