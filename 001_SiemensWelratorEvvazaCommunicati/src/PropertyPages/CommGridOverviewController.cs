@@ -223,7 +223,8 @@ namespace Siemens.Welrator.Evvaza.Communications.PropertyPages
     {
       // DisposeGrid must run before the reference is cleared. Setting null through the property
       // also clears m_Grid.
-      DomainGridControl.DisposeGrid();
+      if (DomainGridControl != null)
+        DomainGridControl.DisposeGrid();
       DomainGridControl = null;
 
       ActiveControl = null;
