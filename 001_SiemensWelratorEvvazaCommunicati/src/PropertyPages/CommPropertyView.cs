@@ -384,6 +384,12 @@ namespace Siemens.Welrator.Evvaza.Communications.PropertyPages
 		public void PropertyViewInit(string metaFile, IPropertyContainer pagePropertyContainer)
 		{
 			// Property View
+			if (PropertyView != null && !PropertyView.IsDisposed)
+			{
+				FreePropertyView();
+				CommPropertyViewControl.Controls.Remove(PropertyView);
+				PropertyView.Dispose();
+			}
 			PropertyView = new Siemens.Automation.UI.Controls.PropertyViewControl.PropertyView();
 			PropertyView.AllowTreeViewRunTimeDatabinding = true;
 			PropertyView.InitializePropertyContainer(pagePropertyContainer);
