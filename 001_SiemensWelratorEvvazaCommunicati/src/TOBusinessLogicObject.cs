@@ -324,7 +324,7 @@ namespace Siemens.Welrator.Evvaza.Communications
                         propertyAdapterDecorator.OnDbMemberChanged("REMOTE", member, propertyChangedName, e.NewValue);
                 }
             }
-            else if (!Equals(service.LocalUdt, m_CoreObject))
+            else if (service != null && !Equals(service.LocalUdt, m_CoreObject))
             { //check is needded, becausse for picotanks we want to avoid dupplicate RefreshDuringUndo calls
                 var propertyAdapter = (WizardPropertyAdapterHandler)propertyAdapterDecorator.PropertyAdapterHandler;
                 propertyAdapter.RefreshDuringUndo(e, propertyChangedName);
