@@ -1131,10 +1131,10 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
             {
                 AttributeAccessCode attributeAccess = new AttributeAccessCode();
 
-                returnValue = tempConInfo.LocalConnPoint.AttributeAccess.GetAnyAttribute(
+                returnValue = tempConInfo.LocalConnPoint?.AttributeAccess.GetAnyAttribute(
                     "ConnPartnerAddressVirtual",
                     attributeAccess,
-                    string.Empty);
+                    string.Empty) ?? string.Empty;
 
                 // The attribute text "Not Valid" is treated the same as no address.
                 if (returnValue == "Not Valid")
