@@ -433,6 +433,10 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
         {
             // Create local connpoint
             IConnInfo createdConnection = ProgConnPointHandler.CreateProgConnInfo(localTarget, null, workingContext);
+            if (createdConnection == null)
+            {
+                return;
+            }
 
             // Set higher nodes flag in createdConnection
             SetHigherNodeFlag(data, createdConnection);
