@@ -88,7 +88,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ConfigurationStrateg
                 // No DB found -> create new UDT
                 localStorage = CreateLocalDataObject(
                     Service.BlockService.CreateUdtDbName(communicationsJob),
-                    connInfo.LocalConnPointCoreObject);
+                    connInfo?.LocalConnPointCoreObject);
             }
 
             // Selecting the storage that is already active changes nothing, so the handler is not
