@@ -2060,8 +2060,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 switch (cont.ConnectionType)
                 {
                     case WizardConnectionType.TCP:
-                        // TCP: the local side connects actively to the default remote port; the
-                        // partner listens on it passively.
+                        // TCP: as in DependenciesActiveEstablishment, activeestablished 0 goes with
+                        // the default port as remote port, 1 with it as local port.
                         if (isLocal)
                         {
                             dataObject.SetValue("localport", "0");
@@ -2373,15 +2373,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
             foreach (ICoreObject iter in udts)
             {
-                // A null reference block ends the scan at once and returns an empty list, even if
-                // blocks with ports exist.
-                if (referenceBlock == null)
-                {
-                    return retList;
-                }
                 // The reference block itself is skipped so its own port does not count as used
-                // against itself.
-                if ((iter != null) && (!referenceBlock.Equals(iter)))
+                // against itself; a null reference block skips nothing.
+                if ((iter != null) && (referenceBlock == null || !referenceBlock.Equals(iter)))
                 {
                     // utilize connection point object... ignore actual reference block
                     IWizardDataObject dataLayer = WizardDataObject.CreateDataObject(m_Service, iter, DataLayerPartner.Local, false);
@@ -2528,9 +2522,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                     defaultPortString = WizardStringUtilities.ConvertHexStringToPortNumber(defaultPortString).ToString(CultureInfo.InvariantCulture);
                 }
                 
-                // Convert.ToInt16 throws for values above 32767 or for non-numeric text, so the
-                // default port string must stay in that range.
-                effectivePort = Convert.ToInt16(defaultPortString);
+                // Convert.ToInt32 throws for non-numeric text, so the default port string must
+                // be numeric.
+                effectivePort = Convert.ToInt32(defaultPortString);
             }
 
             IList<int> usedPorts = null;
