@@ -417,7 +417,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                     var value = PropertyValue;
                     // The first read validates the current value once without error info. After
                     // that, IsValid returns the cached result until ValidateValue is called again.
-                    ValidateValue(value, null, null, null);
+                    m_Valid = ValidateValue(value, null, null, null);
                     m_FirstValidated = true;
                     return m_Valid;
                 }
