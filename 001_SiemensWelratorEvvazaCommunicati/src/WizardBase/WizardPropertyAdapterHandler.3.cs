@@ -84,7 +84,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         public void OnDbMemberChanged(string csParent, IMember member, string propertyName, string newValue)
         {
             // Do not rebuild GUI during online update to prevent DCOM exceptions
-            if (Service.EditorSupport.WizardOnlineService.IsAnyTargetOnline)
+            if (Service?.EditorSupport?.WizardOnlineService?.IsAnyTargetOnline == true)
             {
                 return;
             }
