@@ -16,7 +16,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// Looks up an adapter by property name; gives null when the service, the container or that
         /// entry is missing.
         /// </summary>
-        internal IWizardPropertyAdapterBase this[string adapterName] => Service?.BasePropertyContainer?[adapterName] as IWizardPropertyAdapterBase;
+        internal IWizardPropertyAdapterBase this[string adapterName] => Service?.BasePropertyContainer != null && Service.BasePropertyContainer.TryGetValue(adapterName, out var adapter) ? adapter as IWizardPropertyAdapterBase : null;
         internal string SectionChanging { get; set; }
         internal ITService Service { get; set; }
         protected WizardConnectionType CurrentProtocol { get; set; }
