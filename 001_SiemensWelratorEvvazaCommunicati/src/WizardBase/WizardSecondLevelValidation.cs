@@ -597,9 +597,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     public bool ValidateLocalLSAP(object propertyValue, IErrorInfo errorInfo, IPropertyAdapter validationState)
     {
       string literalValue = propertyValue as string;
-      // The number is converted before the connection type is checked, so the raw value must be
-      // convertible even for non-FDL connections. A null value converts to 0.
-      int newLocalLSAP = Convert.ToInt32(propertyValue);
+      // The number is converted before the connection type is checked. Text that is not a number
+      // is reported only for FDL connections. A null value converts to 0.
+      int newLocalLSAP = literalValue != null ? 0 : Convert.ToInt32(propertyValue);
+      bool isLsapNumeric = literalValue == null || int.TryParse(literalValue, out newLocalLSAP);
 
       WizardConnectionType connectionType = WizardConnectionType.Unknown;
       if (this.Service.EditorSupport.DataContainer.DataObjectLocal != null)
@@ -616,7 +617,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
       // FDL requires a textual LSAP. A value that is null or not a string fails here, even if it
       // converted to a number above.
-      if (string.IsNullOrEmpty(literalValue))
+      if (string.IsNullOrEmpty(literalValue) || !isLsapNumeric)
       {
         this.FillErrorInfo(errorInfo, "Msg_InvalidLSAP", ErrorState.Error);
         this.Service.UpdateIconState(false, validationState);
@@ -650,7 +651,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     public bool ValidateRemoteLSAP(object propertyValue, IErrorInfo errorInfo, IPropertyAdapter validationState)
     {
       string literalValue = propertyValue as string;
-      int newRemoteLSAP = Convert.ToInt32(propertyValue);
+      int newRemoteLSAP = literalValue != null ? 0 : Convert.ToInt32(propertyValue);
+      bool isLsapNumeric = literalValue == null || int.TryParse(literalValue, out newRemoteLSAP);
 
       WizardConnectionType connectionType = WizardConnectionType.Unknown;
       if (this.Service.EditorSupport.DataContainer.DataObjectLocal != null)
@@ -665,7 +667,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         return true;
       }
 
-      if (string.IsNullOrEmpty(literalValue))
+      if (string.IsNullOrEmpty(literalValue) || !isLsapNumeric)
       {
         this.FillErrorInfo(errorInfo, "Msg_InvalidLSAP", ErrorState.Error);
         this.Service.UpdateIconState(false, validationState);
