@@ -2806,12 +2806,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
          }
 
          string strValue = value.ToString();
-         // The switch keys on Type.ToString(). typeof(uint) prints "System.UInt32", so
-         // "System.uint" never matches and uint values are not written.
+         // The switch keys on Type.ToString(); typeof(uint) prints "System.UInt32".
          switch (attributeType.ToString())
          {
-            case "System.uint":
-               uint ui = Convert.ToUInt16(value);
+            case "System.UInt32":
+               uint ui = Convert.ToUInt32(value);
                connPoint.AttributeAccess.SetAnyAttribute<uint>(attributeName, ui);
                break;
             case "System.Int32":
