@@ -307,9 +307,9 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
                 return localTarget.Context.LookupInstance(ObjectId.Parse(cd.LocalSdtDBId)) != null;
             })).ToString();
 
-            // When every entry is filtered out, nothing is written and the stored attribute keeps
+            // When the given list is empty, nothing is written and the stored attribute keeps
             // its previous value.
-            if (string.IsNullOrEmpty(valueToSet))
+            if (string.IsNullOrEmpty(valueToSet) && list.Count == 0)
             {
                 return;
             }
