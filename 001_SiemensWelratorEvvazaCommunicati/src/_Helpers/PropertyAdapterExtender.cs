@@ -47,7 +47,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
             get
             {
                 // The manual value is used only while m_IsManualModified is set. The setter
-                // computes that flag by comparing the new value with the wrapped adapter's Enable.
+                // computes that flag by comparing the new value with the wrapped adapter's Browsable.
                 if (m_IsManualModified)
                 {
                     return m_ManualBrowsable;
@@ -60,7 +60,7 @@ namespace Siemens.Welrator.Evvaza.Communications._Helpers
             set
             {
                 m_ManualBrowsable = value;
-                m_IsManualModified = m_PropertyAdapter.Enable != value;
+                m_IsManualModified = m_PropertyAdapter.Browsable != value;
             }
         }
 
