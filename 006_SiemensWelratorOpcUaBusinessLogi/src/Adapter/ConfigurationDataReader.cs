@@ -43,9 +43,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
         void IClientConfigurationDataReader.BackupClientProperties(string coreObjectId, Stream saveTo)
         {
             ICoreAttributes coreAttributes = ObjectFrameNavigationService.LookupCoreObject(coreObjectId)?.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
-            // The properties are read before the null check, so an unknown id reaches
-            // ReadClientProperties with a null core object.
-            IClientPropertiesDataHandler dataHandler = ((IClientConfigurationDataReader)this).ReadClientProperties(coreObjectId);
+            // The properties are read only when the core attributes were found.
+            IClientPropertiesDataHandler dataHandler = coreAttributes == null ? null : ((IClientConfigurationDataReader)this).ReadClientProperties(coreObjectId);
             if (coreAttributes == null || dataHandler == null)
             {
                 return;
