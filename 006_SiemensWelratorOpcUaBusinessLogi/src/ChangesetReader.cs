@@ -389,7 +389,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// </summary>
 		public IMember Member
 		=> m_ChangeSet.ContainsKey(NotificationSet.TechnologieObject)
-		? m_ChangeSet[NotificationSet.ModelChanges] as IMember
+		? m_ChangeSet[NotificationSet.TechnologieObject] as IMember
 		: null;
 
 		/// <summary>
