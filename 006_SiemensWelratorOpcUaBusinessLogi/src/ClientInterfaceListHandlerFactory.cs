@@ -98,7 +98,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             }
 
             // Empty id and name are passed, so the list is not bound to a core object.
-            IInterfaceListHandler clientInterfaceListHandler = m_ClientInterfaceListsHandler?.AddList(clientInterfaceType, "", "");
+            IInterfaceListHandler clientInterfaceListHandler = CreateClientInterfaceListsHandler()?.AddList(clientInterfaceType, "", "");
             // The display name is taken from the node's NodeName property before the node is
             // added.
             anyNode.Name = anyNode.GetPropertyValue("NodeName");
@@ -151,6 +151,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         private List<IInterfaceListHandler> FindServerInterfaceListHandlers()
         {
+            if (m_ClientInterfaceListsHandler == null)
+            {
+                return null;
+            }
             foreach (KeyValuePair<string, List<IInterfaceListHandler>> handler in 
                 m_ClientInterfaceListsHandler.GetClientInterfaceHandlers)
             {
