@@ -102,10 +102,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic {
 
             // get the number of the existing interfaces of this subtype
             var linkObjects = coreObject.GetLinkedObjects(FolderElementData.Children);
-            // Counts only siblings with the same subtype. A null subtype matches children whose
-            // subtype is null, while the interface itself is stored as
-            // "OpcUa.ServerConfiguration".
-            int? currentServerInterface = linkObjects?.ToArray()?.Count(x => x.GetSubType() == subtype);
+            // Counts only siblings with the same subtype. A null subtype counts children stored
+            // as "OpcUa.ServerConfiguration", the subtype the interface itself is given.
+            int? currentServerInterface = linkObjects?.ToArray()?.Count(x => x.GetSubType() == (subtype ?? "OpcUa.ServerConfiguration"));
 
             // if the current number reached the max number, return null
             if(currentServerInterface >= maxServerInterface) {
