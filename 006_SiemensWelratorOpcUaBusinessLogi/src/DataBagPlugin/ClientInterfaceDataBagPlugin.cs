@@ -174,7 +174,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataBagPlugin
 			CoreBlob blob = access.Data;
 			// Writes the stream into the current blob and then assigns the blob back; the
 			// reassignment is what stores the new content in the bag.
-			saveStream.CopyTo(blob.GetStream(BlobMode.Standard, FileAccess.Write));
+			using (var blobStream = blob.GetStream(BlobMode.Standard, FileAccess.Write))
+			{
+				saveStream.CopyTo(blobStream);
+			}
 			access.Data = blob;
 		}
 		
