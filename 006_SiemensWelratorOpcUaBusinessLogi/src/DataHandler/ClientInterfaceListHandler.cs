@@ -61,8 +61,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
             List<IInterfaceListHandler> result = new List<IInterfaceListHandler>();
 
             // Each kind is tested as its own bit flag, so one call can gather several kinds and
-            // the result lists them in the order Read, Write, Method. Interface is never tested
-            // here, so its lists are not included even when that flag is set.
+            // the result lists them in the order Read, Write, Method, Interface.
             if ((types & ClientInterfaceListTypes.Types.Read) == ClientInterfaceListTypes.Types.Read)
             {
                 result.AddRange(CreateCompositeList(s_Read).ToList());
@@ -74,6 +73,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
             if ((types & ClientInterfaceListTypes.Types.Method) == ClientInterfaceListTypes.Types.Method)
             {
                 result.AddRange(CreateCompositeList(s_Method).ToList());
+            }
+            if ((types & ClientInterfaceListTypes.Types.Interface) == ClientInterfaceListTypes.Types.Interface)
+            {
+                result.AddRange(CreateCompositeList(s_Interface).ToList());
             }
 
             return result;
