@@ -151,12 +151,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
             // MethodHdl is rewritten for the new index before the argument operands are chosen.
             SetOperand_MethodHdl(structType, nodeListName, index);
 
-            // A method with no arguments clears both argument operands and returns before
-            // MethodResult and Status are set, so those keep their old values.
+            // A method with no arguments clears both argument operands and sets MethodResult and
+            // Status for the given index before returning.
             if (method == null || !method.HasChildren)
             {
                 ClearOperand_InputArguments();
                 ClearOperand_OutputArguments();
+                SetOperand_MethodResult(nodeListName, index);
+                SetOperand_MethodStatus(nodeListName, index);
                 return;
             }
             else
