@@ -96,7 +96,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
         /// </summary>
         protected List<UaDataWelratorElementNode> GetChildrenOfFolder(WelratorInterfaceNodeTypes nodeType)
         {
-            var expandedRows = GetFirstLevelExpandedRows(nodeType);
+            var expandedRows = GetFirstLevelExpandedRows(nodeType) ?? new List<IBrowsableRow>();
 
             List<UaDataWelratorElementNode> children = new List<UaDataWelratorElementNode>();
 
