@@ -145,7 +145,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             }
 
             // A block that is no longer HMI-accessible loses its row; one that is accessible is
-            // inserted. The second check is always true once the first fails.
+            // inserted when it has no row yet. The second check is always true once the first fails.
             if (!dataBlock.IsDBHmiAccessible())
             {
                 RemoveDatablockFromGrid(dataBlock);
@@ -154,7 +154,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
 
             if (dataBlock.IsDBHmiAccessible())
             {
-                AddDatablockToGrid(dataBlock);
+                if (this.FindCorrespondingRowFromDatablock(dataBlock) == null)
+                {
+                    AddDatablockToGrid(dataBlock);
+                }
+
                 return;
             }
         }
