@@ -174,8 +174,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
                 return;
             }
             // Objects that are not HMI-accessible are taken out of the grid, and accessible ones
-            // are inserted. The inner check repeats the outer one, so the RebuildGrid branch runs
-            // only if the result changes between the two calls.
+            // are inserted. An accessible object that already has a row only triggers a rebuild.
             if (!technologyObject.IsTOHmiAccessable())
             {
                 RemoveObjectFromGrid(technologyObject);
@@ -183,7 +182,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Handler
             else  
             {
                 
-                if (technologyObject.IsTOHmiAccessable())
+                if (FindCorrespondingRowFromTechnologyObject(technologyObject, FindCoreObjectsNodeType(technologyObject)) == null)
                 {
                     AddObjectToGrid(technologyObject);
                 }
