@@ -565,9 +565,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             foreach (var item in objectsOfController)
             {
                 var subType = item.GetSubType();
-                // This calls Equals on the subtype without a null check, so it assumes every child
-                // has a subtype.
-                if (subType.Equals(s_ProgramBlocksSubFolder))
+                // Children without a subtype are skipped.
+                if (!String.IsNullOrEmpty(subType) && subType.Equals(s_ProgramBlocksSubFolder))
                     programBlockFolder.Add(item);
             }
             return programBlockFolder;
@@ -587,7 +586,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 foreach (var item in objectsOfController)
                 {
                     var subType = item.GetSubType();
-                    if (subType.Equals("DB") || subType.Equals("DB.TO.OpcUa.Data"))
+                    if (!String.IsNullOrEmpty(subType) && (subType.Equals("DB") || subType.Equals("DB.TO.OpcUa.Data")))
                         dataBlocks.Add(item);
                 }
 
