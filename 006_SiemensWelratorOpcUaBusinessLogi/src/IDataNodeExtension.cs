@@ -115,9 +115,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// <returns>enumerable set of the core objects of the children nodes</returns>
 		public static IEnumerable<ICoreObject> FindCoreObjects(this IDataNode node, string nodeName)
 		{
-			// Throws when FindDataNodes returns null from the fallback; child nodes without a core
+			// A null result from FindDataNodes yields an empty result; child nodes without a core
 			// object are dropped.
-			var dataNodes = node.FindDataNodes(nodeName).ToList();
+			var dataNodes = (node.FindDataNodes(nodeName) ?? Enumerable.Empty<IDataNode>()).ToList();
 			var coObjects = dataNodes.Select(n => n.GetService<ICoreObject>()).ToList();
 			var objects = coObjects.Where(co => co != null).ToList();
 			return objects;
@@ -131,7 +131,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// <returns>enumerable set of data node objects of children nodes having core objects as their sub nodes</returns>
 		public static IEnumerable<IDataNode> FindCoreObjectDataNodes(this IDataNode node, string nodeName)
 		{
-			var childDataNodes = node.FindDataNodes(nodeName).ToList();
+			var childDataNodes = (node.FindDataNodes(nodeName) ?? Enumerable.Empty<IDataNode>()).ToList();
 			// Returns all child nodes, not only core-object ones, once at least one child holds a
 			// core object; otherwise null.
 			var coreNodes = childDataNodes.Select(n => n).Where(IsCoreObject).ToList();
@@ -150,8 +150,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 		/// <returns>boolean result if the data node has core object among its children nodes</returns>
 		public static bool HasNodesCoreObjects(this IDataNode node)
 		{
-			// Throws when GetDataNodes returns null.
-			var objects = node.GetDataNodes().Select(IsCoreObject).ToList();
+			// A null result from GetDataNodes counts as having no children.
+			var objects = (node.GetDataNodes() ?? Enumerable.Empty<IDataNode>()).Select(IsCoreObject).ToList();
 			return objects.Any(isCoreObject => isCoreObject);
 		}
 
