@@ -97,16 +97,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                     LidPath.Equal(m.LidPath, member.LidPath);
 
             var secondStage = m.AreIndicesEqual(member);
-            // If either member has no indices, or the indices differ, the result falls back to the
-            // identity check alone. So two elements of the same array with different indices still
-            // compare as equal.
-            if (secondStage == false)
+            // If either member has no indices, the result falls back to the identity check alone.
+            if (secondStage == false && (m.GetLastIndex() == null || member.GetLastIndex() == null))
             {
                 return firstStage;
             }
 
-            // This point is reached only when the indices matched, so the result equals
-            // firstStage.
+            // Both members have indices here, so they must match as well as the identity check.
             return firstStage && secondStage;
         }
 
@@ -347,9 +344,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         /// </summary>
         public static ImageResource GetIcon(this IMember m)
         {
-            // GetStructureItem can return null, and that result is dereferenced by GetService
-            // here.
-            var browsable = m.GetStructureItem().GetService<IBrowsable>();
+            // GetStructureItem can return null, in which case no icon is returned.
+            var browsable = m.GetStructureItem()?.GetService<IBrowsable>();
             var type = browsable?.GetBrowsableType();
             return type?.GetIcon(browsable);
         }
