@@ -96,9 +96,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 renamedUdts(oldName);
             };
 
-            // handler is used here without a check, so a core object with a parent but no
-            // registered handler throws.
-            m_ListType = listHandlerService.GetClientInterfaceListTypeById(handler.Id);
+            // Without a registered handler for this core object the list type is left empty.
+            m_ListType = handler != null ? listHandlerService.GetClientInterfaceListTypeById(handler.Id) : string.Empty;
 
             // Input validation is turned off for this transaction.
             var parameters = new NameObjectCollection
