@@ -173,7 +173,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
       }
 
       /// <summary>
-      /// Copies everything Initialize copies except NodeId, so the node keeps its own id. Passing
+      /// Copies everything Initialize copies except NodeId, BrowseName, LocalData and
+      /// DataBlockDataType, so the node keeps its own id. Passing
       /// the node itself returns early, because clearing the list and then copying from itself
       /// would lose all children.
       /// </summary>
@@ -240,6 +241,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
       {
          NodeId = listDataNode.NodeId;
          NodeType = listDataNode.NodeType;
+         BrowseName = listDataNode.BrowseName;
+         LocalData = listDataNode.LocalData;
+         DataBlockDataType = listDataNode.DataBlockDataType;
          Description = listDataNode.Description;
          NodeName = listDataNode.NodeName;
          NodeAccessLevel = listDataNode.NodeAccessLevel;
