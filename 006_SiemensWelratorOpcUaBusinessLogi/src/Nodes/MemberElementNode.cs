@@ -49,9 +49,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         {
             if (serviceType == typeof(IMember))
             {
-                // Returns this node itself rather than the wrapped member, so a caller asking for
-                // IMember gets the element node.
-                return this;
+                // Returns the wrapped member, so a caller asking for IMember gets the member itself.
+                return m_Node;
             }
             if (serviceType == typeof(IStructureItem))
             {
@@ -151,11 +150,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         protected override string SimaticDataType()
         {
-            // The member name is returned whenever a data type name exists; with none, the empty
+            // The data type name is returned whenever one exists; with none, the empty
             // string is returned as it is.
             if (!string.IsNullOrEmpty(WelratorDataTypeProperty))
             {
-                return Node?.Name;
+                return WelratorDataTypeProperty;
             }
             return WelratorDataTypeProperty;
         }
