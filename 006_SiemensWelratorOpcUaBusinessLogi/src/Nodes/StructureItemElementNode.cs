@@ -77,6 +77,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
         public StructureItemElementNode([NotNull] IStructureItem node, [NotNull] ICoreObject rootNode, [NotNull] string configurationObjectId, [NotNull] IServiceFactory serviceFactory, [NotNull] MultiLanguageString localData)
             : base(rootNode)
         {
+            m_Node = node;
             m_Comment = node.Comment?[GetCurrentLocale(configurationObjectId, serviceFactory)];
             m_QuotedNamePath = node.GetQuotedNamePath();
             m_ServiceFactory = serviceFactory;
@@ -108,8 +109,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             }
             if (serviceType == typeof(IMember))
             {
-                // Unlike the other branches, this dereferences Node without a null check.
-                return Node.GetService<IMember>();
+                // Like the other branches, this returns null when the node is outdated.
+                return Node?.GetService<IMember>();
             }
             if (serviceType == typeof(IServiceFactory))
             {
