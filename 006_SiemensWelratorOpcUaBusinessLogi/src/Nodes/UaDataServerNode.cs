@@ -1144,7 +1144,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             int end = LocalData.IndexOf('"', start);
             if (end != -1)
             {
-                blockName = LocalData.Substring(start, end - 1);
+                blockName = LocalData.Substring(start, end - start);
             }
 
             return blockName;
