@@ -143,9 +143,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes {
 
 			HasChildren = node.HasChildren;
 			m_HasValidDataType = node.HasValidDataType;
-			// Graph arguments start not readable. Initialize confirms this for input and output
-			// arguments and otherwise takes the source's level.
-			m_AccessLevel = AccessLevelT.NODE_IS_NOT_READABLE;
+			// Input and output arguments are not readable, as in Initialize; other nodes take the
+			// source's level.
+			m_AccessLevel = (isInputArgument | isOutputArgument) ? AccessLevelT.NODE_IS_NOT_READABLE : node.NodeAccessLevel;
 
 			m_Description = node.Description;
 			m_NodeName = node.NodeName;
