@@ -129,16 +129,15 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
         private static bool CheckIfNodeIsInTheList(ListDataNode toListDataNode, ListDataNode newNode)
         {
-            // Returns true at the first existing child whose input flag or output flag equals the
-            // new node's. For example, one child with both flags false matches any new node whose
-            // input flag is false.
+            // Returns true at the first existing child with the same node name whose input flag or
+            // output flag equals the new node's.
             foreach (ListDataNode data in toListDataNode.Children)
             {
-                if (data.IsInputArgument == newNode.IsInputArgument)
+                if (data.IsInputArgument == newNode.IsInputArgument && data.NodeName == newNode.NodeName)
                 {
                     return true;
                 }
-                else if (data.IsOutputArgument == newNode.IsOutputArgument)
+                else if (data.IsOutputArgument == newNode.IsOutputArgument && data.NodeName == newNode.NodeName)
                 {
                     return true;
                 }
@@ -153,11 +152,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             // returns true, this returns the same child.
             foreach (ListDataNode data in toListDataNode.Children)
             {
-                if (data.IsInputArgument == newNode.IsInputArgument)
+                if (data.IsInputArgument == newNode.IsInputArgument && data.NodeName == newNode.NodeName)
                 {
                     return data;
                 }
-                if (data.IsOutputArgument == newNode.IsOutputArgument)
+                if (data.IsOutputArgument == newNode.IsOutputArgument && data.NodeName == newNode.NodeName)
                 {
                     return data;
                 }
@@ -273,11 +272,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return false;
             }
 
-            // In/out arguments run both copy methods, so each child is added twice.
+            // In/out arguments copy their children once.
             if (fromOpcUaWelratorElementNode.IsInOutArgument)
             {
                 CopyInputArguments(fromOpcUaWelratorElementNode, toListDataNode);
-                CopyOutputArguments(fromOpcUaWelratorElementNode, toListDataNode);
                 return true;
             }
             if (fromOpcUaWelratorElementNode.IsInputArgument)
