@@ -310,9 +310,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Openness
                 {
                     if (string.Equals(property.Key,s_EnabledAttribute))
                     {
-                        // The result of enabling is discarded here, and the Value argument is read
-                        // instead of property.Value.
-                        SetEnabledProperty(command);
+                        // Enabling uses property.Value; a failed result stops the remaining properties.
+                        var enabledResult = SetEnabledProperty(command, property.Value);
+                        if (enabledResult.ReturnCode != CommandReturnCodes.Succeeded)
+                        {
+                            return enabledResult;
+                        }
                     }
                     else
                     { 
@@ -512,6 +515,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Openness
             ExecutedCommand executedCmd = cmdProcessor.Execute(cmd, CommandProcessingStrategy.Direct);
             var result = executedCmd.CommandResult;
             return result;
+        }
+
+        private CommandResult SetEnabledProperty(ICommand command, object value)
+        {
+            ICommandProcessor cmdProcessor = GetCommandProcessor();
+            ICommand cmd = cmdProcessor.CreateCommand(s_OpcUaBlSetServerInterfaceRuntimeEnabled);
+            cmd.Arguments["StrRuntimeEnabledFlag"] = value.ToString();
+            cmd.Arguments["Mapper"] = command.Arguments["Mapper"];
+            cmd.CommandObjects = command.CommandObjects;
+            return cmdProcessor.Execute(cmd, CommandProcessingStrategy.Direct).CommandResult;
         }
     }
 }
