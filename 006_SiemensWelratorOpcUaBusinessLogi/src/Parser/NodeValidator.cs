@@ -781,7 +781,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
                 {
                     if (dataNode.HasChildren)
                     {
-                        ReplaceSubNodesRecursive(dataNode.Children, listDataNodes);
+                        ReplaceSubNodesRecursive(dataNode.Children, dataNodeInterfaceList.Children);
                     }
 
                     dataNodeInterfaceList.OverrideProperties(dataNode);
