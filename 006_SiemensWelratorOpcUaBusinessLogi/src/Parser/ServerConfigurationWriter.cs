@@ -85,8 +85,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Parser
             }
             foreach (KeyValuePair<string, string> item in dictionary)
             {
-                // Add throws ArgumentException when two aliases resolve to the same NodeId.
-                ret.Add(NodeId.Parse(item.Value, nodeSet), item.Key);
+                // When two aliases resolve to the same NodeId, the later alias replaces the earlier one.
+                ret[NodeId.Parse(item.Value, nodeSet)] = item.Key;
             }
 
             return ret;
