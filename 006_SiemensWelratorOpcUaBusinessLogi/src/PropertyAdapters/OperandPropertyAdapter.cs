@@ -71,7 +71,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
 
         public string[] RetrieveCompletomaticList()
         {
-            var intellisenseSupport = m_PropertyPageSupport.GetIntellisenseSupport(PropertyName);
+            var intellisenseSupport = m_PropertyPageSupport?.GetIntellisenseSupport(PropertyName.Replace("tag_", string.Empty));
             if (intellisenseSupport == null)
             {
                 return null;
