@@ -212,11 +212,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 currentMember = currentMember.GetParent();
             }
 
-            // The data block name is added here unless the last visited member was an array
-            // element. CreateComplexPathName adds the block name again at the front.
+            // The data block member's own name is added here unless the last visited member was an
+            // array element. CreateComplexPathName adds the block name at the front.
             if (!IsArray(lastMember))
             {
-                nameCollection.Add(currentMember?.GetDataBlock()?.GetName());
+                nameCollection.Add(currentMember?.Name);
             }
 
             return nameCollection;
