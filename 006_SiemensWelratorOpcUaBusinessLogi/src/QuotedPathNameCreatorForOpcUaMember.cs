@@ -137,6 +137,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
             var nameCollection= GetNameCollection(currentMember);
 
+            if (nameCollection == null)
+            {
+                return string.Empty;
+            }
+
             nameCollection.Reverse();
             nameCollection.Insert(0, rootName);
 
@@ -165,8 +170,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
 
         /// <summary>
-        /// Returns null when no first-level member exists, and CreateComplexPathName does not check
-        /// for that before calling Reverse.
+        /// Returns null when no first-level member exists, and CreateComplexPathName then returns an
+        /// empty path.
         /// </summary>
         private static List<string> GetNameCollection(IMemberProxy currentMember)
         {
