@@ -84,9 +84,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
                     LocalDataValidator localDataValidator = new LocalDataValidator(this.HasLocalDataError, this, null);
                     return localDataValidator;
                 }
-                // The access and writable validator is only returned when the DB-accessible flag
-                // is set; the other three flags alone lead on to the extension-point check.
-                if (this.HasDbAccessibleError)
+                // The access and writable validator is returned when any of the accessible or
+                // writable flags is set.
+                if (HasDbAccessibleError || HasDbWritableError ||
+                    HasOpcUaAccessibleError || HasOpcUaWritableError)
                 {
                     if (HasDbAccessibleError || HasDbWritableError ||
                         HasOpcUaAccessibleError || HasOpcUaWritableError)
@@ -126,8 +127,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
 
         private UaDataServerNode CheckError()
         {
-            // Unlike the interface adapter, errors are never reset here, so flags stay set until
-            // the faulty node itself changes.
+            // Errors are reset when the node is no longer listed as faulty, so flags reflect
+            // the current state.
             var node = FindFaultyNodeNode(m_Node?.NodeId);
             if (node != null)
             {
@@ -141,6 +142,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
 
 
                 this.ExtensionPointConsistencyCheckResult = node.ExtensionPointConsistencyCheckResult;
+            }
+            else
+            {
+                this.HasLocalDataError = false;
+                this.HasDbAccessibleError = false;
+                this.HasDbWritableError = false;
+                this.HasOpcUaAccessibleError = false;
+                this.HasOpcUaWritableError = false;
+                this.HasStructMappingNotSupportedError = false;
+                this.HasMethodMappingNotSupportedError = false;
+                this.ExtensionPointConsistencyCheckResult = global::OpcUa.Itf.Interfaces.ClientExtension.ConsistencyCheckExtension.OpcUaNodeConsistencyCheckResult.OkResult();
             }
             return node;
         }
