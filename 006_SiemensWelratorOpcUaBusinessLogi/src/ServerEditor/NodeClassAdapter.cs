@@ -62,7 +62,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
 
             var newValue = inputValue as string;
             // An empty name is rejected with the minimum-length message.
-            if (newValue.Length <= 0)
+            if (string.IsNullOrEmpty(newValue))
             {
                 string msgMinLength = new MultiLanguageString("ServerInterface_InvalidDisplayName_MinLength", typeof(Resources.Feedback)).ToString();
                 errorInfo.ErrorState = ErrorState.Error;
