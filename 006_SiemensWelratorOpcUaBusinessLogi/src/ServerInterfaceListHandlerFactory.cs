@@ -172,7 +172,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
         /// <summary>
         /// Searches the data handler found for this id, not the cached lists handler. Steps: clear
-        /// the matching list handler, remove it from its group, then remove the whole group entry.
+        /// the matching list handler, remove it from its group, then remove the group entry if empty.
         /// </summary>
         private void DisposeServerInterfaceListHandlerByCoreObjectId(string id)
         {
@@ -205,8 +205,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 serverInterfaceHandlerList.Remove(serverInterfaceListHandler);
             }
 
-            // The whole key/value group is removed, including any other handlers still in it.
-            serverInterfaceListsHandler?.GetServerInterfaceHandlers.Remove(serverInterfaceNodeLists);
+            // The key/value group is removed only once no handlers remain in it.
+            if (serverInterfaceHandlerList.Count == 0)
+            {
+                serverInterfaceListsHandler?.GetServerInterfaceHandlers.Remove(serverInterfaceNodeLists);
+            }
         }
 
         /// <summary>
