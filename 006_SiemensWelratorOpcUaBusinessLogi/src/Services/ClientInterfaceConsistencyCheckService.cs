@@ -106,7 +106,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             var listHandler = m_ClientInterfaceListHandlerService.GetClientInterfaceListHandler(list.CoreObjectId);
 
             // If the handler service cannot resolve the list's CoreObjectId, listHandler is null
-            // and this line throws.
+            // and there is nothing to clear.
+            if (listHandler == null)
+            {
+                return;
+            }
+
             ClearAllInvalidNodesForList(configObjectId, listHandler.Id);
         }
 
@@ -335,9 +340,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
                 if (uaInstance is null)
                 {
-                    // Ends the whole loop, not just this entry, so later entries in the list go
-                    // unchecked.
-                    return;
+                    // Skips only this entry; later entries in the list are still checked.
+                    continue;
                 }
 
                 var convertedListDataNode = NodeFactory.ConvertToListDataNode(validNode);
