@@ -374,9 +374,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
       {
         configurationIds.Add(changedObjectId.ToString());
 
-        // The change types are compared with equality, so a combined flag value matches none of
-        // these branches and only records the ids.
-        if (modelChangeTypes == ModelChangeTypes.ObjectDeleted)
+        // The change types are tested as flags, so a combined flag value runs every matching
+        // branch.
+        if ((modelChangeTypes & ModelChangeTypes.ObjectDeleted) == ModelChangeTypes.ObjectDeleted)
         {
           // On delete the id is removed from both the list handler and the tree, so both stay in
           // step.
@@ -384,7 +384,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
           treeNodeHandlerService?.RemoveNode(changedObjectId.ToString());
         }
 
-        if (modelChangeTypes == ModelChangeTypes.ObjectInserted)
+        if ((modelChangeTypes & ModelChangeTypes.ObjectInserted) == ModelChangeTypes.ObjectInserted)
         {
           // An insert here is handled as restoring a deleted list, as in an undo, and its tree
           // node is added again.
@@ -392,7 +392,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
           treeNodeHandlerService?.AddNode(changedObjectId.ToString());
         }
 
-        if (modelChangeTypes == ModelChangeTypes.ObjectChanged)
+        if ((modelChangeTypes & ModelChangeTypes.ObjectChanged) == ModelChangeTypes.ObjectChanged)
         {
           clientInterfaceListHandlerService?.ChangeAttributes(changedObjectId.ToString());
         }
