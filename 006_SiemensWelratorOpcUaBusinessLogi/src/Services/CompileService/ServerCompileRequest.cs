@@ -210,7 +210,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
             }
 
             var dataChanged = false;
-            var nextRid = c_FirstInterfaceRid;
+            var nextRid = c_FirstInterfaceRid - 16;
             IList<ICoreObject> interfacesToCompile = new List<ICoreObject>();
 
             if (RebuildAllForced())
@@ -279,7 +279,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                     interfacesToCompile = objectsToCompile;
                     // Every interface is rewritten, so slot numbering restarts from the first
                     // interface RID instead of continuing after the stored ones.
-                    nextRid = c_FirstInterfaceRid;
+                    nextRid = c_FirstInterfaceRid - 16;
                 }
                 else
                 {
@@ -288,7 +288,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                     {
                         // recompile all server interfaces
                         interfacesToCompile = objectsToCompile;
-                        nextRid = c_FirstInterfaceRid;
+                        nextRid = c_FirstInterfaceRid - 16;
                     }
                     else
                     {
@@ -313,7 +313,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                                         m_ObjectFrameNavigationService?.LookupCoreObject(
                                             encodedRecordWithCompleteServerInterfaceIdKey.Key);
 
-                                    dataChanged = !UpdateESData(encodedRecordWithCompleteServerInterfaceIdKey.Value,
+                                    dataChanged |= !UpdateESData(encodedRecordWithCompleteServerInterfaceIdKey.Value,
                                         asmBinaryInterface);
                                 }
                             }
@@ -355,10 +355,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
             if (interfacesToCompile.Count > 0)
             {
                 // New RIDs continue 16 above the highest stored low half. If the stored low halves
-                // are 32 and 48, the first new interface gets 64 and the next 80. When nextRid is
-                // still 32 (nothing stored, a forced rebuild, or a reset above), numbering
+                // are 32 and 48, the first new interface gets 64 and the next 80. When nothing is
+                // stored (or after a forced rebuild or a reset above), numbering
                 // restarts at 32.
-                var localUpdateId = nextRid > c_FirstInterfaceRid
+                var localUpdateId = nextRid >= c_FirstInterfaceRid
                     ? nextRid + 16
                     : c_FirstInterfaceRid;
                 foreach (var item in interfacesToCompile)
