@@ -622,7 +622,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         private string GetMethodPath(string localData)
         {
             string parseName;
-            // Removes the 7-character ".Method" or the 11-character quoted form "\".Method\"", so
+            // Removes the 7-character ".Method" or the 9-character quoted form "\".Method\"", so
             // "ControlBlock.Method" becomes "ControlBlock". Other names pass unchanged.
             if (localData.EndsWith(".Method"))
             {
@@ -630,7 +630,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
             else if (localData.EndsWith("\".Method\""))
             {
-                parseName = localData.Substring(0, localData.Length - 11);
+                parseName = localData.Substring(0, localData.Length - 9);
             }
             else
             {
