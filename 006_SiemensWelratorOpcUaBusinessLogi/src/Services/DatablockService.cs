@@ -151,9 +151,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             if (memberContainer == null)
                 return;
 
-            // A container that is not an IMember gives null here, and FindMembersBrowsable then
-            // reads IsSection on it.
+            // A container that is not an IMember gives null here, and nothing is removed.
             var member = memberContainer as IMember;
+            if (member == null)
+                return;
 
             browsableRow = FindMembersBrowsable(dataBlock, member);
             if (browsableRow == null)
