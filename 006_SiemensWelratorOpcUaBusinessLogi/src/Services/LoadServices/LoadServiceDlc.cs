@@ -96,6 +96,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
             // The capacity is only a hint. Duplicates and objects without a resolvable target are
             // dropped below, so the list may end up shorter.
             m_TargetCoreObjectIds = new List<string>(command.CommandObjects?.Count ?? 0);
+            m_ServerInterfaces.Clear();
 
             if (command.CommandObjects != null)
             {
@@ -157,8 +158,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
                     {
                         var coreObject = new NeedCompile(serverInterface, "OPCUA_SERVERSW_COMPILE");
                         // Server interfaces are also kept here so that CompileDataChanged can read
-                        // their compiled blobs later. This list is never cleared, so repeated
-                        // calls on the same instance add duplicates.
+                        // their compiled blobs later. This list is cleared in Init for each new check.
                         m_ServerInterfaces.Add(coreObject);
                         objectsToCompileList.Add(coreObject);
                         compSwFound = true;
