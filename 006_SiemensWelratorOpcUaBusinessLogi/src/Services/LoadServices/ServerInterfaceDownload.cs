@@ -171,6 +171,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
             if (serverInterfaces == null)
                 return false;
 
+            m_PrimaryInterfaceSet = false;
+            m_EnabledInterfaceExists = false;
+
             // A present card reader slot selects the memory card path, which works without a
             // transaction and never calls DownloadObject.
             return m_LoadConnection?.CardReaderSlot != null
@@ -343,7 +346,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
             ReleaseManagedObject(m_DataMapping);
 
             // Transaction is only ever started by the online path, so on the card reader path this
-            // branch is skipped and the method simply returns the commit flag.
+            // branch is skipped and the compiled objects are stored below when committing.
             if (m_ClientSession.IsInTransaction)
             {
                 // The stored compiled blobs are rewritten only after the device accepted the
@@ -366,7 +369,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
                 // Reset on every exit so a later call on the same instance cannot commit entries
                 // from an earlier download.
                 m_ObjectsToDownload = null;
-                return error.Succeeded;
+                return error.Succeeded && commit;
+            }
+
+            if (commit && m_ObjectsToDownload != null)
+            {
+                foreach (var kvp in m_ObjectsToDownload)
+                {
+                    kvp.Value.NextDownloadForced = false;
+                    UpdateServerInterfaceCoreObject(kvp.Key, kvp.Value);
+                }
             }
 
             m_ObjectsToDownload = null;
@@ -687,11 +699,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.LoadServices
             if (error.Failed)
                 return error;
 
-            // On the online path LastDownloaded is not set here; Cleanup stores the compiled
-            // object as it is after the commit.
+            // On the online path LastDownloaded is set after a successful object download;
+            // Cleanup stores the compiled object only after the commit.
             if (download)
             {
                 error = DownloadServerInterfaceObject(serverInterfaceObject);
+                if (error.Succeeded)
+                    compiledInterface.LastDownloaded = lastModifiedTime;
                 return error;
             }
 
