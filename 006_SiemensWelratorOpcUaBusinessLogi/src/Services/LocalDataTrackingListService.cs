@@ -30,7 +30,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         {
             // The candidates are the entries matching the changed member by any id. Each child
             // then renames only those of them that also carry the old name.
-            return ChangeMembersName(GetMappings(configurationObjectId, coreObjectId, eventArgs, true), eventArgs.Member.Children, eventArgs.OldValue);
+            List<LocalDataTrackingId> candidates = GetMappings(configurationObjectId, coreObjectId, eventArgs, true);
+            if (candidates == null)
+            {
+                return null;
+            }
+
+            return ChangeMembersName(candidates, eventArgs.Member.Children, eventArgs.OldValue);
         }
 
         /// <inheritdoc />
@@ -526,16 +532,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             }
 
             Dictionary<string, List<LocalDataTrackingId>> blockDictionary = m_Dictionary[configurationObjectId];
-            if (!blockDictionary.ContainsKey(trackingId.NodeId))
+            // the core object is not known here, so the entry is removed from every core object list
+            foreach (List<LocalDataTrackingId> list in blockDictionary.Values)
             {
-                // core object with this id is not in dictionary
-                return;
+                list.Remove(trackingId);
             }
-
-            List<LocalDataTrackingId> list = blockDictionary[trackingId.NodeId];
-
-            list.Clear();
-            list.Remove(trackingId);
         }
 
         /// <summary>
@@ -664,6 +665,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                     // the new name. If one entry matches several children, it is renamed once per
                     // child and the last matching child's name is kept.
                     tracking.AdjustName(member.Name);
+                    result.Add(tracking);
                 }
             }
 
