@@ -212,7 +212,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NewServerInterfaceDialog
             this.m_ProjectPath = string.Empty;
 
             // Getting project path from current opened project
-            if (this.m_ProjectManager != null)
+            if (this.m_ProjectManager != null && this.m_CurrentProject != null)
             {
                 string currProjDirPath = this.m_CurrentProject.DirectoryPath;
 
