@@ -8,16 +8,17 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
     internal class ListDataNodeReader
     {
         /// <summary>
-        /// Reads until the whole stream ends, not only until the end of the Node element. Any later
-        /// element with a known name overwrites the value already stored.
+        /// Reads until the end of the Node element. Only the direct child elements of that Node
+        /// are read; elements of nested child nodes are ignored.
         /// </summary>
         private static ListDataNode ReadListDataNode(XmlReader reader)
         {
             var listDataNode = new ListDataNode();
+            int nodeDepth = reader.Depth;
 
-            while(reader.Read())
+            while(reader.Read() && reader.Depth > nodeDepth)
             {
-                if((reader.NodeType == XmlNodeType.Element))
+                if((reader.NodeType == XmlNodeType.Element) && (reader.Depth == nodeDepth + 1))
                 {
                     // ReadElementString moves the reader past the end tag, so the reader may now
                     // sit on the next element. The following checks are separate ifs, not
