@@ -54,7 +54,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
 
             // The new client interface is named after the single selected node.
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for MethodLists.
@@ -125,7 +125,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return null;
             }
 
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for MethodLists.
@@ -188,7 +188,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return null;
             }
 
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for ReadLists.
@@ -251,7 +251,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return null;
             }
 
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for ReadLists.
@@ -314,7 +314,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return null;
             }
 
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for WriteLists.
@@ -377,7 +377,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return null;
             }
 
-            string clientInterfaceName = nodes[0].NodeName;
+            string clientInterfaceName = nodes.Count > 0 ? nodes[0].NodeName : null;
             string clientInterfaceCoreObjectId = m_NodeSelectionProviderService?.GetSelectedClientInterfaceId();
 
             // Check whether node is of interest for WriteLists.
