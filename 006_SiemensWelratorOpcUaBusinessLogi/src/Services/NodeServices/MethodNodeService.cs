@@ -53,7 +53,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
             if (IsVariableWithArguments(uaInstance))
             {
-                return CreateVirtualMethodParameterRows(uaNodeSet, uaInstance);
+                return CreateVirtualMethodParameterRows(uaNodeSet, uaInstance, serviceFactory, configurationObjectId);
             }
             else
             {
@@ -131,11 +131,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             // texts yields input rows.
             if (variable.BrowseName.Name.ToUpper(CultureInfo.InvariantCulture).Contains("INPUTARGUMENTS"))
             {
-                return CreateMethodsInputParameter(variable, uaModel, method).OfType<UaDataNode>().ToList();
+                return CreateMethodsInputParameter(variable, uaModel, method, serviceFactory, configurationObjectId).OfType<UaDataNode>().ToList();
             }
             else if (variable.BrowseName.Name.ToUpper(CultureInfo.InvariantCulture).Contains("OUTPUTARGUMENTS"))
             {
-                return CreateMethodsOutputParameter(variable, uaModel, method).OfType<UaDataNode>().ToList();
+                return CreateMethodsOutputParameter(variable, uaModel, method, serviceFactory, configurationObjectId).OfType<UaDataNode>().ToList();
             }
             return null;
         }
@@ -248,13 +248,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             if (inputArgumentVariable != null)
             {
                 retVal.Add(new UaDataNode(uaModel, inputArgumentVariable) { IsInputArgument = true });
-                return retVal;
             }
             // Returns null when the method has no output arguments either.
             var outputArgumentVariable = method.GetOutputArguments();
             if (outputArgumentVariable == null)
             {
-                return null;
+                return retVal.Count > 0 ? retVal : null;
             }
             retVal.Add(new UaDataNode(uaModel, outputArgumentVariable) { IsOutputArgument = true });
             return retVal;
