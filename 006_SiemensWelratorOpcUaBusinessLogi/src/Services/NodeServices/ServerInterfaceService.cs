@@ -362,9 +362,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             {
                 return;
             }
-            // string.Contains is called on the fixed text, so a child matches when its whole name
-            // occurs inside "Associated Server", not the other way round.
-            foreach (ICoreObject server in from ICoreObject child in children.OfType<ICoreObject>() where AssociatedServer.Contains(child.GetName()) select child)
+            // string.Contains is called on the child name, so a child matches when its name
+            // contains "Associated Server"; a child without a name does not match.
+            foreach (ICoreObject server in from ICoreObject child in children.OfType<ICoreObject>() where child.GetName()?.Contains(AssociatedServer) == true select child)
             {
                 m_ClientInterfaceNotificationService?.AddServerInterface(server);
                 // Only the first matching child is registered; any further matches are ignored.
@@ -381,8 +381,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return string.Empty;
             }
             // Same match rule as the undo and redo registration: a child counts when its name
-            // occurs inside "Associated Server", and only the first one is used.
-            foreach (ICoreObject server in from ICoreObject child in children.OfType<ICoreObject>() where AssociatedServer.Contains(child.GetName()) select child)
+            // contains "Associated Server", and only the first one is used.
+            foreach (ICoreObject server in from ICoreObject child in children.OfType<ICoreObject>() where child.GetName()?.Contains(AssociatedServer) == true select child)
             {
                 // Registering the server here as well means reading the list has the same side
                 // effect as an import.
