@@ -136,7 +136,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             // InterfaceListKey, clears the grid before listeners are told the model was
             // reinitialized.
             if (restoreFromUndo == null ||
-                restoreFromUndo.Count == 0)
+                !restoreFromUndo.ContainsKey(InterfaceListKey))
             {
                 emptyGrid?.Invoke();
                 m_OpcUaServerInterfaceNotification?.Notify(new UndoRedoServerInterfaceNotification(ModelChangeTypes.ModelReinitialized, configurationObjectIds));
