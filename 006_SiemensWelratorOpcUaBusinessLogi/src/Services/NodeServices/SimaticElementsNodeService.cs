@@ -234,9 +234,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
       IServiceProvider service)
     {
       var root = FindFolder(nodeType, service);
-      // The null-conditional covers only the service lookup. If no row matches nodeType, root is
-      // null and GetService is called on it.
-      return root.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
+      // If no row matches nodeType, or the row has no element row service, null is returned.
+      return root?.GetService<ISimaticInterfaceElementRow>()?.CurrentExpandedRows();
     }
 
     public static IBrowsableRow FindFolder(WelratorInterfaceNodeTypes nodeType, IServiceProvider service)
