@@ -62,7 +62,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
         CultureInfo IProjectLanguageService.GetCurrentCulture(Welrator.HwConfiguration.Basics.Basics.IConfigObject configObject)
         {
             var cultureManager = GetCultureManager(configObject);
-            return cultureManager.EditingCulture;
+            return cultureManager?.EditingCulture;
         }
 
         /// <summary>
