@@ -686,10 +686,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                     continue;
                 }
                 var serverNode = AssignNode(node, configurationObjectId);
-                if (IsValueValid(serverNode))
+                if (IsValueValid(serverNode) && node.NodeId != null && !dictOfRelevantNodes.ContainsKey(node.NodeId))
                 {
-                    // Add would throw if two nodes in the same pass share an id, but the
-                    // ContainsKey check above prevents that for non-empty ids.
+                    // Add is only reached for a non-null id that is not yet present, so it cannot
+                    // throw.
                     dictOfRelevantNodes.Add(node.NodeId, serverNode);
                 }
             }
