@@ -227,16 +227,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
         ICoreObject IStructureItemParserService.FindUdtFolder(string configurationObjectId)
         {
-            // The folder lookup returns an IBrowsable, so this cast gives an ICoreObject only when
-            // that browsable object also implements ICoreObject; otherwise null.
-            return this.TryFindUdtFolder(configurationObjectId) as ICoreObject;
+            // The folder lookup returns an IBrowsable, so the ICoreObject is taken from its
+            // services; null when there is none.
+            return (this.TryFindUdtFolder(configurationObjectId) as IBrowsable)?.GetService<ICoreObject>();
         }
 
         List<ICoreObject> IStructureItemParserService.FindAllChildrenFromUdtFolder(string configurationObjectId)
         {
-            // Null is returned both when no folder is found and when the browsable object is not
-            // an ICoreObject, so callers cannot tell these apart from a folder with no children.
-            var folderData = this.TryFindUdtFolder(configurationObjectId) as ICoreObject;
+            // Null is returned both when no folder is found and when the browsable object has no
+            // ICoreObject service, so callers cannot tell these apart from a folder with no children.
+            var folderData = (this.TryFindUdtFolder(configurationObjectId) as IBrowsable)?.GetService<ICoreObject>();
             if (folderData == null)
             {
                 return null;
