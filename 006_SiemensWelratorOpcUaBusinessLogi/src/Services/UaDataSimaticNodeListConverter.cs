@@ -127,7 +127,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
             {
                 // Adding an existing name throws; FindDataType is checked first in AssignDataType,
                 // so each name is created once.
-                DataTypes.Add(dtName, dataType);
+                DataTypes.Add(Builder.AdjustDataTypeName(dtName), dataType);
             }
 
             return structId;
