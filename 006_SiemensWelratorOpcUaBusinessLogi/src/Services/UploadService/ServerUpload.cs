@@ -71,10 +71,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
 
             // Existing interfaces are deleted only after the source was explored, so a failed
             // explore keeps the project unchanged.
-            if (serverInterfaceObjects != null)
+            IList<Object> children = serverInterfaceObjects != null ? GetChildObjects(serverInterfaceObjects) : null;
+            if (children != null)
             {
                 ClearExistingServerInterfaces();
-                foreach (Object serverinterface in GetChildObjects(serverInterfaceObjects))
+                foreach (Object serverinterface in children)
                 {
                     // Stops at the first failed interface, leaving those generated before it in
                     // place.
@@ -222,6 +223,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
                 string targetCoreObjectId = m_LoadConnection.OfflineTarget.Id.ToString();
 
                 IDataHandler dataHandler = ServerInterfaceGenerateDataRecords();
+                if (dataHandler == null)
+                {
+                    return false;
+                }
                 // The decoded record can be null for a bad header or bad lengths, and is passed to
                 // the handler as is.
                 IDataInformation dataInformation = DecodeServerinterfaceDataRecord(compiledServerInterface.ESData, targetCoreObjectId);
