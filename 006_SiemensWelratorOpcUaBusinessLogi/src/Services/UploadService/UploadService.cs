@@ -290,8 +290,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
 			if (!uploadObjects.Any())
 			{
 				List<ICoreObject> blocksToUpdate = new List<ICoreObject>();
-				var blocks = this.GetLoadObjectsFromLoadCommand();
-				// The command objects are enumerated without a null check here.
+				var blocks = this.GetLoadObjectsFromLoadCommand() ?? new List<ICoreObject>();
+				// Missing command objects are treated as an empty list.
 				foreach (var coreBlock in blocks)
 				{
 					if (coreBlock.IsTypeOf(OnlineUserTypeData.FullName))
@@ -316,6 +316,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.UploadService
 		/// <param name="dataBlocks">List of data blocks that will be uploaded</param>
 		private void ClearExistingClientInterfaces(List<ICoreObject> dataBlocks)
 		{
+			if (dataBlocks == null || !dataBlocks.Any())
+			{
+				return;
+			}
+
 			ICoreObject target = this.m_FrameNavigation.LookupCoreObject(LoadConnection.OfflineTarget.Id.ToString());
 			if (target == null)
 			{
