@@ -70,16 +70,16 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                 return;
             }
 
-            // The DataBlock key is not checked first; a missing key makes the indexer throw.
-            if (!(changeSet[NotificationSet.DataBlock] is ICoreObject dataBlock))
+            // The DataBlock key is read with TryGetValue so a missing key ends processing.
+            if (!changeSet.TryGetValue(NotificationSet.DataBlock, out var dataBlockValue) || !(dataBlockValue is ICoreObject dataBlock))
             {
                 return;
             }
             var factory = new SimaticElementNodeFactory(m_ConfigurationObjectId, m_ServiceFactory);
 
-            // FindProgramBlockFolder returns null when no parser service exists, so this call then
-            // throws.
-            var node = FindProgramBlockFolder().GetService<ICoreObject>();
+            // FindProgramBlockFolder returns null when no parser service exists, so node is then
+            // null.
+            var node = FindProgramBlockFolder()?.GetService<ICoreObject>();
 
         }
 
