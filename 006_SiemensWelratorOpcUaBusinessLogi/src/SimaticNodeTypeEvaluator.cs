@@ -153,7 +153,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
             var copyOfRet = ret;
             // Unlike IsInlineStruct this test is case-sensitive and replaces every "Struct" in the
             // string, for example in an array-of-Struct type string.
-            if (copyOfRet.Contains(s_Struct))
+            if (copyOfRet != null && copyOfRet.Contains(s_Struct))
             {
                 ret = copyOfRet.Replace(s_Struct, typeName);
             }
