@@ -140,10 +140,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
                 return string.Empty;
             }
 
-            // Takes the first removed link in the changeset whatever the dataBlock is, so the
-            // result depends on which removal comes first in that list. It is null when nothing
-            // was removed.
-            var linkChange = Changeset?.RemovedLinkedObjects?.FirstOrDefault();
+            // Takes the removed link in the changeset whose destination is the dataBlock. It is
+            // null when no such removal is recorded.
+            var linkChange = Changeset?.RemovedLinkedObjects?.FirstOrDefault(l => l?.LinkDestination != null && dataBlock.Id.Equals(l.LinkDestination.Id));
             var coreObject = linkChange?.LinkDestination;
             var name = coreObject?.GetName();
             return name;
