@@ -221,9 +221,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
 
         public static string UpdateLocalPath(this string s, string oldDbName, string newDbName)
         {
-            // Replaces every occurrence, not just the leading DB name. For example, "Db.Db1" with
-            // "Db" changed to "X" becomes "X.X1".
-            return s.Replace(oldDbName, newDbName);
+            // Replaces only the first occurrence, the leading DB name. For example, "Db.Db1" with
+            // "Db" changed to "X" becomes "X.Db1".
+            int index = s.IndexOf(oldDbName, System.StringComparison.Ordinal);
+            if (index < 0)
+                return s;
+            return s.Substring(0, index) + newDbName + s.Substring(index + oldDbName.Length);
         }
 
         public static string UpdateLocalPath(this string s, string newDbName)
