@@ -179,8 +179,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.TreeView
                 // A MultiLanguageString is validated through its current text.
                 return ValidateValue(((MultiLanguageString)inputValue).ToString(), node, errorInfo);
             }
-            // Any input that is not a string becomes null here, and Trim then throws
-            // NullReferenceException in the private overload.
+            // Any input that is not a string becomes null here, and the private overload then
+            // treats it as an empty name.
             return ValidateValue(inputValue as string, node, errorInfo);
         }
 
@@ -190,7 +190,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.TreeView
         /// </summary>
         private static bool ValidateValue(string clientInterfaceName, AbstractTreeViewNode node, IErrorInfo errorInfo)
         {
-            string value = clientInterfaceName.Trim();
+            string value = (clientInterfaceName ?? string.Empty).Trim();
             errorInfo.ErrorState = ErrorState.Valid;
 
             // check 128 size limit
