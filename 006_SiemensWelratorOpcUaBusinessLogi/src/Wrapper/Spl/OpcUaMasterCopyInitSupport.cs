@@ -16,7 +16,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
     /// Supplies the display name and icon for library templates made from OPC UA configuration
     /// objects, accepts every template, and adds a runtime package to each one.
     /// </summary>
-    public class OpcUaMasterCopyInitSupport : IDlc, IRejectMasterCopyByTypeSupport, IMasterCopyInitSupport, IMasterCopyPostProcessSupport
+    public class OpcUaMasterCopyInitSupport : IDlc, IRejectMasterCopyByTypeSupport, IMasterCopyInitSupport, IMasterCopyPostProcessSupport, IExtendedReleaseSupport
     {
         private const string s_ResAssembly = "Siemens.Welrator.OpcUa.Bl.dll";
         private const string s_ResType = "Siemens.Welrator.OpcUa.Resources.BusinessLogic";
