@@ -882,7 +882,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
         {
             // Matches the " of Type" tail of an array declaration; the type is what follows the
             // last ']' and the last space, as in "Array[1..5, 1..3] of Real" giving "Real".
-            var regex = new Regex(@"\d*.\sof\s.*$");
+            var regex = new Regex(@"\d*.\s*of\s.*$");
             var match = regex.Match(nodeType);
 
             if (match.Success)
@@ -1111,9 +1111,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
                             : OpcUaObjectType.NodeList;
                     }
 
-                    // Links are appended, not replaced, so calling a restore twice without
-                    // clearing UdtLinks duplicates every entry.
-                    UdtLinks.Add(link);
+                    // Links are appended, not replaced; a link for a UDT that is already in
+                    // UdtLinks is skipped so the in-memory entry is kept.
+                    if (UdtLinks.All(x => x.UdtGuid != link.UdtGuid))
+                    {
+                        UdtLinks.Add(link);
+                    }
                 }
             }
         }
