@@ -140,7 +140,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Common.Online.LoadCondition
 			// Use the reflection to get a new instance of this object directly.
 		  // This prevents an exception being thrown when cloning a derived class
 		  // instance
-			IDlc returnObject = (IDlc)Activator.CreateInstance(this.GetType());
+			IDlc returnObject = (IDlc)Activator.CreateInstance(this.GetType(), true);
 	
 			// attach the new object to the working context
 			if (returnObject.Attach(workingContext))
