@@ -110,59 +110,65 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Clipboard
                 return retVal;
             }
 
-            var selection = m_Grid.SelectionManager.Selection;
-            if (selection == null)
+            try
             {
-                return retVal;
-            }
-
-            var numberOfRowsToWrite = textProvider.RowCount;
-            var numberOfColumnsToWrite = textProvider.ColumnCount;
-
-            // An empty text block still closes the formatter before returning.
-            if (numberOfRowsToWrite == 0 || numberOfColumnsToWrite == 0)
-            {
-                textProvider.Close();
-                return retVal;
-            }
-
-            // Text columns map in order onto the columns of the last selected area. Extra text
-            // columns are dropped: 5 text columns over 3 grid columns write only the first 3.
-            var currentColumnIdentifiers = selection.Last.ColumnIdentifiers;
-            var columnNumberOfGridToWrite = currentColumnIdentifiers.Length;
-            var columnCounter = numberOfColumnsToWrite;
-
-            if (numberOfColumnsToWrite > columnNumberOfGridToWrite)
-            {
-                columnCounter = columnNumberOfGridToWrite;
-            }
-
-            var rowToWriteInto = GetStartingRowForPaste();
-
-            // Insertion starts one past the anchor row, and the index advances per row so pasted
-            // rows keep their text order.
-            var currentIndexInRowHierarchy = m_BrowsableExtension.FindRowIndex(rowToWriteInto);
-            currentIndexInRowHierarchy++;
-
-            for (var currentXOfProvider = 0; currentXOfProvider < numberOfRowsToWrite; ++currentXOfProvider)
-            {
-                var descriptorObject = m_RowCreator.Create();
-
-                // Only the columns of the most recent selection area are written; the other
-                // attributes keep the values set by RowCreator.Create.
-                for (var currentYOfGrid = 0; currentYOfGrid < columnCounter; ++currentYOfGrid)
+                var selection = m_Grid.SelectionManager.Selection;
+                if (selection == null)
                 {
-                    var content = textProvider.GetTextAt(currentXOfProvider, currentYOfGrid);
-
-                    var columnIdentifierOfGridOnRun = currentColumnIdentifiers[currentYOfGrid];
-
-                    m_RowCreator.SetAttribute(descriptorObject, columnIdentifierOfGridOnRun, content);
+                    return retVal;
                 }
 
-                m_BrowsableExtension.Insert(currentIndexInRowHierarchy++, descriptorObject);
-            }
+                var numberOfRowsToWrite = textProvider.RowCount;
+                var numberOfColumnsToWrite = textProvider.ColumnCount;
 
-            return retVal;
+                // An empty text block still closes the formatter before returning.
+                if (numberOfRowsToWrite == 0 || numberOfColumnsToWrite == 0)
+                {
+                    return retVal;
+                }
+
+                // Text columns map in order onto the columns of the last selected area. Extra text
+                // columns are dropped: 5 text columns over 3 grid columns write only the first 3.
+                var currentColumnIdentifiers = selection.Last.ColumnIdentifiers;
+                var columnNumberOfGridToWrite = currentColumnIdentifiers.Length;
+                var columnCounter = numberOfColumnsToWrite;
+
+                if (numberOfColumnsToWrite > columnNumberOfGridToWrite)
+                {
+                    columnCounter = columnNumberOfGridToWrite;
+                }
+
+                var rowToWriteInto = GetStartingRowForPaste();
+
+                // Insertion starts one past the anchor row, and the index advances per row so pasted
+                // rows keep their text order.
+                var currentIndexInRowHierarchy = m_BrowsableExtension.FindRowIndex(rowToWriteInto);
+                currentIndexInRowHierarchy++;
+
+                for (var currentXOfProvider = 0; currentXOfProvider < numberOfRowsToWrite; ++currentXOfProvider)
+                {
+                    var descriptorObject = m_RowCreator.Create();
+
+                    // Only the columns of the most recent selection area are written; the other
+                    // attributes keep the values set by RowCreator.Create.
+                    for (var currentYOfGrid = 0; currentYOfGrid < columnCounter; ++currentYOfGrid)
+                    {
+                        var content = textProvider.GetTextAt(currentXOfProvider, currentYOfGrid);
+
+                        var columnIdentifierOfGridOnRun = currentColumnIdentifiers[currentYOfGrid];
+
+                        m_RowCreator.SetAttribute(descriptorObject, columnIdentifierOfGridOnRun, content);
+                    }
+
+                    m_BrowsableExtension.Insert(currentIndexInRowHierarchy++, descriptorObject);
+                }
+
+                return retVal;
+            }
+            finally
+            {
+                textProvider.Close();
+            }
         }
     }
 }
