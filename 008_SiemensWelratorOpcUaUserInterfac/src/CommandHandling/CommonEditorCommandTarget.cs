@@ -174,12 +174,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         /// </summary>
         protected T GetSelectedComponent<T>() where T : class
         {
-            // Cast<T> throws if the first selected item is not a T, unlike the null entries in
+            // A first selected item that is not a T gives null, like the null entries in
             // GetSelectedComponents.
             var localSelectionProvider = ActiveView?.GetService(typeof(ILocalSelectionProvider)) as ILocalSelectionProvider;
             var selectedComponents = localSelectionProvider?.GetSelectedComponents();
 
-            return selectedComponents?.Cast<T>().FirstOrDefault();
+            return selectedComponents?.Cast<object>().Select(component => component as T).FirstOrDefault();
         }
 
         /// <summary>
