@@ -57,7 +57,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs
 			CancelButton = m_CancelButton;
 
 			// The text box is still empty here, so OK starts disabled; the path set below raises
-			// TextChanged and enables it only for an existing file.
+			// TextChanged and enables it only for an existing file, or for any path when exporting.
 			m_OkButton.Enabled = m_ImportFile.Text.Length > 0;
 
 			m_SettingsService = m_WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.SettingsService") as ISettingsService;
@@ -217,8 +217,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs
 
 		void m_ImportFile_TextChanged(object sender, EventArgs e)
 		{
-			// OK is enabled only while the text names a file that exists.
-			m_OkButton.Enabled = m_ImportFile.Text.Length > 0 && System.IO.File.Exists(m_ImportFile.Text);
+			// OK is enabled only while the text names a file that exists; an export may name a new file.
+			m_OkButton.Enabled = m_ImportFile.Text.Length > 0 && (m_DialogType == DialogType.Export || System.IO.File.Exists(m_ImportFile.Text));
 		}
 
 		public string ImportedFilePath
