@@ -117,6 +117,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
             m_TextBoxName.KeyUp += TextBoxName_KeyUp;
             m_TextBoxName.TextChanged += TextBoxName_TextChanged;
 
+            ((System.ComponentModel.ISupportInitialize)(m_TextBoxName)).EndInit();
             ResumeLayout(false);
         }
         #endregion        
