@@ -31,7 +31,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Dialogs.NewServerInterfaceDialog
             // The control is recoloured in the theme's error colour, and nothing in this class
             // restores it.
             control.ForeColor = ThemeManager.Instance.GetTheme().Color.Error;
-            ShowRolloutTipImpl(control, message);
+            m_RolloutTipInfo.ErrorText = message;
+            m_RolloutTipInfo.ErrorState = ErrorState.Error;
+            m_RolloutTipInfo.RolloutWidth = 200;
+            m_RolloutTipInfo.ShowRollOutTip(control);
         }
 
         void IRolloutInfoManager.ShowRolloutTip(Control sender, string hintText)
