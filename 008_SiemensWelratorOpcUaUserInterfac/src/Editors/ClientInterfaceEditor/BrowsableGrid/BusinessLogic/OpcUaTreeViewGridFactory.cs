@@ -87,7 +87,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
 
 			// The grid opens fully expanded, so the model flag is reset to match.
 			m_Grid.Body.ExpandAllRows();
-			m_OpcUaEditorGrid.IsCollapsed = false;
+			if (m_OpcUaEditorGrid != null)
+			{
+				m_OpcUaEditorGrid.IsCollapsed = false;
+			}
 
 			// Do not show the "Name" column
 			m_Grid.Body.RemoveDisplayHierarchy("NodeName");
