@@ -19,10 +19,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
         #region Members
 
         /// <summary>
-        /// This field is static, so every instance shares the view of the most recently constructed
-        /// column support, and the column factories use that view.
+        /// The view of this column support, used by the column factories.
         /// </summary>
-        private static IView m_View;
+        private IView m_View;
 
         /// <summary>
         /// Resource path for displayed tree columns
@@ -118,7 +117,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
         /// <summary>
         /// create and return a list of configured columns
         /// </summary>
-        private static IList<BrowsableGridColumnInfo> CreateColumnInfos()
+        private IList<BrowsableGridColumnInfo> CreateColumnInfos()
         {
             BrowsableGridColumnInfo ci1 = new BrowsableGridColumnInfo
             {
