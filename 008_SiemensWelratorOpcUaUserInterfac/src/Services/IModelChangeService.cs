@@ -14,6 +14,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
     internal interface IModelChangeService
     {
         void Subscribe(IModelChangeObserver observer);
+        void Unsubscribe(IModelChangeObserver observer);
         /// <summary>
         /// viewId is the key used by Deregister, GetView and SetSelectionToRow.
         /// </summary>

@@ -31,8 +31,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 
         #region IModelChangeService
         /// <summary>
-        /// Subscribing the same observer twice is ignored. There is no unsubscribe, so observers
-        /// stay in the list for the life of the service.
+        /// Subscribing the same observer twice is ignored.
         /// </summary>
         void IModelChangeService.Subscribe(IModelChangeObserver observer)
         {
@@ -42,6 +41,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
             }
 
             m_Observers.Add(observer);
+        }
+
+        void IModelChangeService.Unsubscribe(IModelChangeObserver observer)
+        {
+            m_Observers.Remove(observer);
         }
 
         void IModelChangeService.SetSelectionToRow(string viewId, IDataNode dataNode)

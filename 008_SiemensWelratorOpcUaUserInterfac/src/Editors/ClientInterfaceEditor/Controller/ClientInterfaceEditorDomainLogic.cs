@@ -64,12 +64,14 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Con
             if (view == null)
             {
                 UnregisterAllEvents();
+                m_ModelChangeService?.Unsubscribe(this);
                 m_ClientInterfaceEditorDomainLogic?.Cleanup();
                 return;
             }
 
             m_View = view;
             (m_View as IDomainLogicSubsription)?.Subscribe(this);
+            m_ModelChangeService?.Subscribe(this);
 
             var viewType = m_View as IViewType;
             if (viewType != null)
