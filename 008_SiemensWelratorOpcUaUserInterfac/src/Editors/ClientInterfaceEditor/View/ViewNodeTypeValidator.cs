@@ -137,8 +137,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
         }
 
         /// <summary>
-        /// Unlike the paste and copy checks, a null list is rejected here; an empty list reaches
-        /// the index access and throws.
+        /// Unlike the paste and copy checks, a null or empty list is rejected here.
         /// </summary>
         bool IViewNodeTypeValidator.IsValidTreeNode(IList commandObjects)
         {
@@ -147,7 +146,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
                 return false;
             }
 
-            if (commandObjects.Count > 1)
+            if (commandObjects.Count != 1)
             {
                 return false;
             }
