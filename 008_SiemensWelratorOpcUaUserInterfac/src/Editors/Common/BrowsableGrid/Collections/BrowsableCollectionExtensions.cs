@@ -242,9 +242,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Coll
          // IBrowsableRow; otherwise the cast or the ordering fails.
          List<T> rows = Rows.Select(x => x).Where(x => !((IBrowsableRow)x).IsProxy).OrderBy(x => x as IBrowsableRow, sorter as IComparer<IBrowsableRow>).ToList();
 
-         // Only the first proxy row is kept and placed last; this throws when there is no proxy
-         // row.
-         rows.Add(proxies[0]);
+         // The proxy rows are kept and placed last.
+         rows.AddRange(proxies);
 
          Rows = rows;
          return true;
