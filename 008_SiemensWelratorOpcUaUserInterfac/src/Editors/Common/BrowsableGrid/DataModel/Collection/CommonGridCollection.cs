@@ -163,12 +163,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.Common.BrowsableGrid.Data
             // moved in front of the placeholder.
             if (!(value is IBrowsableRow row) || row.IsEmptyRow)
             {
+                if (value is IBrowsableRow emptyRow && emptyRow.idx <= 0) emptyRow.idx = index;
                 return index;
             }
 
             //if the index is last index and if the last element is empty element, that means we are inserting at last to previous of emptyElement
             if (index == Count && Rows.Any() && Rows.Last().IsEmptyRow)
             {
+                if (row.idx <= 0) row.idx = index - 1;
+                Rows.Last().idx = index;
                 return index - 1;
             }
 
