@@ -30,11 +30,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Bro
          // The helper methods below read it.
          m_Adapter = IBrowsableExtender.PropertyAdapter(rowIdentifier, columnIdentifier);
 
-         // The description built for proxy rows is discarded, so proxy rows also fall through to
-         // the standard description.
+         // Proxy rows get their own description and do not fall through to the standard one.
          if (IsRowProxy(rowIdentifier))
          {
-            CreateReadOnlyRowDescription();
+            return CreateReadOnlyRowDescription();
          }
 
          // The result is not used, so empty columns get the standard description too.
