@@ -41,10 +41,10 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Bu
         /// <returns>New row created out of given underlying ui element.</returns>
         public override IBrowsable Create([NotNull]object node)
         {
-            // Rows built from a node are OpcUaElementGridRow, not OpcUaSimaticGridRow.
-            // SetAttribute therefore has no effect on them. The node must implement IDataNode or
+            // Rows built from a node are OpcUaSimaticGridRow with the service provider, so
+            // SetAttribute applies to them. The node must implement IDataNode or
             // the cast throws.
-            return new OpcUaElementGridRow((IDataNode) node, m_Parent, new ClientClipboardRenderer(), null);
+            return new OpcUaSimaticGridRow((IDataNode) node, m_Parent, new ClientClipboardRenderer(), m_ServiceProvider, false);
         }
 
         /// <summary>
