@@ -128,8 +128,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
             {
                 return;
             }
-            // Each selected row with a match overwrites the XRef selection, so with several
-            // selected rows only the last match stays selected.
+            // The matches of all selected rows are collected and set as one XRef selection.
+            List<IBrowsable> allElements = new List<IBrowsable>();
             foreach (object elemOfSelection in provider.GetSelectedComponents())
             {
                 // A null local path is still passed on, for example for the placeholder proxy row,
@@ -138,9 +138,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
                 List<IBrowsable> structElement = GetSelectedStructuredElements(localPath);
                 if (structElement != null && structElement.Count > 0)
                 {
-                    m_LocalSelectionProvider?.SetSelectedComponents(structElement);
+                    allElements.AddRange(structElement);
                     IBrowsable handeler = m_SourceObject?.GetService<IBrowsable>();
                 }
+            }
+            if (allElements.Count > 0)
+            {
+                m_LocalSelectionProvider?.SetSelectedComponents(allElements);
             }
         }
 
