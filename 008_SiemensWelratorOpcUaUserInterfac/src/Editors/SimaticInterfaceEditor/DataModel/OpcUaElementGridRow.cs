@@ -458,7 +458,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Da
             }
             var elementToAddLidPath = newRow.DataNode.LidPath();
             var itemExist = DoesRowExist(elementToAddLidPath);
-            return itemExist;
+            return !itemExist;
         }
 
         private bool CheckIfNodeIsAlreadyInList(IDataNode dataNode)
