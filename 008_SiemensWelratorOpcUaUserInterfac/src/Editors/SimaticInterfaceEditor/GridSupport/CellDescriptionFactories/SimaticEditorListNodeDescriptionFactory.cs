@@ -36,8 +36,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		{
 			ObjectAttribute objectAttribute = new( rowIdent, columnIdent ) { PropertyAdapter = m_Adapter };
 			CellDescription description;
-			// The name column gets the icon painter and is always read-only.
-			if( columnIdent == "BrowseName" )
+			// The name column gets the icon painter and is read-only, except on the add-new row.
+			if( columnIdent == "BrowseName" && !IsRowProxy( rowIdent, columnIdent ) )
 			{
 				description = new CellDescription( objectAttribute )
 				{
