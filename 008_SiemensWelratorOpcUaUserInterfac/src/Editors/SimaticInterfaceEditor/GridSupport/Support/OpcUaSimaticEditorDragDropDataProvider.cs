@@ -221,9 +221,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		{
 			IViewRegistrationService viewRegistrationService = m_View.GetService<IViewRegistrationService>();
 			IView pouOverviewView = viewRegistrationService?.FindView(viewId);
-			// Throws if the view registration service or the view with this id is missing, since
-			// the result of the null-conditional lookup is used directly.
-			IBrowsable dropTarget = pouOverviewView.GetService<IBrowsable>();
+			// Returns null if the view registration service or the view with this id is missing.
+			IBrowsable dropTarget = pouOverviewView?.GetService<IBrowsable>();
 			return dropTarget;
 		}
 
