@@ -15,6 +15,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Notifications
             NotificationType = notificationType;
             ViewType = viewType;            
             Data = data;
+            ((ICommonEventNotification)this).Data = data;
             InterfaceType = clientInterfaceType;
             Data2 = data2;
         }
