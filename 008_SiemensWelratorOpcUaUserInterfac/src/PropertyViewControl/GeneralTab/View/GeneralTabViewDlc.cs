@@ -343,13 +343,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.GeneralTab.Vi
                         // NamespaceObject.IsAvailableVersionCompatible treats it as always
                         // compatible.
                         string requiredVersion = string.IsNullOrEmpty(entry.RequiredVersionInformation) ? "-" : entry.RequiredVersionInformation;
-                        bool isNotDefined = globalEntry == null || globalEntry.DefiningNodeSet != null;
+                        bool isNotDefined = globalEntry == null || globalEntry.DefiningNodeSet == null;
                         objects.Add(new NamespaceObject
                         {
                             NamespaceUri = entry.Name,
                             RequiredVersion = requiredVersion,
                             AvailableVersion = availableVersion,
-                            IsNotDefined = !isNotDefined
+                            IsNotDefined = isNotDefined
                         });
                     }
                 }
