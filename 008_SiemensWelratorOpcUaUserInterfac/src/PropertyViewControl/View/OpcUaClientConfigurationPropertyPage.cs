@@ -1076,9 +1076,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
             };
 
             var certificateValue = adapter.PropertyValue?.ToString();
-            // This cast unboxes the message mode directly, so a null value throws here.
-            // SetSecurityStatusIcon casts it to a nullable instead.
-            var securityMsgMode = (UASecurityMsgMode)PropertyContainer["tag_SecurityMsgMode"].PropertyValue;
+            // The message mode is cast to a nullable, as in SetSecurityStatusIcon, so a null
+            // value counts as not None.
+            var securityMsgMode = (UASecurityMsgMode?)PropertyContainer["tag_SecurityMsgMode"].PropertyValue;
             // This is the same missing-certificate rule as in SetSecurityStatusIcon: empty or "0"
             // only counts when the message mode is not None. Only the initial colour is set here.
             // Later changes go through ToggleCertificateControl.
