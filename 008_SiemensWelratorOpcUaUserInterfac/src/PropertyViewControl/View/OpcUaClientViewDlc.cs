@@ -126,7 +126,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
                     PvcPropertyPageSupportController.SetConfigurationCoreObjectId(configurationCoreObject.Id.ToString());
                     m_CoreObjectId = configurationCoreObject.Id;
                 }
-                m_LoadContext = configurationCoreObject.GetType();
+                m_LoadContext = configurationCoreObject?.GetType();
             }
         }
 
@@ -229,7 +229,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
                     m_BlockPropertyPage = new OpcUaMethodCallPropertyPage(m_PropertyView, m_PropertyContainer);
                 }
 
-                m_BlockPropertyPage.Initialize();
+                m_BlockPropertyPage?.Initialize();
                 m_ClientConfigurationPropertyPage.AddConnectionConfiguration(null);
             }
             finally
