@@ -95,7 +95,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
                 { "String", "WSTRING" },
                 { "Byte", "USINT" },
                 { "Char", "WSTRING" },
-                { "DInt", "UInt32" },
+                { "DInt", "Int32" },
                 { "Word", "UInt16" },
                 { "DWord", "UInt32" }
             };
