@@ -26,7 +26,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
         public DataService(IBrowsable browsable)
         {
             // Only this constructor sets the parent; the tag service stays null here, so a tag
-            // converted through an instance built this way fails when it reaches the tag service.
+            // converted through an instance built this way is dropped.
             m_Parent = browsable;
             // Converters are bound to this instance so the rows they create get this instance's
             // parent and tag service.
@@ -154,7 +154,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
             {
                 return null;
             }
-            TagServiceProxy.TagProxy proxy = m_TagService.CreateProxy(coreObject);
+            TagServiceProxy.TagProxy proxy = m_TagService?.CreateProxy(coreObject);
             if (proxy == null)
             {
                 return null;
