@@ -249,6 +249,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
             var columns = body?.Columns;
             if (columns == null) return;
 
+            if (state.VisibleColumns == null) return;
+
             // BeginUpdate and EndUpdate enclose the loop so the grid redraws once.
             body.BeginUpdate();
 
