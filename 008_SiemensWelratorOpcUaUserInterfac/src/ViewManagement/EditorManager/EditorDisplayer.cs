@@ -87,9 +87,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
         private CommandResult GoToDuplicateList(ICommand command)
         {
             ShowFrame(command, out var displayerProxy);
-            // Throws NullReferenceException when ShowFrame created no proxy, for example when the
-            // first object is not an ICoreObject.
-            return displayerProxy.GoToDuplicateList(command);
+            // ShowFrame may create no proxy, for example when the first object is not an
+            // ICoreObject.
+            return displayerProxy?.GoToDuplicateList(command) ?? new CommandResult(CommandReturnCodes.Ok);
         }
 
         public bool IsResponsible(ICommand command)
