@@ -69,7 +69,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 		{
 			return subType switch
 			{
-				"OpcUa.ServerConfiguration" => EditingEnabled(selectedList) ? s_CompanionEditorView : s_ImportEditorView,
+				"OpcUa.ServerConfiguration" => FeatureSet.Current.IsEnabled("OpcUa-Companion-Specification-Interfaces-UI") && EditingEnabled(selectedList) ? s_CompanionEditorView : s_ReferenceEditorView,
 				"OpcUa.WelratorInterface" => s_SimaticEditorView,
 				"OpcUa.ReferenceNamespace" => s_ReferenceEditorView,
 				_ => null,
