@@ -83,6 +83,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
             m_JogEndedInfo.s_AEncoderValue = m_JogEndedInfo.s_ATickCount = m_JogEndedInfo.s_BEncoderValue = m_JogEndedInfo.s_BTickCount = 0;
             m_JogEndedInfo.s_Counter = 0;
             m_JogEndedInfo.s_LastEncoderValue = 0;
+            m_Output = 0.0d;
 
             m_ActualOutput = owner.GetPublicProperty(whichTest);
             m_SetpointOutput = setpointOutput;
