@@ -365,9 +365,11 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
             ReferencePointConsequencePropertyEnvelope<float>(nSwInternalPosOffset, 0);
             ReferencePointConsequencePropertyEnvelope<float>(nLastKnownSetPosition, 0);
             // The int last encoder value is the calculator result for short configuration
-            // properties; it is captured when Assemble runs, not at recalculation.
+            // properties; it is read at recalculation.
             ReferencePointConsequencePropertyEnvelope<int>(lagleIstwertDI, m_JogEndedInfo.s_LastEncoderValue);
+            lagleIstwertDI.ValueCalculator = delegate { return m_JogEndedInfo.s_LastEncoderValue; };
             ReferencePointConsequencePropertyEnvelope<int>(nPositionOffset, m_JogEndedInfo.s_LastEncoderValue);
+            nPositionOffset.ValueCalculator = delegate { return m_JogEndedInfo.s_LastEncoderValue; };
         }
 
         /// <summary>
@@ -529,7 +531,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
                 .AddReason(TFPPs.Value, TFPPs.Value)
                 .AddCondition(() => (bool)owner.IsMonitoring && m_WhichTest == 3);
             m_DeterminedDistance.CreateCalcDepTo(m_DistanceTestEndPosition)
-                .AddReason(TFPPs.Enable, TFPPs.Value)
+                .AddReason(TFPPs.Value, TFPPs.Value)
                 .AddCondition(() => (bool)owner.IsMonitoring && m_WhichTest == 3);
             m_DeterminedDistance.CreateCalcDepTo(m_DistanceTestEndPosition)
                 .AddReason(TFPPs.Enable, TFPPs.RouteEnable)
@@ -714,7 +716,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
         {
             m_JogEndedInfo = jogEndedInfo;
             // Velocity measurement is invalid when the A sample is 0 or under 1000 ticks elapsed;
-            // the latter would make the measured seconds 0.
+            // the latter would give less than one measured second.
             m_ErrorFlag = (m_WhichTest == 1 && (m_JogEndedInfo.s_AEncoderValue == 0 || m_JogEndedInfo.s_BTickCount - m_JogEndedInfo.s_ATickCount < 1000));
             // A counter of 0 means the jog produced no movement.
             if (m_JogEndedInfo.s_Counter == 0 || m_ErrorFlag)
@@ -730,7 +732,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
         {
             int encoderDifference;
             float movingDistance;
-            int measuredTime;
+            float measuredTime;
 
             m_NewVelocity = new VolatileProperty<float>("textBoxMaxAxisVelocity", owner, float.NegativeInfinity);
 
@@ -793,8 +795,8 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Commissioning
                     }
                     // Distance traveled (distance unit)
                     movingDistance = encoderDifference * m_ConfiguredDistance.Value / (int)nStepsPerEncoderRevolution.Value;
-                    // Time Taken (ms)
-                    measuredTime = (m_JogEndedInfo.s_BTickCount - m_JogEndedInfo.s_ATickCount) / 1000;
+                    // Time Taken (s)
+                    measuredTime = (m_JogEndedInfo.s_BTickCount - m_JogEndedInfo.s_ATickCount) / 1000f;
                     // Result (distance unit/%)
                     return ((movingDistance * 100) / (measuredTime * (short)presentVelocityVT.Value));
                 }
