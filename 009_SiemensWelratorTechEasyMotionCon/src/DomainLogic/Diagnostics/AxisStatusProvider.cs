@@ -59,7 +59,7 @@ property.ToolTip = MlsEnclose.CreateTooltip(tooltip, helpId, typeof(AxisStatusRe
 // elsewhere changes which branch runs.
 if(!Equals(label,PropertyLabelGroupAcknowledged))
 {
-property.CreateCalcDepTo(owner.IsMonitoring).AddReason(TFPPs.Value, TFPPs.Visibility);
+property.CreateCalcDepTo(owner.IsMonitoring).AddReason(TFPPs.Value, TFPPs.Visibility | TFPPs.Operation);
 property.EnableCalculator = () => owner.IsMonitoring.Value;
 property.ReadOnlyCalculator = () => readOnlySignificant;
 }
