@@ -122,7 +122,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Commissioning
             this.textBoxEndPosition.Size = new System.Drawing.Size(100, 18);
             this.textBoxEndPosition.TabIndex = 21;
 
-            this.textBoxEndPosition.Text = WiringTestResources.labelWiringTestDirectionRequestToolTip;
+            this.textBoxEndPosition.Text = string.Empty;
             this.textBoxEndPosition.Tag = "DistanceTestEndPosition";
             // 
             // labelEndPos
