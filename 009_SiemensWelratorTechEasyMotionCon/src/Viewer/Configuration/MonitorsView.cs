@@ -13,7 +13,7 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
             m_Control = base.CreateViewControlTfpClient();
 
             m_AxisType = this.DomainClass.GetPublicProperty("Ax.AxisType?Configuration")
-                .GetPropertyAdapter(TfpPropertyAspect.Public);
+                .GetPropertyAdapter(TfpPropertyAspect.Value);
             // Subscribed after m_Control is set, because the handler writes to it.
             m_AxisType.PropertyChanged += new EventHandler<PropertyAdapterUpdateEventArgs>(AxisTypeChanged);
 
