@@ -488,8 +488,8 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB
         {
             if (propertyName == null) { throw new ArgumentNullException("propertyName"); }
             var index = propertyName.LastIndexOf(".", StringComparison.Ordinal);
-            if (index == -1) { index = 0; };
-            return propertyName.Length > 1 && propertyName[index] != 's';
+            if (index == -1) { index = 0; } else { index++; };
+            return propertyName.Length > 1 && (index >= propertyName.Length || propertyName[index] != 's');
         }
 
         public void DisposeTrace()
