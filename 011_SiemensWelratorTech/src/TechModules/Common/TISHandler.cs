@@ -58,6 +58,7 @@ namespace Siemens.Welrator.Tech.TechModules.Common
     private readonly ICoreObject m_CoreObject;
 		private readonly IWorkingContext m_WorkingContext;
 		private List<IDisposable> m_Disposables = null;
+		private readonly Dictionary<IDebugJob, List<IDisposable>> m_JobDisposables = new Dictionary<IDebugJob, List<IDisposable>>();
 
 		#endregion
 
@@ -88,9 +89,11 @@ namespace Siemens.Welrator.Tech.TechModules.Common
 				return;
 			}
 
-			// Replaces any earlier list, so an address and value still held from a previous write
-			// are no longer disposed by RemoveJob.
-			m_Disposables = new List<IDisposable> { debugAddress, writeValue};
+			// Kept per job, so RemoveJob disposes only the address and value of the job that finished.
+			lock (m_JobDisposables)
+			{
+				m_JobDisposables[modifyJob] = new List<IDisposable> { debugAddress, writeValue};
+			}
         modifyJob.Install();
     }
 
@@ -128,7 +131,7 @@ namespace Siemens.Welrator.Tech.TechModules.Common
 		}
 
 		/// <summary>
-		/// Disposes the job and then the address and value it held; the list is cleared so a second
+		/// Disposes the job and then the address and value it held; the job's entry is removed so a second
 		/// result does not dispose them twice.
 		/// </summary>
 		private void RemoveJob(IDebugJob debugJob)
@@ -138,14 +141,19 @@ namespace Siemens.Welrator.Tech.TechModules.Common
 				debugJob.JobResultAsync -= OnModifyJobResult;
 				debugJob.Dispose();
 
-        if (m_Disposables != null)
+        List<IDisposable> disposables;
+        lock (m_JobDisposables)
         {
-          foreach (var item in m_Disposables)
+          if (m_JobDisposables.TryGetValue(debugJob, out disposables))
+            m_JobDisposables.Remove(debugJob);
+        }
+
+        if (disposables != null)
+        {
+          foreach (var item in disposables)
           {
             item.Dispose();
           }
-
-          m_Disposables = null;
         }
 			}
 		}
