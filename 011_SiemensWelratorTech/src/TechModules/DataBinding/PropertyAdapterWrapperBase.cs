@@ -495,10 +495,15 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
             // add lock for Asynchronous Events
             m_Lock = true;
 
-            // If a handler throws, m_Lock stays true and later events and commands stop.
-            m_PropertyChangedInternal(this, args);
-
-            m_Lock = false;
+            // The lock is released even if a handler throws.
+            try
+            {
+                m_PropertyChangedInternal(this, args);
+            }
+            finally
+            {
+                m_Lock = false;
+            }
         }
 
         #region IDisposable
