@@ -68,12 +68,11 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
                     {
                         var realpropertyNameSubString = name.Substring(0, name.IndexOf('?'));
 
-                        // Properties includes lazy names, but m_Properties is indexed directly, so
-                        // a source that is still lazy and not yet created throws
-                        // KeyNotFoundException here.
+                        // Properties includes lazy names; the source is resolved through this
+                        // indexer, so a source that is still lazy is created first.
                         if (Properties.Contains(realpropertyNameSubString))
                         {
-                            var newPropertyAdapter = m_PropertyFactories[newPropertyType](m_Properties[realpropertyNameSubString]);
+                            var newPropertyAdapter = m_PropertyFactories[newPropertyType](this[realpropertyNameSubString]);
                             // Add throws if the derived adapter's PropertyName already exists in
                             // m_Properties.
                             Add(newPropertyAdapter);
@@ -277,9 +276,13 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
         private IPropertyAdapter GetPropertyAdapterByRelativePath(string relativePath)
         {
             // Splits at the first backslash only, so "a\b\c" gives container "a" and remainder
-            // "b\c", which that container resolves recursively. A path always has a backslash
-            // here, so names[1] exists.
+            // "b\c", which that container resolves recursively. A path without a backslash, as
+            // from an absolute path with one segment, names a property of this node.
             var names = relativePath.Split(new[] { '\\' }, 2);
+            if (names.Length < 2)
+            {
+                return this[relativePath];
+            }
             var relativeContainerName = names[0];
             var relativeTube = names[1];
 
