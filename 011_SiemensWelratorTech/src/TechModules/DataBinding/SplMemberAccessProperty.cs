@@ -61,12 +61,12 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
 
 			if (!memberChangeAllowed
 				// The idiosyncratic case is that SPL member value is empty (default) and the SetValueWithoutCommand() is called with empty string.
-				|| (IsMemberValueDefaultAndNewValueEmpty(value)
+				|| (!IsMemberValueDefaultAndNewValueEmpty(value)
 				// The other idiosyncratic case is that a string in Two's complement format is provided and it is different from that which is set to SPL
-				|| IsTwosComplement(newValue) || Member.DisplayValue != newValue))
+				&& !IsTwosComplement(newValue) && Member.DisplayValue != newValue))
 			{
-				// A refresh with error is raised when the member refused the text, stored it
-				// differently, or received two's-complement input.
+				// A refresh with error is raised when the member refused the text or stored it
+				// differently, apart from the two cases above.
 				FirePropertyChange(this, new PropertyAdapterUpdateEventArgs(true, false));
 			}
 		}
