@@ -201,6 +201,7 @@ namespace Siemens.Welrator.Tech.TechModules.DataBinding
                 {
                     foreach (var statusRelevantProperty in m_StatusRelevantProperties)
                     {
+                        UpdateState(statusRelevantProperty);
                         RegisterProperty(statusRelevantProperty);
                     }
                 }
