@@ -453,7 +453,7 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
 
         string IControlFacade.Tag
         {
-            get { return Tag.ToString(); }
+            get { return (Tag != null) ? Tag.ToString() : null; }
             set { Tag = value; }
         }
 
