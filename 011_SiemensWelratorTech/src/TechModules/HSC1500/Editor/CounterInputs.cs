@@ -386,6 +386,7 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
             SensorType.TabIndex = 2;
             SensorType.Tag = "Configuration.CounterInputs.SensorType";
             SensorType.UnitText = null;
+            SensorType.Visible = false;
             // 
             // SensorTypeLabel
             // 
@@ -399,6 +400,7 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
             SensorTypeLabel.Tag = "Configuration.CounterInputs.SensorType?Label";
             SensorTypeLabel.Text = "Sensor type label";
             SensorTypeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            SensorTypeLabel.Visible = false;
             // 
             // FilterFrequency
             // 
