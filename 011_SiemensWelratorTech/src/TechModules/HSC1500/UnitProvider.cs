@@ -20,7 +20,12 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500
             // Keeps the text after the last double quote and skips two more characters, e.g.
             // "\"Inst\".MeasuredValue" gives "MeasuredValue". With no quote, LastIndexOf returns
             // -1 and the first character is dropped.
-            memberPath = memberPath.Substring(memberPath.LastIndexOf('"') + 2);
+            int start = memberPath.LastIndexOf('"') + 2;
+            if (start > memberPath.Length)
+            {
+                return null;
+            }
+            memberPath = memberPath.Substring(start);
 
             if (memberPath != "MeasuredValue")
             {
