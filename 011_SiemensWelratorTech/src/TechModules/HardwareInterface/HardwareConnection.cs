@@ -549,7 +549,7 @@ namespace Siemens.Welrator.Tech.TechModules.HardwareInterface
             // Blocks are searched under every TO type the channel supports, so an object of
             // another supported type can also occupy the channel.
             var blocksWithMatchingType =  toTypes
-                .SelectMany(toType => blockService.GetBlocksByTypeAndSubtype(plc, BlockClass.OB, "DB.TO.TM." + toType).OfType<ICoreObject>());
+                .SelectMany(toType => blockService.GetBlocksByTypeAndSubtype(plc, BlockClass.DB, "DB.TO.TM." + toType).OfType<ICoreObject>());
 
             string myName = this.m_TfBlock.Name;
             foreach (var block in blocksWithMatchingType)
