@@ -122,6 +122,11 @@ namespace Siemens.Welrator.Tech.TechModules
       // the pages.
       var rootPropContainer = GetPropertyContainer(businessLogicManager.GetTOBusinessLogic(coreObject, false), "CompileProperties");
 
+      if (rootPropContainer == null)
+      {
+        return null;
+      }
+
       // Select only visible properties
       IEnumerable<IPropertyAdapter> propertyAdapters =
           ((IEnumerable<IPropertyAdapter>)rootPropContainer).Where(p => p.Browsable);
