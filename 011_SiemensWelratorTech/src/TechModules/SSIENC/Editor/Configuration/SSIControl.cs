@@ -174,7 +174,10 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Configuration
         /// </summary>
         void IDisposable.Dispose()
         {
-            Unbind();
+            if (Bound)
+            {
+                Unbind();
+            }
         }
 
         /// <summary>
