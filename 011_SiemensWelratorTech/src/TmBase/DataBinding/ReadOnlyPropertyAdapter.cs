@@ -154,9 +154,8 @@ namespace Siemens.Welrator.Tech.TmBase.DataBinding
 
         private void FirePropertyChanged(PropertyAdapterUpdateEventArgs e)
         {
-            // Only changes that affect control state are passed on; pure value updates from the
-            // wrapped adapter are dropped.
-            if (m_PropertyChangedInternal != null && e.UpdateControlState)
+            // All updates from the wrapped adapter are passed on, including pure value updates.
+            if (m_PropertyChangedInternal != null)
             {
                 m_PropertyChangedInternal(this, e);
             }
