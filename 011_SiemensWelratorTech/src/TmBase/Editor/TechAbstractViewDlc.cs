@@ -255,6 +255,7 @@ namespace Siemens.Welrator.Tech.TmBase.Editor
 
             m_ViewAdapter = Siemens.Automation.UI.Controls.ViewAdapter.Create();
             m_ViewAdapter.CreateFacades(Control, PropertyContainer);
+            BindIsMarkedProperty();
         }
 
         protected virtual void Unbind()
