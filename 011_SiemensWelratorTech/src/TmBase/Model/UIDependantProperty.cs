@@ -567,10 +567,9 @@ namespace Siemens.Welrator.Tech.TmBase.Model
 					object context = ((ConstantExpression)memberExpression.Expression).Value;
 					
 					IMyProp resolveProperty =
-						context
-							.GetType()
-							.GetProperty(memberExpression.Member.Name, BindingFlags.Instance | BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | BindingFlags.GetProperty)
-							.GetValue(context, null) as IMyProp;
+						(memberExpression.Member is FieldInfo
+							? ((FieldInfo)memberExpression.Member).GetValue(context)
+							: ((PropertyInfo)memberExpression.Member).GetValue(context, null)) as IMyProp;
 
 					if (resolveProperty != null)
 						return new[] { resolveProperty.Name };
