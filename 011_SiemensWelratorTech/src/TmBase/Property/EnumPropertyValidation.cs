@@ -70,9 +70,9 @@ namespace Siemens.Welrator.Tech.TmBase.Property
             result = enumPropertyData.Items.ToList().Find(i => i.IsValid && i.Value.Equals(Convert.ChangeType(inputValue, i.Value.GetType())));
           }
         }
-        catch (FormatException)
+        catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
         {
-          // Text that cannot be read as the item type is treated as no match rather than thrown.
+          // A value that cannot be changed to the item type is treated as no match rather than thrown.
           result = null;
         }
       }
