@@ -86,7 +86,7 @@ namespace Siemens.Welrator.Tech.TmBase.Step7.LangEditorSupport
             {
                 // Only the part of the displayed name before the first dot is shown next to the
                 // label.
-                relatedName = m_EditorSupport.GetIdent(m_RelatedParamName).Display().Split('.')[0];
+                relatedName = m_EditorSupport.GetIdent(m_RelatedParamName)?.Display().Split('.')[0];
             }
             // The label and the related name are separated by a tab.
             return string.Format("{0} \t{1}", m_ButtonLabelText, relatedName);
