@@ -629,7 +629,7 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
             if (Service.AdapterUtilities.ShouldRemotePortAdapterBeEnabled() 
                 && Service.EditorSupport.DataContainer.DataObjectLocal != null)
             {
-                string remoteTsapId = Service.EditorSupport.DataContainer.DataObjectLocal.GetValue("rem_tsap_id") as string;
+                string remoteTsapId = Service.EditorSupport.DataContainer.DataObjectLocal.GetValue("rem_tsap_id") as string ?? string.Empty;
                 if (Service.BlockService.UseTSapAsInt(true) 
                     && !WizardStringUtilities.IsStringHexString(remoteTsapId)) // Generic CP
                 {
