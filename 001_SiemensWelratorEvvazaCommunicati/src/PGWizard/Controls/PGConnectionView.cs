@@ -305,7 +305,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
         {
             // Delete acts on the whole selection, not just one row, and does nothing when nothing
             // is selected.
-            ICollection resultList = m_SelectionProvider.GetSelectedComponents();
+            ICollection resultList = m_SelectionProvider?.GetSelectedComponents();
             if (resultList == null || resultList.Count < 1)
             {
                 return;
@@ -351,7 +351,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
         {
             IConnInfo selectedConnInfo = null;
 
-            var resultList = m_SelectionProvider.GetSelectedComponents();
+            var resultList = m_SelectionProvider?.GetSelectedComponents();
 
             if (resultList == null || resultList.Count != 1)
             {
@@ -383,7 +383,7 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard.Controls
         {
             Int64 connId = 0;
 
-            var resultList = m_SelectionProvider.GetSelectedComponents();
+            var resultList = m_SelectionProvider?.GetSelectedComponents();
 
             // With no selection or a multi-selection the result is 0, and OnOkButton then stores
             // ID 0.
