@@ -920,7 +920,7 @@ namespace Siemens.Welrator.Evvaza.Communications.Upload
                         // GUID.
                         if (Guid.TryParse(ProgConnPointHandler.GetReferenceConnPointGuidFromUdt(importedSdtDb), out localUdtGuid))
                         {
-                            localUdtObject = ProgConnPointHandler.CreateProgConnInfoWithGuid(importedSdtDb.GetTarget(), localUdtGuid, null, importedSdtDb.GetWorkingContext()).LocalConnPointCoreObject;
+                            localUdtObject = ProgConnPointHandler.CreateProgConnInfoWithGuid(importedSdtDb.GetTarget(), localUdtGuid, null, importedSdtDb.GetWorkingContext())?.LocalConnPointCoreObject;
                             if (localUdtObject == null)
                             {
                                 continue;
