@@ -239,6 +239,17 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void C8_APartnerPointLinkedByTheRepairIsNoLongerUnspecific()
+        {
+            // The partner DB refers to a point of its own that is linked elsewhere and marked unspecific (KNOWN|UNSPECIFIC).
+            Host host = Start();
+            host.Object("PLC_2_Upload_DB").SetAttribute("ConnPointGuid", host.Object("PLC_2_TCON_Connection").Guid.ToString());
+            host.Object("PLC_2_TCON_Connection").SetAttribute("ConnCharacteristics", 9L);
+            Assert.Contains("PLC_1_Upload_DB DB.TO.COMM.TCON_IP_v4 -> ProgConnectionPoint_1 of PLC_1 [UNKNOWN] linked to PLC_2_TCON_Connection of PLC_2;", (string)host.Run("C8", "PLC_1"));
+            Assert.Equal(1L, host.Object("PLC_2_TCON_Connection").GetAttribute("ConnCharacteristics"));
+        }
+
+        [Fact]
         public void C8_AControllerWithoutLoadListIsLeftAsItIs()
         {
             Assert.Equal("UnSubstituteLoadList: CommandExecuted; ", Start().Run("C8", "PLC_2"));
