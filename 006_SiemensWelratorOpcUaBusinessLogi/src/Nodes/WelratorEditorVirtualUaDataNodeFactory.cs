@@ -330,12 +330,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
                 return false;
             }
 
-            // The order matters: in/out is checked first and copies children as both input and
-            // output.
+            // The order matters: in/out is checked first and copies its children once.
             if (fromOpcUaWelratorElementNode.IsInOutArgument)
             {
                 CopyInputArguments(fromOpcUaWelratorElementNode, toListDataNode, isInputArgument, isOutputArgument);
-                CopyOutputArguments(fromOpcUaWelratorElementNode, toListDataNode, isInputArgument, isOutputArgument);
                 return true;
             }
             if (fromOpcUaWelratorElementNode.IsInputArgument)
@@ -370,7 +368,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             if (fromOpcUaWelratorElementNode.IsInOutArgument)
             {
                 CopyInputArguments(fromOpcUaWelratorElementNode, toListDataNode);
-                CopyOutputArguments(fromOpcUaWelratorElementNode, toListDataNode);
                 return true;
             }
             if (fromOpcUaWelratorElementNode.IsInputArgument)
