@@ -482,5 +482,17 @@ namespace Welrator.Tests
             string result = (string)HostFixture.Start(project).Run("O6", "A/UA/Servers/S", File("machine.xml", nodeSet), "http://welrator.example/Test/;i=2=Motor_On", "http://welrator.example/Test/;i=3=Locked");
             Assert.Equal("checked 2 mapped nodes: http://welrator.example/Test/;i=2 -> Motor_On (ok), http://welrator.example/Test/;i=3 -> Locked (fault)", result);
         }
+
+        [Fact]
+        public void O2_AnInterfaceAddedFromAFileCountsAgainstTheLimitOfServerConfigurations()
+        {
+            Host host = HostFixture.Start(Project);
+            for (int i = 0; i < 10; i++)
+            {
+                Assert.StartsWith("Ok", (string)host.Run("O1", Folder, "OpcUa.ServerConfiguration", "S" + i));
+            }
+            host.Run("O2", Folder, File("machine.xml", NodeSet), "Machine");
+            Assert.Equal(10, host.Object(Folder).Children.Count());
+        }
 }
 }
