@@ -494,5 +494,19 @@ namespace Welrator.Tests
             host.Run("O2", Folder, File("machine.xml", NodeSet), "Machine");
             Assert.Equal(10, host.Object(Folder).Children.Count());
         }
+
+        [Fact]
+        public void O16_AScriptSettingEnabledAmongPropertiesSwitchesTheInterfaceByThatValue()
+        {
+            Host host = HostFixture.Start(Project);
+            Assert.StartsWith("Ok", (string)host.Run("O16", Folder, "S"));
+            var handler = (Siemens.Automation.CommonServices.ICommandTarget)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Openness.CommandHandler");
+            var properties = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>> { new System.Collections.Generic.KeyValuePair<string, object>("Enabled", false) };
+            var command = host.CommandProcessor.CreateCommand("Common.SetProperties", new System.Collections.ArrayList { host.Object(Folder + "/S") },
+                new Siemens.Automation.Basics.NameObjectCollection { ["Properties"] = properties }, handler);
+            var result = host.CommandProcessor.Execute(command, Siemens.Automation.Basics.DataBinding.CommandProcessingStrategy.Synchronous).CommandResult;
+            Assert.Equal(Siemens.Automation.CommonServices.CommandReturnCodes.Ok, result.ReturnCode);
+            Assert.Equal(false, host.Object(Folder + "/S").GetAttribute("IncludeForDownload"));
+        }
 }
 }
