@@ -523,11 +523,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return forServerInterface;
             }
 
-            // Takes the first child whose name occurs within "Associated Server", using a
-            // substring test rather than equality, and registers it as a server interface as a
-            // side effect of the query.
+            // Takes the first child whose name contains "Associated Server" (a child without a
+            // name does not match), and registers it as a server interface as a side effect of
+            // the query.
             var coreObject = childrenCore.OfType<ICoreObject>()
-                .Where(child => AssociatedServer.Contains(child.GetName()))
+                .Where(child => child.GetName()?.Contains(AssociatedServer) == true)
                 .Select(icoreObject =>
                 {
                     m_OpcUaServerInterfaceNotification?.AddServerInterface(icoreObject);
