@@ -46,6 +46,17 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O7_AnInterfaceAddedAfterACompileGetsTheNextRidNotTheStoredOnesRid()
+        {
+            Host host = HostFixture.Start(CompileProject);
+            Assert.Contains("S RID 0x89460020", (string)host.Run("O7", "A", "S", File("machine.xml", NodeSet)));
+            Assert.StartsWith("Ok", (string)host.Run("O1", "A/UA/Servers", "OpcUa.ServerConfiguration", "T"));
+            string result = (string)host.Run("O7", "A", "T", File("press.xml", NodeSet.Replace("Test/", "Press/")));
+            Assert.Contains("S RID 0x89460020", result);
+            Assert.Contains("T RID 0x89460030", result);
+        }
+
+        [Fact]
         public void O1_CreatesAServerInterfaceOfTheGivenSubtypeInTheFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("O1", Folder, "OpcUa.ReferenceNamespace", "Machine");
