@@ -57,6 +57,20 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void ListDataNodeReader_ANodeWrittenWithItsChildrenIsReadBackWithItsOwnData()
+        {
+            var node = new Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode { NodeId = "ns=1;i=1", NodeName = "Machine" };
+            node.AddNode(new Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode { NodeId = "ns=1;i=2", NodeName = "Speed" });
+            var text = new System.Text.StringBuilder();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ListDataNodeWriter.Write(writer, node);
+            }
+            var read = Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ListDataNodeReader.Read(System.Xml.XmlReader.Create(new StringReader(text.ToString())));
+            Assert.Equal("ns=1;i=1 Machine", read.NodeId + " " + read.NodeName);
+        }
+
+        [Fact]
         public void O1_CreatesAServerInterfaceOfTheGivenSubtypeInTheFolder()
         {
             string result = (string)HostFixture.Start(Project).Run("O1", Folder, "OpcUa.ReferenceNamespace", "Machine");
