@@ -76,9 +76,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Bro
             m_Adapter = rowIdentifier.PropertyAdapter(columnIdentifier);
             if (IsRowProxy(rowIdentifier))
             {
-                CreateReadOnlyRowDescription();
+                return CreateReadOnlyRowDescription();
             }
-            // Every row gets the standard description, including proxy rows.
+            // Proxy rows get their own description and do not fall through to the standard one.
             return CreateStandardRowDescription(rowIdentifier, columnIdentifier);
         }
 
