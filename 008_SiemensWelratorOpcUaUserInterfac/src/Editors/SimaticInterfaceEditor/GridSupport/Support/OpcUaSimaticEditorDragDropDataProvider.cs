@@ -810,9 +810,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Gr
 		private T GetSelectedComponent<T>()
 			where T : class
 		{
-			// Cast throws if any selected component is not of type T; the first one is used.
+			// A selected component that is not of type T gives null; the first one is used.
 			List<T> classList = (m_View?.GetService<ILocalSelectionProvider>() as ILocalSelectionProvider)
-				?.GetSelectedComponents()?.Cast<T>().ToList();
+				?.GetSelectedComponents()?.Cast<object>().Select(component => component as T).ToList();
 
 			if(null == classList)
 			{
