@@ -407,5 +407,16 @@ namespace Welrator.Tests
             Assert.Contains("rename Speed_1 to '': Failed, InputDialogViewDlc pressed OK (disabled), refused: ", result);
             Assert.EndsWith("rename Speed_1 to 'MotorStarted': Failed, InputDialogViewDlc pressed OK: MotorStarted", result);
         }
+
+        [Fact]
+        public void U13_ATagOfTheSignedDoubleIntegerTypeIsMappedToTheSignedOpcUaType()
+        {
+            // no job drops a tag through the data service's tag proxy: its own class, on a DInt tag of the project
+            var host = HostFixture.Start(Project.Replace("value='Bool'", "value='DInt'"));
+            System.Type proxyType = System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.UserInterface").GetType("Siemens.Welrator.OpcUa.UserInterface.Proxies.TagServiceProxy");
+            object tagService = System.Activator.CreateInstance(proxyType, host.WorkingContext.DlcManager);
+            object tag = proxyType.GetMethod("CreateProxy").Invoke(tagService, new object[] { host.Object("Motor_On") });
+            Assert.Equal("Int32", tag.GetType().GetMethod("OpcUaDataType").Invoke(tag, null));
+        }
     }
 }
