@@ -418,5 +418,16 @@ namespace Welrator.Tests
             object tag = proxyType.GetMethod("CreateProxy").Invoke(tagService, new object[] { host.Object("Motor_On") });
             Assert.Equal("Int32", tag.GetType().GetMethod("OpcUaDataType").Invoke(tag, null));
         }
+
+        [Fact]
+        public void U12_AnEmptySelectionInTheClientTreeIsNoListNodeAndDoesNotThrow()
+        {
+            // the tree's check behind Delete and Rename, asked with no row selected: its own class
+            HostFixture.Start(Project);
+            System.Type validatorType = System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.UserInterface").GetType("Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.View.ViewNodeTypeValidator");
+            object validator = System.Activator.CreateInstance(validatorType, new object[] { null });
+            var isValidTreeNode = validatorType.GetInterface("IViewNodeTypeValidator").GetMethod("IsValidTreeNode");
+            Assert.False((bool)isValidTreeNode.Invoke(validator, new object[] { new System.Collections.ArrayList() }));
+        }
     }
 }
