@@ -76,7 +76,7 @@ internal void AxisErrorsPropertyEnvelope(ITfpProperty property, string label, st
 owner.DoAddPublicProperty(property, true);
 property.DisplayName = MlsEnclose.ToMls(label, typeof(AxisErrorResources));
 property.ToolTip = MlsEnclose.CreateTooltip(tooltip, helpId, typeof(AxisErrorResources));
-property.CreateCalcDepTo(owner.IsMonitoring).AddReason(TFPPs.Value, TFPPs.Visibility);
+property.CreateCalcDepTo(owner.IsMonitoring).AddReason(TFPPs.Value, TFPPs.Visibility | TFPPs.Operation);
 // This reads the monitoring value directly, so it relies on that property always having a value.
 property.EnableCalculator = () => owner.IsMonitoring.Value;
 }
