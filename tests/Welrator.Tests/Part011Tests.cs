@@ -34,6 +34,12 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void T2_AnAbsolutePathOfOneSegmentNamesAPropertyOfTheRoot()
+        {
+            Assert.Contains(@"\\ConfigurationProperties = Siemens.Welrator.Tech.TechModules.DataBinding.PropertyContainerTreeNode", Run("T2", "Counter_1", @"\\ConfigurationProperties"));
+        }
+
+        [Fact]
         public void T3_TheConfigurationEditorOpensWithTheViewsOfVersion3AndGoesToAProperty()
         {
             string result = Run("T3", "Counter_1", "Configuration", "Configuration.Values.StartValue");
