@@ -337,13 +337,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
 
                 // Each converter maps enum values to localized display texts. A value missing from
                 // the dictionary has no display entry.
-                var dictionary2 = new PEDictionary<UASecurityMsgMode, MultiLanguageString>
+                var securityMsgModeTexts = new PEDictionary<UASecurityMsgMode, MultiLanguageString>
                 {
                     {UASecurityMsgMode.UASMM_None,        new MultiLanguageString("UASecurityMode_None",         typeof(Resources.BusinessLogic))},
                     {UASecurityMsgMode.UASMM_Sign,        new MultiLanguageString("UASecurityMode_Sign",         typeof(Resources.BusinessLogic))},
                     {UASecurityMsgMode.UASMM_SignEncrypt, new MultiLanguageString("UASecurityMode_SignEncrypt",  typeof(Resources.BusinessLogic))}
                 };
-                var securityMsgConverter = new EnumTypeConverter<UASecurityMsgMode>(dictionary2);
+                var securityMsgConverter = new EnumTypeConverter<UASecurityMsgMode>(securityMsgModeTexts);
 
                 var securityMsgModeAdapter = new CommandBasedPropertyAdapter<UASecurityMsgMode>
                                  ("tag_SecurityMsgMode",
@@ -354,14 +354,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
                                  this.m_Notifier); 
 
 
-                var dictionary3 = new PEDictionary<UASecurityPolicy, MultiLanguageString>
+                var securityPolicyTexts = new PEDictionary<UASecurityPolicy, MultiLanguageString>
                 {
                     {UASecurityPolicy.UASP_None,            new MultiLanguageString("UASecurityPolicy_None", typeof(Resources.BusinessLogic))},
                     {UASecurityPolicy.UASP_Basic128Rsa15,   new MultiLanguageString("UASecurityPolicy_Basic128Rsa15", typeof(Resources.BusinessLogic))},
                     {UASecurityPolicy.UASP_Basic256,        new MultiLanguageString("UASecurityPolicy_Basic256", typeof(Resources.BusinessLogic))},
                     {UASecurityPolicy.UASP_Basic256Sha256,  new MultiLanguageString("UASecurityPolicy_Basic256Sha256", typeof(Resources.BusinessLogic))}
                 };
-                var securityPolicyConverter = new EnumTypeConverter<UASecurityPolicy>(dictionary3);
+                var securityPolicyConverter = new EnumTypeConverter<UASecurityPolicy>(securityPolicyTexts);
 
                 var securityPolicyAdapter = new CommandBasedPropertyAdapter<UASecurityPolicy>
                                  ("tag_SecurityPolicy",
@@ -372,13 +372,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.DataHandler
                                  this.m_Notifier);
 
 
-                var dictionary4 = new PEDictionary<UAUserIdentyTokenType, MultiLanguageString>
+                var securityTokenTypeTexts = new PEDictionary<UAUserIdentyTokenType, MultiLanguageString>
                 {
                     {UAUserIdentyTokenType.UAUITT_Anonymous,  new MultiLanguageString("UAUITT_Anonymous",  typeof(Resources.BusinessLogic))},
                     {UAUserIdentyTokenType.UAUITT_Username,   new MultiLanguageString("UAUITT_Username",   typeof(Resources.BusinessLogic))},
                     {UAUserIdentyTokenType.UAUITT_WELRATORUser,new MultiLanguageString("UAUITT_WELRATORUser",typeof(Resources.BusinessLogic))}
                 };
-                var securityTokenConverter = new EnumTypeConverter<UAUserIdentyTokenType>(dictionary4);
+                var securityTokenConverter = new EnumTypeConverter<UAUserIdentyTokenType>(securityTokenTypeTexts);
 
                 var securityTokenTypeAdapter = new CommandBasedPropertyAdapter<UAUserIdentyTokenType>
                                  ("tag_UserIdentityTokenType",
