@@ -81,12 +81,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
                 // Invariant culture always uses the plain enum name, which keeps the persisted
                 // text independent of the UI language. A member with no localized text also falls
                 // back to its name.
-                if (CultureInfo.InvariantCulture.Equals((object)culture) || !this.m_LanguageStrings.TryGetValue(key, out multiLanguageString))
-                    multiLanguageString = (MultiLanguageString)Enum.GetName(type, (object)key);
+                if (CultureInfo.InvariantCulture.Equals(culture) || !this.m_LanguageStrings.TryGetValue(key, out multiLanguageString))
+                    multiLanguageString = (MultiLanguageString)Enum.GetName(type, key);
                 if (destinationType == typeof(MultiLanguageString))
-                    return (object)multiLanguageString;
+                    return multiLanguageString;
                 if (destinationType == typeof(string))
-                    return (object)multiLanguageString.ToString(culture);
+                    return multiLanguageString.ToString(culture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -120,7 +120,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
             Type type = value.GetType();
             if (type == typeof(T))
                 return value;
-            string text = (string)null;
+            string text = null;
             if (type == typeof(string))
                 text = value as string;
             if (type == typeof(MultiLanguageString))
@@ -131,13 +131,13 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
                 // Enum names, and numeric text as Enum.TryParse accepts it, win over localized
                 // texts. Enum.TryParse here is case-sensitive.
                 if (Enum.TryParse<T>(text, out result))
-                    return (object)result;
+                    return result;
                 foreach (KeyValuePair<T, MultiLanguageString> languageString in (IEnumerable<KeyValuePair<T, MultiLanguageString>>)this.m_LanguageStrings)
                 {
                     // Localized matching is exact and depends on the culture; the first matching
                     // entry wins if texts repeat.
                     if (languageString.Value.ToString(culture).Equals(text))
-                        return (object)languageString.Key;
+                        return languageString.Key;
                 }
             }
             // Unmatched text raises a format error instead of reaching the base converter.
@@ -181,8 +181,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
             Array values = Enum.GetValues(typeof(T));
             // Texts pair with enum values by position. With 3 values and 2 texts, only the first
             // two values get texts, and the third falls back to its enum name.
-            int num = values.Length < languageTexts.Length ? values.Length : languageTexts.Length;
-            for (int index = 0; index < num; ++index)
+            int pairCount = values.Length < languageTexts.Length ? values.Length : languageTexts.Length;
+            for (int index = 0; index < pairCount; ++index)
                 this.m_LanguageStrings.Add((T)values.GetValue(index), languageTexts[index]);
         }
 
@@ -198,7 +198,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
         private static void CheckValueString(MultiLanguageString valueString, string resId, Type resType)
         {
             if (!valueString.ForceValidation())
-                throw new ArgumentException(string.Format("Failed to load resource [resId={0} typeName={1}]", (object)resId, (object)resType.FullName));
+                throw new ArgumentException(string.Format("Failed to load resource [resId={0} typeName={1}]", resId, resType.FullName));
         }
     }
 }
