@@ -80,27 +80,26 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 		void IOpcUaOnlineSupport.ImportOnlineInterface(IEndpointDescription endpointDescription, Action<IEnumerable<UaDataNode>, Action, Func<UaNodeSet, UaInstance, UaDataNode>> createNewNode, string clientConfigurationId)
 		{
 			IServerInterfaceService service = m_ServiceFactory.GetService<IListNodeFactoryService>().GetService<IServerInterfaceService>(clientConfigurationId);
-			List<UaDataNode> obj = ImportOnlineInterface(endpointDescription, service);
+			List<UaDataNode> nodes = ImportOnlineInterface(endpointDescription, service);
 			if (createNewNode != null)
 			{
-				createNewNode(obj, service.ClearClientInterfaceListHandler, service.CreateNewNode);
+				createNewNode(nodes, service.ClearClientInterfaceListHandler, service.CreateNewNode);
 			}
 		}
 
 		List<IEndpointDescription> IOpcUaOnlineSupport.SearchEndpoints(string serverUri)
 		{
-			IEnumerable<IEndpointDescription> enumerable = m_CommunicationService.SearchEndpoints(serverUri, out var hostNameOrIpAddressWasReplaced, out var discoveryUrl);
-			List<IEndpointDescription> list = enumerable.ToList();
+			List<IEndpointDescription> endpoints = m_CommunicationService.SearchEndpoints(serverUri, out var hostNameOrIpAddressWasReplaced, out var discoveryUrl).ToList();
 			// The dialog is shown only when discovery replaced the host; on Yes every endpoint is
 			// rewritten to the URI the user typed, otherwise the discovered URLs are kept.
 			if (hostNameOrIpAddressWasReplaced && ShowReplaceHostnameDialog(discoveryUrl, serverUri) == ConfirmationResult.Yes)
 			{
-				list.ForEach(delegate(IEndpointDescription e)
+				endpoints.ForEach(delegate(IEndpointDescription e)
 				{
 					e.EndpointUrl = serverUri;
 				});
 			}
-			return list;
+			return endpoints;
 		}
 
 		void IOpcUaOnlineSupport.Disconnect()
@@ -127,7 +126,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 			iUaXmlParser.ParseStreamsCompleted();
 			UaNodeSet uaNodeSet = iUaXmlParser.UaNodeSet;
 			communicationService.CurrentNodeSet = uaNodeSet;
-			IList<UaInstance> list = null;
+			IList<UaInstance> browsedObjects = null;
 			try
 			{
 				// With a null endpoint no connect is attempted, and the current connection state
@@ -142,7 +141,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 				if (communicationService.IsConnected())
 				{
 					m_IsOnline = true;
-					list = communicationService.BrowseObjects();
+					browsedObjects = communicationService.BrowseObjects();
 				}
 			}
 			catch (Exception ex)
@@ -152,16 +151,16 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 				// before the failure.
 				throw;
 			}
-			if (list == null || !list.Any())
+			if (browsedObjects == null || !browsedObjects.Any())
 			{
 				return null;
 			}
-			List<UaDataNode> list2 = list.Select((UaInstance i) => new UaDataNode(uaNodeSet, i)).ToList();
+			List<UaDataNode> nodes = browsedObjects.Select((UaInstance i) => new UaDataNode(uaNodeSet, i)).ToList();
 			if (serverInterfaceService == null)
 			{
 				return null;
 			}
-			return serverInterfaceService.ImportOnlineInterface(list2);
+			return serverInterfaceService.ImportOnlineInterface(nodes);
 		}
 
 		private ConfirmationResult ShowReplaceHostnameDialog(string discoveryUrl, string enteredServerUrl)
