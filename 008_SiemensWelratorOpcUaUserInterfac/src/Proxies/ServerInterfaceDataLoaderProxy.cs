@@ -79,11 +79,11 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
                 return;
             }
             opcUaCommonGrid.Clear();
-            int num = 0;
+            int rowIndex = 0;
             foreach (IDataNode item in listNodes)
             {
-                opcUaCommonGrid.Insert(num, new OpcUaCommonGridRow(item, opcUaCommonGrid, new ClientClipboardRenderer()));
-                num++;
+                opcUaCommonGrid.Insert(rowIndex, new OpcUaCommonGridRow(item, opcUaCommonGrid, new ClientClipboardRenderer()));
+                rowIndex++;
             }
             opcUaCommonGrid.Refresh();
         }
