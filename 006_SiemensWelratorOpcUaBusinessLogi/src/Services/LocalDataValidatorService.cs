@@ -265,9 +265,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
 
             public ErrorTypeConsistencyCheck Compare(IDataNode node, IStructureItem item)
             {
-                if (node is UaDataSimaticNode node1)
+                if (node is UaDataSimaticNode simaticNode)
                 {
-                    return this.Compare(node1, item);
+                    return this.Compare(simaticNode, item);
                 }
 
                 return this.Compare((node as UaDataNode)?.UaInstance as UaInstance, item);
@@ -521,10 +521,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                     return true;
                 }
 
-                var n1 = lhs.Name;
-                var n2 = rhs.Name;
+                var lhsName = lhs.Name;
+                var rhsName = rhs.Name;
 
-                return n1.Equals(n2);
+                return lhsName.Equals(rhsName);
             }
 
             private bool CompareBaseTypes(ICcItem lhs, ICcItem rhs)
@@ -1013,11 +1013,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services
                     //
                     if (this.m_Item.IsArray && result != null && result.StartsWith("ARRAY[", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        int num = result.IndexOf("] of ", StringComparison.InvariantCultureIgnoreCase);
-                        if (num > 0)
+                        int ofIndex = result.IndexOf("] of ", StringComparison.InvariantCultureIgnoreCase);
+                        if (ofIndex > 0)
                         {
                             // "ARRAY[1..3,3..3] of ABCDEF" -> "ABCDEF"
-                            result = result.Substring(num + "] of ".Length);
+                            result = result.Substring(ofIndex + "] of ".Length);
                         }
                     }
 
