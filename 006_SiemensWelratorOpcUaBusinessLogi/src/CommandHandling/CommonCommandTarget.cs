@@ -718,12 +718,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.CommandHandling
 
          // A missing or unparsable flag leaves the out value false, so the runtime flag is
          // cleared.
-         var flagParsed = bool.TryParse(command.Arguments["StrRuntimeEnabledFlag"] as string, out bool flag);
+         var flagParsed = bool.TryParse(command.Arguments["StrRuntimeEnabledFlag"] as string, out bool runtimeEnabled);
          var serverAdapter = new ServerConfigurationObjectAdapter(m_OpcUaService.ServiceFactory.GetService<IObjectFrameNavigationService>(),
                                                                   m_OpcUaService.ServiceFactory.GetService<ICommandHelper>(),
                                                                   coreObject.Id.ToString(), 
                                                                   m_OpcUaService.ServiceFactory.GetService<MultiUserHelper>());
-         serverAdapter.SetRuntimeEnabledFlagWithoutCommand(flag);
+         serverAdapter.SetRuntimeEnabledFlagWithoutCommand(runtimeEnabled);
          return new CommandResult(CommandReturnCodes.Ok);
       }
 
