@@ -120,8 +120,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 			m_ServiceMap[typeof(IBrowsableGrid)] = gridBusinessLogic;
 			IGrid browsableGrid = CreateBrowsableGrid();
 			IBrowsableCollection viewCollection = gridBusinessLogic.GetCollection();
-			IBrowsableExtension service = viewCollection as IBrowsableExtension;
-			IBrowsableGridTextualCopyPasteHandler service2 = (browsableGrid as IServiceProvider).GetService(typeof(IBrowsableGridTextualCopyPasteHandler)) as IBrowsableGridTextualCopyPasteHandler;
+			IBrowsableExtension browsableExtension = viewCollection as IBrowsableExtension;
+			IBrowsableGridTextualCopyPasteHandler textualCopyPasteHandler = (browsableGrid as IServiceProvider).GetService(typeof(IBrowsableGridTextualCopyPasteHandler)) as IBrowsableGridTextualCopyPasteHandler;
 			GridSelectionProvider gridSelectionProvider = new GridSelectionProvider((Grid)browsableGrid);
 			Control control = CreateAndInitializeGrid(browsableGrid);
 			ICommandTarget commandTarget = LoadCommandTarget();
@@ -142,12 +142,12 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 			m_ServiceMap[typeof(ISelectionProvider)] = gridSelectionProvider;
 			m_ServiceMap[typeof(ILocalSelectionProvider)] = gridSelectionProvider;
 			m_ServiceMap[typeof(ClipboardMessageViewer)] = new ClipboardMessageViewer(null);
-			m_ServiceMap[typeof(IBrowsableGridTextualCopyPasteHandler)] = service2;
+			m_ServiceMap[typeof(IBrowsableGridTextualCopyPasteHandler)] = textualCopyPasteHandler;
 			m_ServiceMap[typeof(IBrowsable)] = gridBusinessLogic;
 			m_ServiceMap[typeof(Type)] = GetGridType();
 			m_ServiceMap[typeof(RowCreator)] = CreateRow(gridBusinessLogic as IBrowsable);
 			m_ServiceMap[typeof(IBrowsableCollection)] = viewCollection;
-			m_ServiceMap[typeof(IBrowsableExtension)] = service;
+			m_ServiceMap[typeof(IBrowsableExtension)] = browsableExtension;
 			m_ServiceMap[typeof(FeedbackDisplayer)] = new FeedbackDisplayer(base.WorkingContext, (IFeedbackContext)null);
 			(m_ServiceMap[typeof(ISelectionAspects)] as SelectionAspectsProvider)?.SetGridSelectionProvider(gridSelectionProvider);
 			// Domain logic is read after all services are registered, so lookups made while
@@ -217,15 +217,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 			{
 				return ServerInterfaceTypes.NotExisting;
 			}
-			if (!(dictionary["ServerInterfaceType"] is string text) || string.IsNullOrEmpty(text))
+			if (!(dictionary["ServerInterfaceType"] is string interfaceTypeName) || string.IsNullOrEmpty(interfaceTypeName))
 			{
 				return ServerInterfaceTypes.NotExisting;
 			}
-			if (text.Equals("OpcUa.ServerConfiguration") || text.Equals("OpcUa.ReferenceNamespace"))
+			if (interfaceTypeName.Equals("OpcUa.ServerConfiguration") || interfaceTypeName.Equals("OpcUa.ReferenceNamespace"))
 			{
 				return ServerInterfaceTypes.CompanionSpecification;
 			}
-			if (text.Equals("OpcUa.WelratorInterface"))
+			if (interfaceTypeName.Equals("OpcUa.WelratorInterface"))
 			{
 				return ServerInterfaceTypes.WelratorInterface;
 			}

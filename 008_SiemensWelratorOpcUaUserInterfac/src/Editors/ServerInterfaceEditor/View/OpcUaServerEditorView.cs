@@ -75,18 +75,18 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ServerInterfaceEditor.Vie
 		/// </summary>
 		protected override object GetService(Type serviceType)
 		{
-			object obj = null;
+			object service = null;
 			if (serviceType == typeof(IServerInterfaceEditorDomainLogic))
 			{
 				return m_ServerInterfaceEditorDomainLogic;
 			}
 			if (m_ServerInterfaceEditorDomainLogic != null)
 			{
-				obj = (m_ServerInterfaceEditorDomainLogic as IServiceProvider)?.GetService(serviceType);
+				service = (m_ServerInterfaceEditorDomainLogic as IServiceProvider)?.GetService(serviceType);
 			}
-			if (obj != null)
+			if (service != null)
 			{
-				return obj;
+				return service;
 			}
 			return base.GetService(serviceType);
 		}
