@@ -144,8 +144,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
          }
 
          var opcUaExpando = clientInterface.GetAttributeSet(typeof(IOpcUaExpandoData)) as IGenericAttributeSet;
-         string guidvalue1 = opcUaExpando?.GetAttribute("StorageDbGuid") as string;
-         Guid storageDbid = string.IsNullOrEmpty(guidvalue1) ? Guid.Empty : new Guid(guidvalue1);
+         string storageDbGuidText = opcUaExpando?.GetAttribute("StorageDbGuid") as string;
+         Guid storageDbid = string.IsNullOrEmpty(storageDbGuidText) ? Guid.Empty : new Guid(storageDbGuidText);
          ICoreObject storageDbCoreObj = m_ObjectFrameNavigationService.LookupCoreObject(storageDbid);
          if (storageDbCoreObj == null)
          {
