@@ -83,8 +83,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.ClientInterfaceEditor.Vie
 			// Commands from these buttons are run with input validation turned off.
 			var commandOptions = new NameObjectCollection { { "RequiresInputValidation", "false" } };
 
-			var command1 = commandProcessor.CreateCommand(command, commandObjects, commandOptions, target);
-			commandProcessor.Execute(command1);
+			var createdCommand = commandProcessor.CreateCommand(command, commandObjects, commandOptions, target);
+			commandProcessor.Execute(createdCommand);
 		}
 
 		protected void AddToolTip(Control control)
