@@ -166,8 +166,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Services
 				return false;
 			}
 
-			var views = m_View?.GetService<IOpcUaOnlineSupport>();
-			var serverEndpoints = views?.SearchEndpoints(lastUsedEndpoint?.EndpointUrl);
+			var onlineSupport = m_View?.GetService<IOpcUaOnlineSupport>();
+			var serverEndpoints = onlineSupport?.SearchEndpoints(lastUsedEndpoint?.EndpointUrl);
 
 			if (serverEndpoints == null || serverEndpoints.Count == 0)
 				return false;

@@ -567,8 +567,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Editors.SimaticInterfaceEditor.Co
 				return;
 			}
 
-			var mChangeSet = notification.ChangeSet[NotificationSet.ModelChanges] as IModelChanges;
-			var attributes = mChangeSet?.GetObjectChanges(configurationObject.Id);
+			var modelChanges = notification.ChangeSet[NotificationSet.ModelChanges] as IModelChanges;
+			var attributes = modelChanges?.GetObjectChanges(configurationObject.Id);
 
 			if (attributes == null || !attributes.IsAttributesChanged)
 			{
