@@ -68,16 +68,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 
         private void SetDataObjectToClipboard(IDataObject dataObject)
         {
-            IDataObject dataObject2 = dataObject;
-            if (dataObject2 == null)
+            if (dataObject == null)
             {
-                dataObject2 = new DataObject();
+                dataObject = new DataObject();
                 // Unlike the other paths, this one does not check for a null selection.
                 List<IClipboardFormattable> data = RowSelectorService.FindSelectedRows<OpcUaCommonGridRow>(m_View).OfType<IClipboardFormattable>().ToList();
-                dataObject2.SetData(data);
+                dataObject.SetData(data);
             }
             ClipboardProxy clipboardProxy = new ClipboardProxy(m_View);
-            clipboardProxy.SetData(dataObject2);
+            clipboardProxy.SetData(dataObject);
         }
     }
 }
