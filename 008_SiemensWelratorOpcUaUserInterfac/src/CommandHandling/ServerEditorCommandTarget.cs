@@ -179,9 +179,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 			// unlike the overwrite cancel above.
 			if (string.IsNullOrEmpty(importFileName))
 			{
-				ICommand failedCommand = command;
 				CommandResult result = new CommandResult(commandReturnCodes);
-				failedCommand.CommandResult = result;
+				command.CommandResult = result;
 				return result;
 			}
 			IView activeView = ActiveView;
@@ -200,9 +199,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
 				}
 			}
 			// SUCCESS is returned even when no domain logic was found and nothing was imported.
-			ICommand succeededCommand = command;
 			CommandResult commandResult = new CommandResult(CommandReturnCodes.SUCCESS);
-			succeededCommand.CommandResult = commandResult;
+			command.CommandResult = commandResult;
 			return commandResult;
 		}
 

@@ -74,10 +74,9 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
             // SelectNode finds it through RowSelectorService and focuses the grid.
             if (!string.IsNullOrEmpty(selectedNode))
                 SelectNode(selectedNode);
-            ICommand commandResult = command;
-            var val = new CommandResult(CommandReturnCodes.Ok);
-            commandResult.CommandResult = val;
-            return val;
+            var result = new CommandResult(CommandReturnCodes.Ok);
+            command.CommandResult = result;
+            return result;
         }
 
         protected void ShowFrame(ICommand command)
