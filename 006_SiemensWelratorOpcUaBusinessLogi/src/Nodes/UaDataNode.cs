@@ -917,13 +917,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
       protected ICoreObject FindDataBlock(string dbName, string configurationObjectId, IStructureItemParserService service)
       {
-         var localService = service;
          if (service == null)
          {
             return null;
          }
 
-         return localService.FindDataBlockByName(configurationObjectId, dbName);
+         return service.FindDataBlockByName(configurationObjectId, dbName);
       }
 
       /// <summary>
