@@ -188,20 +188,20 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Adapter
             writer.Write("PathInfo");
             
             // Write the bitfield
-            Int32 val =
-                (node.IsFolder ? (Int32)(1 << 0) : 0) |
-                (node.IsVariable ? (Int32)(1 << 1) : 0) |
-                (node.IsObject ? (Int32)(1 << 2) : 0) |
-                (node.IsProperty ? (Int32)(1 << 3) : 0) |
-                (node.IsMethod ? (Int32)(1 << 4) : 0) |
-                (node.IsArgument ? (Int32)(1 << 5) : 0) |
-                (node.IsInputArgument ? (Int32)(1 << 6) : 0) |
-                (node.IsOutputArgument ? (Int32)(1 << 7) : 0) |
-                (node.IsStruct ? (Int32)(1 << 8) : 0) |
-                (node.IsArray ? (Int32)(1 << 9) : 0);
+            Int32 bitfield =
+                (node.IsFolder ? (1 << 0) : 0) |
+                (node.IsVariable ? (1 << 1) : 0) |
+                (node.IsObject ? (1 << 2) : 0) |
+                (node.IsProperty ? (1 << 3) : 0) |
+                (node.IsMethod ? (1 << 4) : 0) |
+                (node.IsArgument ? (1 << 5) : 0) |
+                (node.IsInputArgument ? (1 << 6) : 0) |
+                (node.IsOutputArgument ? (1 << 7) : 0) |
+                (node.IsStruct ? (1 << 8) : 0) |
+                (node.IsArray ? (1 << 9) : 0);
             // Each flag has its own bit, from IsFolder at bit 0 to IsArray at bit 9. For example,
             // a folder that is also an array gives 1 | 512 = 513.
-            writer.Write(val);
+            writer.Write(bitfield);
             // This count is written ahead of the child records that follow it.
             writer.Write(node.NumberOfElements());
             foreach (ListDataNode childNode in node.Children)
