@@ -538,11 +538,11 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
             pvOffset.DisplayName = new MultiLanguageString("OffsetDisplayName", pecc);
 
             GetToConfigurationProperty<float>("DEADB_W", "DeadBandWidth", pecc).SetLowerLimit(GetPublicProperty("C 0.0"), useLessEqual: false);
-            Type type = Type.GetType(DialogResourceNamespace + ToDbName + "ConfigurationController");
+            Type controllerDialog = Type.GetType(DialogResourceNamespace + ToDbName + "ConfigurationController");
 
             var cycle = new ToConfigurationProperty<double>("CYCLE", "CYCLE", this);
             cycle.SetLowerLimit(GetPublicProperty("C 0.001"), useLessEqual: false);
-            cycle.DisplayName = new MultiLanguageString("SampleTimeDisplayName", type);
+            cycle.DisplayName = new MultiLanguageString("SampleTimeDisplayName", controllerDialog);
             AddCompileProperty("CYCLE");
             AddPublicProperty(cycle);
 
@@ -578,7 +578,7 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
                 }
                 return (short)((((bool)pSelP.Value) ? 1 : 0) + (((bool)iSelP.Value) ? 2 : 0) + (((bool)dSelP.Value) ? 4 : 0));
             };
-            ToConfigurationProperty<short> operatingMode = GetToConfigurationProperty<short>("OperatingMode", TypeSystemConstants.INT, "OperatingMode", type);
+            ToConfigurationProperty<short> operatingMode = GetToConfigurationProperty<short>("OperatingMode", TypeSystemConstants.INT, "OperatingMode", controllerDialog);
             // The default is computed once, when this method runs, from the Initial values. It
             // does not follow later changes to those properties.
             ((TfpProperty)operatingMode).DefaultValue = operationModeCalculator(GetPublicProperty("P_SEL?Initial"), GetPublicProperty("I_SEL?Initial"), GetPublicProperty("D_SEL?Initial"));
@@ -628,42 +628,42 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
                 .AddPathExclude(pSelection, iSelection, dSelection);
             dSelection.ValueCalculator = () => ((operatingMode.Value & BitvalD) != 0);
 
-            ToConfigurationProperty<float> gain = GetToConfigurationProperty<float>("GAIN", "ProportionalGain", type);
+            ToConfigurationProperty<float> gain = GetToConfigurationProperty<float>("GAIN", "ProportionalGain", controllerDialog);
             gain.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             gain.EnableCalculator = () => containsController(operatingMode, BitvalP);
 
-            ToConfigurationProperty<double> resetTime = GetToConfigurationProperty<double>("TI", "ResetTime", type);
+            ToConfigurationProperty<double> resetTime = GetToConfigurationProperty<double>("TI", "ResetTime", controllerDialog);
             resetTime.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             resetTime.EnableCalculator = () => containsController(operatingMode, BitvalI);
             resetTime.SetLowerLimit(GetPublicProperty("C 0.000 s"), useLessEqual: false);
             resetTime.DisplayUnit = Time.Second;
 
-            ToConfigurationProperty<bool> iItlOn = GetToConfigurationProperty<bool>("I_ITL_ON", "Initialization", type);
+            ToConfigurationProperty<bool> iItlOn = GetToConfigurationProperty<bool>("I_ITL_ON", "Initialization", controllerDialog);
             iItlOn.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             iItlOn.EnableCalculator = () => containsController(operatingMode, BitvalI);
-            ToConfigurationProperty<float> iItlval = GetToConfigurationProperty<float>("I_ITLVAL", "InitValue", type);
+            ToConfigurationProperty<float> iItlval = GetToConfigurationProperty<float>("I_ITLVAL", "InitValue", controllerDialog);
             iItlval.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             iItlval.CreateCalcDepTo(iItlOn).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             iItlval.EnableCalculator = () => containsController(operatingMode, BitvalI) && ((bool)iItlOn.HasValue && iItlOn.Value);
             iItlval.DisplayUnit = Percentage.Percent;
 
-            ToConfigurationProperty<bool> iIntHold = GetToConfigurationProperty<bool>("INT_HOLD", "IntegralActionHold", type);
+            ToConfigurationProperty<bool> iIntHold = GetToConfigurationProperty<bool>("INT_HOLD", "IntegralActionHold", controllerDialog);
             iIntHold.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             iIntHold.EnableCalculator = () => containsController(operatingMode, BitvalI);
 
-            ToConfigurationProperty<double> derivTime = GetToConfigurationProperty<double>("TD", "DerivativeTime", type);
+            ToConfigurationProperty<double> derivTime = GetToConfigurationProperty<double>("TD", "DerivativeTime", controllerDialog);
             derivTime.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             derivTime.EnableCalculator = () => containsController(operatingMode, BitvalD);
             derivTime.SetLowerLimit(GetPublicProperty("C 0.000 s"), useLessEqual: false);
             derivTime.DisplayUnit = Time.Second;
 
-            ToConfigurationProperty<double> tmLag = GetToConfigurationProperty<double>("TM_LAG", "TimeLag", type);
+            ToConfigurationProperty<double> tmLag = GetToConfigurationProperty<double>("TM_LAG", "TimeLag", controllerDialog);
             tmLag.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             tmLag.EnableCalculator = () => containsController(operatingMode, BitvalD);
             tmLag.SetLowerLimit(GetPublicProperty("C 0.000 s"), useLessEqual: false);
             tmLag.DisplayUnit = Time.Second;
 
-            ToConfigurationProperty<double> dt1 = GetToConfigurationProperty<double>("DT1", TypeSystemConstants.LREAL, "DerivativeFactor", type);
+            ToConfigurationProperty<double> dt1 = GetToConfigurationProperty<double>("DT1", TypeSystemConstants.LREAL, "DerivativeFactor", controllerDialog);
             dt1.CreateCalcDepTo(operatingMode).AddReason(TFPPs.MainReason, TFPPs.OnlineControl);
             dt1.EnableCalculator = () => containsController(operatingMode, BitvalD);
             // DT1 is always derived from TD and TM_LAG, so the user cannot edit it directly.
@@ -687,20 +687,20 @@ namespace Siemens.Welrator.Tech.PIDClassic.FB.ContC
             // properties hold a double.
             dt1.DefaultValue = temporaryTimeLag != 0 ? temporaryDerivTime / temporaryTimeLag : 0;
 
-            Type type2 = Type.GetType(DialogResourceNamespace + ToDbName + "ConfigurationManipulatedValue");
-            GetToConfigurationProperty<bool>("MAN_ON", "ManualValueOn", type2);
-            ToConfigurationProperty<float> manOutputLowLimit = GetToConfigurationProperty<float>("LMN_LLM", "LowLimit", type2);
-            ToConfigurationProperty<float> manOutputHighLimit = GetToConfigurationProperty<float>("LMN_HLM", "HighLimit", type2);
+            Type manipulatedValueDialog = Type.GetType(DialogResourceNamespace + ToDbName + "ConfigurationManipulatedValue");
+            GetToConfigurationProperty<bool>("MAN_ON", "ManualValueOn", manipulatedValueDialog);
+            ToConfigurationProperty<float> manOutputLowLimit = GetToConfigurationProperty<float>("LMN_LLM", "LowLimit", manipulatedValueDialog);
+            ToConfigurationProperty<float> manOutputHighLimit = GetToConfigurationProperty<float>("LMN_HLM", "HighLimit", manipulatedValueDialog);
             // The low and high output limits bound each other, so the low limit can never be set
             // above the high limit.
             manOutputHighLimit.SetLowerLimit(manOutputLowLimit, useLessEqual: true);
             manOutputHighLimit.DisplayUnit = Percentage.Percent;
             manOutputLowLimit.SetUpperLimit(manOutputHighLimit, useLessEqual: true);
             manOutputLowLimit.DisplayUnit = Percentage.Percent;
-            ToConfigurationProperty<float> lmn_fac = GetToConfigurationProperty<float>("LMN_FAC", "Factor", type2);
-            lmn_fac.ShortDisplayName = new MultiLanguageString("FactorShortDisplayName", type2);
-            ToConfigurationProperty<float> lmn_off = GetToConfigurationProperty<float>("LMN_OFF", "Offset", type2);
-            lmn_off.ShortDisplayName = new MultiLanguageString("OffsetShortDisplayName", type2);
+            ToConfigurationProperty<float> lmn_fac = GetToConfigurationProperty<float>("LMN_FAC", "Factor", manipulatedValueDialog);
+            lmn_fac.ShortDisplayName = new MultiLanguageString("FactorShortDisplayName", manipulatedValueDialog);
+            ToConfigurationProperty<float> lmn_off = GetToConfigurationProperty<float>("LMN_OFF", "Offset", manipulatedValueDialog);
+            lmn_off.ShortDisplayName = new MultiLanguageString("OffsetShortDisplayName", manipulatedValueDialog);
 
             // The init value must stay within the output limits. Its limit error is only reported
             // while I_ITL_ON is set, as the calculator below shows.
