@@ -186,16 +186,16 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Tfp.LanguageEditorSupport
       private Bitmap CreateButtonBitmap(string iconType)
       {
          // The key is "<iconName>_<iconType>", e.g. "Commissioning_Hovered".
-         object o = ImageResource.ResourceManager.GetObject(m_IconName + "_" + iconType, ImageResource.Culture);
+         object resource = ImageResource.ResourceManager.GetObject(m_IconName + "_" + iconType, ImageResource.Culture);
 
-         if (o == null)
+         if (resource == null)
          {
             return null;
          }
 
          // Null when the resource is missing or is not an Icon. Otherwise each call returns a new
          // Bitmap.
-         return o.As<Icon>() == null ? null : o.As<Icon>().ToBitmap();
+         return resource.As<Icon>() == null ? null : resource.As<Icon>().ToBitmap();
       }
    }
 

@@ -56,11 +56,11 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Viewer.Configuration
         /// </summary>
         private void MultiTooltip()
         {
-            var tooltip1 = new ToolTipInfo((MultiLanguageString)BasicGeneralResources.rbLinearAxisToolTip, "oh-hlp:CTTOEMC/15001");
-            tooltip1.SetToolTip(rbLinearAxis);
+            var linearAxisToolTip = new ToolTipInfo((MultiLanguageString)BasicGeneralResources.rbLinearAxisToolTip, "oh-hlp:CTTOEMC/15001");
+            linearAxisToolTip.SetToolTip(rbLinearAxis);
 
-            var tooltip2 = new ToolTipInfo((MultiLanguageString)BasicGeneralResources.rbRotaryAxisToolTip, "oh-hlp:CTTOEMC/15004");
-            tooltip2.SetToolTip(rbRotaryAxis);
+            var rotaryAxisToolTip = new ToolTipInfo((MultiLanguageString)BasicGeneralResources.rbRotaryAxisToolTip, "oh-hlp:CTTOEMC/15004");
+            rotaryAxisToolTip.SetToolTip(rbRotaryAxis);
         }
 
         #endregion
