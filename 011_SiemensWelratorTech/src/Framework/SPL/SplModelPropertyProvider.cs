@@ -164,9 +164,9 @@ namespace Siemens.Welrator.Tech.Framework.SPL
       {
         return ParseTime(text.Substring(2));
       }
-      if (bool.TryParse(text, out bool flag))
+      if (bool.TryParse(text, out bool boolean))
       {
-        return flag;
+        return boolean;
       }
       var invariant = System.Globalization.CultureInfo.InvariantCulture;
       if ((text.Contains(".") || text.Contains("E") || text.Contains("e")) && float.TryParse(text, System.Globalization.NumberStyles.Float, invariant, out float real))

@@ -179,8 +179,8 @@ namespace Siemens.Welrator.Tech.TmBase.GlobalSearch
         /// </summary>
         bool IObjectCreatedOrDeletedNotificationFilter.MatchesFilter(ICoreObject coreObject)
         {
-            var obj = coreObject as IBrowsable;
-            bool result = obj != null && SupportedTypes.Contains(obj.GetBrowsableType().TypeName);
+            var browsable = coreObject as IBrowsable;
+            bool result = browsable != null && SupportedTypes.Contains(browsable.GetBrowsableType().TypeName);
             if (result)
             {
                 m_SearchDataCache.Clear();

@@ -101,9 +101,9 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500.Editor
         /// </summary>
         private void UpdateEnabled(bool enabled)
         {
-            foreach (object obj in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                ((Control)obj).Enabled = enabled;
+                control.Enabled = enabled;
             }
         }
         #endregion

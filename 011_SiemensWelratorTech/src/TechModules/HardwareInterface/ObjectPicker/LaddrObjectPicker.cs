@@ -233,15 +233,15 @@ namespace Siemens.Welrator.Tech.TechModules.HardwareInterface.ObjectPicker
 
 			// If the choice yields no address, an empty string is written instead of 0, so the
 			// address is cleared rather than set to address 0.
-			uint addess = 0;
+			uint address = 0;
 			IConfigBase configObject;
 			bool hasAddress = browsable != null &&
 				EvvazaHelper.TryGetConfigBase(browsable, out configObject) &&
-				EvvazaHelper.TryGetLaddr(configObject, out addess);
+				EvvazaHelper.TryGetLaddr(configObject, out address);
 
 			// Only the address adapter is written here. The picker value follows later through
 			// TOAddressChanged, which calls UpdateHWModuleAndPickerValue.
-			this.m_TOAddressAdapter.SetValueWithoutCommand(hasAddress ? (object)addess : string.Empty);
+			this.m_TOAddressAdapter.SetValueWithoutCommand(hasAddress ? (object)address : string.Empty);
 		}
 
 		/// <summary>
