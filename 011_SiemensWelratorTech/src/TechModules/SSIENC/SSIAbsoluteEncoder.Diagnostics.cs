@@ -129,8 +129,8 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
 			private MyProp<float> MeasuredValue => m_MeasuredValue ?? (m_MeasuredValue = new MeasuredValueProp(_("MeasuredValue"), this)
 			{
 				Label = "Text_Measured_Value",
-				Unit = () => MeasuringValue == 0 ? "Text_Unit_Hz" :
-						MeasuringValue == 1 ? "Text_Unit_s" : "",
+				Unit = () => MeasuringValue == ConfigStructure.Measuring.SelectValue.Frequency ? "Text_Unit_Hz" :
+						MeasuringValue == ConfigStructure.Measuring.SelectValue.PeriodDuration ? "Text_Unit_s" : "",
 				ReadOnly = TRUE,
 				HelpID = 15224
 			});

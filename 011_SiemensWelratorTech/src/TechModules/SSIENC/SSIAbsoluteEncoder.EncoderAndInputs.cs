@@ -63,8 +63,8 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 HelpID = 15117,
                 Options = new[]
                 {
-                    new Option((byte)5, "Text_Capture_Counter_Value", () => (byte)FunctionDI1 != 5 && (byte)OperatingMode == 1),
-                    new Option((byte)6, "Text_Use_As_DI_For_PLC")
+                    new Option(ConfigStructure.BehaviorDI.FunctionDI.Capture, "Text_Capture_Counter_Value", () => (byte)FunctionDI1 != ConfigStructure.BehaviorDI.FunctionDI.Capture && (byte)OperatingMode == ConfigStructure.OperatingMode.PosInput),
+                    new Option(ConfigStructure.BehaviorDI.FunctionDI.UseAsDIForPLC, "Text_Use_As_DI_For_PLC")
                 },
                 OnValueChanged = () => { EdgeSelection0.Reset(); }
             });
@@ -81,7 +81,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         // The capture option is re-conditioned against DI0, so only one input can
                         // be set to capture (value 5) at a time, and only in comparison mode 1;
                         // the cloned condition would otherwise test DI1 against itself.
-                        m_FunctionDI1.Options.First().Condition = () => (byte)FunctionDI0 != 5 && (byte)OperatingMode == 1;
+                        m_FunctionDI1.Options.First().Condition = () => (byte)FunctionDI0 != ConfigStructure.BehaviorDI.FunctionDI.Capture && (byte)OperatingMode == ConfigStructure.OperatingMode.PosInput;
                         // Rebinds the change handler so a DI1 change resets EdgeSelection1 instead
                         // of the EdgeSelection0 reset carried over by the clone.
                         m_FunctionDI1.OnValueChanged = () => { EdgeSelection1.Reset(); };
@@ -150,7 +150,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                             var frequencyCapture = ((MyEnumProp<bool>)FrequencyCapture).Clone<MyEnumProp<bool>>("Configuration.FrequencyCapture_BehaviorDI0");
                             // Capture frequency only matters when DI0 is set to capture (5), so it
                             // is locked otherwise.
-                            frequencyCapture.Enable = () => (byte)FunctionDI0 == 5;
+                            frequencyCapture.Enable = () => (byte)FunctionDI0 == ConfigStructure.BehaviorDI.FunctionDI.Capture;
                             // Forwards changes to the shared FrequencyCapture handler so any
                             // dependent logic sees per-input changes as well.
                             frequencyCapture.OnValueChanged = () => { ((MyEnumProp<bool>)FrequencyCapture).OnValueChanged(); };
@@ -177,7 +177,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         {
                             var frequencyCapture = ((MyEnumProp<bool>)FrequencyCapture).Clone<MyEnumProp<bool>>("Configuration.FrequencyCapture_BehaviorDI1");
                             // Same rule as for DI0: editable only while DI1 is set to capture (5).
-                            frequencyCapture.Enable = () => (byte)FunctionDI1 == 5;
+                            frequencyCapture.Enable = () => (byte)FunctionDI1 == ConfigStructure.BehaviorDI.FunctionDI.Capture;
                             frequencyCapture.OnValueChanged = () => { ((MyEnumProp<bool>)FrequencyCapture).OnValueChanged(); };
                             m_FrequencyCapture_DI1 = frequencyCapture;
                         }
@@ -190,7 +190,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             {
                 Label = "Text_Select_Edge_For_Capture",
                 HelpID = 15121,
-                Enable = () => (byte)FunctionDI0 == 5,
+                Enable = () => (byte)FunctionDI0 == ConfigStructure.BehaviorDI.FunctionDI.Capture,
                 Options = new[]
                 {
                     new Option(1, "Text_Rising_Edge"),
@@ -207,7 +207,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         // The clone keeps DI0's edge options; only enablement is rebound to DI1.
                         m_EdgeSelection1 = EdgeSelection0.Clone<MyEnumProp<byte>>("Configuration.BehaviorDI1.EdgeSelection");
-                        m_EdgeSelection1.Enable = () => (byte)FunctionDI1 == 5;
+                        m_EdgeSelection1.Enable = () => (byte)FunctionDI1 == ConfigStructure.BehaviorDI.FunctionDI.Capture;
                     }
                     return m_EdgeSelection1;
                 }
@@ -219,8 +219,8 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 HelpID = 15228,
                 Options = new[]
                 {
-                    new Option((byte)1, "Text_Use_PosInput_SSI_Value"),
-                    new Option((byte)2, "Text_Use_Measured_Value")
+                    new Option(ConfigStructure.OperatingMode.PosInput, "Text_Use_PosInput_SSI_Value"),
+                    new Option(ConfigStructure.OperatingMode.Measure, "Text_Use_Measured_Value")
                 },
                 OnValueChanged = () =>
                 {
@@ -237,7 +237,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     SetOutput1.Reset();
 
                     // Only a SelectValue of 3 is reset here; other values survive a mode change.
-                    if ((byte)SelectValue == 3)
+                    if ((byte)SelectValue == ConfigStructure.Measuring.SelectValue.SSIFrame)
                         SelectValue.Reset();
                 }
             });

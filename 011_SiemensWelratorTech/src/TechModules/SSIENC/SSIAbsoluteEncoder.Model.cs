@@ -493,7 +493,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         {
                             Label = "Text_Upper_Couting_Limit",
                             HelpID = 15101,
-                            Visible = () => OperatingMode == 1
+                            Visible = () => OperatingMode == ConfigStructure.OperatingMode.PosInput
                         });
                 }
             }
@@ -508,7 +508,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         {
                             Label = "Text_Lower_Counting_Limit",
                             HelpID = 15103,
-                            Visible = () => OperatingMode == 1
+                            Visible = () => OperatingMode == ConfigStructure.OperatingMode.PosInput
                         });
                 }
             }
@@ -523,10 +523,10 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         HelpID = 15137,
                         Options = new Option[]
                     {
-                        new Option((byte)0, "Text_Frequency"),
-                        new Option((byte)1, "Text_Period_Duration"),
-                        new Option((byte)2, "Text_Measure_Speed"),
-                        new Option((byte)3, "Text_Complete_SSI_Frame", () => OperatingMode == 1)
+                        new Option(ConfigStructure.Measuring.SelectValue.Frequency, "Text_Frequency"),
+                        new Option(ConfigStructure.Measuring.SelectValue.PeriodDuration, "Text_Period_Duration"),
+                        new Option(ConfigStructure.Measuring.SelectValue.Velocity, "Text_Measure_Speed"),
+                        new Option(ConfigStructure.Measuring.SelectValue.SSIFrame, "Text_Complete_SSI_Frame", () => OperatingMode == ConfigStructure.OperatingMode.PosInput)
                     }
                     });
                 }
@@ -541,7 +541,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         Label = "Text_Update_Time",
                         Unit = "Text_Unit_ms",
                         HelpID = 15138,
-                        Enable = () => SelectValue != 3,
+                        Enable = () => SelectValue != ConfigStructure.Measuring.SelectValue.SSIFrame,
                         MinValue = () => 0,
                         MaxValue = () => 25000000,
                         ScaleFactor = 0.001
@@ -557,7 +557,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         Label = "Text_Speed_Measurung_Unit",
                         HelpID = 15139,
-                        Enable = () => SelectValue == 2,
+                        Enable = () => SelectValue == ConfigStructure.Measuring.SelectValue.Velocity,
                         Options = new[] {
                         new Option(0, "Text_1ms"),
                         new Option(1, "Text_10ms"),
@@ -577,7 +577,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         Label = "Text_Increments_Per_Revolution",
                         HelpID = 15140,
-                        Enable = () => SelectValue == 2,
+                        Enable = () => SelectValue == ConfigStructure.Measuring.SelectValue.Velocity,
                         MinValue = () => 1,
                     });
                 }

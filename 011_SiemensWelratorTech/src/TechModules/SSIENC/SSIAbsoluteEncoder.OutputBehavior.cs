@@ -42,7 +42,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         Label = $"Text_{nameof(Hysteresis)}",
                         HelpID = 15310,
-                        Enable = () => OperatingMode == (byte)1
+                        Enable = () => OperatingMode == ConfigStructure.OperatingMode.PosInput
                     });
 
             public MyVirtualProp<MultiLanguageString> 
@@ -51,7 +51,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 () => new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)))
                     {
                         // Labels are shown only for output functions 0 and 5.
-                        Visible = () => SetOutput0 == (byte)0 || SetOutput0 == (byte)5
+                        Visible = () => SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.FromPLC || SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal
                     });
 
             /// <summary>
@@ -61,7 +61,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             public MyVirtualProp<MultiLanguageString>
                 PlcResetLabelDQ0 => m_PlcResetLabelDQ0
                 ?? (m_PlcResetLabelDQ0 = new MyVirtualProp<MultiLanguageString>(nameof(PlcResetLabelDQ0), this,
-                () => SetOutput0 == (byte)5 ? new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)) : new MultiLanguageString("Text_Plc_Reset", typeof(CommonResource)), null, "Configuration.BehaviorDQ0.SetOutput")
+                () => SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal ? new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)) : new MultiLanguageString("Text_Plc_Reset", typeof(CommonResource)), null, "Configuration.BehaviorDQ0.SetOutput")
                     {
                         // Reuses the set label's visibility delegate so the two labels always
                         // appear and disappear together.
@@ -73,13 +73,13 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 ?? (m_PlcSetLabelDQ1 = new MyVirtualProp<MultiLanguageString>(nameof(PlcSetLabelDQ1), this,
                     () => new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)))
                     {
-                        Visible = () => SetOutput1 == (byte)0 || SetOutput1 == (byte)5
+                        Visible = () => SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.FromPLC || SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal
                     });
 
             public MyVirtualProp<MultiLanguageString>
                 PlcResetLabelDQ1 => m_PlcResetLabelDQ1
                 ?? (m_PlcResetLabelDQ1 = new MyVirtualProp<MultiLanguageString>(nameof(PlcResetLabelDQ1), this,
-                () => SetOutput1 == (byte)5 ? new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)) : new MultiLanguageString("Text_Plc_Reset", typeof(CommonResource)), null, "Configuration.BehaviorDQ1.SetOutput")
+                () => SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal ? new MultiLanguageString("Text_Plc_Set", typeof(CommonResource)) : new MultiLanguageString("Text_Plc_Reset", typeof(CommonResource)), null, "Configuration.BehaviorDQ1.SetOutput")
                     {
                         // Shares the DQ1 set label's visibility delegate so the pair stays in
                         // step.
@@ -95,32 +95,32 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 PulseDurationSymbolDQ0CountingUp => m_PulseDurationSymbolDQ0CountingUp
                 ?? (m_PulseDurationSymbolDQ0CountingUp = new MyVirtualProp<string>(nameof(PulseDurationSymbolDQ0CountingUp), this, () => "T")
                     {
-                        Visible = () => SetOutput0 == (byte)3
-                            && (CountingDirection0 & 1) == 1
+                        Visible = () => SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal
+                            && (CountingDirection0 & ConfigStructure.BehaviorDQ.Direction.Up) == ConfigStructure.BehaviorDQ.Direction.Up
                     });
 
             public MyVirtualProp<string>
                 PulseDurationSymbolDQ0CountingDown => m_PulseDurationSymbolDQ0CountingDown
                 ?? (m_PulseDurationSymbolDQ0CountingDown = new MyVirtualProp<string>(nameof(PulseDurationSymbolDQ0CountingDown), this, () => "T")
                 {
-                    Visible = () => SetOutput0 == (byte)3
-                            && (CountingDirection0 & 2) == 2
+                    Visible = () => SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal
+                            && (CountingDirection0 & ConfigStructure.BehaviorDQ.Direction.Down) == ConfigStructure.BehaviorDQ.Direction.Down
                 });
 
             public MyVirtualProp<string>
                 PulseDurationSymbolDQ1CountingUp => m_PulseDurationSymbolDQ1CountingUp
                 ?? (m_PulseDurationSymbolDQ1CountingUp = new MyVirtualProp<string>(nameof(PulseDurationSymbolDQ1CountingUp), this, () => "T")
                 {
-                    Visible = () => SetOutput1 == (byte)3
-                            && (CountingDirection1 & 1) == 1
+                    Visible = () => SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal
+                            && (CountingDirection1 & ConfigStructure.BehaviorDQ.Direction.Up) == ConfigStructure.BehaviorDQ.Direction.Up
                 });
 
             public MyVirtualProp<string>
                 PulseDurationSymbolDQ1CountingDown => m_PulseDurationSymbolDQ1CountingDown
                 ?? (m_PulseDurationSymbolDQ1CountingDown = new MyVirtualProp<string>(nameof(PulseDurationSymbolDQ1CountingDown), this, () => "T")
                 {
-                    Visible = () => SetOutput1 == (byte)3
-                            && (CountingDirection1 & 2) == 2
+                    Visible = () => SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal
+                            && (CountingDirection1 & ConfigStructure.BehaviorDQ.Direction.Down) == ConfigStructure.BehaviorDQ.Direction.Down
                 });
 
             /// <summary>
@@ -129,7 +129,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
             /// </summary>
             public IMyProp ValueAxisLabel => m_ValueAxisLabel
                 ?? (m_ValueAxisLabel = new MyVirtualProp<MultiLanguageString>("ValueAxisLabel", this,
-                    () => OperatingMode == (byte)2 ? new MultiLanguageString("Text_Measuring_Value", typeof(CommonResource))
+                    () => OperatingMode == ConfigStructure.OperatingMode.Measure ? new MultiLanguageString("Text_Measuring_Value", typeof(CommonResource))
                     : new MultiLanguageString("Text_Position_Value", typeof(CommonResource)), null, "Configuration.OperatingMode"));
 
             public IMyProp BehaviorDQ0Image => m_BehaviorDQ0Image
@@ -152,7 +152,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         // Only mode 1 clears bit 8. Every other mode value shares the bit-8 set of
                         // keys.
-                        bool measuringValue = OperatingMode == 1;
+                        bool measuringValue = OperatingMode == ConfigStructure.OperatingMode.PosInput;
                         byte setOutput = index0 ? SetOutput0 : SetOutput1;
                         byte countingDirection = index0 ? CountingDirection0 : CountingDirection1;
                         // Counting direction only splits the diagram for functions 3 and 5 in mode

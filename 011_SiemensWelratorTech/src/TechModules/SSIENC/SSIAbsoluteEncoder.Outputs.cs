@@ -27,10 +27,10 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                         new Option(ConfigStructure.BehaviorDQ.SetOutput.FromPLC, "Text_Use_as_Digital_Output_For_PLC"),
                         new Option(ConfigStructure.BehaviorDQ.SetOutput.AboveRefVal, $"Text_Between_Reference_Value{index}_And_Upper_Limit"),
                         new Option(ConfigStructure.BehaviorDQ.SetOutput.BelowRefVal, $"Text_Between_Reference_Value{index}_And_Lower_Limit"),
-                        new Option(ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal, $"Text_For_Pulse_Daration_At_Reference_Value{index}", () => OperatingMode == 1),
+                        new Option(ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal, $"Text_For_Pulse_Daration_At_Reference_Value{index}", () => OperatingMode == ConfigStructure.OperatingMode.PosInput),
                         new Option(ConfigStructure.BehaviorDQ.SetOutput.BetweenRefValues, "Text_Between_Reference_Values_0_And_1"),
-                        new Option(ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal, $"Text_After_Set_Command_From_PLC_To_Reference_Value{index}", () => OperatingMode == 1),
-                        new Option(ConfigStructure.BehaviorDQ.SetOutput.OutsideRefValues, "Text_Outside_Reference_Values_0_And1", () => OperatingMode == 2)
+                        new Option(ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal, $"Text_After_Set_Command_From_PLC_To_Reference_Value{index}", () => OperatingMode == ConfigStructure.OperatingMode.PosInput),
+                        new Option(ConfigStructure.BehaviorDQ.SetOutput.OutsideRefValues, "Text_Outside_Reference_Values_0_And1", () => OperatingMode == ConfigStructure.OperatingMode.Measure)
                     },
                     // A new function starts with the default direction.
                     OnValueChanged = () => (index == 0 ? CountingDirection0 : CountingDirection1).Reset()
@@ -50,8 +50,8 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     // position value. The conditions name the outputs' properties directly, so that
                     // their dependencies are found.
                     Enable = index == 0
-                        ? (System.Linq.Expressions.Expression<Func<bool>>)(() => OperatingMode == 1 && (SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal))
-                        : () => OperatingMode == 1 && (SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal),
+                        ? (System.Linq.Expressions.Expression<Func<bool>>)(() => OperatingMode == ConfigStructure.OperatingMode.PosInput && (SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput0 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal))
+                        : () => OperatingMode == ConfigStructure.OperatingMode.PosInput && (SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal || SetOutput1 == ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal),
                     Options = new[]
                     {
                         new Option(ConfigStructure.BehaviorDQ.Direction.Up, "Text_Counting_Up"),
@@ -90,7 +90,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 return new MyNumericValueProp<int>(_(name), this)
                 {
                     Label = label,
-                    Visible = () => OperatingMode == 1,
+                    Visible = () => OperatingMode == ConfigStructure.OperatingMode.PosInput,
                     MinValue = () => (int)LowerCountingLimit,
                     MaxValue = () => (int)UpperCountingLimit
                 };
@@ -115,7 +115,7 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                 return new MyNumericValueProp<float>(_(name), this)
                 {
                     Label = label,
-                    Visible = () => OperatingMode == 2
+                    Visible = () => OperatingMode == ConfigStructure.OperatingMode.Measure
                 };
             }
 
