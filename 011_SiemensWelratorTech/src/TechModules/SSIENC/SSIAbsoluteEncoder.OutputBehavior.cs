@@ -152,21 +152,21 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
                     {
                         // Only mode 1 clears bit 8. Every other mode value shares the bit-8 set of
                         // keys.
-                        bool measuringValue = OperatingMode == ConfigStructure.OperatingMode.PosInput;
+                        bool positionValue = OperatingMode == ConfigStructure.OperatingMode.PosInput;
                         byte setOutput = index0 ? SetOutput0 : SetOutput1;
                         byte countingDirection = index0 ? CountingDirection0 : CountingDirection1;
                         // Counting direction only splits the diagram for functions 3 and 5 in mode
                         // 1. Elsewhere it is forced to 0 so that each function matches its single
                         // key in the dictionary. Without this, a stale direction would produce a
                         // key with no entry.
-                        if (!measuringValue || (setOutput != 3 && setOutput != 5)) { countingDirection = 0; }
+                        if (!positionValue || (setOutput != ConfigStructure.BehaviorDQ.SetOutput.ForPulseDurationAtRefVal && setOutput != ConfigStructure.BehaviorDQ.SetOutput.AfterSetPlc2RefVal)) { countingDirection = 0; }
                         // Builds the image key from three fields. Bit 8 is set when the operating
                         // mode is not 1, the output function sits in bits 4 to 7, and the counting
                         // direction sits in bits 0 to 1. Because << binds tighter than |, the
                         // function is shifted before it is combined. For example, mode 1 with
                         // function 3 and direction 2 gives 48 | 2 = 50, which maps to "SH8". Any
                         // other mode with function 2 gives 256 | 32 = 288, which maps to "SH21".
-                        return (measuringValue ? 0 : 256) | setOutput << 4 | countingDirection;
+                        return (positionValue ? 0 : 256) | setOutput << 4 | countingDirection;
                     },
                     new Dictionary<object, string>
                         {
