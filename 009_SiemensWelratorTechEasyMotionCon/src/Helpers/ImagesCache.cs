@@ -61,17 +61,17 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.Helpers
             if (_mDisposed)
             { return; }
 
-            foreach (object o in m_Cache.Values)
+            foreach (object cached in m_Cache.Values)
             {
                 // Only Bitmap and Icon entries are disposed. Other cached objects are left as they
                 // are.
-                if (o is Bitmap)
+                if (cached is Bitmap)
                 {
-                    (o as Bitmap).Dispose();
+                    (cached as Bitmap).Dispose();
                 }
-                else if (o is Icon)
+                else if (cached is Icon)
                 {
-                    (o as Icon).Dispose();
+                    (cached as Icon).Dispose();
                 }
             }
 

@@ -21,15 +21,15 @@ namespace Siemens.Welrator.Tech.TechModules.UserControls
 
         public IControlFacade ControlFacade(Control control, IPropertyAdapter propertyAdapter)
         {
-            var le = control as LEDWithTextEM;
+            var ledWithText = control as LEDWithTextEM;
             // Any control other than LEDWithTextEM gets null, so this factory only serves that
             // control.
-            if (le == null)
+            if (ledWithText == null)
             {
                 return null;
             }
 
-            return new LEDWithTextFacadeEM(le);
+            return new LEDWithTextFacadeEM(ledWithText);
         }
 
         /// <summary>
