@@ -584,11 +584,11 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC
 
             // Only the first HardwareConnection among the props is wired to the container and
             // registered for changes; without one this step is skipped.
-            var pc = props.OfType<HardwareConnection>().FirstOrDefault();
-            if (pc != null)
+            var hardwareConnection = props.OfType<HardwareConnection>().FirstOrDefault();
+            if (hardwareConnection != null)
             {
-                pc.InitializePropertyContainer(properties);
-                pc.RegisterForChanges();
+                hardwareConnection.InitializePropertyContainer(properties);
+                hardwareConnection.RegisterForChanges();
             }
 
             // A name with the "Label" suffix resolves to a label adapter; "Error" and feedback
