@@ -215,12 +215,11 @@ namespace Siemens.Welrator.Tech.TmBase.GlobalSearch
 
         internal IField CreateField(IParameterDisplayInfo parameter)
         {
-            var selectedParameter = parameter;
             return m_FieldFactory.CreateMultiLanguageStringField(
                 parameter.Name,
-                selectedParameter.CreateMultiLanguageName(),
+                parameter.CreateMultiLanguageName(),
                 (browsable, fieldName) => new FieldDisplayInfo(
-                    (MultilingualText) selectedParameter.GetViewPath(),
+                    (MultilingualText) parameter.GetViewPath(),
                     CommonFieldIconFactory.CreateForGeneralTextField()));
         }
     }
