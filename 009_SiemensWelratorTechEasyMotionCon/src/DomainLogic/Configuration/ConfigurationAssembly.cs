@@ -100,20 +100,20 @@ namespace Siemens.Welrator.Tech.EasyMotionControl.DomainLogic.Configuration
             // because its enable calculator reads this field. If it were created later, that
             // calculator would depend on a null property.
             this.m_SWLimitEnable = new ToConfigurationProperty<bool>("Ax.SWLimitEnable", this.owner);
-            ToConfigurationProperty<float> ttToConfigurationProperty2 = new ToConfigurationProperty<float>("Ax.AxisLimitMin", this.owner);
-            ToConfigurationProperty<float> ttToConfigurationProperty3 = new ToConfigurationProperty<float>("Ax.AxisLimitMax", this.owner);
+            ToConfigurationProperty<float> swLimitMin = new ToConfigurationProperty<float>("Ax.AxisLimitMin", this.owner);
+            ToConfigurationProperty<float> swLimitMax = new ToConfigurationProperty<float>("Ax.AxisLimitMax", this.owner);
             this.owner.DoAddPublicProperty(this.m_SWLimitEnable, true);
             this.m_SWLimitEnable.DisplayName = MlsEnclose.ToMls("cbEnableSWLimitsText", typeof(PositionLimitsResources));
             this.m_SWLimitEnable.ReadOnlyIfMonitoringDerivations = this.owner.ReadOnlyLevel;
-            this.BasicLimitSwitchPropertyEnvelope(ttToConfigurationProperty2, "labelLinearSWLowerLimitText", "tbLinearSWLowerLimitToolTip", "tbLinearSWLowerLimitHelpID");
+            this.BasicLimitSwitchPropertyEnvelope(swLimitMin, "labelLinearSWLowerLimitText", "tbLinearSWLowerLimitToolTip", "tbLinearSWLowerLimitHelpID");
             // The booleans set which bound is exclusive: the lower limit's bound on the
             // upper-limit side is exclusive, and the upper limit's bound on the lower-limit side
             // is exclusive, so the two limits must stay strictly apart.
-            ttToConfigurationProperty2.SetLimits(this.m_ConstValueSWLimitMin, ttToConfigurationProperty3, false, true);
-            ttToConfigurationProperty2.ReadOnlyIfMonitoringDerivations = this.owner.ReadOnlyLevel;
-            this.BasicLimitSwitchPropertyEnvelope(ttToConfigurationProperty3, "labelLinearSWUpperLimitText", "tbLinearSWUpperLimitToolTip", "tbLinearSWUpperLimitHelpID");
-            ttToConfigurationProperty3.SetLimits(ttToConfigurationProperty2, this.m_ConstValueSWLimitMax, true, false);
-            ttToConfigurationProperty3.ReadOnlyIfMonitoringDerivations = this.owner.ReadOnlyLevel;
+            swLimitMin.SetLimits(this.m_ConstValueSWLimitMin, swLimitMax, false, true);
+            swLimitMin.ReadOnlyIfMonitoringDerivations = this.owner.ReadOnlyLevel;
+            this.BasicLimitSwitchPropertyEnvelope(swLimitMax, "labelLinearSWUpperLimitText", "tbLinearSWUpperLimitToolTip", "tbLinearSWUpperLimitHelpID");
+            swLimitMax.SetLimits(swLimitMin, this.m_ConstValueSWLimitMax, true, false);
+            swLimitMax.ReadOnlyIfMonitoringDerivations = this.owner.ReadOnlyLevel;
             // The enable state has to be recalculated whenever the axis type changes.
             this.m_SWLimitEnable.CreateCalcDepTo(this.owner.AxisType).AddReason(TFPPs.Display, TFPPs.Enabled);
 
