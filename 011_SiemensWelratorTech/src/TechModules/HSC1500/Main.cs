@@ -212,9 +212,9 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500
         {
             // Each missing service or container below ends the method quietly, leaving the object
             // without package data.
-            var releaseManagementService = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService") as IPackageContainerService;
+            var packageContainerService = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ReleaseManagement.PackageContainerService") as IPackageContainerService;
 
-            if (releaseManagementService == null)
+            if (packageContainerService == null)
             {
                 return;
             }
@@ -226,9 +226,9 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500
 
             // Checked first so GetPackageContainer is only called for a package that is known to
             // the service.
-            if (releaseManagementService.PackageContainerExists(packageInfo.Package))
+            if (packageContainerService.PackageContainerExists(packageInfo.Package))
             {
-                packageContainer = releaseManagementService.GetPackageContainer(packageInfo.Package, packageVersion);
+                packageContainer = packageContainerService.GetPackageContainer(packageInfo.Package, packageVersion);
             }
 
             if (packageContainer == null)
@@ -254,15 +254,15 @@ namespace Siemens.Welrator.Tech.TechModules.HSC1500
             // The product version update runs only after the container has been added, so project
             // properties see the new package.
             packageContainerSupport.Add(packageContainer);
-            var releaseManagementService1 = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService") as IReleaseManagementService;
+            var releaseManagementService = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.ReleaseManagement.ReleaseManagementService") as IReleaseManagementService;
 
-            if (releaseManagementService1 == null)
+            if (releaseManagementService == null)
             {
                 return;
             }
 
             // Set product version so it is updated to project properties.
-            releaseManagementService1.UpdateProductVersions(new [] { corObj });
+            releaseManagementService.UpdateProductVersions(new [] { corObj });
         }
 
         /// <summary>
