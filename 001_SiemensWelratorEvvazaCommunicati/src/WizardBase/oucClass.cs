@@ -226,12 +226,12 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 					return (int)this.m_DefaultConnectionId;
 				}
 				string defaultValue = this.m_SettingsService.GetSettingInfo("OUCWizard/ConnectionId/Default").GetDefaultValue<string>();
-				int num;
-				if (!int.TryParse(defaultValue, out num))
+				int connectionId;
+				if (!int.TryParse(defaultValue, out connectionId))
 				{
-					num = 0;
+					connectionId = 0;
 				}
-				this.m_DefaultConnectionId = new int?(num);
+				this.m_DefaultConnectionId = new int?(connectionId);
 				return (int)this.m_DefaultConnectionId;
 			}
 		}
@@ -328,9 +328,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 		internal static string ConvertToHexString(ushort word)
 		{
 			StringBuilder stringBuilder = new StringBuilder(5);
-			byte b = (byte)((word & 65280) >> 8);
-			byte b2 = (byte)(word & 255);
-			stringBuilder.AppendFormat("{0:X2}.{1:X2}", b, b2);
+			byte highByte = (byte)((word & 65280) >> 8);
+			byte lowByte = (byte)(word & 255);
+			stringBuilder.AppendFormat("{0:X2}.{1:X2}", highByte, lowByte);
 			return stringBuilder.ToString();
 		}
 
@@ -379,18 +379,18 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 		/// </summary>
 		internal static string TrimConnectParamConnectionDataSuffix(string connectParam)
 		{
-			string text = ".ConnectionData";
-			if (string.IsNullOrEmpty(connectParam) || !connectParam.Contains(text))
+			string suffix = ".ConnectionData";
+			if (string.IsNullOrEmpty(connectParam) || !connectParam.Contains(suffix))
 			{
 				return connectParam;
 			}
-			if (connectParam.LastIndexOf(text, StringComparison.Ordinal) <= 0)
+			if (connectParam.LastIndexOf(suffix, StringComparison.Ordinal) <= 0)
 			{
 				return connectParam;
 			}
-			int length = text.Length;
-			int length2 = connectParam.Length;
-			return connectParam.Substring(0, length2 - length);
+			int suffixLength = suffix.Length;
+			int connectParamLength = connectParam.Length;
+			return connectParam.Substring(0, connectParamLength - suffixLength);
 		}
 
 		/// <summary>
@@ -403,16 +403,16 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			{
 				return connectParam;
 			}
-			int num = connectParam.LastIndexOfAny(".".ToCharArray());
-			if (num <= 0)
+			int lastDotIndex = connectParam.LastIndexOfAny(".".ToCharArray());
+			if (lastDotIndex <= 0)
 			{
 				return string.Empty;
 			}
 			int length = connectParam.Length;
 			string result = string.Empty;
-			if (length - num - 1 > 0)
+			if (length - lastDotIndex - 1 > 0)
 			{
-				result = connectParam.Substring(0, num);
+				result = connectParam.Substring(0, lastDotIndex);
 			}
 			return result;
 		}
@@ -429,72 +429,72 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			{
 				return false;
 			}
-			bool flag = int.TryParse(input, out value);
-			if (flag)
+			bool parsed = int.TryParse(input, out value);
+			if (parsed)
 			{
 				return true;
 			}
-			string[] array = input.Split(new char[]
+			string[] parts = input.Split(new char[]
 			{
 				'#'
 			});
-			string text;
-			string str;
-			if (array.Length == 3)
+			string digits;
+			string numberBase;
+			if (parts.Length == 3)
 			{
-				text = array[2];
-				str = array[1];
+				digits = parts[2];
+				numberBase = parts[1];
 			}
 			else
 			{
-				if (array.Length != 2)
+				if (parts.Length != 2)
 				{
 					return false;
 				}
-				if (array[0] != "2" && array[0] != "8" && array[0] != "16")
+				if (parts[0] != "2" && parts[0] != "8" && parts[0] != "16")
 				{
 					return false;
 				}
-				str = array[0];
-				text = array[1];
-				text = text.Replace("_", string.Empty);
+				numberBase = parts[0];
+				digits = parts[1];
+				digits = digits.Replace("_", string.Empty);
 			}
-			switch (str)
+			switch (numberBase)
 			{
 			case "10":
-				flag = int.TryParse(text, out value);
+				parsed = int.TryParse(digits, out value);
 				break;
 			case "16":
-				flag = int.TryParse(text, NumberStyles.AllowHexSpecifier, null, out value);
+				parsed = int.TryParse(digits, NumberStyles.AllowHexSpecifier, null, out value);
 				break;
 			case "2":
-				flag = WizardStringUtilities.ConvertToBase10(text, 2, out value);
+				parsed = WizardStringUtilities.ConvertToBase10(digits, 2, out value);
 				break;
 			case "8":
-				flag = WizardStringUtilities.ConvertToBase10(text, 8, out value);
+				parsed = WizardStringUtilities.ConvertToBase10(digits, 8, out value);
 				break;
 			default:
 				return false;
 			}
-			if (!flag)
+			if (!parsed)
 			{
 				return false;
 			}
 			// The B and W prefixes cap the value at a byte or a word. For example, "B#16#1FF"
 			// returns false even though value holds 511.
-			if (array.Length == 3)
+			if (parts.Length == 3)
 			{
-				string text4 = array[0];
-				if (string.Compare(text4, "B", true, CultureInfo.InvariantCulture) == 0 && value > 255)
+				string typePrefix = parts[0];
+				if (string.Compare(typePrefix, "B", true, CultureInfo.InvariantCulture) == 0 && value > 255)
 				{
-					flag = false;
+					parsed = false;
 				}
-				if (string.Compare(text4, "W", true, CultureInfo.InvariantCulture) == 0 && value > 65535)
+				if (string.Compare(typePrefix, "W", true, CultureInfo.InvariantCulture) == 0 && value > 65535)
 				{
-					flag = false;
+					parsed = false;
 				}
 			}
-			return flag;
+			return parsed;
 		}
 
 		/// <summary>
@@ -534,9 +534,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 		internal static string ConvertToHexStringSmall(ushort word)
 		{
 			StringBuilder stringBuilder = new StringBuilder(5);
-			byte b = (byte)((word & 65280) >> 8);
-			byte b2 = (byte)(word & 255);
-			stringBuilder.AppendFormat("{0:X}", b > 0 ? word : ((int)b2));
+			byte highByte = (byte)((word & 65280) >> 8);
+			byte lowByte = (byte)(word & 255);
+			stringBuilder.AppendFormat("{0:X}", highByte > 0 ? word : ((int)lowByte));
 			return stringBuilder.ToString();
 		}
 	}
@@ -630,25 +630,25 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 			{
 				return string.Empty;
 			}
-			byte[] array = tsap.ReadToArray();
-			if (array == null)
+			byte[] tsapBytes = tsap.ReadToArray();
+			if (tsapBytes == null)
 			{
 				return string.Empty;
 			}
-			int num = array.Length;
-			int num2 = 0;
-			Encoding @default = Encoding.Default;
+			int byteCount = tsapBytes.Length;
+			int segmentStart = 0;
+			Encoding defaultEncoding = Encoding.Default;
 			StringBuilder stringBuilder = new StringBuilder();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < byteCount; i++)
 			{
-				if (array[i] < 32)
+				if (tsapBytes[i] < 32)
 				{
-					stringBuilder.Append(@default.GetString(array, num2, i - num2));
+					stringBuilder.Append(defaultEncoding.GetString(tsapBytes, segmentStart, i - segmentStart));
 					stringBuilder.Append(".");
-					num2 = i + 1;
+					segmentStart = i + 1;
 				}
 			}
-			stringBuilder.Append(@default.GetString(array, num2, num - num2));
+			stringBuilder.Append(defaultEncoding.GetString(tsapBytes, segmentStart, byteCount - segmentStart));
 			return stringBuilder.ToString();
 		}
 
@@ -726,15 +726,15 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 				parsedBytes = null;
 				return false;
 			}
-			string[] array = tsapId.Split(new char[]
+			string[] segments = tsapId.Split(new char[]
 			{
 				'.'
 			}, StringSplitOptions.None);
-			parsedBytes = new byte[array.Length];
-			for (int i = 0; i < array.Length; i++)
+			parsedBytes = new byte[segments.Length];
+			for (int i = 0; i < segments.Length; i++)
 			{
 				byte b;
-				if (!byte.TryParse(array[i], NumberStyles.AllowHexSpecifier, null, out b))
+				if (!byte.TryParse(segments[i], NumberStyles.AllowHexSpecifier, null, out b))
 				{
 					return false;
 				}
