@@ -480,11 +480,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 newValue);
         }
 
-        public void OnPropertyPageSupportPropertyChanged(string propertyName, IIdent newIdnet)
+        public void OnPropertyPageSupportPropertyChanged(string propertyName, IIdent newIdent)
         {
             if (PropertyAdapterHandler == null) return;
 
-            RunMethod(new Action<string, IIdent>(PropertyAdapterHandler.OnPropertyPageSupportPropertyChanged), propertyName, newIdnet);
+            RunMethod(new Action<string, IIdent>(PropertyAdapterHandler.OnPropertyPageSupportPropertyChanged), propertyName, newIdent);
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// without a command processor. The RunMethod overloads differ only in the delegate
         /// signature they accept.
         /// </summary>
-        private void RunMethod(Action<string, IIdent> action, string str1, IIdent ident)
+        private void RunMethod(Action<string, IIdent> action, string propertyName, IIdent ident)
         {
             if (UpdateMode != EventUpdateMode.UserMode)
                 return;
@@ -523,7 +523,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             try
             {
                 UpdateMode = EventUpdateMode.BuisnessLogicMode;
-                action(str1, ident);
+                action(propertyName, ident);
             }
             finally
             {
@@ -534,7 +534,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
         }
 
-        private void RunMethod(Action<object, NotificationEventArgs, ObjectId> action, object obj, NotificationEventArgs args, ObjectId idOfInterest)
+        private void RunMethod(Action<object, NotificationEventArgs, ObjectId> action, object sender, NotificationEventArgs args, ObjectId idOfInterest)
         {
             if (UpdateMode != EventUpdateMode.UserMode)
                 return;
@@ -542,7 +542,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             try
             {
                 UpdateMode = EventUpdateMode.BuisnessLogicMode;
-                action(obj, args, idOfInterest);
+                action(sender, args, idOfInterest);
             }
             finally
             {

@@ -457,28 +457,28 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
       // passed in.
       if (configuredModeConnection == null || interfaceList == null)
         return;
-      bool flag = false;
-      IConfigBase configObject = (IConfigBase) null;
-      ICoreObject remoteTarget = (ICoreObject) null;
+      bool connPointChosen = false;
+      IConfigBase configObject = null;
+      ICoreObject remoteTarget = null;
       if (this.m_Service.RemoteTarget != null)
         remoteTarget = this.m_Service.RemoteTarget.Target;
       if (remoteTarget != null)
         configObject = this.m_Service.EvvazaBasicsFacade.GetConfigObject(remoteTarget);
-      IConfigBase configBase = (IConfigBase) null;
-      IMethodData methodData = (IMethodData) null;
+      IConfigBase configBase = null;
+      IMethodData methodData = null;
       if (localTarget)
       {
         methodData = configuredModeConnection.LocalConnPoint.EvvazaBasicsFacade.CreateMethodData();
         configBase = configuredModeConnection.LocalConnPoint;
-        flag = true;
+        connPointChosen = true;
       }
       else if (configuredModeConnection.RemoteConnPoint != null && configObject != null)
       {
         methodData = configuredModeConnection.RemoteConnPoint.EvvazaBasicsFacade.CreateMethodData();
         configBase = configuredModeConnection.RemoteConnPoint;
-        flag = true;
+        connPointChosen = true;
       }
-      if (!flag)
+      if (!connPointChosen)
         return;
       methodData.Name = "GetPropertyAdapterValueList";
       methodData.Arguments.Add("IConnInfo", (object) configuredModeConnection);
@@ -522,24 +522,24 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         return;
       foreach (ICoreObject node in nodes)
       {
-        int nodeType = (int) WizardUtilities.GetNodeType(node);
+        int nodeType = WizardUtilities.GetNodeType(node);
         // Nodes of type 0 are skipped.
         if (nodeType != 0)
         {
-          bool flag = false;
+          bool nodeTypeFits = false;
           switch (this.AdapterSelectedConnType)
           {
             case WizardConnectionType.FDL:
-              flag = nodeType == 1;
+              nodeTypeFits = nodeType == 1;
               break;
             default:
               // Every connection type other than FDL accepts node types 3 and 7.
-              flag = nodeType == 3 || nodeType == 7;
+              nodeTypeFits = nodeType == 3 || nodeType == 7;
               break;
           }
           // When ISO support is needed, a type-3 node must also have NodeMacProtocolUsed set.
           // Type-7 nodes are not checked for it.
-          if (flag && (!needIsoSupport || nodeType != 3 || this.m_Service.EvvazaBasicsFacade.GetLeanConfigObject(node).AttributeAccess.GetAnyAttribute<bool>("NodeMacProtocolUsed", new AttributeAccessCode(), false)))
+          if (nodeTypeFits && (!needIsoSupport || nodeType != 3 || this.m_Service.EvvazaBasicsFacade.GetLeanConfigObject(node).AttributeAccess.GetAnyAttribute<bool>("NodeMacProtocolUsed", new AttributeAccessCode(), false)))
           {
             INodeData attributeSet = node.GetAttributeSet(typeof (INodeData), false) as INodeData;
             // A node without an INodeData attribute set counts as visible.
