@@ -379,7 +379,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         /// <summary>
         /// clears the cache or values, which is a <see cref="Dictionary"/> because the DataLayer causes performance issues
-        /// if constantly values are fetched from the DataLayer at one time. See bug 16449.
+        /// if constantly values are fetched from the DataLayer at one time.
         /// </summary>
         public void ClearValueCache()
         {

@@ -39,10 +39,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
             IWizardDataContainer dataContainer = this.Service.EditorSupport.DataContainer;
 
-            // #09110084 workaround: 
+            // workaround:
             // in wizard mode, when the block was inserted and the wizard called afterwards, do not exist udt. In this case, we need to set
             // remote target as unknown rather than return current target (because it's inserted connection, not configured T_CONN) or to preserve the remote target (if it is second call because insert another block or swap interface).
-            // #09120043: except if it is win AC
+            // except if it is win AC
             if (!this.Service.LocalUdtDBExists())
             {
                 // Only when no local UDT DB exists: the CONNECT adapter is asked for its local
@@ -83,7 +83,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             this.Service.RemoteTarget = remoteTarget;
 
             ICoreObject remoteUdt = null;
-            // #09160208 fix: TargetType of the remote partner may be equal to TargetType.Specific but no reference to a remote partner.
+            // TargetType of the remote partner may be equal to TargetType.Specific but no reference to a remote partner.
             // On that case, we cannot use dataObject.GetRemoteUdt().
             if (remoteTarget.Target != null)
             {
@@ -124,7 +124,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return;
             }
 
-            #region #09190117 check if parameter has compile errors
+            #region check if parameter has compile errors
 
             // An ident with compile errors (scope Invalid) is dropped, so the last valid value
             // stays in effect.
@@ -157,7 +157,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                     // ident in a TRef folder counts as empty.
                     ICoreObject folder = this.Service.BlockService.FolderForLocalDB(dataContainer.LocalTarget);
 
-                    // #09150126 Check if ident is empty
+                    // Check if ident is empty
                     if (newIdent == null ||
                         newIdent.IdentState == Lang.IdentManager.DOLExternal.Ident.IdentStates.Empty ||
                         (newIdent.IdentState == Lang.IdentManager.DOLExternal.Ident.IdentStates.Undefined &&
@@ -668,7 +668,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         /// <returns>Returns the MAC address of the node.</returns>
         protected static string GetNodeMacAddress(ICoreObject node)
         {
-            // set: FF-FF-FF-FF-FF-FF (#09120359) or no protocol
+            // set: FF-FF-FF-FF-FF-FF or no protocol
             if(node == null)
             {
                 // A missing node or a missing expando attribute set is shown as the "no protocol"
@@ -799,7 +799,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                     {
                         // Requirement:
                         //If a connection partner is in the same subnet, the line's left column shall display the ISO Mac address in hyphen mode
-                        //SR: 09110262
                         // Symbolic address should take the precedence over node address.
 
                         // Use the configured connection if available, otherwise stick to node settings
@@ -835,7 +834,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         return macAddress;
                     }
 
-                    // #09120138, check if there are addresses in user program
+                    // check if there are addresses in user program
                     // If any interface address was changed outside of HWKonfig (by using i.e. SFC53,55),
                     // object tree has to be manually refreshed to display actual node address, Refresh commmand is NOT available.
                     if (!WizardAddressUtilitiesIp.IpAddrFromUserProgram(node))
@@ -1094,7 +1093,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 }
                 else
                 {
-                    // #09120066 in transitive approher, there is fix that it make disable button(ReadOnlyInternal = true),
+                    // in transitive approher, there is fix that it make disable button(ReadOnlyInternal = true),
                     // however since there is no other code enables the button, it is fair to assume that the fix is still necessary...
                     configTableAdapter.ReadOnlyInternal = false;
                     configTableAdapter.Browsable = false;

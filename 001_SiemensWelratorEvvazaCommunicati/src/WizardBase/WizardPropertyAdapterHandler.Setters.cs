@@ -83,7 +83,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         if (newConnType != prevConnType && newConnType == WizardConnectionType.UDP && wlConfig != null
             && wlConfig.ConfigurationMode == WizardConfigurationModeType.UseProgrammableDataBlocks)
         {
-          //Bug Fix 509796
           //UDP connections can be established using a type safe program S7 DB without using adapt interface and partner.
           //-> SINEC socket is then used
           //-> change DB to TCON_DP
@@ -398,7 +397,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         // Multicast always starts from the fixed group address, regardless of interface.
         case WizardControllerTargetType.Multicast:
           {
-            // bug fix 466279 -> set the multicast address as default
+            // set the multicast address as default
             SetRemoteAddress(addressToSet, "224.0.1.0");
             return;
           }
@@ -517,15 +516,15 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
             else
             {
-              //Bugfix of Bugfix 720256 -> simply use the once the LocalDbRemoteAddress lead to a valid interface
+              //simply use the once the LocalDbRemoteAddress lead to a valid interface
               remoteCoreObject = Service.Utilities.GetRemoteInterfaceNodeFromLocalDbRemoteAddress(out _)
                                  ?? WizardNavigation.GetFirstEthernetNode(Service.RemoteTarget.Target);
             }
           }
           else
           {
-            //Bug Fix 549656 -> Check for db->rem_staddr, take the "nearest" node on the first subnet of the remote target
-            //Bug Fix 551260 -> try to use the remoteAddress to find an appropriate subnet
+            //Check for db->rem_staddr, take the "nearest" node on the first subnet of the remote target
+            //try to use the remoteAddress to find an appropriate subnet
             remoteCoreObject = Service.Utilities.GetRemoteInterfaceNodeFromLocalDbRemoteAddress(out var useClusterIp);
 
             // When no node matches the stored remote address, the DB's address string is matched
@@ -1002,7 +1001,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
         return null;
       }
 
-      //Bug fix 557928:
       if (localInterfaces.Count < 1
           && (!IsUnknownTarget(Service.EditorSupport.DataContainer.LocalTarget)))
       {
@@ -1033,7 +1031,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
     /// <param name="propertyValue">The property value.</param>
     public void SetLocalInterface(IWizardPropertyAdapterBase adapter, object propertyValue)
     {
-      //Bug fix 591497 -> to set the LocalInterface based on adapter
+      //to set the LocalInterface based on adapter
       if (Service?.EditorSupport.DataContainer.DataObjectLocal == null)
       {
         // Without a local data object the interface is still stored with a null data object, so
@@ -1043,7 +1041,6 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
       }
 
       IWizardDataObject dataObject = Service.EditorSupport.DataContainer.DataObjectLocal;
-      //endfix 591497
 
       SetLocalInterface(adapter, propertyValue, dataObject, true);
     }
