@@ -56,8 +56,8 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal void SetValueId(DataLayerItem value)
         {
-            var num = Convert.ToUInt16(value.ItemSetValue);
-            WriteUIntToDataSource("id", num);
+            var id = Convert.ToUInt16(value.ItemSetValue);
+            WriteUIntToDataSource("id", id);
         }
         internal object GetValueInterfaceId(DataLayerItem value)
         {
@@ -66,8 +66,8 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal void SetValueInterfaceId(DataLayerItem value)
         {
-            var num = Convert.ToUInt16(value.ItemSetValue);
-            WriteUIntToDataSource("InterfaceID", num);
+            var interfaceId = Convert.ToUInt16(value.ItemSetValue);
+            WriteUIntToDataSource("InterfaceID", interfaceId);
         }
 
         /// <summary>
@@ -308,11 +308,11 @@ namespace Siemens.Welrator.Evvaza.Communications
             }
 
             // The buffer holds 32 bytes, so a stored length above 32 would overflow it.
-            var num = new byte[32];
+            var tselBytes = new byte[32];
             var sb = new StringBuilder(47);
             for (var i = 0; i < tSelLength; i++)
             {
-                num[i] = ReadChildByteFromDataSource(pName, "TSel", -1, i);
+                tselBytes[i] = ReadChildByteFromDataSource(pName, "TSel", -1, i);
                 if (sb.Length > 0)
                 {
                     sb.Append('.');
@@ -320,7 +320,7 @@ namespace Siemens.Welrator.Evvaza.Communications
 
                 // Each byte becomes two upper-case hex digits joined by dots: bytes 0xE0, 0x01
                 // give "E0.01".
-                sb.Append($"{num[i]:X2}");
+                sb.Append($"{tselBytes[i]:X2}");
             }
 
             return sb.ToString();
@@ -396,17 +396,17 @@ namespace Siemens.Welrator.Evvaza.Communications
                             tSelLength = 12;
                         }
 
-                        var num = new byte[32];
+                        var tselBytes = new byte[32];
                         var sb = new StringBuilder(47);
                         for (var i = 0; i < tSelLength; i++)
                         {
-                            num[i] = ReadChildByteFromDataSource(localTsel, "TSel", -1, i);
+                            tselBytes[i] = ReadChildByteFromDataSource(localTsel, "TSel", -1, i);
                             if (sb.Length > 0)
                             {
                                 sb.Append('.');
                             }
 
-                            sb.Append($"{num[i]:X2}");
+                            sb.Append($"{tselBytes[i]:X2}");
                         }
 
                         return sb.ToString();
@@ -439,12 +439,12 @@ namespace Siemens.Welrator.Evvaza.Communications
 
                         // Empty elements stay 0; the first unparsable element stops reading and
                         // the remaining bytes stay 0.
-                        if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var temp))
+                        if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var parsedValue))
                         {
                             break;
                         }
 
-                        octet[i] = (byte)temp;
+                        octet[i] = (byte)parsedValue;
                     }
 
                     var sbRemco = new StringBuilder(47);
@@ -571,10 +571,10 @@ namespace Siemens.Welrator.Evvaza.Communications
                             tSelLength = 12;
                         }
 
-                        var num = new byte[32];
+                        var tselBytes = new byte[32];
                         for (var i = 0; i < tSelLength; i++)
                         {
-                            num[i] = ReadChildByteFromDataSource(localTsel, "TSel", -1, i);
+                            tselBytes[i] = ReadChildByteFromDataSource(localTsel, "TSel", -1, i);
                         }
 
                         var sb = new StringBuilder(47);
@@ -585,7 +585,7 @@ namespace Siemens.Welrator.Evvaza.Communications
                                 sb.Append('.');
                             }
 
-                            sb.Append($"{num[i]:X2}");
+                            sb.Append($"{tselBytes[i]:X2}");
                         }
 
                         return sb.ToString();
@@ -614,12 +614,12 @@ namespace Siemens.Welrator.Evvaza.Communications
                             continue;
                         }
 
-                        if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var temp))
+                        if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var parsedValue))
                         {
                             break;
                         }
 
-                        locPorts[i] = (byte)temp;
+                        locPorts[i] = (byte)parsedValue;
                     }
 
                     var sbLocco = new StringBuilder(47);
@@ -727,15 +727,13 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal object GetValueBlockLength(DataLayerItem value)
         {
-            var num = ReadUIntFromDataSource("block_length");
-
-            return num;
+            return ReadUIntFromDataSource("block_length");
         }
 
         internal void SetValueBlockLength(DataLayerItem value)
         {
-            var num = Convert.ToUInt16(value.ItemSetValue);
-            WriteUIntToDataSource("block_length", num);
+            var blockLength = Convert.ToUInt16(value.ItemSetValue);
+            WriteUIntToDataSource("block_length", blockLength);
         }
 
         internal object GetValueLocalDeviceId(DataLayerItem value)
@@ -860,8 +858,7 @@ namespace Siemens.Welrator.Evvaza.Communications
             // A null value throws here; empty text is replaced by six zero bytes.
             if (string.IsNullOrEmpty(value.ItemSetValue.ToString()))
             {
-                var tmp = new byte[6];
-                value.ItemSetValue = tmp;
+                value.ItemSetValue = new byte[6];
             }
 
             var ipValue = value.ItemSetValue as string;
@@ -944,13 +941,13 @@ namespace Siemens.Welrator.Evvaza.Communications
 
         internal object GetValueAddrAddress(DataLayerItem value)
         {
-            var str = new string[4];
+            var ipOctets = new string[4];
             for (var i = 0; i < 4; i++)
             {
-                str[i] = GetCurrentValue("REM_IP_ADDR", i);
+                ipOctets[i] = GetCurrentValue("REM_IP_ADDR", i);
             }
             // Four elements are joined as read, so unset elements give text such as "...".
-            var remIpAddr = String.Join(".", str);
+            var remIpAddr = String.Join(".", ipOctets);
             return remIpAddr;
         }
 
@@ -1215,12 +1212,12 @@ namespace Siemens.Welrator.Evvaza.Communications
                                 continue;
                             }
 
-                            if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var temp))
+                            if (!WizardStringUtilities.IECPLNumberToInt(locPort, out var parsedValue))
                             {
                                 break;
                             }
 
-                            locPorts[i] = (byte)temp;
+                            locPorts[i] = (byte)parsedValue;
                         }
 
                         var sbDefault = new StringBuilder(47);
@@ -1247,8 +1244,8 @@ namespace Siemens.Welrator.Evvaza.Communications
         private void SetValueByte(DataLayerItem value, string parameterName)
         {
             // Values above 255 make Convert.ToByte throw.
-            var num = Convert.ToByte(value.ItemSetValue);
-            WriteUsIntToDataSource(parameterName, -1, num);
+            var byteValue = Convert.ToByte(value.ItemSetValue);
+            WriteUsIntToDataSource(parameterName, -1, byteValue);
         }
 
         /// <summary>
@@ -1796,8 +1793,8 @@ namespace Siemens.Welrator.Evvaza.Communications
                 return null;
             }
 
-            var num = Math.Max(length, childLength);
-            for (var i = 0; i < num; i++)
+            var byteCount = Math.Max(length, childLength);
+            for (var i = 0; i < byteCount; i++)
             {
                 // Only the child index moves; the outer index is always -1 here.
                 output[i] = ReadChildByteFromDataSource(parameterName, childParameterName, -1, i);
@@ -1858,8 +1855,8 @@ namespace Siemens.Welrator.Evvaza.Communications
         {
             // IEC parsing runs first and the result must then fit a ushort; 70000 or a negative
             // value reads as 0.
-            WizardStringUtilities.IECPLNumberToInt(GetCurrentValue(parameterName), out var temp);
-            return ushort.TryParse(temp.ToString(CultureInfo.InvariantCulture), out var num) ? num : (ushort)0;
+            WizardStringUtilities.IECPLNumberToInt(GetCurrentValue(parameterName), out var parsedValue);
+            return ushort.TryParse(parsedValue.ToString(CultureInfo.InvariantCulture), out var num) ? num : (ushort)0;
         }
 
         internal void WriteUIntToDataSource(string parameterName, int value)
