@@ -83,7 +83,7 @@ namespace Siemens.Welrator.Evvaza.Communications
         WizardListElementConfigurationMode GetConfigurationMode(IWizardPropertyAdapterBase adapter);
         void SetConfigurationMode(IWizardPropertyAdapterBase adapter, WizardListElementConfigurationMode propertyValue);
         void OnDbMemberChanged(string csParent, IMember member, string propertyName, string newValue);
-        void OnPropertyPageSupportPropertyChanged(string propertyName, IIdent newIdnet);
+        void OnPropertyPageSupportPropertyChanged(string propertyName, IIdent newIdent);
         void OnLocalBlockConnectionPointDataChanged(object sender, NotificationEventArgs eventArgs, ObjectId idOfInterest);
         void OnRemoteBlockConnectionPointDataChanged(object sender, NotificationEventArgs eventArgs, ObjectId idOfInterest);
         string GetLocalTarget(IWizardPropertyAdapterBase adapter);

@@ -100,12 +100,12 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             }
             // The clone gets its own subscriptions on the given context instead of sharing this
             // instance's service.
-            Siemens.Automation.Basics.IDlc obj = new WizardUndoManager();
-            if (obj.Attach(workingContext))
+            Siemens.Automation.Basics.IDlc undoManager = new WizardUndoManager();
+            if (undoManager.Attach(workingContext))
             {
-                obj.PostAttach();
+                undoManager.PostAttach();
             }
-            return obj;
+            return undoManager;
         }
 
         string Siemens.Automation.Basics.IDlc.ClassName

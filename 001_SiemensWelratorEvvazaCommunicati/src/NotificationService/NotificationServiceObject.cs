@@ -75,15 +75,15 @@ namespace Siemens.Welrator.Evvaza.Communications.NotificationService
 
       // The object is looked up each time the first listener attaches. If it no longer exists, no
       // subscription is made and the listeners never fire.
-      var obj = ProjectContext.LookupInstance(CoreObjectId);
+      var coreObject = ProjectContext.LookupInstance(CoreObjectId);
 
-      if (obj == null)
+      if (coreObject == null)
         return;
 
       // Only read and write attribute subscriptions are made. The deletion id is never assigned
       // here and is skipped on unregister while it stays InvalidId.
-      ReadNotificationId = NotificationService.SubscribeNotification(NotificationType.Read, ModelChangeTypes.Attribute | ModelChangeTypes.LinkModified | ModelChangeTypes.LinkRemoved | ModelChangeTypes.ObjectName, obj, ReadAttributeChangedNotificationHandler);
-      WriteNotificationId = NotificationService.SubscribeNotification(NotificationType.Write, ModelChangeTypes.Attribute | ModelChangeTypes.LinkModified | ModelChangeTypes.LinkRemoved | ModelChangeTypes.ObjectName, obj, WriteAttributeChangedNotificationHandler);
+      ReadNotificationId = NotificationService.SubscribeNotification(NotificationType.Read, ModelChangeTypes.Attribute | ModelChangeTypes.LinkModified | ModelChangeTypes.LinkRemoved | ModelChangeTypes.ObjectName, coreObject, ReadAttributeChangedNotificationHandler);
+      WriteNotificationId = NotificationService.SubscribeNotification(NotificationType.Write, ModelChangeTypes.Attribute | ModelChangeTypes.LinkModified | ModelChangeTypes.LinkRemoved | ModelChangeTypes.ObjectName, coreObject, WriteAttributeChangedNotificationHandler);
     }
 
     /// <summary>

@@ -319,12 +319,12 @@ namespace Siemens.Welrator.Evvaza.Communications.PGWizard
 
                foreach (object value in browserItems)
                {
-                  ICoreObject value2 = value as IBrowsable as ICoreObject;
+                  ICoreObject innerTarget = value as IBrowsable as ICoreObject;
 
                   // This check takes aTargetItem, not the inner item, so the result is the same
                   // for every inner item. If it is true, none of them are listed.
                   if (!WizardUtilities.CheckS7OptConfiguration(m_Service.LocalTarget, m_Service.EvvazaBasicsFacade, aTargetItem))
-                     items.Add(new WizardListElementTarget(value2, m_Service.Navigation.GetDisplayNameFromTarget(value2)));
+                     items.Add(new WizardListElementTarget(innerTarget, m_Service.Navigation.GetDisplayNameFromTarget(innerTarget)));
                }
                continue;
             }

@@ -707,9 +707,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 		public String GetParam_CONNECT()
 		{
-			object obj = PropertyPageSupport.GetValue("CONNECT");
+			object connectValue = PropertyPageSupport.GetValue("CONNECT");
 
-			String value = (obj != null) ? (WizardStringUtilities.StripConnectParameterFormatting(obj.ToString())) : null;
+			String value = (connectValue != null) ? (WizardStringUtilities.StripConnectParameterFormatting(connectValue.ToString())) : null;
 
 			return value;
 		}
@@ -745,9 +745,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 		public String GetParam_CONT()
 		{
-			object obj = PropertyPageSupport?.GetValue("CONT");
+			object contValue = PropertyPageSupport?.GetValue("CONT");
 
-			return (obj != null) ? (Convert.ToString(value: obj)) : (String.Empty);
+			return (contValue != null) ? (Convert.ToString(value: contValue)) : (String.Empty);
 		}
 
 		/// <summary>

@@ -129,9 +129,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             return null;
         }
 
-        internal byte GetNetTypeFromSubnet(ICoreObject obj)
+        internal byte GetNetTypeFromSubnet(ICoreObject subnet)
         {
-            ISubnetData item = obj == null ? null : obj.GetAttributeSet(typeof(ISubnetData)) as ISubnetData;
+            ISubnetData item = subnet == null ? null : subnet.GetAttributeSet(typeof(ISubnetData)) as ISubnetData;
             if (item == null)
                 return 0;
 
@@ -204,12 +204,12 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             return null;
         }
 
-        internal string GetNameFromCoreObject(ICoreObject obj)
+        internal string GetNameFromCoreObject(ICoreObject coreObject)
         {
-            if (obj == null)
+            if (coreObject == null)
                 return string.Empty;
 
-            ICoreAttributes coreAttributes = obj.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
+            ICoreAttributes coreAttributes = coreObject.GetAttributeSet(typeof(ICoreAttributes)) as ICoreAttributes;
             if (coreAttributes != null)
             {
                 return coreAttributes.Name;

@@ -1143,16 +1143,16 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                 return;
             }
 
-            string str = propertyValue as string;
+            string idText = propertyValue as string;
 
             // Only string values are taken; any other type leaves the ID unchanged.
-            if (str == null)
+            if (idText == null)
             {
                 return;
             }
 
             ushort id;
-            if (!ushort.TryParse(str, out id))
+            if (!ushort.TryParse(idText, out id))
             {
                 // Text that does not parse as a ushort, for example "70000" or "abc", becomes ID
                 // 0.
