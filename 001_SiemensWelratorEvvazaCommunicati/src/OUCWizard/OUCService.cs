@@ -906,12 +906,12 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
         /// <returns>Parameters value</returns>
         public string GetParam_CONNECT()
         {
-            object res = PropertyPageSupport.GetValue("CONNECT");
-            if (res == null)
+            object connectValue = PropertyPageSupport.GetValue("CONNECT");
+            if (connectValue == null)
             {
                 return null;
             }
-            return WizardStringUtilities.StripConnectParameterFormatting(res.ToString());
+            return WizardStringUtilities.StripConnectParameterFormatting(connectValue.ToString());
         }
 
         /// <summary>
@@ -982,12 +982,12 @@ namespace Siemens.Welrator.Evvaza.Communications.OUCWizard
         /// <returns>Parameters value</returns>
         public string GetParam_CONT()
         {
-            object res = PropertyPageSupport?.GetValue("CONT");
-            if (res == null)
+            object contValue = PropertyPageSupport?.GetValue("CONT");
+            if (contValue == null)
             {
                 return string.Empty;
             }
-            return Convert.ToString(res);
+            return Convert.ToString(contValue);
         }
 
         /// <summary>

@@ -85,10 +85,10 @@ namespace Siemens.Welrator.Evvaza.Communications.PropertyPages
                         }
 
                         var connId = new MultiLanguageString("UndoDescription.Connections", typeof(Resources.Communications));
-                        var arguments2 = new object[] { connId };
-                        simpleDescription = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), arguments2);
-                        detailedDescription = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), arguments2);
-                        tooltipText = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), arguments2);
+                        var connectionsArguments = new object[] { connId };
+                        simpleDescription = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), connectionsArguments);
+                        detailedDescription = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), connectionsArguments);
+                        tooltipText = new MultiLanguageString("UndoDescription.Delete", typeof(Resources.Communications), connectionsArguments);
                         return;
                     }
                 }

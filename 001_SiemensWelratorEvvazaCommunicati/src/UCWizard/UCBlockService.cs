@@ -98,8 +98,8 @@ namespace Siemens.Welrator.Evvaza.Communications.UCWizard
                     }
                     if (remote.DataManager.DbData.GetItem("localport") != null)
                     {
-                        var localPort2 = remote.GetValue("localport").ToString();
-                        if (localPort2 != remotePort)
+                        var remoteLocalPort = remote.GetValue("localport").ToString();
+                        if (remoteLocalPort != remotePort)
                         {
                             remote.SetValue("localport", remotePort);
                         }

@@ -288,10 +288,10 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
         private long GetSubnetId(ICoreObject node)
         {
-            ICoreObject subneto = node?.GetLinkedObject("Subnet", GetLinkedObjectsFlags.Arbitrary | GetLinkedObjectsFlags.NoNewConnection);
-            var subnetd = subneto?.GetAttributeSet(typeof(ISubnetData)) as ISubnetData;
+            ICoreObject subnetObject = node?.GetLinkedObject("Subnet", GetLinkedObjectsFlags.Arbitrary | GetLinkedObjectsFlags.NoNewConnection);
+            var subnetData = subnetObject?.GetAttributeSet(typeof(ISubnetData)) as ISubnetData;
             // -1 means no subnet is linked, or the subnet has no subnet data.
-            return subnetd != null ? subnetd.NetSubnetId : -1L;
+            return subnetData != null ? subnetData.NetSubnetId : -1L;
         }
 
         private void SetProtocolTypeFromDb(string newValue)
@@ -317,15 +317,15 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
             // Enum.Parse accepts the numeric text as well as a member name. It throws on text that
             // matches neither.
-            var tt = (WizardConnectionType)Enum.Parse(typeof(WizardConnectionType), newValue);
-            if (oldValue == tt)
+            var connectionType = (WizardConnectionType)Enum.Parse(typeof(WizardConnectionType), newValue);
+            if (oldValue == connectionType)
             {
                 return;
             }
 
             // Setting a new protocol element on the adapter is what pushes the change into the
             // wizard.
-            var value = new WizardListElementProtocol(tt, m_Service);
+            var value = new WizardListElementProtocol(connectionType, m_Service);
             adapter.PropertyValue = value;
         }
 
