@@ -1655,21 +1655,21 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
 
 			// The timeouts and the retry count are registered without range checks or
 			// dependencies; they are stored as entered.
-			var time1 = new ToConfigurationProperty<float>("Blocked_Proc_Timeout", this)
+			var blocked_proc_timeout = new ToConfigurationProperty<float>("Blocked_Proc_Timeout", this)
 			{
 				DisplayName = new MultiLanguageString("Blocked_Proc_Timeout", resourceType),
 				ToolTip = new Siemens.Welrator.Tech.Framework.UI.ToolTip(new MultiLanguageString("TTC_blocked_proc", resourceType), null)
 			};
 
-			base.AddPublicProperty(time1);
+			base.AddPublicProperty(blocked_proc_timeout);
 
-			var time2 = new ToConfigurationProperty<float>("RCV_TIMEOUT", this)
+			var rcv_timeout = new ToConfigurationProperty<float>("RCV_TIMEOUT", this)
 			{
 				DisplayName = new MultiLanguageString("recv_timeout", resourceType),
 				ToolTip = new Siemens.Welrator.Tech.Framework.UI.ToolTip(new MultiLanguageString("TTC_recv_timeout", resourceType), null)
 			};
 
-			base.AddPublicProperty(time2);
+			base.AddPublicProperty(rcv_timeout);
 
 			#endregion
 

@@ -97,17 +97,17 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
 			ib_read_count.ErrorInfoCalculator = () => last_address_error(ib_read_start, ib_read_count, "last_address_IB_error");
 
 			// The timeouts and the retry count are stored as entered, as on the client block.
-			var time1 = new ToConfigurationProperty<float>("Blocked_Proc_Timeout", this)
+			var blocked_proc_timeout = new ToConfigurationProperty<float>("Blocked_Proc_Timeout", this)
 			{
 				DisplayName = new MultiLanguageString("Blocked_Proc_Timeout", resourceType)
 			};
-			base.AddPublicProperty(time1);
+			base.AddPublicProperty(blocked_proc_timeout);
 
-			var time2 = new ToConfigurationProperty<float>("RCV_TIMEOUT", this)
+			var rcv_timeout = new ToConfigurationProperty<float>("RCV_TIMEOUT", this)
 			{
 				DisplayName = new MultiLanguageString("recv_timeout", resourceType)
 			};
-			base.AddPublicProperty(time2);
+			base.AddPublicProperty(rcv_timeout);
 
 			var retries = new ToConfigurationProperty<byte>("Retries", this);
 			retries.DisplayName = new MultiLanguageString("retries", resourceType);
