@@ -517,7 +517,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
 
 
-            // Unknown, Broadcast and the raw target type 5 have no remote subnet, so they keep -1.
+            // Unknown, Broadcast and Multicast have no remote subnet, so they keep -1.
             switch (this.Service.RemoteTarget.TargetType)
             {
                 case WizardControllerTargetType.Unknown:
@@ -527,7 +527,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
                         break;
                     }
 
-                case (WizardControllerTargetType)5:
+                case WizardControllerTargetType.Multicast:
                     {
                         remotePartialnet = -1;
                         break;
