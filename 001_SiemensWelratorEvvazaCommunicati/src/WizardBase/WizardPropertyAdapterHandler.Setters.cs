@@ -573,7 +573,7 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             networkConfig = Service.EvvazaBasicsFacade.GetConfigObject(localNode);
           }
 
-          string addressString1 = string.Empty;
+          string remoteAddressString = string.Empty;
 
           switch (Service.RemoteTarget.TargetType)
           {
@@ -581,27 +581,27 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
               if (networkConfig != null)
               {
                 // read the remote broad cast ip
-                addressString1 = Service.Utilities.ConnectionService.ConnUtilities.GetRemoteUdpBroadcastAddress(networkConfig);
+                remoteAddressString = Service.Utilities.ConnectionService.ConnUtilities.GetRemoteUdpBroadcastAddress(networkConfig);
               }
 
-              if (string.IsNullOrEmpty(addressString1))
+              if (string.IsNullOrEmpty(remoteAddressString))
               {
-                addressString1 = "192.168.0.255";
+                remoteAddressString = "192.168.0.255";
               }
               break;
 
             case WizardControllerTargetType.Multicast:
               // A null data object is passed here; the stored multicast address is kept only if it
               // is a valid multicast address, else the default group is used.
-              addressString1 = GetRemoteAddressFromUdtDb(null);
-              if (string.IsNullOrEmpty(addressString1) || !WizardAddressUtilitiesIp.IsValidMulticast(addressString1))
+              remoteAddressString = GetRemoteAddressFromUdtDb(null);
+              if (string.IsNullOrEmpty(remoteAddressString) || !WizardAddressUtilitiesIp.IsValidMulticast(remoteAddressString))
               {
-                addressString1 = "224.0.1.0";
+                remoteAddressString = "224.0.1.0";
               }
               break;
           }
 
-          dataObject.SetValue("remoteaddress", addressString1);
+          dataObject.SetValue("remoteaddress", remoteAddressString);
           break;
       }
     }
