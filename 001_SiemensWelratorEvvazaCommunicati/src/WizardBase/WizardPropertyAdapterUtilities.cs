@@ -355,8 +355,8 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             }
             // The default TSAP id is expected as twelve dot-separated fields; any other shape is
             // returned unchanged, so a malformed setting never gets patched.
-            string[] array = defaultTsapId.Split(new char[1] { '.' });
-            if (array.Length != 12)
+            string[] tsapFields = defaultTsapId.Split(new char[1] { '.' });
+            if (tsapFields.Length != 12)
             {
                 return defaultTsapId;
             }
@@ -364,12 +364,11 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
             // Only the second field is replaced, with the target's rack/slot byte as two
             // upper-case hex digits: a rack/slot byte of 0x12 (18) gives "12", a byte of 5 gives
             // "05".
-            array[1] = $"{rackSlot:X2}";
+            tsapFields[1] = $"{rackSlot:X2}";
             // Twelve two-character fields plus eleven dots need 35 characters, so a capacity of 47
             // holds the rebuilt id without growing.
             StringBuilder stringBuilder = new StringBuilder(47);
-            string[] array2 = array;
-            foreach (string value in array2)
+            foreach (string value in tsapFields)
             {
                 if (stringBuilder.Length > 0)
                 {

@@ -22,13 +22,13 @@ namespace Siemens.Welrator.OpcUa.UserInterface.PropertyViewControl.View
             IDlcManager dlcManager = workingContext?.DlcManager;
             var opcUaService = dlcManager?.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc") as IServiceProvider;
             var opcBase = opcUaService?.GetService(typeof(IOpcUaService)) as OpcUaService;
-            string str1 = coreObjectId.ToString();
-            if (str1.IsNullOrEmpty<char>())
+            string coreObjectIdText = coreObjectId.ToString();
+            if (coreObjectIdText.IsNullOrEmpty<char>())
                 return null;
 
             // opcBase is dereferenced without a check, so the OPC UA service must have loaded by
             // this point.
-            ICoreObject sourceObject = opcBase.ServiceFactory.GetService<IObjectFrameNavigationService>()?.LookupCoreObject(str1);
+            ICoreObject sourceObject = opcBase.ServiceFactory.GetService<IObjectFrameNavigationService>()?.LookupCoreObject(coreObjectIdText);
             ICoreObject targetObject = sourceObject?.GetTarget();
             IConfigObject configObject = null;
             if (targetObject != null)
