@@ -506,21 +506,14 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Openness
 
         private CommandResult SetEnabledProperty(ICommand command)
         {
-            ICommandProcessor cmdProcessor = GetCommandProcessor();
-            ICommand cmd = cmdProcessor.CreateCommand(s_OpcUaBlSetServerInterfaceRuntimeEnabled);
-            // The value is passed as a string, so a bool true becomes "True".
-            cmd.Arguments["StrRuntimeEnabledFlag"] = command.Arguments["Value"].ToString();
-            cmd.Arguments["Mapper"] = command.Arguments["Mapper"];
-            cmd.CommandObjects = command.CommandObjects;
-            ExecutedCommand executedCmd = cmdProcessor.Execute(cmd, CommandProcessingStrategy.Direct);
-            var result = executedCmd.CommandResult;
-            return result;
+            return SetEnabledProperty(command, command.Arguments["Value"]);
         }
 
         private CommandResult SetEnabledProperty(ICommand command, object value)
         {
             ICommandProcessor cmdProcessor = GetCommandProcessor();
             ICommand cmd = cmdProcessor.CreateCommand(s_OpcUaBlSetServerInterfaceRuntimeEnabled);
+            // The value is passed as a string, so a bool true becomes "True".
             cmd.Arguments["StrRuntimeEnabledFlag"] = value.ToString();
             cmd.Arguments["Mapper"] = command.Arguments["Mapper"];
             cmd.CommandObjects = command.CommandObjects;
