@@ -89,15 +89,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.ServerEditor
                 if (HasDbAccessibleError || HasDbWritableError ||
                     HasOpcUaAccessibleError || HasOpcUaWritableError)
                 {
-                    if (HasDbAccessibleError || HasDbWritableError ||
-                        HasOpcUaAccessibleError || HasOpcUaWritableError)
-                    {
-                        OpcUaAccessibleWritableFlagValidator validator = new OpcUaAccessibleWritableFlagValidator(node?.DataBlock?.Name,
-                            HasDbAccessibleError, HasDbWritableError,
-                            HasOpcUaAccessibleError, HasOpcUaWritableError,
-                            this, null);
-                        return validator;
-                    }
+                    OpcUaAccessibleWritableFlagValidator validator = new OpcUaAccessibleWritableFlagValidator(node?.DataBlock?.Name,
+                        HasDbAccessibleError, HasDbWritableError,
+                        HasOpcUaAccessibleError, HasOpcUaWritableError,
+                        this, null);
+                    return validator;
                 }
 
                 if (ExtensionPointConsistencyCheckResult.CheckState != global::OpcUa.Itf.Interfaces.ClientExtension.OpcUaCheckState.OK)
