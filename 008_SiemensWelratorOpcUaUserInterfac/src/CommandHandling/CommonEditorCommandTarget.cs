@@ -176,10 +176,7 @@ namespace Siemens.Welrator.OpcUa.UserInterface.CommandHandling
         {
             // A first selected item that is not a T gives null, like the null entries in
             // GetSelectedComponents.
-            var localSelectionProvider = ActiveView?.GetService(typeof(ILocalSelectionProvider)) as ILocalSelectionProvider;
-            var selectedComponents = localSelectionProvider?.GetSelectedComponents();
-
-            return selectedComponents?.Cast<object>().Select(component => component as T).FirstOrDefault();
+            return GetSelectedComponents<T>()?.FirstOrDefault();
         }
 
         /// <summary>
