@@ -33,7 +33,6 @@ namespace Siemens.Welrator.OpcUa.UserInterface.ViewManagement.EditorManager
 		private const string s_SimaticEditorView = "OpcUaWelratorEditorView_1";
 		private const string s_CompanionEditorView = "OpcUaSimaticCompanionSpecEditorView_1";
 		private const string s_ReferenceEditorView = "OpcUaSimaticReferenceEditorView_1";
-		private const string s_ImportEditorView = "OpcUaSimaticImportEditorView";
 
 		public SimaticEditorDisplayerProxy(IWorkingContext workingContext, string viewId, Action<string> frameClosed) : base(frameClosed)
 		{

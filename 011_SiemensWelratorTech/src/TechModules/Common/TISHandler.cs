@@ -57,7 +57,6 @@ namespace Siemens.Welrator.Tech.TechModules.Common
 
     private readonly ICoreObject m_CoreObject;
 		private readonly IWorkingContext m_WorkingContext;
-		private List<IDisposable> m_Disposables = null;
 		private readonly Dictionary<IDebugJob, List<IDisposable>> m_JobDisposables = new Dictionary<IDebugJob, List<IDisposable>>();
 
 		#endregion
