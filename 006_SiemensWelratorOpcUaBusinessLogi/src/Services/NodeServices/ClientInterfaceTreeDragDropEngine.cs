@@ -99,14 +99,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             // The target folder is selected before the list is created. The earlier selection
             // comes back only when the result is null.
             m_NodeSelectionProviderService.SetSelection(targetNode);
-            var dropResult = CreateNewListAndDropObjectsToTree(selectedNodes, targetNode, updatePanels, undoDescription);
-            if (dropResult == null)
+            if (CreateNewListAndDropObjectsToTree(selectedNodes, targetNode, updatePanels, undoDescription) == null)
             {
                 m_NodeSelectionProviderService.SetSelection(selectedClientInterface);
-            }
-            else
-            {
-                writeContent?.Invoke(dropResult.ClientInterfaceListHandler);
             }
         }
 
