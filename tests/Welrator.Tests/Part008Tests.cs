@@ -429,5 +429,23 @@ namespace Welrator.Tests
             var isValidTreeNode = validatorType.GetInterface("IViewNodeTypeValidator").GetMethod("IsValidTreeNode");
             Assert.False((bool)isValidTreeNode.Invoke(validator, new object[] { new System.Collections.ArrayList() }));
         }
+
+        [Fact]
+        public void U11_AConnectThatFailsAfterTheClientWasOnlineLeavesItOffline()
+        {
+            // online as U11 leaves the client, the editor's online import connects again, to an address where no server
+            // answers (as the online-access dialog's connect does): the connect fails and the editor is not online
+            string nodeset = File("nodeset.xml", NodeSet);
+            var host = HostFixture.Start(Project);
+            Assert.Contains("connect: online True", (string)host.Run("U11", "P/PLC_1/OpcUaClientFolderData", "P/PLC_1/OpcUaServerFolderData", nodeset));
+            var manager = (Siemens.Automation.FrameApplication.ViewManager.ViewManagerStandIn)host.WorkingContext.DlcManager.Load("Siemens.Automation.FrameApplication.ViewManager");
+            var view = System.Linq.Enumerable.First(System.Linq.Enumerable.SelectMany(manager.FrameGroups, g => g.ViewFrames), f => f.Id == "OpcUaEditorView_2").View;
+            System.Reflection.Assembly part = System.Reflection.Assembly.Load("Siemens.Welrator.OpcUa.UserInterface");
+            System.Type importerType = part.GetType("Siemens.Welrator.OpcUa.UserInterface.GridFactory.IDescriptionImporter");
+            System.Type supportType = part.GetType("Siemens.Welrator.OpcUa.UserInterface.BrowsableGrid.IOpcUaOnlineSupport");
+            var endpoint = new Siemens.Welrator.OpcUa.Online.Interfaces.EndpointDescription { EndpointUrl = "opc.tcp://127.0.0.1:4841" };
+            Assert.ThrowsAny<System.Exception>(() => importerType.GetMethod("ImportOnlineDescription").Invoke(view.GetService(importerType), new object[] { endpoint }));
+            Assert.False((bool)supportType.GetProperty("IsOnline").GetValue(view.GetService(supportType)));
+        }
     }
 }

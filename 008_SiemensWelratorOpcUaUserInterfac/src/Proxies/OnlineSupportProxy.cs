@@ -129,15 +129,15 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 			IList<UaInstance> browsedObjects = null;
 			try
 			{
+				// Reset before the connect so a failed or dropped connection never leaves the proxy
+				// reporting online.
+				m_IsOnline = false;
 				// With a null endpoint no connect is attempted, and the current connection state
 				// of the service decides the result.
 				if (endpointDescription != null)
 				{
 					communicationService.Connect(endpointDescription);
 				}
-				// Reset before the check so a failed or dropped connection never leaves the proxy
-				// reporting online.
-				m_IsOnline = false;
 				if (communicationService.IsConnected())
 				{
 					m_IsOnline = true;
@@ -147,8 +147,8 @@ namespace Siemens.Welrator.OpcUa.UserInterface.Proxies
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex);
-				// The exception is only logged and rethrown, so m_IsOnline keeps the value set
-				// before the failure.
+				// The exception is only logged and rethrown; a failed connect leaves m_IsOnline
+				// false.
 				throw;
 			}
 			if (browsedObjects == null || !browsedObjects.Any())
