@@ -533,5 +533,39 @@ namespace Welrator.Tests
             Assert.Equal(Siemens.Automation.CommonServices.CommandReturnCodes.Ok, result.ReturnCode);
             Assert.Equal(false, host.Object(Folder + "/S").GetAttribute("IncludeForDownload"));
         }
+
+        [Fact]
+        public void O13_AClientWithACertificateIsCompiledWhenTheHardwareConfigurationOffersNoFacade()
+        {
+            Host host = HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
+            var client = host.Object("Project1/PLC_1/OPC UA communication/Client interfaces/Client from V15");
+            client.SetAttribute("CertificateID", 1L);
+            client.SetAttribute("LocaleID0", "en-US");
+            ((Siemens.Automation.Basics.DlcManager)host.WorkingContext.DlcManager).Provide("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade", null);
+            Assert.Equal("OK", CompileClient(host, client));
+        }
+
+        /// <summary>The part's client compile of one client interface, as the controller's compile hands it on: its result.</summary>
+        private static string CompileClient(Host host, Siemens.Automation.ObjectFrame.ICoreObject client)
+        {
+            var request = new Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService.ClientCompileRequest(host.WorkingContext,
+                (Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc"));
+            request.Init(null, new Siemens.Automation.ObjectFrame.MessagePathFactory(host.FeedbackService.DefaultContext), null, new Compiled(client), null);
+            return request.Compile().ToString();
+        }
+
+        /// <summary>The objects a compile run is given: one client interface of its controller.</summary>
+        private sealed class Compiled : Siemens.Automation.DomainServices.ICompileData
+        {
+            public Compiled(Siemens.Automation.ObjectFrame.ICoreObject client)
+            {
+                ObjectsToCompile = new System.Collections.Generic.List<Siemens.Automation.ObjectFrame.ICoreObject> { client };
+                CompileBase = client.GetTarget();
+            }
+
+            public System.Collections.Generic.IList<Siemens.Automation.ObjectFrame.ICoreObject> ObjectsToCompile { get; }
+
+            public Siemens.Automation.ObjectFrame.ICoreObject CompileBase { get; }
+        }
 }
 }

@@ -146,72 +146,75 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.CompileService
                             var configCoreObject = navService?.LookupCoreObject(objectToCompile.Id.ToString())?.GetTarget();
 
                             // Starts true so that no encryption mismatch is reported when the
-                            // configuration object can't be found or no user is logged in; the
-                            // certificate is only checked after both succeed.
+                            // configuration object (or the facade that gives it) can't be found or no
+                            // user is logged in; the certificate is only checked after both succeed.
                             var securityPolicyCheck = true;
                             if (configCoreObject != null)
                             {
                                 IEvvazaBasicsFacade facade = dlcManagerService.Load("Siemens.Welrator.HwConfiguration.Basics.Basics.EvvazaBasicsFacade") as IEvvazaBasicsFacade;
                                 IConfigObject _evvazaTarget = facade?.GetConfigObject(configCoreObject);
 
-                                var isUserLoggedInMethodData =
-                                    _evvazaTarget.ConfigObject.EvvazaBasicsFacade.CreateMethodData();
-                                isUserLoggedInMethodData.Name = "GenericMethodIsUserLoggedIn";
-                                if (_evvazaTarget.BaseActions.CallMethod(isUserLoggedInMethodData))
+                                if (_evvazaTarget != null)
                                 {
-                                    // If the call fails, logged stays false and the certificate
-                                    // checks below are skipped.
-                                    logged = (bool) isUserLoggedInMethodData.ReturnValue;
-                                }
-
-                                if (logged)
-                                {
-                                    IMethodData callMethodData = _evvazaTarget.ConfigObject.EvvazaBasicsFacade.CreateMethodData();
-                                    callMethodData.Name = "GetCertificateById";
-                                    callMethodData.Arguments["certificateID"] = certificateId;
-                                    // The certificate is requested together with its private key.
-                                    callMethodData.Arguments["includePrivateKey"] = true;
-                                    if (_evvazaTarget.BaseActions.CallMethod(callMethodData))
+                                    var isUserLoggedInMethodData =
+                                        _evvazaTarget.ConfigObject.EvvazaBasicsFacade.CreateMethodData();
+                                    isUserLoggedInMethodData.Name = "GenericMethodIsUserLoggedIn";
+                                    if (_evvazaTarget.BaseActions.CallMethod(isUserLoggedInMethodData))
                                     {
-                                        x509Certificate2 = callMethodData.ReturnValue as X509Certificate2;
+                                        // If the call fails, logged stays false and the certificate
+                                        // checks below are skipped.
+                                        logged = (bool) isUserLoggedInMethodData.ReturnValue;
                                     }
 
-                                    // If the certificate could not be fetched, this is null and
-                                    // fails every policy except None, so a missing certificate is
-                                    // reported as an encryption mismatch. Policy values not listed
-                                    // below keep the check true.
-                                    var signatureAlgorithm = x509Certificate2?.SignatureAlgorithm.FriendlyName;
-                                    switch (clientInterfaceProperties.SecurityPolicy)
+                                    if (logged)
                                     {
-                                        case UASecurityPolicy.UASP_None:
-                                            securityPolicyCheck = true;
-                                            break;
-                                        case UASecurityPolicy.UASP_Basic128Rsa15:
-                                        case UASecurityPolicy.UASP_Basic256:
-                                            // Basic128Rsa15 and Basic256 accept certificates
-                                            // signed with sha1RSA or sha256RSA, while
-                                            // Basic256Sha256 accepts only sha256RSA. For example,
-                                            // a sha1RSA certificate with Basic256Sha256 logs
-                                            // ClientError_EncryptionMismatch.
-                                            securityPolicyCheck = signatureAlgorithm == "sha1RSA" || signatureAlgorithm == "sha256RSA";
-                                            break;
-                                        case UASecurityPolicy.UASP_Basic256Sha256:
-                                            securityPolicyCheck = signatureAlgorithm == "sha256RSA";
-                                            break;
-                                    }
-                                    if (!securityPolicyCheck)
-                                    {
-                                        navigatorData = new StandardLocationNavigatorData();
-                                        navigatorData.CommandObjects = new ArrayList { objectToCompile };
-                                        navigatorData.CommandId = "OpcUa.ShowClientProperties";
-                                        navigatorData.CommandArguments = new NameObjectCollection();
-                                        navigatorData.CommandArguments.Add("PropertyId", "ClientCertificate");
-                                        var locationNavigator = StandardLocationNavigator.Create(navigatorData);
+                                        IMethodData callMethodData = _evvazaTarget.ConfigObject.EvvazaBasicsFacade.CreateMethodData();
+                                        callMethodData.Name = "GetCertificateById";
+                                        callMethodData.Arguments["certificateID"] = certificateId;
+                                        // The certificate is requested together with its private key.
+                                        callMethodData.Arguments["includePrivateKey"] = true;
+                                        if (_evvazaTarget.BaseActions.CallMethod(callMethodData))
+                                        {
+                                            x509Certificate2 = callMethodData.ReturnValue as X509Certificate2;
+                                        }
 
-                                        m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
-                                            "ClientError_EncryptionMismatch",
-                                            m_MessagePathFactory.DisplayStrategy, new MessageCellParameters(locationNavigator),
-                                            null, messageCell);
+                                        // If the certificate could not be fetched, this is null and
+                                        // fails every policy except None, so a missing certificate is
+                                        // reported as an encryption mismatch. Policy values not listed
+                                        // below keep the check true.
+                                        var signatureAlgorithm = x509Certificate2?.SignatureAlgorithm.FriendlyName;
+                                        switch (clientInterfaceProperties.SecurityPolicy)
+                                        {
+                                            case UASecurityPolicy.UASP_None:
+                                                securityPolicyCheck = true;
+                                                break;
+                                            case UASecurityPolicy.UASP_Basic128Rsa15:
+                                            case UASecurityPolicy.UASP_Basic256:
+                                                // Basic128Rsa15 and Basic256 accept certificates
+                                                // signed with sha1RSA or sha256RSA, while
+                                                // Basic256Sha256 accepts only sha256RSA. For example,
+                                                // a sha1RSA certificate with Basic256Sha256 logs
+                                                // ClientError_EncryptionMismatch.
+                                                securityPolicyCheck = signatureAlgorithm == "sha1RSA" || signatureAlgorithm == "sha256RSA";
+                                                break;
+                                            case UASecurityPolicy.UASP_Basic256Sha256:
+                                                securityPolicyCheck = signatureAlgorithm == "sha256RSA";
+                                                break;
+                                        }
+                                        if (!securityPolicyCheck)
+                                        {
+                                            navigatorData = new StandardLocationNavigatorData();
+                                            navigatorData.CommandObjects = new ArrayList { objectToCompile };
+                                            navigatorData.CommandId = "OpcUa.ShowClientProperties";
+                                            navigatorData.CommandArguments = new NameObjectCollection();
+                                            navigatorData.CommandArguments.Add("PropertyId", "ClientCertificate");
+                                            var locationNavigator = StandardLocationNavigator.Create(navigatorData);
+
+                                            m_MessagePathFactory.FeedbackContext.Log("Welrator.OpcUa.Feedback",
+                                                "ClientError_EncryptionMismatch",
+                                                m_MessagePathFactory.DisplayStrategy, new MessageCellParameters(locationNavigator),
+                                                null, messageCell);
+                                        }
                                     }
                                 }
                             }
