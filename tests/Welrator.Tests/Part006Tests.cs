@@ -545,6 +545,19 @@ namespace Welrator.Tests
             Assert.Equal("OK", CompileClient(host, client));
         }
 
+        [Fact]
+        public void O13_AConfigurationBlockTheUserDeletedIsMadeAgainUnderTheNameItHadAtTheLastCompile()
+        {
+            Host host = HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
+            var client = host.Object("Project1/PLC_1/OPC UA communication/Client interfaces/Client from V15");
+            host.Object("Project1/PLC_1/Program blocks/Client from V15_Configuration").Name = "Line config";
+            CompileClient(host, client);
+            host.Object("Project1/PLC_1/Program blocks/Line config").Delete();
+            CompileClient(host, client);
+            Assert.Equal(new[] { "Client from V15_Data", "Line config" }, host.Object("Project1/PLC_1").Descendants()
+                .Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()).Select(b => b.Name));
+        }
+
         /// <summary>The part's client compile of one client interface, as the controller's compile hands it on: its result.</summary>
         private static string CompileClient(Host host, Siemens.Automation.ObjectFrame.ICoreObject client)
         {

@@ -69,9 +69,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
          ICoreObject target = configurationCoreObject.GetTarget();
          var lookup = (IBlockLookupLegacy)target.GetCommonService<IBlockService>();
          // This lookup runs after the new block was created, by the unmodified base name. A hit
-         // means "<name>_Configuration" is taken, which passes doNotAutoRename so the stored
-         // ConfigDbName is not forced onto the new block.
-         bool isPreExistingDB = (lookup.FindBlockByName(target, BlockClass.DB, configurationCoreObject.GetName() + s_ConfigDBNamePostfix) != null);
+         // on another block means "<name>_Configuration" was taken, which passes doNotAutoRename so
+         // the stored ConfigDbName is not forced onto the new block.
+         ICoreObject namesakeDB = lookup.FindBlockByName(target, BlockClass.DB, configurationCoreObject.GetName() + s_ConfigDBNamePostfix);
+         bool isPreExistingDB = (namesakeDB != null && !namesakeDB.Equals(configurationDb.CoreObject));
          AddReferenceConfigurationDb(configurationCoreObject, configurationDb.CoreObject, isPreExistingDB);
 
          return configurationDb.CoreObject;
