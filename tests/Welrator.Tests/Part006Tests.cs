@@ -546,15 +546,17 @@ namespace Welrator.Tests
         }
 
         [Fact]
-        public void O13_AConfigurationBlockTheUserDeletedIsMadeAgainUnderTheNameItHadAtTheLastCompile()
+        public void O13_DataBlocksTheUserDeletedAreMadeAgainUnderTheNamesTheyHadAtTheLastCompile()
         {
             Host host = HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
             var client = host.Object("Project1/PLC_1/OPC UA communication/Client interfaces/Client from V15");
             host.Object("Project1/PLC_1/Program blocks/Client from V15_Configuration").Name = "Line config";
+            host.Object("Project1/PLC_1/Program blocks/Client from V15_Data").Name = "Line data";
             CompileClient(host, client);
             host.Object("Project1/PLC_1/Program blocks/Line config").Delete();
+            host.Object("Project1/PLC_1/Program blocks/Line data").Delete();
             CompileClient(host, client);
-            Assert.Equal(new[] { "Client from V15_Data", "Line config" }, host.Object("Project1/PLC_1").Descendants()
+            Assert.Equal(new[] { "Line config", "Line data" }, host.Object("Project1/PLC_1").Descendants()
                 .Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()).Select(b => b.Name));
         }
 

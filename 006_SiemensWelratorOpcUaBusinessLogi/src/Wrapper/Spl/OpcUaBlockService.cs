@@ -87,7 +87,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Wrapper.Spl
          ICoreObject target = configurationCoreObject.GetTarget();
          var lookup = (IBlockLookupLegacy)target.GetCommonService<IBlockService>();
          // Same check as for the configuration block, using the "_Data" postfix.
-         bool isPreExistingDB = (lookup.FindBlockByName(target, BlockClass.DB, configurationCoreObject.GetName() + s_StorageDBNamePostfix) != null);
+         ICoreObject namesakeDB = lookup.FindBlockByName(target, BlockClass.DB, configurationCoreObject.GetName() + s_StorageDBNamePostfix);
+         bool isPreExistingDB = (namesakeDB != null && !namesakeDB.Equals(storageDb.CoreObject));
          AddReferenceStorageDb(configurationCoreObject, storageDb.CoreObject, isPreExistingDB);
 
          return storageDb.CoreObject;
