@@ -27,9 +27,10 @@ namespace Siemens.Welrator.Tech.TmBase.DataBinding.PropertyAdapter
                 return;
             }
 
-            // Re-selection here rewires nothing and fires no event, because the monitored adapters
-            // stay subscribed all the time.
+            // Re-selection here rewires nothing, because the monitored adapters stay subscribed
+            // all the time; listeners are told that the value source changed, as in the base.
             m_ActualProperty = property;
+            FirePropertyChanged(new PropertyAdapterUpdateEventArgs(true, false));
         }
 
         protected override void RegisterChanged()
