@@ -21,6 +21,11 @@ namespace Welrator.Tests
     <attribute name='Family' value='S7-1200'/><attribute name='PlcTypes' value='00000003-0000-0000-0000-000000000001'/>
     <object type='TechnologicalFeatureData' name='SERVER_DB3'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/></object>
   </object>
+  <object type='Plc' name='PLC_4'>
+    <attribute name='Family' value='S7-300'/><attribute name='PlcTypes' value='00000003-0000-0000-0000-000000000001,00000003-0000-0000-0000-000000000002'/>
+    <object type='TechnologicalFeatureData' name='SERVER_DB4'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/></object>
+    <object type='TechnologicalFeatureData' name='SERVER_DB4_OPT'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/><attribute name='IsOptimized' value='true'/></object>
+  </object>
   <object type='LifeList' name='Accessible devices'><object type='Plc' name='PLC_online'>
     <attribute name='Family' value='S7-1500'/><attribute name='PlcTypes' value='00000003-0000-0000-0000-000000000002'/>
     <object type='TechnologicalFeatureData' name='SERVER_DB_online'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/></object>
@@ -130,6 +135,13 @@ namespace Welrator.Tests
         {
             Assert.Contains("MB_PN_PARAM.Resource: Coils (Read & Write)", Run("M7", "MB_PN_PARAM", "OperatingModeCoils"));
             Assert.Contains("MB_PN_PARAM.Resource holds no string no_such_key", Run("M7", "MB_PN_PARAM", "no_such_key"));
+        }
+
+        [Fact]
+        public void M3_OnAClassicControllerOnlyAnOptimizedBlockIsRefused()
+        {
+            Assert.StartsWith("SERVER_DB4: the Configuration editor may open, opened: Ok", Run("M3", "SERVER_DB4"));
+            Assert.EndsWith("is refused", Run("M3", "SERVER_DB4_OPT"));
         }
     }
 }

@@ -152,10 +152,10 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_SERVER
 
 			// Do not start for optimized blocks on a classic PLC
 			IBlock block = IecplUtilities.GetBusinessLogicBlock(coreObject) as IBlock;
-			// A block found on a classic PLC stops the editor, with a Blocklogic feedback message.
-			// If the feedback service cannot be loaded, the result is still false but no message
-			// is shown.
-			if (block != null && IecplUtilities.IsClassicPLC(coreObject))
+			// An optimized block found on a classic PLC stops the editor, with a Blocklogic feedback
+			// message. If the feedback service cannot be loaded, the result is still false but no
+			// message is shown.
+			if (block != null && block.GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute.IsOptimized) && IecplUtilities.IsClassicPLC(coreObject))
 			{
 				IFeedbackService fb = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as IFeedbackService;
 				if (fb != null)

@@ -38,7 +38,7 @@ namespace Siemens.Welrator.PlcLanguages.BlockLogic
 
         public dynamic ControllerTarget { get; set; }
 
-        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => default;
+        public bool GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute attribute) => GetBlockAttribute((object)attribute);
 
         private dynamic m_DatablockType;
 
