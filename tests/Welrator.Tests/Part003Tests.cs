@@ -25,6 +25,7 @@ namespace Welrator.Tests
     <attribute name='Family' value='S7-300'/><attribute name='PlcTypes' value='00000003-0000-0000-0000-000000000001,00000003-0000-0000-0000-000000000002'/>
     <object type='TechnologicalFeatureData' name='SERVER_DB4'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/></object>
     <object type='TechnologicalFeatureData' name='SERVER_DB4_OPT'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000002'/><attribute name='IsOptimized' value='true'/></object>
+    <object type='TechnologicalFeatureData' name='CLIENT_DB4'><attribute name='TypeObjectId' value='00000003-0000-0000-0000-000000000001'/></object>
   </object>
   <object type='LifeList' name='Accessible devices'><object type='Plc' name='PLC_online'>
     <attribute name='Family' value='S7-1500'/><attribute name='PlcTypes' value='00000003-0000-0000-0000-000000000002'/>
@@ -142,6 +143,7 @@ namespace Welrator.Tests
         {
             Assert.StartsWith("SERVER_DB4: the Configuration editor may open, opened: Ok", Run("M3", "SERVER_DB4"));
             Assert.EndsWith("is refused", Run("M3", "SERVER_DB4_OPT"));
+            Assert.StartsWith("CLIENT_DB4: the Configuration editor may open, opened: Ok", Run("M3", "CLIENT_DB4"));
         }
     }
 }

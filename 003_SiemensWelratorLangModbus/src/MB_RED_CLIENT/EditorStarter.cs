@@ -124,9 +124,9 @@ namespace Siemens.Welrator.Lang.Modbus.MB_RED_CLIENT
                 return false;
             }
 
-            // A business-logic block on a classic controller is refused. If the feedback service
-            // cannot be loaded, it is still refused but with no message.
-            if ((Siemens.Welrator.PlcLanguages.BlockLogic.IecplUtilities.GetBusinessLogicBlock(coreObject) is Siemens.Welrator.PlcLanguages.BlockLogic.IBlock) && Siemens.Welrator.PlcLanguages.BlockLogic.IecplUtilities.IsClassicPLC(coreObject))
+            // An optimized business-logic block on a classic controller is refused. If the feedback
+            // service cannot be loaded, it is still refused but with no message.
+            if ((Siemens.Welrator.PlcLanguages.BlockLogic.IecplUtilities.GetBusinessLogicBlock(coreObject) is Siemens.Welrator.PlcLanguages.BlockLogic.IBlock block) && block.GetBlockAttribute(Siemens.Welrator.PLInterface.BlockAttribute.IsOptimized) && Siemens.Welrator.PlcLanguages.BlockLogic.IecplUtilities.IsClassicPLC(coreObject))
             {
                 var messageService = WorkingContext.DlcManager.Load("Siemens.Automation.CommonServices.FeedbackService") as Siemens.Automation.CommonServices.IFeedbackService;
                 if (messageService != null)
