@@ -147,5 +147,16 @@ namespace Welrator.Tests
             Assert.Equal(string.Join(Environment.NewLine, "Configuration.CounterInputs.SignalType: 0 (USInt:0)", "set: 3 (USInt:3)", "undo: 0 (USInt:0)", "redo: 3 (USInt:3)"),
                 Run("T13", "Counter_1", "Configuration.CounterInputs.SignalType", "3"));
         }
+
+        [Fact]
+        public void T3_TheDisabledPictureOfTheEncodersCommissioningViewIsItsImage()
+        {
+            var host = HostFixture.Start(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml")));
+            host.Run("T3", "Encoder_1", "Commissioning");
+            var view = host.ViewManager.FrameGroups.Last().ViewFrames[0].View.Control;
+            var picture = (Siemens.Automation.UI.Controls.GraphicsContainer)view.Controls.Find("InterfaceImage", true)[0];
+            Assert.NotNull(picture.Image);
+            Assert.Same(picture.Image, picture.DisabledImage);
+        }
     }
 }

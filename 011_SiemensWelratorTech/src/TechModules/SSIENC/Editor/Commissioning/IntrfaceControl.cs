@@ -184,10 +184,10 @@ namespace Siemens.Welrator.Tech.TechModules.SSIENC.Editor.Commissioning
 			this.InterfaceImage.BackColor = Color.Transparent;
 			this.InterfaceImage.ButtonMode = false;
 			this.InterfaceImage.CanDrawFocusLine = false;
+			this.InterfaceImage.Image = (System.Drawing.Image)componentResourceManager.GetObject("InterfaceImage.Image");
 			this.InterfaceImage.DisabledImage = this.InterfaceImage.Image;
 			this.InterfaceImage.DownImage = this.InterfaceImage.Image;
 			this.InterfaceImage.Enabled = false;
-			this.InterfaceImage.Image = (System.Drawing.Image)componentResourceManager.GetObject("InterfaceImage.Image");
 			this.InterfaceImage.Location = new Point(336, 12);
 			this.InterfaceImage.Margin = new System.Windows.Forms.Padding(0);
 			this.InterfaceImage.Name = "InterfaceImage";
