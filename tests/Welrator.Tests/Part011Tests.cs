@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Siemens.Automation.CommonServices;
+using Siemens.Welrator.PlcLanguages.TechnologicalService;
 using Xunit;
 
 namespace Welrator.Tests
@@ -157,6 +158,16 @@ namespace Welrator.Tests
             var picture = (Siemens.Automation.UI.Controls.GraphicsContainer)view.Controls.Find("InterfaceImage", true)[0];
             Assert.NotNull(picture.Image);
             Assert.Same(picture.Image, picture.DisabledImage);
+        }
+
+        [Fact]
+        public void T12_AScriptWritingWithoutCommandStoresTheScaledValue()
+        {
+            var host = HostFixture.Start(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml")));
+            host.Run("T12", "Counter_1");
+            var provider = (ITechnologicalParameterProvider)host.Object("Counter_1").GetService(typeof(ITechnologicalParameterProvider));
+            provider.Parameters.First(p => p.PropertyName == "Configuration.Measuring.UpdateTime").SetValueWithoutCommand(0.5f);
+            Assert.Equal("UDInt:500", host.Object("Counter_1").GetAttribute("Configuration.Measuring.UpdateTime"));
         }
     }
 }

@@ -50,7 +50,14 @@ namespace Siemens.Welrator.Tech.TmBase.Openness
       public virtual object PropertyValue
       {
          get { return Property.PropertyValue; }
-         set { SetValueWithoutCommand(value); }
+         set
+         {
+            // Validation runs before the value is stored, so a rejected value leaves the inner
+            // property unchanged.
+            Validate(value);
+
+            Property.SetValueWithoutCommand(value);
+         }
       }
 
       public bool ReadOnly
@@ -85,11 +92,9 @@ namespace Siemens.Welrator.Tech.TmBase.Openness
 
       public void SetValueWithoutCommand(object value)
       {
-         // Validation runs before the value is stored, so a rejected value leaves the inner
-         // property unchanged.
-         Validate(value);
-
-         Property.SetValueWithoutCommand(value);
+         // Goes through the virtual PropertyValue, so a subclass's conversion (scaling, device
+         // item) applies to this write as well.
+         PropertyValue = value;
       }
 
       protected static void CheckForNull(object value)
