@@ -383,7 +383,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
 
       public override object GetService(System.Type serviceType)
       {
-        if (serviceType == typeof(UaDataNode))
+        if (serviceType == typeof(ListDataNode))
         {
            return this;
         }
