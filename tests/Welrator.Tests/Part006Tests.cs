@@ -582,5 +582,28 @@ namespace Welrator.Tests
 
             public Siemens.Automation.ObjectFrame.ICoreObject CompileBase { get; }
         }
+
+        /// <summary>A call's property page whose fields offer intellisense with no keywords yet.</summary>
+        private class IntellisensePage : Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport, Siemens.Welrator.PlcLanguages.TechnologicalService.IPropertyPageSupport
+        {
+            public IntellisensePage() : base(null, null, null, null) { }
+
+            public new Siemens.Welrator.PlcLanguages.TechnologicalService.IIntellisenseSupport GetIntellisenseSupport(string parameterName) => new Intellisense();
+        }
+
+        private class Intellisense : Siemens.Welrator.PlcLanguages.TechnologicalService.IIntellisenseSupport
+        {
+            public dynamic SolutionProvider { get; set; }
+
+            public dynamic Keywords { get; set; } = new System.Collections.Generic.List<Siemens.Automation.DomainServices.Interfaces.IIntellisenseKeyword>();
+        }
+
+        [Fact]
+        public void OperandPropertyAdapter_AFieldWhoseIntellisenseOffersNoKeywordsYetGetsAnEmptyCompletionList()
+        {
+            var adapter = new Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters.OperandPropertyAdapter<string>("tag_Timeout", a => string.Empty, (a, v) => { },
+                new Siemens.Welrator.OpcUa.BusinessLogic.CommandHelper(null), typeof(Siemens.Welrator.OpcUa.Resources.BusinessLogic), pageSupport: new IntellisensePage());
+            Assert.Empty(adapter.RetrieveCompletomaticList());
+        }
 }
 }

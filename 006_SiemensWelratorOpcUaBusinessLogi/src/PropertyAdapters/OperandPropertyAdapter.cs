@@ -77,8 +77,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.PropertyAdapters
                 return null;
             }
 
-            IIntellisenseKeyword[] words = null;
-            string[] prop = null;
+            IIntellisenseKeyword[] words = new IIntellisenseKeyword[intellisenseSupport.Keywords.Count];
+            string[] prop = new string[words.Length];
             intellisenseSupport.Keywords.CopyTo(words, 0);
             if (words != null)
             {
