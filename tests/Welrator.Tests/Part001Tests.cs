@@ -316,5 +316,14 @@ namespace Welrator.Tests
             Assert.StartsWith("UCConnectorService with ", result);
             Assert.EndsWith("handler UcPropertyAdapterHandler, DATA parts TechFunc|Datatype.DATA, TechFunc|Length.DATA, TechFunc|Start.DATA", result);
         }
+
+        [Fact]
+        public void C4_AnIdParameterGivenAsAnIecHexLiteralIsReadAsItsNumber()
+        {
+            Host host = Start();
+            host.Object("TSEND_C_1").SetAttribute("ID", "W#16#A");
+            Assert.StartsWith("ID 10, ProtocolType PROTOCOLTYPE_TCP,", (string)host.Run("C4", "TSEND_C_1", "values"));
+            Assert.Equal(10, System.Convert.ToInt32(host.Object("PLC_1_Send_DB").GetAttribute("id")));
+        }
     }
 }

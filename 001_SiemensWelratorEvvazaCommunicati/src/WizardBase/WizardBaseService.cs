@@ -625,9 +625,9 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase
 
 			if (retVal == WizardGetParamIdResult.NumberValid)
 			{
-				// Convert.ToUInt16 is applied to the raw property value, not to the parsed
-				// literal, so this depends on the stored value converting directly.
-				value = Convert.ToUInt16(paramId);
+				// The value is the parsed IEC literal, so "W#16#A" gives 10 as "10" does.
+				WizardStringUtilities.IECPLNumberToInt(stringValue, out Int32 connId);
+				value = (UInt16)connId;
 			}
 
 			return retVal;
