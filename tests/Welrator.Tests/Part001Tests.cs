@@ -325,5 +325,19 @@ namespace Welrator.Tests
             Assert.StartsWith("ID 10, ProtocolType PROTOCOLTYPE_TCP,", (string)host.Run("C4", "TSEND_C_1", "values"));
             Assert.Equal(10, System.Convert.ToInt32(host.Object("PLC_1_Send_DB").GetAttribute("id")));
         }
+
+        [Fact]
+        public void C1_AnAddressClearedThroughItsPinAdapterAlsoClearsTheTypedLengthOfThePage()
+        {
+            Host host = Start();
+            host.Run("C11");
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.PUT_Support");
+            support.SetPropertyPageSupport(new Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport(host.Object("PUT_1"), host.WorkingContext));
+            var container = support.GetPropertyContainer();
+            Assert.Equal("4", container["TechFunc|Length.ADDR1"].PropertyValue);
+            container["ADDR_1"].PropertyValue = string.Empty;
+            Assert.Equal(string.Empty, host.Object("PUT_1").GetAttribute("ADDR_1"));
+            Assert.Equal(string.Empty, container["TechFunc|Length.ADDR1"].PropertyValue);
+        }
     }
 }

@@ -181,8 +181,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             }
 
             string propertyValueString = propertyValue.ToString();
-            // A stored empty string also clears the field. A non-empty value only fills fields
-            // that are empty.
+            // A stored empty string also clears the field. A non-empty value forces nothing: a
+            // field takes its part only when the part is non-empty and differs from its text.
             forceReplace = propertyValueString.Length == 0;
             Match match = s_Regex.Match(propertyValueString);
             // pattern matching to get the requested entry

@@ -178,9 +178,9 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
             {
                 string value = Value;
 
-                // The container is asked only when the field is empty and a handler is attached; a
-                // typed value always wins.
-                if (RequestData == null || !string.IsNullOrEmpty(value))
+                // The container is asked whenever a handler is attached, so a reset it forces
+                // replaces a typed value too.
+                if (RequestData == null)
                 {
                     return value;
                 }
