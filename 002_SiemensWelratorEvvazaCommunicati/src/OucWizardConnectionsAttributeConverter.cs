@@ -183,14 +183,13 @@ namespace Siemens.Welrator.Evvaza.Communications.Conversion
 
             // find target
             ICoreObject target = FindCoreObjectById(coreContext, localTargetIdObject.ToString());
-            // An id that is not loaded in the core context resolves to "", so the name is lost,
-            // not the id.
+            // An id that is not loaded in the core context is kept as it is.
             if (target == null)
             {
-                // an empty string identifies this as "target not found"
+                // the id itself identifies this as "target not found"
                 // therefore no conversion is done and the Ids remains
                 // this is a fallback if Ids and names can't be resolved
-                return string.Empty;
+                return objectId;
             }
 
             // A target without ICoreAttributes has no name and also gives "".

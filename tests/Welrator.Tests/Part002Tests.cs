@@ -44,5 +44,15 @@ namespace Welrator.Tests
             Assert.Single(host.Object("PLC_1").Children, c => c.TypeName == "ProgConnectionPoint");
             Assert.Null(host.Object("PLC_1").GetAttribute("OUCWizardConnections"));
         }
+
+        [Fact]
+        public void C12_KeepsTheIdOfARemoteControllerThatIsNotLoaded()
+        {
+            var host = HostFixture.Start(Project.Replace("{0}", "\"{0000001-0001}|2|{0000001-0002}|{0000001-0077}|1|{0000001-0011}\""));
+
+            var result = (string)host.Run("C12");
+
+            Assert.StartsWith("PLC_1 after the first pass: project\"PLC_1|1|DB_A|PLC_2|1|DB_R\"\"PLC_1|2|DB_A|{0000001-0077}|1|DB_R\"", result);
+        }
     }
 }
