@@ -63,17 +63,15 @@ namespace Siemens.Welrator.Evvaza.Communications.WizardBase.ElementTypes
                     // The protocol is read from the type name text of the config object.
                     string configuredConnectionObjectType = configuredConnectionObject.ToString();
 
-                    // The order of these checks matters. "IsoOnTcpConnectionPoint" contains no
-                    // "TcpConnectionPoint", but if the order changed, "IsoConnectionPoint" would
-                    // still have to come after "IsoOnTcpConnectionPoint" only when matching is
-                    // loosened.
-                    if (configuredConnectionObjectType.Contains("TcpConnectionPoint"))
-                    {
-                        return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Resources.Communications)).ToString();
-                    }
+                    // The order of these checks matters. "IsoOnTcpConnectionPoint" contains
+                    // "TcpConnectionPoint", so it is checked before the TCP check.
                     if (configuredConnectionObjectType.Contains("IsoOnTcpConnectionPoint"))
                     {
                         return new MultiLanguageString("PROTOCOLTYPE_ISOONTCP", typeof(Resources.Communications)).ToString();
+                    }
+                    if (configuredConnectionObjectType.Contains("TcpConnectionPoint"))
+                    {
+                        return new MultiLanguageString("PROTOCOLTYPE_TCP", typeof(Resources.Communications)).ToString();
                     }
                     if (configuredConnectionObjectType.Contains("FdlConnectionPoint"))
                     {
