@@ -350,7 +350,10 @@ namespace Siemens.Welrator.Evvaza.Communications
                 return string.Empty;
 
             // Parent paths end with a dot. The topmost member has an empty name, so the path
-            // starts at its children, for example "Conn.Port".
+            // starts at its children, for example "Conn.Port". "Static" is left out, as the
+            // adapters are keyed without it (AddPropertyAdapters).
+            if (member.Name == "Static")
+                return UniqueName(parent);
             return UniqueName(parent) + (member.ChildrenCount != 0 ? member.Name + "." : member.Name);
         }
 
