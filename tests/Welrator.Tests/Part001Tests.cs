@@ -339,5 +339,29 @@ namespace Welrator.Tests
             Assert.Equal(string.Empty, host.Object("PUT_1").GetAttribute("ADDR_1"));
             Assert.Equal(string.Empty, container["TechFunc|Length.ADDR1"].PropertyValue);
         }
+
+        /// <summary>A call's property page whose pins offer intellisense with no keywords yet.</summary>
+        private class IntellisensePage : Siemens.Welrator.PlcLanguages.TechnologicalService.PropertyPageSupport,
+            Siemens.Welrator.PlcLanguages.TechnologicalService.IPropertyPageSupport, Siemens.Welrator.PlcLanguages.TechnologicalService.IIntellisenseSupport
+        {
+            public IntellisensePage(Siemens.Automation.ObjectFrame.CoreObject call, Siemens.Automation.Basics.IWorkingContext context) : base(call, context) { }
+
+            public new Siemens.Welrator.PlcLanguages.TechnologicalService.IIntellisenseSupport GetIntellisenseSupport(string parameterName) => this;
+
+            public dynamic SolutionProvider { get; set; }
+
+            public dynamic Keywords { get; set; } = new System.Collections.Generic.List<Siemens.Automation.DomainServices.Interfaces.IIntellisenseKeyword>();
+        }
+
+        [Fact]
+        public void C1_APinOfAPageWithIntellisenseButNoKeywordsYetGetsAnEmptyCompletionList()
+        {
+            Host host = Start();
+            host.Run("C11");
+            var support = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.EditorSupportBase)host.WorkingContext.DlcManager.Load("Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.TCON_Support");
+            support.SetPropertyPageSupport(new IntellisensePage(host.Object("TCON_1"), host.WorkingContext));
+            var pin = (Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport.DefaultPropertyAdapter)support.GetPropertyContainer()["TechFunc|REQ"];
+            Assert.Empty(pin.RetrieveCompletomaticList());
+        }
     }
 }

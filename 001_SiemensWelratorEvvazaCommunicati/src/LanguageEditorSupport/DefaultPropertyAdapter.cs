@@ -220,8 +220,8 @@ namespace Siemens.Welrator.Evvaza.Communications.LanguageEditorSupport
 				return null;
 			}
 
-			IIntellisenseKeyword[] keywords = null;
-			string[] list = null;
+			IIntellisenseKeyword[] keywords = new IIntellisenseKeyword[intelliSupport.Keywords.Count];
+			string[] list = new string[keywords.Length];
 			intelliSupport.Keywords.CopyTo(keywords, 0);
 			if (keywords != null)
 			{
