@@ -537,7 +537,7 @@ namespace Welrator.Tests
         [Fact]
         public void O13_AClientWithACertificateIsCompiledWhenTheHardwareConfigurationOffersNoFacade()
         {
-            Host host = HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
+            Host host = StartExample();
             var client = host.Object("Project1/PLC_1/OPC UA communication/Client interfaces/Client from V15");
             client.SetAttribute("CertificateID", 1L);
             client.SetAttribute("LocaleID0", "en-US");
@@ -548,7 +548,7 @@ namespace Welrator.Tests
         [Fact]
         public void O13_DataBlocksTheUserDeletedAreMadeAgainUnderTheNamesTheyHadAtTheLastCompile()
         {
-            Host host = HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
+            Host host = StartExample();
             var client = host.Object("Project1/PLC_1/OPC UA communication/Client interfaces/Client from V15");
             host.Object("Project1/PLC_1/Program blocks/Client from V15_Configuration").Name = "Line config";
             host.Object("Project1/PLC_1/Program blocks/Client from V15_Data").Name = "Line data";
@@ -558,6 +558,11 @@ namespace Welrator.Tests
             CompileClient(host, client);
             Assert.Equal(new[] { "Line config", "Line data" }, host.Object("Project1/PLC_1").Descendants()
                 .Where(b => b.IsTypeOf("DataBlock") && b.GetAttribute("OpcUaConfigurationGuid") as string == client.Guid.ToString()).Select(b => b.Name));
+        }
+
+        private static Host StartExample()
+        {
+            return HostFixture.Start(System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part006.project.xml")));
         }
 
         /// <summary>The part's client compile of one client interface, as the controller's compile hands it on: its result.</summary>

@@ -13,10 +13,14 @@ namespace Welrator.Tests
     /// </summary>
     public class Part011Tests
     {
+        private static HostRunner.Host Start()
+        {
+            return HostFixture.Start(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml")));
+        }
+
         private static string Run(params string[] args)
         {
-            string project = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml"));
-            return (string)HostFixture.Start(project).Run(args[0], args.Skip(1).ToArray());
+            return (string)Start().Run(args[0], args.Skip(1).ToArray());
         }
 
         [Fact]
@@ -152,7 +156,7 @@ namespace Welrator.Tests
         [Fact]
         public void T3_TheDisabledPictureOfTheEncodersCommissioningViewIsItsImage()
         {
-            var host = HostFixture.Start(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml")));
+            var host = Start();
             host.Run("T3", "Encoder_1", "Commissioning");
             var view = host.ViewManager.FrameGroups.Last().ViewFrames[0].View.Control;
             var picture = (Siemens.Automation.UI.Controls.GraphicsContainer)view.Controls.Find("InterfaceImage", true)[0];
@@ -163,7 +167,7 @@ namespace Welrator.Tests
         [Fact]
         public void T12_AScriptWritingWithoutCommandStoresTheScaledValue()
         {
-            var host = HostFixture.Start(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "part011.project.xml")));
+            var host = Start();
             host.Run("T12", "Counter_1");
             var provider = (ITechnologicalParameterProvider)host.Object("Counter_1").GetService(typeof(ITechnologicalParameterProvider));
             provider.Parameters.First(p => p.PropertyName == "Configuration.Measuring.UpdateTime").SetValueWithoutCommand(0.5f);
