@@ -478,6 +478,27 @@ namespace Welrator.Tests
         }
 
         [Fact]
+        public void O4_ATagDroppedOntoADataBlockObjectOfTheInterfaceIsSaved()
+        {
+            Host host = HostFixture.Start(TagProject);
+            host.Run("O4", "A/UA/Servers/S");
+            var factory = ((Siemens.Welrator.OpcUa.BusinessLogic.Base.IOpcUaService)host.WorkingContext.DlcManager.Load("Siemens.Welrator.OpcUa.BusinessLogic.Base.OpcUaServiceDlc")).ServiceFactory;
+            string id = host.Object("A/UA/Servers/S").Id.ToString();
+            var elements = new Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.SimaticElementNodeFactory(id, factory);
+            Func<string, System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataSimaticNode>> dragged = path => new System.Collections.Generic.List<Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataSimaticNode>
+                { (Siemens.Welrator.OpcUa.BusinessLogic.Nodes.UaDataSimaticNode)Siemens.Welrator.OpcUa.BusinessLogic.Nodes.NodeFactory.ConvertToUaDataNode(elements.CreateSimaticElementNode(host.Object(path), null, host.Object("A")), null, factory, id) };
+            var dragDrop = factory.GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IListNodeFactoryService>().GetService<Siemens.Welrator.OpcUa.BusinessLogic.Services.IDragDropNodeService>(id);
+            var dataBlock = dragged("A/DB");
+            dragDrop.DragDrop(dataBlock, 0, (Siemens.Automation.Basics.Browsing.IBrowsable)null, Siemens.Welrator.OpcUa.BusinessLogic.ServerInterfaceListTypes.Types.SimaticNodeList, null);
+            dragDrop.DragDrop(dragged("A/Tags/Motor_On"), (object)dataBlock[0], null);
+            using (var stream = ((Siemens.Automation.ObjectFrame.CoreBlob)host.Object("A/UA/Servers/S").GetAttribute("ServerInterfaceFile")).GetStream(Siemens.Automation.ObjectFrame.BlobMode.Standard, FileAccess.Read))
+            {
+                Assert.Equal("1:ServerInterfaces, 1:S, 1:Motor_On, 1:DB, 1:Speed, 1:Recipe, 1:Table", string.Join(", ", System.Xml.Linq.XDocument.Load(stream).Root.Elements()
+                    .Where(e => e.Name.LocalName.StartsWith("UA")).Select(e => (string)e.Attribute("BrowseName"))));
+            }
+        }
+
+        [Fact]
         public void O6_ANodeMappedToAnExistingTagOfItsTypePassesWhileOneOfAnotherTypeIsAFault()
         {
             // the structure provider finds the PLC data in a controller of type S7ControllerTargetData

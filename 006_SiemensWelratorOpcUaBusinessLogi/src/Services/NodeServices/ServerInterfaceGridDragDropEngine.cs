@@ -402,7 +402,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         /// </summary>
         private void DragDropNodesWhenDropTargetIsAnObject(IReadOnlyList<UaDataSimaticNode> listDataNodes, UaDataNode dragDropTarget, IGuiUpdater guiUpdater)
         {
-            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
+            var resultHandlerContainer = TryFindInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
             if (SimaticNodeHandler.IsDropTargetUnderneathARoot(dragDropTarget.Host))
             {
                 SimaticNodeHandler.InsertNodesAtRoot(listDataNodes, resultHandlerContainer?.InterfaceListHandler, 0);
@@ -435,7 +435,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
                 return;
             }
 
-            var resultHandlerContainer = TryCreateInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
+            var resultHandlerContainer = TryFindInterfaceListHandler(ServerInterfaceListTypes.Types.SimaticElementList);
             if (resultHandlerContainer?.InterfaceListHandler != null)
             {
                 StoreListHandlerInCoreObject(resultHandlerContainer.InterfaceListHandler);
