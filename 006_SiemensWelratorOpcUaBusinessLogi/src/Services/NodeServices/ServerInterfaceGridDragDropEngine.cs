@@ -285,8 +285,8 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
         }
 
         /// <summary>
-        /// Used for parents that are not variables with arguments. The target is located among all
-        /// children, while values are written only to the UaDataSimaticNode children.
+        /// Used for parents that are not variables with arguments. The target is located among the
+        /// UaDataSimaticNode children, the only ones whose values are written.
         /// </summary>
         private void ReplaceLocalDataFromANonAttributeImpl(IReadOnlyList<UaDataSimaticNode> uaDataNodes, UaDataNode dragDropTarget, UaDataServerNode parent, int startIndex, IGuiUpdater guiUpdater)
         {
@@ -297,7 +297,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
             var simaticNodes = serverNodes.OfType<UaDataSimaticNode>().ToList();
             var localNodesCount = simaticNodes.Count;
-            var nodeIndex = serverNodes.IndexOf(dragDropTarget);
+            var nodeIndex = simaticNodes.IndexOf(dragDropTarget as UaDataSimaticNode);
             if (nodeIndex < 0)
             {
                 return;
