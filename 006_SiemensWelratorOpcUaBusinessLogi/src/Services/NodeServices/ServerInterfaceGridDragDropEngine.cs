@@ -349,7 +349,7 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
             }
             var simaticNodes = childrenNodes.OfType<UaDataSimaticNode>().ToList();
             int localNodesCount = simaticNodes.Count;
-            int draggedNodeIndex = childrenNodes.IndexOf(dragDropTarget);
+            int draggedNodeIndex = simaticNodes.IndexOf(dragDropTarget as UaDataSimaticNode);
             if (draggedNodeIndex < 0)
             {
                 return;
