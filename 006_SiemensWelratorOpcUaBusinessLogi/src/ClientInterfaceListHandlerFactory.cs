@@ -253,12 +253,12 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         }
 
         /// <summary>
-        /// This compares against dictionary keys, the category names, not handler ids.
+        /// This compares against the handler ids, across all categories, as TryGet does.
         /// </summary>
         public bool Contains(string listHandlerId)
         {
             return m_ClientInterfaceListsHandler != null && m_ClientInterfaceListsHandler.GetClientInterfaceHandlers.
-                Any(handler => handler.Key == listHandlerId);
+                Any(handler => handler.Value.Any(listHandler => listHandler.Id == listHandlerId));
         }
 
         public bool Contains(IInterfaceListHandler listHandler)
