@@ -193,7 +193,6 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             if (fromOpcUaWelratorElementNode.IsInOutArgument)
             {
                 CopyInputArguments(fromOpcUaWelratorElementNode, toListDataNode);
-                CopyOutputArguments(fromOpcUaWelratorElementNode, toListDataNode);
                 return true;
             }
             if (fromOpcUaWelratorElementNode.IsInputArgument)
@@ -220,12 +219,10 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Nodes
             {
                 return false;
             }
-            // An in/out argument copies its children twice, once as input and once as output, so
-            // every child appears twice.
+            // An in/out argument copies its children once.
             if (fromOpcUaWelratorElementNode.IsInOutArgument)
             {
                 CopyInputArguments(fromOpcUaWelratorElementNode, toListDataNode);
-                CopyOutputArguments(fromOpcUaWelratorElementNode, toListDataNode);
                 return true;
             }
             if (fromOpcUaWelratorElementNode.IsInputArgument)
