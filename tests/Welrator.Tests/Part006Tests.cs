@@ -61,13 +61,26 @@ namespace Welrator.Tests
         {
             var node = new Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode { NodeId = "ns=1;i=1", NodeName = "Machine" };
             node.AddNode(new Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode { NodeId = "ns=1;i=2", NodeName = "Speed" });
+            var read = WrittenAndReadBack(node);
+            Assert.Equal("ns=1;i=1 Machine", read.NodeId + " " + read.NodeName);
+        }
+
+        [Fact]
+        public void ListDataNodeReader_ANodeWrittenWithReadAndWriteAccessIsReadBackWithBoth()
+        {
+            var level = Siemens.Welrator.OpcUa.Base.Types.UaVariable.AccessLevelT.ReadWrite;
+            Assert.Equal(level, WrittenAndReadBack(new Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode { NodeId = "ns=1;i=2", NodeAccessLevel = level }).NodeAccessLevel);
+        }
+
+        /// <summary>A list node written as the clipboard renderer writes it, then read back as the row resolver reads it.</summary>
+        private static Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode WrittenAndReadBack(Siemens.Welrator.OpcUa.BusinessLogic.Nodes.ListDataNode node)
+        {
             var text = new System.Text.StringBuilder();
             using (var writer = System.Xml.XmlWriter.Create(text))
             {
                 Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ListDataNodeWriter.Write(writer, node);
             }
-            var read = Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ListDataNodeReader.Read(System.Xml.XmlReader.Create(new StringReader(text.ToString())));
-            Assert.Equal("ns=1;i=1 Machine", read.NodeId + " " + read.NodeName);
+            return Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices.ListDataNodeReader.Read(System.Xml.XmlReader.Create(new StringReader(text.ToString())));
         }
 
         [Fact]

@@ -37,10 +37,9 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic.Services.NodeServices
 
                     if(reader.Name == "AccessLevel")
                     {
-                        // Only "CurrentRead" sets Read. Any other value leaves NodeAccessLevel at
-                        // its default.
-                        if((reader.ReadElementString("AccessLevel") == "CurrentRead"))
-                            listDataNode.NodeAccessLevel = AccessLevelT.Read;
+                        // The writer stores the access level by its enum name(s), so it is parsed
+                        // back the same way, read and write bits alike.
+                        listDataNode.NodeAccessLevel = (AccessLevelT)Enum.Parse(typeof(AccessLevelT), reader.ReadElementString("AccessLevel"));
                     }
 
                     if(reader.Name == "ParentNodeId")
