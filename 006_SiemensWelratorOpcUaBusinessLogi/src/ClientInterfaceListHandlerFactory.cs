@@ -253,12 +253,11 @@ namespace Siemens.Welrator.OpcUa.BusinessLogic
         }
 
         /// <summary>
-        /// This compares against the handler ids, across all categories, as TryGet does.
+        /// This looks the handler id up across all categories, through TryGet.
         /// </summary>
         public bool Contains(string listHandlerId)
         {
-            return m_ClientInterfaceListsHandler != null && m_ClientInterfaceListsHandler.GetClientInterfaceHandlers.
-                Any(handler => handler.Value.Any(listHandler => listHandler.Id == listHandlerId));
+            return TryGet(listHandlerId, out _);
         }
 
         public bool Contains(IInterfaceListHandler listHandler)
